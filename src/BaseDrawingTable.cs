@@ -1,0 +1,17 @@
+using TFlex.Gears.Ed3D;
+
+namespace TFlex.Gears
+{
+    /// <summary>
+    /// Таблица для заполнения базового рисунка
+    /// </summary>
+    internal abstract class BaseDrawingTable
+    {
+
+        /// <summary>
+        /// Заполняет таблицу
+        /// </summary>
+        public abstract void FillTable();
+
+    }
+}

@@ -1,0 +1,28 @@
+using System.Windows;
+
+
+using TFlex;
+using TFlex.Gears.Plugin.ProxyObjects;
+using TFlex.Gears.Plugin.RopeDrive;
+using TFlex.Model;
+using TFlex.Model.Model2D;
+
+
+
+
+
+namespace TFlex.Gears.Plugin.BeltDrive
+{
+    /// <summary>
+    /// Adds no behaviour to the base handler, so belt drive dialogs rely entirely on inherited
+    /// handling.
+    /// </summary>
+    internal class BeltDriveDialogHandler : BaseDialogHandler
+    {
+        internal BeltDriveDialogHandler(BaseProxyCommand command, BaseProxyOperation proxyOperation, BaseProxyDialog dialog, Document document)
+            : base(command, proxyOperation, dialog, document)
+        {
+
+        }
+    }
+}

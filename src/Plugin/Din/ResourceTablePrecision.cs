@@ -1,0 +1,35 @@
+namespace TFlex.Gears.Plugin.Din {
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// Maps one XML element whose ID and Value attributes are both read as bytes. Text outside 0 to
+    /// 255, or not a whole number, fails deserialization.
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public class ResourceTablePrecision {
+        private byte idField;
+        private byte valueField;
+
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public byte ID {
+            get {
+                return this.idField;
+            }
+            set {
+                this.idField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public byte Value {
+            get {
+                return this.valueField;
+            }
+            set {
+                this.valueField = value;
+            }
+        }
+    }
+}

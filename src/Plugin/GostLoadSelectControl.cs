@@ -1,0 +1,22 @@
+using TFlex.Dialogs;
+using TFlex.Gears.Plugin.Controls;
+using TFlex.Gears.Plugin.Mechanism;
+using TFlex.Gears.Plugin.Model.StrengthAnalysis;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Reporting;
+
+namespace TFlex.Gears.Plugin
+{
+    /// <summary>
+    /// Load type selector. Choosing Twosided makes the owning group show the second torque and Yn
+    /// inputs.
+    /// </summary>
+    class GostLoadSelectControl : EnumSelectControl<TypeGostLoadOnObject>
+    {
+        public GostLoadSelectControl()
+            : base(v => v.GetDescription())
+        {
+            Label = Resources.IDS_LoadType;
+        }
+    }
+}

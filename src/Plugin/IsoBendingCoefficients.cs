@@ -1,0 +1,64 @@
+namespace TFlex.Gears.Plugin
+{
+    using System;
+    using TFlex.Gears.Localization;
+    using TFlex.Gears.Model;
+    using TFlex.Gears.Model.CalculationData.BevelStandardized;
+
+    /// <summary>
+    /// ISO bending factors. Single factors default to 1 and per-tooth pairs start empty.
+    /// </summary>
+    [Serializable]
+    public class IsoBendingCoefficients
+    {
+        public DoubleDefaultParameter FactorKABending { get; set; } = new DoubleDefaultParameter( 1 );
+        public DoubleDefaultParameter FactorKVBending { get; set; } = new DoubleDefaultParameter( 1 );
+        public DoubleDefaultParameter FactorKBetaBending { get; set; } = new DoubleDefaultParameter( 1 );
+        public DoubleDefaultParameter FactorKAlfaBending { get; set; } = new DoubleDefaultParameter( 1 );
+
+        public DoubleDefaultPair FactorYF { get; set; } = new DoubleDefaultPair();
+        public DoubleDefaultParameter FactorYEpsilon { get; set; } = new DoubleDefaultParameter( 1 );
+        public DoubleDefaultPair FactorYS { get; set; } = new DoubleDefaultPair();
+        public DoubleDefaultPair FactorYST { get; set; } = new DoubleDefaultPair();
+        public DoubleDefaultParameter FactorYBeta { get; set; } = new DoubleDefaultParameter( 1 );
+        public DoubleDefaultPair FactorYB { get; set; } = new DoubleDefaultPair();
+        public DoubleDefaultParameter FactorYDT { get; set; } = new DoubleDefaultParameter( 1 );
+        public DoubleDefaultPair FactorYNT { get; set; } = new DoubleDefaultPair();
+        public DoubleDefaultPair FactorYNTStatic { get; set; } = new DoubleDefaultPair();
+        public DoubleDefaultPair FactorYDeltaRelT { get; set; } = new DoubleDefaultPair();
+        public DoubleDefaultPair FactorYDeltaRelTStatic { get; set; } = new DoubleDefaultPair();
+        public DoubleDefaultPair FactorYRRelT { get; set; } = new DoubleDefaultPair();
+        public DoubleDefaultPair FactorYX { get; set; } = new DoubleDefaultPair();
+        public DoubleDefaultPair ToothFlanksHardness { get; set; } = new DoubleDefaultPair();
+        /// <summary>
+        /// The hardness unit choices are not set by AssignDefaults.
+        /// </summary>
+        public TypeHardnessUnit TypeHardnessUnitPinion { get; set; }
+        public TypeHardnessUnit TypeHardnessUnitGear { get; set; }
+
+        /// <summary>
+        /// Loads the bending factors from the ISO results, keeping any user overrides.
+        /// </summary>
+        internal void AssignDefaults( IsoOperationalAnalysisData defaults )
+        {
+            FactorKABending.Load( defaults.FactorKABending );
+            FactorKVBending.Load( defaults.FactorKVBending );
+            FactorKBetaBending.Load( defaults.FactorKBetaBending );
+            FactorKAlfaBending.Load( defaults.FactorKAlfaBending );
+            FactorYF.Load( defaults.FactorYF );
+            FactorYEpsilon.Load( defaults.FactorYEpsilon );
+            FactorYS.Load( defaults.FactorYS );
+            FactorYST.Load( defaults.FactorYST );
+            FactorYBeta.Load( defaults.FactorYBeta );
+            FactorYB.Load( defaults.FactorYB );
+            FactorYDT.Load( defaults.FactorYDT );
+            FactorYNT.Load( defaults.FactorYNT );
+            FactorYNTStatic.Load( defaults.FactorYNT );
+            FactorYDeltaRelT.Load( defaults.FactorYDeltaRelT );
+            FactorYRRelT.Load( defaults.FactorYRRelT );
+            FactorYX.Load( defaults.FactorYX );
+            // The flank hardness comes from the bending-specific hardness of the results.
+            ToothFlanksHardness.Load( defaults.ToothFlanksBendingHardness );
+        }
+    }
+}

@@ -1,0 +1,33 @@
+namespace TFlex.Gears.Plugin
+{
+    using System;
+    using TFlex.Gears.Model;
+
+    /// <summary>
+    /// ISO contact stress limits per tooth. Pitting is treated as not permissible unless the user
+    /// changes it.
+    /// </summary>
+    [Serializable]
+    public class IsoContactStress
+    {
+        public DoubleDefaultPair SigmaHlim { get; set; } = new DoubleDefaultPair();
+
+        public DoubleDefaultPair SigmaHG { get; set; } = new DoubleDefaultPair();
+
+        public DoubleDefaultPair SigmaHGStatic { get; set; } = new DoubleDefaultPair();
+
+        public IsoPitsPermissible PinionPitsPermissible { get; set; } = IsoPitsPermissible.NonPermissible;
+
+        public IsoPitsPermissible GearPitsPermissible { get; set; } = IsoPitsPermissible.NonPermissible;
+
+        /// <summary>
+        /// Only the stress pairs are refreshed. The pitting choices stay as set.
+        /// </summary>
+        internal void AssignDefaults( IsoOperationalAnalysisData defaults )
+        {
+            SigmaHlim.Load( defaults.SigmaHlim );
+            SigmaHG.Load( defaults.SigmaHG );
+            SigmaHGStatic.Load( defaults.SigmaHGStatic );
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum KeyFormTypeForGOST12207
+	{
+		Version_1,
+		Version_2,
+		Version_2variant
+	}
+}

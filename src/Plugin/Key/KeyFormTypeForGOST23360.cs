@@ -1,0 +1,9 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum KeyFormTypeForGOST23360
+	{
+		Version_1,
+		Version_2,
+		Version_3
+	}
+}

@@ -1,0 +1,8 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum KeyFormTypeForGOST24071
+	{
+		NormalForm,
+		LowForm
+	}
+}

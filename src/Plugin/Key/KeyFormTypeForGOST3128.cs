@@ -1,0 +1,9 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum KeyFormTypeForGOST3128
+	{
+		Version_1,
+		Version_2,
+		Version_3,
+	}
+}

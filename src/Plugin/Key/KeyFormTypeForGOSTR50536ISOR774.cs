@@ -1,0 +1,10 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum KeyFormTypeForGOSTR50536ISOR774
+	{
+		A,
+		B,
+		C,
+		D
+	}
+}

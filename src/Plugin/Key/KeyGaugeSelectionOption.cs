@@ -1,0 +1,9 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	internal enum KeyGaugeSelectionOption
+	{
+		AllGauges,
+		ExactGauge,
+		NotBiggerThanNominalGauge
+	}
+}

@@ -1,0 +1,11 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum KeyLeadingEntity
+	{
+		None,
+		NativeShaft,
+		NativeHub,
+		PluginShaft,
+		PluginHub,
+	}
+}

@@ -1,0 +1,10 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum KeyMaterialType
+	{
+		RawSteel,
+		BrightSteel,
+		QuenchedSteel,
+		CarburizedSteel
+	}
+}

@@ -1,0 +1,8 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	internal enum KeyModification
+	{
+		Left,
+		Right
+	}
+}

@@ -1,0 +1,9 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum KeyPositioningMaster
+	{
+		None,
+		Shaft,
+		Hub
+	}
+}

@@ -1,0 +1,11 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum KeyType
+	{
+		Parallel,
+		Woodruff,
+		Taper,
+		Tangential,
+		Cylindrical
+	}
+}

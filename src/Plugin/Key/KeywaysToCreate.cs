@@ -1,0 +1,9 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum KeywaysToCreate
+	{
+		ShaftKeyway,
+		HubKeyway,
+		Both
+	}
+}

@@ -1,0 +1,9 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum MethodOfCalculationDifferenceOfShaftAndHubActiveLengths
+	{
+		DIN6892,
+		EqualLengths,
+		IndependentLengths
+	}
+}

@@ -1,0 +1,12 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum ShaftMaterialType
+	{
+		RawSteel,
+		QuenchedSteel,
+		CarburizedSteel,
+		DuctileIron,
+		CastSteel,
+		FlakeGraphiteIron
+	}
+}

@@ -1,0 +1,8 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum SurfacePressureType
+	{
+		Equivalent,
+		Maximum
+	}
+}

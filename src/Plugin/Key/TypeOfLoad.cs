@@ -1,0 +1,8 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum TypeOfLoad
+	{
+		WithoutReverse,
+		WithReverse
+	}
+}

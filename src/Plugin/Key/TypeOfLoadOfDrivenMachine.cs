@@ -1,0 +1,10 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum TypeOfLoadOfDrivenMachine
+	{
+		Uniform,
+		LightShocks,
+		ModerateShocks,
+		HeavyShocks
+	}
+}

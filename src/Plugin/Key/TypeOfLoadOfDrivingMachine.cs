@@ -1,0 +1,10 @@
+namespace TFlex.Gears.Plugin.Key
+{
+	public enum TypeOfLoadOfDrivingMachine
+	{
+		Uniform,
+		LightShocks,
+		ModerateShocks,
+		HeavyShocks
+	}
+}

@@ -1,0 +1,13 @@
+namespace TFlex.Gears.Plugin.KeyJoints
+{
+    /// <summary>
+    /// Adds no members; every field and clamp is inherited from the parallel-key strength dialog.
+    /// </summary>
+    class AnurievParallelKeyStrengthDialog : KeyJointParallelKeyStrengthDialog
+    {
+        public AnurievParallelKeyStrengthDialog(DialogEvents dialogEvents) : base(dialogEvents)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TFlex.Gears.Plugin.KeyJoints
+{
+	public enum KeyPositioningType
+	{
+		None,
+		UsingNativeCommandLCS,
+		UsingPluginEntityLCS
+	}
+}

@@ -1,0 +1,9 @@
+namespace TFlex.Gears.Plugin.Machinery
+{
+	public enum BindingOptions
+	{
+		ToLeftEdge,
+		ToCenter,
+		ToRightEdge
+	}
+}

@@ -1,0 +1,8 @@
+namespace TFlex.Gears.Plugin.Machinery
+{
+	public enum GearingJointGeneratorOption
+	{
+		FullUpdate,
+		SaveToProxy
+	}
+}

@@ -1,0 +1,10 @@
+namespace TFlex.Gears.Plugin.Machinery
+{
+	public enum MachineryLocationTagValues
+	{
+		Hub,
+		Rim,
+		InternalShaftStep,
+		OuterShaftStep
+	}
+}

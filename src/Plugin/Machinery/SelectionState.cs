@@ -1,0 +1,10 @@
+namespace TFlex.Gears.Plugin.Machinery
+{
+	internal enum SelectionState
+	{
+		SelectionNotAllowed,
+		NoSelectionObject,
+		HoverOnSelectionObject,
+		PauseDispose,
+	}
+}

@@ -1,0 +1,9 @@
+namespace TFlex.Gears.Plugin.RollingBearing
+{
+	public enum DesignVersionType
+	{
+		RegularDiameter,
+		SpecificDiameter,
+		SmallDiameter
+	}
+}

@@ -1,0 +1,11 @@
+namespace TFlex.Gears.Plugin.RollingBearing
+{
+	public enum InputState
+	{
+		Default,
+		BindingToShaftByStart,
+		BindingToShaftByEnd,
+		BindingToHubByStart,
+		BindingToHubByEnd
+	}
+}

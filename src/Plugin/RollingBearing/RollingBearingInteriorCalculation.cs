@@ -1,0 +1,50 @@
+#region Usings
+using TFlex.Gears.Plugin.Connector.RollingBearing;
+using TFlex.Gears.Plugin.Connector.Rolling;
+using TFlex.DOD;
+using TFlex.DOD.Models;
+using TFlex.Model.Model2D;
+using TFlex.DOD.UserObjects;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using System.Reflection;
+using System.ComponentModel.Design;
+using Constraint = TFlex.Model.Model2D.Constraint;
+using Point = TFlex.Model.Model2D.Point;
+
+#endregion
+
+namespace TFlex.Gears.Plugin.RollingBearing
+{
+	/// <summary>
+	/// Base for bearing-interior sizing; derived types override the virtuals, whose defaults report
+	/// success with no interior present.
+	/// </summary>
+	internal abstract class RollingBearingInteriorCalculation
+	{
+		protected RollingBearingTypeModelData ModelData { get; set; }
+
+		protected RollingBearingAssembly Assembly { get; set; }
+
+		protected RollingBearingInput Input { get; set; }
+
+
+		/// <summary>
+		/// Arguments are stored as given without null checks, so derived types must cope with any
+		/// that are null.
+		/// </summary>
+		public RollingBearingInteriorCalculation(RollingBearingTypeModelData modelData, RollingBearingInput input,
+			RollingBearingAssembly assembly)
+		{
+			ModelData = modelData;
+			Assembly = assembly;
+			Input = input;
+		}
+
+		public virtual bool Calculate() { return true; }
+
+		public virtual bool GetAssembly() { return true; }
+
+		public virtual bool DoesInteriorExist() { return false; }
+	}
+}

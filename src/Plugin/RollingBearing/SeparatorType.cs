@@ -1,0 +1,8 @@
+namespace TFlex.Gears.Plugin.RollingBearing
+{
+	public enum SeparatorType
+	{
+		Stamped,
+		Massive
+	}
+}

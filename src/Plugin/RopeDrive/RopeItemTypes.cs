@@ -1,0 +1,7 @@
+namespace TFlex.Gears.Plugin.RopeDrive
+{
+	public enum RopeItemTypes
+	{
+		VBeltPulley
+	}
+}

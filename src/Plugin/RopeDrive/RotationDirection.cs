@@ -1,0 +1,8 @@
+namespace TFlex.Gears.Plugin.RopeDrive
+{
+	public enum RotationDirection
+	{
+		ClockWise,
+		CountClockWise
+	}
+}

@@ -1,0 +1,7 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	public enum BearingType
+	{
+		BallBearing
+	}
+}

@@ -1,0 +1,17 @@
+using static TFlex.Gears.Plugin.Shaft.ShaftNames;
+
+namespace TFlex.Gears.Plugin.Shaft
+{
+    /// <summary>
+    /// Выбор стороны конуса для которой ставится размер
+    /// </summary>
+    internal class ConeEnterSelect : EnumSelectControl<ConeEnter>
+    {
+        /// <summary>
+        /// Lists every ConeEnter value, with text taken from GetDescription.
+        /// </summary>
+        public ConeEnterSelect() : base(GetDescription)
+        {
+        }
+    }
+}

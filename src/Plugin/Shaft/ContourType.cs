@@ -1,0 +1,7 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	internal enum ContourType
+	{
+		ShaftStep,
+	}
+}

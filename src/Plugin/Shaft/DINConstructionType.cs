@@ -1,0 +1,10 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	public enum DINConstructionType
+	{
+		TypeE,
+		TypeF,
+		TypeG,
+		TypeH
+	}
+}

@@ -1,0 +1,10 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	internal enum DimensionTabs
+	{
+		StepBody,
+		LeftEdge,
+		RightEdge,
+		Modification
+	}
+}

@@ -1,0 +1,10 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	public enum DiskStepEdgeLocation
+	{
+		OuterDiameterGroove,
+		InnerDiameterGroove,
+		OuterDiameterRim,
+		InnerDiameterRim
+	}
+}

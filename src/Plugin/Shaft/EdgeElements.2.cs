@@ -1,0 +1,13 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	public enum EdgeElements
+	{
+		None,
+		Rounding,
+		Chamfer,
+		ToolOut,
+		DiskStepNoEdge,
+		DiskStepRounding,
+		DiskStepChamfer
+	}
+}

@@ -1,0 +1,25 @@
+using TFlex.Dialogs;
+using static TFlex.Gears.Plugin.Shaft.ShaftNames;
+
+namespace TFlex.Gears.Plugin.Shaft
+{
+    /// <summary>
+    /// Выбор типа для граней вала
+    /// </summary>
+    internal class EdgeTypeSelect : EnumSelectControl<EdgeElements>
+    {
+        /// <summary>
+        /// Icon-only selector; each item's icon comes from its edge type.
+        /// </summary>
+        public EdgeTypeSelect() : base(GetDescription)
+        {
+            SetupIconOnlyMode();
+
+            foreach (var item in Items)
+            {
+                EdgeElements type = GetEnumByItem(item);
+                item.Icon = EdgeElementInputBase.GetIconByType(type);
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	public enum FunctionMarker
+	{
+		RotationMerge,
+		RotationSubtract,
+		SweepMerge,
+		SweepSubtract,
+		ExternalFragmentSubtract,
+	}
+}

@@ -1,0 +1,20 @@
+using TFlex.Gears.Plugin.Properties;
+using static TFlex.Gears.Plugin.Shaft.ShaftNames;
+
+namespace TFlex.Gears.Plugin.Shaft
+{
+    /// <summary>
+    /// Тип выреда ГОСТ 10549-80
+    /// </summary>
+    internal class GOST10549ToolOutTypeSelect : EnumSelectControl<GOST10549ToolOutType>
+    {
+        /// <summary>
+        /// Tool-out form type selector over GOST10549ToolOutType.
+        /// </summary>
+        public GOST10549ToolOutTypeSelect() : base(GetDescription)
+        {
+            Label = Resources.IDS_Shaft_Geometry_TypeEdgeTooloutForm;
+            AutoAddLabelColon = true;
+        }
+    }
+}

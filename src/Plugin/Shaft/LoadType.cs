@@ -1,0 +1,11 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	internal enum LoadType
+	{
+		RadialForce,
+		BendingMoment,
+		TorsionMoment,
+		AxialForce,
+		None
+	}
+}

@@ -1,0 +1,11 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	public enum LoadTypes
+	{
+		RadialForce,
+		AxialForce,
+		Moment,
+		Torque,
+		Rotation
+	}
+}

@@ -1,0 +1,10 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	internal enum OwnerActionWithGear
+	{
+		None,
+		TakeFromAssembly,
+		CreateAsSubcommand,
+		RemoveFromShaftOrWheel
+	}
+}

@@ -1,0 +1,42 @@
+using System.Windows.Media.Media3D;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin.Shaft.GCS.RodsBuilders;
+using TFlex.Gears.Plugin.Shaft.Scheme1;
+using TFlex.Model;
+using TFlex.Model.Configurator;
+using TFlex.Model.Model2D;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using TFlex.Model.Parameters;
+using TFlex.Model.Units;
+using TFlex.Procedure;
+
+namespace TFlex.Gears.Plugin.Shaft
+{
+    /// <summary>
+    /// Stores a point on the shaft by ID and its coordinate along the shaft in millimetres; the
+    /// empty constructor lets the serializer create it.
+    /// </summary>
+    public class PointLCSOnShaft
+    {
+
+        public ulong ID { get; set; }
+        public DoubleDefaultUnitParameter Coordinate { get; set; } = new DoubleDefaultUnitParameter(0, StandardUnits.Length.Millimeter);
+
+        public PointLCSOnShaft()
+        {
+        }
+
+        public PointLCSOnShaft(ulong Id, double coord)
+        {
+            ID = Id;
+            // Load writes into the default parameter, so the coordinate keeps the millimetre unit.
+            Coordinate.Load(coord);
+        }
+    }
+
+
+
+
+
+}

@@ -1,0 +1,11 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	public enum ShaftBindingTypes
+	{
+		ToLcsAsMain,
+		ToLcsFromStepBinding,
+		ToGearing,
+		ToWheel,
+		ToShaft,
+	}
+}

@@ -1,0 +1,13 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	public enum ShaftStepTypes
+	{
+		Cylinder,
+		Cone,
+		Mult,
+		BevelWorpieceStepInput,
+		DiskStepInput,
+		BlindHole,
+		CenterHoleStepInput
+	}
+}

@@ -1,0 +1,9 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	public enum StepToolOutLocation
+	{
+		Cylinder,
+		FaceEnd,
+		CylinderAndFaceEnd
+	}
+}

@@ -1,0 +1,8 @@
+namespace TFlex.Gears.Plugin.Shaft
+{
+	public enum StressOptionDIN509
+	{
+		Normal, 
+		HighLoad 
+	}
+}

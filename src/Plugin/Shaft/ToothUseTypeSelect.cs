@@ -1,0 +1,18 @@
+using TFlex.Gears.Plugin.Properties;
+using static TFlex.Gears.Plugin.Shaft.ShaftNames;
+
+namespace TFlex.Gears.Plugin.Shaft
+{
+    internal class ToothUseTypeSelect : EnumSelectControl<ToothUseType>
+    {
+        /// <summary>
+        /// Tooth gearing selector over ToothUseType.
+        /// </summary>
+        public ToothUseTypeSelect() : base(GetDescription)
+        {
+            Label = Resources.IDS_Shaft_Geometry_ToothGearing;
+
+            AutoAddLabelColon = true;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TFlex.Gears.Plugin.Spline
+{
+    public enum CalculationMode
+    {
+        Check,
+        LengthCalc,
+        DiamCalc
+    }
+}

@@ -1,0 +1,8 @@
+namespace TFlex.Gears.Plugin.Spline
+{
+    internal enum ChamferOptions
+    {
+        TwoLengths,
+        LengthAndAngle
+    }
+}

@@ -1,0 +1,11 @@
+namespace TFlex.Gears.Plugin.Spline
+{
+    internal enum DiamCases
+    {
+        NoDiamSelected,
+        DiamEqualStandard,
+        LowerStandard,
+        UpperStandard,
+        InterStandard
+    }
+}

@@ -1,0 +1,8 @@
+namespace TFlex.Gears.Plugin.Spline
+{
+    internal enum DoubleTooth
+    {
+        Double,
+        Single
+    }
+}

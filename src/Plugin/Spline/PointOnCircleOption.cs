@@ -1,0 +1,9 @@
+namespace TFlex.Gears.Plugin.Spline
+{
+    internal enum PointOnCircleOption
+    {
+        WithinCircle,
+        OnCircle,
+        OutsideCircle
+    }
+}

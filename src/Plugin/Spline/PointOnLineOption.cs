@@ -1,0 +1,11 @@
+namespace TFlex.Gears.Plugin.Spline
+{
+    internal enum PointOnLineOption
+    {
+        OnLine,
+        Bellow,
+        Upper,
+        LeftFromVertical,
+        RightFromVertical
+    }
+}

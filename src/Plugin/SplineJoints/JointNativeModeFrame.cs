@@ -1,0 +1,145 @@
+using TFlex.Command;
+using TFlex.Command.UI;
+using TFlex.Command.UI.Parameters;
+using TFlex.Commands;
+using TFlex.Commands.Parameters;
+using TFlex.Configuration;
+using TFlex.Dialogs;
+using TFlex.DocumentModel;
+using TFlex.DocumentModel.Commands;
+using TFlex.DocumentModel.Common;
+using TFlex.DocumentModel.DimensionsAndVariables;
+using TFlex.DocumentModel.DimensionsAndVariables.BuildFeatures;
+using TFlex.DocumentModel.DimensionsAndVariables.Managers;
+using TFlex.DocumentModel.Drawings;
+using TFlex.DocumentModel.GlobalCoordinateSystems;
+using TFlex.DocumentModel.Metadata;
+using TFlex.DocumentModel.Model3D;
+using TFlex.DocumentModel.Model3D.Build;
+using TFlex.DocumentModel.Model3D.Data;
+using TFlex.DocumentModel.Model3D.ParametricCommands;
+using TFlex.DocumentModel.Model3D.Transforms;
+using TFlex.DocumentModel.Model3D.Visualize;
+using TFlex.DocumentModel.Model3DCommands.Build;
+using TFlex.DocumentModel.Model3DCommands.Create;
+using TFlex.DocumentModel.Model3DCommands.ParametricCommands;
+using TFlex.DocumentModel.PartsBuild;
+using TFlex.DocumentModel.StatusMessages;
+using TFlex.Extensions;
+using TFlex.Gears.Plugin.BaseBuilder;
+using TFlex.Gears.Plugin.BaseData_2D;
+using TFlex.Gears.Plugin.Cylinder;
+using TFlex.Gears.Plugin.KeyJoints;
+using TFlex.Gears.Plugin.Machinery;
+using TFlex.Gears.Plugin.Model;
+using TFlex.Gears.Plugin.Model3D;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Gears.Plugin.ProxyObjects;
+using TFlex.Gears.Plugin.RequestToken;
+using TFlex.Gears.Plugin.Services;
+using TFlex.Gears.Plugin.Settings;
+using TFlex.Gears.Plugin.Shaft;
+using TFlex.Gears.Plugin.Utility;
+using TFlex.Machinery.Joints;
+using TFlex.Model;
+using TFlex.Model.Data;
+using TFlex.Model.Drawings;
+using TFlex.Model.LocalCoordinateSystem;
+using TFlex.Model.Model2D;
+using TFlex.Model.Model3D;
+using TFlex.Model.Parameters;
+using TFlex.Model.Parameters.Variables;
+using AdditionalTopology = TFlex.DocumentModel.Metadata.AdditionalTopology;
+using TextControl = TFlex.Dialogs.TextControl;
+using Face = TFlex.Model.Model3D.Primitives.Face;
+
+namespace TFlex.Gears.Plugin.SplineJoints
+
+{
+    /// <summary>
+    /// Frame for one side of a joint, the shaft or the hub. It holds either the end and cylinder
+    /// face pickers or, once a fragment is bound, the read-only fragment field and the release
+    /// button.
+    /// </summary>
+    class JointNativeModeFrame
+    {
+        public FrameControl Parent { get; }
+        public ButtonControl RemoveButton { get; }
+        public ObjectSelectControl EndSelect { get; }
+        public ObjectSelectControl CylinderSelect { get; }
+        public ObjectSelectControl LCSOrPointSelect { get; }
+        public ObjectSelectControl SecondPointSelect { get; }
+        public ObjectSelectControl FragmentSelect { get; }
+        public NumericInputControl AngleNumeric { get; }
+        public NumericInputControl OffsetNumeric { get; }
+        /// <summary>
+        /// Every input is subscribed to the dialog events, so a change in any of them reaches the
+        /// handler. The fragment field is disabled because it only shows the binding.
+        /// </summary>
+        public JointNativeModeFrame(DialogEvents dialogEvents, string name)
+        {
+            Parent = new FrameControl();
+            Parent.HeaderText = name;
+            EndSelect  = Parent.Add<ObjectSelectControl>(new ObjectSelectControl() { Label = Resources.IDS_SplineJoint_FaceSelection_End, IsRequired = true });
+            dialogEvents.SubscribeToChanges(EndSelect);
+            CylinderSelect = Parent.Add<ObjectSelectControl>(new ObjectSelectControl() { Label = Resources.IDS_SplineJoint_FaceSelection_Cylinder, IsRequired = true });
+            dialogEvents.SubscribeToChanges(CylinderSelect);
+            FragmentSelect = Parent.Add<ObjectSelectControl>(new ObjectSelectControl() { Label = Resources.IDS_Shaft_Geometry_BindingObject, IsRequired = false, IsEnabled = false });
+            dialogEvents.SubscribeToChanges(FragmentSelect);
+            RemoveButton = Parent.Add<ButtonControl>(new ButtonControl() { Text = Resources.IDS_Bindings_PluginEntityReleaseButton });
+            dialogEvents.SubscribeToChanges(RemoveButton);
+        }
+        /// <summary>
+        /// The entity value 0 means the shaft fragment, and any other value means the hub fragment.
+        /// With a bound fragment, the face pickers are hidden and only the fragment and release
+        /// button remain.
+        /// </summary>
+        public void UpdateData(SplineJointDialogHandler dialogHandler, int entity)
+        {
+            var isSaved = dialogHandler.IsSaved;
+            var fragment = entity == 0 ? dialogHandler.SplineJoint.ShaftFragment : dialogHandler.SplineJoint.HubFragment;
+            var hasFragment = fragment.HasValue();
+            RemoveButton.IsVisible = hasFragment;
+            FragmentSelect.IsVisible = hasFragment;
+            EndSelect.IsVisible = !hasFragment;
+            CylinderSelect.IsVisible = !hasFragment;
+            if (hasFragment == true)
+            {
+                // Events are suppressed so that filling the field from the model does not feed
+                // back into the handler as a user edit.
+                using (FragmentSelect.SuppressEvents())
+                {
+                    FragmentSelect.BeginUserInsert(0);
+                    FragmentSelect.SetObject(fragment.Value);
+                    FragmentSelect.EndUserEdit();
+                }
+            }
+            // Only the spline version hides the whole frame when a fragment is bound. The key
+            // version below leaves the frame visible.
+            Parent.IsVisible = !hasFragment;
+        }
+        /// <summary>
+        /// This is the key joint version. It sets up the same control visibility as the spline
+        /// version, using the key joint's fragments.
+        /// </summary>
+        public void UpdateData(KeyJointDialogHandler dialogHandler, int entity)
+        {
+            var isSaved = dialogHandler.IsSaved;
+            var fragment = entity == 0 ? dialogHandler.KeyJoint.ShaftFragment : dialogHandler.KeyJoint.HubFragment;
+            var hasFragment = fragment.HasValue();
+            RemoveButton.IsVisible = hasFragment;
+            FragmentSelect.IsVisible = hasFragment;
+            EndSelect.IsVisible = !hasFragment;
+            CylinderSelect.IsVisible = !hasFragment;
+            if (hasFragment == true)
+            {
+                using (FragmentSelect.SuppressEvents())
+                {
+                    FragmentSelect.BeginUserInsert(0);
+                    FragmentSelect.SetObject(fragment.Value);
+                    FragmentSelect.EndUserEdit();
+                }
+            }
+        }
+    }
+}

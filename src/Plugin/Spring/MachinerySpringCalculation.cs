@@ -1,0 +1,27 @@
+namespace TFlex.Gears.Plugin.Spring
+{
+	using TFlex;
+	using TFlex.Model;
+	using TFlex.Model.Technology.ProductStructure;
+	using Gears;
+    using TFlex.Model.Model3D;
+
+    /// <summary>
+    /// Holds the spring input given at construction; Run returns true on every call, whatever that
+    /// input holds.
+    /// </summary>
+    internal class MachinerySpringCalculation
+    {
+		private MachinerySpringInput _input;
+
+        public MachinerySpringCalculation(MachinerySpringInput input)
+        {
+            _input = input;
+		}
+		
+		internal bool Run()
+		{
+			return true;
+		}
+    }
+}

@@ -1,0 +1,15 @@
+using TFlex.Dialogs;
+
+namespace TFlex.Gears.Plugin
+{
+    internal abstract class StandardAnalysisGridControl : AnalysisGridControl
+    {
+        public abstract StandardAnalysisTable GetTable();
+
+        protected StandardAnalysisGridControl() : base()
+        {            
+            // Starts hidden, so the grid stays invisible until something sets IsVisible.
+            IsVisible = false;
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using System.Linq;
+using TFlex.Gears.Plugin.Connector.Wheel;
+using TFlex.Gears.Plugin.KeyJoints;
+using TFlex.Gears.Plugin.ProxyObjects;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+
+namespace TFlex.Gears.Plugin.Wheel
+{
+	/// <summary>
+	/// Lists the steps of one hub of a connected wheel, with each step's enabled state.
+	/// </summary>
+	internal class PositioningInputWheelStepSelect : StringEnumerableSelectControl
+	{
+		public PositioningStepBinding ShaftStepBinding { get; set; }
+
+		internal PositioningInputWheelStepSelect(string label) : base()
+		{
+			Label = label;
+		}
+
+		public void UpdateData(WheelDialogHandler dialogHandler, int index, int stepIndex)
+		{
+			Document document = dialogHandler.Document;
+			HubInput hubInput = dialogHandler.Input.Hub;
+
+			var wheelPositioningOnShaft = ShaftStepBinding == PositioningStepBinding.StartStep
+				? WheelPositioningOnShaft.AlignStepStart
+				: WheelPositioningOnShaft.AlignStepFinish;
+
+			HubCreationInfo positioningMasterInfo = wheelPositioningOnShaft == WheelPositioningOnShaft.AlignStepStart
+				? hubInput.HubStartCreationInfos.Get(index, stepIndex)
+				: hubInput.HubEndCreationInfos.Get(index, stepIndex);
+
+			// Null-conditional here does not guard the next line; a null info still fails at the
+			// ParentProxyId access.
+			var positioningParent = positioningMasterInfo?.PositioningMasterParent;
+
+			var userObject = document.GetObjectById(positioningParent.ParentProxyId) as ExternalOperation;
+			// Only a parent that is a wheel operation fills the list; otherwise the control keeps
+			// its previous contents.
+			if (userObject == null)
+				return;
+
+			var wheelOperation = userObject.ConstObject as WheelOperation;
+			if (wheelOperation == null)
+				return;
+
+
+			var stepNames = new System.Collections.Generic.List<string>();
+			var availabilities = new System.Collections.Generic.List<bool>();
+			// index picks the hub; stepIndex is just the preselected item.
+			foreach (var step in positioningParent.Steps.ElementAt(index).Infos)
+			{
+				stepNames.Add(step.Name);
+				availabilities.Add(step.IsEnabled);
+			}
+			Load(stepNames, stepIndex);
+			LoadAvailability(availabilities);
+		}
+	}
+}

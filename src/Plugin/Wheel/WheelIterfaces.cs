@@ -1,0 +1,3 @@
+namespace TFlex.Gears.Plugin.Wheel
+{
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace SelroLia.Gears.Plugin
+{
+	class ThreeGearChooserVM : BaseVM
+	{
+		private ThreePinionChain _selectedItem;
+
+		public IEnumerable<ThreePinionChain> Items { get; private set; }
+		
+		public ThreePinionChain SelectedItem
+		{
+			get	{ return _selectedItem; }
+			set
+			{
+				_selectedItem = value;
+				RaiseChanged(nameof(SelectedItem));
+			}
+		}
+
+		public ThreeGearChooserVM(IEnumerable<ThreePinionChain> items)
+		{
+			// The chains are listed in reverse of the order they were passed in.
+			Items = items.Reverse();
+		}
+	}
+}
