@@ -1,0 +1,2 @@
+// Placeholder so the stand-in project has a source file until the stand-ins land.
+namespace TFlex { internal static class StubsAssembly { } }
