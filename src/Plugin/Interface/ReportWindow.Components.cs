@@ -1,0 +1,18 @@
+namespace TFlex.Gears.Plugin.Interface
+{
+    /// <summary>
+    /// What the XAML compiler would generate for ReportWindow.xaml: the fields of its named elements, and
+    /// InitializeComponent, which loads the .xaml shipped as the plug-in's resource.
+    /// </summary>
+    public partial class ReportWindow : System.Windows.Window
+    {
+        internal System.Windows.Controls.Button okBtn;
+        internal System.Windows.Controls.Button cancelBtn;
+        internal System.Windows.Controls.TabControl TabControlWithParametmers;
+
+        private void InitializeComponent()
+        {
+            XamlComponentLoader.Load(this);
+        }
+    }
+}
