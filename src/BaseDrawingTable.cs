@@ -1,5 +1,3 @@
-using TFlex.Gears.Ed3D;
-
 namespace TFlex.Gears
 {
     /// <summary>

@@ -1850,7 +1850,7 @@ namespace TFlex.Gears
                 // partner receives the pinion's.
                 bool isObjectPinion = gearPair.Parameters.OperatingCharacteristics.LoadObject == LoadObjectType.ByPinion;
 
-                if (gearPair.Parameters.OperatingCharacteristics.StandardizedOperatingParameters.Gost.OperatingStandard == StrengthOperatingStandards.Gost)
+                if (gearPair.Parameters.OperatingCharacteristics.StandardizedOperatingParameters.Gost.OperatingStandard == StandaridizedOperatingStandard.Gost213254)
                 {
                     var calculationResult = calculatedGearData.ComputedData.GostStrengthData;
                     item.AreResultsValid = calculationResult.AreResultsValid;

@@ -14,7 +14,6 @@ using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.PropertyManagement;
-using TFlex.UI;
 
 namespace TFlex.Gears
 {

@@ -1,9 +1,7 @@
-using TFlex.DOMModel.Model;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Units;
-using TFlex.Model.Units.PropertyResolvers;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Model.PropertyManagement;
 

@@ -1,12 +1,9 @@
-using TFlex.DOMModel.Model;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Units;
-using TFlex.Model.Units.PropertyResolvers;
 using TFlex.Gears.Plugin;
 using TFlex.Model.PropertyManagement;
-using TFlex.Model.Material;
 
 namespace TFlex.Gears.Cylindrical
 {

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
-using TFlex.DOMModel.Update;
 using TFlex.Drawing;
-using TFlex.GeometryModel;
-using TFlex.MarkupText;
 using TFlex.Model;
 using TFlex.Model.Model2D;
-using TFlex.Update;
 using TFlex.Gears.Plugin.Worm;
 
 namespace TFlex.Gears.Cylindrical

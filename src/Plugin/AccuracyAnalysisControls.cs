@@ -83,7 +83,7 @@ namespace TFlex.Gears.Plugin
 					StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost9178_81, IsEnable: true);
 
 				}
-				else if (data.ContourStandard == ContourStandard.Gost)
+				else if (data.ContourStandard == ContourStandard.Gost13755)
 				{
 					if (StandardControl.SelectedEnum == PrecisionAnalysisStandard.Gost9178_81)
 					{

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin

@@ -4,7 +4,6 @@ namespace TFlex.Gears.Plugin
     using System.Windows;
     using System.Windows.Documents;
     using TFlex.Gears.Plugin.Properties;
-    using TFlex.Gears.Resources;
     using TFlex.Gears.GeneralUtils;
 
     /// <summary>

@@ -225,7 +225,7 @@ namespace TFlex.Gears.Plugin
             // zero width, which leaves pinion columns 1 and 2 or gear columns 3 and 4. In Pair
             // mode the width ratios are not touched, so widths set by an earlier single-gear call
             // are kept.
-            if (gearEditMode != GearEditMode.Pair)
+            if (gearEditMode != GearEditMode.Full)
             {
                 bool isPinion = buildType3D == BuildType3D.Pinion;
 
@@ -514,8 +514,8 @@ namespace TFlex.Gears.Plugin
         /// </summary>
         public void UpdateVisibility(GearEditMode mode, BuildType3D buildType)
         {
-            Pinion.IsVisible = mode == GearEditMode.Pair || buildType != BuildType3D.Gear;
-            Gear.IsVisible = mode == GearEditMode.Pair || buildType != BuildType3D.Pinion;
+            Pinion.IsVisible = mode == GearEditMode.Full || buildType != BuildType3D.Gear;
+            Gear.IsVisible = mode == GearEditMode.Full || buildType != BuildType3D.Pinion;
         }
 
         #endregion

@@ -1,8 +1,8 @@
 namespace TFlex.Gears.Plugin
 {
-    using Model;
-    using Model.Model2D;
-    using Model.Model3D;
+    using TFlex.Model;
+    using TFlex.Model.Model2D;
+    using TFlex.Model.Model3D;
 
     /// <summary>
     /// Restyles outlines built by the base changer. Each override calls the base first, so geometry

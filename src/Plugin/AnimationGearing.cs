@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using TFlex.Model;
-using TFlex.Model.Deprecated;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin

@@ -1,6 +1,5 @@
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Model;
-using TFlex.Model.Deprecated;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin

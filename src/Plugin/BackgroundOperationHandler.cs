@@ -3,13 +3,10 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Threading;
 using System.Windows.Threading;
-using TFlex.DataMapping;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Interface;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Model2D;
-using TFlex.Wizard.ControlElements;
 
 namespace TFlex.Gears.Plugin
 { 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Gears.Drawing.Bevel;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;

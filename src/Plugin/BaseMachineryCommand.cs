@@ -5,7 +5,6 @@ using TFlex.Command;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
 
-using static TFlex.Command.SelectionManager;
 
 namespace TFlex.Gears.Plugin
 {

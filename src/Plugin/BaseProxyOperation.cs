@@ -3,7 +3,6 @@ using System.Linq;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.ProxyObject;
 using static TFlex.Model.ProxyObject.UndoActionType;
 
 namespace TFlex.Gears.Plugin

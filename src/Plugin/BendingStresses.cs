@@ -2,7 +2,7 @@ using System;
 using System.Xml.Serialization;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.Localization;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin
 {

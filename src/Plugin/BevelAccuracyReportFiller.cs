@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.AccuracyAnalysis;
 using TFlex.Gears.Plugin.Bevel;
 
 namespace TFlex.Gears.Plugin

@@ -39,7 +39,7 @@ namespace TFlex.Gears.Plugin
             // UniformDepth.
             switch (depthwiseTaper)
             {
-                case BevelDepthwiseTaper.UniformClearance:
+                case BevelDepthwiseTaper.Standard:
                     {
                         bevelAddendumDedendumWheelAnglesCalculationISO.SumOfDedendumAngles_SummTheta =
                             cutwisedSumOfDedendumAngles;

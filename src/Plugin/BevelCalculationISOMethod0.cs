@@ -9,11 +9,11 @@ namespace TFlex.Gears.Plugin
         //Pitch angles
         public static double PitchAngleCalculationISO(BevelToothType bevelToothType, double shaftAngle, double gearRatio)
         {
-            // The arctangent gives the pinion pitch angle. The straight tooth type returns it
+            // The arctangent gives the pinion pitch angle. The pinion returns it
             // directly, and other types return the shaft angle minus it, which is the wheel angle.
             double valueCalc = Math.Atan(Math.Sin(shaftAngle) / (Math.Cos(shaftAngle) + gearRatio));
             double valueReturn;
-            if (bevelToothType == BevelToothType.Straight) { valueReturn = valueCalc; }
+            if (bevelToothType == BevelToothType.Pinion) { valueReturn = valueCalc; }
             else { valueReturn = shaftAngle - valueCalc; }
             return valueReturn;
         }

@@ -405,7 +405,7 @@ namespace TFlex.Gears.Plugin
                                                                     ReclaculationParameters param)
             {
                 ToolParameters tool = new ToolParameters();
-                if (cuttingType == BevelCuttingProcessesType.Planer)
+                if (cuttingType == BevelCuttingProcessesType.FaceHobbing)
                 {
                     // Number of teeth of the crown gear, the wheel count divided by sin(delta2).
                     // For 41 teeth at delta2 = 68° this is ≈ 44.2.

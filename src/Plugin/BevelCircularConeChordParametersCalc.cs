@@ -29,7 +29,7 @@ namespace TFlex.Gears.Plugin
             // DIN adjusted-thickness calls take this flag to decide whether the deviation
             // parameters apply.
             var keyWithTolerance = false;
-            if (typeModelData.DeviationCalculationType != ToleranceCalcType.NotEnable)
+            if (typeModelData.DeviationCalculationType != ToleranceCalcType.Nominal)
             {
                 keyWithTolerance = true;
             }
@@ -38,7 +38,7 @@ namespace TFlex.Gears.Plugin
 
             // With tolerances off the deviation stays zero, so the ISO and GOST recalculation
             // terms add nothing to nominal thickness.
-            if (typeModelData.DeviationCalculationType == ToleranceCalcType.NotEnable)
+            if (typeModelData.DeviationCalculationType == ToleranceCalcType.Nominal)
             {
                 currentNormalDeviation.Pinion = 0;
                 currentNormalDeviation.Wheel = 0;
@@ -76,12 +76,12 @@ namespace TFlex.Gears.Plugin
             if (typeModelData.ToothSpaceCalcType == BevelThicknessAngleToothCalcVariants.InEachSection)
             {
                 // Гост, изо
-                if (typeModelData.StadardType == CalcStandard.Iso || typeModelData.StadardType == CalcStandard.Gost19624_74_19326_73)
+                if (typeModelData.StadardType == CalcStandard.ISO23509 || typeModelData.StadardType == CalcStandard.Gost19624_74_19326_73)
                 {
                     // ISO path: normal thickness from module, profile shift and backlash, plus the
                     // tolerance deviation recalculated to the current cone distance and spiral
                     // angle.
-                    if (typeModelData.StadardType == CalcStandard.Iso)
+                    if (typeModelData.StadardType == CalcStandard.ISO23509)
                     {
                         // Normal pressure angle
                         var meanNormalPressureAngle = CurrentNormalPressureAngle(typeModelData, geomParam,
@@ -231,7 +231,7 @@ namespace TFlex.Gears.Plugin
 
             // Only ISO hypoid with a common linear-angle equivalent type rescales thickness to the
             // virtual spiral angle; all other cases use the input unchanged.
-            if (typeModelData.StadardType == CalcStandard.Iso && typeModelData.FormType == BevelToothFormType.Hypoid)
+            if (typeModelData.StadardType == CalcStandard.ISO23509 && typeModelData.FormType == BevelToothFormType.Hypoid)
             {
                 if (typeModelData.HypodCalcParam.EquivalentHypoidClaculationType ==
                     BevelEquivalentHypoidCalculationType.CommonLinearAngle ||

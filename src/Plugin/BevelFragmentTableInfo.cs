@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using TFlex.Model;
-using TFlex.Model.Features;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.Plugin.ProxyObjects;
 using _Document = TFlex.Model.Document;
-using TFlex.Model.History;
-using TFlex.Gears.Plugin.Metallobase;
 using TFlex.Gears.GeneralUtils;
 
 namespace TFlex.Gears.Plugin

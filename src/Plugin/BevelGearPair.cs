@@ -5,8 +5,6 @@ using TFlex.Model;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.ProxyObjects;
-using TFlex.Gears.Plugin.Exceptions;
-using TFlex.Gears.Plugin.Extentions;
 using Properties = TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin
@@ -78,7 +76,7 @@ namespace TFlex.Gears.Plugin
 			DocumentChangeHandler = changeHandler;
 		}
 
-		internal void InitChangeHandler(Document doc, Model.Model3D.ExternalOperation exOper)
+		internal void InitChangeHandler(Document doc, TFlex.Model.Model3D.ExternalOperation exOper)
 		{
 			DocumentChangeHandler = new DocumentChangesHandler(doc, exOper);
 		}
@@ -322,7 +320,7 @@ namespace TFlex.Gears.Plugin
 				bevelControls.SaveInput();
 				var builder = new BevelGearsBuilder(tmpObject, doc, Plugin as LorroRex);
 				builder.EditGearing(Operation);
-				tmpObject?.DocumentChangeHandler.EndChanges((Model.Model3D.ExternalOperation)null);
+				tmpObject?.DocumentChangeHandler.EndChanges((TFlex.Model.Model3D.ExternalOperation)null);
 			}
 			bevelControls.Cleanup();
 			return 0;
@@ -347,12 +345,12 @@ namespace TFlex.Gears.Plugin
 			{
 				case ObjectCommands.ForceRefresh:
 					var refresher = new GearingsRefresher(Plugin, Owner.Document);
-					refresher.Refresh(new Model.Model3D.ExternalOperation[] { Operation }, false);
+					refresher.Refresh(new TFlex.Model.Model3D.ExternalOperation[] { Operation }, false);
 					return true;
 				case ObjectCommands.FreezeGeometry:
 					return OnFreezeGeometry();
 				case ObjectCommands.ChangePrototypeMode:
-					Model.Model3D.ExternalOperation operation = Operation;
+					TFlex.Model.Model3D.ExternalOperation operation = Operation;
 					Document document = operation.Document;
 					// A new change handler is created for each toggle, so the begin and end of the
 					// change belong to this command only.

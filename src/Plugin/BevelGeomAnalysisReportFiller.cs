@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Bevel;
-using TFlex.Gears.Plugin.GeometryAnalysis;
 
 namespace TFlex.Gears.Plugin
 {

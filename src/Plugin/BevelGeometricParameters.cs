@@ -541,7 +541,7 @@ namespace TFlex.Gears.Plugin
         {
             // The limit angle is added on the drive side and taken away on the coast side. This is
             // scaled by the influence factor, which is 0 or 1.
-            return bevelTypeSide == BevelSideType.drive ? nominalDesignPressureAngleDriveSide + influenceFactorOfLimitPressureAngle * limitPressureAngle : nominalDesignPressureAngleCoastSide - influenceFactorOfLimitPressureAngle * limitPressureAngle;
+            return bevelTypeSide == BevelSideType.DriveSide ? nominalDesignPressureAngleDriveSide + influenceFactorOfLimitPressureAngle * limitPressureAngle : nominalDesignPressureAngleCoastSide - influenceFactorOfLimitPressureAngle * limitPressureAngle;
         }
 
         /// <summary>
@@ -557,7 +557,7 @@ namespace TFlex.Gears.Plugin
             // The limit angle is taken away on the drive side and added on the coast side. With an
             // influence factor of 1, this reverses the generated step and gives back the nominal
             // angles.
-            return bevelTypeSide == BevelSideType.drive ? generatedNormalPressureAngleDriveSide - limitPressureAngle : generatedNormalPressureAngleCoastSide + limitPressureAngle;
+            return bevelTypeSide == BevelSideType.DriveSide ? generatedNormalPressureAngleDriveSide - limitPressureAngle : generatedNormalPressureAngleCoastSide + limitPressureAngle;
         }
 
         /// <summary>

@@ -121,7 +121,7 @@ namespace TFlex.Gears.Plugin
                 // gearModule is already the mean normal module. For an outer transverse module, it
                 // is first reduced to the mean normal module with Kl, face width and spiral angle.
                 // If the module type is neither, w stays 0.
-                if (moduleType == BevelModuleType.Normal)
+                if (moduleType == BevelModuleType.MeanNormal)
                 {
                     w = gearModule * (Math.PI / 2 - 2 * (basicRack.HaCoefficient + basicRack.RadialGapCoefficient) *
                                               Math.Tan(basicRack.NormalPressureAngleRad) + thicknessCorrectiontCoefPinionInitial);
@@ -136,7 +136,7 @@ namespace TFlex.Gears.Plugin
 
                 // With no cutter rounding the computed w is passed through unchanged, and the
                 // initial thickness correction becomes the final one.
-                if (typeCalc == BevelWheelCutterCalcTypeGost.NotExist)
+                if (typeCalc == BevelWheelCutterCalcTypeGost.Calculate)
                 {
                     wParam.WheelCutterWParameter = w;
                     wParam.ThicknessCorrectiontCoefPinion = thicknessCorrectiontCoefPinionInitial;
@@ -197,7 +197,7 @@ namespace TFlex.Gears.Plugin
                     // thickness correction, it becomes a dedendum shift, DeltaHf, and the
                     // correction stays zero. Otherwise it is converted back into a thickness
                     // correction coefficient and DeltaHf is zero.
-                    if (moduleType == BevelModuleType.Normal)
+                    if (moduleType == BevelModuleType.MeanNormal)
                     {
                         if (thicknessCorrectiontCoefPinionInitial == 0)
                         {
@@ -347,12 +347,12 @@ namespace TFlex.Gears.Plugin
                 double deltaHfParameter,
                 double thicknessCorrectiontCoefPinionInitial)
             {
-                // The dedendum shift applies only when the cutter is two-sided, the form is not A,
+                // The dedendum shift applies only when the cutter is two-sided, the teeth are not straight,
                 // and the initial thickness correction is exactly zero, which matches the case in
                 // which WheelCutterWParameterNonTable produced a nonzero DeltaHf.
                 double dmr;
 
-                if (toothFormType == BevelToothFormTypeGost.FormA)
+                if (toothFormType == BevelToothFormTypeGost.Straight)
                 {
                     dmr = 0;
                 }
@@ -443,10 +443,10 @@ namespace TFlex.Gears.Plugin
             {
                 BevelDoublePair dedendumAngle = new BevelDoublePair();
 
-                // Form A makes each dedendum angle the ratio of mean dedendum to mean cone
+                // Form I makes each dedendum angle the ratio of mean dedendum to mean cone
                 // distance, in radians and without an arctangent. If form matches no branch, both
                 // angles stay at the BevelDoublePair defaults.
-                if (form == BevelDepthwiseTaperGost.FormA)
+                if (form == BevelDepthwiseTaperGost.FormI)
                 {
                     dedendumAngle.Pinion = meanDedendum.Pinion / meanConeDistance;
                     dedendumAngle.Wheel = meanDedendum.Wheel / meanConeDistance;
@@ -475,9 +475,9 @@ namespace TFlex.Gears.Plugin
             {
                 BevelDoublePair addendumAngle = new BevelDoublePair();
 
-                if (form == BevelDepthwiseTaperGost.FormA)
+                if (form == BevelDepthwiseTaperGost.FormI)
                 {
-                    // In form A each member's addendum angle equals its mate's dedendum angle,
+                    // In form I each member's addendum angle equals its mate's dedendum angle,
                     // which keeps the clearance uniform along the face. Form II scales that mate
                     // angle by Ka.
                     addendumAngle.Pinion = dedendumAngle.Wheel;
@@ -539,10 +539,10 @@ namespace TFlex.Gears.Plugin
 
             public static double DeltaToOuterAddendumCalcGost(BevelDepthwiseTaperGost form, double leDimension, double addendumAngle)
             {
-                if (form == BevelDepthwiseTaperGost.FormA ||
+                if (form == BevelDepthwiseTaperGost.FormI ||
                     form == BevelDepthwiseTaperGost.FormII)
                 {
-                    // Form A and form II grow the addendum outward along the face by Le *
+                    // Form I and form II grow the addendum outward along the face by Le *
                     // tan(angle). Form III has parallel depth, so nothing is added.
                     return leDimension * Math.Tan(addendumAngle);
                 }
@@ -554,7 +554,7 @@ namespace TFlex.Gears.Plugin
 
             public static double DeltaToOuterDedendumCalcGost(BevelDepthwiseTaperGost form, double leDimension, double dedendumAngle)
             {
-                if (form == BevelDepthwiseTaperGost.FormA ||
+                if (form == BevelDepthwiseTaperGost.FormI ||
                     form == BevelDepthwiseTaperGost.FormII)
                 {
                     return leDimension * Math.Tan(dedendumAngle);
@@ -607,7 +607,7 @@ namespace TFlex.Gears.Plugin
 
             public static double OuterAddendumCalcGost(BevelDepthwiseTaperGost form, double meanAddendum, double deltaToOuterAddendum)
             {
-                if (form == BevelDepthwiseTaperGost.FormA ||
+                if (form == BevelDepthwiseTaperGost.FormI ||
                     form == BevelDepthwiseTaperGost.FormII)
                 {
                     return meanAddendum + deltaToOuterAddendum;
@@ -620,7 +620,7 @@ namespace TFlex.Gears.Plugin
 
             public static double OuterDedendumCalcGost(BevelDepthwiseTaperGost form, double meanDedendum, double deltaToOuterDedendum)
             {
-                if (form == BevelDepthwiseTaperGost.FormA ||
+                if (form == BevelDepthwiseTaperGost.FormI ||
                     form == BevelDepthwiseTaperGost.FormII)
                 {
                     return meanDedendum + deltaToOuterDedendum;
@@ -642,7 +642,7 @@ namespace TFlex.Gears.Plugin
 
             public static double FaceAngleCalcGost(BevelDepthwiseTaperGost form, double pitchAngle, double addendumAngle)
             {
-                if (form == BevelDepthwiseTaperGost.FormA ||
+                if (form == BevelDepthwiseTaperGost.FormI ||
                     form == BevelDepthwiseTaperGost.FormII)
                 {
                     // The face and root cones depart from the pitch cone only for tapered depth.
@@ -657,7 +657,7 @@ namespace TFlex.Gears.Plugin
 
             public static double RootAngleCalcGost(BevelDepthwiseTaperGost form, double pitchAngle, double dedendumAngle)
             {
-                if (form == BevelDepthwiseTaperGost.FormA ||
+                if (form == BevelDepthwiseTaperGost.FormI ||
                     form == BevelDepthwiseTaperGost.FormII)
                 {
                     return pitchAngle - dedendumAngle;
@@ -725,12 +725,12 @@ namespace TFlex.Gears.Plugin
             {
                 BevelDoublePair adjustedTransverseToothThickness = new BevelDoublePair();
 
-                // A true-involute cutter scales the mean transverse thickness linearly with cone
+                // A one-sided cutter scales the mean transverse thickness linearly with cone
                 // distance. A two-sided cutter builds the pinion thickness from W and the wheel
                 // dedendum at that section. The wheel then takes the remaining pitch, so the two
                 // always sum to one transverse pitch at R. For any other cutter type both values
                 // stay at the defaults.
-                if (typeCutter == BevelWheelCutterTypeGost.TrueInvolute)
+                if (typeCutter == BevelWheelCutterTypeGost.OneSided)
                 {
                     adjustedTransverseToothThickness.Pinion = currentConeDistance / meanConeDistance * (
                         meanNormalThickness.Pinion / Math.Cos(meanSpiraleAngle));

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Gears.Plugin.Bevel;
-using TFlex.Gears.Plugin.DefaultConfigurationManagment;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin
@@ -47,7 +46,7 @@ namespace TFlex.Gears.Plugin
             // Конус - Прямой - ГОСТ
             // Конус - Прямой - ИСО
             // Конус - Прямой - DIN
-            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Straight) || (bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Straight) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Straight))
+            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Straight) || (bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Straight) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Straight))
                 visible = true;
 
             AddRow(BevelPsTableParameter.OuterTransverseModule, gst.Module.OuterTransverseModule.Pinion, gst.Module.OuterTransverseModule.Wheel, visible);
@@ -56,7 +55,7 @@ namespace TFlex.Gears.Plugin
             // Конус - Косой - DIN
             visible = false;
 
-            if ((bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Oblique) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Schraeg))
+            if ((bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Oblique) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Schraeg))
                 visible = true;
 
             AddRow(BevelPsTableParameter.OuterNormalModule, gst.Module.OuterNormalModule, visible);
@@ -66,7 +65,7 @@ namespace TFlex.Gears.Plugin
             // Конус - СПИРАЛЬНЫЙ - дуги окружности - DIN
             visible = false;
 
-            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Circle) || (bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Spiral) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Bogen))
+            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Circle) || (bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Spiral) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Bogen))
                 visible = true;
 
             AddRow(BevelPsTableParameter.MeanNormalModule, gst.Module.MeanNormalModule, visible);
@@ -81,7 +80,7 @@ namespace TFlex.Gears.Plugin
             // Конус - Прямой - ГОСТ
             // Конус - Прямой - ИСО
             // Конус - Прямой - DIN
-            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Straight) || (bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Straight) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Straight))
+            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Straight) || (bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Straight) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Straight))
             {
                 visible = true;
                 toothFormTypeValue = Resources.IDS_BevelPsTableParameter_ToothFormTypeStraight;
@@ -89,7 +88,7 @@ namespace TFlex.Gears.Plugin
 
             // Конус - Косой - ИСО
             // Конус - Косой - DIN
-            if ((bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Oblique) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Schraeg))
+            if ((bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Oblique) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Schraeg))
             {
                 visible = true;
                 toothFormTypeValue = Resources.IDS_BevelPsTableParameter_ToothFormTypeTangent;
@@ -98,7 +97,7 @@ namespace TFlex.Gears.Plugin
             // Конус - СПИРАЛЬНЫЙ - дуги окружности - ГОСТ
             // Конус - СПИРАЛЬНЫЙ - дуги окружности - ИСО
             // Конус - СПИРАЛЬНЫЙ - дуги окружности - DIN
-            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Circle) || (bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Spiral) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Bogen))
+            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Circle) || (bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Spiral) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Bogen))
             {
                 visible = true;
                 toothFormTypeValue = Resources.IDS_BevelPsTableParameter_ToothFormTypeCircle;
@@ -118,7 +117,7 @@ namespace TFlex.Gears.Plugin
             visible = false;
             // Конус - Косой - ИСО
             // Конус - Косой - DIN
-            if ((bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Oblique) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Schraeg))
+            if ((bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Oblique) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Schraeg))
                 visible = true;
 
             AddRow(BevelPsTableParameter.OuterSpiralAngle, gst.AnglesInDg.OuterSpiralAngle.Pinion, gst.AnglesInDg.OuterSpiralAngle.Wheel, visible);
@@ -127,7 +126,7 @@ namespace TFlex.Gears.Plugin
             // Конус - СПИРАЛЬНЫЙ - дуги окружности - ГОСТ
             // Конус - СПИРАЛЬНЫЙ - дуги окружности - ИСО
             // Конус - СПИРАЛЬНЫЙ - дуги окружности - DIN
-            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Circle) || (bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Spiral) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Bogen))
+            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Circle) || (bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Spiral) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Bogen))
                 visible = true;
 
             AddRow(BevelPsTableParameter.MeanSpiralAngle, gst.AnglesInDg.MeanSpiralAngle.Pinion, gst.AnglesInDg.MeanSpiralAngle.Wheel, visible);
@@ -139,7 +138,7 @@ namespace TFlex.Gears.Plugin
             // Конус - СПИРАЛЬНЫЙ - дуги окружности - ГОСТ
             // Конус - СПИРАЛЬНЫЙ - дуги окружности - ИСО
             // Конус - СПИРАЛЬНЫЙ - дуги окружности - DIN
-            if ((bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Oblique) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Schraeg) || (bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Circle) || (bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Spiral) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Bogen))
+            if ((bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Oblique) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Schraeg) || (bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Circle) || (bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Spiral) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Bogen))
             {
                 visible = true;
                 // If the angle type is neither Left nor Right, the direction row is shown but left
@@ -163,7 +162,7 @@ namespace TFlex.Gears.Plugin
                 sourceContourStandardValue = Resources.IDS_BevelPsTableParameter_SourceContourStandardGostStraight;
             if (bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Circle)
                 sourceContourStandardValue = Resources.IDS_BevelPsTableParameter_SourceContourStandardGostCircle;
-            if (bt.StadardType == CalcStandard.ISO)
+            if (bt.StadardType == CalcStandard.ISO23509)
                 sourceContourStandardValue = Resources.IDS_BevelPsTableParameter_SourceContourStandardIso;
             if (bt.StadardType == CalcStandard.Din3971)
                 sourceContourStandardValue = Resources.IDS_BevelPsTableParameter_SourceContourStandardDin;
@@ -186,14 +185,14 @@ namespace TFlex.Gears.Plugin
             // depth factor, so the same row carries a different quantity depending on the
             // standard.
             double haCoef = gst.GostBasicRack.HaCoefficient;
-            if (bt.StadardType == CalcStandard.ISO || bt.StadardType == CalcStandard.Din3971)
+            if (bt.StadardType == CalcStandard.ISO23509 || bt.StadardType == CalcStandard.Din3971)
                 haCoef = gst.Depth.AddendumFactor;
             AddRow(BevelPsTableParameter.HaCoefficient, haCoef, !sourceContourStandardVisible);
             // For ISO and DIN the fillet coefficient comes from the per-gear output parameters
             // instead of the GOST basic rack.
             double filletRadiusCoefValuePinion = gst.GostBasicRack.FilletRadiusCoefficient.Pinion;
             double filletRadiusCoefValueWheel = gst.GostBasicRack.FilletRadiusCoefficient.Wheel;
-            if (bt.StadardType == CalcStandard.ISO || bt.StadardType == CalcStandard.Din3971)
+            if (bt.StadardType == CalcStandard.ISO23509 || bt.StadardType == CalcStandard.Din3971)
             {
                 filletRadiusCoefValuePinion = _gearData.BevelOutParameters.Pinion.FilletRadiusCoefficient;
                 filletRadiusCoefValueWheel = _gearData.BevelOutParameters.Wheel.FilletRadiusCoefficient;
@@ -201,7 +200,7 @@ namespace TFlex.Gears.Plugin
             AddRow(BevelPsTableParameter.FilletRadiusCoefficient, filletRadiusCoefValuePinion, filletRadiusCoefValueWheel, !sourceContourStandardVisible);
             double gostRadialGapCoef = gst.GostBasicRack.RadialGapCoefficient;
 
-            if (bt.StadardType == CalcStandard.ISO || bt.StadardType == CalcStandard.Din3971)
+            if (bt.StadardType == CalcStandard.ISO23509 || bt.StadardType == CalcStandard.Din3971)
                 gostRadialGapCoef = gst.Depth.ClearanceFactor;
             AddRow(BevelPsTableParameter.RadialGapCoefficient, gostRadialGapCoef, !sourceContourStandardVisible);
             AddRow(BevelPsTableParameter.ProfileShiftCoefficient, gst.Thickness.ProfileShiftCoefficient.Pinion, gst.Thickness.ProfileShiftCoefficient.Wheel, true);
@@ -212,7 +211,7 @@ namespace TFlex.Gears.Plugin
             double thickCorCoefPinion = gst.SpecialGeneralParamGost.ThicknessCorrectiontCoef.Pinion;
             double thickCorCoefWheel = gst.SpecialGeneralParamGost.ThicknessCorrectiontCoef.Wheel;
 
-            if (bt.StadardType == CalcStandard.ISO)
+            if (bt.StadardType == CalcStandard.ISO23509)
             {
                 thickCorCoefPinion = gst.Thickness.ThicknessModificationCoefficientIso.Pinion;
                 thickCorCoefWheel = gst.Thickness.ThicknessModificationCoefficientIso.Wheel;
@@ -236,11 +235,11 @@ namespace TFlex.Gears.Plugin
             // ISO stores a cutter radius, so it is doubled to get a diameter, for example a radius
             // of 75 gives 150.
             double cutterHeadDiameterValue = 0;
-            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Circle) || (bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Spiral) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Bogen))
+            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Circle) || (bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Spiral) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Bogen))
             {
                 cutterHeadDiameterValue = gst.ToolGost.GostCutterHeadDiameter;
 
-                if (bt.StadardType == CalcStandard.ISO)
+                if (bt.StadardType == CalcStandard.ISO23509)
                     cutterHeadDiameterValue = gst.ToolIso.CutterRadius * 2;
 
                 if (bt.StadardType == CalcStandard.Din3971)
@@ -328,7 +327,7 @@ namespace TFlex.Gears.Plugin
             // Конус - Прямой - ГОСТ
             // Конус - Прямой - ИСО
             // Конус - Прямой - DIN
-            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Straight) || (bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Straight) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Straight))
+            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Straight) || (bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Straight) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Straight))
                 visible = true;
 
             // The module rows in this group mirror the earlier module rows. For circular and
@@ -339,7 +338,7 @@ namespace TFlex.Gears.Plugin
             visible = false;
             // Конус - Косой - ИСО
             // Конус - Косой - DIN
-            if ((bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Oblique) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Schraeg))
+            if ((bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Oblique) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Schraeg))
                 visible = true;
 
             AddRow(BevelPsTableParameter.MeanNormalModuleAdd, gst.Module.MeanNormalModule, visible);
@@ -348,7 +347,7 @@ namespace TFlex.Gears.Plugin
             // Конус - СПИРАЛЬНЫЙ - дуги окружности - ГОСТ
             // Конус - СПИРАЛЬНЫЙ - дуги окружности - ИСО
             // Конус - СПИРАЛЬНЫЙ - дуги окружности - DIN
-            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Circle) || (bt.StadardType == CalcStandard.ISO && bt.FormType == BevelToothFormType.Spiral) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Bogen))
+            if ((bt.StadardType == CalcStandard.Gost19624_74_19326_73 && bt.FormTypeGost == BevelToothFormTypeGost.Circle) || (bt.StadardType == CalcStandard.ISO23509 && bt.FormType == BevelToothFormType.Spiral) || (bt.StadardType == CalcStandard.Din3971 && bt.FormTypeDin == BevelToothFormTypeDin.Bogen))
                 visible = true;
 
             AddRow(BevelPsTableParameter.OuterTransverseModuleAdd, gst.Module.OuterTransverseModule.Pinion, gst.Module.OuterTransverseModule.Wheel, visible);

@@ -58,10 +58,10 @@ namespace TFlex.Gears.Plugin
 
             double meanBacklashWheelOrPinion;
 
-            // In the Basic standard the user backlash is taken off the theoretical coefficient as
+            // In ISO 23509 the user backlash is taken off the theoretical coefficient as
             // a whole. In the other standards only the difference from the source backlash is
             // applied to the coefficient derived from the standard thickness.
-            if (calcStandard == Bevel.CalcStandard.Basic)
+            if (calcStandard == Bevel.CalcStandard.ISO23509)
             meanBacklashWheelOrPinion = (k * thicknessModificationCoefficientTheoretical - meanNormalBacklashUser / (4 * meanNormalModule * Math.Cos(meanNormalPressureAngle)));
                 else
                 meanBacklashWheelOrPinion = ThicknessModificationCoefficientByGostOrDinMeanNormalCircularToothThickness(toothType, meanNormalModule, profileShiftCoefficientPinion,
@@ -89,7 +89,7 @@ namespace TFlex.Gears.Plugin
 
             // This works like the mean-backlash variant, except that the outer backlash is first
             // scaled to the mean section by the R·cosβ ratio.
-            if (calcStandard == Bevel.CalcStandard.Basic)
+            if (calcStandard == Bevel.CalcStandard.ISO23509)
                 meanBacklashWheelOrPinion = (k * thicknessModificationCoefficientTheoretical - outerNormalBacklashUser * meanConeDistanceWheel * Math.Cos(meanSpiraleAngleWheel) /
                     (4 * meanNormalModule * Math.Cos(meanNormalPressureAngle) * outerConeDistanceWheel * Math.Cos(outerSpiraleAngleWheel)));
             else

@@ -45,7 +45,7 @@ namespace TFlex.Gears.Plugin
             BevelStandardGeometricalParameters calculresult = calculatedGearData.BevelStandardGeometricalParameters;
 
             // The mean spiral angle is listed only for non-straight forms.
-            if (gearingInput.GeometryCalcInput.BevelToothFormType != BevelToothFormType.StraightBevel)
+            if (gearingInput.GeometryCalcInput.BevelToothFormType != BevelToothFormType.Straight)
             {
                 tableMain.AddRow(Constants.BevelNominal.MeanSpiralAngle, mainGear.SpiralAngle);
             }
@@ -358,7 +358,7 @@ namespace TFlex.Gears.Plugin
             {
                 // Under GOST the straight form names GOST 19624 and the other forms name GOST
                 // 19326, instead of the standard's own description.
-                if (data.GeometryCalcInput.BevelToothFormTypeGost == BevelToothFormTypeGost.StraightBevel)
+                if (data.GeometryCalcInput.BevelToothFormTypeGost == BevelToothFormTypeGost.Straight)
                 {
                     postfix += Properties.Resources.IDS_BevelGearing_CalcStandard_Gost19624;
                     additionalSymbols = "";
@@ -375,7 +375,7 @@ namespace TFlex.Gears.Plugin
             }
             if (data.GeometryCalcInput.CalcStandard == Bevel.CalcStandard.ISO23509)
             {
-                if (data.GeometryCalcInput.BevelToothFormType == BevelToothFormType.StraightBevel)
+                if (data.GeometryCalcInput.BevelToothFormType == BevelToothFormType.Straight)
                 {
                     additionalSymbols = "";
                 }
@@ -388,7 +388,7 @@ namespace TFlex.Gears.Plugin
             }
             if (data.GeometryCalcInput.CalcStandard == Bevel.CalcStandard.Din3971)
             {
-                if (data.GeometryCalcInput.FormTypeDin == BevelToothFormTypeDin.StraightToothF1)
+                if (data.GeometryCalcInput.FormTypeDin == BevelToothFormTypeDin.Straight)
                 {
                     additionalSymbols = "";
                 }

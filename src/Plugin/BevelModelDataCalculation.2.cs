@@ -87,7 +87,7 @@ namespace TFlex.Gears.Plugin
                         // angle of 0 the two are equal.
                         pitchConeParameters.MeanNormalModule = pitchConeParameters.MeanTransverseModule.Wheel * Math.Cos(pitchConeParameters.MeanSpiralAngle.Wheel);
                     }
-                    if (typeModelData.ModuleType == BevelModuleType.MeanNormalt)
+                    if (typeModelData.ModuleType == BevelModuleType.MeanNormal)
                     {
                         pitchConeParameters.MeanNormalModule = typeModelData.Module;
                         pitchConeParameters.MeanTransverseModule.Wheel = pitchConeParameters.MeanNormalModule / Math.Cos(pitchConeParameters.MeanSpiralAngle.Wheel);
@@ -268,11 +268,11 @@ namespace TFlex.Gears.Plugin
                 }
                 // A mean module always fixes the mean point first; the outer values are worked out
                 // from it afterwards.
-                if (typeModelData.ModuleType == BevelModuleType.MeanNormalt || typeModelData.ModuleType == BevelModuleType.MeanTransverse)
+                if (typeModelData.ModuleType == BevelModuleType.MeanNormal || typeModelData.ModuleType == BevelModuleType.MeanTransverse)
                 {
                     if (typeModelData.ModDiamType == Bevel.ModuleDiameterType.Module || typeModelData.ModDiamType == Bevel.ModuleDiameterType.Diameter)
                     {
-                        if (typeModelData.ModuleType == BevelModuleType.MeanNormalt)
+                        if (typeModelData.ModuleType == BevelModuleType.MeanNormal)
                         {
                             pitchConeParameters.MeanNormalModule = typeModelData.Module;
                             pitchConeParameters.MeanTransverseModule.Wheel = pitchConeParameters.MeanNormalModule / Math.Cos(pitchConeParameters.MeanSpiralAngle.Wheel);

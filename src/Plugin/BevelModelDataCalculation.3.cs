@@ -104,7 +104,7 @@ namespace TFlex.Gears.Plugin
             // On this path the AddendumDedendumWheelAngles, the auxiliary angles, the offset
             // angles and the face/root apex distances are not assigned. Only the four angle pairs
             // are set.
-            if (typeModelData.BevelDepthwiseTaper == BevelDepthwiseTaperType.Uniform && typeModelData.Method == BevelISO23509Method.Method0 && typeModelData.AddendumDedendumWheelUser.AddendumAngleWheelUser == false && typeModelData.AddendumDedendumWheelUser.DedendumAngleWheelUser == false)
+            if (typeModelData.BevelDepthwiseTaper == BevelDepthwiseTaper.Standard && typeModelData.Method == BevelISO23509Method.Method0 && typeModelData.AddendumDedendumWheelUser.AddendumAngleWheelUser == false && typeModelData.AddendumDedendumWheelUser.DedendumAngleWheelUser == false)
             {
                 rootAndFaceAngles.AddendumAngle_thetaa.Wheel = BevelCalculationISOMethod0.AddendumDedendumAnglesSimplifiedCalc(bevelToothDepthAtPoint.MeanAddendum_ham.Wheel,  pitchConeParameters.MeanConeDistance.Wheel);
                 rootAndFaceAngles.DedendumAngle_thetaf.Wheel = BevelCalculationISOMethod0.AddendumDedendumAnglesSimplifiedCalc(bevelToothDepthAtPoint.MeanDedendum_hfm.Wheel, pitchConeParameters.MeanConeDistance.Wheel);
@@ -290,9 +290,9 @@ namespace TFlex.Gears.Plugin
 
             spiralAngles.OuterSpiralAngle.Wheel = BevelInnerAndOuterSpiralAngles.SpiralAngleWheelCalculationISO(cutterParameters, pitchConeParameters.MeanSpiralAngle.Wheel, pitchConeParameters.MeanConeDistance.Wheel, spiralAnglesAdditionalParameters.AuxiliaryAngleOuter.Wheel, pitchConeParameters.OuterPitchConeDistanceWheel);
             spiralAngles.InnerSpiralAngle.Wheel = BevelInnerAndOuterSpiralAngles.SpiralAngleWheelCalculationISO(cutterParameters, pitchConeParameters.MeanSpiralAngle.Wheel, pitchConeParameters.MeanConeDistance.Wheel, spiralAnglesAdditionalParameters.AuxiliaryAngleInner.Wheel, pitchConeParameters.InnerPitchConeDistanceWheel);
-            // For Orthobevel the computed spiral angles are discarded and all four are set to
+            // For straight teeth the computed spiral angles are discarded and all four are set to
             // zero. The additional parameters above keep their computed values.
-            if (typeModelData.FormType == BevelToothFormType.Orthobevel)
+            if (typeModelData.FormType == BevelToothFormType.Straight)
             {
                 spiralAngles.InnerSpiralAngle.Pinion = 0.0;
                 spiralAngles.InnerSpiralAngle.Wheel = 0.0;

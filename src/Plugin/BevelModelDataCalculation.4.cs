@@ -6,13 +6,8 @@ namespace TFlex.Gears.Plugin
     /// Fills the result objects for bevel gear geometry: ISO tooth thickness and backlash,
     /// remaining dimensions, and the Russian state standard rack and general parameters.
     /// </summary>
-    internal class BevelModelDataCalculation
+    internal partial class BevelModelDataCalculation
     {
-        /// <summary>
-        /// Degrees-to-radians factor, π / 180.
-        /// </summary>
-        private const double KoefPi = 0.017453292519943295; //Константа для преведения градусов в РАД
-
         /// <summary>
         /// Расчет толщин зубьев
         /// </summary>
@@ -528,7 +523,7 @@ namespace TFlex.Gears.Plugin
                     bevelGostGeneralParam.PitchAngle.Pinion
                 );
 
-            if (typeModelData.ModuleType == BevelModuleType.Normal ||
+            if (typeModelData.ModuleType == BevelModuleType.MeanNormal ||
                 typeModelData.ModuleType == BevelModuleType.MeanTransverse)
             {
                 if (typeModelData.ModDiamType == ModuleDiameterType.Module)
@@ -604,7 +599,7 @@ namespace TFlex.Gears.Plugin
             // wheel cutter W parameter and column 2 the dedendum delta.
             if (typeModelData.GeneralParamInputTypeGost == BevelGeneralParamInputTypeGost.ByTable &&
                 typeModelData.FormTypeGost == BevelToothFormTypeGost.Circle &&
-                typeModelData.ModuleType == BevelModuleType.Normal &&
+                typeModelData.ModuleType == BevelModuleType.MeanNormal &&
                 userModule != true
                 )
             { 
@@ -648,7 +643,7 @@ namespace TFlex.Gears.Plugin
 
             // Completes the values the module branch left unset. Mean and normal input derives the
             // outer values, and outer transverse input derives the mean ones.
-            if (typeModelData.ModuleType == BevelModuleType.Normal ||
+            if (typeModelData.ModuleType == BevelModuleType.MeanNormal ||
                 typeModelData.ModuleType == BevelModuleType.MeanTransverse)
             {
                 // Le is half the face width scaled by Kl. Example: Kl = 1 and b = 20 give Le = 10,

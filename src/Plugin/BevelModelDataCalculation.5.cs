@@ -65,7 +65,7 @@ namespace TFlex.Gears.Plugin
 			double coefKaPinion = 1.0;
 			double coefKaWheel = 1.0;
 
-			if (Data.MainGearingInput.GostCoefficientKaCalcType == BevelGostCoefficientKaCalcType.ByStandard)
+			if (Data.MainGearingInput.GostCoefficientKaCalcType == BevelGostCoefficientKaCalcType.ByCoefficient)
 			{
 				if (!Data.MainGearingInput.UserPinionCoefficientKa || !Data.MainGearingInput.UserWheelCoefficientKa)
 				{
@@ -81,7 +81,7 @@ namespace TFlex.Gears.Plugin
 
 							int canger = 1;
 
-							if (typeModelData.FormTypeGost != BevelFormTypeGost.I)
+							if (typeModelData.BevelDepthwiseTaperGost != BevelDepthwiseTaperGost.FormI)
 							{
 								if (generalParam.MeanSpiraleAngle / KoefPi > 15 && generalParam.MeanSpiraleAngle / KoefPi <= 29)
 								{
@@ -146,7 +146,7 @@ namespace TFlex.Gears.Plugin
 
 			// A user value replaces the computed Ka only in the by-standard mode. In the
 			// by-formula mode the user flag is ignored and 1.0 is used.
-			if (Data.MainGearingInput.UserPinionCoefficientKa && Data.MainGearingInput.GostCoefficientKaCalcType == BevelGostCoefficientKaCalcType.ByStandard)
+			if (Data.MainGearingInput.UserPinionCoefficientKa && Data.MainGearingInput.GostCoefficientKaCalcType == BevelGostCoefficientKaCalcType.ByCoefficient)
 			{
 				bevelGostPinionWheel.CoefficientKa.Pinion = Data.MainGearingInput.PinionCoefficientKa;
 			}
@@ -155,7 +155,7 @@ namespace TFlex.Gears.Plugin
 				bevelGostPinionWheel.CoefficientKa.Pinion = coefKaPinion;
 			}
 
-			if (Data.MainGearingInput.UserWheelCoefficientKa && Data.MainGearingInput.GostCoefficientKaCalcType == BevelGostCoefficientKaCalcType.ByStandard)
+			if (Data.MainGearingInput.UserWheelCoefficientKa && Data.MainGearingInput.GostCoefficientKaCalcType == BevelGostCoefficientKaCalcType.ByCoefficient)
 			{
 				bevelGostPinionWheel.CoefficientKa.Wheel = Data.MainGearingInput.WheelCoefficientKa;
 			}
@@ -167,7 +167,7 @@ namespace TFlex.Gears.Plugin
 			// In the by-formula mode with generatrix form II and forms 2 or 3, addendum angles
 			// come from the annex 4 formula. The wheel uses the negated pinion offset coefficient.
 			// In every other case they are derived from the dedendum angles and Ka.
-			if (typeModelData.FormTypeGost != BevelFormTypeGost.I &&  // Формы 2 и 3 по приложению 4 ГОСТ 19326-73
+			if (typeModelData.BevelDepthwiseTaperGost != BevelDepthwiseTaperGost.FormI &&  // Формы 2 и 3 по приложению 4 ГОСТ 19326-73
 				typeModelData.BevelDepthwiseTaperGost == BevelDepthwiseTaperGost.FormII &&  // Форма образующей II
 				Data.MainGearingInput.GostCoefficientKaCalcType == BevelGostCoefficientKaCalcType.ByFormula)    // Коэфициент Ка рассчитывается расчетным методом
 			{
@@ -225,7 +225,7 @@ namespace TFlex.Gears.Plugin
 																									  generalParam.MeanNormalModule,
 																									  generalParam.OffsetCoefPinion,
 																									  bevelGostPinionWheel.DeltaDecreaseMeanAddendum);
-			if (typeModelData.FormTypeGost == BevelFormTypeGost.I)
+			if (typeModelData.BevelDepthwiseTaperGost == BevelDepthwiseTaperGost.FormI)
 			{
 				bevelGostPinionWheel.OuterAddendum.Pinion = (basicRack.HaCoefficient + generalParam.OffsetCoefPinion) * generalParam.OuterTransverseModule;
 				bevelGostPinionWheel.OuterAddendum.Wheel = 2 * basicRack.HaCoefficient * generalParam.OuterTransverseModule - bevelGostPinionWheel.OuterAddendum.Pinion;
@@ -291,7 +291,7 @@ namespace TFlex.Gears.Plugin
 																								   bevelGostPinionWheel.OuterAddendum.Wheel);
 
 			//Формы 2 и 3 по приложению 4  ГОСТ 19326-73
-			if (typeModelData.FormTypeGost != BevelFormTypeGost.I)
+			if (typeModelData.BevelDepthwiseTaperGost != BevelDepthwiseTaperGost.FormI)
 			{
 				bool IsByStandard = false;
 				bool IsExist = false;
@@ -462,7 +462,7 @@ namespace TFlex.Gears.Plugin
 							limitConeDistanceUpper = valTmpDegreeLCDUpper;
 						}
 
-						if (typeModelData.WheelCutterTypeGost == BevelWheelCutterTypeGost.Cutter00)
+						if (typeModelData.WheelCutterTypeGost == BevelWheelCutterTypeGost.OneSided)
 						{
 							if (!(typeModelData.BevelDepthwiseTaperGost == BevelDepthwiseTaperGost.FormII && angleValue > 15))
 							{
@@ -604,7 +604,7 @@ namespace TFlex.Gears.Plugin
 			BasicParametersDin basicParameters = new BasicParametersDin();
 			// A straight form forces a zero spiral angle. Otherwise the input angle is converted
 			// from degrees to radians.
-			if (typeModelData.FormTypeDin == BevelFormTypeDin.Stright)
+			if (typeModelData.FormTypeDin == BevelToothFormTypeDin.Straight)
 			{
 				basicParameters.MeanSpiraleAngle = 0;
 			}
@@ -619,7 +619,7 @@ namespace TFlex.Gears.Plugin
 			basicParameters.OffsetCoef.Wheel = -basicParameters.OffsetCoef.Pinion;
 			// In these module types the mean cone distance and the mean normal module are primary.
 			// The outer cone distance is obtained by adding half the face width.
-			if ((typeModelData.ModuleType == BevelModuleType.Standart || typeModelData.ModuleType == BevelModuleType.MeanTransverse))
+			if ((typeModelData.ModuleType == BevelModuleType.MeanNormal || typeModelData.ModuleType == BevelModuleType.MeanTransverse))
 			{
 				if (typeModelData.ModDiamType == ModuleDiameterType.Module)
 				{

@@ -1,9 +1,3 @@
-using TFlex.Gears.BevelDinCalc;
-using TFlex.Gears.BevelIso;
-using TFlex.Gears.BevelMetricCalculator;
-using TFlex.Gears.Model;
-using TFlex.Gears.Model.ModelViewData;
-using TFlex.Gears.TFlexPackage;
 
 namespace TFlex.Gears.Plugin
 {
@@ -12,14 +6,8 @@ namespace TFlex.Gears.Plugin
     /// for the cutting tool. User angle overrides are read from Data.MainGearingInput and tool
     /// input from Data.ToolInput.
     /// </summary>
-    internal class BevelModelDataCalculation
+    internal partial class BevelModelDataCalculation
     {
-        /// <summary>
-        /// Degrees-to-radians factor, equal to pi/180. A user angle of 20 degrees becomes 20 *
-        /// 0.0174533 = 0.349 rad. Every angle in the result is in radians, and angles given by the
-        /// user in degrees must go through this factor before being mixed with computed ones.
-        /// </summary>
-        private const double KoefPi = 0.017453292519943295;
         /// <summary>
         /// Builds the adjusted pinion and wheel geometry from the pitch cone angles, basic
         /// parameters, basic rack and planar parameters. Angles in, and angles out, are in radians.

@@ -1,10 +1,6 @@
 using System;
 using TFlex.Gears.Cylindrical;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Gears.Cylindrical.GearType;
-using TFlex.Gears.Plugin.Bevel.CircleBevel;
-using TransitionFits;
-using TransitionFits.GostBasic;
 
 namespace TFlex.Gears.Plugin
 {
@@ -98,9 +94,9 @@ namespace TFlex.Gears.Plugin
 			// Each standard fills the equivalent tip and root diameters and the pressure angle
 			// pair its own way; a standard not listed here leaves EquivalentMeanDa,
 			// EquivalentMeanDf, PresseAngle and TanPresseAngle as the new object set them.
-			if (typeModelData.StadardType == Bevel.CalcStandard.KlingelnbergPoist)
+			if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509)
 			{ 
-				// For Klingelnberg, tip and root diameters of the equivalent gear are the
+				// For ISO, tip and root diameters of the equivalent gear are the
 				// transverse pitch diameter plus or minus twice the mean addendum or dedendum,
 				// e.g. 60 mm with a 4 mm addendum gives a 68 mm tip.
 				tregoldsApproximation.EquivalentMeanDa.Pinion = tregoldsApproximation.MeanTregoldsparameters.TransversePitchDiameter.Pinion + (2 * geomParam.Depth.MeanAddendum.Pinion);
@@ -167,7 +163,7 @@ namespace TFlex.Gears.Plugin
 			tregoldsApproximation.MeanEvolInputData.TypeCalculationEvol = typeModelData.EvolCalculationVariant;
 			tregoldsApproximation.MeanEvolInputData.GeometricCalculationStandard = typeModelData.EvolCalculationStandard;
 
-			if (typeModelData.StadardType == Bevel.CalcStandard.KlingelnbergPoist && typeModelData.FormType == BevelToothFormType.Hypoid)
+			if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509 && typeModelData.FormType == BevelToothFormType.Hypoid)
 			{
 				// The drive and coast copies are cloned only after every common field is filled,
 				// so they inherit pitch diameter, Da, Df, teeth, offsets and thickness angle;
@@ -205,9 +201,9 @@ namespace TFlex.Gears.Plugin
 				tregoldsApproximation.MeanTregoldsparameters.TransversePressureAngle.Wheel, tregoldsApproximation.MeanTregoldsparameters.TransverseModule.Wheel,
 				geomParam.GostBasicRack.FilletRadiusCoefficient.Wheel);
 
-			if (typeModelData.StadardType == Bevel.CalcStandard.KlingelnbergPoist && typeModelData.FormType == BevelToothFormType.Hypoid)
+			if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509 && typeModelData.FormType == BevelToothFormType.Hypoid)
 			{
-				// For Klingelnberg hypoid gears each flank gets its own active diameter, built
+				// For ISO hypoid gears each flank gets its own active diameter, built
 				// from the drive or coast base diameter and transverse pressure angle, while space
 				// thickness, module and fillet coefficient stay shared.
 				tregoldsApproximation.ActiveDiameterDrive.Pinion = BevelThrohoid.ThrohoidTopDiameterCalc(typeModelData, tregoldsApproximation.MeanEvolInputDataDrive.PitchDiameter.Pinion, 

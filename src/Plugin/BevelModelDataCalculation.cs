@@ -1,16 +1,8 @@
 using System;
 using TFlex.Gears;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Gears.Cylindrical.Model;
-using TFlex.Gears.Parameters;
 using TFlex.Gears.Plugin.Bevel;
-using TFlex.Gears.Spur.Calculation;
-using TFlex.Gears.Spur.Model;
-using TFlex.Gears.TransmissionErrorSharp;
 using TFlex.Model;
-using TFlex.Model.Parameters;
-using TFlex.Plugin.Gears;
-using TFlex.TFPSCadReportGenerator;
 
 namespace TFlex.Gears.Plugin
 {
@@ -39,7 +31,7 @@ namespace TFlex.Gears.Plugin
 			aBevelTypeModelData.ModuleType = Data.GeometryCalcInput.BevelModuleType;
 			aBevelTypeModelData.ModDiamType = Data.GeometryCalcInput.ModuleDiameterType;
 
-			if (Data.MainGearingInput.BevelRatioInputType == BevelRatioInputType.Teeth)
+			if (Data.MainGearingInput.BevelRatioInputType == BevelRatioInputType.TeethNumber)
 			{
 				// Both counts are copied before they are validated, so on failure the object holds
 				// the rejected non-positive values.
@@ -60,9 +52,9 @@ namespace TFlex.Gears.Plugin
 					return aBevelTypeModelData;
 				}
 
-				// If RatioToothSelectedModel is neither Assigned nor Gear, no tooth counts are set
+				// If RatioToothSelectedModel is neither Pinion nor Gear, no tooth counts are set
 				// and they keep their defaults.
-				if (Data.MainGearingInput.RatioToothSelectedModel == RatioToothSelectedModel.Assigned)
+				if (Data.MainGearingInput.RatioToothSelectedModel == RatioToothSelectedModel.Pinion)
 				{
 					//Данные введены числом зубьев
 					if (Data.MainGearingInput.PinionTeethNumber.Value <= 0)
@@ -98,9 +90,9 @@ namespace TFlex.Gears.Plugin
 			aBevelTypeModelData.Method = Data.GeometryCalcInput.BevelISO23509Method;
 			aBevelTypeModelData.CuttingProcessesType = Data.ToolInput.CuttingProcessesType;//Расчетный метод
 			aBevelTypeModelData.FormType = Data.GeometryCalcInput.BevelToothFormType;
-			// Only DIN/ISO hypoid pairs get an axis offset. Every other standard or form is forced
+			// Only ISO hypoid pairs get an axis offset. Every other standard or form is forced
 			// to zero, whatever HypoidShift holds.
-			if ((aBevelTypeModelData.StadardType == CalcStandard.DinIso) && (aBevelTypeModelData.FormType == BevelToothFormType.Hypoid))
+			if ((aBevelTypeModelData.StadardType == CalcStandard.ISO23509) && (aBevelTypeModelData.FormType == BevelToothFormType.Hypoid))
 			{
 				//Смещение оси шестерни (Е)	
 				aBevelTypeModelData.HypoidOffset_a = (double)Data.MainGearingInput.HypoidShift;
@@ -136,9 +128,9 @@ namespace TFlex.Gears.Plugin
 			aBevelTypeModelData.WheelCutterTypeGost = Data.ToolInput.WheelCutterTypeGost; //Тип инструментального колеса:  Строгальный резец  Червячная фреза/Долбяк 
 
 			aBevelTypeModelData.HypoidShiftDirection = Data.MainGearingInput.HypoidShiftDirection; //Направление смещения оси шестерни (Е)
-			// The drive side is set only for DIN/ISO hypoid pairs, and only for Right or Left
+			// The drive side is set only for ISO hypoid pairs, and only for Right or Left
 			// hand. Any other case leaves the default.
-			if ((aBevelTypeModelData.StadardType == CalcStandard.DinIso) && (aBevelTypeModelData.FormType == BevelToothFormType.Hypoid))
+			if ((aBevelTypeModelData.StadardType == CalcStandard.ISO23509) && (aBevelTypeModelData.FormType == BevelToothFormType.Hypoid))
 			{
 				if (aBevelTypeModelData.AngleType == AngleType.Right)
 					aBevelTypeModelData.BevelHypoidDriveCoastSideType = BevelHypoidDriveCoastSideType.DriveSideIsLeft;
@@ -150,11 +142,11 @@ namespace TFlex.Gears.Plugin
 			aBevelTypeModelData.SpiralPointsNumber = Data.PrecisionInput.SectionCount; //Количество расчетных сечений
 
 			//Для расчета только крайнего сечения 
-			if ((aBevelTypeModelData.StadardType == CalcStandard.DinIso && aBevelTypeModelData.FormType == BevelToothFormType.Spiral)
+			if ((aBevelTypeModelData.StadardType == CalcStandard.ISO23509 && aBevelTypeModelData.FormType == BevelToothFormType.Spiral)
 				||
-				(aBevelTypeModelData.StadardType == CalcStandard.Gost19624_74_19326_73 && aBevelTypeModelData.FormTypeGost == BevelRightTeethFormTypeGost.Spiral)
+				(aBevelTypeModelData.StadardType == CalcStandard.Gost19624_74_19326_73 && aBevelTypeModelData.FormTypeGost == BevelToothFormTypeGost.Circle)
 				||
-				(aBevelTypeModelData.StadardType == CalcStandard.Din3971 && aBevelTypeModelData.FormTypeDin == FormTypeDin.Spiral)
+				(aBevelTypeModelData.StadardType == CalcStandard.Din3971 && aBevelTypeModelData.FormTypeDin == BevelToothFormTypeDin.Bogen)
 			   )
 			{
 				aBevelTypeModelData.SpiralPointsNumber = 2; //Количество расчетных сечений
@@ -177,7 +169,7 @@ namespace TFlex.Gears.Plugin
 					double angleAroundZWheel = bevelBindingInfo.GearOffsets.WheelRotation + 90;
 					// If FixInAssembly has a value other than the three handled here, the
 					// rotations are left at their defaults.
-					if (Data.PositioningInput.FixInAssembly == FixInAssembly.Nothing)
+					if (Data.PositioningInput.FixInAssembly == FixInAssembly.None)
 					{
 						aBevelTypeModelData.RotationAroundZ.Pinion = angleAroundZIgear;
 						aBevelTypeModelData.RotationAroundZ.Wheel = angleAroundZWheel;
@@ -260,7 +252,7 @@ namespace TFlex.Gears.Plugin
 				aBevelTypeModelData.PowerInputType.TorqueUserValue = (double)Data.OperatingInput.Torque;
 				aBevelTypeModelData.PowerInputType.PowerUserValue = (double)Data.OperatingInput.Power;
 			}
-			if (aBevelTypeModelData.PowerInputType.TypeCalc == SelectedAnalysisParameters.PowerAndRevolutios)
+			if (aBevelTypeModelData.PowerInputType.TypeCalc == SelectedAnalysisParameters.PowerAndRevolutions)
 			{
 				aBevelTypeModelData.PowerInputType.SpeedUserValue = (double)Data.OperatingInput.Revolutions;
 				aBevelTypeModelData.PowerInputType.PowerUserValue = (double)Data.OperatingInput.Power;

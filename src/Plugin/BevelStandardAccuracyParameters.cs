@@ -1298,7 +1298,7 @@ namespace TFlex.Gears.Plugin
                 (double)accuracy.AccuracyGostInput.BacklashNorms.THsxMeasured.Gear;
             }
             //Расчёт окончательных параметров между собой
-            if (accuracy.AccuracyGostInput.BacklashNorms.ChosenParams == Bevel.BevelAccuracyGostBacklashChosenParams.EscsAndTH)
+            if (accuracy.AccuracyGostInput.BacklashNorms.ChosenParams == Bevel.BevelAccuracyGostBacklashChosenParams.EscsAndTsc)
             {
                 bevelStandardAccuracyParameters.Backlash.Escse_Outer.Pinion.Value =
                 bevelStandardAccuracyParameters.Backlash.Escs.Pinion.Value * outerPitchConeDistancePinion / meanPitchConeDistancePinion;

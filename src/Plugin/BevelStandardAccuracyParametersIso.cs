@@ -358,7 +358,7 @@ namespace TFlex.Gears.Plugin
             // The default of 2.0 applies to any application area not listed below and is the same
             // as the Aircraft value.
             double k = 2.0;
-            if (applicationArea == BevelAccuracyIsoSingleFlankTypicalValues.Instrumentation)
+            if (applicationArea == BevelAccuracyIsoSingleFlankTypicalValues.PassengerCar)
             {
                 k = 0.05;
             }

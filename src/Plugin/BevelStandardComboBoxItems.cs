@@ -308,7 +308,7 @@ namespace TFlex.Gears.Plugin
             // Straight teeth have no spiral, so both angles are forced to zero here; any other
             // form for the selected standard goes through the spiral-angle calculation instead.
             if(calcData.BevelTypeModelData.StadardType == Bevel.CalcStandard.Gost19624_74_19326_73 && calcData.BevelTypeModelData.FormTypeGost == TFLexTools.ToolFormGost.Straight
-                || calcData.BevelTypeModelData.StadardType == Bevel.CalcStandard.Iso23509 && calcData.BevelTypeModelData.FormType == TFLexTools.ToolForm.Straight
+                || calcData.BevelTypeModelData.StadardType == Bevel.CalcStandard.ISO23509 && calcData.BevelTypeModelData.FormType == TFLexTools.ToolForm.Straight
                 || calcData.BevelTypeModelData.StadardType == Bevel.CalcStandard.Din3971 && calcData.BevelTypeModelData.FormTypeDin == TFLexTools.ProfileForm.Straight)
             {
                 spiraleAngle.Pinion = 0.0;
@@ -337,7 +337,7 @@ namespace TFlex.Gears.Plugin
                 transverseThicknessInMeasureSection.Pinion = BevelGostCalculation.BevelGostAdjustedParamCalc.AdjustedTransverseToothThickness(calcData.BevelTypeModelData.WheelCutterTypeGost, calcData.BevelStandardGeometricalParameters.Thickness.MeanNormalCircularToothThickness, calcData.BevelStandardGeometricalParameters.ToolGost.GostWheelCutterWParameter, calcData.BevelStandardGeometricalParameters.Angles.MeanNormalPressureAngle, calcData.BevelStandardGeometricalParameters.Module.MeanNormalModule, calcData.BevelStandardGeometricalParameters.Angles.MeanSpiralAngle.Pinion, calcData.BevelStandardGeometricalParameters.ConeDistance.MeanPitchConeDistance.Pinion, calcData.BevelStandardGeometricalParameters.ConeDistance.OuterPitchConeDistance.Pinion, calcData.BevelStandardGeometricalParameters.Depth.OuterDedendum.Wheel, calcData.BevelStandardGeometricalParameters.Angles.DedendumAngle.Wheel, spiraleAngleInMeasureSection.Pinion, coneDistanceToMeasureSection.Pinion).Pinion;
                 transverseThicknessInMeasureSection.Wheel = BevelGostCalculation.BevelGostAdjustedParamCalc.AdjustedTransverseToothThickness(calcData.BevelTypeModelData.WheelCutterTypeGost, calcData.BevelStandardGeometricalParameters.Thickness.MeanNormalCircularToothThickness, calcData.BevelStandardGeometricalParameters.ToolGost.GostWheelCutterWParameter, calcData.BevelStandardGeometricalParameters.Angles.MeanNormalPressureAngle, calcData.BevelStandardGeometricalParameters.Module.MeanNormalModule, calcData.BevelStandardGeometricalParameters.Angles.MeanSpiralAngle.Wheel, calcData.BevelStandardGeometricalParameters.ConeDistance.MeanPitchConeDistance.Wheel, calcData.BevelStandardGeometricalParameters.ConeDistance.OuterPitchConeDistance.Wheel, calcData.BevelStandardGeometricalParameters.Depth.OuterDedendum.Wheel, calcData.BevelStandardGeometricalParameters.Angles.DedendumAngle.Wheel, spiraleAngleInMeasureSection.Wheel, coneDistanceToMeasureSection.Wheel).Wheel;
             }
-            if (calcData.BevelTypeModelData.StadardType == Bevel.CalcStandard.Iso23509)
+            if (calcData.BevelTypeModelData.StadardType == Bevel.CalcStandard.ISO23509)
             {
                 // For ISO the thickness is scaled from the mean section to the measuring section
                 // by the ratio of cone distances. Both members pass the whole cone-distance and

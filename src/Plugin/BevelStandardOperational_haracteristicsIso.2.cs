@@ -284,10 +284,10 @@ namespace TFlex.Gears.Plugin
                                             BevelCuttingProcessesType cuttingProcessesType, double cutterRadius,
                                             double v0Param, double nu1Param)
 				{
-                    // The curvature formula from ν1 and ν0 is used only for ISO with Klingelnberg
-                    // Cyclo cutting. Every other case takes the cutter radius as the lengthwise
+                    // The curvature formula from ν1 and ν0 is used only for ISO with face hobbing
+                    // cutting. Every other case takes the cutter radius as the lengthwise
                     // radius of curvature.
-                    if (stadardType == Bevel.CalcStandard.Iso && cuttingProcessesType == BevelCuttingProcessesType.KlingelnbergCyclo)
+                    if (stadardType == Bevel.CalcStandard.ISO23509 && cuttingProcessesType == BevelCuttingProcessesType.FaceHobbing)
 						return meanConeDistanceWheel * Math.Cos(meanSpiraleAngleWheel) * (
                             Math.Tan(meanSpiraleAngleWheel) + Math.Tan(nu1Param) / (1 + Math.Tan(v0Param) * (Math.Tan(meanSpiraleAngleWheel) + Math.Tan(nu1Param))));
 					else
@@ -299,13 +299,13 @@ namespace TFlex.Gears.Plugin
                                             double meanSpiraleAngleWheel, double meanConeDistanceWheel,
                                             double romBeta, double cutterRadius_rc0)
                 {
-                    if ((stadardType == Bevel.CalcStandard.Iso && formTypeIso == BevelToothFormType.Straight) ||
+                    if ((stadardType == Bevel.CalcStandard.ISO23509 && formTypeIso == BevelToothFormType.Straight) ||
                         (stadardType == Bevel.CalcStandard.Gost19624_74_19326_73 && formTypeGost == BevelToothFormTypeGost.Straight) ||
                         (stadardType == Bevel.CalcStandard.Din3971 && formTypeDin == BevelToothFormTypeDin.Straight))
                     {
                         return 1;
                     }
-                    else if ((stadardType == Bevel.CalcStandard.Iso && formTypeIso == BevelToothFormType.Spiral && meanSpiraleAngleWheel == 0) ||
+                    else if ((stadardType == Bevel.CalcStandard.ISO23509 && formTypeIso == BevelToothFormType.Spiral && meanSpiraleAngleWheel == 0) ||
                           (stadardType == Bevel.CalcStandard.Gost19624_74_19326_73 && formTypeGost == BevelToothFormTypeGost.Circle && meanSpiraleAngleWheel == 0) ||
                           (stadardType == Bevel.CalcStandard.Din3971 && formTypeDin == BevelToothFormTypeDin.Bogen && meanSpiraleAngleWheel == 0))
                     {
@@ -465,7 +465,7 @@ namespace TFlex.Gears.Plugin
 					// positive sign.
 					double plusOrMinus = 1;
 
-					if (contactLineCalcType == BevelContactLineCalcType.Tip)
+					if (contactLineInTheZoneOfActionType == BevelContactLineInTheZoneOfActionType.Tip)
 						plusOrMinus = -1;
 
 					// The offset is one pitch times cos βvb. It is +1 for tip (the default), 0 for

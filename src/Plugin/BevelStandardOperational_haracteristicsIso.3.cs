@@ -379,7 +379,7 @@ namespace TFlex.Gears.Plugin
             }
 
             /// <summary>
-            /// Relative surface factor. It is computed only for the Gleason variant of method B.
+            /// Relative surface factor. It is computed only for method B1.
             /// Any other method yields 0, so callers must not use the result as a multiplier there.
             /// Below roughness 1 the constants agree with the curves at 1: for steel, 5.306 -
             /// 4.203·2^0.01 ≈ 1.07.
@@ -387,11 +387,11 @@ namespace TFlex.Gears.Plugin
             public static double YRRelTFactorCalc(BevelMethodBSwitch methodB, IsoMaterialsAbbreviation materialsAbbreviation, double roughness)
             {
                 double yRRelTFractor;
-                if (methodB == BevelMethodBSwitch.Gleason)
+                if (methodB == BevelMethodBSwitch.MethodB1)
                 {
                     if (roughness < 1)
                     {
-                        if (materialsAbbreviation == IsoMaterialsAbbreviation.Steal
+                        if (materialsAbbreviation == IsoMaterialsAbbreviation.St
                             || materialsAbbreviation == IsoMaterialsAbbreviation.StCast)
                         {
                             yRRelTFractor = 1.07;
@@ -411,7 +411,7 @@ namespace TFlex.Gears.Plugin
                     }
                     else
                     {
-                        if (materialsAbbreviation == IsoMaterialsAbbreviation.Steal
+                        if (materialsAbbreviation == IsoMaterialsAbbreviation.St
                             || materialsAbbreviation == IsoMaterialsAbbreviation.StCast)
                         {
                             yRRelTFractor = 5.306 - 4.203 * Math.Pow(roughness + 1, 0.01);
@@ -521,7 +521,7 @@ namespace TFlex.Gears.Plugin
                         else cParam = 0.85;
                     }
                 }
-                else if (materialsAbbreviation == IsoMaterialsAbbreviation.Steal
+                else if (materialsAbbreviation == IsoMaterialsAbbreviation.St
                     || materialsAbbreviation == IsoMaterialsAbbreviation.StCast
                     || materialsAbbreviation == IsoMaterialsAbbreviation.GG
                     || materialsAbbreviation == IsoMaterialsAbbreviation.GGGferr
@@ -616,8 +616,8 @@ namespace TFlex.Gears.Plugin
                 }
 
                 /// <summary>
-                /// Relative notch-sensitivity factor. It is computed only for the Gleason variant
-                /// of method B. Otherwise the pair is returned exactly as constructed.
+                /// Relative notch-sensitivity factor. It is computed only for method B1
+                /// Otherwise the pair is returned exactly as constructed.
                 /// </summary>
                 public static BevelDoublePair YDeltaRelTFactorCalc(BevelMethodBSwitch methodB, IsoMaterialsAbbreviation materialsAbbreviationPinion
                     , IsoMaterialsAbbreviation materialsAbbreviationWheel, BevelDoublePair yieldStress, double meanNormalModule, BevelDoublePair filletRadiusCoefficient
@@ -625,7 +625,7 @@ namespace TFlex.Gears.Plugin
                     , double alfaEAngle, BevelDoublePair xhmProfileShiftCoeff, BevelDoublePair xsmThicknessModification)
                 {
                     BevelDoublePair yDeltaRelTFactor = new BevelDoublePair();
-                    if (methodB == BevelMethodBSwitch.Gleason)
+                    if (methodB == BevelMethodBSwitch.MethodB1)
                     {
                         BevelDoublePair qsParamMeanNormalModule5 = QsParamMeanNormalModule5(meanNormalModule, filletRadiusCoefficient, meanPitchDiameter, pitchAngle, basicCrownGearDedendumFactor,
                             linearToothAngleVirtual, betaVbAngleVirtual, alfaEAngle, xhmProfileShiftCoeff, xsmThicknessModification);
@@ -670,7 +670,7 @@ namespace TFlex.Gears.Plugin
                         || materialsAbbreviation == IsoMaterialsAbbreviation.NVNitr
                         || materialsAbbreviation == IsoMaterialsAbbreviation.NVNitrocar)
                         aParam = 0.1005;
-                    else if (materialsAbbreviation == IsoMaterialsAbbreviation.Steal
+                    else if (materialsAbbreviation == IsoMaterialsAbbreviation.St
                         || materialsAbbreviation == IsoMaterialsAbbreviation.StCast)
                     {
                         if (yieldStress <= 300)

@@ -113,7 +113,7 @@ namespace TFlex.Gears.Plugin
 			// This branch applies only to ISO non-hypoid pairs whose shaft angle is exactly
 			// Math.PI / 2, because the comparison is an exact double equality. It overrides the
 			// virtual pitch diameters computed just above.
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 && 
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 && 
 				calcData.BevelTypeModelData.FormType != BevelToothFormType.Hypoid && calcData.BevelTypeModelData.ShaftAngle == (Math.PI / 2))
 			{
 				// dv1 = dm1 * sqrt(u^2 + 1) / u. For example, dm1 = 50 and u = 2 give 50 * 2.236 /
@@ -165,7 +165,7 @@ namespace TFlex.Gears.Plugin
 			// Only ISO hypoid pairs get a separate coast-side normal force built from the
 			// generated pressure angles of each side. Every other pair uses the mean normal
 			// pressure angle and leaves coast at 0.
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 && 
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 && 
 				calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
 			{
 				obj.DynamicParam.ForceParam.FnNominalNormalForceVirtual.DriveSide = DynamicParametrs.ForceParameters.
@@ -306,7 +306,7 @@ namespace TFlex.Gears.Plugin
 				SpecialGeneralParamIso.OffsetAngleInPitchPlane_zetamp, obj.AdditionalVirtualParam.VthetampAngle);
 			// Hypoid pairs use each flank's effective pressure angle. Other pairs use the mean
 			// normal pressure angle for drive and set coast angles to 0.
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 && 
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 && 
 				calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
 			{
 				obj.AdditionalVirtualParam.AlfaVetAngleVirtual.DriveSide = AdditionalVirtualParameters.
@@ -353,7 +353,7 @@ namespace TFlex.Gears.Plugin
 			obj.AdditionalVirtualParam.GvaLengthOfPathOfContactVirtual.DriveSide	= AdditionalVirtualParameters.GvaLengthOfPathOfContactVirtualCalc(obj.AdditionalVirtualParam.AlfaVetAngleVirtual.DriveSide, obj.BasicVirtualParam.PitchDiameter, obj.AdditionalVirtualParam.ByDriveSideVirtualParam.DvbBaseDiameterVirtual, obj.BasicVirtualParam.DvaTipDiameter);
 			obj.AdditionalVirtualParam.GvaLengthOfPathOfContactVirtual.CoastSide	= AdditionalVirtualParameters.GvaLengthOfPathOfContactVirtualCalc(obj.AdditionalVirtualParam.AlfaVetAngleVirtual.CoastSide, obj.BasicVirtualParam.PitchDiameter, obj.AdditionalVirtualParam.ByCoastSideVirtualParam.DvbBaseDiameterVirtual, obj.BasicVirtualParam.DvaTipDiameter);
 
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 && 
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 && 
 				calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
 			{
 				obj.AdditionalVirtualParam.BveffEffectiveFaceWidthVirtual.DriveSide	= AdditionalVirtualParameters.
@@ -419,7 +419,7 @@ namespace TFlex.Gears.Plugin
 			obj.AdditionalVirtualParam.ByCoastSideVirtualParam.DvanTipDiameterNormalVirtual.Pinion	= AdditionalVirtualParameters.DvanTipDiameterNormalVirtualClac(obj.BasicVirtualParam.PitchDiameter.Pinion, obj.BasicVirtualParam.DvaTipDiameter.Pinion, obj.AdditionalVirtualParam.ByCoastSideVirtualParam.DvnPitchDiameterNormalVirtual.Pinion);
 			obj.AdditionalVirtualParam.ByCoastSideVirtualParam.DvanTipDiameterNormalVirtual.Wheel	= AdditionalVirtualParameters.DvanTipDiameterNormalVirtualClac(obj.BasicVirtualParam.PitchDiameter.Wheel, obj.BasicVirtualParam.DvaTipDiameter.Wheel, obj.AdditionalVirtualParam.ByCoastSideVirtualParam.DvnPitchDiameterNormalVirtual.Wheel);
 
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 && 
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 && 
 				calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
 			{
 				obj.AdditionalVirtualParam.ByDriveSideVirtualParam.DvbnBaseDiameterNormalVirtual.Pinion	= AdditionalVirtualParameters.DvbnBaseDiameterNormalVirtualClac(calcData.BevelStandardGeometricalParameters.Angles.EffectivePressureAngle.DriveSide, obj.AdditionalVirtualParam.ByDriveSideVirtualParam.DvnPitchDiameterNormalVirtual.Pinion);
@@ -645,7 +645,7 @@ namespace TFlex.Gears.Plugin
 				obj.DynamicParam.KvDynamicFactor.DriveSide = DynamicParametrs.KvDynamicFactorCalc(obj.DynamicParam.KvPreliminaryDynamicFactor.DriveSide.KvPreliminaryDynamicFactor, obj.DynamicParam.ARelRelativeHypoidOffset);
 			}
 			
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 &&
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 &&
 				calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
 			{
 				if (param.StrengthInput.StrengthIsoInput.StrengthIsoCommonCoefficients.KvDynamicFactorCoast.UseValue)
@@ -679,7 +679,7 @@ namespace TFlex.Gears.Plugin
 			// branches below.
 			double cutterRadius	= 0;
 			double numberOfBladeGroups = 0;
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509)
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509)
 			{
 				cutterRadius = calcData.BevelStandardGeometricalParameters.ToolIso.CutterRadius;
 
@@ -833,7 +833,7 @@ namespace TFlex.Gears.Plugin
 				obj.ContactStress.ZXFactor.Wheel = ContactStressParametrs.ZXFactorCalc().Wheel;
 			}
 
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 &&
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 &&
 				calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
 			{
 				if (param.StrengthInput.StrengthIsoInput.StrengthIsoContactCoefficients.DriveSide.ZHypFactor.UseValue)
@@ -1003,7 +1003,7 @@ namespace TFlex.Gears.Plugin
 
 			// The coast-side roughness factors are computed only for hypoid pairs. Otherwise they
 			// keep their defaults.
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 &&
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 &&
 				calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
 			{
 				if (param.StrengthInput.StrengthIsoInput.StrengthIsoContactCoefficients.CoastSide.ZRFactor.Pinion.UseValue)
@@ -1071,7 +1071,7 @@ namespace TFlex.Gears.Plugin
 			// pair's default values.
 			var sumQuantile = new BevelDoublePair();
 			
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509)
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509)
 			{
 				sumQuantile.Pinion	= calcData.BevelStandardGeometricalParameters.Thickness.ThicknessModificationCoefficientIso.Pinion;
 				sumQuantile.Wheel	= calcData.BevelStandardGeometricalParameters.Thickness.ThicknessModificationCoefficientIso.Wheel;
@@ -1213,7 +1213,7 @@ namespace TFlex.Gears.Plugin
 
 			// The whole coast-side bending factor chain exists only for ISO hypoid pairs.
 			// Otherwise the coast-side factors stay at their defaults.
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 &&
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 &&
 				calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
 			{
 				obj.BendingStress.CoastSideFactors.YFAFactorParam.EParam.Pinion	= BendingStressParametrs.BySideParameters.YFAFactorParameters.EParamCalc
@@ -1456,7 +1456,7 @@ namespace TFlex.Gears.Plugin
 					calcData.BevelStandardGeometricalParameters.Angles.PitchAngle, calcData.BevelStandardGeometricalParameters.Depth.DedendumFactor, obj.BasicVirtualParam.LinearToothAngle,
 					obj.AdditionalVirtualParam.BetaVbAngleVirtual.DriveSide, calcData.BevelStandardGeometricalParameters.Angles.MeanNormalPressureAngle, calcData.BevelStandardGeometricalParameters.Thickness.ProfileShiftCoefficient, sumQuantile).Wheel;
 			}
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 &&
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 &&
 				calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
 			{
 				// The coast-side root radii are gathered into a separate pair, so that the
@@ -1570,7 +1570,7 @@ namespace TFlex.Gears.Plugin
 			obj.Stresses.DriveSide.SFSafetyFactorBendingStress.Wheel	= CalculationStresses.SFSafetyFactorBendingStressCalc
 				(obj.InputParam.BevelMethodB, obj.Stresses.DriveSide.SigmaFBendingStress.Wheel, obj.Stresses.DriveSide.SigmaFPPermissibleBendingStress.Wheel);
 
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 &&
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 &&
 				calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
 			{
 				obj.Stresses.CoastSide.SigmaH0ContactStress.Pinion	= CalculationStresses.SigmaH0ContactStressCalc(obj.InputParam.BevelMethodB, obj.DynamicParam.ForceParam.FnNominalNormalForceVirtual.CoastSide, obj.ContactLineLength.LbContactLineSurface.LbMiddleContactLineLength.CoastSide, obj.AdditionalVirtualParam.RoRelRelativeCurvatureRadius.CoastSide,
@@ -1715,9 +1715,9 @@ namespace TFlex.Gears.Plugin
 			obj.OutputParam.SressResultWindow.DriveSide.BendingStressTab.SFSafetyFactorBendingStressPinion.Value	= obj.Stresses.DriveSide.SFSafetyFactorBendingStress.Pinion;
 			// The bending safety minimum is 1.5 for straight teeth, whatever the standard. The
 			// same rules repeat for each member and flank below.
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 && calcData.BevelTypeModelData.FormType == BevelToothFormType.Straight ||
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 && calcData.BevelTypeModelData.FormType == BevelToothFormType.Straight ||
 				calcData.BevelTypeModelData.StadardType == CalcStandard.Gost19624_74_19326_73 && calcData.BevelTypeModelData.FormTypeGost == BevelToothFormTypeGost.Straight ||
-				calcData.BevelTypeModelData.StadardType == CalcStandard.Din3971 && calcData.BevelTypeModelData.FormTypeDin == BevelToothFormKind.Straigh)
+				calcData.BevelTypeModelData.StadardType == CalcStandard.Din3971 && calcData.BevelTypeModelData.FormTypeDin == BevelToothFormTypeDin.Straight)
 			{
 				obj.OutputParam.SressResultWindow.DriveSide.BendingStressTab.SFSafetyFactorBendingStressPinion.LowerLimit	= 1.5;
 			}
@@ -1732,9 +1732,9 @@ namespace TFlex.Gears.Plugin
 			obj.OutputParam.SressResultWindow.DriveSide.BendingStressTab.SFSafetyFactorBendingStressPinion.LimitCondition	= LimitCondition.GreaterOrEqual;
 
 			obj.OutputParam.SressResultWindow.DriveSide.BendingStressTab.SFSafetyFactorBendingStressWheel.Value	= obj.Stresses.DriveSide.SFSafetyFactorBendingStress.Wheel;
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 && calcData.BevelTypeModelData.FormType == BevelToothFormType.Straight ||
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 && calcData.BevelTypeModelData.FormType == BevelToothFormType.Straight ||
 				calcData.BevelTypeModelData.StadardType == CalcStandard.Gost19624_74_19326_73 && calcData.BevelTypeModelData.FormTypeGost == BevelToothFormTypeGost.Straight ||
-				calcData.BevelTypeModelData.StadardType == CalcStandard.Din3971 && calcData.BevelTypeModelData.FormTypeDin == BevelToothFormKind.Straigh)
+				calcData.BevelTypeModelData.StadardType == CalcStandard.Din3971 && calcData.BevelTypeModelData.FormTypeDin == BevelToothFormTypeDin.Straight)
 			{
 				obj.OutputParam.SressResultWindow.DriveSide.BendingStressTab.SFSafetyFactorBendingStressWheel.LowerLimit	= 1.5;
 			}
@@ -1757,9 +1757,9 @@ namespace TFlex.Gears.Plugin
 			obj.OutputParam.SressResultWindow.CoastSide.BendingStressTab.SigmaFBendingStressWheel.LimitCondition	= LimitCondition.LessOrEqual;
 
 			obj.OutputParam.SressResultWindow.CoastSide.BendingStressTab.SFSafetyFactorBendingStressPinion.Value		= obj.Stresses.CoastSide.SFSafetyFactorBendingStress.Pinion;
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 && calcData.BevelTypeModelData.FormType == BevelToothFormType.Straight ||
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 && calcData.BevelTypeModelData.FormType == BevelToothFormType.Straight ||
 				calcData.BevelTypeModelData.StadardType == CalcStandard.Gost19624_74_19326_73 && calcData.BevelTypeModelData.FormTypeGost == BevelToothFormTypeGost.Straight ||
-				calcData.BevelTypeModelData.StadardType == CalcStandard.Din3971 && calcData.BevelTypeModelData.FormTypeDin == BevelToothFormKind.Straigh)
+				calcData.BevelTypeModelData.StadardType == CalcStandard.Din3971 && calcData.BevelTypeModelData.FormTypeDin == BevelToothFormTypeDin.Straight)
 			{
 				obj.OutputParam.SressResultWindow.CoastSide.BendingStressTab.SFSafetyFactorBendingStressPinion.LowerLimit	= 1.5;
 			}
@@ -1774,9 +1774,9 @@ namespace TFlex.Gears.Plugin
 			obj.OutputParam.SressResultWindow.CoastSide.BendingStressTab.SFSafetyFactorBendingStressPinion.LimitCondition	= LimitCondition.GreaterOrEqual;
 
 			obj.OutputParam.SressResultWindow.CoastSide.BendingStressTab.SFSafetyFactorBendingStressWheel.Value	= obj.Stresses.CoastSide.SFSafetyFactorBendingStress.Wheel;
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 && calcData.BevelTypeModelData.FormType == BevelToothFormType.Straight ||
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 && calcData.BevelTypeModelData.FormType == BevelToothFormType.Straight ||
 				calcData.BevelTypeModelData.StadardType == CalcStandard.Gost19624_74_19326_73 && calcData.BevelTypeModelData.FormTypeGost == BevelToothFormTypeGost.Straight ||
-				calcData.BevelTypeModelData.StadardType == CalcStandard.Din3971 && calcData.BevelTypeModelData.FormTypeDin == BevelToothFormKind.Straigh)
+				calcData.BevelTypeModelData.StadardType == CalcStandard.Din3971 && calcData.BevelTypeModelData.FormTypeDin == BevelToothFormTypeDin.Straight)
 			{
 				obj.OutputParam.SressResultWindow.CoastSide.BendingStressTab.SFSafetyFactorBendingStressWheel.LowerLimit	= 1.5;
 			}
@@ -1810,7 +1810,7 @@ namespace TFlex.Gears.Plugin
 			obj.OutputParam.SressResultWindow.DriveSide.ContactStressTab.ResourceWheel.LowerLimit		= obj.InputParam.WorkResource;
 			obj.OutputParam.SressResultWindow.DriveSide.ContactStressTab.ResourceWheel.LimitCondition	= LimitCondition.GreaterOrEqual;
 
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 && calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 && calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
 			{
 				var consumptionPointCoast = new BevelDoublePair();
 				consumptionPointCoast.Pinion	= CalculationResource.ContactStressResource(obj.InputParam.BevelMethodB, obj.CalcMaterialParam.SigmaHlim.Pinion, obj.ContactStress.ZXFactor.Pinion, obj.ContactStress.ZLFactor.Pinion, obj.ContactStress.ZVFactor.Pinion,
@@ -1847,7 +1847,7 @@ namespace TFlex.Gears.Plugin
 			obj.OutputParam.SressResultWindow.DriveSide.BendingStressTab.ResourceWheel.LowerLimit		= obj.InputParam.WorkResource;
 			obj.OutputParam.SressResultWindow.DriveSide.BendingStressTab.ResourceWheel.LimitCondition	= LimitCondition.GreaterOrEqual;
 
-			if (calcData.BevelTypeModelData.StadardType == CalcStandard.Iso23509 && calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
+			if (calcData.BevelTypeModelData.StadardType == CalcStandard.ISO23509 && calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
 			{
 				var consumptionPointCoast = new BevelDoublePair();
 				consumptionPointCoast.Pinion	= CalculationResource.BendingStressResource(obj.InputParam.BevelMethodB, obj.CalcMaterialParam.SigmaFlim.Pinion, obj.BendingStress.YSTFactor.Pinion,

@@ -86,7 +86,7 @@ namespace TFlex.Gears.Plugin
                     });
                 }
                 // Если расчет по числу зубьев производится по перебору
-                if (dialogData.Model == TFlex.Gears.Model.NumberGearTeeth)
+                if (dialogData.Model == TFlex.Gears.Plugin.Model.NumberGearTeeth)
                 {
                     shiftPinion = 0;
                     shiftGear = 0;

@@ -1,7 +1,7 @@
 using System;
 using TFlex.Gears.Builders;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model.Units.StandardUnits;
+using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin {
     /// <summary>

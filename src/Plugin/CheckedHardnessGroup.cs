@@ -4,7 +4,6 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.GeneralUtilsNamespace;
 using TFlex.Gears.Plugin.DataControl;
 using TFlex.Gears.Plugin.DataStructs;
-using TFlex.Reporting.Print;
 
 namespace TFlex.Gears.Plugin
 {

@@ -32,14 +32,14 @@ namespace TFlex.Gears.Plugin
 
 			Pinion = Parent.Add(new NumericInputControl()
 			{
-				Unit = Units.StandardUnits.Length.Millimeter,
+				Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
 				Label = Resources.IDS_PinionLabel,
 				AllowVariable = true,
 			});
 
 			Gear = Parent.Add(new NumericInputControl()
 			{
-				Unit = Units.StandardUnits.Length.Millimeter,
+				Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
 				Label = Resources.IDS_GearLabel,
 				AllowVariable = true,
 			});
@@ -179,7 +179,7 @@ namespace TFlex.Gears.Plugin
 			Pinion = Add(new NumericInputControl()
 			{
 				Label = Resources.IDS_PinionLabel,
-				Unit = Units.StandardUnits.Length.Millimeter,
+				Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
 				AllowVariable = true,
 			});
 			Gear = Add(new NumericInputControl()
@@ -187,7 +187,7 @@ namespace TFlex.Gears.Plugin
 				Label = Resources.IDS_GearLabel,
 				LockBehavior = ControlLockBehavior.UserControl,
 				LockMode = ToolVisibility.Visible,
-				Unit = Units.StandardUnits.Length.Millimeter,
+				Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
 				AllowVariable = true,
 			});
 
@@ -258,8 +258,8 @@ namespace TFlex.Gears.Plugin
 				Pinion.SetRange(0, gearData.ChevronParameters.ChannelDepthLimit.Pinion);
 				Gear.SetRange(0, gearData.ChevronParameters.ChannelDepthLimit.Gear);
 
-				Pinion.SetDefaultValue(gearData.ChevronParameters.ChannelDepth.Pinion, Units.StandardUnits.Length.Millimeter);
-				Gear.SetDefaultValue(gearData.ChevronParameters.ChannelDepth.Gear, Units.StandardUnits.Length.Millimeter);
+				Pinion.SetDefaultValue(gearData.ChevronParameters.ChannelDepth.Pinion, TFlex.Model.Units.StandardUnits.Length.Millimeter);
+				Gear.SetDefaultValue(gearData.ChevronParameters.ChannelDepth.Gear, TFlex.Model.Units.StandardUnits.Length.Millimeter);
 			}
 		}
 	}
@@ -572,8 +572,8 @@ namespace TFlex.Gears.Plugin
 			Label.IsVisible = true;
 			// In joint edit mode, building only the gear hides the pinion input, and building only
 			// the pinion hides the gear input; separate edit mode shows both.
-			Pinion.IsVisible = mode == GearEditMode.EditSeparately || buildType != BuildType3D.Gear;
-			Gear.IsVisible = mode == GearEditMode.EditSeparately || buildType != BuildType3D.Pinion;
+			Pinion.IsVisible = mode == GearEditMode.Full || buildType != BuildType3D.Gear;
+			Gear.IsVisible = mode == GearEditMode.Full || buildType != BuildType3D.Pinion;
 
 			Pinion.CheckUpDownButtons();
 			Gear.CheckUpDownButtons();

@@ -19,7 +19,7 @@ namespace TFlex.Gears.Plugin
         public ChevronGearInput Pinion { get; set; } = new ChevronGearInput();
         public ChevronGearInput Gear { get; set; } = new ChevronGearInput();
         /// <summary>
-        /// This is true by default. It only takes effect for the byOxyPlot build; other builds
+        /// This is true by default. It only takes effect for the pinion-and-gear build; other builds
         /// reset it.
         /// </summary>
         public bool SameGrooveDepthAsPinion { get; set; } = true;
@@ -51,10 +51,10 @@ namespace TFlex.Gears.Plugin
                 Gear.GrooveDiameter.Set(gearData.ChevronParameters.ChannelDiameter.Gear);
             }
 
-            // Groove depth is tied to the pinion only for the byOxyPlot build. Any other build
+            // Groove depth is tied to the pinion only for the pinion-and-gear build. Any other build
             // type clears SameGrooveDepthAsPinion, so the gear keeps its own depth. The flag then
-            // stays false on later calls, even if the build type is byOxyPlot again.
-            if (buildType3D == BuildType3D.byOxyPlot)
+            // stays false on later calls, even if the build type is PinionAndGear again.
+            if (buildType3D == BuildType3D.PinionAndGear)
             {
                 if (SameGrooveDepthAsPinion)
                 {

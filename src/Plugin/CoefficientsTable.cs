@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Utils;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin
@@ -156,10 +155,10 @@ namespace TFlex.Gears.Plugin
 		{
 			// Accuracy data is repacked as a DoublePair so that the unit and label rules live in
 			// one overload.
-			AddRow(info, new Cylindrical.Calculation.DoublePair { Pinion = accuracyDataPair.Pinion, Gear =  accuracyDataPair.Gear }, plusMinus, customUnits);
+			AddRow(info, new Gears.Cylindrical.Calculation.DoublePair { Pinion = accuracyDataPair.Pinion, Gear =  accuracyDataPair.Gear }, plusMinus, customUnits);
 		}
 
-		internal void AddRow(Constants.ParameterNameInfo info, Cylindrical.Calculation.DoublePair doublePair, bool plusMinus = false, string customUnits = "")
+		internal void AddRow(Constants.ParameterNameInfo info, Gears.Cylindrical.Calculation.DoublePair doublePair, bool plusMinus = false, string customUnits = "")
 		{
 			string newName;
 			// The unit from info takes precedence, and customUnits is used only when info has no
@@ -249,14 +248,14 @@ namespace TFlex.Gears.Plugin
 		internal void AddRow(Constants.ParameterNameInfo info, BevelDoublePair pair, bool plusMinus = false, string customUnits = "")
 		{
 			// For bevel pairs, the wheel goes into the gear column.
-			AddRow(info, new Cylindrical.Calculation.DoublePair { Pinion = pair.Pinion, Gear = pair.Wheel }, plusMinus, customUnits);
+			AddRow(info, new Gears.Cylindrical.Calculation.DoublePair { Pinion = pair.Pinion, Gear = pair.Wheel }, plusMinus, customUnits);
 		}
 
-		internal void AddRow(Constants.ParameterNameInfo info, Worm.WormDoublePair pair, bool plusMinus = false, string customUnits = "")
+		internal void AddRow(Constants.ParameterNameInfo info, Gears.Worm.WormDoublePair pair, bool plusMinus = false, string customUnits = "")
 		{
 			// For worm pairs, the worm goes into the pinion column and the wheel into the gear
 			// column.
-			AddRow(info, new Cylindrical.Calculation.DoublePair { Pinion = pair.Worm, Gear = pair.Wheel }, plusMinus, customUnits);
+			AddRow(info, new Gears.Cylindrical.Calculation.DoublePair { Pinion = pair.Worm, Gear = pair.Wheel }, plusMinus, customUnits);
 		}
 
 		internal void AddWormHeaderRow(string name = "", string symbol = "")

@@ -2,7 +2,7 @@ namespace TFlex.Gears.Plugin
 {
 	using TFlex.Gears.Plugin.Properties;
 	using TFlex.Model;
-	using TFlex.Model.Units.StandardUnits;
+	using static TFlex.Model.Units.StandardUnits;
 
 	internal static partial class Constants
 	{

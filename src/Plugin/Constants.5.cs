@@ -1,4 +1,3 @@
-using TFlex.Model.Deformation;
 using TFlex.Model.Units;
 using System.Windows.Media.Media3D;
 

@@ -14,7 +14,7 @@ namespace TFlex.Gears.Plugin
         /// localized resource string with a display symbol and, where given, a unit. The unit
         /// constructor argument is optional, so omitting it gives a value shown without a unit.
         /// </summary>
-        internal class BevelAccuracyIsoResults
+        internal partial class BevelAccuracyIsoResults
         {
             internal static readonly ParameterNameInfo ToleranceDiameter = new ParameterNameInfo(Resources.IDS_BevelAccuracy_IsoResults_ToleranceDiameter, "dT", StandardUnits.Length.Millimeter);
             /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,6 +1,4 @@
-using TFlex.Calculation;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Gears.Cylindrical.Calculation.Gost;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Properties;
 using Type = TFlex.Gears.GeneralUtils.Type;
@@ -67,7 +65,7 @@ internal class ControlGeomAnalysisReportFiller : IGearPairReportFiller, IReportF
         StandardizedControlParameters controlParameters = data.OperatingCharacteristics.StandardizedControlParameters;
         ControlStandard standard = controlParameters.ControlStandard;
 
-        if ( standard is ControlStandard.Gost1643 or ControlStandard.Gost19274 or ControlStandard.NumericalComputation )
+        if ( standard is ControlStandard.Gost16532 or ControlStandard.Gost19274 or ControlStandard.NumericalComputation )
         {
             var measuringTable = new TwoColumnTable( "" );
             measuringTable.AddRow( Resources.IDS_PinionMeasuringRollerDiameter,
@@ -191,7 +189,7 @@ internal class ControlGeomAnalysisReportFiller : IGearPairReportFiller, IReportF
         StandardizedControlParameters controlParameters = data.OperatingCharacteristics.StandardizedControlParameters;
         ControlStandard standard = controlParameters.ControlStandard;
 
-        if ( standard is ControlStandard.Gost1643 or ControlStandard.Gost19274 )
+        if ( standard is ControlStandard.Gost16532 or ControlStandard.Gost19274 )
         {
             // When either GOST result is missing, no table is added and the section keeps only its
             // subtitle.

@@ -586,21 +586,21 @@ namespace TFlex.Gears.Plugin
     {
         public ObjectSelectControl ObjectSelectControl { get; private set; }
 		public ObjectSelectControl LcsSelectControl { get; private set; }
-		internal Model3D.Object3D SelectedObject
+		internal TFlex.Model.Model3D.Object3D SelectedObject
 		{
-			get { return HasObject() ? ObjectSelectControl.Objects.First().ModelObject as Model3D.Object3D : null; }
+			get { return HasObject() ? ObjectSelectControl.Objects.First().ModelObject as TFlex.Model.Model3D.Object3D : null; }
 		}
 
-		internal Model3D.LCS SelectedLcs
+		internal TFlex.Model.Model3D.LCS SelectedLcs
 		{
-			get { return HasLcs() ? LcsSelectControl.Objects.First().ModelObject as Model3D.LCS : null; }
+			get { return HasLcs() ? LcsSelectControl.Objects.First().ModelObject as TFlex.Model.Model3D.LCS : null; }
 		}
 
         internal bool IsShaftBound
         {
 			// Bound to a shaft only when the selection is a topology reference to a face whose
 			// surface is a cylinder.
-			get { return (SelectedObject as Model3D.TopolReference)?.Topol is Model3D.Geometry.ModelFace face && face.Surface is Model3D.Geometry.CylinderSurface; }
+			get { return (SelectedObject as TFlex.Model.Model3D.TopolReference)?.Topol is TFlex.Model.Model3D.Geometry.ModelFace face && face.Surface is TFlex.Model.Model3D.Geometry.CylinderSurface; }
         }
 
         internal bool IsGearJointAllowed
@@ -640,7 +640,7 @@ namespace TFlex.Gears.Plugin
         /// <summary>
         /// A null object clears the selection and enables the control so the user can pick again.
         /// </summary>
-        internal void LoadData(Model3D.Object3D selectedObject)
+        internal void LoadData(TFlex.Model.Model3D.Object3D selectedObject)
         {
             using (ObjectSelectControl.SuppressEvents())
             {

@@ -2,7 +2,7 @@ using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
-using TFlex.Model.Units.StandardUnits;
+using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin
 {

@@ -72,7 +72,7 @@ namespace TFlex.Gears.Plugin
             var gear = _gearPairDocumentDefault.Load();
             gear.Parameters.Type = _type;
             gear.Parameters.GearEditMode = GearEditMode.SingleGear;
-            gear.Parameters.BuildType3D = _type == GeneralUtils.Type.Internal ? BuildType3D.Internal : BuildType3D.External;
+            gear.Parameters.BuildType3D = _type == GeneralUtils.Type.Internal ? BuildType3D.Gear : BuildType3D.Pinion;
             // Set the method for calculating the number of teeth - by the teeth number
             gear.Parameters.Model = Model.NumberGearTeeth;
             // Set the shift factors model - user input
@@ -81,7 +81,7 @@ namespace TFlex.Gears.Plugin
             // Internal gearing gets GOST 19274 when no control standard is set, and external
             // gearing is moved off GOST 19274 to GOST 16532, so each type starts with a standard
             // the code pairs with it.
-            if (_type == GeneralUtils.Type.Internal && statControl.ControlStandard == ControlStandard.No_standardization)
+            if (_type == GeneralUtils.Type.Internal && statControl.ControlStandard == ControlStandard.None)
             {
                 statControl.ControlStandard = ControlStandard.Gost19274;
             }

@@ -1,7 +1,6 @@
 using TFlex.Gears.GeneralUtils;
 using System;
 using System.Windows;
-using TFlex.Command;
 using TFlex.Model.Model2D;
 using TFlex.Gears.Objects;
 

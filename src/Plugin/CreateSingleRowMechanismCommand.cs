@@ -1,5 +1,4 @@
 using System.Linq;
-using TFlex.Command;
 using TFlex.Gears.Plugin.Interface;
 using TFlex.Gears.Plugin.Mechanism;
 using TFlex.Gears.Plugin.Properties;

@@ -1,6 +1,5 @@
 using System.Linq;
 
-using TFlex.Command;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Controls;
-using TFlex.DetailDrafting;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model.Units;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using TFlex.Commands;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.Cylindrical.Calculation.FitsSets;
 using TFlex.Gears.GeneralUtils;
@@ -13,7 +12,6 @@ using TFlex.Gears.GeneralUtils.Diagram;
 using TFlex.Gears.Mechanism;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Model;
-using TFlex.Model.Geometry;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Units;
@@ -672,12 +670,12 @@ namespace TFlex.Gears.Plugin
 		/// <summary>
 		/// Наличие вида 3D тела на шестерню
 		/// </summary>
-		public bool HasPinion3DBuildType() => BuildType3D == BuildType3D.None || BuildType3D == BuildType3D.Pinion;
+		public bool HasPinion3DBuildType() => BuildType3D == BuildType3D.PinionAndGear || BuildType3D == BuildType3D.Pinion;
 
 		/// <summary>
 		/// Наличие вида 3D тела на колесо
 		/// </summary>
-		public bool HasGear3DBuildType() => BuildType3D == BuildType3D.None || BuildType3D == BuildType3D.Gear;
+		public bool HasGear3DBuildType() => BuildType3D == BuildType3D.PinionAndGear || BuildType3D == BuildType3D.Gear;
 
 		#endregion
 

@@ -1,7 +1,6 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin;
 using TFlex.Model.Units;
-using TFlex;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Cylindrical.Calculation;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using TFlex.Dialogs;
 using TFlex.Gears.Utils;
-using TFlex.Model.Features;
 using static TFlex.Dialogs.HorizontalAlignment;
 
 namespace TFlex.Gears.Plugin

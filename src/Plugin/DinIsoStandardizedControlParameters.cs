@@ -1,7 +1,7 @@
 namespace TFlex.Gears.Plugin
 {
     using System;
-    using TFlex.Model.Units.StandardUnits;
+    using static TFlex.Model.Units.StandardUnits;
 
     /// <summary>
     /// Measurement settings used for both DIN and ISO control.

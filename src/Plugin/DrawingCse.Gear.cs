@@ -1,12 +1,7 @@
-using TFlex.DOCFlow.DrawingDocument;
-using TFlex.DOCFlow.DrawingDocument.Drawing.Annotations.Tables;
 
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
 using TFlex.Model.Model2D;
-using TFlex.Model.Labels;
-using TFlex.Model.Model2D.ModelObjects;
-using TFlex.TypeConverters;
 
 namespace TFlex.Gears.Plugin
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using TFlex.Command;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Technology;
 
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Model.MaterialData;

@@ -1,6 +1,5 @@
 using System.Linq;
 
-using TFlex.Command;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Model;
 using TFlex.Gears.Plugin.Interface;

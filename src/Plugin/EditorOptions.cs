@@ -1,6 +1,5 @@
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.ParameterTable3D;
 
 namespace TFlex.Gears.Plugin
 {

@@ -13,7 +13,6 @@ using TFlex.Gears.Plugin.Bevel.AccuracyCalculationAndTolerances;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Worm.Calculation;
-using ControlStandard = TFlex.Gears.Cylindrical.Calculation.ControlStandard;
 
 namespace TFlex.Gears.Plugin
 {
@@ -261,8 +260,7 @@ namespace TFlex.Gears.Plugin
         }
 
         /// <summary>
-        /// ControlStandard here is the alias to TFlex.Gears.Cylindrical.Calculation.ControlStandard
-        /// declared in the usings, not any other type of that name.
+        /// Standard of the control (measurement) dimensions of a cylindrical gearing.
         /// </summary>
         public static string GetDescription(this ControlStandard сontrolStandard)
         {
@@ -787,14 +785,14 @@ namespace TFlex.Gears.Plugin
         }
 
         /// <summary>
-        /// The members carry German names (Geard, Schraeg, Bogen). They map to straight, skew and
+        /// The skew and curved members carry German names (Schraeg, Bogen). They map to straight, skew and
         /// curved labels.
         /// </summary>
         public static string GetDescription(this BevelToothFormTypeDin value)
         {
             switch (value)
             {
-                case BevelToothFormTypeDin.Geard:
+                case BevelToothFormTypeDin.Straight:
                     return Properties.Resources.IDS_BevelGearing_Main_DinToothFormType_Straight;
                 case BevelToothFormTypeDin.Schraeg:
                     return Properties.Resources.IDS_BevelGearing_Main_DinToothFormType_Skew;
@@ -878,7 +876,7 @@ namespace TFlex.Gears.Plugin
         }
 
         /// <summary>
-        /// StrengthStandard has only ISO here. There is no default branch. Any other value leaves
+        /// StrengthStandard has only ISO 10300 here. There is no default branch. Any other value leaves
         /// the switch and reaches the throw after it, so it fails the same way as the other
         /// methods.
         /// </summary>
@@ -886,11 +884,11 @@ namespace TFlex.Gears.Plugin
         {
             switch (value)
             {
-                case StrengthStandard.ISO:
+                case StrengthStandard.ISO10300:
                     return Properties.Resources.IDS_BevelStandardStrength_Standard_Iso;
             }
 
-            // Reached for every value except ISO.
+            // Reached for every value except ISO10300.
             throw new ArgumentOutOfRangeException(nameof(value), value, null);
         }
 

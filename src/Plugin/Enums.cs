@@ -101,7 +101,9 @@ namespace TFlex.Gears.Plugin {
 	/// </summary>
 	public enum Model {
 		CenterDistance,
-		NumberGearTeeth
+		NumberGearTeeth,
+		GearingCoefficient,
+		ModuleCenterDistance
 	}
 
 	public enum ModuleStandard {

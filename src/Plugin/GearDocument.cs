@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Model;
-using TFlex.Model.Deprecated;
 
 namespace TFlex.Gears.Plugin
 {

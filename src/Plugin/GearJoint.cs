@@ -148,7 +148,7 @@ namespace TFlex.Gears.Plugin
             {
                 Create();
             }
-            else if (_gearPair.Parameters.GearJointMode == GearJointMode.NoJoint)
+            else if (_gearPair.Parameters.GearJointMode == GearJointMode.None)
             {
                 RemoveLinksFromGear();
             }

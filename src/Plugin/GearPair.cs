@@ -9,7 +9,6 @@ using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.GeneralUtils.TFlexAPIExtensions;
 using TFlex.Gears.Plugin.Cylindrical;
 using TFlex.Gears.Plugin.Dialogs;
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
 
@@ -59,14 +58,14 @@ namespace TFlex.Gears.Plugin
 		public ReferenceHolder<Fragment3D> Pinion;
 		public ReferenceHolder<Fragment3D> Gear;
 
-		public ReferenceHolder<Model2D.Fragment> Pinion2D;
-		public ReferenceHolder<Model2D.Fragment> Gear2D;
+		public ReferenceHolder<TFlex.Model.Model2D.Fragment> Pinion2D;
+		public ReferenceHolder<TFlex.Model.Model2D.Fragment> Gear2D;
 
 		public ReferenceHolder<Object3D> PinionObject;
-		public ReferenceHolder<Model3D.LCS> PinionLCS;
+		public ReferenceHolder<TFlex.Model.Model3D.LCS> PinionLCS;
 
 		public ReferenceHolder<Object3D> GearObject;
-		public ReferenceHolder<Model3D.LCS> GearLCS;
+		public ReferenceHolder<TFlex.Model.Model3D.LCS> GearLCS;
 
 		public ReferenceHolder<CircleOutline> PinionPitchDiameter;
 		public ReferenceHolder<CircleOutline> PinionBasicDiameter;
@@ -207,14 +206,14 @@ namespace TFlex.Gears.Plugin
 			Pinion				 = new ReferenceHolder<Fragment3D>((int)References.PinionFragment, this);
 			Gear				 = new ReferenceHolder<Fragment3D>((int)References.GearFragment, this);
 
-			Pinion2D			 = new ReferenceHolder<Model2D.Fragment>((int)References.Pinion2DFragment, this);
-			Gear2D				 = new ReferenceHolder<Model2D.Fragment>((int)References.Gear2DFragment, this);
+			Pinion2D			 = new ReferenceHolder<TFlex.Model.Model2D.Fragment>((int)References.Pinion2DFragment, this);
+			Gear2D				 = new ReferenceHolder<TFlex.Model.Model2D.Fragment>((int)References.Gear2DFragment, this);
 			
 			PinionObject		 = new ReferenceHolder<Object3D>((int)References.PinionObject, this);
-			PinionLCS			 = new ReferenceHolder<Model3D.LCS>((int)References.PinionLCS, this);
+			PinionLCS			 = new ReferenceHolder<TFlex.Model.Model3D.LCS>((int)References.PinionLCS, this);
 
 			GearObject			 = new ReferenceHolder<Object3D>((int)References.GearObject, this);
-			GearLCS				 = new ReferenceHolder<Model3D.LCS>((int)References.GearLCS, this);
+			GearLCS				 = new ReferenceHolder<TFlex.Model.Model3D.LCS>((int)References.GearLCS, this);
 
 			PinionBasicDiameter	 = new ReferenceHolder<CircleOutline>((int)References.PinionBasicDiameter, this);
 			PinionPitchDiameter	 = new ReferenceHolder<CircleOutline>((int)References.PinionPitchDiameter, this);

@@ -25,7 +25,7 @@ namespace TFlex.Gears.Plugin
             _document.BeginChanges("Init default parameters");
 
             var operation =
-                new Model.Model3D.ExternalOperation(gearPair, _document, LorroRex.CurrentInstance);
+                new TFlex.Model.Model3D.ExternalOperation(gearPair, _document, LorroRex.CurrentInstance);
 
             if (operation.ApplyDefaultParameters())
             {

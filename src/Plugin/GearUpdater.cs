@@ -2,8 +2,8 @@ namespace TFlex.Gears.Plugin
 {
     using Cylindrical;
     using Bevel;
-    using Model;
-    using Model.Model3D;
+    using TFlex.Model;
+    using TFlex.Model.Model3D;
     using Worm;
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.DataMapping;
 using TFlex.Gears.Plugin.BevelGear;
 using TFlex.Gears.Plugin.Cams;
 using TFlex.Gears.Plugin.Cylindrical;

@@ -115,19 +115,19 @@ namespace TFlex.Gears.Plugin
 
                     if (constructions.Any())
                     {
-                        // One final step, plus two per Solid pair and one per any other pair. For
-                        // example, two Solid pairs and one Wire pair give 1 + 2 + 2 + 1 = 6.
+                        // One final step, plus two per PinionAndGear pair and one per any other pair. For
+                        // example, two PinionAndGear pairs and one Gear pair give 1 + 2 + 2 + 1 = 6.
                         uint totalSteps = 1; //Перестроение передач
 
                         foreach (var construction in constructions)
                         {
                             switch (construction.Item1.GearPair.Parameters.BuildType3D)
                             {
-                                case BuildType3D.Solid:
+                                case BuildType3D.PinionAndGear:
                                     //Шестерня и зубчатое колесо
                                     totalSteps += 2;
                                     continue;
-                                case BuildType3D.Wire:
+                                case BuildType3D.Gear:
                                 //Зубчатое колесо
                                 default:
                                     totalSteps += 1;

@@ -96,7 +96,7 @@ namespace TFlex.Gears.Plugin
 		/// Gives both entities the proxy id of the same gearing operation. A null operation leaves
 		/// the bindings unchanged.
 		/// </summary>
-		internal void SetGearingProxyId( Model.Model3D.ExternalOperation gearing )
+		internal void SetGearingProxyId( TFlex.Model.Model3D.ExternalOperation gearing )
 		{
 			if ( gearing == null )
 				return;
@@ -108,7 +108,7 @@ namespace TFlex.Gears.Plugin
 		/// <summary>
 		/// Both entities get the same owner operation. The ToDelete pair is not touched here.
 		/// </summary>
-		internal void SetParentProxyId( Model.Model3D.ExternalOperation ownerOper )
+		internal void SetParentProxyId( TFlex.Model.Model3D.ExternalOperation ownerOper )
 		{
 			if ( ownerOper == null )
 				return;
@@ -131,12 +131,12 @@ namespace TFlex.Gears.Plugin
 			GearParentToDelete.Assign( other.GearParentToDelete );
 		}
 
-		internal void UpdateReferences( Model.Document assembly )
+		internal void UpdateReferences( TFlex.Model.Document assembly )
         {
 			// A null assembly, an unknown id, or an object of a different type all leave the
 			// variable null. The lines below then do nothing for that side.
-			var gearParent = assembly?.GetObjectById( GearParent.ParentProxyId ) as Model.Model3D.ExternalOperation;
-			var pinionParent = assembly?.GetObjectById( PinionParent.ParentProxyId ) as Model.Model3D.ExternalOperation;
+			var gearParent = assembly?.GetObjectById( GearParent.ParentProxyId ) as TFlex.Model.Model3D.ExternalOperation;
+			var pinionParent = assembly?.GetObjectById( PinionParent.ParentProxyId ) as TFlex.Model.Model3D.ExternalOperation;
 
 			// Only parents whose object is a ShaftOperation are refreshed. Any other kind of
 			// parent is skipped silently.

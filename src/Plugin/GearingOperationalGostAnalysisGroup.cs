@@ -6,7 +6,6 @@ namespace TFlex.Gears.Plugin
 {
 	#region Using Directives
 
-	using Modeling;
 
     #endregion
 

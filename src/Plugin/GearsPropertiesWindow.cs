@@ -1,6 +1,4 @@
 using TFlex.Command;
-using TFlex.Dialogs;
-using TFlex.DOCFlow;
 using TFlex.Model;
 
 namespace TFlex.Gears.Plugin

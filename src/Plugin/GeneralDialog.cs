@@ -1,8 +1,5 @@
-using TFlex.Command;
-using TFlex.Configuration;
 using TFlex.Dialogs;
 using TFlex.Model;
-using TFlex.Model.Localization;
 
 namespace TFlex.Gears.Plugin
 {

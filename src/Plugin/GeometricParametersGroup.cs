@@ -315,7 +315,7 @@ namespace TFlex.Gears.Plugin
 					item.IsEnabled = true;
 				}
 
-				if (SourceContourComboBox.SelectedEnum == ContourStandard.Gost || SourceContourComboBox.SelectedEnum == ContourStandard.Gost9587)
+				if (SourceContourComboBox.SelectedEnum == ContourStandard.Gost13755 || SourceContourComboBox.SelectedEnum == ContourStandard.Gost9587)
 				{
 					// A flag starts false only for the range the estimated module falls outside
 					// of. Example: with an estimated module of 0.5 and Gost, the first listed
@@ -336,7 +336,7 @@ namespace TFlex.Gears.Plugin
 						// selected.
 						if (double.TryParse(item.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out var result))
 						{
-							if (SourceContourComboBox.SelectedEnum == ContourStandard.Gost)
+							if (SourceContourComboBox.SelectedEnum == ContourStandard.Gost13755)
 							{
 								if (result < 1)
 								{

@@ -2,21 +2,11 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using System;
 using System.Windows;
-using TFlex.Model.Technology;
-using TFlex.Model.Technology.Drawing;
-using TFlex.Reporting;
-using TFlex.Reporting.Designer;
-using TFlex.Model.Model2D.ViewModel;
 
-using TFlex.Model.Procedural.DrawingObjects;
 using static TFlex.Gears.Plugin.StandardOperationalСharacteristicsCalc;
-using TFlex.Model.Procedural;
 using static TFlex.Gears.Plugin.BevelStandardOperationalСharacteristicsIso;
 using static TFlex.Gears.Plugin.TraitsHelical.ToothSize;
-using TFlex;
-using TFlex.Visualization;
 using TFlex.Gears.Plugin.CalcKernel;
-using TFlex.Commands;
 
 namespace TFlex.Gears.Plugin
 {
@@ -292,13 +282,13 @@ namespace TFlex.Gears.Plugin
                 return Math.Atan(Math.Tan(linearToothAngleVirtual) * Math.Sin(alfaEAngle));
             }
             /// <summary>
-            /// Only computed when method B is set to Calculate; otherwise 0 is returned. The coast
+            /// Only computed when method B1 is selected; otherwise 0 is returned. The coast
             /// side flips the sign of the pressure-angle and offset terms, which can make the
             /// radius negative.
             /// </summary>
             public static double RoTRelativeCurvatureRadiusCalc(BevelMethodBSwitch methodB, BevelSideType typeSide, double alfaNAngle, double alfaLim, double offsetAngleInPitchPlane, double betaBAngle, BevelDoublePair meanSpiraleAngle, BevelDoublePair pithAngle, BevelDoublePair meanConeDistance)
             {
-                if (methodB == BevelMethodBSwitch.Calculate)
+                if (methodB == BevelMethodBSwitch.MethodB1)
                 {
                     double typeSideSign = 1;
                     if (typeSide == BevelSideType.CoastSide)
@@ -453,16 +443,16 @@ namespace TFlex.Gears.Plugin
                     return result;
             }
             /// <summary>
-            /// Table lookup by contact pattern and mounting. One-sided mesh gives 1 for every
+            /// Table lookup by contact pattern and mounting. Each gear set in its housing under full load gives 1 for every
             /// mounting; the other patterns rise with the number of cantilever-mounted members. Any
             /// combination not listed keeps the default of 1.
             /// </summary>
             public static double KHBetaBeCalc(BevelContactPattern contactPattern, BevelMountingConditionsOfPinionAndWheel mountingConditions)
             {
                 double khBetaBe = 1;
-                if (contactPattern == BevelContactPattern.OneSideMesh)
+                if (contactPattern == BevelContactPattern.EachGearSetInItsHousingUnderFullLoad)
                 {
-                    if (mountingConditions == BevelMountingConditionsOfPinionAndWheel.NoMemberCantileverMounted)
+                    if (mountingConditions == BevelMountingConditionsOfPinionAndWheel.NeitherMemberCantileverMounted)
                     {
                         khBetaBe = 1;
                     }
@@ -477,7 +467,7 @@ namespace TFlex.Gears.Plugin
                 }
                 else if (contactPattern == BevelContactPattern.EachGearSetUnderLightTestLoad)
                 {
-                    if (mountingConditions == BevelMountingConditionsOfPinionAndWheel.NoMemberCantileverMounted)
+                    if (mountingConditions == BevelMountingConditionsOfPinionAndWheel.NeitherMemberCantileverMounted)
                     {
                         khBetaBe = 1.05;
                     }
@@ -492,7 +482,7 @@ namespace TFlex.Gears.Plugin
                 }
                 else if (contactPattern == BevelContactPattern.SampleGearSetAndEstimatedForFullLoad)
                 {
-                    if (mountingConditions == BevelMountingConditionsOfPinionAndWheel.NoMemberCantileverMounted)
+                    if (mountingConditions == BevelMountingConditionsOfPinionAndWheel.NeitherMemberCantileverMounted)
                     {
                         khBetaBe = 1.2;
                     }

@@ -1,4 +1,3 @@
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.ControlRanges.AccuracyControlLimits;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Standardization.Gost_1643_81;

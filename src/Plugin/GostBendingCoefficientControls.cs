@@ -128,16 +128,16 @@ namespace TFlex.Gears.Plugin
 			AddHeader(Properties.Resources.IDS_StressParameters);
 
 			// Stress limits are shown in megapascals, so loaded values are presented in that unit.
-			SigmaFlimb0Pair = AddPair(Properties.Resources.IDS_SigmaFlimb0, Properties.Resources.IDS_SigmaFlimb0Label, Model.Units.StandardUnits.Pressure.Megapascal);
+			SigmaFlimb0Pair = AddPair(Properties.Resources.IDS_SigmaFlimb0, Properties.Resources.IDS_SigmaFlimb0Label, TFlex.Model.Units.StandardUnits.Pressure.Megapascal);
 
-			SigmaFPmaxPair = AddPair(Properties.Resources.IDS_SigmaFPmax, Properties.Resources.IDS_SigmaFPmaxLabel, Model.Units.StandardUnits.Pressure.Megapascal);
+			SigmaFPmaxPair = AddPair(Properties.Resources.IDS_SigmaFPmax, Properties.Resources.IDS_SigmaFPmaxLabel, TFlex.Model.Units.StandardUnits.Pressure.Megapascal);
 
-			SigmaFStPair = AddPair(Properties.Resources.IDS_SigmaFSt, Properties.Resources.IDS_SigmaFStLabel, Model.Units.StandardUnits.Pressure.Megapascal);
+			SigmaFStPair = AddPair(Properties.Resources.IDS_SigmaFSt, Properties.Resources.IDS_SigmaFStLabel, TFlex.Model.Units.StandardUnits.Pressure.Megapascal);
 
 			// Выбор типа расчета сигмаППЗ
 			AddCalcTypeSelectControls();
 
-			SigmaFSt0Pair = AddPair(Properties.Resources.IDS_SigmaFSt0, Properties.Resources.IDS_SigmaFSt0Label, Model.Units.StandardUnits.Pressure.Megapascal);
+			SigmaFSt0Pair = AddPair(Properties.Resources.IDS_SigmaFSt0, Properties.Resources.IDS_SigmaFSt0Label, TFlex.Model.Units.StandardUnits.Pressure.Megapascal);
 
 			SFminPair = AddPair(Constants.StrengthAnalysis.SFmin.Name, Constants.StrengthAnalysis.SFmin.Symbol, false);
 		}

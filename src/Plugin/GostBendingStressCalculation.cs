@@ -300,7 +300,7 @@ namespace TFlex.Gears.Plugin
         {
             double coefficientYFS;
             double equivalentTeethNumber = GostContactStressCalculation.CalculateEquivalentTeethNumber(estimatedParameters, teethNumber);
-            if (gearManufacturingType == GearManufacturingType.Hob)
+            if (gearManufacturingType == GearManufacturingType.MillingCutter)
             {
                 // Hob-cut teeth use this empirical fit in the equivalent tooth number and the
                 // offset; other tools use the second fit. Example: zv = 20 and offset 0 give 3.61

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Controls.Primitives;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.TFlexDataBase;
 
 
 

@@ -1,4 +1,3 @@
-using TFlex.Dialogs;
 using A = TFlex.Gears.Plugin.Constants.StrengthAnalysis;
 using R = TFlex.Gears.Plugin.Properties.Resources;
 using TFlex.Gears.Operational.Gost;

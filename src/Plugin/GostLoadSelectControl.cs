@@ -1,9 +1,7 @@
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Controls;
 using TFlex.Gears.Plugin.Mechanism;
 using TFlex.Gears.Plugin.Model.StrengthAnalysis;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Reporting;
 
 namespace TFlex.Gears.Plugin
 {

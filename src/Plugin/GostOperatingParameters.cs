@@ -4,7 +4,7 @@ namespace TFlex.Gears.Plugin
     using System.Xml.Serialization;
     using TFlex.Gears.Cylindrical.Calculation;
     using TFlex.Gears.Localization;
-    using TFlex.Model.Units.StandardUnits;
+    using static TFlex.Model.Units.StandardUnits;
 
     /// <summary>
     /// Содержит набор параметров расчета по ГОСТ в стандартном представлении

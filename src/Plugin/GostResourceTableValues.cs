@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Xml.Serialization;
-using TFlex.Gears.Plugin.Gost;
 using TFlex.Gears.GeneralUtils;
 
 

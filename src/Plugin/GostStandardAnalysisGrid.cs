@@ -2,12 +2,9 @@ namespace TFlex.Gears.Plugin
 {
     using System;
     using TFlex.Dialogs;
-    using TFlex.Dialogs.AdditionalControls;
-    using TFlex.Dialogs.CommonControls;
     using TFlex.Gears.GeneralUtils;
     using TFlex.Gears.Plugin.Properties;
     using TFlex.Gears.Tables;
-    using TFlex.Tables.ProjectionTable;
     using static TFlex.Model.Units.StandardUnits.Length;
 
     internal class DinIsoStandardAnalysisGrid : StandardAnalysisGridControl

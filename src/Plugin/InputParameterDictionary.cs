@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows;
-using TFlex.Dialogs;
 using TFlex.Gears;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.GeneralUtils.Errors;

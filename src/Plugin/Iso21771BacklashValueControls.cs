@@ -1,4 +1,3 @@
-using TFlex;
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Model.Units;

@@ -151,7 +151,7 @@ namespace TFlex.Gears.Plugin
                 // Nitrocarburised material under ISO uses its own exponent constant. Under DIN it
                 // falls to the shared branch for grey iron, ferritic nodular iron and the nitrided
                 // materials.
-                if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.NVNitrocar && isoDinSwitch == IsoDinSwitch.ISO)
+                if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.NVNitrocar && isoDinSwitch == IsoDinSwitch.Iso)
                 {
                     factorKL = Math.Pow(2000000 / inputCyclesNumber, 0.7098 * Math.Log(sigmaHPst / sigmaHPref));
                 }
@@ -160,7 +160,7 @@ namespace TFlex.Gears.Plugin
                     factorKL = Math.Pow(2000000 / inputCyclesNumber, 0.7686 * Math.Log(sigmaHPst / sigmaHPref));
                 }
             }
-            else if (isoPitsPermissible == IsoPitsPermissible.yes)
+            else if (isoPitsPermissible == IsoPitsPermissible.Permissible)
             {
                 // With pits permitted, the knee point shifts from 3e8 to 1e9 above 1e7 cycles, and
                 // the exponent constant changes with it.
@@ -533,7 +533,7 @@ namespace TFlex.Gears.Plugin
         public static double CalculateFactorZBeta(IsoDinSwitch isoDinSwitch, EstimatedParameters estimatedParameters)
         {
             double factorZBeta;
-            if (isoDinSwitch == IsoDinSwitch.ISO)
+            if (isoDinSwitch == IsoDinSwitch.Iso)
             {
                 factorZBeta = Math.Sqrt(1 / Math.Cos(estimatedParameters.RadToothLeaningAngle));
             }
@@ -554,7 +554,7 @@ namespace TFlex.Gears.Plugin
                                                 IsoPitsPermissible isoPitsPermissible, IsoStrengthTypeLoad isoStrengthTypeLoad, double loadCyclesNumber)
         {
             double factorZNT;
-            if (isoDinSwitch == IsoDinSwitch.ISO)
+            if (isoDinSwitch == IsoDinSwitch.Iso)
             {
                 if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.NVNitrocar)
                 {
@@ -612,7 +612,7 @@ namespace TFlex.Gears.Plugin
                 {
                     if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Reference)
                     {
-                        if (isoPitsPermissible == IsoPitsPermissible.yes)
+                        if (isoPitsPermissible == IsoPitsPermissible.Permissible)
                         {
                             if (loadCyclesNumber <= 100000)
                             {
@@ -732,7 +732,7 @@ namespace TFlex.Gears.Plugin
                     {
                         if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Reference)
                         {
-                            if (isoPitsPermissible == IsoPitsPermissible.yes)
+                            if (isoPitsPermissible == IsoPitsPermissible.Permissible)
                             {
                                 if (loadCyclesNumber <= 600000)
                                 {
@@ -832,7 +832,7 @@ namespace TFlex.Gears.Plugin
             double relativeCurvatureRadius = CalculateRelativeCurvatureRadius(gearingType, diameters, gearingBorders);
             double parameterA = CalculateParameterA(diameters, gearingBorders);
             double reducedRoughness;
-            if (isoDinSwitch == IsoDinSwitch.ISO)
+            if (isoDinSwitch == IsoDinSwitch.Iso)
             {
                 // For internal gearing the relative curvature radius comes out negative. Its cube
                 // root in Math.Pow is then NaN.
@@ -935,7 +935,7 @@ namespace TFlex.Gears.Plugin
                 averHardness = hardnessGear;
             }
             double factorZW;
-            if (isoDinSwitch == IsoDinSwitch.ISO)
+            if (isoDinSwitch == IsoDinSwitch.Iso)
             {
                 double equivalentRoughnessRZH = CalculateEquivalentRoughnessRZH(isoDinSwitch, iSOLubricantViscosityClass, standardValuesLoader,
                                                                         gearingType, diameters, gearingBorders, roughnessRzPinion, roughnessRzGear, revolution, pitchDiameterPinion);
@@ -1028,7 +1028,7 @@ namespace TFlex.Gears.Plugin
                                                         EstimatedParameters estimatedParameters)
         {
             double factorZX;
-            if (isoDinSwitch == IsoDinSwitch.ISO)
+            if (isoDinSwitch == IsoDinSwitch.Iso)
             {
                 factorZX = 1;
             }

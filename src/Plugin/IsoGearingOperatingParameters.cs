@@ -3,7 +3,7 @@ namespace TFlex.Gears.Plugin
     using System;
     using TFlex.Gears.Localization;
     using TFlex.Gears.Model;
-    using TFlex.Model.Units.StandardUnits;
+    using static TFlex.Model.Units.StandardUnits;
 
     /// <summary>
     /// Набор параметров расчета зацепления по ГОСТ для ИСО в стандартном представлении

@@ -1,5 +1,4 @@
 using TFlex.Dialogs;
-using TFlex.DocumentModel;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.GeneralUtilsNamespace;
 using TFlex.Gears.Iso.DataStructs.Pits;

@@ -5,7 +5,7 @@ namespace TFlex.Gears.Plugin
     using TFlex.Gears.DataAccess;
     using TFlex.Gears.Model;
     using TFlex.Gears.Model.CalculationData.IsoStandardized.AccuracyAnalysis;
-    using TFlex.Model.Units.StandardUnits;
+    using static TFlex.Model.Units.StandardUnits;
 
     /// <summary>
     /// Набор параметров расчета зубьев по ГОСТ для ИСО в стандартном представлении

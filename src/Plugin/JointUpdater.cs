@@ -1,8 +1,8 @@
 namespace TFlex.Gears.Plugin
 {
     using ProxyObjects;
-    using Model;
-    using Model.Model3D;
+    using TFlex.Model;
+    using TFlex.Model.Model3D;
     using KeyJoints;
     using SplineJoints;
     using FitJoints;

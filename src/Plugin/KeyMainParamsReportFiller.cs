@@ -156,7 +156,7 @@ namespace TFlex.Gears.Plugin
                 );
 
             // При создании посадочного размера пишем этот тип (значения в таблице 2)
-            if (keyJointInput.ParallelKey.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard)
+            if (keyJointInput.ParallelKey.Model.KeyCreationType == KeyCreationType.Standard)
             {
                 commonParamsTable.AddRow
                     (
@@ -209,7 +209,7 @@ namespace TFlex.Gears.Plugin
             // Если создается собственный размер шпонки, то выводится только Гост. Если выбран посадочный размер, то выводится стандарт и соотв. ГОСТ для этого стандарта.
             string GetKeyForm()
             {
-                if (keyJointInput.ParallelKey.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard)
+                if (keyJointInput.ParallelKey.Model.KeyCreationType == KeyCreationType.Standard)
                 {
                     switch (keyJointInput.ParallelKey.Model.StandardForParallelKey)
                     {
@@ -302,7 +302,7 @@ namespace TFlex.Gears.Plugin
             keyTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Length, Constants.KeyMainParameters.length, keyLength, false);
 
             // Если эта галочка стоит на радиусе, добавляем, если галочка на фаске, добавляем фаску
-            if (keyJointInput.ParallelKey.Key.KeyEdgeType == CalculationCoefficientModel.Radius)
+            if (keyJointInput.ParallelKey.Key.KeyEdgeType == KeyEdgeType.Rounded)
             {
                 keyTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Radius, Constants.KeyMainParameters.radius, keyJointInput.ParallelKey.Key.EdgeRemovalValue, false);
             }
@@ -369,13 +369,13 @@ namespace TFlex.Gears.Plugin
             shaftKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Height, Constants.KeyMainParameters.height, keyHeight, false);
             shaftKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Width, Constants.KeyMainParameters.width, keyWidth, false);
             // Если инструмент с выходом или концевая фреза с выходом, то добавляем длину в таблицу.
-            if (keyJointInput.ParallelKey.Tool.KeywayToolType == KeywayToolType.ShaperKnifeWithWayout || keyJointInput.ParallelKey.Tool.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
+            if (keyJointInput.ParallelKey.Tool.KeywayToolType == KeywayToolType.FaceCutterWithWayout || keyJointInput.ParallelKey.Tool.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
             {
                 shaftKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Length, Constants.KeyMainParameters.length, keyLength, false);
             }
 
             // Если эта галочка стоит на радиусе, добавляем, если галочка на фаске, добавляем фаску
-            if (keyJointInput.ParallelKey.ShaftKeyway.ShaftKeywayEdgeType == CalculationCoefficientModel.Radius)
+            if (keyJointInput.ParallelKey.ShaftKeyway.ShaftKeywayEdgeType == KeyEdgeType.Rounded)
             {
                 shaftKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Radius, Constants.KeyMainParameters.radius, keyJointInput.ParallelKey.ShaftKeyway.ShaftKeywayEdgeRemovalValue, false);
             }
@@ -435,7 +435,7 @@ namespace TFlex.Gears.Plugin
             hubKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Height, Constants.KeyMainParameters.height, keyHeight, false);
             hubKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Width, Constants.KeyMainParameters.width, keyWidth, false);
             // Если эта галочка стоит на радиусе, добавляем, если галочка на фаске, добавляем фаску
-            if (keyJointInput.ParallelKey.HubKeyway.HubKeywayEdgeType == CalculationCoefficientModel.Radius)
+            if (keyJointInput.ParallelKey.HubKeyway.HubKeywayEdgeType == KeyEdgeType.Rounded)
             {
                 hubKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Radius, Constants.KeyMainParameters.radius, keyJointInput.ParallelKey.HubKeyway.HubKeywayEdgeRemovalValue, false);
             }
@@ -460,7 +460,7 @@ namespace TFlex.Gears.Plugin
                 );
 
             // При создании посадочного размера пишем этот тип (значения в таблице 2)
-            if (keyJointInput.Woodruff.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard)
+            if (keyJointInput.Woodruff.Model.KeyCreationType == KeyCreationType.Standard)
             {
                 commonParamsTable.AddRow
                     (
@@ -575,14 +575,14 @@ namespace TFlex.Gears.Plugin
 
 
             //проверка чтобы добавить в таблицу информацию о типе ряда
-            if (keyJointInput.Woodruff.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard)
+            if (keyJointInput.Woodruff.Model.KeyCreationType == KeyCreationType.Standard)
             {
                 //Тип серии добавлять всегда если шпонка создается по стандарту
                 keyTable.AddRow(Properties.Resources.IDS_KeyJoint_Woodruff_Assembly_TypeSeries, "", KeyJointNames.GetDescription(keyJointInput.Woodruff.Assembly.WoodruffKeyTypeSeries));
             }
 
             //только для шпонок din 6888 - отбор строки при создании шпонки по стандарту
-            if (keyJointInput.Woodruff.Model.Standard == StandardForWoodruffKey.DIN6888 && keyJointInput.Woodruff.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard)
+            if (keyJointInput.Woodruff.Model.Standard == StandardForWoodruffKey.DIN6888 && keyJointInput.Woodruff.Model.KeyCreationType == KeyCreationType.Standard)
             {
                 keyTable.AddRow(Properties.Resources.IDS_KeyJoint_Woodruff_Assembly_DIN6888_Row, "", KeyJointNames.GetDescription(keyJointInput.Woodruff.Assembly.DIN6888KeyRow));
             }
@@ -592,7 +592,7 @@ namespace TFlex.Gears.Plugin
             keyTable.AddRow(Properties.Resources.IDS_KeyJoint_Woodruff_Assembly_Diameter, Constants.KeyMainParameters.diameter, keyDiameter, false);
 
             // Если эта галочка стоит на радиусе, добавляем, если галочка на фаске, добавляем фаску
-            if (keyJointInput.Woodruff.Key.KeyEdgeType == CalculationCoefficientModel.Radius)
+            if (keyJointInput.Woodruff.Key.KeyEdgeType == KeyEdgeType.Rounded)
             {
                 keyTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Radius, Constants.KeyMainParameters.radius, keyJointInput.Woodruff.Key.EdgeRemovalValue, false);
             }
@@ -658,7 +658,7 @@ namespace TFlex.Gears.Plugin
             shaftKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Woodruff_Assembly_Diameter, Constants.KeyMainParameters.diameter, keyDiameter, false);
 
             // Если эта галочка стоит на радиусе, добавляем, если галочка на фаске, добавляем фаску
-            if (keyJointInput.Woodruff.ShaftKeyway.ShaftKeywayEdgeType == CalculationCoefficientModel.Radius)
+            if (keyJointInput.Woodruff.ShaftKeyway.ShaftKeywayEdgeType == KeyEdgeType.Rounded)
             {
                 shaftKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Radius, Constants.KeyMainParameters.radius, keyJointInput.Woodruff.ShaftKeyway.ShaftKeywayEdgeRemovalValue, false);
             }
@@ -717,7 +717,7 @@ namespace TFlex.Gears.Plugin
             hubKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Height, Constants.KeyMainParameters.height, keyHeight, false);
             hubKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Width, Constants.KeyMainParameters.width, keyWidth, false);
             // Если эта галочка стоит на радиусе, добавляем, если галочка на фаске, добавляем фаску
-            if (keyJointInput.Woodruff.HubKeyway.HubKeywayEdgeType == CalculationCoefficientModel.Radius)
+            if (keyJointInput.Woodruff.HubKeyway.HubKeywayEdgeType == KeyEdgeType.Rounded)
             {
                 hubKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Radius, Constants.KeyMainParameters.radius, keyJointInput.Woodruff.HubKeyway.HubKeywayEdgeRemovalValue, false);
             }
@@ -745,7 +745,7 @@ namespace TFlex.Gears.Plugin
                 );
 
             // При создании посадочного размера пишем этот тип (значения в таблице 2)
-            if (keyJointInput.Taper.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard)
+            if (keyJointInput.Taper.Model.KeyCreationType == KeyCreationType.Standard)
             {
                 commonParamsTable.AddRow
                     (
@@ -787,7 +787,7 @@ namespace TFlex.Gears.Plugin
             // Если создается собственный размер шпонки, то выводится только Гост. Если выбран посадочный размер, то выводится стандарт и соотв. ГОСТ для этого стандарта.
             string GetKeyForm()
             {
-                if (keyJointInput.Taper.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard)
+                if (keyJointInput.Taper.Model.KeyCreationType == KeyCreationType.Standard)
                 {
                     switch (keyJointInput.Taper.Model.Standard)
                     {
@@ -869,7 +869,7 @@ namespace TFlex.Gears.Plugin
             keyTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Length, Constants.KeyMainParameters.length, keyLength, false);
 
             // Если эта галочка стоит на радиусе, добавляем, если галочка на фаске, добавляем фаску
-            if (keyJointInput.Taper.Key.KeyEdgeType == CalculationCoefficientModel.Radius)
+            if (keyJointInput.Taper.Key.KeyEdgeType == KeyEdgeType.Rounded)
             {
                 keyTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Radius, Constants.KeyMainParameters.radius, keyJointInput.Taper.Key.EdgeRemovalValue, false);
             }
@@ -937,13 +937,13 @@ namespace TFlex.Gears.Plugin
             shaftKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Height, Constants.KeyMainParameters.height, keyHeight, false);
             shaftKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Width, Constants.KeyMainParameters.width, keyWidth, false);
             // Если инструмент с выходом или концевая фреза с выходом, то добавляем длину в таблицу.
-            if (keyJointInput.ParallelKey.Tool.KeywayToolType == KeywayToolType.ShaperKnifeWithWayout || keyJointInput.ParallelKey.Tool.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
+            if (keyJointInput.ParallelKey.Tool.KeywayToolType == KeywayToolType.FaceCutterWithWayout || keyJointInput.ParallelKey.Tool.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
             {
                 shaftKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Length, Constants.KeyMainParameters.length, keyLength, false);
             }
 
             // Если эта галочка стоит на радиусе, добавляем, если галочка на фаске, добавляем фаску
-            if (keyJointInput.Taper.ShaftKeyway.ShaftKeywayEdgeType == CalculationCoefficientModel.Radius)
+            if (keyJointInput.Taper.ShaftKeyway.ShaftKeywayEdgeType == KeyEdgeType.Rounded)
             {
                 shaftKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Radius, Constants.KeyMainParameters.radius, keyJointInput.Taper.ShaftKeyway.ShaftKeywayEdgeRemovalValue, false);
             }
@@ -1003,7 +1003,7 @@ namespace TFlex.Gears.Plugin
             hubKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Height, Constants.KeyMainParameters.height, keyHeight, false);
             hubKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Width, Constants.KeyMainParameters.width, keyWidth, false);
             // Если эта галочка стоит на радиусе, добавляем, если галочка на фаске, добавляем фаску
-            if (keyJointInput.Taper.HubKeyway.HubKeywayEdgeType == CalculationCoefficientModel.Radius)
+            if (keyJointInput.Taper.HubKeyway.HubKeywayEdgeType == KeyEdgeType.Rounded)
             {
                 hubKeywayTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Radius, Constants.KeyMainParameters.radius, keyJointInput.Taper.HubKeyway.HubKeywayEdgeRemovalValue, false);
             }
@@ -1031,7 +1031,7 @@ namespace TFlex.Gears.Plugin
                 );
 
             // При создании посадочного размера пишем этот тип (значения в таблице 2)
-            if (keyJointInput.Tangential.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard)
+            if (keyJointInput.Tangential.Model.KeyCreationType == KeyCreationType.Standard)
             {
                 commonParamsTable.AddRow
                     (
@@ -1050,7 +1050,7 @@ namespace TFlex.Gears.Plugin
 
             // The severe-conditions row appears only for DIN271 and ISO3117, and only when the key
             // is built to a standard.
-            if (keyJointInput.Tangential.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard)
+            if (keyJointInput.Tangential.Model.KeyCreationType == KeyCreationType.Standard)
             {
                 // в этом стандартах в таблице основных параметров появляется тяжёлое условие
                 if (keyJointInput.Tangential.Model.StandardForTangentialKey == StandardForTangentialKey.DIN271 || keyJointInput.Tangential.Model.StandardForTangentialKey == StandardForTangentialKey.ISO3117)
@@ -1120,7 +1120,7 @@ namespace TFlex.Gears.Plugin
             builder.AddSubSubTitle(Properties.Resources.IDS_KeyJoint_Key_Title);
 
             // В зависимости от типа создания нужно менять последовательность
-            if (keyJointInput.Tangential.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard)
+            if (keyJointInput.Tangential.Model.KeyCreationType == KeyCreationType.Standard)
             {
                 // Высота/ширина/длина - не приходят в форму, если ты выбрал создание посадочного размера. Поэтому для этих стандартов высота соотв. высоте шпонки
                 keyTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Assembly_Width, Constants.KeyMainParameters.widthTangential, keyJointInput.Tangential.Key.KeyHeight, false, "");
@@ -1194,7 +1194,7 @@ namespace TFlex.Gears.Plugin
             builder.AddSubSubTitle(Properties.Resources.IDS_KeyJoint_ShaftKeyway_Title);
 
             // В зависимости от типа создания нужно менять последовательность и порядок добавляемых в таблицу значений
-            if (keyJointInput.Tangential.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard)
+            if (keyJointInput.Tangential.Model.KeyCreationType == KeyCreationType.Standard)
             {
                 // Высота/ширина/длина - не приходят в форму, если ты выбрал создание посадочного размера. Поэтому для этих стандартов высота соотв. высоте шпонки
                 if (keyJointInput.Tangential.Model.StandardForTangentialKey != StandardForTangentialKey.DIN268 && keyJointInput.Tangential.Model.StandardForTangentialKey != StandardForTangentialKey.DIN271)
@@ -1265,7 +1265,7 @@ namespace TFlex.Gears.Plugin
             builder.AddSubSubTitle(Properties.Resources.IDS_KeyJoint_HubKeyway_Title);
 
             // В зависимости от типа создания нужно менять последовательность
-            if (keyJointInput.Tangential.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard)
+            if (keyJointInput.Tangential.Model.KeyCreationType == KeyCreationType.Standard)
             {
                 // DIN268 and DIN271 switch both symbols to width and thickness2; the other
                 // standards use width1 and thickness1. Both branches print the key height.
@@ -1308,7 +1308,7 @@ namespace TFlex.Gears.Plugin
                 );
 
             // При создании посадочного размера пишем этот тип (значения в таблице 2)
-            if (keyJointInput.Cylindrical.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard)
+            if (keyJointInput.Cylindrical.Model.KeyCreationType == KeyCreationType.Standard)
             {
                 commonParamsTable.AddRow
                     (
@@ -1421,7 +1421,7 @@ namespace TFlex.Gears.Plugin
 
             // The version row appears only for a standard key, so GetKeyForm is never called for a
             // custom cylindrical key.
-            if (keyJointInput.Cylindrical.Model.KeyCreationType == KeyCreationType.KeyForChosenStandard) // Выводится только при создании шпонки по стандарту
+            if (keyJointInput.Cylindrical.Model.KeyCreationType == KeyCreationType.Standard) // Выводится только при создании шпонки по стандарту
             {
                 keyTable.AddRow(Properties.Resources.IDS_KeyJoint_Parallel_Key_Version, "", GetKeyForm());
             }

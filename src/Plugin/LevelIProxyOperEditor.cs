@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TFlex.Model.ActiveX;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin

@@ -4,7 +4,7 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Units.StandardUnits;
+using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin {
     /// <summary>

@@ -8,9 +8,7 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows;
-using System.Windows.Controls;
 using TFlex;
-using TFlex.Command;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.Plugin.FitJoints;
@@ -25,7 +23,6 @@ using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Model;
-using TFlex.Model.Model3D.StandardSymbols;
 using TFlex.Model.PropertyManagement;
 using WormGearPair = TFlex.Gears.Plugin.Worm.WormGearPair;
 
@@ -593,7 +590,7 @@ namespace TFlex.Gears.Plugin
         {
             base.DeletingObjectParentsEventHandler(args);
             var document = args.Document;
-            if (!(args.Object is Model.Model3D.ExternalOperation op) || op.PluginGuid != ID)
+            if (!(args.Object is TFlex.Model.Model3D.ExternalOperation op) || op.PluginGuid != ID)
             {
                 return;
             }
@@ -618,12 +615,12 @@ namespace TFlex.Gears.Plugin
                     // deletion.
                     changesHandler.BeginChanges();
                     GearingAndJointHelper.RemoveJointProxyObject(op, document, changesHandler);
-                    Model.Model3D.Fragment3D gear = gearing.Gear.Value;
+                    TFlex.Model.Model3D.Fragment3D gear = gearing.Gear.Value;
                     if (gear != null) 
                     {
                         args.AddParent(gear);
                     }
-                    Model.Model3D.Fragment3D pinion = gearing.Pinion.Value;
+                    TFlex.Model.Model3D.Fragment3D pinion = gearing.Pinion.Value;
                     if (pinion != null)
                     {
                         args.AddParent(pinion);
@@ -633,12 +630,12 @@ namespace TFlex.Gears.Plugin
                 case BevelGearPair bevelGearing:
                     changesHandler.BeginChanges();
                     GearingAndJointHelper.RemoveJointProxyObject(op, document, changesHandler);
-                    Model.Model3D.Fragment3D pinionFragment = bevelGearing.PinionFragment.Value;
+                    TFlex.Model.Model3D.Fragment3D pinionFragment = bevelGearing.PinionFragment.Value;
                     if (pinionFragment != null)
                     {
                         args.AddParent(pinionFragment);
                     }
-                    Model.Model3D.Fragment3D wheelFragment = bevelGearing.WheelFragment.Value;
+                    TFlex.Model.Model3D.Fragment3D wheelFragment = bevelGearing.WheelFragment.Value;
                     if (wheelFragment != null)
                     {
                         args.AddParent(wheelFragment);
@@ -652,13 +649,13 @@ namespace TFlex.Gears.Plugin
                 // Planetary and chain mechanisms only queue their child operations and open no
                 // change block.
                 case SingleRowPlanetaryGear singleRowPlanetaryGear:
-                    Model.Model3D.ExternalOperation sun = singleRowPlanetaryGear.SunGear.Value;
+                    TFlex.Model.Model3D.ExternalOperation sun = singleRowPlanetaryGear.SunGear.Value;
                     if (sun != null)
                     {
                         args.AddParent(sun);
                     }
 
-                    Model.Model3D.ExternalOperation crown = singleRowPlanetaryGear.CrownGear.Value;
+                    TFlex.Model.Model3D.ExternalOperation crown = singleRowPlanetaryGear.CrownGear.Value;
                     if (crown != null)
                     {
                         args.AddParent(crown);
@@ -669,12 +666,12 @@ namespace TFlex.Gears.Plugin
                     }
                     return;
                 case ThreePinionChain threePinionChain:
-                    Model.Model3D.ExternalOperation one = threePinionChain.FirstPair.Value;
+                    TFlex.Model.Model3D.ExternalOperation one = threePinionChain.FirstPair.Value;
                     if (one != null)
                     {
                         args.AddParent(one);
                     }
-                    Model.Model3D.ExternalOperation two = threePinionChain.SecondPair.Value;
+                    TFlex.Model.Model3D.ExternalOperation two = threePinionChain.SecondPair.Value;
                     if (two != null)
                     {
                         args.AddParent(two);
@@ -711,11 +708,11 @@ namespace TFlex.Gears.Plugin
             // When a mate is deleted during a change, any gear pair bound to it has its joint id
             // cleared and its joint mode reset to None. The writes go to VolatileObject, while
             // matching is done on ConstObject.
-            if (document.IsChanging() && args.Object is Model.Model3D.Mate)
+            if (document.IsChanging() && args.Object is TFlex.Model.Model3D.Mate)
             {
                 var mateObjectId = args.Object.ObjectId;
                 GearOperations operations = new GearOperations(this, document);
-                foreach (Model.Model3D.ExternalOperation proxyOperation in operations.GetGearings().Where(op => op.ConstObject is GearPair pair && pair.Parameters.JointUid == mateObjectId))
+                foreach (TFlex.Model.Model3D.ExternalOperation proxyOperation in operations.GetGearings().Where(op => op.ConstObject is GearPair pair && pair.Parameters.JointUid == mateObjectId))
                 {
                     GearPair gearPair = proxyOperation.VolatileObject as GearPair;
                     gearPair.Parameters.JointUid = 0;
@@ -823,7 +820,7 @@ namespace TFlex.Gears.Plugin
         /// handlers can tell edit from create. A null operation or document, or an unregistered id,
         /// does nothing.
         /// </summary>
-        internal void RunEditCommand(Commands commandId, Model.Model3D.ExternalOperation operation)
+        internal void RunEditCommand(Commands commandId, TFlex.Model.Model3D.ExternalOperation operation)
         {
             var doc = operation?.Document;
             if (doc == null)

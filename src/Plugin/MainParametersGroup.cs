@@ -1,5 +1,4 @@
 using TFlex.Dialogs;
-using TFlex.DOCFlow.Annotations;
 using TFlex.Gears.Cylindrical;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.GeneralUtils;
@@ -9,7 +8,6 @@ using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Units;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Dialogs.Controls;
 
 // ReSharper disable once CheckNamespace
 namespace TFlex.Gears.Plugin
@@ -651,9 +649,9 @@ namespace TFlex.Gears.Plugin
                     GearShiftControl.LockBehavior = ControlLockBehavior.Fix;
                 }
 
-                // Only user-defined shifts are editable. Any model other than Normal or Defined
+                // Only user-defined shifts are editable. Any model other than EquallyDistributed or Defined
                 // hides the shift inputs and shows the calculate-offsets button instead.
-                if (calcOffsetsGroup.SelectControl.SelectedEnum == ShiftModel.Normal)
+                if (calcOffsetsGroup.SelectControl.SelectedEnum == ShiftModel.EquallyDistributed)
                 {
                     PinionShiftControl.IsEnabled = false;
                     GearShiftControl.IsEnabled = false;

@@ -1,8 +1,7 @@
 namespace TFlex.Gears.Plugin
 {
-    using DM;
     using Dialogs;
-    using Model;
+    using TFlex.Model;
     using Properties;
     /// <summary>
     /// Builds the modal-dialog layout: one ControlsWindowForm per dialog tab, all filled from a

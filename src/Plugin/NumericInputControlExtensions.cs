@@ -3,7 +3,6 @@ using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Gears;
 using TFlex.Model.Units;
-using TFlex.Model.Variables;
 
 namespace TFlex.Gears.Plugin
 {

@@ -115,8 +115,8 @@ namespace TFlex.Gears.Plugin
         /// </summary>
         public void UpdateVisibility(GearEditMode mode, BuildType3D buildType)
         {
-            Pinion.IsVisible = mode == GearEditMode.From2DModel || buildType != BuildType3D.Gear;
-            Gear.IsVisible = mode == GearEditMode.From2DModel || buildType != BuildType3D.Pinion;
+            Pinion.IsVisible = mode == GearEditMode.Full || buildType != BuildType3D.Gear;
+            Gear.IsVisible = mode == GearEditMode.Full || buildType != BuildType3D.Pinion;
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Model.Units.StandardUnits;
+using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin
 {

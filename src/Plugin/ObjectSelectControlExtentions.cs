@@ -3,7 +3,6 @@ using TFlex.Dialogs;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.References.EntityReferences;
 
 namespace TFlex.Gears.Plugin
 {

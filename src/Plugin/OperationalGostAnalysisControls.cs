@@ -87,7 +87,7 @@ namespace TFlex.Gears.Plugin
 
 			// The buttons are enabled only for the Gear and Rack pairing types and disabled for
 			// every other type.
-			bool buttonEnabled = _pairingTypeSelectControl.SelectedEnum == GeneralUtils.Type.Gear || _pairingTypeSelectControl.SelectedEnum == GeneralUtils.Type.Rack;
+			bool buttonEnabled = _pairingTypeSelectControl.SelectedEnum == GeneralUtils.Type.External || _pairingTypeSelectControl.SelectedEnum == GeneralUtils.Type.Rack;
             this.ShowCoefficientsButton.IsEnabled = buttonEnabled;
             this.ShowResultsButton.IsEnabled = buttonEnabled;
         }

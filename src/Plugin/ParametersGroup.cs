@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,6 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Reporting;
 
 namespace TFlex.Gears.Plugin
 {

@@ -5,7 +5,7 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Model3D.PipePath3D;
+using static TFlex.Model.Model3D.PipePath3D;
 
 namespace TFlex.Gears.Plugin
 {

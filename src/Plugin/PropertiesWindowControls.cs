@@ -1,9 +1,7 @@
 namespace TFlex.Gears.Plugin
 {
-    using Command;
-    using DM;
     using Dialogs;
-    using Model;
+    using TFlex.Model;
     using Properties;
     /// <summary>
     /// Builds the same panels as collapsible property-window sections, from a separate Controls

@@ -4,9 +4,7 @@ using System.Linq;
 using TFlex.Drawing;
 using TFlex.Gears.Plugin.Interface;
 using TFlex.Model;
-using TFlex.Model.Data.ProductStructure;
 using TFlex.Model.Model2D;
-using TFlex.Model.Model2D.ParagraphText;
 
 namespace TFlex.Gears.Plugin
 {

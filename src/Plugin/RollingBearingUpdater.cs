@@ -1,7 +1,7 @@
 namespace TFlex.Gears.Plugin
 {
-    using Model;
-    using Model.Model3D;
+    using TFlex.Model;
+    using TFlex.Model.Model3D;
     using ProxyObjects;
     using RollingBearing;
 

@@ -1,6 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Package.Transactions;
 
 namespace TFlex.Gears.Plugin
 {

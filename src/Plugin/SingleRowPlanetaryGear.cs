@@ -4,15 +4,10 @@ using System.Linq;
 using System.IO;
 using TFlex.Gears.GearData;
 using TFlex.Gears.Plugin.Mechanism;
-using TFlex;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
-using TFlex.Modeling;
-using TFlex.Modeling.Model_2D;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Dialogs.Properties;
-using TFlex.Reporting;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.ProxyObjects;
 

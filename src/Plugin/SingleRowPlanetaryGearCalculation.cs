@@ -194,7 +194,7 @@ namespace TFlex.Gears.Plugin
             bool overlapCheck = true;
 
             // For the Handbook_1969 contour, modules below 1 are rejected.
-            if (input.ContourStandard == ContourStandard.Handbook_1969 && module < 1)
+            if (input.ContourStandard == ContourStandard.Gost13755 && module < 1)
             {
                 overlapCheck = false;
             }
@@ -588,10 +588,10 @@ namespace TFlex.Gears.Plugin
                         }
                         else
                         {
-                            // With NoStandartOnly, if no sample meets the tolerance, the closest
+                            // With Include, if no sample meets the tolerance, the closest
                             // sample overall is used instead. Any other setting marks the module
                             // as having no ratio solution.
-                            if (includeNonToleranceSolution == IncludeNonToleranceSolution.NoStandartOnly)
+                            if (includeNonToleranceSolution == IncludeNonToleranceSolution.Include)
                             {
                                 // The list holds 2001 entries here, so it is never empty. Ties
                                 // resolve to the lowest index.
@@ -646,7 +646,7 @@ namespace TFlex.Gears.Plugin
             }
 
             // Проверка контролируемых пересечений
-            if (controlIntersectionParamer == ControlIntersectionParamer.Activate &&
+            if (controlIntersectionParamer == ControlIntersectionParamer.Control &&
                 gearDataSunSatellit.GearingIntersections.Count == 0 &&
                 gearDataSatellitCrown.GearingIntersections.Count == 0)
             {

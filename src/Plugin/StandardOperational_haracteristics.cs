@@ -154,7 +154,7 @@ namespace TFlex.Gears.Plugin
             // The input torque belongs to whichever shaft carries the load. The torque on the
             // other member is derived through the common transverse force: T = Ft · d / 2000, with
             // d in mm and T in N·m. Example: Ft = 2000 N and d = 200 mm give 200 N·m.
-            if (data.OperatingCharacteristics.LoadObject == TypeOfLoadObject.PinionShaft)
+            if (data.OperatingCharacteristics.LoadObject == LoadObjectType.ByPinion)
             {
                 jointTransverseForce = GostContactStressCalculation.CalculateTransverseForce(gearData.PowerCharacteristics.Torque, gearData.Diameters.PinionPitchDiameter);
 
@@ -248,7 +248,7 @@ namespace TFlex.Gears.Plugin
 
             // Speeds follow the loaded shaft. The other member runs ratio times slower (wheel) or
             // faster (pinion).
-            if (data.OperatingCharacteristics.LoadObject == TypeOfLoadObject.PinionShaft)
+            if (data.OperatingCharacteristics.LoadObject == LoadObjectType.ByPinion)
             {
                 pinionRotationalSpeed = gearData.PowerCharacteristics.Revolution;
                 wheelRotationalSpeed = gearData.PowerCharacteristics.Revolution / gearData.TypeModelData.Ratio;

@@ -71,21 +71,21 @@ namespace TFlex.Gears.Plugin
             ContactPatternPosition fBetaMethod = ContactPatternPosition.FigureA;
             if (arrangementFigure == ArrangementFigure.TypeA)
             {
-                if (contactPatternPositionVariants == ContactPatternPositionVariants.InMidBearingSpan)
+                if (contactPatternPositionVariants == ContactPatternPositionVariants.InTowardsMidBearingSpan)
                     fBetaMethod = ContactPatternPosition.FigureA;
                 else if (contactPatternPositionVariants == ContactPatternPositionVariants.InAwayFromMidBearingSpan)
                     fBetaMethod = ContactPatternPosition.FigureB;
             }
             else if (arrangementFigure == ArrangementFigure.TypeB)
             {
-                if (contactPatternPositionVariants == ContactPatternPositionVariants.InMidBearingSpan)
+                if (contactPatternPositionVariants == ContactPatternPositionVariants.InTowardsMidBearingSpan)
                     fBetaMethod = ContactPatternPosition.FigureC;
                 else if (contactPatternPositionVariants == ContactPatternPositionVariants.InAwayFromMidBearingSpan)
                     fBetaMethod = ContactPatternPosition.FigureD;
             }
             else if (arrangementFigure == ArrangementFigure.TypeC)
             {
-                if (contactPatternPositionVariants == ContactPatternPositionVariants.InMidBearingSpan)
+                if (contactPatternPositionVariants == ContactPatternPositionVariants.InTowardsMidBearingSpan)
                     fBetaMethod = ContactPatternPosition.FigureE;
                 else if (contactPatternPositionVariants == ContactPatternPositionVariants.InAwayFromMidBearingSpan)
                     fBetaMethod = ContactPatternPosition.FigureF;
@@ -95,16 +95,16 @@ namespace TFlex.Gears.Plugin
                 // Types D and E also depend on which side the torque enters. Torque on the pinion
                 // selects A or B, and torque away from the pinion selects C or D. The contact
                 // pattern position chooses between the two figures in each pair.
-                if (contactPatternPositionVariants == ContactPatternPositionVariants.InMidBearingSpan)
+                if (contactPatternPositionVariants == ContactPatternPositionVariants.InTowardsMidBearingSpan)
                 {
-                    if (torquePositionVariants == TorquePositionVariants.OnPinion)
+                    if (torquePositionVariants == TorquePositionVariants.InTowardsPinion)
                         fBetaMethod = ContactPatternPosition.FigureA;
                     else if (torquePositionVariants == TorquePositionVariants.InAwayFromPinion)
                         fBetaMethod = ContactPatternPosition.FigureC;
                 }
                 else if (contactPatternPositionVariants == ContactPatternPositionVariants.InAwayFromMidBearingSpan)
                 {
-                    if (torquePositionVariants == TorquePositionVariants.OnPinion)
+                    if (torquePositionVariants == TorquePositionVariants.InTowardsPinion)
                         fBetaMethod = ContactPatternPosition.FigureB;
                     else if (torquePositionVariants == TorquePositionVariants.InAwayFromPinion)
                         fBetaMethod = ContactPatternPosition.FigureD;
@@ -112,16 +112,16 @@ namespace TFlex.Gears.Plugin
             }
             else if (arrangementFigure == ArrangementFigure.TypeE)
             {
-                if (contactPatternPositionVariants == ContactPatternPositionVariants.InMidBearingSpan)
+                if (contactPatternPositionVariants == ContactPatternPositionVariants.InTowardsMidBearingSpan)
                 {
-                    if (torquePositionVariants == TorquePositionVariants.OnPinion)
+                    if (torquePositionVariants == TorquePositionVariants.InTowardsPinion)
                         fBetaMethod = ContactPatternPosition.FigureA;
                     else if (torquePositionVariants == TorquePositionVariants.InAwayFromPinion)
                         fBetaMethod = ContactPatternPosition.FigureC;
                 }
                 else if (contactPatternPositionVariants == ContactPatternPositionVariants.InAwayFromMidBearingSpan)
                 {
-                    if (torquePositionVariants == TorquePositionVariants.OnPinion)
+                    if (torquePositionVariants == TorquePositionVariants.InTowardsPinion)
                         fBetaMethod = ContactPatternPosition.FigureB;
                     else if (torquePositionVariants == TorquePositionVariants.InAwayFromPinion)
                         fBetaMethod = ContactPatternPosition.FigureD;
@@ -338,7 +338,7 @@ namespace TFlex.Gears.Plugin
             // The loaded shaft carries the input revolution. The other member's speed comes from
             // the ratio. For example, pinion input at 1500 rpm with Ratio 3 gives a gear speed of
             // 500 rpm. Gear input at 500 rpm gives a pinion speed of 1500 rpm.
-            if (data.OperatingCharacteristics.LoadObject == LoadObjects.PinionShaft)
+            if (data.OperatingCharacteristics.LoadObject == LoadObjectType.ByPinion)
             {
                 pinionSpeed = gearData.PowerCharacteristics.Revolution;
                 // This always uses Ratio, even for a rack pair, so the rack ratio in uForCalc does
@@ -407,7 +407,7 @@ namespace TFlex.Gears.Plugin
             // The tangential force is taken from the torque on the loaded shaft and that member's
             // pitch diameter. The other torque is then recovered from the same force. That keeps
             // Ft equal on both flanks, as equilibrium requires.
-            if (data.OperatingCharacteristics.LoadObject == LoadObjects.PinionShaft)
+            if (data.OperatingCharacteristics.LoadObject == LoadObjectType.ByPinion)
             {
                 standardOperationalСharacteristicsIso.IsoDynamicParametersData.TangentialLoadFt =
                     IsoDynamicParametersCalculation.CalculateTangentialLoadFt(

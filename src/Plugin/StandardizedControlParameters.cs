@@ -3,7 +3,7 @@ namespace TFlex.Gears.Plugin
     using System;
     using System.Xml.Serialization;
     using TFlex.Gears.GearControl.Service;
-    using TFlex.Model.Units.StandardUnits;
+    using static TFlex.Model.Units.StandardUnits;
 
     /// <summary>
     /// Параметры стандарта для проверки измерения

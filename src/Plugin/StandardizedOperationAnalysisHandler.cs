@@ -2,7 +2,6 @@ using TFlex.Dialogs;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.Plugin.Infrastructure;
 using TFlex.Gears.Plugin.Interface;
-using TFlex.Gears.Settings;
 using TFlex.Gears.StrengthFactors;
 
 namespace TFlex.Gears.Plugin

@@ -376,11 +376,11 @@ namespace TFlex.Gears.Plugin
             // Контактное напряжение для одной из сторон зуба
             public static double SigmaH0ContactStressCalc(BevelMethodBSwitch bevelMethodB, double fnNominalNormalForceVirtual, double lbMiddleContactLineLength, double roRelRelativeCurvatureRadius, double zMBFactor, double zLSFactor, double zEFactor, double zKFactor)
             {
-                // Only MethodB is evaluated. Any other switch value yields 0, and that 0 feeds
+                // Only MethodB1 is evaluated. Any other switch value yields 0, and that 0 feeds
                 // into the stresses and safety factors that follow.
                 switch (bevelMethodB)
                 {
-                    case BevelMethodBSwitch.MethodB:
+                    case BevelMethodBSwitch.MethodB1:
                         // sigmaH0 = sqrt(Fn/(lb*rho_rel)) * ZM-B*ZLS*ZE*ZK. For example, Fn =
                         // 1000, lb = 10 and rho_rel = 10 give a root of 10 before the factors are
                         // applied.
@@ -395,7 +395,7 @@ namespace TFlex.Gears.Plugin
             {
                 switch (bevelMethodB)
                 {
-                    case BevelMethodBSwitch.MethodB:
+                    case BevelMethodBSwitch.MethodB1:
                         // Contact stress grows with the square root of the load factor product.
                         // For example, a product of 1.44 raises the stress by a factor of 1.2.
                         return
@@ -414,7 +414,7 @@ namespace TFlex.Gears.Plugin
             {
                 switch (bevelMethodB)
                 {
-                    case BevelMethodBSwitch.MethodB:
+                    case BevelMethodBSwitch.MethodB1:
                         return sigmaHlim * zNTFactor * zXFactor * zLFactor * zVFactor * zRFactor * zWFactor * zHypFactor;
                     default:
                         return 0.0;
@@ -425,7 +425,7 @@ namespace TFlex.Gears.Plugin
             {
                 switch (bevelMethodB)
                 {
-                    case BevelMethodBSwitch.MethodB:
+                    case BevelMethodBSwitch.MethodB1:
                         // Floating-point division: a contact stress of 0 gives infinity, or NaN if
                         // the permissible stress is also 0.
                         return sigmaHPPermissibleContactStress / sigmaHContactStress;
@@ -439,7 +439,7 @@ namespace TFlex.Gears.Plugin
             {
                 switch (bevelMethodB)
                 {
-                    case BevelMethodBSwitch.MethodB:
+                    case BevelMethodBSwitch.MethodB1:
                         // sigmaF0 = Fvmt/(bv*mmn) multiplied by the form and influence factors.
                         // For example, 1000/(20*5) = 10 before the factors.
                         return fvmtNominalTangentialForceVirtual / (bvFaceWidthVirtual * meanNormalModule) * yFaFactor * ySaFactor * yEpsilonFactor * yBSFactor * yLSFactor;
@@ -453,7 +453,7 @@ namespace TFlex.Gears.Plugin
             {
                 switch (bevelMethodB)
                 {
-                    case BevelMethodBSwitch.MethodB:
+                    case BevelMethodBSwitch.MethodB1:
                         // Unlike contact stress, bending stress scales linearly with the load
                         // factor product.
                         return sigmaF0BendingStress * kADynamicFactor * kvDynamicFactor * kFBetaDynamicFactor * kFAlfaDynamicFactor;
@@ -467,7 +467,7 @@ namespace TFlex.Gears.Plugin
             {
                 switch (bevelMethodB)
                 {
-                    case BevelMethodBSwitch.MethodB:
+                    case BevelMethodBSwitch.MethodB1:
                         // This is reused in the life search, where YNT varies with the number of
                         // cycles.
                         return sigmaFlim * ySTFactor * yNTFactor * yDeltaRelTFactor * yRRelTFactor * yXFactor;
@@ -481,7 +481,7 @@ namespace TFlex.Gears.Plugin
             {
                 switch (bevelMethodB)
                 {
-                    case BevelMethodBSwitch.MethodB:
+                    case BevelMethodBSwitch.MethodB1:
                         // Floating-point division: a bending stress of 0 gives infinity, or NaN if
                         // the permissible stress is also 0.
                         return sigmaFPPermissibleBendingStress / sigmaFBendingStress;

@@ -1,5 +1,5 @@
 using System;
-using TFlex.Annotations;
+using JetBrains.Annotations;
 
 namespace TFlex.Gears.Plugin
 {
@@ -22,11 +22,11 @@ namespace TFlex.Gears.Plugin
             // The method is chosen by the OperatingStandard kept on the Gost parameters, so any
             // value other than Gost takes the ISO/DIN branch.
             if (data.OperatingCharacteristics.StandardizedOperatingParameters.Gost.OperatingStandard ==
-                OperatingStandard.Gost)
+                StandaridizedOperatingStandard.Gost213254)
             {
-                // Under GOST, only the Wheel and Rack types get tables; every other type prints
+                // Under GOST, only the External and Rack types get tables; every other type prints
                 // the inner-gearing notice in their place.
-                if (data.Type == GeneralUtils.Type.Wheel || data.Type == GeneralUtils.Type.Rack)
+                if (data.Type == GeneralUtils.Type.External || data.Type == GeneralUtils.Type.Rack)
                 {
                     AddGostData(builder, data);
                 }

@@ -1,4 +1,4 @@
-using TFlex.Annotations;
+using JetBrains.Annotations;
 
 namespace TFlex.Gears.Plugin
 {
@@ -42,7 +42,7 @@ namespace TFlex.Gears.Plugin
         private void AddStressParameters(ReportTemplateBuilder builder, DialogData data)
         {
             if (data.OperatingCharacteristics.StandardizedOperatingParameters.Gost.OperatingStandard ==
-                OperatingStandard.Gost)
+                StandaridizedOperatingStandard.Gost213254)
             {
                 AddGostStressData(builder, data);
             }
@@ -59,7 +59,7 @@ namespace TFlex.Gears.Plugin
         private void AddToothInfo(ReportTemplateBuilder builder, DialogData data, ToothType toothType)
         {
             if (data.OperatingCharacteristics.StandardizedOperatingParameters.Gost.OperatingStandard ==
-                OperatingStandard.Gost)
+                StandaridizedOperatingStandard.Gost213254)
             {
                 GearMaterial material = toothType == ToothType.Pinion
                     ? data.OperatingCharacteristics.PinionMaterial

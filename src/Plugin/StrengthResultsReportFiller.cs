@@ -1,4 +1,4 @@
-using TFlex.Annotations;
+using JetBrains.Annotations;
 
 namespace TFlex.Gears.Plugin
 {
@@ -19,11 +19,11 @@ namespace TFlex.Gears.Plugin
         {
             builder.AddSubtitle(Properties.Resources.IDS_Report_Subtitle_Results);
             if (data.OperatingCharacteristics.StandardizedOperatingParameters.Gost.OperatingStandard ==
-                OperatingStandard.Gost)
+                StandaridizedOperatingStandard.Gost213254)
             {
-                // The same GOST inner-gear rule as the coefficient section: only Wheel and Rack
+                // The same GOST inner-gear rule as the coefficient section: only External and Rack
                 // get result tables.
-                if (data.Type == GeneralUtils.Type.Wheel || data.Type == GeneralUtils.Type.Rack)
+                if (data.Type == GeneralUtils.Type.External || data.Type == GeneralUtils.Type.Rack)
                 {
                     // GostStrengthData is read only on this branch, and IsoStrengthData only on
                     // the ISO branch.

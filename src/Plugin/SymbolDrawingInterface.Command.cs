@@ -134,7 +134,7 @@ namespace TFlex.Gears.Plugin
 
 		protected override void OnObjectSelected(ModelObject selectedObject)
 		{
-			Model3D.SimpleDrawingProjection drawingProjection = selectedObject as Model3D.SimpleDrawingProjection;
+			TFlex.Model.Model3D.SimpleDrawingProjection drawingProjection = selectedObject as TFlex.Model.Model3D.SimpleDrawingProjection;
 			if (drawingProjection != null)
 			{
 				_selectorHandler.ObjectSelected(selectedObject);

@@ -10,7 +10,7 @@ namespace TFlex.Gears.Plugin
 		/// holder; when false, the holder is shown in the control.
 		/// </summary>
 		internal static void Update<T>(this ObjectSelectControl objSelect, ProxyObjects.ReferenceHolder<T> sourceHolder, bool isSaved)
-			where T : Model.Model3D.Object3D
+			where T : TFlex.Model.Model3D.Object3D
 		{
 			if (isSaved)
 			{
@@ -19,14 +19,14 @@ namespace TFlex.Gears.Plugin
 			}
 			else
 			{
-				Model.ModelObject modelObj = sourceHolder.GetValue();
+				TFlex.Model.ModelObject modelObj = sourceHolder.GetValue();
 				// If the stored object is not of type T, the control's selection is cleared.
 				objSelect.SetObject(modelObj as T);
 			}
 		}
 
 		internal static void Update<T>(this ObjectSelectControl objSelect, int keyId, ProxyObjects.ReferenceArrayHolder<T> sourceArray, bool isSaved)
-			where T : Model.ModelObject
+			where T : TFlex.Model.ModelObject
 		{
 			var obj = sourceArray.GetValue(keyId);
 			if (isSaved)
@@ -35,7 +35,7 @@ namespace TFlex.Gears.Plugin
 				objSelect.SetObject(obj);
 		}
 
-		internal static void SetObject<T>(this ObjectSelectControl objSelect, T value) where T : Model.ModelObject
+		internal static void SetObject<T>(this ObjectSelectControl objSelect, T value) where T : TFlex.Model.ModelObject
 		{
 			// Events are suppressed so that filling the control from code does not trigger change
 			// handlers.
@@ -47,7 +47,7 @@ namespace TFlex.Gears.Plugin
 			}
 		}
 
-		internal static T GetObject<T>(this ObjectSelectControl objSelect) where T : Model.Model3D.Object3D
+		internal static T GetObject<T>(this ObjectSelectControl objSelect) where T : TFlex.Model.Model3D.Object3D
 		{
 			// Only the first selected object is read; if the selection is empty or of another
 			// type, the result is null.
@@ -57,7 +57,7 @@ namespace TFlex.Gears.Plugin
 				   ?.ModelObject as T;
 		}
 
-		internal static T GetObject<T>(this ProxyObjects.ReferenceHolder<T> holder) where T : Model.ModelObject
+		internal static T GetObject<T>(this ProxyObjects.ReferenceHolder<T> holder) where T : TFlex.Model.ModelObject
 		{
 			return holder
 					.GetValue() as T;

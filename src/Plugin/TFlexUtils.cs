@@ -11,7 +11,6 @@ using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Model3D.Topol;
 using TFlex.Model.Units;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Dialogs;
@@ -845,12 +844,12 @@ namespace TFlex.Gears.Plugin
 
         public static bool IsBevelNonStraight(BevelGearPair bevel)
         {
-            return ((bevel.Parameters.GeometryCalcInput.CalcStandard == Bevel.CalcStandard.Gost1758_90 &&
-                bevel.Parameters.GeometryCalcInput.BevelToothFormType != Bevel.BevelToothFormType.Strait) ||
+            return ((bevel.Parameters.GeometryCalcInput.CalcStandard == Bevel.CalcStandard.ISO23509 &&
+                bevel.Parameters.GeometryCalcInput.BevelToothFormType != BevelToothFormType.Straight) ||
                 ((bevel.Parameters.GeometryCalcInput.CalcStandard == Bevel.CalcStandard.Gost19624_74_19326_73) &&
-                bevel.Parameters.GeometryCalcInput.BevelToothFormTypeGost != Bevel.BevelToothFormTypeGost.Strait) ||
+                bevel.Parameters.GeometryCalcInput.BevelToothFormTypeGost != BevelToothFormTypeGost.Straight) ||
                 ((bevel.Parameters.GeometryCalcInput.CalcStandard == Bevel.CalcStandard.Din3971) &&
-                bevel.Parameters.GeometryCalcInput.FormTypeDin != Bevel.FormTypeDin.Strait));
+                bevel.Parameters.GeometryCalcInput.FormTypeDin != BevelToothFormTypeDin.Straight));
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using TFlex.Gears.Standards.Cylindrical.Cylindrical.Iso6336;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.GeneralException;
 using TFlex.Gears.Run;
-using TFlex.Core;
 using TFlex.Gears.Utils.Common;
 #endregion
 
@@ -162,8 +161,8 @@ namespace TFlex.Gears.Plugin
             pair.Parameters.ModuleStandard = input.ModuleStandard;  //Стандарт модуля
             pair.Parameters.Module.Set(module);  //Модуль механизма
             pair.Parameters.Type = TFlex.Gears.GeneralUtils.Type.External;  //Тип зацепления
-            pair.Parameters.GearManufacturingType = TFlex.Gears.Materials.GearManufacturingType.MillingCutter;
-            pair.Parameters.GearManufacturingTypeGear = TFlex.Gears.Materials.GearManufacturingType.MillingCutter;
+            pair.Parameters.GearManufacturingType = GearManufacturingType.MillingCutter;
+            pair.Parameters.GearManufacturingTypeGear = GearManufacturingType.MillingCutter;
             //Вторая передача
             pair2.Parameters.AngleType = angleType;  //Угол наклона
             pair2.Parameters.ChevronInput.HasChevron = input.HasChevron;
@@ -184,33 +183,33 @@ namespace TFlex.Gears.Plugin
             pair2.Parameters.Type = TFlex.Gears.GeneralUtils.Type.External;  //Тип зацепления
             pair2.Parameters.ModuleStandard = input.ModuleStandard; //Стандарт модуля
             pair2.Parameters.Module.Set(module); //Модуль механизма
-            pair2.Parameters.GearManufacturingType = TFlex.Gears.Materials.GearManufacturingType.MillingCutter;
-            pair2.Parameters.GearManufacturingTypeGear = TFlex.Gears.Materials.GearManufacturingType.MillingCutter;
-            // Defined is the default for pair 2. The CentralDistanceModulus and
+            pair2.Parameters.GearManufacturingType = GearManufacturingType.MillingCutter;
+            pair2.Parameters.GearManufacturingTypeGear = GearManufacturingType.MillingCutter;
+            // Defined is the default for pair 2. The TwoCentralDistance and
             // TeethNumberCetralDistance branches rely on it, since they do not set ShiftModel for
             // pair 2.
             pair2.Parameters.ShiftModel = ShiftModel.Defined;
             //Проверка выбранного типа модели 3-ступенчатой цепной передачи
-            if (threePinionChainType == ThreePinionChainTypeModel.CentralDistanceModulus)
+            if (threePinionChainType == ThreePinionChainTypeModel.TwoCentralDistance)
             {
-                pair.Parameters.Model = TFlex.Gears.Run.Model.CenterDistance;   //Параметр расчета межосевого расстояния
+                pair.Parameters.Model = TFlex.Gears.Plugin.Model.CenterDistance;   //Параметр расчета межосевого расстояния
                 pair.Parameters.CenterDistance.Set(firstCenterDistance); //Межосевое расстояние шестерни(01) и колеса(02)
                 pair.Parameters.ShiftModel = ShiftModel.EquallyDistributed; //Распределенный фактор смещения
-                pair2.Parameters.Model = TFlex.Gears.Run.Model.CenterDistance;  //Параметр расчета межосевого расстояния
+                pair2.Parameters.Model = TFlex.Gears.Plugin.Model.CenterDistance;  //Параметр расчета межосевого расстояния
                 pair2.Parameters.CenterDistance.Set(secondCenterDistance); //Межосевое расстояние шестерни(02) и колеса(03)
                 pair2.Parameters.CenterDistanceOffsetModel = CenterDistanceOffsetModel.Pinion;  //Смещение на шестерню
                 pair2.Parameters.CenterDistanceToothNumberModel = CenterDistanceToothSelectedModel.Pinion;      //Число зубьев на шестерню
             }
             else if (threePinionChainType == ThreePinionChainTypeModel.CentralDistanceTeethNumber)
             {
-                pair.Parameters.Model = TFlex.Gears.Run.Model.CenterDistance;   //Параметр расчета межосевого расстояния 
+                pair.Parameters.Model = TFlex.Gears.Plugin.Model.CenterDistance;   //Параметр расчета межосевого расстояния 
                 pair.Parameters.CenterDistance.Set(firstCenterDistance); //Межосевое расстояние шестерни(01) и колеса(02)
                 pair.Parameters.ShiftModel = ShiftModel.Defined;//Задаваемый фактор смещения
                 pair.Parameters.CenterDistanceOffsetModel = CenterDistanceOffsetModel.Gear;  //Смещение на колесо
                 pair.Parameters.CenterDistanceToothNumberModel = CenterDistanceToothSelectedModel.Gear;      //Число зубьев на колесо
                 pair.Parameters.GearTeethNumber.Set((int)input.FirstGearTeethNumber);  //Число зубьев второй зубчатой пары
                 pair.Parameters.OffsetSecondObj.Set(input.FirstGearOffset);  //Смещение в долях модуля
-                pair2.Parameters.Model = TFlex.Gears.Run.Model.NumberGearTeeth; //Числу зубьев шестерни и колеса
+                pair2.Parameters.Model = TFlex.Gears.Plugin.Model.NumberGearTeeth; //Числу зубьев шестерни и колеса
                 // In this model pair 2's pinion copies pair 1's gear teeth and offset. This works
                 // only because pair 1's values were set just above.
                 pair2.Parameters.PinionTeethNumber.Set(pair.Parameters.GearTeethNumber); //Число зубьев шестерни
@@ -220,28 +219,28 @@ namespace TFlex.Gears.Plugin
             }
             else if (threePinionChainType == ThreePinionChainTypeModel.TeethNumberCetralDistance)
             {
-                pair.Parameters.Model = TFlex.Gears.Run.Model.NumberGearTeeth;  //Числу зубьев шестерни и колеса
+                pair.Parameters.Model = TFlex.Gears.Plugin.Model.NumberGearTeeth;  //Числу зубьев шестерни и колеса
                 pair.Parameters.PinionTeethNumber.Set((int)input.PinionTeethNumber);//Число зубьев шестерни
                 pair.Parameters.ShiftModel = ShiftModel.Defined;    //Задаваемый фактор смещения
                 pair.Parameters.OffsetFirstObj.Set(input.PinionOffset);  //Смещение в долях модуля
                 pair.Parameters.OffsetSecondObj.Set(input.FirstGearOffset);  //Смещение в долях модуля
                 pair.Parameters.GearTeethNumber.Set((int)input.FirstGearTeethNumber);  //Число зубьев второй зубчатой пары
                 pair.Parameters.OffsetSecondObj.Set(input.FirstGearOffset);  //Смещение в долях модуля
-                pair2.Parameters.Model = TFlex.Gears.Run.Model.CenterDistance;  //Параметр расчета межосевого расстояния
+                pair2.Parameters.Model = TFlex.Gears.Plugin.Model.CenterDistance;  //Параметр расчета межосевого расстояния
                 pair2.Parameters.CenterDistance.Set(secondCenterDistance); //Межосевое расстояние шестерни(02) и колеса(03)
                 pair2.Parameters.CenterDistanceOffsetModel = CenterDistanceOffsetModel.Pinion;  //Смещение на шестерню
                 pair2.Parameters.CenterDistanceToothNumberModel = CenterDistanceToothSelectedModel.Pinion;      //Число зубьев на шестерню
             }
             else if (threePinionChainType == ThreePinionChainTypeModel.TwoTeethNumber)
             {
-                pair.Parameters.Model = TFlex.Gears.Run.Model.NumberGearTeeth;  //Числу зубьев шестерни и колеса
+                pair.Parameters.Model = TFlex.Gears.Plugin.Model.NumberGearTeeth;  //Числу зубьев шестерни и колеса
                 pair.Parameters.PinionTeethNumber.Set((int)input.PinionTeethNumber);//Число зубьев шестерни
                 pair.Parameters.ShiftModel = ShiftModel.Defined;    //Задаваемый фактор смещения
                 pair.Parameters.OffsetFirstObj.Set(input.PinionOffset);  //Смещение в долях модуля
                 pair.Parameters.OffsetSecondObj.Set(input.FirstGearOffset);  //Смещение в долях модуля
                 pair.Parameters.GearTeethNumber.Set((int)input.FirstGearTeethNumber);  //Число зубьев второй зубчатой пары
                 pair.Parameters.OffsetSecondObj.Set(input.FirstGearOffset);  //Смещение в долях модуля
-                pair2.Parameters.Model = TFlex.Gears.Run.Model.NumberGearTeeth; //Числу зубьев шестерни и колеса
+                pair2.Parameters.Model = TFlex.Gears.Plugin.Model.NumberGearTeeth; //Числу зубьев шестерни и колеса
                 pair2.Parameters.ShiftModel = ShiftModel.Defined; //Задаваемый фактор смещения 
                 pair2.Parameters.PinionTeethNumber.Set(pair.Parameters.GearTeethNumber); //Число зубьев шестерни
                 pair2.Parameters.OffsetFirstObj.Set((double)pair.Parameters.OffsetSecondObj);   //Смещение в долях модуля
@@ -253,7 +252,7 @@ namespace TFlex.Gears.Plugin
             {
                 preCalcData = estimatedCalc.Calculate(pair.Parameters, KoefPi);
                 //Подбор для 1 модели
-                if (threePinionChainType == ThreePinionChainTypeModel.CentralDistanceModulus)
+                if (threePinionChainType == ThreePinionChainTypeModel.TwoCentralDistance)
                 {
                     List<double> listFactor1 = new List<double>();  //Список для коэффициента смещения
                     List<double> listRatiosDif = new List<double>();//Список разностей передаточных отношений
@@ -568,8 +567,8 @@ namespace TFlex.Gears.Plugin
             pair.Parameters.ContourStandard = parameters.ContourStandard;
             pair.Parameters.GeometricCalculationStandard = parameters.GeometricCalculationStandard;
             pair.Parameters.Type = TFlex.Gears.GeneralUtils.Type.External;
-            pair.Parameters.GearManufacturingType = TFlex.Gears.Materials.GearManufacturingType.MillingCutter;
-            pair.Parameters.GearManufacturingTypeGear = TFlex.Gears.Materials.GearManufacturingType.MillingCutter;
+            pair.Parameters.GearManufacturingType = GearManufacturingType.MillingCutter;
+            pair.Parameters.GearManufacturingTypeGear = GearManufacturingType.MillingCutter;
             pair.Parameters.ChamferParameters.Enabled = parameters.IsChamferEnabled;
             pair.Parameters.ChamferParameters.Pinion.Assign(parameters.ChamferToothParameters);
             pair.Parameters.ChamferParameters.Pinion.Angle.Set((double)parameters.ChamferToothParameters.Angle);
@@ -614,13 +613,13 @@ namespace TFlex.Gears.Plugin
             // Pair 2 builds only its gear in 3D, because its pinion is the gear already built by
             // pair 1.
             pair2.Parameters.BuildType3D = BuildType3D.Gear;
-            if (parameters.ThreePinionChainType == ThreePinionChainTypeModel.CentralDistanceModulus)
+            if (parameters.ThreePinionChainType == ThreePinionChainTypeModel.TwoCentralDistance)
             {
                 pair.Parameters.GearRatio.Set(parameters.FirstRatioInput);
-                pair.Parameters.Model = TFlex.Gears.Run.Model.CenterDistance;   //Параметр расчета межосевого расстояния
+                pair.Parameters.Model = TFlex.Gears.Plugin.Model.CenterDistance;   //Параметр расчета межосевого расстояния
                 pair.Parameters.CenterDistance.Set(parameters.FirstCenterDistance); //Межосевое расстояние шестерни(01) и колеса(02)
                 pair.Parameters.ShiftModel = ShiftModel.EquallyDistributed; //Распределенный фактор смещения
-                pair2.Parameters.Model = TFlex.Gears.Run.Model.CenterDistance;   //Параметр расчета межосевого расстояния
+                pair2.Parameters.Model = TFlex.Gears.Plugin.Model.CenterDistance;   //Параметр расчета межосевого расстояния
                 pair2.Parameters.CenterDistance.Set(parameters.SecondCenterDistance); //Межосевое расстояние шестерни(02) и колеса(03)
                 pair2.Parameters.ShiftModel = ShiftModel.Defined; //Задаваемый фактор смещения
                 pair2.Parameters.CenterDistanceToothNumberModel = CenterDistanceToothSelectedModel.Pinion;
@@ -630,14 +629,14 @@ namespace TFlex.Gears.Plugin
             }
             else if (parameters.ThreePinionChainType == ThreePinionChainTypeModel.CentralDistanceTeethNumber)
             {
-                pair.Parameters.Model = TFlex.Gears.Run.Model.CenterDistance;   //Параметр расчета межосевого расстояния
+                pair.Parameters.Model = TFlex.Gears.Plugin.Model.CenterDistance;   //Параметр расчета межосевого расстояния
                 pair.Parameters.CenterDistance.Set(parameters.FirstCenterDistance); //Межосевое расстояние шестерни(01) и колеса(02)
                 pair.Parameters.ShiftModel = ShiftModel.Defined; //Задаваемый фактор смещения
                 pair.Parameters.CenterDistanceToothNumberModel = CenterDistanceToothSelectedModel.Gear;
                 pair.Parameters.CenterDistanceOffsetModel = CenterDistanceOffsetModel.Gear;
                 pair.Parameters.GearTeethNumber.Set((int)parameters.FirstGearTeethNumber);
                 pair.Parameters.OffsetSecondObj.Set(parameters.FirstGearOffset);
-                pair2.Parameters.Model = TFlex.Gears.Run.Model.NumberGearTeeth; //Числу зубьев шестерни и колеса
+                pair2.Parameters.Model = TFlex.Gears.Plugin.Model.NumberGearTeeth; //Числу зубьев шестерни и колеса
                 pair2.Parameters.PinionTeethNumber.Set((int)parameters.FirstGearTeethNumber);
                 pair2.Parameters.GearTeethNumber.Set((int)parameters.SecondGearTeethNumber);
                 pair2.Parameters.OffsetFirstObj.Set(parameters.FirstGearOffset);
@@ -645,12 +644,12 @@ namespace TFlex.Gears.Plugin
             }
             else if (parameters.ThreePinionChainType == ThreePinionChainTypeModel.TeethNumberCetralDistance)
             {
-                pair.Parameters.Model = TFlex.Gears.Run.Model.NumberGearTeeth;  //Числу зубьев шестерни и колеса
+                pair.Parameters.Model = TFlex.Gears.Plugin.Model.NumberGearTeeth;  //Числу зубьев шестерни и колеса
                 pair.Parameters.PinionTeethNumber.Set((int)parameters.PinionTeethNumber);//Число зубьев шестерни
                 pair.Parameters.GearTeethNumber.Set((int)parameters.FirstGearTeethNumber);  //Число зубьев второй зубчатой пары
                 pair.Parameters.OffsetFirstObj.Set(parameters.PinionOffset);  //Смещение в долях модуля
                 pair.Parameters.OffsetSecondObj.Set(parameters.FirstGearOffset);  //Смещение в долях модуля
-                pair2.Parameters.Model = TFlex.Gears.Run.Model.CenterDistance;   //Параметр расчета межосевого расстояния
+                pair2.Parameters.Model = TFlex.Gears.Plugin.Model.CenterDistance;   //Параметр расчета межосевого расстояния
                 pair2.Parameters.CenterDistance.Set(parameters.SecondCenterDistance); //Межосевое расстояние шестерни(02) и колеса(03)
                 pair2.Parameters.ShiftModel = ShiftModel.Defined; //Задаваемый фактор смещения
                 pair2.Parameters.CenterDistanceToothNumberModel = CenterDistanceToothSelectedModel.Pinion;
@@ -660,13 +659,13 @@ namespace TFlex.Gears.Plugin
             }
             else if (parameters.ThreePinionChainType == ThreePinionChainTypeModel.TwoTeethNumber)
             {
-                pair.Parameters.Model = TFlex.Gears.Run.Model.NumberGearTeeth;  //Числу зубьев шестерни и колеса
+                pair.Parameters.Model = TFlex.Gears.Plugin.Model.NumberGearTeeth;  //Числу зубьев шестерни и колеса
                 pair.Parameters.ShiftModel = ShiftModel.Defined; //Задаваемый фактор смещения
                 pair.Parameters.PinionTeethNumber.Set((int)parameters.PinionTeethNumber);//Число зубьев шестерни
                 pair.Parameters.GearTeethNumber.Set((int)parameters.FirstGearTeethNumber);  //Число зубьев второй зубчатой пары
                 pair.Parameters.OffsetFirstObj.Set(parameters.PinionOffset);  //Смещение в долях модуля
                 pair.Parameters.OffsetSecondObj.Set(parameters.FirstGearOffset);  //Смещение в долях модуля
-                pair2.Parameters.Model = TFlex.Gears.Run.Model.NumberGearTeeth;  //Числу зубьев шестерни и колеса
+                pair2.Parameters.Model = TFlex.Gears.Plugin.Model.NumberGearTeeth;  //Числу зубьев шестерни и колеса
                 pair2.Parameters.ShiftModel = ShiftModel.Defined; //Задаваемый фактор смещения
                 pair2.Parameters.PinionTeethNumber.Set((int)parameters.FirstGearTeethNumber);
                 pair2.Parameters.GearTeethNumber.Set((int)parameters.SecondGearTeethNumber);

@@ -4,9 +4,7 @@ using System.Windows.Controls;
 using TFlex.Command;
 using TFlex.Dialogs;
 using TFlex.Model;
-using TFlex.ModelReferencing;
 using TFlex.Gears.Plugin.Mechanism;
-using TFlex.DOCs.Model.References;
 using TFlex.Model.Units;
 using System.Windows;
 using TFlex.Gears.Plugin.Checker;
@@ -683,7 +681,7 @@ namespace TFlex.Gears.Plugin
 
                 // ISO 6336 allows only list modules of 1 or more here, and GOST 9587 only those
                 // below 1. Any other contour standard keeps the full list.
-                if (ContourStandardSelectControl.SelectedEnum == ContourStandard.Iso6336 || ContourStandardSelectControl.SelectedEnum == ContourStandard.Gost9587)
+                if (ContourStandardSelectControl.SelectedEnum == ContourStandard.ISO || ContourStandardSelectControl.SelectedEnum == ContourStandard.Gost9587)
                 {
                     // These flags start true, so no item is reselected. The current selection
                     // clears one of them only when it falls on the side the active standard
@@ -713,7 +711,7 @@ namespace TFlex.Gears.Plugin
                             // Under ISO 6336, if 0.5 was selected, the first item in list order
                             // with a value of 1 or more is selected. The flag is then set back so
                             // no later item is selected.
-                            if (ContourStandardSelectControl.SelectedEnum == ContourStandard.Iso6336)
+                            if (ContourStandardSelectControl.SelectedEnum == ContourStandard.ISO)
                             {
                                 if (value < 1)
                                     item.IsEnabled = false;

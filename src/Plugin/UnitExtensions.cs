@@ -3,8 +3,8 @@ using TFlex.Gears.Plugin.Helpers;
 
 namespace TFlex.Gears.Plugin
 {
-	using Model.Units;
-	using Model;
+	using TFlex.Model.Units;
+	using TFlex.Model;
     using System;
 
     internal static class UnitExtensions

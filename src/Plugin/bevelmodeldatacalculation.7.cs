@@ -31,7 +31,7 @@ namespace TFlex.Gears.Plugin
 
             // Only one standard branch applies per call, so at most one of these three checks sets
             // the straight flag. Each standard keeps its own tooth-form enum.
-            if (typeModelData.StadardType == Bevel.CalcStandard.None && typeModelData.FormType == BevelToothFormType.Straight)
+            if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509 && typeModelData.FormType == BevelToothFormType.Straight)
             {
                 standardGeometricalParameters.IsStraightTooth = true;
             }
@@ -48,7 +48,7 @@ namespace TFlex.Gears.Plugin
 
             // The hypoid flag is set only for the no-standard form. GOST and DIN have no hypoid
             // option here, and this flag alone gates the force block further down.
-            if (typeModelData.StadardType == Bevel.CalcStandard.None && typeModelData.FormType == BevelToothFormType.Hypoid)
+            if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509 && typeModelData.FormType == BevelToothFormType.Hypoid)
             {
                 standardGeometricalParameters.IsHypoid = true;
             }
@@ -59,7 +59,7 @@ namespace TFlex.Gears.Plugin
             // The no-standard branch copies results from the ISO-style calculation objects passed
             // in. The GOST and DIN branches instead read from their own calculation objects and
             // derive the rest locally.
-            if (typeModelData.StadardType == Bevel.CalcStandard.None)
+            if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509)
             {
                 standardGeometricalParameters.FaceWidth = faceWidth.FaceWidth_b;
                 standardGeometricalParameters.Diameters.InnerPitchDiameter.Pinion = remainingDimensions.InnerPitchDiameterPinion;
@@ -283,12 +283,12 @@ namespace TFlex.Gears.Plugin
                 standardGeometricalParameters.Hypoid.InfluenceFactorOfLimitPressureAngle = bevelToothProfileParameters.InfluenceFactorOfLimitPressureAngle;
                 standardGeometricalParameters.Hypoid.WheelPitchAngle = standardGeometricalParameters.Angles.PitchAngle.Wheel;
                 standardGeometricalParameters.Hypoid.ShaftAngle = standardGeometricalParameters.Angles.ShaftAngle;
-                // The sign of the vertical hypoid dimension follows the shift direction: Away
+                // The sign of the vertical hypoid dimension follows the shift direction: Down
                 // gives -a, anything else +a. Consumers below take Math.Abs where only the
                 // magnitude matters.
                 double CoefO = 1;
 
-                if (typeModelData.HypoidShiftDirection == BevelHypoidShiftDirectionType.Away)
+                if (typeModelData.HypoidShiftDirection == HypoidShiftDirection.Down)
                 {
                     CoefO = -1;
                 }
@@ -882,7 +882,7 @@ namespace TFlex.Gears.Plugin
             // standards pass 0, so the wheel section is placed without offset correction.
             double CoefOffsetAngle;
 
-            if (typeModelData.StadardType == Bevel.CalcStandard.None)
+            if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509)
             {
                 CoefOffsetAngle = standardGeometricalParameters.SpecialGeneralParamIso.OffsetAngleInPitchPlane_zetamp;
             }
@@ -926,7 +926,7 @@ namespace TFlex.Gears.Plugin
                     standardGeometricalParameters.Power.PNominalPowerPinion, standardGeometricalParameters.Power.TNominalTorquePinion);
             }
 
-            if (typeModelData.PowerInputType.TypeCalc == SelectedAnalysisParameters.RevolutionsAndPower)
+            if (typeModelData.PowerInputType.TypeCalc == SelectedAnalysisParameters.PowerAndRevolutions)
             {
                 standardGeometricalParameters.Power.RotationalSpeedPinion = typeModelData.PowerInputType.SpeedUserValue;
                 standardGeometricalParameters.Power.PNominalPowerPinion = typeModelData.PowerInputType.PowerUserValue;
@@ -1046,7 +1046,7 @@ namespace TFlex.Gears.Plugin
             // branch. For GOST and DIN, zero is passed to the thickness-from-backlash increments.
             double TMK12K;
 
-            if (typeModelData.StadardType == Bevel.CalcStandard.None)
+            if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509)
             {
                 TMK12K = toothProfileParameters.BevelToothProfileParametersDataTypeI.ThicknessModificationCoefficientTheoretical;
             }
@@ -1057,7 +1057,7 @@ namespace TFlex.Gears.Plugin
             
             // Three accuracy input modes exist. In each, the user may override any limit flagged
             // in UserInputParam, and the remaining limits are derived from the overridden ones.
-            if (typeModelData.IsoAccuracyThicknessInput.IsoAccuracyThicknessInputType == BevelIsoAccuracyThicknessInputType.ByThicknessDeviation)
+            if (typeModelData.IsoAccuracyThicknessInput.IsoAccuracyThicknessInputType == BevelIsoAccuracyThicknessInputType.ByThickness)
             {
                 // Defaults equal the nominal mean normal thickness, so limits the user does not
                 // set add zero backlash increment.
@@ -1279,7 +1279,7 @@ namespace TFlex.Gears.Plugin
             // The deviation chosen by the type (upper, middle or lower) is added to the mean
             // normal thickness. The transverse, outer and backlash values of the deviated set are
             // then rebuilt from it.
-            if (typeModelData.DeviationCalculationType != Bevel.ToleranceCalcType.CalculationIsDisabled)
+            if (typeModelData.DeviationCalculationType != Bevel.ToleranceCalcType.Nominal)
             {
                 BevelDoublePair toothThicknessDeviation = new BevelDoublePair();
 

@@ -201,7 +201,7 @@ namespace TFlex.Gears.Worm.Calculation
 
     internal enum ProfilesXoffsetType
     {
-        ByStandard10828,
+        ByDelta1,
         ByDelta2,
         ByDeltaXDDependsYp,
         WithoutXDashD

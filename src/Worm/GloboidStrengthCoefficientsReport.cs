@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Gears.Worm.Calculation;
-using TFlex.Gears.Worm.Calculation.StrengthCalculationIso;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Worm

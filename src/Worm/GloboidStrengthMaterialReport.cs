@@ -3,7 +3,6 @@ using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Worm.Calculation;
-using TFlex.Gears.Worm.Calculation.StrengthCalculationIso;
 
 namespace TFlex.Gears.Worm
 {

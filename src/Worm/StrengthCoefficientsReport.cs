@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Gears.Worm.Calculation;
-using TFlex.Gears.Worm.Calculation.StrengthCalculationIso;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Worm
@@ -158,7 +157,7 @@ namespace TFlex.Gears.Worm
             // Bath lubrication shows the oil sump temperature limit and spray lubrication shows
             // the cooling capacity. Any other lubrication type leaves the table with only its
             // caption row.
-            if(wormInput.StrengthInput.IsoAndDin.Lubrication.LubricationType == WormLubricationTypeByIso14521.BathLubrication)
+            if(wormInput.StrengthInput.IsoAndDin.Lubrication.LubricationType == WormLubricationTypeByIso14521.SplashLubrication)
             {
                 table9.AddRow(Constants.WormStrengthParametersIso.OilSumpTemperatureLimilt_ThetaSlim, coefficients.TemperatureTab.OilSumpTemperatureLimilt_ThetaSlim);
             }

@@ -25,7 +25,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
             var middleRanges = false;
             // middleRanges only switches on the mid-tolerance override near the end. The standard
             // formulas ignore it.
-            if(data.ToleranceRangeType!=Plugin.ToleranceRangeType.BeyondTheScope && IsSecondCalculation) { middleRanges = true; }
+            if(data.ToleranceRangeType!=Plugin.ToleranceRangeType.Nominal && IsSecondCalculation) { middleRanges = true; }
             if (data.GeometricCalculationStandard == GeometricCalculationStandard.Gost)
             {
                 if (data.GearManufacturingType == GearManufacturingType.GearCutter)
@@ -78,7 +78,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
 
                 // These three manufacturing types share one tip formula, reduced by the leveling
                 // factor.
-                if (((data.Type == Type.External || data.Type == Type.Rack) && data.GearManufacturingType == GearManufacturingType.Gost) ||
+                if (((data.Type == Type.External || data.Type == Type.Rack) && data.GearManufacturingType == GearManufacturingType.MillingCutter) ||
                     ((data.Type == Type.External || data.Type == Type.Rack) && data.GearManufacturingType == GearManufacturingType.RoundedRack) ||
                     ((data.Type == Type.External || data.Type == Type.Rack) && data.GearManufacturingType == GearManufacturingType.AtStandard))
                 {
@@ -132,7 +132,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                     additionalTipReliefPinion = data.TipRadiusFactorPinion;
                     additionalTipReliefGear = data.TipRadiusFactorGear;
                 }
-                else if (data.TypeTipRadiusFactor == TypeTipRadiusFactor.PinionAndGear)
+                else if (data.TypeTipRadiusFactor == TypeTipRadiusFactor.Zero)
                 {
                     additionalTipReliefPinion = 0.0;
                     additionalTipReliefGear = 0.0;
@@ -153,7 +153,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                         OffsetSecondObj, estimatedParameters.Module, estimatedParameters.HfParameter);
                 }
 
-                if (data.GearManufacturingType == GearManufacturingType.Gost || data.GearManufacturingType == GearManufacturingType.RoundedRack)
+                if (data.GearManufacturingType == GearManufacturingType.MillingCutter || data.GearManufacturingType == GearManufacturingType.RoundedRack)
                 {
                     externalInternalDiameters.Da1 = ExternalInternalDiametersDinIso.StandardExternalDa(Type.External, AnalysisType.Pinion, estimatedParameters,
                         diameters, typeModelData, additionalTipReliefPinion);

@@ -42,7 +42,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
 
             double generalOffset = 0;
             // A back-lash type other than the two shown leaves the offset at 0.
-            if (typeBackLash == Plugin.TypeBackLash.Standard)
+            if (typeBackLash == Plugin.TypeBackLash.Zero)
             {
                 generalOffset = constPart;
             }

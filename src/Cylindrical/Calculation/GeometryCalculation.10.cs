@@ -5,16 +5,8 @@ using TFlex.Gears.Plugin;
 
 namespace TFlex.Gears.Cylindrical.Calculation
 {
-    using TFlex.Calculation;
     using TFlex.Model;
-    using TFlex.Model.Calculator;
-    using TFlex.Model.Parameters;
-    using TFlex.Gears.Cylindrical.Calculation.GC;
     using TFlex.Gears.Plugin;
-    using TFlex.Gears.Plugin.CommonUI;
-    using TFlex.Gears.Plugin.ManagementUI;
-    using TFlex.Model.Calculator.Tasks;
-    using TFlex.Command;
     /// <summary>
     /// Геометрия. Расчет
     /// </summary>
@@ -79,7 +71,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                 double torque, cycleFrequencyIn;
                 // When the load is given on the pinion, its torque and speed are used directly.
                 // Otherwise they are derived from the circumferential force and the ratio.
-                if (Data.OperatingCharacteristics.LoadObject == GearDesignInputDataGCForm.ObjectLoadTypes.Gear ? false : true)
+                if (Data.OperatingCharacteristics.LoadObject == LoadObjectType.ByGear ? false : true)
                 {
                     torque = powerCharacteristics.Torque;
                     cycleFrequencyIn = powerCharacteristics.RevolutionSec;

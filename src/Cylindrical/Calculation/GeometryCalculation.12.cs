@@ -1,9 +1,6 @@
 using System.Linq;
-using TFlex.Gears.Cylindrical.Validation;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Modeling;
 using TFlex.Gears.Plugin;
-using TFlex.Gears.Plugin.Geometry;
 
 namespace TFlex.Gears.Cylindrical.Calculation
 {

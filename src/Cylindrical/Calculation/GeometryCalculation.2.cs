@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TFlex.Drawing;
-using TFlex.Gears.Cylindrical.Builders;
-using TFlex.Gears.Cylindrical.Diagnostic;
 using TFlex.Gears.Plugin;
 using Point = TFlex.Drawing.Point;
 
@@ -672,7 +670,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
             Diameters diameters = new Diameters();
 
             // A standard other than the two handled leaves all diameters at their default values.
-            if (Data.GeometricCalculationStandard == GeometricCalculationStandard.OldCalculation)
+            if (Data.GeometricCalculationStandard == GeometricCalculationStandard.Gost)
             {
                 // Расчет делительных и основных диаметров
                 diameters.PinionPitchDiameter = estimatedParameters.Module * typeModelData.PinionTeethNumber / Math.Cos(estimatedParameters.RadToothLeaningAngle);

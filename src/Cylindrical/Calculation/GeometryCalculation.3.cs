@@ -3,7 +3,6 @@ using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Cylindrical;
 using System.Reflection;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Gears.Cylindrical.Chevron;
 using TFlex.Gears.GeneralUtils;
 using Type = TFlex.Gears.GeneralUtils.Type;
 
@@ -162,13 +161,13 @@ namespace TFlex.Gears.Cylindrical.Calculation
                 }
                 // For a double-helical 3D build the gear correction is cleared, because each half
                 // is shifted by half its width below.
-                if (estimatedParameters.RadToothLeaningAngle != 0 && Data.ChevronInput.HasChevron && Data.BuildVersion == BuildVersion.Three) 
+                if (estimatedParameters.RadToothLeaningAngle != 0 && Data.ChevronInput.HasChevron && Data.BuildVersion == CylindricalBuildVersion.Version1) 
                 {
                     rotationAngle.GearCorrectedRotationAngle = 0;
                 }
             }
             //Сдвиг тела зуба к середине впадины для 3Д
-            if (Data.BuildVersion == BuildVersion.Three)
+            if (Data.BuildVersion == CylindricalBuildVersion.Version1)
             {
                 var delta = rotationAngle.PinionCorrectedOffsetY;
                 if (Data.ChevronInput.HasChevron)

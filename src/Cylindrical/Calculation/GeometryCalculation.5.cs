@@ -30,7 +30,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
 			// The tolerance pass runs only on the second calculation and only when a tolerance
 			// range is chosen. In that pass the centre distance comes from _middleToleranceRanges
 			// instead of the model or user value.
-			if (Data.ToleranceRangeType != ToleranceRangeType.None && _isSecondCalculation)
+			if (Data.ToleranceRangeType != ToleranceRangeType.Nominal && _isSecondCalculation)
 			{
 				toleranceCalculations = true;
 			}
@@ -159,7 +159,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
 				{
 		#region  Начальный диаметр для внешнего зацепления
 					if (Data.GeometricCalculationStandard == GeometricCalculationStandard
-															 .TableGea20763)
+															 .Gost)
 					{
 						// The working diameters split twice the centre distance in the gear ratio.
 						// With centre distance 80 and Ratio 3, the pinion gets 40 and the gear
@@ -202,7 +202,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
 				{
 					#region Начальный диаметр для внутреннего зацепления
 					if (Data.GeometricCalculationStandard == GeometricCalculationStandard
-														 .TableGea20763)
+														 .Gost)
 					{
 						// For internal gearing the ratio enters as (Ratio - 1). With centre
 						// distance 40 and Ratio 3 this gives 40 and 120, which differ by 2·aw. A
@@ -272,7 +272,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
 
 			AnalysisType analysisPinion = AnalysisType.Pinion;
 			AnalysisType analysisGear = AnalysisType.Gear;
-			GearingPoint enter = GearingPoint.Enter;
+			GearingPoint enter = GearingPoint.Entrance;
 			GearingPoint exit = GearingPoint.Exit;
 
 	#region диаметральный вариант зацепления 
@@ -533,9 +533,9 @@ namespace TFlex.Gears.Cylindrical.Calculation
 
 			gearsChamfers.Pinion = new GearToothChamfer {DaDiameter = externalInternalDiameters.Da1, Depth = pinionGrooveDepth};
 			gearsChamfers.Gear = new GearToothChamfer {DaDiameter = externalInternalDiameters.Da2, Depth = gearGrooveDepth};
-			// For Radius chamfers with IsAngleReverse, the first offset is derived from the second
+			// For length-and-angle chamfers with IsAngleReverse, the first offset is derived from the second
 			// through tan of the angle. KoefPi is applied to the angle before Math.Tan.
-			if (pinionChamferTypeParam == TypeGearsChamers.Radius)
+			if (pinionChamferTypeParam == TypeGearsChamers.LengthAngle)
 			{
 				if (Data.ChamferParameters.Pinion.IsAngleReverse)
 				{
@@ -561,7 +561,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
 				gearsChamfers.Pinion.ChamferOffsetSecond = -Data.ChamferParameters.Pinion.SecondOffset.Value;
 			}
 
-			if (gearChamferTypeParam == TypeGearsChamers.Radius)
+			if (gearChamferTypeParam == TypeGearsChamers.LengthAngle)
 			{
 				if (Data.ChamferParameters.Gear.IsAngleReverse)
 				{
@@ -606,7 +606,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
 
 			gearsChamfers.PinionRight = new GearToothChamfer { DaDiameter = externalInternalDiameters.Da1, Depth = pinionGrooveDepth };
 			gearsChamfers.GearRight = new GearToothChamfer { DaDiameter = externalInternalDiameters.Da2, Depth = gearGrooveDepth };
-			if (pinionRightChamferTypeParam == TypeGearsChamers.Radius)
+			if (pinionRightChamferTypeParam == TypeGearsChamers.LengthAngle)
 			{
 				if (Data.ChamferParameters.PinionRight.Parameters.IsAngleReverse)
 				{
@@ -632,7 +632,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
 				gearsChamfers.PinionRight.ChamferOffsetSecond = -Data.ChamferParameters.PinionRight.Parameters.SecondOffset.Value;
 			}
 
-			if (gearRightChamferTypeParam == TypeGearsChamers.Radius)
+			if (gearRightChamferTypeParam == TypeGearsChamers.LengthAngle)
 			{
 				if (Data.ChamferParameters.GearRight.Parameters.IsAngleReverse)
 				{

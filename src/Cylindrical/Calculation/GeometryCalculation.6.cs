@@ -1,19 +1,11 @@
-using MachineryPlugin.Classes;
-using MachineryPlugin.Classes.Entities;
-using TFlex;
 using TFlex.Gears;
-using TFlex.Gears.Model;
-using TFlex.Gears.Model.Materials;
 using TFlex.Gears.Plugin;
-using TFlex.Gears.InvolouteSpur;
-using static TFlex.Gears.GeneralUtils;
-using static TFlex.Gears.Model.ErrorGetter;
+using TFlex.Gears.GeneralUtils;
 using TFlex.Model;
-using TFlex.Gears.Classes;
 
 namespace TFlex.Gears.Cylindrical.Calculation
 {
-    class GeometryCalculation
+    partial class GeometryCalculation
     {
         private OutParameters CalculateOutParameters(ExternalInternalDiameters externalInternalDiameters, DomainDefinition domainDefinition, Type gearingType, EvolInputData ped, ThrohoidInputData ptd, GearManufacturingType manufacturingTypePinion, GearManufacturingType manufacturingTypeGear, GearingParameters gearingParameter, GearingBorders gearingBorders, Diameters diameters, TypeModelData typeModelData, EstimatedParameters estimatedParameters, ProfileRotationAngle profileRotationAngle)
         {

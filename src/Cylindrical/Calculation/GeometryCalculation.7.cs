@@ -1,6 +1,5 @@
 using System;
 using TFlex.Gears.Plugin;
-using TFlex.Gears.Plugin.EvolventGear;
 using TFlex.Gears.Plugin.SplineJoints;
 using static TFlex.Gears.Cylindrical.Calculation.Diameters;
 
@@ -8,24 +7,6 @@ namespace TFlex.Gears.Cylindrical.Calculation
 {
 	partial class GeometryCalculation
 	{
-        private readonly GeneralUtils.Type gearingType;
-        private readonly EstimatedParameters estimatedParameters;
-        private readonly TypeModelData typeModelData;
-        private readonly Diameters diameters;
-        private readonly ProfileRotationAngle profileRotationAngle;
-        private readonly GearingParameters gearingParameter;
-        private readonly ExternalInternalDiameters externalInternalDiameters;
-        private readonly DomainDefinition domainDefinition;
-        private readonly GearingBorders gearingBorders;
-        private readonly GearsChamfers gearsChamfers;
-        private readonly OutParameters outParameters;
-        private readonly MinimumThrohoid minimumThrohoid;
-        private readonly ParametersDiagnostic parametersDiagnostic;
-        private readonly NominalGeneralParameters nominalGeneralParameters;
-        private readonly ChevronParameters chevronParameters;
-
-        private GearPair GearPair { get; set; }
-        private DialogData Data { get; set; }
       
 
         /// <summary>

@@ -58,7 +58,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                 // the other way. In this branch stepgear is -angle/Ratio, and in the internal
                 // branch it is +angle/Ratio. The comparison directions and the radius tests are
                 // also reversed.
-                if (gearingType == TFlex.Gears.GeneralUtils.Type.EvolventExternal || gearingType == TFlex.Gears.GeneralUtils.Type.Rack)
+                if (gearingType == TFlex.Gears.GeneralUtils.Type.External || gearingType == TFlex.Gears.GeneralUtils.Type.Rack)
                 {
                     double[,] checkPoint11 = new double[1, 2];
 

@@ -14,7 +14,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
             GearingBorders gearingBorders)
         {
             PowerCharacteristics powerCharacteristics = new PowerCharacteristics();
-            if (Data.OperatingCharacteristics.SelectedAnalysisParameters == SelectedAnalysisParameters.PowerAndSpeed)
+            if (Data.OperatingCharacteristics.SelectedAnalysisParameters == SelectedAnalysisParameters.PowerAndRevolutions)
             {
                 powerCharacteristics.Power = Data.OperatingCharacteristics.Power;
                 powerCharacteristics.Revolution = Data.OperatingCharacteristics.Revolutions;

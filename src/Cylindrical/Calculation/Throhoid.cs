@@ -71,7 +71,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
             // A single point is returned as a 1x2 array: [0,0] is x and [0,1] is y. The y axis
             // lies along the tooth centre line at zero rotation.
             double[,] a = new double[1, 2];
-            if (type == GearManufacturingType.Milling)
+            if (type == GearManufacturingType.MillingCutter)
             {
                 // For milling, b is the depth from the pitch circle down to the root circle. For
                 // example, pitch diameter 100 and df 90 give R = 50 and b = 5.

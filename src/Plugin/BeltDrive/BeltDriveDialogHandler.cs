@@ -1,7 +1,6 @@
 using System.Windows;
 
 
-using TFlex;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.RopeDrive;
 using TFlex.Model;

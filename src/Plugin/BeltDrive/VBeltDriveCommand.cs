@@ -1,4 +1,3 @@
-using TFlex.Command;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Command;
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Bevel.Gear.OutputParameters;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
 

@@ -7,7 +7,6 @@ using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Interface.Bevel;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Model;
-using TFlex.Model.Features.ShaftComponent;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Visual;
 using TFlex.Model.Units;

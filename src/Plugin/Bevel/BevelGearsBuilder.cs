@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Model.Model3D;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
 using TFlex.Model.Model3D;

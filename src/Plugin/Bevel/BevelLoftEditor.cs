@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Gears.Plugin.Bevel.Gear.OutputParameters;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
 

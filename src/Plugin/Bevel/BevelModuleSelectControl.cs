@@ -1,9 +1,7 @@
 using System.Linq;
 using System.Globalization;
 
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Units;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Bevel

@@ -1,6 +1,3 @@
-using TFlex.Gears.Plugin.Helpers;
-using TFlex.Gears.Plugin.Standards;
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin.Bevel

@@ -1,12 +1,6 @@
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Units;
 
-using TFlex.Gears.Plugin.Bevel.Geometry;
-using TFlex.Gears.Plugin.Bevel.Geometry.Settings;
 using TFlex.Model.Units;
-using TFlex.Gears.Layout2D.Forms;
-using TFlex.Dialogs.Units;
 
 namespace TFlex.Gears.Plugin.Bevel
 {      

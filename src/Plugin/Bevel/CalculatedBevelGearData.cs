@@ -191,7 +191,7 @@ namespace TFlex.Gears.Plugin.Bevel
         {
             switch (_bevelGear.Parameters.StrengthInput.StrengthStandard)
             {
-                case BevelStrengthStandard.Iso10300:
+                case StrengthStandard.ISO10300:
                     options |= BevelCalcOptions.ForceIsoStrengthAnalysis;
                     break;
                 default:

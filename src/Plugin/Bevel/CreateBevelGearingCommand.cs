@@ -1,7 +1,5 @@
-using TFlex.Gears.Core.Gearing3d.Bevel;
 using TFlex.Gears.Plugin.Machinery;
 
-using BELLENOBevelCore.Builder;
 
 namespace TFlex.Gears.Plugin.Bevel
 {

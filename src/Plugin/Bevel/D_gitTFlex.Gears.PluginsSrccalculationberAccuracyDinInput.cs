@@ -1,10 +1,5 @@
-using TFlex.Gears.DoubleUnits;
-using TFlex.Gears.Mapping;
 using TFlex.Model.Units;
-using TFlex.Gears.Mapping.StandardCategories;
 using TFlex.Model;
-using TFlex.Model.Units.StandardUnits;
-using TFlex.Gears.UnitsExtensions;
 using System.Xml.Serialization;
 
 namespace TFlex.Gears.Plugin.Bevel

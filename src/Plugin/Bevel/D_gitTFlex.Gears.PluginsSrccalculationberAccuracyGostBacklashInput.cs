@@ -1,12 +1,6 @@
-using TFlex.Gears.DoubleUnits;
-using TFlex.Gears.Mapping;
 using TFlex.Model.Units;
-using TFlex.Gears.Mapping.StandardCategories;
 using TFlex.Model;
-using TFlex.Model.Units.StandardUnits;
-using TFlex.Gears.UnitsExtensions;
 using System.Xml.Serialization;
-using TFlex.Gears.Plugin.Bevel.ReportGeneration;
 
 namespace TFlex.Gears.Plugin.Bevel
 {

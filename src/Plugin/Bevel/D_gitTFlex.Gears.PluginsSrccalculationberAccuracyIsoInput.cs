@@ -1,11 +1,5 @@
-using TFlex.Gears.DoubleUnits;
-using TFlex.Gears.Mapping;
 using TFlex.Model.Units;
-using TFlex.Gears.Mapping.StandardCategories;
 using TFlex.Model;
-using TFlex.Model.Units.StandardUnits;
-using TFlex.Gears.UnitsExtensions;
-using TFlex.Gears.Plugin.Bevel.ReportGeneration;
 using System.Xml.Serialization;
 
 namespace TFlex.Gears.Plugin.Bevel
@@ -105,7 +99,7 @@ namespace TFlex.Gears.Plugin.Bevel
 
 			// Exactly one of the three thickness groups stays in use; the other two lose UseValue.
 			// Each flag is only ever cleared here, never set back.
-			if (ThicknessInputType != BevelIsoAccuracyThicknessInputType.ByMeanNormalThickness)
+			if (ThicknessInputType != BevelIsoAccuracyThicknessInputType.ByThickness)
 			{
 				MeanNormalThicknessMax.Pinion.UseValue = false;
 				MeanNormalThicknessMax.Gear.UseValue = false;

@@ -1,6 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Units;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Bevel

@@ -1,7 +1,5 @@
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 
-using EnumNamesExtensions = TFlex.Gears.Plugin.Bevel.EnumNamesExtensions;
 
 namespace TFlex.Gears.Plugin.Bevel
 {

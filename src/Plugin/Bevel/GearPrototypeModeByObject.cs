@@ -1,11 +1,7 @@
 namespace TFlex.Gears.Plugin.Bevel
 {
-    using TFlex;
     using TFlex.Model;
     using TFlex.Model.Model2D;
-    using TFlex.Gears.Model;
-    using TFlex.Wizards;
-    using TFlex.Reporting;
     using TFlex.Gears.Plugin.SplineJoints;
 
     /// <summary>

@@ -2,23 +2,11 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using OxyPlot;
-using OxyPlot.Series;
-using TFlex.Calculator;
 using TFlex.Dialogs;
-using TFlex.Dialogs.Tools;
-using TFlex.DocumentModel.DesignEnvironment;
-using TFlex.Gears.Bevel.Model;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Math;
-using TFlex.Gears.Plugin.Bevel.Output;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugin.Diagram;
-using TFlex.Gears.Scripts.Bevel;
-using TFlex.Gears.Scripts.Core;
-using TFlex.Gears.Serializable.Bevel;
 using TFlex.Model;
 using TFlex.Model.Units;
-using Annotation = TFlex.Dialogs.Annotation;
 using Path = System.IO.Path;
 
 namespace TFlex.Gears.Plugin.Bevel
@@ -166,7 +154,7 @@ namespace TFlex.Gears.Plugin.Bevel
 				HypoidShiftGrid.Parent.IsVisible = isHyperBeliel;
 
 				var isEditableBevelRatioInType =
-					ModelTypeSelectControl.SelectedEnum != BevelRatioInputType.IndividualTeethNumber;
+					ModelTypeSelectControl.SelectedEnum != BevelRatioInputType.TeethNumber;
 
 				Ratio.IsEnabled = isEditableBevelRatioInType;
 
@@ -177,7 +165,7 @@ namespace TFlex.Gears.Plugin.Bevel
 				using (TeethGroup.Gear.SuppressEvents())
 				{
 					if (ModelTypeSelectControl.SelectedEnum ==
-					    BevelRatioInputType.IndividualTeethNumber)
+					    BevelRatioInputType.TeethNumber)
 					{
 						TeethGroup.Pinion.LockMode = ToolVisibility.None;
 						TeethGroup.Gear.LockMode = ToolVisibility.None;
@@ -260,7 +248,7 @@ namespace TFlex.Gears.Plugin.Bevel
 					// The lock state set here is overwritten by the RatioToothSelectedModel branch
 					// below in either mode, so the stored model alone decides the final lock
 					// states.
-					if (ModelTypeSelectControl.SelectedEnum == BevelRatioInputType.IndividualTeethNumber)
+					if (ModelTypeSelectControl.SelectedEnum == BevelRatioInputType.TeethNumber)
 					{
 						TeethGroup.Pinion.LockMode = ToolVisibility.None;
 						TeethGroup.Pinion.LockState = CheckState.Unchecked;
@@ -381,7 +369,7 @@ namespace TFlex.Gears.Plugin.Bevel
 				// After a calculation, the value that was derived is loaded back: the ratio when
 				// counts are entered individually, or the locked tooth count when the ratio is
 				// entered. Fields the user typed are left untouched.
-				if (mainGearingInput.BevelRatioInputType == BevelRatioInputType.IndividualTeethNumber)
+				if (mainGearingInput.BevelRatioInputType == BevelRatioInputType.TeethNumber)
 				{
 					Ratio.Load(mainGearingInput.GearRatio);
 				}

@@ -2,17 +2,10 @@ using System;
 using System.Collections.Generic;
 
 using TFlex.Dialogs;
-using TFlex.DOM;
-using TFlex.Gears.Geometry;
 using TFlex.Model;
 using TFlex.Model.Units;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Standard.Bevel;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.CalculationContexts;
-using TFlex.Gears.MnemonicCalc;
-using TFlex.Gears.GearGeometry3D;
-using TFlex.Gears.Geometry.GeometryCalculations.ISO23509;
 
 namespace TFlex.Gears.Plugin.Bevel
 {
@@ -572,23 +565,6 @@ namespace TFlex.Gears.Plugin.Bevel
         private abstract class BaseNominalParams : BaseParams
         {
             public abstract void LoadIntermediate(BevelGearPair bevelGear, BevelGearData data);
-        }
-
-        private partial class MainNominalParams : BaseNominalParams
-		{
-			public TFlex.Dialogs.NumericInputControl MeanNormalModule { get; set; }
-            public NumericControlPair MeanTransverseModule { get; set; }
-            public TFlex.Dialogs.NumericInputControl OuterNormalModule { get; set; }
-            public NumericControlPair OuterTransverseModule { get; set; }
-
-            public NumericControlPair TeethNumber { get; set; }
-			public NumericControlPair FaceWidth { get; set; }
-
-            public TFlex.Dialogs.NumericInputControl Ratio { get; set; }
-            public TFlex.Dialogs.NumericInputControl TransverseOverlapCoefficient { get; set; }
-            public TFlex.Dialogs.NumericInputControl RatioOverlapCoefficient { get; set; }
-            public TFlex.Dialogs.NumericInputControl TotalOverlapCoefficient { get; set; }
-            public NumericWithStaticText FaceContactRatioCoefficient { get; set; }
         }
     }
     //----------------------------------------------------------------------------------------------

@@ -1,5 +1,4 @@
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.Bevel.BevelMember;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
 using TFlex.Model.Units;
@@ -318,10 +317,10 @@ namespace TFlex.Gears.Plugin.Bevel
 
             public override void LoadIntermediate(BevelGearPair bevelGear, BevelGearData data)
             {
-                // Standard tolerance calculation shows the plain nominal thickness set; any other
+                // Nominal tolerance calculation shows the plain nominal thickness set; any other
                 // tolerance type shows the set that includes deviations. The thickness rows and
                 // all four backlash values come from whichever set is chosen here.
-                var tt = (bevelGear.Parameters.GeometryCalcInput.ToleranceCalcType == ToleranceType.Standard) 
+                var tt = (bevelGear.Parameters.GeometryCalcInput.ToleranceCalcType == ToleranceCalcType.Nominal) 
                     ? data.BevelStandardGeometricalParameters.Thickness
                     : data.BevelStandardGeometricalParameters.ThicknessWithDeviations;
 
@@ -477,7 +476,7 @@ namespace TFlex.Gears.Plugin.Bevel
         /// element for each member, and an extra rotation angle for each member. The lock is forced
         /// on and its toggle hidden, so the angle is always applied.
         /// </summary>
-        class BindingParams
+        partial class BindingParams
         {
             public GroupControl Parent { get; }
             private readonly IControlsData _controlsData;

@@ -1,8 +1,6 @@
 using System;
 
 using OxyPlot;
-using OxyPlot.Axes;
-using OxyPlot.Series;
 
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin;
@@ -229,9 +227,9 @@ namespace TFlex.Gears.Plugin.Bevel
 
 				EquivalentHypoidCalculationTypeSelect.Load( precisionInput.EquivalentHypoidCalculationType );
 				// The equivalent hypoid and convergence settings apply only to a hypoid tooth form
-				// under the DIN868 standard; for every other combination they stay hidden but are
+				// under the ISO 23509 standard; for every other combination they stay hidden but are
 				// still saved.
-				bool isHypoid = bevelGear.Parameters.GeometryCalcInput.CalcStandard == BevelCalculationStandardType.DIN868 && bevelGear.Parameters.GeometryCalcInput.BevelToothFormType == BevelToothFormType.Hypoid;
+				bool isHypoid = bevelGear.Parameters.GeometryCalcInput.CalcStandard == CalcStandard.ISO23509 && bevelGear.Parameters.GeometryCalcInput.BevelToothFormType == BevelToothFormType.Hypoid;
 				EquivalentHypoidCalculationTypeSelect.IsVisible = isHypoid;
 
 				BevelHypoidSolutionConvergenceSelect.Load( precisionInput.HypoidSolutionConvergenceType );

@@ -1,8 +1,6 @@
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.Bevel.Convert;
 using TFlex.Model.Units;
-using TFlex.Model.PowerTransmission.Bevel;
 
 namespace TFlex.Gears.Plugin.Bevel {
     internal partial class GearingDialog : IControlsData {

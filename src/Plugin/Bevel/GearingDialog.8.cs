@@ -12,24 +12,12 @@ using Button = System.Windows.Controls.Button;
 using static System.Math;
 using static System.Linq.Enumerable;
 
-using static TFlex.Constants;
-using static TFlex.Constants.Bevel;
-using static TFlex.Constants.BevelAccuracyIsoDeviations;
 
 using TFlex.Dialogs;
-using TFlex.Dialogs.Events;
-using TFlex.Gears.Plugin.Bevel.Parameters;
 using TFlex.Gears.Plugin.Bevel;
-using TFlex.Gears.Plugin.Bevel.Kernel;
-using TFlex.Gears.Plugin.Bevel.Backlash;
-using TFlex.Gears.Plugin.Gost1758_81;
-using TFlex.Documents;
-using TFlex.Gears.Plugin.Bevel.CAM;
-using TFlex.Gears.Plugin.OutputResults;
 
 namespace TFlex.Gears.Plugin.Bevel
 {
-    using TFlex.Gears.Plugin.Helpers;
     using TFlex.Gears.Plugin.Properties;
 
     internal partial class GearingDialog : IControlsData
@@ -112,9 +100,9 @@ namespace TFlex.Gears.Plugin.Bevel
 
             internal void LoadInput(BevelGearPair bevelGear)
             {
-                // The GOST block is shown only when tolerances are calculated by GOST 1758 and
+                // The GOST block is shown only when tolerances are calculated (any type but Nominal) and
                 // GOST 1758 is also the chosen accuracy standard.
-                Parent.IsVisible = bevelGear.Parameters.GeometryCalcInput.ToleranceCalcType == BevelAccuracyTolerancesCalcType.Gost1758
+                Parent.IsVisible = bevelGear.Parameters.GeometryCalcInput.ToleranceCalcType != ToleranceCalcType.Nominal
                     && bevelGear.Parameters.AccuracyInput.AccuracyStandard == BevelAccuracyStandard.Gost1758;
 
                 var accuracyGostInput = bevelGear.Parameters.AccuracyInput.AccuracyGostInput;
@@ -396,9 +384,9 @@ namespace TFlex.Gears.Plugin.Bevel
 
             internal void LoadInput(BevelGearPair bevelGear)
             {
-                // The ISO block also requires the GOST 1758 tolerance calculation type, and is
+                // The ISO block also requires a tolerance calculation type other than Nominal, and is
                 // shown only when ISO 17485 is the chosen standard.
-                Parent.IsVisible = bevelGear.Parameters.GeometryCalcInput.ToleranceCalcType == BevelAccuracyTolerancesCalcType.Gost1758
+                Parent.IsVisible = bevelGear.Parameters.GeometryCalcInput.ToleranceCalcType != ToleranceCalcType.Nominal
                     && bevelGear.Parameters.AccuracyInput.AccuracyStandard == BevelAccuracyStandard.Iso17485;
 
                 var accuracyIsoInput = bevelGear.Parameters.AccuracyInput.AccuracyIsoInput;

@@ -1,15 +1,7 @@
 using System.Collections.Generic;
-using TFlex.Gears.Plugin.Helpers;
-using TFlex.Gears.Plugin.Standards;
 using TFlex.Dialogs;
-using TFlex;
 using TFlex.Gears;
-using TFlex.Gears.Plugin.Bevel.Serialization;
-using TFlex.Gears.Plugin.Core;
-using TFlex.Gears.Plugin.Helpers.Collections;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugin.Services;
-using TFlex.Gears.Plugin.Standards.NewLib.Export;
 
 namespace TFlex.Gears.Plugin.Bevel
 {
@@ -44,7 +36,7 @@ namespace TFlex.Gears.Plugin.Bevel
             {
                 // Exactly one of the three input groups stays editable, the one matching
                 // ThicknessInputType. The other two are locked and display derived values.
-                MarkReadonly(new[] { MeanNormalThicknessMax.Pinion, MeanNormalThicknessMax.Gear, MeanNormalThicknessMin.Pinion, MeanNormalThicknessMin.Gear }, input.ThicknessInputType != BevelIsoAccuracyThicknessInputType.ByMeanNormalThickness);
+                MarkReadonly(new[] { MeanNormalThicknessMax.Pinion, MeanNormalThicknessMax.Gear, MeanNormalThicknessMin.Pinion, MeanNormalThicknessMin.Gear }, input.ThicknessInputType != BevelIsoAccuracyThicknessInputType.ByThickness);
                 MarkReadonly(new[] { MeanNormalBacklashMax, MeanNormalBacklashMin }, input.ThicknessInputType != BevelIsoAccuracyThicknessInputType.ByMeanNormalBacklash);
                 MarkReadonly(new[] { OuterNormalBacklashMax, OuterNormalBacklashMin }, input.ThicknessInputType != BevelIsoAccuracyThicknessInputType.ByOuterNormalBacklash);
                 // Values are loaded after the read-only flags are set, so each control is filled
@@ -164,9 +156,9 @@ namespace TFlex.Gears.Plugin.Bevel
 
             public void LoadInput(BevelGearPair bevelGear)
             {
-                // The row is shown only when tolerances are calculated automatically and the
+                // The row is shown only when tolerances are calculated (any type but Nominal) and the
                 // accuracy standard is DIN 3965. It is still loaded while hidden.
-                Parent.IsVisible = bevelGear.Parameters.GeometryCalcInput.ToleranceCalcType == GeometryCalcInput.ToleranceCalcTypeValue.Automatic
+                Parent.IsVisible = bevelGear.Parameters.GeometryCalcInput.ToleranceCalcType != ToleranceCalcType.Nominal
                     && bevelGear.Parameters.AccuracyInput.AccuracyStandard == BevelAccuracyStandard.Din3965;
 
                 var dinInput = bevelGear.Parameters.AccuracyInput.AccuracyDinInput;

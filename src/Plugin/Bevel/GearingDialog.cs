@@ -170,7 +170,7 @@ namespace TFlex.Gears.Plugin.Bevel
 		/// GearingInput, and the other groups take the whole pair. The document is needed only to
 		/// resolve part bindings.
 		/// </summary>
-		internal void LoadInput(BevelGearPair bevelGear, Model.Document document)
+		internal void LoadInput(BevelGearPair bevelGear, TFlex.Model.Document document)
 		{
 			GearingInput gearingInput = bevelGear.Parameters;
 			_geomCalcParams.LoadInput(gearingInput);
@@ -190,7 +190,7 @@ namespace TFlex.Gears.Plugin.Bevel
 		/// Loads calculated results into the display groups only. Geometry settings, tool, binding,
 		/// precision and strength inputs are left as they are.
 		/// </summary>
-		internal void LoadFromIntermediate(BevelGearPair bevelGear, BevelGearData gearData, Model.Document document)
+		internal void LoadFromIntermediate(BevelGearPair bevelGear, BevelGearData gearData, TFlex.Model.Document document)
 		{
 			_mainGearingParameters.LoadIntermediate(bevelGear, gearData, document);
 			_nominalParams.LoadIntermediate(bevelGear, gearData);
@@ -205,7 +205,7 @@ namespace TFlex.Gears.Plugin.Bevel
 		/// Writes the control values straight into the existing Parameters object of the pair. No
 		/// new input object is created, so a caller holding the same pair sees the changes at once.
 		/// </summary>
-		internal void SaveInput(BevelGearPair bevelGear, Model.Document document)
+		internal void SaveInput(BevelGearPair bevelGear, TFlex.Model.Document document)
 		{
 			GearingInput input = bevelGear.Parameters;
 
@@ -228,7 +228,7 @@ namespace TFlex.Gears.Plugin.Bevel
 		/// This is the same as LoadInput. The controls are rebuilt from the data with no separate
 		/// merge step.
 		/// </summary>
-		public void UpdateControlFromData(BevelGearPair bevelGear, Model.Document document)
+		public void UpdateControlFromData(BevelGearPair bevelGear, TFlex.Model.Document document)
 		{
 			LoadInput(bevelGear, document);
 		}

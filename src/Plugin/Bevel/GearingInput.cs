@@ -316,7 +316,7 @@ namespace TFlex.Gears.Plugin.Bevel
 			// input mode.
 			MainGearingInput.PinionDepth.Set(data.BevelStandardGeometricalParameters.FaceWidth.Pinion);
 
-			if (MainGearingInput.BevelRatioInputType == BevelRatioInputType.Number)
+			if (MainGearingInput.BevelRatioInputType == BevelRatioInputType.TeethNumber)
 				MainGearingInput.GearRatio.Set(data.BevelStandardGeometricalParameters.GearRatio);
 
 			// In Ratio mode only the teeth number on the side not chosen as the model is written
@@ -336,7 +336,7 @@ namespace TFlex.Gears.Plugin.Bevel
 
 			// The W parameter keeps the user's value only when both the general parameters and the
 			// wheel cutter are entered by hand, unless the table path forces it to be written.
-			bool shouldChangeWParameter = MainGearingInput.GeneralParamInputTypeGost == BevelGeneralParamInputTypeGost.UserInput &&
+			bool shouldChangeWParameter = MainGearingInput.GeneralParamInputTypeGost == BevelGeneralParamInputTypeGost.Input &&
 				ToolInput.WheelCutterCalcTypeGost == BevelWheelCutterCalcTypeGost.UserInput;
 
 			bool shouldSetWParameter = GeometryCalcInput.IsEnableByTable && MainGearingInput.GeneralParamInputTypeGost == BevelGeneralParamInputTypeGost.ByTable;

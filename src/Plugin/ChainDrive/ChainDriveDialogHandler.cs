@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 
-using TFlex;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 

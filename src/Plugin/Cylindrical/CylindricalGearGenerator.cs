@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using TFlex.Drawing;
-using TFlex.Drawing.Model2DBuilder;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Cylindrical;
 using TFlex.Gears.Plugin.Bevel;
@@ -15,7 +14,6 @@ using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Technology;
 using TFlex.Gears.Plugin.AnalysisAndOptimization;
 using TFlex.Gears.Plugin.Cylindrical.OilMaterialData;
 using TFlex.Gears.Plugin.Cylindrical.Classes;
@@ -387,7 +385,7 @@ namespace TFlex.Gears.Plugin.Cylindrical
                     {
                         // Type Rack cannot reach this point because of the check above; internal
                         // gears take the internal gear animation prototype.
-                        if (_gearPair.Parameters.Type == GeneralUtils.Type.Normal || _gearPair.Parameters.Type == GeneralUtils.Type.Rack)
+                        if (_gearPair.Parameters.Type == GeneralUtils.Type.External || _gearPair.Parameters.Type == GeneralUtils.Type.Rack)
                         {
                             _paths.Gear2d = CopyPath(Properties.Resources.IDS_GearLabel + "_", PrototypesSourcePaths.CylindricalAnimation.Gear);
                         }
@@ -458,7 +456,7 @@ namespace TFlex.Gears.Plugin.Cylindrical
 
                     if (gear)
                     {
-                        if (_gearPair.Parameters.Type == GeneralUtils.Type.Normal || _gearPair.Parameters.Type == GeneralUtils.Type.Rack)
+                        if (_gearPair.Parameters.Type == GeneralUtils.Type.External || _gearPair.Parameters.Type == GeneralUtils.Type.Rack)
                         {
                             cylindricalPaths.Gear2d = CopyPath(Properties.Resources.IDS_GearLabel + "_", PrototypesSourcePaths.CylindricalAnimation.Gear);
                         }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Command;
-using TFlex.DOM;
 using TFlex.Gears;
 using TFlex.Gears.Model.Part.PlaneGeometry;
 using TFlex.Gears.Plugin.Bevel;

@@ -1,7 +1,5 @@
 using TFlex.Gears.GeneralUtils;
 using TFlex.Model;
-using TFlex.Model.LocalDatabase;
-using TFlex.Model.Model3D.Annotation;
 
 namespace TFlex.Gears.Plugin.FitJoints
 {

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using TFlex.Dialogs;
-using TFlex.Gears.Interface;
 using TFlex.Gears.Plugin.Interface;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
-using TFlex.Gears.SplineParametrization;
 using TFlex.Gears.Utils;
 using TFlex.Model.Units;
 

@@ -1,4 +1,3 @@
-using TFlex.Graphics;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 

@@ -7,11 +7,9 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.SplineJoints;
-using TFlex.Gears.Plugin.Tolerances;
 using TFlex.Model.Model3D;
 using TFlex.Model;
 using TFlex.Model.Model2D;
-using TFlex.Gears.Plugin.Fragments;
 using TFlex.Gears.Plugin.FitJoints;
 
 namespace TFlex.Gears.Plugin.FitJoints
@@ -66,7 +64,7 @@ namespace TFlex.Gears.Plugin.FitJoints
         protected override BaseDialogHandler BaseDialogHandler => _dialogHandler;
 
         #region CTOR
-        public FitJointsCommand(Model.Document document, ExternalOperation externalOperation)
+        public FitJointsCommand(TFlex.Model.Document document, ExternalOperation externalOperation)
              : base(document, externalOperation)
         {
             Select += OnSelect;
@@ -126,7 +124,7 @@ namespace TFlex.Gears.Plugin.FitJoints
             e.Result = result;
         }
 
-        protected override void UpdateSelection(Model.Document doc)
+        protected override void UpdateSelection(TFlex.Model.Document doc)
         {
             base.UpdateSelection(doc);
             // The selection is cleared first so that only the objects the operation reports as

@@ -1,5 +1,4 @@
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.Data;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin.Interface

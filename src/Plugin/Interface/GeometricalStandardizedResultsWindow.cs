@@ -1,5 +1,4 @@
 using System.Windows;
-using TFlex.Command;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using General = TFlex.Gears.GeneralUtils;

@@ -1,5 +1,4 @@
 using System.Windows;
-using TFlex.Gears.Restore;
 using Res = TFlex.Gears.Plugin.Properties.Resources;
 
 namespace TFlex.Gears.Plugin.Interface

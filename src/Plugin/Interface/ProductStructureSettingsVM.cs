@@ -4,7 +4,6 @@ using System.Linq;
 using TFlex.Gears;
 using TFlex.Gears.Bevel;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Spur;
 using TFlex.Gears.Worm;
 
 namespace TFlex.Gears.Plugin.Interface

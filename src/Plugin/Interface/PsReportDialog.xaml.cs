@@ -32,6 +32,7 @@ namespace TFlex.Gears.Plugin.Interface
 
         private void OnOkExecuted(object sender, ExecutedRoutedEventArgs e)
         {
+            VM.PsReportType = FullReport.IsChecked == true ? PsReportType.Full : PsReportType.Brief;
             DialogResult = true;
             e.Handled = true;
         }

@@ -8,7 +8,6 @@ using TFlex.Gears.Bevel;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Interface;
-using TFlex.Gears.Restore;
 using TFlex.Model;
 
 namespace TFlex.Gears.Plugin.Interface
@@ -67,7 +66,7 @@ namespace TFlex.Gears.Plugin.Interface
 
         private void ListBox_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Space)
+            if (e.Key == System.Windows.Input.Key.Space)
             {
                 e.Handled = true;
             }

@@ -35,9 +35,19 @@ namespace TFlex.Gears.Plugin.Interface
 
             // Handlers named in the markup: taken out before parsing and hooked afterwards by name.
             var handlers = new List<Tuple<string, string, MethodInfo>>();
+            var styleHandlers = new List<Tuple<string, string, MethodInfo>>();
             int generatedNames = 0;
-            foreach (var element in document.Descendants())
+            foreach (var element in document.Descendants().ToList())
             {
+                if (element.Name.LocalName == "EventSetter")
+                {
+                    // A style's handler: added to the style, found by its key, once loaded.
+                    styleHandlers.Add(Tuple.Create((string)element.Parent.Attribute(xamlNs + "Key"), (string)element.Attribute("Event"),
+                        type.GetMethod((string)element.Attribute("Handler"), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)));
+                    element.Remove();
+                    continue;
+                }
+
                 foreach (var attribute in element.Attributes().Where(a => a.Name.Namespace == XNamespace.None).ToList())
                 {
                     var method = type.GetMethod(attribute.Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -103,12 +113,43 @@ namespace TFlex.Gears.Plugin.Interface
                 }
             }
 
+            foreach (var handler in styleHandlers)
+            {
+                var style = FindResource(content as DependencyObject, handler.Item1) as Style;
+                var owner = handler.Item2.Split('.');
+                var routedEvent = EventManager.GetRoutedEvents().First(e => e.Name == owner[1] && e.OwnerType.Name == owner[0]);
+                style?.Setters.Add(new EventSetter(routedEvent, Delegate.CreateDelegate(routedEvent.HandlerType, component, handler.Item3)));
+            }
+
             foreach (var handler in handlers)
             {
                 object target = scope.FindName(handler.Item1);
                 var eventInfo = target.GetType().GetEvent(handler.Item2);
                 eventInfo.AddEventHandler(target, Delegate.CreateDelegate(eventInfo.EventHandlerType, component, handler.Item3));
             }
+        }
+
+        private static object FindResource(DependencyObject element, string key)
+        {
+            if (element == null)
+            {
+                return null;
+            }
+
+            if (element is FrameworkElement frameworkElement && frameworkElement.Resources.Contains(key))
+            {
+                return frameworkElement.Resources[key];
+            }
+
+            foreach (var child in LogicalTreeHelper.GetChildren(element).OfType<DependencyObject>())
+            {
+                if (FindResource(child, key) is object found)
+                {
+                    return found;
+                }
+            }
+
+            return null;
         }
     }
 }

@@ -557,6 +557,19 @@ namespace TFlex.Gears.Plugin.Key
 
         //ГОСТ 24071-97
         public static double MinShaftDiameterForSevereConditions = 100;
+
+        //границы диаметров вала и допуски глубин пазов для нетабличных данных
+        public const double Value_110 = 110;
+        public const double Value_150 = 150;
+        public const double Value_500 = 500;
+        public const double Value_630 = 630;
+        public const double Value_0 = 0;
+        public const double Value_0_2 = 0.2;
+        public const double Value_0_3 = 0.3;
+        public const double Value_0_4 = 0.4;
+        public const double Value_0_2_minus = -0.2;
+        public const double Value_0_3_minus = -0.3;
+        public const double Value_0_4_minus = -0.4;
     }
 
     public class ConstantsForCylindricalKeys

@@ -6,7 +6,6 @@ using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Model.Parameters;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Key

@@ -1,7 +1,6 @@
 using System;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Model3D.Place3Ds;
 using Point = TFlex.Model.Model3D.Geometry.Point3D;
 namespace TFlex.Gears.Plugin.Key
 {
@@ -16,7 +15,7 @@ namespace TFlex.Gears.Plugin.Key
         /// Метод расчета выходных параметров параллельной шпонки
         /// </summary>
         /// <param name="KeyOutParameters">Элемент системы, описывающий параметры для выходных данных созданной геометрии</param>
-        private void CalculationParallelKeyOutParameters(RemotePluginAPI.Machinery.KeyOutParameters KeyOutParameters)
+        private void CalculationParallelKeyOutParameters(KeyOutParameters KeyOutParameters)
         {
             // Задаем плоскости горизонтальной ориентации
             switch (KeyFormType)
@@ -184,15 +183,15 @@ namespace TFlex.Gears.Plugin.Key
                         // Создаем отверстия под болты
                         if (KeyFormType == KeyFormType.Type5 && KeyAssemblyWidth_kAW >= 8)
                         {
-                            KeyOutParameters.Bore1 = new RemotePluginAPI.Machinery.PlainBore(new Point(0, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
+                            KeyOutParameters.Bore1 = new PlainBore(new Point(0, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
                         }
 
                         // A form 7 key gets two plain bores at x = ±(kL/2 - kAW), which requires
                         // kL >= 3·kAW. For example, kL = 40 and kAW = 10 put the bores at x = ±10.
                         if (KeyFormType == KeyFormType.Type7 && KeyAssemblyWidth_kAW >= 8 && KeyLength_kL >= KeyAssemblyWidth_kAW * 3)
                         {
-                            KeyOutParameters.Bore1 = new RemotePluginAPI.Machinery.PlainBore(new Point(KeyLength_kL / 2 - (KeyAssemblyWidth_kAW), 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
-                            KeyOutParameters.Bore2 = new RemotePluginAPI.Machinery.PlainBore(new Point(-KeyLength_kL / 2 + (KeyAssemblyWidth_kAW), 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
+                            KeyOutParameters.Bore1 = new PlainBore(new Point(KeyLength_kL / 2 - (KeyAssemblyWidth_kAW), 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
+                            KeyOutParameters.Bore2 = new PlainBore(new Point(-KeyLength_kL / 2 + (KeyAssemblyWidth_kAW), 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
 
                             // Создаем отверстие под монтажный болт
                             if (KeyAssemblyWidth_kAW >= 12 && KeyLength_kL >= KeyAssemblyWidth_kAW * 4)
@@ -202,15 +201,15 @@ namespace TFlex.Gears.Plugin.Key
                                 // DIN standards get it only when a jacking screw is used.
                                 if (StandardForParallelKey == StandardForParallelKey.DIN6885_3)
                                 {
-                                    KeyOutParameters.Bore3 = new RemotePluginAPI.Machinery.ThreadedBore(new Point(0, 0, 0), new Direction(0, 0, -1), 7, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1.0, 0, 0, false, false, true, 90);
+                                    KeyOutParameters.Bore3 = new ThreadedBore(new Point(0, 0, 0), new Direction(0, 0, -1), 7, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1.0, 0, 0, false, false, true, 90);
                                 }
                                 else if (StandardForParallelKey != StandardForParallelKey.DIN6885_2 && StandardForParallelKey != StandardForParallelKey.DIN6885_1)
                                 {
-                                    KeyOutParameters.Bore3 = new RemotePluginAPI.Machinery.ThreadedBore(new Point((KeyLength_kL / 2) - (KeyAssemblyWidth_kAW * 2), 0, 0), new Direction(0, 0, -1), 7, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1, 0, 0, false, false, true, 90);
+                                    KeyOutParameters.Bore3 = new ThreadedBore(new Point((KeyLength_kL / 2) - (KeyAssemblyWidth_kAW * 2), 0, 0), new Direction(0, 0, -1), 7, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1, 0, 0, false, false, true, 90);
                                 }
                                 else if (IsJackingScrewUsed)
                                 {
-                                    KeyOutParameters.Bore3 = new RemotePluginAPI.Machinery.ThreadedBore(new Point((KeyLength_kL / 2) - (KeyAssemblyWidth_kAW * 2), 0, 0), new Direction(0, 0, -1), 7, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1, 0, 0, false, false, true, 90);
+                                    KeyOutParameters.Bore3 = new ThreadedBore(new Point((KeyLength_kL / 2) - (KeyAssemblyWidth_kAW * 2), 0, 0), new Direction(0, 0, -1), 7, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1, 0, 0, false, false, true, 90);
                                 }
                             }
                         }
@@ -220,11 +219,11 @@ namespace TFlex.Gears.Plugin.Key
                             // For form 8, the bore positions are measured from the right end at x
                             // = kL/2 using the kB1P, kB2P and kB3P offsets, instead of being
                             // derived from the width.
-                            KeyOutParameters.Bore1 = new RemotePluginAPI.Machinery.PlainBore(new Point(KeyLength_kL / 2 - KeyBoreOneXPosition_kB1P, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
-                            KeyOutParameters.Bore2 = new RemotePluginAPI.Machinery.PlainBore(new Point(KeyLength_kL / 2 - KeyBoreTwoXPosition_kB2P, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
+                            KeyOutParameters.Bore1 = new PlainBore(new Point(KeyLength_kL / 2 - KeyBoreOneXPosition_kB1P, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
+                            KeyOutParameters.Bore2 = new PlainBore(new Point(KeyLength_kL / 2 - KeyBoreTwoXPosition_kB2P, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
                             // The third bore here is threaded and uses a different set of
                             // arguments than the conditional threaded bore of form 7.
-                            KeyOutParameters.Bore3 = new RemotePluginAPI.Machinery.ThreadedBore(new Point(KeyLength_kL / 2 - KeyBoreThreeXPosition_kB3P, 0, 0), new Direction(0, 0, -1), 5, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1, 0, 0, false, true, true, 90);
+                            KeyOutParameters.Bore3 = new ThreadedBore(new Point(KeyLength_kL / 2 - KeyBoreThreeXPosition_kB3P, 0, 0), new Direction(0, 0, -1), 5, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1, 0, 0, false, true, true, 90);
                         }
 
                         // Every branch copies the same edge blend type, size and angle, so the
@@ -412,22 +411,22 @@ namespace TFlex.Gears.Plugin.Key
                         {
                             // A form 6 key gets one centered plain bore only when it is at least 8
                             // wide, as for form 5.
-                            KeyOutParameters.Bore1 = new RemotePluginAPI.Machinery.PlainBore(new Point(0, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
+                            KeyOutParameters.Bore1 = new PlainBore(new Point(0, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
                         }
 
                         // Form 9 uses the same bore positions and size limits as form 7. Its
                         // threaded bore depends only on the jacking screw and not on the standard.
                         if (KeyFormType == KeyFormType.Type9 && KeyAssemblyWidth_kAW >= 8 && KeyLength_kL >= KeyAssemblyWidth_kAW * 3)
                         {
-                            KeyOutParameters.Bore1 = new RemotePluginAPI.Machinery.PlainBore(new Point(KeyLength_kL / 2 - (KeyAssemblyWidth_kAW), 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
-                            KeyOutParameters.Bore2 = new RemotePluginAPI.Machinery.PlainBore(new Point(-KeyLength_kL / 2 + (KeyAssemblyWidth_kAW), 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
+                            KeyOutParameters.Bore1 = new PlainBore(new Point(KeyLength_kL / 2 - (KeyAssemblyWidth_kAW), 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
+                            KeyOutParameters.Bore2 = new PlainBore(new Point(-KeyLength_kL / 2 + (KeyAssemblyWidth_kAW), 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
 
                             // Создаем отверстие под монтажный болт
                             if (KeyAssemblyWidth_kAW >= 12 && KeyLength_kL >= KeyAssemblyWidth_kAW * 4)
                             {
                                 if (IsJackingScrewUsed)
                                 {
-                                    KeyOutParameters.Bore3 = new RemotePluginAPI.Machinery.ThreadedBore(new Point((KeyLength_kL / 2) - (KeyAssemblyWidth_kAW * 2), 0, 0), new Direction(0, 0, -1), 7, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1.0, 0, 0, false, false, true, 90);
+                                    KeyOutParameters.Bore3 = new ThreadedBore(new Point((KeyLength_kL / 2) - (KeyAssemblyWidth_kAW * 2), 0, 0), new Direction(0, 0, -1), 7, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1.0, 0, 0, false, false, true, 90);
                                 }
                             }
                         }
@@ -437,9 +436,9 @@ namespace TFlex.Gears.Plugin.Key
                         {
                             // Form 14 bores are placed from the right end by the kB1P, kB2P and
                             // kB3P offsets, like form 8.
-                            KeyOutParameters.Bore1 = new RemotePluginAPI.Machinery.PlainBore(new Point(KeyLength_kL / 2 - KeyBoreOneXPosition_kB1P, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
-                            KeyOutParameters.Bore2 = new RemotePluginAPI.Machinery.PlainBore(new Point(KeyLength_kL / 2 - KeyBoreTwoXPosition_kB2P, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
-                            KeyOutParameters.Bore3 = new RemotePluginAPI.Machinery.ThreadedBore(new Point(KeyLength_kL / 2 - KeyBoreThreeXPosition_kB3P, 0, 0), new Direction(0, 0, -1), 5, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1, 0, 0, false, true, true, 90);
+                            KeyOutParameters.Bore1 = new PlainBore(new Point(KeyLength_kL / 2 - KeyBoreOneXPosition_kB1P, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
+                            KeyOutParameters.Bore2 = new PlainBore(new Point(KeyLength_kL / 2 - KeyBoreTwoXPosition_kB2P, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
+                            KeyOutParameters.Bore3 = new ThreadedBore(new Point(KeyLength_kL / 2 - KeyBoreThreeXPosition_kB3P, 0, 0), new Direction(0, 0, -1), 5, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1, 0, 0, false, true, true, 90);
                         }
 
                         KeyOutParameters.EdgeBlendType = KeyEdgeType;
@@ -631,9 +630,9 @@ namespace TFlex.Gears.Plugin.Key
                         // Создаем отверстия под болты
                         if (KeyFormType == KeyFormType.Type10)
                         {
-                            KeyOutParameters.Bore1 = new RemotePluginAPI.Machinery.PlainBore(new Point(KeyLength_kL / 2 - KeyBoreOneXPosition_kB1P, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
-                            KeyOutParameters.Bore2 = new RemotePluginAPI.Machinery.PlainBore(new Point(KeyLength_kL / 2 - KeyBoreTwoXPosition_kB2P, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
-                            KeyOutParameters.Bore3 = new RemotePluginAPI.Machinery.ThreadedBore(new Point(KeyLength_kL / 2 - KeyBoreThreeXPosition_kB3P, 0, 0), new Direction(0, 0, -1), 5, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1, 0, 0, false, true, true, 90);
+                            KeyOutParameters.Bore1 = new PlainBore(new Point(KeyLength_kL / 2 - KeyBoreOneXPosition_kB1P, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
+                            KeyOutParameters.Bore2 = new PlainBore(new Point(KeyLength_kL / 2 - KeyBoreTwoXPosition_kB2P, 0, 0), new Direction(0, 0, -1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, true);
+                            KeyOutParameters.Bore3 = new ThreadedBore(new Point(KeyLength_kL / 2 - KeyBoreThreeXPosition_kB3P, 0, 0), new Direction(0, 0, -1), 5, KeyThreadedBoreDiameter_kTBD, KeyHeight_kH, KeyHeight_kH, 1, 0, 0, false, true, true, 90);
                         }
 
                         KeyOutParameters.EdgeBlendType = KeyEdgeType;
@@ -819,7 +818,7 @@ namespace TFlex.Gears.Plugin.Key
                             // do. It requires kAW >= 8.
                             if (KeyAssemblyWidth_kAW >= 8)
                             {
-                                KeyOutParameters.Bore1 = new RemotePluginAPI.Machinery.PlainBore(new Point(0, 0, KeyHeight_kH), new Direction(0, 0, 1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, false);
+                                KeyOutParameters.Bore1 = new PlainBore(new Point(0, 0, KeyHeight_kH), new Direction(0, 0, 1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, false);
                             }
                         }
 
@@ -829,8 +828,8 @@ namespace TFlex.Gears.Plugin.Key
                             // >= 3·kAW, but starts them at the top face and points them upward.
                             if (KeyAssemblyWidth_kAW >= 8 && KeyLength_kL >= KeyAssemblyWidth_kAW * 3)
                             {
-                                KeyOutParameters.Bore1 = new RemotePluginAPI.Machinery.PlainBore(new Point(KeyLength_kL / 2 - (KeyAssemblyWidth_kAW), 0, KeyHeight_kH), new Direction(0, 0, 1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, false);
-                                KeyOutParameters.Bore2 = new RemotePluginAPI.Machinery.PlainBore(new Point(-KeyLength_kL / 2 + (KeyAssemblyWidth_kAW), 0, KeyHeight_kH), new Direction(0, 0, 1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, false);
+                                KeyOutParameters.Bore1 = new PlainBore(new Point(KeyLength_kL / 2 - (KeyAssemblyWidth_kAW), 0, KeyHeight_kH), new Direction(0, 0, 1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, false);
+                                KeyOutParameters.Bore2 = new PlainBore(new Point(-KeyLength_kL / 2 + (KeyAssemblyWidth_kAW), 0, KeyHeight_kH), new Direction(0, 0, 1), 1, KeyBoreMainDiameter_kBMD, KeyHeight_kH, 0, KeyBoreBoltHeadDiameter_kBBHD, KeyBoreBoltHeadHeight_kBBHH, false, false);
                             }
                         }
 
@@ -842,7 +841,7 @@ namespace TFlex.Gears.Plugin.Key
                                 // Form 13 uses a bore sized by the blind bore diameter and height
                                 // with zero bolt-head dimensions, so its size comes from kBBD and
                                 // kBBH only.
-                                KeyOutParameters.Bore1 = new RemotePluginAPI.Machinery.PlainBore(new Point(0, 0, 0), new Direction(0, 0, -1), 0, KeyBlindBoreDiameter_kBBD, KeyBlindBoreHeight_kBBH, 0, 0, 0, true, false);
+                                KeyOutParameters.Bore1 = new PlainBore(new Point(0, 0, 0), new Direction(0, 0, -1), 0, KeyBlindBoreDiameter_kBBD, KeyBlindBoreHeight_kBBH, 0, 0, 0, true, false);
                             }
                         }
 

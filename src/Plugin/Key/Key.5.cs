@@ -1,16 +1,9 @@
 using System.Windows;
 using System.Windows.Media.Media3D;
-using TFlex.DOCUMENT.Attributes;
-using TFlex.DOCUMENT.Parameters;
-using TFlex.Geometry;
 using TFlex.Model;
-using TFlex.Model.Data;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Data;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Reporting;
-using TFlex.TemplateEngine;
 
 namespace TFlex.Gears.Plugin.Key
 {
@@ -258,9 +251,9 @@ namespace TFlex.Gears.Plugin.Key
 
             #region Тип создания тангенциальной шпонки
 
-            // Only Construct builds the key as a joint. Every other creation type makes a
+            // Only a standard key is built as a joint. A custom key is made as a
             // standalone part.
-            if (this.KeyCreationType == KeyCreationType.Construct)
+            if (this.KeyCreationType == KeyCreationType.Standard)
                 KeyOutParameters.IsTangentialKeyJoint = true;
             else
                 KeyOutParameters.IsTangentialKeyJoint = false;

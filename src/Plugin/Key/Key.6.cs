@@ -2,12 +2,8 @@ using System;
 using Point3D = TFlex.Model.Model3D.Geometry.Point3D;
 
 using TFlex.Gears.Plugin;
-using TFlex.Gears.Shafts;
-using TFlex.Gears.StandardProducts;
-using TFlex.Gears.Tolerances;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Gears.StandardProducts.KeysTFlexGearsPlugin;
 
 
 

@@ -1,16 +1,9 @@
 using System.Threading.Tasks;
 using TFlex.Model;
 using TFlex.Model.Model2D;
-using TFlex.Model.Planar;
-using TFlex.Model.Planar2D;
-using TFlex.Model.Planar2D.PropertyType;
-using TFlex.Model.Planar2D.Style;
 using System.Windows.Media.Media3D;
 using TFlex.Model.Model3D;
-using TFlex.Model.References;
-using TFlex.Reporting.Html;
 using System.Windows;
-using TFlex.Gears.Plugin.Gear;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Properties;
 
@@ -115,7 +108,7 @@ namespace TFlex.Gears.Plugin.Key
         {
             // If a type or standard matches no case, this empty string is what gets returned.
             var ss = "";
-            if (KeyCreationType == KeyCreationType.ByTypeSize)
+            if (KeyCreationType == KeyCreationType.Standard)
             {
                 switch (KeyType)
                 {

@@ -4,12 +4,8 @@ namespace TFlex.Gears.Plugin.Key
     {
         internal double verticalPlaneDiameter;
 
-        internal double KeyLength_kL { get; set; }
-        internal double KeyAssemblyWidth_kAW { get; set; }
         internal double KeyNominalWidth_kNW { get; set; }
-        internal double KeyHeight_kH { get; set; }
         internal double KeyFootFacetHeight_kFFH { get; set; }
-        internal double KeyWhitneyOffset_kWO { get; set; }
         internal double KeyHeadHeight_kHH { get; set; }
         internal double KeyHeadFacetAngle { get; set; }
         internal double KeyFacetValue { get; set; }
@@ -24,7 +20,6 @@ namespace TFlex.Gears.Plugin.Key
         internal double MiddleDiameter { get; set; }
         internal double Elevation { get; set; }
         internal double FootRadius { get; set; }
-        internal double TangentialKeyAssemblyHeight { get; set; }
         internal double TangentialKeyXOffset { get; set; }
         internal double HubConstructionOuterDiameter { get; set; }
         internal double KeyBoreMainDiameter_kBMD { get; set; }
@@ -38,15 +33,7 @@ namespace TFlex.Gears.Plugin.Key
         internal double KeyBoreTwoXPosition_kB2P { get; set; }
         internal double KeyBoreThreeXPosition_kB3P { get; set; }
 
-        internal KeyType KeyType { get; set; }
-        internal StandardForParallelKey StandardForParallelKey { get; set; }
-        internal StandardForWoodruffKey StandardForWoodruffKey { get; set; }
-        internal StandardForTaperKey StandardForTaperKey { get; set; }
-        internal StandardForTangentialKey StandardForTangentialKey { get; set; }
-        internal StandardForCylindricalKey StandardForCylindricalKey { get; set; }
-        internal KeyFormType KeyFormType { get; set; }
         internal KeyModification KeyModification { get; set; }
-        internal KeyCreationType KeyCreationType { get; set; }
         internal bool IsKeyReversed { get; set; }
 
         public double KeyXGravityCoordinateForShaft { get; set; }

@@ -171,10 +171,10 @@ namespace TFlex.Gears.Plugin.Key
       {
         if (isKeyToBeCreated)
         {
-          // With KeyCreationType.Above, a tangential assembly gets 2 keys instead of 4. For
+          // A standard tangential assembly gets 2 keys, a custom one 4. For
           // example, 3 assemblies give 6 keys rather than 12. Keyway counts do not depend on this
           // setting.
-          int k = keyCreationType == KeyCreationType.Above ? 2 : 4;
+          int k = keyCreationType == KeyCreationType.Standard ? 2 : 4;
           numberOfKeys = k * numberOfKeyAssembles;
           Keys = new Key[numberOfKeys];
           for (int i = 0; i < numberOfKeys; i++)

@@ -189,7 +189,7 @@ namespace TFlex.Gears.Plugin.Key
             if (shaftAndHubsCoDirected)
             {
                 if (keyTypeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions ==
-                    ShaftKeywayBindingOptions.EqualizeShaftAndHubKeywaysByCenter)
+                    Machinery.BindingOptions.ToCenter)
                 {
                     if (offset > 0)
                     {
@@ -221,7 +221,7 @@ namespace TFlex.Gears.Plugin.Key
             else
             {
                 if (keyTypeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions ==
-                    ShaftKeywayBindingOptions.EqualizeShaftAndHubKeywaysByCenter)
+                    Machinery.BindingOptions.ToCenter)
                 {
                     // Example: hub length 30, offset 10, cutter 40 gives overhang 20, so the shaft
                     // keyway is 20 and the hub keyway is 40.

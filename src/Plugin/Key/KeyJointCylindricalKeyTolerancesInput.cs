@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.DOM;
 using TFlex.Gears.Instruments.Metrics.TolerancesFit.Tolerance;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.UI.Instruments.Metrics.TolerancesFit.Tolerance;

@@ -3,10 +3,7 @@ using System.Xml.Serialization;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Gears.Plugin.GearPluginUtils;
-using TFlex.Model.Parameters;
 using TFlex.Model.Units;
-using TFlex.Gears.Plugin.Keyway;
 
 namespace TFlex.Gears.Plugin.Key
 {

@@ -2,10 +2,8 @@ using System.Xml.Serialization;
 
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.KeyJoints;
-using TFlex.Gears.Plugin.Parameterization;
 using TFlex.Model;
 using TFlex.Model.Model2D;
-using TFlex.Model.Special;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Key

@@ -357,7 +357,7 @@ namespace TFlex.Gears.Plugin.Key
             {
                 // Only the two tools without runout set the keyway length; for any other tool type
                 // only the offset is updated.
-                if (Tool.KeywayToolType == KeywayToolType.EndMillWithoutWayout)
+                if (Tool.KeywayToolType == KeywayToolType.EndmillCutterWithoutWayout)
                 {
                     ShaftKeyway.ShaftKeywayLength.Set(shaftKeywayEndCoordinate - shaftKeywayStartCoordinate);
                     ShaftKeyway.ShaftKeywayPrototypeLength.Set(shaftKeywayEndCoordinate - shaftKeywayStartCoordinate);

@@ -1,4 +1,3 @@
-using TFlex.DOM;
 using TFlex.Gears.Instruments.Metrics.TolerancesFit.Tolerance;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.UI.Instruments.Metrics.TolerancesFit.Tolerance;

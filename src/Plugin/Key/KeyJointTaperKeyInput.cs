@@ -338,7 +338,7 @@ namespace TFlex.Gears.Plugin.Key
 
             if (typeModelData.GeneralModelData.KeyPositioningMaster == KeyPositioningMaster.Shaft)
             {
-                if (typeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToLeastCoordinate)
+                if (typeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToLeftEdge)
                 {
                     typeModelData.ShaftKeywayModelData.KeyStartCoordinateOnShaft = typeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB;
                     typeModelData.ShaftKeywayModelData.KeyEndCoordinateOnShaft = typeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB + typeModelData.AssemblyModelData.KeyLength_kL;
@@ -384,7 +384,7 @@ namespace TFlex.Gears.Plugin.Key
             }
             if (typeModelData.GeneralModelData.KeyPositioningMaster == KeyPositioningMaster.Hub)
             {
-                if (typeModelData.HubKeywayModelData.HubKeywayBindingOptions == BindingOptions.ToLeastCoordinate)
+                if (typeModelData.HubKeywayModelData.HubKeywayBindingOptions == BindingOptions.ToLeftEdge)
                 {
                     typeModelData.HubKeywayModelData.KeyStartCoordinateOnHub = typeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB;
                     typeModelData.HubKeywayModelData.KeyEndCoordinateOnHub = typeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB + typeModelData.AssemblyModelData.KeyLength_kL;
@@ -424,7 +424,7 @@ namespace TFlex.Gears.Plugin.Key
                 }
                 else
                 {
-                    if (typeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToLeastCoordinate ||
+                    if (typeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToLeftEdge ||
                         typeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToCenter)
                     {
                         typeModelData.ShaftKeywayModelData.KeyStartCoordinateOnShaft = typeModelData.HubKeywayModelData.KeyStartCoordinateOnHub + shaftHubOffsetByX;

@@ -1,18 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Gears.Data.Templates;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Items.Gostman.Data;
-using TFlex.Gears.Items.Gostman.Data.Templates;
-using TFlex.Gears.Items.Gostman.Templates.Tables;
-using TFlex.Gears.Items.Gostman.Templates.Tables.Tables;
 using TFlex.Gears.Plugin.Connector;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Utilities;
-using TFlex.Model.Features3D;
 using TFlex.Model.Model3D;
 using TFlex.Model;
 
@@ -157,7 +151,7 @@ namespace TFlex.Gears.Plugin.Key
 
             // For a straight bore the input diameter drives the model; for a cone bore the model's
             // diameter drives the input.
-            if (data.KeyTypeModelData.InfoModelData.HubBoreType == HubBoreType.Straight)
+            if (data.KeyTypeModelData.InfoModelData.HubBoreType == HubBoreType.Cylinder)
             {
                 data.KeyTypeModelData.AssemblyModelData.ShaftDiameter_shD = Assembly.ShaftDiameter.Value;
             }
@@ -481,7 +475,7 @@ namespace TFlex.Gears.Plugin.Key
                         CommonCommands.WoodruffKeyShaftMinDiameter(keyTypeModelData),
                         CommonCommands.WoodruffKeyShaftMaxDiameter(keyTypeModelData)), true);
             }
-            if (keyTypeModelData.InfoModelData.HubBoreType == HubBoreType.Straight)
+            if (keyTypeModelData.InfoModelData.HubBoreType == HubBoreType.Cylinder)
             {
                 messagesContainer.CheckInputData(Assembly.KeyOffsetAgainstBase, 0, double.MaxValue, Resources.IDS_KeyJoint_Key_Input_WrongXOffset, true);
             }
@@ -1126,7 +1120,7 @@ namespace TFlex.Gears.Plugin.Key
         private double CalculateConeCompensationForFakePrototypeLength(KeyTypeModelData data)
         {
             if (data.AssemblyModelData.TypeOfConnectedShaftSurface == WheelTypeOfConnectedShaftSurface.Cylinder ||
-                data.AssemblyModelData.KeyDirectionBinding == TypeOfKeyDirectionBinding.NearToCenter ||
+                data.AssemblyModelData.KeyDirectionBinding == KeyDirectionBinding.ToAxis ||
                 data.InfoModelData.ShaftSlope.DoublesAreEqual(0, double.Epsilon))
             {
                 return 0d;

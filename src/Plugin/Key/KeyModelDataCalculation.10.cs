@@ -9,7 +9,7 @@ namespace TFlex.Gears.Plugin.Key
         /// <summary>
         /// Sets only the tangential key slope from the chosen tolerance mode. The mode is read from
         /// the ParallelKey tolerances, while the values come from the Tangential parameters. The
-        /// GetSlope input comes from the chosen tolerance limit only for the DIN_new standard;
+        /// GetSlope input comes from the chosen tolerance limit only for the DIN 268 standard;
         /// every other standard uses the nominal slope in every mode.
         /// </summary>
         public static void SetSlopeForTangentialKey(KeyTypeModelData modelData, KeyJointInput keyJointInput)
@@ -23,7 +23,7 @@ namespace TFlex.Gears.Plugin.Key
                     }
                 case GeometryCalculationWithTolerances.ByLowerLimit:
                     {
-                        if (modelData.GeneralModelData.StandardForTangentialKey == TangentialKeyStandard.DIN_new)
+                        if (modelData.GeneralModelData.StandardForTangentialKey == StandardForTangentialKey.DIN268)
                         {
                             modelData.AssemblyModelData.KeySlope_KS = CommonCommands.GetSlope(keyJointInput.Tangential.Tolerances.Parameters.KeySlope.LowerLimitValue.Value);
                         }
@@ -36,7 +36,7 @@ namespace TFlex.Gears.Plugin.Key
                     }
                 case GeometryCalculationWithTolerances.ByMiddleOfToleranceRange:
                     {
-                        if (modelData.GeneralModelData.StandardForTangentialKey == TangentialKeyStandard.DIN_new)
+                        if (modelData.GeneralModelData.StandardForTangentialKey == StandardForTangentialKey.DIN268)
                         {
                             modelData.AssemblyModelData.KeySlope_KS = CommonCommands.GetSlope(keyJointInput.Tangential.Tolerances.Parameters.KeySlope.MeanValue.Value);
                         }
@@ -49,7 +49,7 @@ namespace TFlex.Gears.Plugin.Key
                     }
                 case GeometryCalculationWithTolerances.ByUpperLimit:
                     {
-                        if (modelData.GeneralModelData.StandardForTangentialKey == TangentialKeyStandard.DIN_new)
+                        if (modelData.GeneralModelData.StandardForTangentialKey == StandardForTangentialKey.DIN268)
                         {
                             modelData.AssemblyModelData.KeySlope_KS = CommonCommands.GetSlope(keyJointInput.Tangential.Tolerances.Parameters.KeySlope.UpperLimitValue.Value);
                         }
@@ -74,7 +74,7 @@ namespace TFlex.Gears.Plugin.Key
         /// <summary>
         /// Fills the tangential key width, slope, keyway widths and heights for the chosen
         /// tolerance mode. The mode comes from the ParallelKey tolerances. The slope rule matches
-        /// SetSlopeForTangentialKey: the limit value is used only for DIN_new, and the nominal
+        /// SetSlopeForTangentialKey: the limit value is used only for DIN 268, and the nominal
         /// value otherwise. In the non-table path it also writes derived values back into
         /// keyJointInput.
         /// </summary>
@@ -93,7 +93,7 @@ namespace TFlex.Gears.Plugin.Key
                 case GeometryCalculationWithTolerances.ByLowerLimit:
                     {
                         modelData.AssemblyModelData.KeyAssemblyWidth_kAW = keyJointInput.Tangential.Tolerances.Parameters.KeyWidth.LowerLimitValue.Value;
-                        if (modelData.GeneralModelData.StandardForTangentialKey == TangentialKeyStandard.DIN_new)
+                        if (modelData.GeneralModelData.StandardForTangentialKey == StandardForTangentialKey.DIN268)
                         {
                             modelData.AssemblyModelData.KeySlope_KS = CommonCommands.GetSlope(keyJointInput.Tangential.Tolerances.Parameters.KeySlope.LowerLimitValue.Value);
                         }
@@ -109,7 +109,7 @@ namespace TFlex.Gears.Plugin.Key
                 case GeometryCalculationWithTolerances.ByMiddleOfToleranceRange:
                     {
                         modelData.AssemblyModelData.KeyAssemblyWidth_kAW = keyJointInput.Tangential.Tolerances.Parameters.KeyWidth.MeanValue.Value;
-                        if (modelData.GeneralModelData.StandardForTangentialKey == TangentialKeyStandard.DIN_new)
+                        if (modelData.GeneralModelData.StandardForTangentialKey == StandardForTangentialKey.DIN268)
                         {
                             modelData.AssemblyModelData.KeySlope_KS = CommonCommands.GetSlope(keyJointInput.Tangential.Tolerances.Parameters.KeySlope.MeanValue.Value);
                         }
@@ -125,7 +125,7 @@ namespace TFlex.Gears.Plugin.Key
                 case GeometryCalculationWithTolerances.ByUpperLimit:
                     {
                         modelData.AssemblyModelData.KeyAssemblyWidth_kAW = keyJointInput.Tangential.Tolerances.Parameters.KeyWidth.UpperLimitValue.Value;
-                        if (modelData.GeneralModelData.StandardForTangentialKey == TangentialKeyStandard.DIN_new)
+                        if (modelData.GeneralModelData.StandardForTangentialKey == StandardForTangentialKey.DIN268)
                         {
                             modelData.AssemblyModelData.KeySlope_KS = CommonCommands.GetSlope(keyJointInput.Tangential.Tolerances.Parameters.KeySlope.UpperLimitValue.Value);
                         }
@@ -143,7 +143,7 @@ namespace TFlex.Gears.Plugin.Key
                         // With no recognised mode, table keys take every width from the table key
                         // width. Other keys get zero widths but still a slope of 100, so the
                         // division later stays defined.
-                        if (modelData.GeneralModelData.KeyCreationType == KeyCreationType.Table)
+                        if (modelData.GeneralModelData.KeyCreationType == KeyCreationType.Standard)
                         {
                             modelData.AssemblyModelData.KeyAssemblyWidth_kAW = txtTableData.KeyWidthTableData;
                             modelData.AssemblyModelData.KeySlope_KS = 100;
@@ -165,7 +165,7 @@ namespace TFlex.Gears.Plugin.Key
             // Runs after the switch whatever the mode. In table mode, heights always come from the
             // table, and in custom mode they are always derived from the slope chosen above. The
             // switch must therefore run first.
-            if (modelData.GeneralModelData.KeyCreationType == KeyCreationType.Table)
+            if (modelData.GeneralModelData.KeyCreationType == KeyCreationType.Standard)
             {
                 modelData.AssemblyModelData.KeyHeight_kH = txtTableData.KeyHeightTableData;
 
@@ -282,7 +282,7 @@ namespace TFlex.Gears.Plugin.Key
                 // values.
                 default:
                     {
-                        if (modelData.GeneralModelData.KeyCreationType == KeyCreationType.Table)
+                        if (modelData.GeneralModelData.KeyCreationType == KeyCreationType.Standard)
                         {
                             modelData.AssemblyModelData.KeyAssemblyWidth_kAW = txtTableData.KeyWidthTableData;
                             modelData.AssemblyModelData.KeyHeight_kH = txtTableData.KeyHeightTableData;

@@ -2,7 +2,7 @@ using System;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Model;
-using static TFlex.Gears.Plugin.Utilities.Utilities;
+using static TFlex.Gears.Plugin.Key.Utilities;
 
 namespace TFlex.Gears.Plugin.Key
 {
@@ -10,10 +10,8 @@ namespace TFlex.Gears.Plugin.Key
     /// Fills each key of a key assembly with its placement (shifts, rotations) and its contact-face
     /// centroid and area on the shaft and hub, for parallel/segment and Woodruff keys.
     /// </summary>
-    internal class KeyModelDataCalculation
+    internal partial class KeyModelDataCalculation
     {
-        private readonly KeyTypeModelData keyTypeModelData;
-
         /// <summary>
         /// Sets the placement of key index and the contact data of the first key. The caller must
         /// make sure keyAssembly.Keys has an entry at index.
@@ -41,7 +39,7 @@ namespace TFlex.Gears.Plugin.Key
             if (keyTypeModelData.GeneralModelData.KeyPositioningMaster == KeyPositioningMaster.Shaft)
             {
                 //Расчет ключевой канавки на валу. Смещение относительно базы
-                if (keyTypeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.BindToBaseAtAngle)
+                if (keyTypeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToLeftEdge)
                 {
                     keyAssembly.Keys[index].KeyXAxisTransition_kXAT = keyTypeModelData.AssemblyModelData.KeyLength_kL / 2 + keyTypeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB;
                 }
@@ -58,7 +56,7 @@ namespace TFlex.Gears.Plugin.Key
                     //В каждом из этих двух случаев можно провести ключ на валу, причем в первом случае - со смещением
                     if (keyTypeModelData.KeyModelData.KeyFormType == KeyFormType.Type3 || keyTypeModelData.KeyModelData.KeyFormType == KeyFormType.Type10)
                     {
-                        if (keyTypeModelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndMillCutter || keyTypeModelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
+                        if (keyTypeModelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndmillCutterWithoutWayout || keyTypeModelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
                         {
                             double keyOffsetMultiplier = keyTypeModelData.AssemblyModelData.IsParallelKeyAssemblyReversed ? -1 : 1;
 
@@ -83,7 +81,7 @@ namespace TFlex.Gears.Plugin.Key
             if (keyTypeModelData.GeneralModelData.KeyPositioningMaster == KeyPositioningMaster.Hub)
             {
                 //Расчет ключевой канавки в ступице. Смещение относительно базы
-                if (keyTypeModelData.HubKeywayModelData.HubKeywayBindingOptions == BindingOptions.BindToBaseAtAngle)
+                if (keyTypeModelData.HubKeywayModelData.HubKeywayBindingOptions == BindingOptions.ToLeftEdge)
                 {
                     keyAssembly.Keys[index].KeyXAxisTransition_kXAT = keyTypeModelData.AssemblyModelData.KeyLength_kL / 2 + keyTypeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB;
                 }
@@ -123,7 +121,7 @@ namespace TFlex.Gears.Plugin.Key
 
                 if (keyTypeModelData.KeyModelData.KeyFormType == KeyFormType.Type3 || keyTypeModelData.KeyModelData.KeyFormType == KeyFormType.Type10)
                 {
-                    if (keyTypeModelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndMillCutter || keyTypeModelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
+                    if (keyTypeModelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndmillCutterWithoutWayout || keyTypeModelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
                     {
                         double keyOffsetMultiplier = keyTypeModelData.AssemblyModelData.IsParallelKeyAssemblyReversed ? -1 : 1;
                         // This applies the same quarter-width shift as line 55, on top of the
@@ -152,7 +150,7 @@ namespace TFlex.Gears.Plugin.Key
                 keyAssembly.Keys[index].KeyXAxisRotation_kXAR = 0;
             }
 
-            if (keyTypeModelData.AssemblyModelData.KeyDirectionBinding == KeyDirectionBinding.ParallelShaft)
+            if (keyTypeModelData.AssemblyModelData.KeyDirectionBinding == KeyDirectionBinding.ToAxis)
             {
                 keyAssembly.Keys[index].KeyYAxisRotation_kYAR = 0;
             }
@@ -314,7 +312,7 @@ namespace TFlex.Gears.Plugin.Key
                         // axis by the height of the centroid above mid-key times the sine of the
                         // slope. Which way it moves depends on the cone side.
                         double coneThickness = Math.Abs(key.KeyYGravityCoordinateForShaft - keyTypeModelData.AssemblyModelData.KeyHeight_kH / 2) * Math.Sin(ToRadians(keyTypeModelData.AssemblyModelData.ShaftSlopeAngle_shSA));
-                        if (keyTypeModelData.InfoModelData.ConeSide == ConeSide.LateralSurface)
+                        if (keyTypeModelData.InfoModelData.ConeSide == TFlex.Gears.Plugin.Shaft.ConeSide.Left)
                         {
                             key.KeyXGravityCoordinateForShaft -= coneThickness;
                         }
@@ -414,7 +412,7 @@ namespace TFlex.Gears.Plugin.Key
                     {
                         double coneThickness = Math.Abs(key.KeyYGravityCoordinateForShaft - keyTypeModelData.AssemblyModelData.KeyHeight_kH / 2) * Math.Sin(ToRadians(keyTypeModelData.AssemblyModelData.ShaftSlopeAngle_shSA));
                         {
-                            if (keyTypeModelData.InfoModelData.ConeSide == ConeSide.LateralSurface)
+                            if (keyTypeModelData.InfoModelData.ConeSide == TFlex.Gears.Plugin.Shaft.ConeSide.Left)
                             {
                                 key.KeyXGravityCoordinateForShaft -= coneThickness;
                             }
@@ -472,7 +470,7 @@ namespace TFlex.Gears.Plugin.Key
 
             if (keyTypeModelData.GeneralModelData.IsShaftKeywayToBeCreated || keyTypeModelData.GeneralModelData.IsHubKeywayToBeCreated)
             {
-                if (keyTypeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.BindToBaseAtAngle)
+                if (keyTypeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToLeftEdge)
                 {
                     // A Woodruff key is placed by half its width, where parallel keys use half
                     // their length.
@@ -517,7 +515,7 @@ namespace TFlex.Gears.Plugin.Key
                 keyAssembly.Keys[index].KeyXAxisTransition_kXAT = keywayOffset;
             }
 
-            if (keyTypeModelData.AssemblyModelData.KeyDirectionBinding == KeyDirectionBinding.ParallelShaft)
+            if (keyTypeModelData.AssemblyModelData.KeyDirectionBinding == KeyDirectionBinding.ToAxis)
             {
                 keyAssembly.Keys[index].KeyYAxisRotation_kYAR = 0;
             }
@@ -624,7 +622,7 @@ namespace TFlex.Gears.Plugin.Key
                     if (keyTypeModelData.AssemblyModelData.TypeOfConnectedShaftSurface == TypeOfConnectedSurface.Cone || keyTypeModelData.AssemblyModelData.TypeOfConnectedHubSurface == TypeOfConnectedSurface.Cone)
                     {
                         double coneThickness = Math.Abs(keyTypeModelData.AssemblyModelData.KeyDiameter_kD / 2 - key.KeyYGravityCoordinateForShaft) * Math.Sin(ToRadians(keyTypeModelData.AssemblyModelData.ShaftSlopeAngle_shSA));
-                        if (keyTypeModelData.InfoModelData.ConeSide == ConeSide.LateralSurface)
+                        if (keyTypeModelData.InfoModelData.ConeSide == TFlex.Gears.Plugin.Shaft.ConeSide.Left)
                         {
                             key.KeyXGravityCoordinateForShaft += coneThickness;
                         }

@@ -6,10 +6,8 @@ namespace TFlex.Gears.Plugin.Key
     /// <summary>
     /// Вычисляет данные модели
     /// </summary>
-    class KeyModelDataCalculation
+    partial class KeyModelDataCalculation
     {
-        private readonly KeyTypeModelData keyTypeModelData; //Типовые данные
-
         #region Данные промежуточного этапа
        
         /// <summary>
@@ -71,7 +69,7 @@ namespace TFlex.Gears.Plugin.Key
                         keyReverserValueMath * keyTypeModelData.AssemblyModelData.KeyAssemblyWidth_kAW / 2;
                 }
                 else if (keyTypeModelData.KeyModelData.KeyFormType == KeyFormType.Type4 &&
-                         (keyTypeModelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.FingerCutter ||
+                         (keyTypeModelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndmillCutterWithoutWayout ||
                           keyTypeModelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType
                               .EndmillCutterWithWayout))
                 {

@@ -34,7 +34,7 @@ namespace TFlex.Gears.Plugin.Key
 				keyTypeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB -
 				(keyTypeModelData.AssemblyModelData.KeyLength_kL - keyTypeModelData.StressCalculationModelData.HubLengthAtShaftDiameter_hLAShD) / 2;
 
-			// The second part shares the X position of the first, because in a Common assembly the
+			// The second part shares the X position of the first, because in a standard assembly the
 			// two wedges lie at the same axial place.
 			keyAssembly.Keys[index / keyPartitionCount + 1].KeyXAxisTransition_kXAT = keyTypeModelData.AssemblyModelData.KeyLength_kL / 2 +
 				keyTypeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB -
@@ -62,7 +62,7 @@ namespace TFlex.Gears.Plugin.Key
 
 			switch (keyCreationType)
 			{
-				case KeyCreationType.Common:
+				case KeyCreationType.Standard:
 
 					keyAssembly.Keys[index / 2].KeyYAxisTransition_kYAT = (keyTypeModelData.AssemblyModelData.ShaftDiameter_shD / 2 + keyTypeModelData.AssemblyModelData.KeyAssemblyWidth_kAW / 2 - keyTypeModelData.ShaftKeywayModelData.ShaftKeywayWidth_shKW) *
 						Math.Cos(Utilities.ToRadians(keyTypeModelData.AssemblyModelData.AngleOfKeyRotation_aKR));
@@ -238,7 +238,7 @@ namespace TFlex.Gears.Plugin.Key
 			keyAssembly.Keys[index].StandardForCylindricalKey = keyTypeModelData.GeneralModelData.StandardForCylindricalKey;
 			
 			// The binding option decides which end of the shaft step the key is measured from.
-			if (keyTypeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == Machinery.BindingOptions.FromLeftEdge)
+			if (keyTypeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == Machinery.BindingOptions.ToLeftEdge)
 			{
 				keyAssembly.Keys[index].KeyXAxisTransition_kXAT = keyTypeModelData.AssemblyModelData.KeyLength_kL / 2 + keyTypeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB;
 				keyAssembly.Keys[index].KeyZAxisRotation_kZAR = 0;
@@ -457,7 +457,7 @@ namespace TFlex.Gears.Plugin.Key
 			keyAssembly.ShaftKeyways[index].ShaftKeywayXAxisRotation_shXAR = keyTypeModelData.ShaftKeywayModelData.SignOfShaftKeyway 
 				* (keyTypeModelData.AssemblyModelData.AngleOfKeyRotation_aKR + keyTypeModelData.AssemblyModelData.AngleBetweenKeyAssembles * index);
 
-			if (keyTypeModelData.AssemblyModelData.KeyDirectionBinding == KeyDirectionBinding.Horizontal)
+			if (keyTypeModelData.AssemblyModelData.KeyDirectionBinding == KeyDirectionBinding.ToAxis)
 			{
 				keyAssembly.ShaftKeyways[index].ShaftKeywayYAxisRotation_shYAR = 0;
 			}

@@ -422,8 +422,8 @@ namespace TFlex.Gears.Plugin.Key
             }
 
             // This overrides the slope angle set in the common step. A straight key binding
-            // ignores the shaft slope.
-            if (keyTypeModelData.AssemblyModelData.KeyDirectionBinding == KeyDirection.Straight)
+            // keeps the key along the axis and ignores the shaft slope.
+            if (keyTypeModelData.AssemblyModelData.KeyDirectionBinding == KeyDirectionBinding.ToAxis)
             {
                 keyAssembly.HubKeyways[index].HubKeywayYAxisRotation_hYAR = 0;
             }
@@ -462,7 +462,7 @@ namespace TFlex.Gears.Plugin.Key
 
             keyAssembly.HubKeyways[index].HubKeywayOffsetFromSideFace_hKOfSF = -keyTypeModelData.ShaftKeywayModelData.ShaftKeywayHeight_sht1;
 
-            if (keyTypeModelData.AssemblyModelData.KeyDirectionBinding == KeyDirection.Straight)
+            if (keyTypeModelData.AssemblyModelData.KeyDirectionBinding == KeyDirectionBinding.ToAxis)
             {
                 keyAssembly.HubKeyways[index].HubKeywayYAxisRotation_hYAR = 0;
             }

@@ -167,7 +167,7 @@ namespace TFlex.Gears.Plugin.Key
             keyAssembly.HubKeyways[index].HubKeywayLength_hKWL =
                 keyTypeModelData.HubKeywayModelData.HubKeywayLength_hKL + keyTypeModelData.AssemblyModelData.KeyAssemblyWidth_kAW * Tan(30.0.ToRadians()) + 0.2;
 
-            if (keyTypeModelData.HubKeywayModelData.HubKeywayBindingOptions == HubKeywayBindingOptions.LeftSide)
+            if (keyTypeModelData.HubKeywayModelData.HubKeywayBindingOptions == Machinery.BindingOptions.ToLeftEdge)
             {
                 keyAssembly.HubKeyways[index].HubKeywayXAxisTransition_hXAT = keyTypeModelData.HubKeywayModelData.HubKeywayLength_hKL / 2.0;
             }
@@ -220,7 +220,7 @@ namespace TFlex.Gears.Plugin.Key
 
             // The automatic path picks table rows by shaft diameter. Every other combination picks
             // a row by the gauge chosen in the input.
-            if (modelData.AssemblyModelData.IsKeyGaugeSelectionManual == false && modelData.GeneralModelData.KeyCreationType == KeyCreationType.Auto)
+            if (modelData.AssemblyModelData.IsKeyGaugeSelectionManual == false && modelData.GeneralModelData.KeyCreationType == KeyCreationType.Standard)
             {
                 switch (modelData.GeneralModelData.KeyType)
                 {

@@ -1,4 +1,3 @@
-using TFlex.Gears.Plugin.Connector.Shaft;
 using TFlex.Gears.Plugin.Connector.Wheel;
 
 using ShaftKeyGenerator = TFlex.Gears.Plugin.Connector.Shaft.ShaftKeyGenerator;

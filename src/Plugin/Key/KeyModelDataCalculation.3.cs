@@ -1,16 +1,7 @@
 using System.Linq;
-using TFlex.Gears.Plugin.Base;
-using TFlex.Gears.Plugin.Key.Parameters.Parameters;
 using TFlex.Gears.Plugin.KeyJoints;
-using TFlex.Gears.Plugin.KeyJoints.Plugin.Keys;
-using TFlex.Gears.Plugin.KeyJoints.Plugin.Keys.Standards.DIN.ISO3912;
-using TFlex.Gears.Plugin.KeyJoints.Plugin.Keys.Standards.DIN.Shpoinka;
-using TFlex.Gears.Plugin.KeyJoints.Plugin.Keys.Woodruff;
-using TFlex.Gears.Plugin.KeyJoints.Plugin.Machinery.Parameters;
 using TFlex.Gears.Plugin.KeyJoints.Plugin.ModelModifiers.CommonCommands;
-using TFlex.Gears.Plugin.KeyJoints.Plugin.ModelModifiers.KeyCommands;
 using TFlex.Gears.Plugin.KeyJoints.Plugin.Parameters.Plugin.Parameters.Taper;
-using TFlex.Gears.Plugin.KeyJoints.Plugin.StandardKeysExcel;
 using Config = TFlex.Gears.Plugin.KeyJoints.Plugin.Keys.Config;
 
 namespace TFlex.Gears.Plugin.Key
@@ -305,7 +296,7 @@ namespace TFlex.Gears.Plugin.Key
             typeModelData.ShaftKeywayModelData.AreKeywayDimentionsIndependent = !keyJointInput.Taper.ShaftKeyway.IsKeywaySameAsKeyDimentions;
             // Binding to the right edge turns the shaft keyway 180 degrees; by-centre and any
             // other binding leave it at 0.
-            if (keyJointInput.CommonParameters.ShaftKeywayBindingOptions == Plugin.Machinery.BindingOptions.ByCenter)
+            if (keyJointInput.CommonParameters.ShaftKeywayBindingOptions == Plugin.Machinery.BindingOptions.ToCenter)
             {
                 typeModelData.ShaftKeywayModelData.ShaftKeywayZRotation_shKZR = 0;
             }
@@ -369,7 +360,7 @@ namespace TFlex.Gears.Plugin.Key
             typeModelData.HubKeywayModelData.HubKeywayEdgeType = keyJointInput.Taper.HubKeyway.HubKeywayEdgeType;
             // This uses the same rule as the shaft keyway: right-edge binding gives 180 degrees,
             // everything else 0.
-            if (keyJointInput.CommonParameters.HubKeywayBindingOptions == Plugin.Machinery.BindingOptions.ByCenter)
+            if (keyJointInput.CommonParameters.HubKeywayBindingOptions == Plugin.Machinery.BindingOptions.ToCenter)
             {
                 typeModelData.HubKeywayModelData.HubKeywayZRotation_hKZR = 0;
             }
@@ -440,9 +431,9 @@ namespace TFlex.Gears.Plugin.Key
             typeModelData.KeyModelData.EdgeRemovalValue_eRV = keyJointInput.Tangential.Key.EdgeRemovalValue;
             typeModelData.KeyModelData.TangentialKeyOffset = 0;
             typeModelData.KeyModelData.TangentialKeyAssemblyHeight = keyJointInput.Tangential.Assembly.CustomHeight;
-            // Only EndCutter maps to EndCutter; every other tangential tool type becomes
-            // CutterByBand.
-            typeModelData.ShaftKeywayModelData.KeywayToolType = keyJointInput.Tangential.Tool.TangentialKeywayToolType == TangentialKeywayToolType.EndCutter ? KeywayToolType.EndCutter : KeywayToolType.CutterByBand;
+            // An end-mill cutter stays an end-mill cutter; every other tangential tool type
+            // becomes a face cutter. Neither has a runout.
+            typeModelData.ShaftKeywayModelData.KeywayToolType = keyJointInput.Tangential.Tool.TangentialKeywayToolType == TangentialKeywayToolType.EndmillCutter ? KeywayToolType.EndmillCutterWithoutWayout : KeywayToolType.FaceCutterWithoutWayout;
             if (keyJointInput.Tangential.ShaftKeyway.IsPluginShaftSelected)
             {
                 typeModelData.InfoModelData.ShaftStepLength = keyJointInput.CommonParameters.ConnectedShaftPluginEntity.MainLength;

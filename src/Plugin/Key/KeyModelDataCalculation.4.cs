@@ -1,5 +1,4 @@
 using System;
-using CommonUI;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.Machinery;
@@ -123,7 +122,7 @@ namespace TFlex.Gears.Plugin.Key
 
             // A 180 degree turn is applied only when the keyway is bound to the middle and is
             // created on the plugin's own entity. Every other combination gives 0.
-            if (keyJointInput.CommonParameters.ShaftKeywayBindingOptions == BindingOptions.ToMiddle
+            if (keyJointInput.CommonParameters.ShaftKeywayBindingOptions == BindingOptions.ToCenter
                 && keyJointInput.CommonParameters.IsShaftKeywayCreatedOnPluginEntity)
             {
                 typeModelData.ShaftKeywayModelData.ShaftKeywayZRotation_shKZR = 180;
@@ -158,7 +157,7 @@ namespace TFlex.Gears.Plugin.Key
             // can also overwrite the hub length in the input itself.
             SetBoreAndHubKeywayLength();
 
-            if (keyJointInput.CommonParameters.HubKeywayBindingOptions == BindingOptions.ToMiddle
+            if (keyJointInput.CommonParameters.HubKeywayBindingOptions == BindingOptions.ToCenter
                 && keyJointInput.CommonParameters.IsHubKeywayCreatedOnPluginEntity)
             {
                 typeModelData.HubKeywayModelData.HubKeywayZRotation_hKZR = 180;
@@ -666,12 +665,10 @@ namespace TFlex.Gears.Plugin.Key
                     // Must run after the minimum allowable lengths are set and before the
                     // comparison below, which reads the current length.
                     keyJointInput.RecalculateLengths();
-                    // The enum is cast between types so the model's creation type can be compared
-                    // with the standard option. A standard key is compared against the selected
-                    // table length, a custom key against its own length. Only the shaft side
-                    // decides the result.
+                    // A standard key is compared against the selected table length, a custom key
+                    // against its own length. Only the shaft side decides the result.
                     keyJointInput.Strength.IsCalculatedKeyLengthOnShaftValid =
-                       ((AssemblyKeyLengths)keyJointInput.ParallelKey.Model.KeyCreationType == AssemblyKeyLengths.Standard
+                       (keyJointInput.ParallelKey.Model.KeyCreationType == KeyCreationType.Standard
                              ? keyJointInput.Strength.CalculatedMinActiveKeyLengthOnShaft <=
                                keyJointInput.ParallelKey.Assembly.CurrentLength
                              : keyJointInput.Strength.CalculatedMinActiveKeyLengthOnShaft <=

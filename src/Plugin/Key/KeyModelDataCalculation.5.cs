@@ -7,10 +7,8 @@ namespace TFlex.Gears.Plugin.Key
 	/// the results and pass/fail flags back into the input. Both methods are static and work only
 	/// on their arguments, not on the instance field.
 	/// </summary>
-	internal class KeyModelDataCalculation
+	internal partial class KeyModelDataCalculation
 	{
-		private readonly KeyTypeModelData keyTypeModelData;
-
 		/// <summary>
 		/// Проверка на прочность
 		/// </summary>

@@ -30,7 +30,7 @@ namespace TFlex.Gears.Plugin.Key
 
             //Если выбран стандарт ISO 3117 и условия работы тяжёлые
             if ((typeModelData.GeneralModelData.StandardForTangentialKey ==
-                StandardForTangentialKey.None ||
+                StandardForTangentialKey.GOST24069 ||
                 typeModelData.GeneralModelData.StandardForTangentialKey ==
                 StandardForTangentialKey.ISO3117) &&
                 typeModelData.AssemblyModelData.AreConditionsSevere &&
@@ -282,9 +282,9 @@ namespace TFlex.Gears.Plugin.Key
              Допускаемые отклонения на размер, определяющий положение паза для шпонки, не должны превышать величин, указанных в ГОСТ 23360-78,п.Х.3,
              у остальных поверхностей должны соответствовать 12 и 14-му ква­литетам.*/
             if (typeModelData.GeneralModelData.StandardForTangentialKey ==
-                StandardForTangentialKey.None)
+                StandardForTangentialKey.GOST24069)
             {
-                // With no standard chosen there are three diameter bands: up to Value_150, up to
+                // For GOST 24069 there are three diameter bands: up to Value_150, up to
                 // Value_630, and above. Each limit counts as inside the lower band within DELTA.
                 if (Utilities.FirstDoubleLesserOrEqualThanSecond(shaftDiameter,
                     ConstantsForTangentialKeys.Value_150, DELTA))

@@ -6,8 +6,6 @@ namespace TFlex.Gears.Plugin.Key
 {
     partial class KeyModelDataCalculation
     {
-        private readonly KeyTypeModelData keyTypeModelData;
-
         /// <summary>
         /// Copies one row of a standard's dimension matrix into a new TXTTableData. The column
         /// layout differs by key type and by standard, so every index below belongs to that
@@ -158,7 +156,7 @@ namespace TFlex.Gears.Plugin.Key
                     // column 10.
                     if (typeModelData.GeneralModelData.StandardForWoodruffKey == StandardForWoodruffKey.DIN6888)
                     {
-                        if (typeModelData.AssemblyModelData.DIN6888KeyRow == DIN6888KeyRow.RowM1)
+                        if (typeModelData.AssemblyModelData.DIN6888KeyRow == DIN6888KeyRow.A)
                         {
                             txtTableData.ShaftKeywayHeightTableData_t2 = dataMatrixFromStandard[numOfEntry, 9];
                         }
@@ -182,7 +180,7 @@ namespace TFlex.Gears.Plugin.Key
                     // (11, with the tolerance in 12).
                     if (typeModelData.GeneralModelData.StandardForWoodruffKey == StandardForWoodruffKey.DIN6888)
                     {
-                        if (typeModelData.AssemblyModelData.DIN6888KeyRow == DIN6888KeyRow.RowM1)
+                        if (typeModelData.AssemblyModelData.DIN6888KeyRow == DIN6888KeyRow.A)
                         {
                             txtTableData.HubKeywayHeightTableData_t1 = dataMatrixFromStandard[numOfEntry, 12];
                         }

@@ -7,7 +7,7 @@ namespace TFlex.Gears.Plugin.Key
     /// <summary>
     /// Получение данных по расчетам полученной модели
     /// </summary>
-    class KeyModelDataCalculation
+    partial class KeyModelDataCalculation
     {
         /// <summary>
         /// Отправка расчётных данных от клавиши в модуль "Соединения с призматическими шпонками"
@@ -30,7 +30,7 @@ namespace TFlex.Gears.Plugin.Key
                     keyJointInput.CommonParameters.KeyJointShaftConnectionData.OffsetTangential = 0;
 
                     //Смещение начальной точки вала клавишного соединения для закрытого шпоночного соединения
-                    if (keyJointInput.CommonParameters.ShaftKeywayBindingOptions == Machinery.BindingOptions.FromLeftEdge)
+                    if (keyJointInput.CommonParameters.ShaftKeywayBindingOptions == Machinery.BindingOptions.ToLeftEdge)
                     {
                         keyJointInput.CommonParameters.KeyJointShaftConnectionData.OffsetAlongAxis = keyAssembly.ShaftKeyways[0].ShaftKeywayXAxisTransition_shXAT;
                     }
@@ -97,7 +97,7 @@ namespace TFlex.Gears.Plugin.Key
                     keyJointInput.CommonParameters.KeyJointShaftConnectionData.OffsetLateral = 0;
 
                     //Смещение начальной точки вала клавишного соединения для закрытого шпоночного соединения
-                    if (keyJointInput.CommonParameters.ShaftKeywayBindingOptions == Machinery.BindingOptions.FromLeftEdge)
+                    if (keyJointInput.CommonParameters.ShaftKeywayBindingOptions == Machinery.BindingOptions.ToLeftEdge)
                         keyJointInput.CommonParameters.KeyJointShaftConnectionData.OffsetAlongAxis = keyJointInput.Cylindrical.ShaftKeyway.ShaftToolLength / 2 - 0.1;
                     else if (keyJointInput.CommonParameters.ShaftKeywayBindingOptions == Machinery.BindingOptions.ToRightEdge)
                         keyJointInput.CommonParameters.KeyJointShaftConnectionData.OffsetAlongAxis = -keyJointInput.Cylindrical.ShaftKeyway.ShaftToolLength / 2 + 0.1;
@@ -128,7 +128,7 @@ namespace TFlex.Gears.Plugin.Key
                 return;
 
             //Передача толщины паза вала в модуль ведомого плагина - ступицы
-            if (keyJointInput.ParallelKey.Model.KeyCreationType == KeyCreationType.GOST)
+            if (keyJointInput.ParallelKey.Model.KeyCreationType == KeyCreationType.Standard)
                 keyJointInput.ParallelKey.Assembly.ShaftKeywayHeight = txtTableData.ShaftKeywayHeightTableData_t2;
 
             switch (modelData.GeneralModelData.KeyType)
@@ -263,7 +263,7 @@ namespace TFlex.Gears.Plugin.Key
 
             // The edge-removal values, taper foot geometry and bore sizes below are set only for
             // GOST keys. In any other case only the Woodruff offset is computed.
-            if (modelData.GeneralModelData.KeyCreationType == KeyCreationType.GOST)
+            if (modelData.GeneralModelData.KeyCreationType == KeyCreationType.Standard)
             {
                 //Назначение отступов клавиши от фасок
                 switch (modelData.GeneralModelData.KeyType)

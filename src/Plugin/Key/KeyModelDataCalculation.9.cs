@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace TFlex.Gears.Plugin.Key
 {
-    internal class KeyModelDataCalculation
+    internal partial class KeyModelDataCalculation
     {
         /// <summary>
         /// Fills the Woodruff key, shaft keyway and hub keyway dimensions from one tolerance value
@@ -132,7 +132,7 @@ namespace TFlex.Gears.Plugin.Key
                     modelData.AssemblyModelData.KeyLength_kL = keyJointInput.Taper.Tolerances.Parameters.KeyLength.LowerLimitValue.Value;
                     // Only these two standards use the toleranced key slope. All other standards
                     // keep the nominal slope whatever the tolerance mode.
-                    if (modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.DIN6880 || modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.GOSTR50536)
+                    if (modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.DIN6886 || modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.GOSTR50536)
                     {
                         modelData.AssemblyModelData.KeySlope_KS = CommonCommands.GetSlope(keyJointInput.Taper.Tolerances.Parameters.KeySlope.LowerLimitValue.Value);
                     }
@@ -145,7 +145,7 @@ namespace TFlex.Gears.Plugin.Key
                     modelData.ShaftKeywayModelData.ShaftKeywayHeight_sht1 = keyJointInput.Taper.Tolerances.Parameters.ShaftKeywayHeight.LowerLimitValue.Value;
                     // The toleranced keyway length is used only for the two "with wayout" tool
                     // types. For every other tool, the nominal length is kept.
-                    if (modelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.ModulCutterWithWayout || modelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
+                    if (modelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.FaceCutterWithWayout || modelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
                     {
                         modelData.ShaftKeywayModelData.ShaftKeywayLength_shKL = keyJointInput.Taper.Tolerances.Parameters.ShaftKeywayLength.LowerLimitValue.Value;
                     }
@@ -157,7 +157,7 @@ namespace TFlex.Gears.Plugin.Key
                     modelData.HubKeywayModelData.HubKeywayHeight_ht2 = keyJointInput.Taper.Tolerances.Parameters.HubKeywayHeight.LowerLimitValue.Value;
                     // Same standard check as for the key slope, so the key slope and the hub
                     // keyway slope always come from the same kind of value.
-                    if (modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.DIN6880 || modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.GOSTR50536)
+                    if (modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.DIN6886 || modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.GOSTR50536)
                     {
                         modelData.HubKeywayModelData.HubKeywaySlope_hkwS = CommonCommands.GetSlope(keyJointInput.Taper.Tolerances.Parameters.HubKeywaySlope.LowerLimitValue.Value);
                     }
@@ -172,7 +172,7 @@ namespace TFlex.Gears.Plugin.Key
                     modelData.AssemblyModelData.KeyAssemblyWidth_kAW = keyJointInput.Taper.Tolerances.Parameters.KeyWidth.MeanValue.Value;
                     modelData.AssemblyModelData.KeyHeight_kH = keyJointInput.Taper.Tolerances.Parameters.KeyHeight.MeanValue.Value;
                     modelData.AssemblyModelData.KeyLength_kL = keyJointInput.Taper.Tolerances.Parameters.KeyLength.MeanValue.Value;
-                    if (modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.DIN6880 || modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.GOSTR50536)
+                    if (modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.DIN6886 || modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.GOSTR50536)
                     {
                         modelData.AssemblyModelData.KeySlope_KS = CommonCommands.GetSlope(keyJointInput.Taper.Tolerances.Parameters.KeySlope.MeanValue.Value);
                     }
@@ -183,7 +183,7 @@ namespace TFlex.Gears.Plugin.Key
                     modelData.KeyModelData.FootRadius = keyJointInput.Taper.Tolerances.Parameters.KeyBottomRadius.MeanValue.Value;
                     modelData.ShaftKeywayModelData.ShaftKeywayWidth_shKW = keyJointInput.Taper.Tolerances.Parameters.ShaftKeywayWidth.MeanValue.Value;
                     modelData.ShaftKeywayModelData.ShaftKeywayHeight_sht1 = keyJointInput.Taper.Tolerances.Parameters.ShaftKeywayHeight.MeanValue.Value;
-                    if (modelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.ModulCutterWithWayout || modelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
+                    if (modelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.FaceCutterWithWayout || modelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
                     {
                         modelData.ShaftKeywayModelData.ShaftKeywayLength_shKL = keyJointInput.Taper.Tolerances.Parameters.ShaftKeywayLength.MeanValue.Value;
                     }
@@ -193,7 +193,7 @@ namespace TFlex.Gears.Plugin.Key
                     }
                     modelData.HubKeywayModelData.HubKeywayWidth_hkwW = keyJointInput.Taper.Tolerances.Parameters.HubKeywayWidth.MeanValue.Value;
                     modelData.HubKeywayModelData.HubKeywayHeight_ht2 = keyJointInput.Taper.Tolerances.Parameters.HubKeywayHeight.MeanValue.Value;
-                    if (modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.DIN6880 || modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.GOSTR50536)
+                    if (modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.DIN6886 || modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.GOSTR50536)
                     {
                         modelData.HubKeywayModelData.HubKeywaySlope_hkwS = CommonCommands.GetSlope(keyJointInput.Taper.Tolerances.Parameters.HubKeywaySlope.MeanValue.Value);
                     }
@@ -208,7 +208,7 @@ namespace TFlex.Gears.Plugin.Key
                     modelData.AssemblyModelData.KeyAssemblyWidth_kAW = keyJointInput.Taper.Tolerances.Parameters.KeyWidth.UpperLimitValue.Value;
                     modelData.AssemblyModelData.KeyHeight_kH = keyJointInput.Taper.Tolerances.Parameters.KeyHeight.UpperLimitValue.Value;
                     modelData.AssemblyModelData.KeyLength_kL = keyJointInput.Taper.Tolerances.Parameters.KeyLength.UpperLimitValue.Value;
-                    if (modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.DIN6880 || modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.GOSTR50536)
+                    if (modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.DIN6886 || modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.GOSTR50536)
                     {
                         modelData.AssemblyModelData.KeySlope_KS = CommonCommands.GetSlope(keyJointInput.Taper.Tolerances.Parameters.KeySlope.UpperLimitValue.Value);
                     }
@@ -219,7 +219,7 @@ namespace TFlex.Gears.Plugin.Key
                     modelData.KeyModelData.FootRadius = keyJointInput.Taper.Tolerances.Parameters.KeyBottomRadius.UpperLimitValue.Value;
                     modelData.ShaftKeywayModelData.ShaftKeywayWidth_shKW = keyJointInput.Taper.Tolerances.Parameters.ShaftKeywayWidth.UpperLimitValue.Value;
                     modelData.ShaftKeywayModelData.ShaftKeywayHeight_sht1 = keyJointInput.Taper.Tolerances.Parameters.ShaftKeywayHeight.UpperLimitValue.Value;
-                    if (modelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.ModulCutterWithWayout || modelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
+                    if (modelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.FaceCutterWithWayout || modelData.ShaftKeywayModelData.KeywayToolType == KeywayToolType.EndmillCutterWithWayout)
                     {
                         modelData.ShaftKeywayModelData.ShaftKeywayLength_shKL = keyJointInput.Taper.Tolerances.Parameters.ShaftKeywayLength.UpperLimitValue.Value;
                     }
@@ -229,7 +229,7 @@ namespace TFlex.Gears.Plugin.Key
                     }
                     modelData.HubKeywayModelData.HubKeywayWidth_hkwW = keyJointInput.Taper.Tolerances.Parameters.HubKeywayWidth.UpperLimitValue.Value;
                     modelData.HubKeywayModelData.HubKeywayHeight_ht2 = keyJointInput.Taper.Tolerances.Parameters.HubKeywayHeight.UpperLimitValue.Value;
-                    if (modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.DIN6880 || modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.GOSTR50536)
+                    if (modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.DIN6886 || modelData.GeneralModelData.StandardForTaperKey == StandardForTaperKey.GOSTR50536)
                     {
                         modelData.HubKeywayModelData.HubKeywaySlope_hkwS = CommonCommands.GetSlope(keyJointInput.Taper.Tolerances.Parameters.HubKeywaySlope.UpperLimitValue.Value);
                     }

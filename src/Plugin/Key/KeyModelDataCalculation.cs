@@ -481,7 +481,7 @@ namespace TFlex.Gears.Plugin.Key
                 typeModelData.AssemblyModelData.ShaftSlopeAngle_shSA *= -1;
             }
             // A cylindrical bore has no taper, so the angle is zeroed after the sign change.
-            if (keyJointInput.CommonParameters.HubBoreType == Hub.HubBoreType.CylindricalBore)
+            if (keyJointInput.CommonParameters.HubBoreType == Connector.Wheel.HubBoreType.Cylinder)
             {
                 typeModelData.AssemblyModelData.ShaftSlopeAngle_shSA = 0;
             }
@@ -496,7 +496,7 @@ namespace TFlex.Gears.Plugin.Key
             // Входные данные - создавать ли шпоночный паз на детали-плагине (валу)?
             typeModelData.ShaftKeywayModelData.IsShaftKeywayCreatedOnPluginEntity = keyJointInput.CommonParameters.IsShaftKeywayCreatedOnPluginEntity;
             // Длина определена во входных параметрах
-            if (typeModelData.InfoModelData.HubBoreType == Hub.HubBoreType.CylindricalBore)
+            if (typeModelData.InfoModelData.HubBoreType == Connector.Wheel.HubBoreType.Cylinder)
             {
                 typeModelData.InfoModelData.ShaftStepLength = keyJointInput.ParallelKey.Assembly.ShaftStepLength;
             }
@@ -509,7 +509,7 @@ namespace TFlex.Gears.Plugin.Key
             // Входные данные - создавать ли шпоночный паз на детали-плагине (ступице)?
             typeModelData.HubKeywayModelData.IsHubKeywayCreatedOnPluginEntity = keyJointInput.CommonParameters.IsHubKeywayCreatedOnPluginEntity;
             // Длина определена во входных параметрах
-            if (typeModelData.InfoModelData.HubBoreType == Hub.HubBoreType.CylindricalBore)
+            if (typeModelData.InfoModelData.HubBoreType == Connector.Wheel.HubBoreType.Cylinder)
             {
                 // With a cylindrical bore, a bore created by this command uses the custom hub
                 // length; otherwise the assembly hub length is used.

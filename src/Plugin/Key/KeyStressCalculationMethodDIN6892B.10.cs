@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.Contracts;
 using System.Linq;
-using TFlex.DOCUMENTS.Errors;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model.Model2D;
 using TFlex.Gears.Plugin.ProxyObjects;

@@ -1,5 +1,4 @@
 using System;
-using TFlex.Simulation.Data;
 using ResourcesKeyJoint = TFlex.Gears.Plugin.Properties.Resources;
 
 namespace TFlex.Gears.Plugin.Key

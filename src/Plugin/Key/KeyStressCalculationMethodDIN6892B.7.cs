@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using TFlex.Gears.Plugin.Key.Column;
-using TFlex.Model.Features;
-using TFlex.Technology;
 
 namespace TFlex.Gears.Plugin.Key
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Model;
-using TFlex.Model.Units.StandardUnits;
 using Length = TFlex.Model.Units.StandardUnits.Length;
 
 namespace TFlex.Gears.Plugin.Key

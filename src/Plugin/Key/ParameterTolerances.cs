@@ -3,7 +3,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using TFlex.Model;
 using TFlex.Model.Units;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 using Length = TFlex.Model.Units.StandardUnits.Length;
 
 namespace TFlex.Gears.Plugin.Key

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using TFlex.Gears.Plugin.Joints;
 using TFlex.Gears.Plugin.KeyJoints;
 
 namespace TFlex.Gears.Plugin.Key

@@ -1,10 +1,8 @@
 using System.Xml.Serialization;
-using TFlex.Gears.Plugin.GearPluginUtils;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Model.Parameters;
 using TFlex.Model.Units;
 using static TFlex.Gears.Plugin.Keyway.AvailableFunctions;
 

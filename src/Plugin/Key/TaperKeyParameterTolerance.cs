@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using TFlex.Gears.Plugin.Extensions;
-using TFlex.Gears.Plugin.Joints;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Model.Units;
 

@@ -1,5 +1,4 @@
 using System.Diagnostics.Contracts;
-using TFlex.DOCUMENTS.Errors;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model.Model2D;
 using TFlex.Gears.Plugin.ProxyObjects;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using System.Xml.Serialization;

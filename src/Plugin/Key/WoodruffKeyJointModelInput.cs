@@ -54,7 +54,7 @@ namespace TFlex.Gears.Plugin.Key
         /// <summary>
         /// A new input builds keyways in both the shaft and the hub by default.
         /// </summary>
-        public KeywaysToCreate KeywaysToCreate { get; set; } = Key.KeywaysToCreate.Both;
+        public KeywaysToCreate KeywaysToCreate { get; set; } = TFlex.Gears.Plugin.Key.KeywaysToCreate.Both;
 
         /// <summary>
         /// Присвоить другой объект

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Xml.Serialization;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.Key
 {

@@ -1,6 +1,4 @@
 using System.Linq;
-using TFlex.Gears.Plugin.Extensions;
-using TFlex.Gears.Plugin.Joints;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Model.Units;
 

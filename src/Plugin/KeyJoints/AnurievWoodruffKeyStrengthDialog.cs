@@ -1,4 +1,3 @@
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Key;
 
 namespace TFlex.Gears.Plugin.KeyJoints

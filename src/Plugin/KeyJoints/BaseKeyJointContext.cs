@@ -2,18 +2,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using TFlex.Gears.Plugin.Connector.Wheel;
-using TFlex.Gears.Plugin.Gearing;
-using TFlex.Gears.Plugin.Gearing.Spline;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Utils;
-using TFlex.Gears.Plugin.WheelCrossSection;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Gears.Plugin.Gearing.Gears;
 using static TFlex.Gears.GeneralUtils.Utils;
 using IncludeInBom = TFlex.Model.IncludeInBom;
 

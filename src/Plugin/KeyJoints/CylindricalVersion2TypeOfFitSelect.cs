@@ -1,7 +1,4 @@
 using TFlex.Gears.Plugin.Key;
-using TFlex.Periphery.EdsHelper;
-using TFlex.Dialogs;
-using TFlex.Localization;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {

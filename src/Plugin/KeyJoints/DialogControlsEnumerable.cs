@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Properties;

@@ -2,20 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using TFlex.Model.Annotations;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Wheel;
-using TFlex.GearTooth.Plugin;
 using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.Key;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using static TFlex.Gears.Plugin.Key.KeyPlugin;
 using ObjectId = TFlex.Model.ObjectId;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {
@@ -68,7 +66,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 	/// </summary>
 	public class ConeParameters
 	{
-		public TFlex.Gears.Plugin.Shaft.ConeSide ConeSide { get; set; } = Shaft.ConeSide.Smaller;
+		public TFlex.Gears.Plugin.Shaft.ConeSide ConeSide { get; set; } = Shaft.ConeSide.Left;
 		/// <summary>
 		/// Левый диаметр конуса вала (диаметр вала по сечению YZ левой ЛСК)
 		/// </summary>
@@ -380,7 +378,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 		public void CalculateCustomShaftLeftDiameter(double middleDiameter)
 		{
 			double b = (double)CustomShaftLength / (2.0 * ShaftSlope);
-            if (ConeSide == Shaft.ConeSide.Smaller)
+            if (ConeSide == Shaft.ConeSide.Left)
             {
                 CustomShaftLeftDiameter.Set(middleDiameter - b);
 			}
@@ -397,7 +395,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 		public void CalculateCustomShaftRightDiameter(double middleDiameter)
 		{
             double num = (double)CustomShaftLength / (2.0 * ShaftSlope);
-            if (ConeSide == Shaft.ConeSide.Smaller)
+            if (ConeSide == Shaft.ConeSide.Left)
             {
                 CustomShaftRightDiameter.Set(middleDiameter + num);
             }
@@ -415,7 +413,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 		{
 			double num = 1;
 			double num2 = (double)CustomHubLength / (2.0 * ShaftSlope);
-            if (ConeSide == Shaft.ConeSide.Smaller)
+            if (ConeSide == Shaft.ConeSide.Left)
             {
                 CustomHubLeftDiameter.Set(middleDiameter - num*num2);
             }
@@ -429,7 +427,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 		{
             double num = 1;
             double num2 = (double)CustomHubLength / (2.0 * ShaftSlope);
-            if (ConeSide == Shaft.ConeSide.Smaller)
+            if (ConeSide == Shaft.ConeSide.Left)
             {
                 CustomHubRightDiameter.Set(middleDiameter + num * num2);
             }
@@ -480,7 +478,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 // With a taper of 1:ShaftSlope, the diameters differ by length / ShaftSlope.
                 // Example: length 100 and slope 10 give a difference of 10, so a left diameter of
                 // 40 gives a right diameter of 50.
-                if (data.InfoModelData.ConeSide == Shaft.ConeSide.Smaller)
+                if (data.InfoModelData.ConeSide == Shaft.ConeSide.Left)
                 {
                     // The shaft's right diameter must be set before the hub, because the hub's
                     // left diameter below reads the shaft's left diameter.
@@ -511,7 +509,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             }
             else if (options.CustomHubLeftDiameterChanged || options.CustomHubRightDiameterChanged || options.CustomHubLengthChanged)
             {
-                if (data.InfoModelData.ConeSide == Shaft.ConeSide.Smaller)
+                if (data.InfoModelData.ConeSide == Shaft.ConeSide.Left)
                 {
                     rightDiameter.Set((double)CustomHubLength / ShaftSlope + (double)leftDiameter);
                     if (data.GeneralModelData.IsShaftKeywayToBeCreated)
@@ -533,7 +531,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                     CustomShaftLeftDiameter.Set((double)CustomShaftLength / ShaftSlope + (double)CustomShaftRightDiameter);
                 }
             }
-            else if (data.InfoModelData.ConeSide == Shaft.ConeSide.Smaller)
+            else if (data.InfoModelData.ConeSide == Shaft.ConeSide.Left)
             {
                 CustomShaftRightDiameter.Set((double)CustomShaftLength / ShaftSlope + (double)CustomShaftLeftDiameter);
                 if (data.GeneralModelData.IsShaftKeywayToBeCreated)

@@ -30,10 +30,10 @@ namespace TFlex.Gears.Plugin.KeyJoints
         {
             switch (type)
             {
-                case KeyEdgeType.Rounding:
-                    return CommonData.RoundingEdgeIcon;
+                case KeyEdgeType.Rounded:
+                    return Wheel.CommonData.RoundingEdgeIcon;
                 case KeyEdgeType.Chamfered:
-                    return CommonData.ChamferEdgeIcon;
+                    return Wheel.CommonData.ChamferEdgeIcon;
             }
 
             // Any KeyEdgeType without a case lands here, so adding an enum member requires adding

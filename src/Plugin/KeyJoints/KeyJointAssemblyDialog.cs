@@ -1,32 +1,12 @@
 using System;
 
-using TFlex.DOCFlow.Commands;
-using TFlex.DOCFlow.Plugins;
 using TFlex.Dialogs;
-using TFlex.Dialogs.Toolbars;
-using TFlex.Dialogs.Packages;
-using TFlex.Dialogs.Packages.Commands;
-using TFlex.DOCFlow;
-using TFlex.DOCFlow.Control.Commands;
-using TFlex.Entities;
-using TFlex.Localization;
 using TFlex.Model;
-using TFlex.Model.Model2D.Actions;
-using TFlex.Model.Parameters;
 using TFlex.Model.Units;
-using TFlex.Model.Variables;
-using TFlex.Utils;
-using Element = TFlex.Model.Model2D.ModelObjects.Element;
-using TFlex.Gears.Plugin.Extended;
-using TFlex.Gears.Plugin.Activation;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Request.Key;
-using TFlex.Gears.Plugin.Extended.Connectors;
-using TFlex.Gears.Plugin.Extended.Connectors.Key.ParallelKey;
-using TFlex.Periphery.EdsHelper;
-using TFlex.Model.Model2D.ModelObjects;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin.KeyJoints

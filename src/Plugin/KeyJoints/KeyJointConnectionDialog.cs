@@ -1,11 +1,5 @@
-using TFlex.Command;
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.AbstractDialogs;
-using TFlex.Gears.Plugin.ExceptionHandler;
-using TFlex.Gears.Plugin.Geometry3D;
 using TFlex.Gears.Plugin.Key;
-using TFlex.Gears.Plugin.Key.Dialogs;
-using TFlex.Gears.Plugin.Key.Model.KeyJointContexts;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Resources;
 using TFlex.Gears.Plugin.SplineJoints;

@@ -1,9 +1,6 @@
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Model;
-using TFlex.Model.Geometry;
-using TFlex.Model.Model3D.TopologyReferences;
-using TFlex.Model.Topology;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.KeyJoints

@@ -13,7 +13,6 @@ using OxyPlot.WindowsForms;
 using TFlex.Command;
 using TFlex.Drawing;
 using TFlex.Dialogs;
-using TFlex.Gears.Base;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.KeyJoints;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;

@@ -1,6 +1,5 @@
 using System;
 using TFlex.Command;
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Key;
 
 namespace TFlex.Gears.Plugin.KeyJoints

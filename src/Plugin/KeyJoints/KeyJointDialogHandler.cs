@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Command;
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.Interface.Machinery.SimpleObjects;
-using TFlex.Gears.Plugin.Interface.Machinery.SimpleObjects.ToleranceParameters;
 using TFlex.Gears.Plugin.Interface.KeyJoints;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Machinery;
@@ -13,21 +10,12 @@ using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Connector.Wheel;
-using TFlex.Gears.Plugin.BearingSelection;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Model;
-using TFlex.Model.Extension;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Model3D.Visual;
 using TFlex.Model.Units;
-using TFlex.Modeling;
-using TFlex.Plugin.KeyJoints;
-using TFlex.Gears.Plugin.Machinery.Tolerances;
-using TFlex.Gears.Plugin.Interface.SplineAndKeyJoints;
-using TFlex.Gears.Plugin.Interface.Keys;
-using TFlex.Gears.Plugin.Initializers;
-using ParametersSaveLoad;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {
@@ -950,10 +938,10 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
             double cosAlpha = 1;
 
-            if (!Utilities.IsAngleBetweenDirectionsPositive(shaftLCS.Geometry.DirectionY, hubLCS.Geometry.DirectionY, shaftLCS.Geometry.DirectionX))
+            if (!TFlex.Gears.Plugin.Key.Utilities.IsAngleBetweenDirectionsPositive(shaftLCS.Geometry.DirectionY, hubLCS.Geometry.DirectionY, shaftLCS.Geometry.DirectionX))
                 cosAlpha *= -1;
 
-            double backCos = cosAlpha * Utilities.GetCosBetweenDirections(shaftLCS.Geometry.DirectionY, hubLCS.Geometry.DirectionY);
+            double backCos = cosAlpha * TFlex.Gears.Plugin.Key.Utilities.GetCosBetweenDirections(shaftLCS.Geometry.DirectionY, hubLCS.Geometry.DirectionY);
 
             if ((BaseDirection)shaftLCS.Geometry.DirectionX.NormalizedVector() != hubLCS.Geometry.DirectionX.NormalizedVector())
                 backCos = 180 - backCos;
@@ -984,10 +972,10 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
             double cosAlpha = 1;
 
-            if (!Utilities.IsAngleBetweenDirectionsPositive(shaftDirY, hubDirY, shaftDirX))
+            if (!TFlex.Gears.Plugin.Key.Utilities.IsAngleBetweenDirectionsPositive(shaftDirY, hubDirY, shaftDirX))
                 cosAlpha *= -1;
 
-            double backCos = cosAlpha * Utilities.GetCosBetweenDirections(shaftDirY, hubDirY);
+            double backCos = cosAlpha * TFlex.Gears.Plugin.Key.Utilities.GetCosBetweenDirections(shaftDirY, hubDirY);
 
             return backCos;
         }
@@ -1358,7 +1346,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
                 // Work is done only if the shaft diameter differs from the mean of the custom end
                 // diameters. Example: ends 40 and 44 give 42.
-                if (!Utilities.DoublesAreEqual(Input.ParallelKey.Assembly.ShaftDiameter, (Input.CommonParameters.CustomShaftLeftDiameter.Value + Input.CommonParameters.CustomShaftRightDiameter.Value) / 2))
+                if (!TFlex.Gears.Plugin.Key.Utilities.DoublesAreEqual(Input.ParallelKey.Assembly.ShaftDiameter, (Input.CommonParameters.CustomShaftLeftDiameter.Value + Input.CommonParameters.CustomShaftRightDiameter.Value) / 2))
                 {
                     if (parallelKeyDialog.AssemblyBlockDialog.AssemblyDialog.HubBoreTypeSelect.SelectedEnum == HubBoreType.Cone)
                     {
@@ -1413,7 +1401,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                     // Needed when changing from cone-cone to cylinder-cylinder base over (default) for woodruff on list
                     Input.Woodruff.ShaftKeyway.ShaftKeywayOffsetAgaistBase.Value += Input.CommonParameters.CustomHubLength.Value;
                 }
-                if (!Utilities.DoublesAreEqual(Input.Woodruff.Assembly.ShaftDiameter, (Input.CommonParameters.CustomShaftLeftDiameter.Value + Input.CommonParameters.CustomShaftRightDiameter.Value) / 2))
+                if (!TFlex.Gears.Plugin.Key.Utilities.DoublesAreEqual(Input.Woodruff.Assembly.ShaftDiameter, (Input.CommonParameters.CustomShaftLeftDiameter.Value + Input.CommonParameters.CustomShaftRightDiameter.Value) / 2))
                 {
                     if (woodruffKeyDialog.AssemblyBlockDialog.AssemblyDialog.HubBoreTypeSelect.SelectedEnum == HubBoreType.Cone)
                     {
@@ -1633,7 +1621,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             if (sender == null || !(e is ToleranceSelectedArgs args))
                 return;
 
-            ParameterTolerances faceToFaceDistance = GetTolerancesParameterFromSender(sender);
+            TFlex.Gears.Plugin.Key.ParameterTolerances faceToFaceDistance = GetTolerancesParameterFromSender(sender);
             if (faceToFaceDistance == null)
                 return;
 
@@ -1643,7 +1631,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             faceToFaceDistance.UpperValue.Set(args.Selected.Max);
         }
 
-        private ParameterTolerances GetTolerancesParameterFromSender(ParameterToleranceControl sender)
+        private TFlex.Gears.Plugin.Key.ParameterTolerances GetTolerancesParameterFromSender(ParameterToleranceControl sender)
         {
             return null;
         }
@@ -2057,7 +2045,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                                             Input.SetShaftSurfaceParameters(HubBoreType.Cone, Context.BindingInfo.ShaftLocal.ConeDiameter1, Context.BindingInfo.ShaftLocal.ConeDiameter2, Context.BindingInfo.ShaftLocal.EndToEndDistance);
                                             ConeParameters coneShaftParameters = new ConeParameters
                                             {
-                                                ConeSide = Context.BindingInfo.ShaftLocal.ConeDiameter1 < Context.BindingInfo.ShaftLocal.ConeDiameter2 ? ConeSide.Bottom : ConeSide.Top,
+                                                ConeSide = Context.BindingInfo.ShaftLocal.ConeDiameter1 < Context.BindingInfo.ShaftLocal.ConeDiameter2 ? ConeSide.Left : ConeSide.Right,
                                                 ShaftSlopeAngle = new DoubleUnitParameter(0, StandardUnits.Angle.Deg),
                                                 CustomShaftLeftDiameter = new DoubleUnitParameter(Context.BindingInfo.ShaftLocal.ConeDiameter1, StandardUnits.Length.Millimeter),
                                                 CustomShaftRightDiameter = new DoubleUnitParameter(Context.BindingInfo.ShaftLocal.ConeDiameter2, StandardUnits.Length.Millimeter),
@@ -2114,7 +2102,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                                             Input.SetShaftSurfaceParameters(HubBoreType.Cone, Context.BindingInfo.ShaftLocal.ConeDiameter1, Context.BindingInfo.ShaftLocal.ConeDiameter2, Context.BindingInfo.ShaftLocal.EndToEndDistance);
                                             ConeParameters coneShaftParameters = new ConeParameters
                                             {
-                                                ConeSide = Context.BindingInfo.ShaftLocal.ConeDiameter1 < Context.BindingInfo.ShaftLocal.ConeDiameter2 ? ConeSide.Bottom : ConeSide.Top,
+                                                ConeSide = Context.BindingInfo.ShaftLocal.ConeDiameter1 < Context.BindingInfo.ShaftLocal.ConeDiameter2 ? ConeSide.Left : ConeSide.Right,
                                                 ShaftSlopeAngle = new DoubleUnitParameter(0, StandardUnits.Angle.Deg),
                                                 CustomShaftLeftDiameter = new DoubleUnitParameter(Context.BindingInfo.ShaftLocal.ConeDiameter1, StandardUnits.Length.Millimeter),
                                                 CustomShaftRightDiameter = new DoubleUnitParameter(Context.BindingInfo.ShaftLocal.ConeDiameter2, StandardUnits.Length.Millimeter),
@@ -2182,7 +2170,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                                             Input.SetHubSurfaceParameters(HubBoreType.Cone, Context.BindingInfo.HubLocal.ConeDiameter1, Context.BindingInfo.HubLocal.ConeDiameter2, Context.BindingInfo.HubLocal.EndToEndDistance);
                                             ConeParameters coneShaftParameters = new ConeParameters
                                             {
-                                                ConeSide = Context.BindingInfo.HubLocal.ConeDiameter1 < Context.BindingInfo.HubLocal.ConeDiameter2 ? ConeSide.Bottom : ConeSide.Top,
+                                                ConeSide = Context.BindingInfo.HubLocal.ConeDiameter1 < Context.BindingInfo.HubLocal.ConeDiameter2 ? ConeSide.Left : ConeSide.Right,
                                                 ShaftSlopeAngle = new DoubleUnitParameter(0, StandardUnits.Angle.Deg),
                                                 CustomShaftLeftDiameter = new DoubleUnitParameter(Context.BindingInfo.HubLocal.ConeDiameter1, StandardUnits.Length.Millimeter),
                                                 CustomShaftRightDiameter = new DoubleUnitParameter(Context.BindingInfo.HubLocal.ConeDiameter2, StandardUnits.Length.Millimeter),
@@ -2248,7 +2236,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                                             Input.SetHubSurfaceParameters(HubBoreType.Cone, Context.BindingInfo.HubLocal.ConeDiameter1, Context.BindingInfo.HubLocal.ConeDiameter2, Context.BindingInfo.HubLocal.EndToEndDistance);
                                             ConeParameters coneShaftParameters = new ConeParameters
                                             {
-                                                ConeSide = Context.BindingInfo.HubLocal.ConeDiameter1 < Context.BindingInfo.HubLocal.ConeDiameter2 ? ConeSide.Bottom : ConeSide.Top,
+                                                ConeSide = Context.BindingInfo.HubLocal.ConeDiameter1 < Context.BindingInfo.HubLocal.ConeDiameter2 ? ConeSide.Left : ConeSide.Right,
                                                 ShaftSlopeAngle = new DoubleUnitParameter(0, StandardUnits.Angle.Deg),
                                                 CustomShaftLeftDiameter = new DoubleUnitParameter(Context.BindingInfo.HubLocal.ConeDiameter1, StandardUnits.Length.Millimeter),
                                                 CustomShaftRightDiameter = new DoubleUnitParameter(Context.BindingInfo.HubLocal.ConeDiameter2, StandardUnits.Length.Millimeter),

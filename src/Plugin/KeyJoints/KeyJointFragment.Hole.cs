@@ -6,7 +6,6 @@ using Path = System.IO.Path;
 using TFlex;
 using TFlex.Drawing;
 using TFlex.Model;
-using TFlex.Model.Macro;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;

@@ -3,7 +3,6 @@ namespace TFlex.Gears.Plugin.KeyJoints
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
-	using Connector.Operation;
 	using Connector.Wheel;
 	using Key;
 	using Machinery;
@@ -302,7 +301,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 			// stepIndex is past the end of that list.
 			ShaftStepInputBase step;
 			int entityNumber = 0;
-			if (stepLocation == StepLocation.Outer)
+			if (stepLocation == StepLocation.External)
 			{
 				entityNumber = 0;
 				step = shaft.Input.Geometry.OuterShaftSteps.List.ElementAt(stepIndex).Body;
@@ -401,7 +400,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 			CommonParameters.ShaftDiameter = diameter;
 			// With per-type diameters on, only the active key type gets the value. An enum value
 			// outside the listed cases updates none of them.
-			if (CommonSettings.IndividualDiameterSettingForKeyTypes)
+			if (TFlex.Gears.Plugin.Key.CommonSettings.IndividualDiameterSettingForKeyTypes)
 			{
 				switch (CommonParameters.KeyType)
 				{
@@ -460,15 +459,15 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
 				case KeyType.Tangential:
 					// A tangential key always gets both keyways, whatever is requested.
-					Tangential.Model.KeywaysToCreate = Key.KeywaysToCreate.Both;
+					Tangential.Model.KeywaysToCreate = TFlex.Gears.Plugin.Key.KeywaysToCreate.Both;
 					return;
 
 				case KeyType.Cylindrical:
 					// A cylindrical key keeps Both when asked for it. Any other request becomes
 					// ShaftKeyway only.
-					Cylindrical.Model.KeywaysToCreate = keywaysToCreate == Key.KeywaysToCreate.Both
-						? Key.KeywaysToCreate.Both
-						: Key.KeywaysToCreate.ShaftKeyway;
+					Cylindrical.Model.KeywaysToCreate = keywaysToCreate == TFlex.Gears.Plugin.Key.KeywaysToCreate.Both
+						? TFlex.Gears.Plugin.Key.KeywaysToCreate.Both
+						: TFlex.Gears.Plugin.Key.KeywaysToCreate.ShaftKeyway;
 					return;
 
 				default:
@@ -489,9 +488,9 @@ namespace TFlex.Gears.Plugin.KeyJoints
 					return Taper.Model.KeywaysToCreate;
 				case KeyType.Tangential:
 					// Tangential and cylindrical report Both without reading their stored value.
-					return Key.KeywaysToCreate.Both;
+					return TFlex.Gears.Plugin.Key.KeywaysToCreate.Both;
 				case KeyType.Cylindrical:
-					return Key.KeywaysToCreate.Both;
+					return TFlex.Gears.Plugin.Key.KeywaysToCreate.Both;
 				default:
 					throw new ArgumentOutOfRangeException(CommonParameters.KeyType.ToString(), CommonParameters.KeyType, null);
 			}
@@ -669,7 +668,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 				// The length divided by the slope gives back the diameter difference, here 10. The
 				// angle is atan2(10/2, 50), about 5.71 degrees. Equal diameters give an infinite
 				// slope, which makes the difference 0 and the angle 0.
-				CommonParameters.ShaftSlopeAngle.Set(Utilities.ToDegrees(Math.Atan2(dSlopeValueSubAngle / 2,
+				CommonParameters.ShaftSlopeAngle.Set(TFlex.Gears.Plugin.Key.Utilities.ToDegrees(Math.Atan2(dSlopeValueSubAngle / 2,
 					CommonParameters.CustomShaftLength.Value)));
 			}
 
@@ -688,7 +687,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 				double dSlopeValueSubAngle = CommonParameters.CustomHubLength.Value / CommonParameters.ShaftSlope.Value;
 				// Example for the hub: a length of 40 with diameters 24 and 20 gives slope 10 and
 				// angle atan2(2, 40), about 2.86 degrees.
-				CommonParameters.ShaftSlopeAngle.Set(Utilities.ToDegrees(Math.Atan2(dSlopeValueSubAngle / 2,
+				CommonParameters.ShaftSlopeAngle.Set(TFlex.Gears.Plugin.Key.Utilities.ToDegrees(Math.Atan2(dSlopeValueSubAngle / 2,
 					CommonParameters.CustomHubLength.Value)));
 			}
 		}
@@ -737,7 +736,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 			// negative when the left diameter is larger. Example: left 30, right 40, length 50
 			// gives slope 5 and an angle of about 5.71 degrees.
 			CommonParameters.ShaftSlope.Set(length / (rightDiameter - leftDiameter));
-			CommonParameters.ShaftSlopeAngle.Set(Utilities.ToDegrees(Math.Atan2((rightDiameter - leftDiameter) / 2, length)));
+			CommonParameters.ShaftSlopeAngle.Set(TFlex.Gears.Plugin.Key.Utilities.ToDegrees(Math.Atan2((rightDiameter - leftDiameter) / 2, length)));
 		}
 
 		public void SetHubSurfaceParameters(HubBoreType surface, double leftDiameter, double rightDiameter, double length)
@@ -748,7 +747,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 			CommonParameters.CustomHubRightDiameter.Set(rightDiameter);
 			// Writes the shared shaft slope fields from the hub geometry.
 			CommonParameters.ShaftSlope.Set(length / (rightDiameter - leftDiameter));
-			CommonParameters.ShaftSlopeAngle.Set(Utilities.ToDegrees(Math.Atan2((rightDiameter - leftDiameter) / 2, length)));
+			CommonParameters.ShaftSlopeAngle.Set(TFlex.Gears.Plugin.Key.Utilities.ToDegrees(Math.Atan2((rightDiameter - leftDiameter) / 2, length)));
 		}
 
 		/// <summary>
@@ -832,7 +831,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 		{
 			return !(CommonParameters.LeadingEntityOnBinding == LeadingEntityOnBinding.Shaft
 			         && CommonParameters.KeyCreationInfo.ShaftParent.ParentProxyId != 0
-			         && CommonSettings.DoesShaftHasPriorityToSetConnectionDiameter);
+			         && TFlex.Gears.Plugin.Key.CommonSettings.DoesShaftHasPriorityToSetConnectionDiameter);
 		}
 
 		public bool GetShaftStepDataFromShaft()

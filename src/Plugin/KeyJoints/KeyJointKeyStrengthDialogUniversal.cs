@@ -1087,18 +1087,18 @@ namespace TFlex.Gears.Plugin.KeyJoints
                                                             input.CalculationMethodForParallelKey ==
                                                             CalculationMethodForParallelKey.DIN6892B;
 
-                // The pressure toggles can be edited only when the key length is calculated or the
-                // target is automatic. For other targets they show the stored values read-only.
+                // The pressure toggles can be edited only when the key length or the stress is
+                // calculated. For other targets they show the stored values read-only.
                 IsPressureOnKeyTakenIntoAccount.IsEnabled =
-                    input.CalculationTarget == CalculationTarget.Automatic ||
+                    input.CalculationTarget == CalculationTarget.MaximumStress ||
                     input.CalculationTarget == CalculationTarget.KeyLength;
 
                 IsPressureOnShaftTakenIntoAccount.IsEnabled =
-                    input.CalculationTarget == CalculationTarget.Automatic ||
+                    input.CalculationTarget == CalculationTarget.MaximumStress ||
                     input.CalculationTarget == CalculationTarget.KeyLength;
 
                 IsPressureOnHubTakenIntoAccount.IsEnabled =
-                    input.CalculationTarget == CalculationTarget.Automatic ||
+                    input.CalculationTarget == CalculationTarget.MaximumStress ||
                     input.CalculationTarget == CalculationTarget.KeyLength;
 
                 // Precision and the number of graph points are always hidden. They are still

@@ -1,7 +1,5 @@
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Connector.Key;
-using TFlex.Dialogs;
-using TFlex.Localization;
 using TFlex.Gears.Plugin.Properties;
 namespace TFlex.Gears.Plugin.KeyJoints
 {

@@ -1,20 +1,12 @@
 using System;
 using System.Windows.Controls;
 using System.Windows.Forms;
-using TFlex.Calculation;
 using TFlex.Command;
-using TFlex.Dialogs;
 using TFlex.Drawing;
-using TFlex.DrawingObjectModel;
-using TFlex.DrawingObjectModel.Leaders;
-using TFlex.DrawingObjectModel.Texts;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Localization;
 using TFlex.Model;
 using TFlex.Model.Model2D;
-using TFlex.Reporting;
 using TFlex.Gears.Plugin.Key;
-using TabControl = TFlex.Dialogs.TabControl;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {

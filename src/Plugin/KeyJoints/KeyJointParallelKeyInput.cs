@@ -138,9 +138,9 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 }
             }
 
-            // With no hub bore type, the input diameter drives the model. Otherwise the model's
+            // For a cylindrical bore the input diameter drives the model. Otherwise the model's
             // diameter is the one that holds, and it is copied back into the input.
-            if (data.KeyTypeModelData.InfoModelData.HubBoreType == HubBoreType.None)
+            if (data.KeyTypeModelData.InfoModelData.HubBoreType == HubBoreType.Cylinder)
             {
                 data.KeyTypeModelData.AssemblyModelData.ShaftDiameter_shD = Assembly.ShaftDiameter.Value;
             }
@@ -390,7 +390,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
             if (typeModelData.GeneralModelData.KeyPositioningMaster == KeyPositioningMaster.Shaft)
             {
-                if (typeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToBaseEdge)
+                if (typeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToLeftEdge)
                 {
                     typeModelData.ShaftKeywayModelData.KeyStartCoordinateOnShaft = typeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB;
                     typeModelData.ShaftKeywayModelData.KeyEndCoordinateOnShaft = typeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB + typeModelData.AssemblyModelData.KeyLength_kL;
@@ -432,7 +432,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
             if (typeModelData.GeneralModelData.KeyPositioningMaster == KeyPositioningMaster.Hub)
             {
-                if (typeModelData.HubKeywayModelData.HubKeywayBindingOptions == BindingOptions.ToBaseEdge)
+                if (typeModelData.HubKeywayModelData.HubKeywayBindingOptions == BindingOptions.ToLeftEdge)
                 {
                     typeModelData.HubKeywayModelData.KeyStartCoordinateOnHub = typeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB;
                     typeModelData.HubKeywayModelData.KeyEndCoordinateOnHub = typeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB + typeModelData.AssemblyModelData.KeyLength_kL;
@@ -470,7 +470,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 }
                 else
                 {
-                    if (typeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToBaseEdge || typeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToCenter)
+                    if (typeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToLeftEdge || typeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToCenter)
                     {
                         typeModelData.ShaftKeywayModelData.KeyStartCoordinateOnShaft = typeModelData.HubKeywayModelData.KeyStartCoordinateOnHub + startOffsetBetweenShaftAndHub;
                         typeModelData.ShaftKeywayModelData.KeyEndCoordinateOnShaft = typeModelData.HubKeywayModelData.KeyEndCoordinateOnHub + startOffsetBetweenShaftAndHub;
@@ -912,7 +912,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
             if (keyTypeModelData.GeneralModelData.IsKeyToBeCreated)
             {
-                if (keyTypeModelData.InfoModelData.HubBoreType == HubBoreType.None)
+                if (keyTypeModelData.InfoModelData.HubBoreType == HubBoreType.Cylinder)
                 {
                     messages.CheckInputData(Assembly.KeyOffsetAgainstBase, 0, double.MaxValue, Resources.IDS_KeyJoint_Key_Input_WrongXOffset, true);
                 }
@@ -1872,7 +1872,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
         /// </summary>
         private double CalculateConeCompensationForFakePrototypeLength(KeyTypeModelData data)
         {
-            if (data.AssemblyModelData.TypeOfConnectedShaftSurface == TypeOfConnectedSurface.Cylinder || data.AssemblyModelData.KeyDirectionBinding == BindingDirection.HubToShaft || Connector.Wheel.Utilities.DoublesAreEqual(data.InfoModelData.ShaftSlope, 0.0, Double.Epsilon))
+            if (data.AssemblyModelData.TypeOfConnectedShaftSurface == TypeOfConnectedSurface.Cylinder || data.AssemblyModelData.KeyDirectionBinding == TFlex.Gears.Plugin.Key.KeyDirectionBinding.ToAxis || Connector.Wheel.Utilities.DoublesAreEqual(data.InfoModelData.ShaftSlope, 0.0, Double.Epsilon))
             {
                 return 0;
             }

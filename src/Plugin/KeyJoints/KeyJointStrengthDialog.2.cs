@@ -1,6 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Key;
-using TFlex.Gears.Plugin.Types;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {

@@ -1,5 +1,4 @@
 using TFlex.Command;
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Properties;
 

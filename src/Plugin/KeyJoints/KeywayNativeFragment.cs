@@ -1,8 +1,6 @@
-using TFlex;
 using TFlex.Drawing;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Macro;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Model.Model3D.Geometry;
 

@@ -2,11 +2,9 @@ using System;
 using System.Linq;
 
 using TFlex.Dialogs;
-using TFlex.Dialogs.Tools;
 using TFlex.Gears;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugin.Tools;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {
@@ -644,11 +642,11 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 IsPressureOnKeyTakenIntoAccount.IsVisible = (keyType == KeyType.Parallel && strengthInput.CalculationMethodForParallelKey == CalculationMethodForParallelKey.DIN6892B);
                 IsPressureOnShaftTakenIntoAccount.IsVisible = (keyType == KeyType.Parallel && strengthInput.CalculationMethodForParallelKey == CalculationMethodForParallelKey.DIN6892B);
                 IsPressureOnHubTakenIntoAccount.IsVisible = (keyType == KeyType.Parallel && strengthInput.CalculationMethodForParallelKey == CalculationMethodForParallelKey.DIN6892B);
-                // The pressure toggles can be changed only when there is no target or when the
-                // target is the key length.
-                IsPressureOnKeyTakenIntoAccount.IsEnabled = (strengthInput.CalculationTarget == CalculationTarget.None || strengthInput.CalculationTarget == CalculationTarget.KeyLength);
-                IsPressureOnShaftTakenIntoAccount.IsEnabled = (strengthInput.CalculationTarget == CalculationTarget.None || strengthInput.CalculationTarget == CalculationTarget.KeyLength);
-                IsPressureOnHubTakenIntoAccount.IsEnabled = (strengthInput.CalculationTarget == CalculationTarget.None || strengthInput.CalculationTarget == CalculationTarget.KeyLength);
+                // The pressure toggles can be changed only when the target is the stress or the
+                // key length.
+                IsPressureOnKeyTakenIntoAccount.IsEnabled = (strengthInput.CalculationTarget == CalculationTarget.MaximumStress || strengthInput.CalculationTarget == CalculationTarget.KeyLength);
+                IsPressureOnShaftTakenIntoAccount.IsEnabled = (strengthInput.CalculationTarget == CalculationTarget.MaximumStress || strengthInput.CalculationTarget == CalculationTarget.KeyLength);
+                IsPressureOnHubTakenIntoAccount.IsEnabled = (strengthInput.CalculationTarget == CalculationTarget.MaximumStress || strengthInput.CalculationTarget == CalculationTarget.KeyLength);
 
                 CalculationPrecision.IsVisible = false;
                 NumberOfGraphicPoints.IsVisible = false;

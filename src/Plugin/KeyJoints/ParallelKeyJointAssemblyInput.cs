@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Media.Media3D;
-using TFlex;
-using TFlex.Command;
 using TFlex.Gears.Plugin.Key;
-using TFlex.Gears.Plugin.PropertyEditors;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;
 using TFlex.Model.Model2D;

@@ -1,8 +1,5 @@
 using System.Windows.Media.Media3D;
-using TFlex;
-using TFlex.Command;
 using TFlex.Gears.Plugin.Key;
-using TFlex.Gears.Plugin.PropertyEditors;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;
 using TFlex.Model.Model2D;

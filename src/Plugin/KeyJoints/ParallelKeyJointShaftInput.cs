@@ -1,15 +1,11 @@
 using System.Windows.Media.Media3D;
-using TFlex;
-using TFlex.Command;
 using TFlex.Gears.Plugin.Key;
-using TFlex.Gears.Plugin.PropertyEditors;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Units;
 using TFlex.Gears.Plugin.Connector.Wheel;
-using TFlex.Model.General;
 using System.Xml.Serialization;
 
 namespace TFlex.Gears.Plugin.KeyJoints

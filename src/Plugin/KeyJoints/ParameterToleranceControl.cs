@@ -154,7 +154,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 FindToleranceByText();
         }
 
-        internal void UpdateData(ParameterTolerances parameterTolerances, bool isSaved)
+        internal void UpdateData(TFlex.Gears.Plugin.Key.ParameterTolerances parameterTolerances, bool isSaved)
         {
             if (isSaved)
             {

@@ -6,10 +6,8 @@ using TFlex.Gears;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugin.Spur;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Technology;
 using static TFlex.Model.Document;
 
 namespace TFlex.Gears.Plugin.KeyJoints

@@ -2,7 +2,6 @@ using System;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Key;
-using TFlex.Gears.Plugin.KeyJoints.Tab;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.SplineJoints;
 

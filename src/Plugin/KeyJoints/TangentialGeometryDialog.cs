@@ -1,4 +1,3 @@
-using Welletec.Tflex.Gears.Plugin.Graphics;
 using TFlex.Dialogs;
 using ModelUnits = TFlex.Model.Units;
 

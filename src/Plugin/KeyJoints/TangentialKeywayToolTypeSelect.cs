@@ -1,4 +1,3 @@
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Properties;
 

@@ -1,4 +1,3 @@
-using Welletec.Tflex.Gears.Plugin.Commands;
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Key;

@@ -63,12 +63,12 @@ namespace TFlex.Gears.Plugin.KeyJoints
 			KeyJointTaperKeyInput taperKeyInput = handler.Input.Taper;
 			void SetKeywayCreationMode()
 			{
-				switch (taperKeyInput.Tool.KeywayToolType)
+				switch (taperKeyInput.Model.KeywaysToCreate)
 				{
-					case KeywayToolType.Shaft:
+					case TFlex.Gears.Plugin.Key.KeywaysToCreate.ShaftKeyway:
 						break;
-					case KeywayToolType.Hub:
-					case KeywayToolType.Both:
+					case TFlex.Gears.Plugin.Key.KeywaysToCreate.HubKeyway:
+					case TFlex.Gears.Plugin.Key.KeywaysToCreate.Both:
 						break;
 				}
 			}

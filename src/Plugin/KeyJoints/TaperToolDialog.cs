@@ -91,9 +91,9 @@ namespace TFlex.Gears.Plugin.KeyJoints
             else
             {
                 KeywayToolTypeSelect.Load(taperKey.Tool.KeywayToolType);
-                // Wayout cutters of the variable-angle and end-mill kinds take no diameter; face
+                // End-mill cutters take no diameter (it is the keyway width); face
                 // cutters take no height.
-                CutterToolDiameterNumeric.IsEnabled = taperKey.Tool.KeywayToolType != KeywayToolType.VariableAngleCutterWithWayout &&
+                CutterToolDiameterNumeric.IsEnabled = taperKey.Tool.KeywayToolType != KeywayToolType.EndmillCutterWithoutWayout &&
                                                       taperKey.Tool.KeywayToolType != KeywayToolType.EndmillCutterWithWayout;
                 CutterToolHeightNumeric.IsEnabled = taperKey.Tool.KeywayToolType != KeywayToolType.FaceCutterWithoutWayout &&
                                                       taperKey.Tool.KeywayToolType != KeywayToolType.FaceCutterWithWayout;
@@ -137,7 +137,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             {
                 ThereIsNoToolText.IsVisible = false;
                 KeywayToolTypeSelect.IsVisible = true;
-                CutterToolDiameterNumeric.IsVisible = taperKey.Tool.KeywayToolType != KeywayToolType.VariableAngleCutterWithWayout &&
+                CutterToolDiameterNumeric.IsVisible = taperKey.Tool.KeywayToolType != KeywayToolType.EndmillCutterWithoutWayout &&
                                                       taperKey.Tool.KeywayToolType != KeywayToolType.EndmillCutterWithWayout;
                 CutterToolHeightNumeric.IsVisible = taperKey.Tool.KeywayToolType != KeywayToolType.FaceCutterWithoutWayout &&
                                                       taperKey.Tool.KeywayToolType != KeywayToolType.FaceCutterWithWayout;
@@ -165,7 +165,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 {
                     return false;
                 }
-                if (taperKey.Tool.KeywayToolType == KeywayToolType.VariableAngleCutterWithWayout ||
+                if (taperKey.Tool.KeywayToolType == KeywayToolType.EndmillCutterWithoutWayout ||
                     taperKey.Tool.KeywayToolType == KeywayToolType.FaceCutterWithoutWayout)
                 {
                     return false;

@@ -84,7 +84,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             bool isShaftDiameterAvailableToEditing = IsShaftDiameterAvailableToEditing(handler);
             // The hub taper uses ShaftSlope as well: the non-cone-side diameter is CustomHubLength
             // / ShaftSlope plus the cone-side one, for example 20 / 10 + 30 = 32.
-            if (commonParametersInput.ConeSide == ConeSide.LeftSide)
+            if (commonParametersInput.ConeSide == TFlex.Gears.Plugin.Shaft.ConeSide.Left)
             {
                 CustomHubLeftDiameterNumeric.UpdateData(commonParametersInput.CustomHubLeftDiameter, handler.IsSaved);
                 commonParametersInput.CustomHubRightDiameter.Set(
@@ -207,8 +207,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
             KeywayHeightNumeric.IsVisible = !isStandardCreation;
 
-            // With no bore the custom hub taper fields are hidden.
-            if (commonParametersInput.HubBoreType == HubBoreType.NoBore)
+            // With a cylindrical bore the custom hub taper fields are hidden.
+            if (commonParametersInput.HubBoreType == TFlex.Gears.Plugin.Connector.Wheel.HubBoreType.Cylinder)
             {
                 CustomHubLeftDiameterNumeric.IsVisible = false;
                 CustomHubRightDiameterNumeric.IsVisible = false;

@@ -84,7 +84,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             // Only the diameter on the cone side is edited; the other is derived as length / slope
             // + that diameter. For example length 20, slope 10 and left diameter 30 give a right
             // diameter of 32.
-            if (commonParametersInput.ConeSide == ConeSide.LeftSide)
+            if (commonParametersInput.ConeSide == TFlex.Gears.Plugin.Shaft.ConeSide.Left)
             {
                 CustomShaftLeftDiameterNumeric.UpdateData(commonParametersInput.CustomShaftLeftDiameter, handler.IsSaved);
                 // The derived diameter is set before its control is updated, so the control shows
@@ -187,7 +187,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
             // With no bore there is no tapered section, so the custom diameters and length are
             // hidden.
-            if (commonParametersInput.HubBoreType == HubBoreType.NoBore)
+            if (commonParametersInput.HubBoreType == TFlex.Gears.Plugin.Connector.Wheel.HubBoreType.Cylinder)
             {
                 CustomShaftLeftDiameterNumeric.IsVisible = false;
                 CustomShaftRightDiameterNumeric.IsVisible = false;

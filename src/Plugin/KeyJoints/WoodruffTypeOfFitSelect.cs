@@ -1,6 +1,3 @@
-using TFlex.Periphery.EdsHelper;
-using TFlex.Localization;
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Key;
 
 namespace TFlex.Gears.Plugin.KeyJoints

@@ -1,18 +1,12 @@
-using Localization;
 using TFlex.Gears.Plugin.LoadDiagram;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Gears.Plugin.Gears;
 using static TFlex.Gears.Plugin.WormGearing.WormGearing;
-using TFlex.Gears.Plugin.PlanetaryGear;
-using TFlex.Gears.Plugin.BevelGearing;
-using TFlex.Gears.Plugin.Gearing;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Model.Units;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using static TFlex.Gears.Plugin.LoadsDiagram.LoadsDiagramInput;
-using Assembly_Screens.ViewModels.ShaftsSchemeViewModels;
 namespace TFlex.Gears.Plugin.LoadsDiagram
 {
     /// <summary>

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Command;
-using TFlex.DataMapping;
-using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;

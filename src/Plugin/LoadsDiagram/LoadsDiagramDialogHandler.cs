@@ -8,7 +8,6 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Model.Model3D.Features;
 
 namespace TFlex.Gears.Plugin.LoadsDiagram
 {

@@ -7,9 +7,7 @@ using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Model.Units;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Fragments;
 using TFlex.Gears.Plugin.Utilities;
-using TFlex.Gears.Diagram2D;
 
 namespace TFlex.Gears.Plugin.LoadsDiagram
 {
@@ -34,7 +32,7 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
             get { return _options.ExternalOperation; }
             set { _options.ExternalOperation = value; }
         }
-        private Model.Document Document { get { return _options.Document; } }
+        private TFlex.Model.Document Document { get { return _options.Document; } }
         #endregion
 
         #region Private Fields

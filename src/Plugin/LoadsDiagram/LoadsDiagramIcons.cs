@@ -1,5 +1,6 @@
 using System.Drawing;
 using TFlex.Dialogs;
+using Icon = TFlex.Dialogs.Icon;
 using TFlex.Gears.GeneralUtils;
 
 namespace TFlex.Gears.Plugin.LoadsDiagram

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Dialogs;
-using TFlex.Dialogs.Validation;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;

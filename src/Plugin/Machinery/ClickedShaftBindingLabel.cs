@@ -1,5 +1,4 @@
 using System.Drawing;
-using TFlex;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;
 using TFlex.Model.Model3D;

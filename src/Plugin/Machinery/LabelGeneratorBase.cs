@@ -9,8 +9,6 @@ namespace TFlex.Gears.Plugin.Machinery
     using TFlex.Model.Model2D;
     using TFlex.Model.Model3D;
     using TFlex.Model.Model3D.Visual;
-    using TFlex.Model.Technology.PostProcessor;
-    using PointD = TFlex.Model.Model2D.PointD;
 
     /// <summary>
     /// Base for label generators. Labels live in MachineryLabelsHolder; this class keeps only their

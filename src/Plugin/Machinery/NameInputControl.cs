@@ -1,9 +1,6 @@
 namespace TFlex.Gears.Plugin.Machinery
 {
     using TFlex.Dialogs;
-    using TFlex.Dialogs.UI.Commands;
-    using TFlex.Dialogs.UI.Controls;
-    using TFlex.Dialogs.UI.Controls.WPF;
     using TFlex.Gears.GeneralUtils;
     using TFlex.Gears.Plugin.Shaft;
     using TFlex.Model;

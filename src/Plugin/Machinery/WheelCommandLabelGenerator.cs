@@ -3,12 +3,9 @@ using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Model;
-using TFlex.Model.Dictionaries;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Model3D.Operations;
 using TFlex.Model.Model3D.Visual;
-using TFlex.Model.Services;
 
 namespace TFlex.Gears.Plugin.Machinery
 {

@@ -1,4 +1,3 @@
-using TFlex.Dialogs;
 
 namespace TFlex.Gears.Plugin.Mechanism
 {

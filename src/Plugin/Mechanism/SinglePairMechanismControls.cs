@@ -3,7 +3,6 @@ using TFlex.Command;
 using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.References;
 using TFlex.Model.Units;
 using TFlex.Gears.Plugin.Properties;
 

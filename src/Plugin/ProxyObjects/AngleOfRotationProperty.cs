@@ -1,14 +1,8 @@
-using TFlex.DOCUMENTS.Attributes;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Model;
-using TFlex.Model.Expressions.Variables;
 using TFlex.Model.Model2D;
-using TFlex.Model.Parameters;
-using TFlex.Model.Parameters.Expressions;
 using TFlex.Model.PropertyManagement;
-using TFlex.Model.ProxyUndo.Extenders;
 using TFlex.Model.Units;
-using TFlex.Model.Units.LinearUnits;
 using Gears = TFlex.Gears;
 using Model = TFlex.Model;
 
@@ -21,7 +15,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 	{
         /// <inheritdoc />
         public override PropertyValue DefaultValue => 
-			new PropertyValue( new Model.Parameter( 0d, StandardUnits.Angle.Deg ) );
+			new PropertyValue( new TFlex.Model.Parameter( 0d, StandardUnits.Angle.Deg ) );
 
 		/// <inheritdoc />
 		public override string DisplayName => TFlex.Gears.Plugin.Properties.Resources.IDS_KeyJoint_Parallel_Assembly_KeyRotation;
@@ -60,7 +54,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 				} 
 				// The bound variable is copied along with the value so that a parametric link
 				// survives; a parameter without a variable holder gives a null variable.
-				objectProperty.SetRealValue( new Model.Parameter( param.Value, param.Unit )
+				objectProperty.SetRealValue( new TFlex.Model.Parameter( param.Value, param.Unit )
 				{
 					Variable = param.VariableHolder?.Value
 				} );
@@ -84,7 +78,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 		{
 			if( proxyObject is KeyJoint jointObj )
 			{
-				Model.Parameter param = objectProperty.GetRealValue();
+				TFlex.Model.Parameter param = objectProperty.GetRealValue();
 				// A null value is rejected and false is returned, even when the object is a
 				// KeyJoint.
 				if( param != null )

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Command;
 using TFlex.Gears.Plugin.Editors;
 using TFlex.Gears.Plugin.FitJoints;
 using TFlex.Gears.Plugin.Machinery;
@@ -9,7 +8,6 @@ using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Parameters;
 
 namespace TFlex.Gears.Plugin.ProxyObjects
 {

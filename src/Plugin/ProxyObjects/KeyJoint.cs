@@ -14,7 +14,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
     /// Proxy operation for a key joint. Its comparable and stored state is Input, while the
     /// reference holders keep links to the model objects that the joint builds or binds to.
     /// </summary>
-    class KeyJoint : BaseProxyOperation, KeyJoints.IMaterialParamsHolder
+    class KeyJoint : BaseProxyOperation, IMaterialParamsHolder
     {
         /// <summary>
         /// The numeric values of these members are used as reference slots in Init. Reordering or
@@ -49,7 +49,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
         protected override int TypeID => 101;
         protected override string TypeName => Properties.Resources.IDS_ProxyObjectNames_KeyJoint;
         protected override int IconID => 0;
-        protected override Commands CommandId => Connector.Commands.KeyJoint;
+        protected override Commands CommandId => Commands.KeyJoint;
 
         public Key.KeyJointMaster KeyJointMaster { get; set; }
         public bool IsGeometryAcceptable { get; set; } = true;

@@ -4,9 +4,7 @@ using TFlex.Gears.Plugin;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Model.Technology;
 
-using TFlex.Model.Serialization;
 using TFlex.Model.PropertyManagement;
 
 namespace TFlex.Gears.Plugin.ProxyObjects {

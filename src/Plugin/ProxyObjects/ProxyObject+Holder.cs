@@ -5,8 +5,8 @@ using System.Linq;
 
 namespace TFlex.Gears.Plugin.ProxyObjects
 {
-    using Model;
-    using Model.Model3D;
+    using TFlex.Model;
+    using TFlex.Model.Model3D;
     using Plugin.Connector.Wheel;
     using GeneralUtils;
 

@@ -1,6 +1,5 @@
 using System.IO;
 
-using TFlex.Command;
 using TFlex.Gears.Plugin.BeltDrive;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Properties;

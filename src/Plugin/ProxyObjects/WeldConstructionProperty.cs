@@ -2,7 +2,6 @@ using System;
 
 using TFlex.Model;
 using TFlex.Model.PropertyManagement;
-using TFlex.Model.Serialization;
 using TFlex.Gears.Plugin;
 
 namespace TFlex.Gears.Plugin.ProxyObjects {

@@ -17,7 +17,6 @@ using TFlex.Gears.Plugin.Tooth.Cylinder;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Proxies;
 
 using TFlex.Gears.Plugin.Connector.Wheel;
 

@@ -1,5 +1,4 @@
 using System;
-using TFlex.Command;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin;
 using TFlex.Model;
@@ -9,10 +8,8 @@ using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Connector.RollingBearing;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.RollingBearing;
-using TFlex.Gears.Plugin.ProxyObjects.Machinery;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Wheel;
-using WpfTFlexControlLib;
 using TFlex.Gears.Plugin.Connector.Wheel;
 
 namespace TFlex.Gears.Plugin.RollingBearing

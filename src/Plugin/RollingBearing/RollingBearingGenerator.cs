@@ -82,8 +82,8 @@ namespace TFlex.Gears.Plugin.RollingBearing
         public void RefreshFragments(MainProgress progress)
         {
             if (!PrepareRollingBearingPath())
-                _logger.LogError(Error.DefaultError); //Ошибка при создании файла - заготовки
-            if (!RunRollingBearingGenerator()) _logger.LogError(Error.DefaultError);
+                _logger.LogError((int)GeneratorErrorCode.General); //Ошибка при создании файла - заготовки
+            if (!RunRollingBearingGenerator()) _logger.LogError((int)GeneratorErrorCode.General);
         }
 
         public void MoveFragmentsToFolder()
@@ -95,7 +95,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
             var externalInsertSuccess = InsertInAssembly();
             if (!externalInsertSuccess)
             {
-                _logger.LogError(Error.DefaultError);
+                _logger.LogError((int)GeneratorErrorCode.General);
                 return;
             }
         }
@@ -154,7 +154,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
             // Logged codes are shown through their GeneratorErrorCode descriptions.
             _logger.PrintMessages(code =>
                 WheelEnumNames.GetDescription((GeneratorErrorCode) code));
-            if (_logger.HasErrors) _logger.LogError(Error.DefaultError);
+            if (_logger.HasErrors) _logger.LogError((int)GeneratorErrorCode.General);
 
             return success && !_logger.HasErrors;
         }
@@ -175,7 +175,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
                 var externalInsertSuccess = InsertInAssembly();
                 if (!externalInsertSuccess)
                 {
-                    _logger.LogError(Error.DefaultError);
+                    _logger.LogError((int)GeneratorErrorCode.General);
                     return false;
                 }
             }

@@ -1,16 +1,10 @@
 #region Usings
 using TFlex.Gears.Plugin.Connector.RollingBearing;
-using TFlex.Gears.Plugin.Connector.Rolling;
-using TFlex.DOD;
-using TFlex.DOD.Models;
 using TFlex.Model.Model2D;
-using TFlex.DOD.UserObjects;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using System.Reflection;
 using System.ComponentModel.Design;
-using Constraint = TFlex.Model.Model2D.Constraint;
-using Point = TFlex.Model.Model2D.Point;
 
 #endregion
 

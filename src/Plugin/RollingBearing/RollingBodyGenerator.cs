@@ -3,7 +3,6 @@ namespace TFlex.Gears.Plugin.RollingBearing
     using System.Linq;
     using TFlex.Gears.Plugin.Connector.RollingBearing;
     using TFlex.Gears.Plugin.Wheel;
-    using TFlex.Gears.Plugin.Wheel.Helpers;
     using TFlex.Model;
     using TFlex.Model.Model3D;
 

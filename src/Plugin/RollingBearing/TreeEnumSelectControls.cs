@@ -1,7 +1,6 @@
 namespace TFlex.Gears.Plugin.RollingBearing
 {
     using System.Linq;
-    using TFlex.Dialogs;
     using TFlex.Gears.Plugin.Connector.RollingBearing;
     using TFlex.Gears.Plugin.Connector.Wheel;
     using TFlex.Gears.Plugin.KeyJoints;

@@ -9,6 +9,16 @@ namespace TFlex.Gears.Plugin.RollingBearing
     internal class Utilities
     {
         /// <summary>
+        /// Angle conversions and the tolerant comparison are those of the wheel connector, so the
+        /// bearing calculations and the wheel agree on them.
+        /// </summary>
+        public static double ToRadians(double angleInDegrees) => Connector.Wheel.Utilities.ToRadians(angleInDegrees);
+
+        public static double ToDegrees(double angleInRadians) => Connector.Wheel.Utilities.ToDegrees(angleInRadians);
+
+        public static bool DoublesAreEqual(double first, double second, double precision = Double.Epsilon) => Connector.Wheel.Utilities.DoublesAreEqual(first, second, precision);
+
+        /// <summary>
         /// Ties go to the second candidate because the comparison is strict, e.g. input 5 between 4
         /// and 6 returns 6.
         /// </summary>

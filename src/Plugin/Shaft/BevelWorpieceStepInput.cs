@@ -1,20 +1,12 @@
 using System;
 using System.Collections.Generic;
-using TFlex.Gears.Gears.Spur;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Model3D;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Gears.Scripting;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Bodies;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Procedural3D.Units;
-using TFlex.Model.Procedural3D.Utility;
 using TFlex.Model.Units;
-using TFlex.TFCDK.Gears;
-using TFlex.TFCDK.Models;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

@@ -1,6 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Gears.Plugin.Machinery.SPlus.Dialogs;
 using TFlex.Gears.Plugin.Shaft;
 
 namespace TFlex.Gears.Plugin.Shaft

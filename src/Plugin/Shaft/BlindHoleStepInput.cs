@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Geometry2D;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Gears.Serialize;
-using TFlex.Gears.Serialize.ParametersSerialization;
 using TFlex.Model;
 using TFlex.Model.Model2D;
-using TFlex.Model.Parameters;
-using TFlex.Model.Tolerance.GD_T;
 using TFlex.Model.Units;
 using Point3D = TFlex.Model.Model3D.Geometry.Point3D;
 
@@ -114,7 +109,7 @@ namespace TFlex.Gears.Plugin.Shaft
         {
             CreateParameters();
             Assign(cone, copyParameters: true, isCopyLengthOnly: true);
-            var diameter = cone.ConeSide == GeneralEnums.LeftRight.left
+            var diameter = cone.ConeSide == ConeSide.Left
                 ? cone.ConeDiameterLeft
                 : cone.ConeDiameterRight;
             Diameter.Assign(diameter, copyObject: true);
@@ -441,14 +436,14 @@ namespace TFlex.Gears.Plugin.Shaft
         public void UpdateReverseOnCreate()
         {
 
-            bool stepValid(ShaftStepInputBase item, GeneralEnums.EditedEdge edge)
+            bool stepValid(ShaftStepInputBase item, EditedEdge edge)
             {
                 if (item == null)
                 {
                     return false;
                 }
 
-                var side = edge == GeneralEnums.EditedEdge.Left ?
+                var side = edge == EditedEdge.Left ?
                     item.DiameterLeft.In_mm() :
                     item.DiameterRight.In_mm();
 
@@ -457,14 +452,14 @@ namespace TFlex.Gears.Plugin.Shaft
 
             var owner = this._ownerStep;
             this.IsReversed = false;
-            if (stepValid(owner?.Next?.Body, GeneralEnums.EditedEdge.Left))
+            if (stepValid(owner?.Next?.Body, EditedEdge.Left))
             {
                 this.IsReversed = false;
                 return;
             }
 
-            if (stepValid(owner?.Next?.Body, GeneralEnums.EditedEdge.Left)==false
-                && stepValid(owner?.Previous?.Body, GeneralEnums.EditedEdge.Right))
+            if (stepValid(owner?.Next?.Body, EditedEdge.Left)==false
+                && stepValid(owner?.Previous?.Body, EditedEdge.Right))
             {
                 this.IsReversed = true;
             }

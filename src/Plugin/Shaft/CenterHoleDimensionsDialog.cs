@@ -1,7 +1,5 @@
 using System;
 using TFlex.Dialogs;
-using TFlex.Dialogs.Controls;
-using TFlex.Dialogs.Events;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Properties;

@@ -1,4 +1,3 @@
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 

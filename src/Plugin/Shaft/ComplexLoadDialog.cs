@@ -1,7 +1,6 @@
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin;
-using TFlex.Gears.Plugin.CheckUtils;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin.Shaft

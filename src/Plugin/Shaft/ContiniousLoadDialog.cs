@@ -4,7 +4,6 @@ using TFlex.Model.Units;
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin;
-using TFlex.Gears.Plugin.CheckUtils;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin.Shaft

@@ -1,15 +1,7 @@
-using TFlex.Geometry;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Design;
-using TFlex.Design.Geometry;
-using TFlex.Design.Geometry.TopologyModeling;
-using TFlex.Gears.Plugin.Machinery.SPlus.Dialogs;
-using TFlex.Gears.Plugin.ResourceFormatter;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model.Model3D;
-using TFlex.Geometry.Math;
-using TFlex.Gears.Plugin.Machinery.SPlus;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

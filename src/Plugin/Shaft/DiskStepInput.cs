@@ -2,13 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Geometry2D;
-using TFlex.Gears.Serialize;
-using TFlex.Gears.Serialize.ParametersSerialization;
 using TFlex.Model;
 using TFlex.Model.Model2D;
-using TFlex.Model.Parameters;
-using TFlex.Model.Tolerance.GD_T;
 using TFlex.Model.Units;
 using Point3D = TFlex.Model.Model3D.Geometry.Point3D;
 
@@ -71,7 +66,7 @@ namespace TFlex.Gears.Plugin.Shaft
         {
             CreateParameters();
             Assign(cone, copyParameters: true, isCopyLengthOnly: true);
-            var diameter = cone.ConeSide == GeneralEnums.LeftRight.left
+            var diameter = cone.ConeSide == ConeSide.Left
                 ? cone.ConeDiameterLeft
                 : cone.ConeDiameterRight;
             Diameter.Assign(diameter, copyObject: true);
@@ -124,12 +119,12 @@ namespace TFlex.Gears.Plugin.Shaft
         /// A mirrored right side is skipped because RightSlot would return LeftSlot and convert the
         /// left edges a second time.
         /// </summary>
-        internal void CastSlotEdges(GeneralEnums.EditedEdge side, EdgeElements type)
+        internal void CastSlotEdges(EditedEdge side, EdgeElements type)
         {
-            if (side == GeneralEnums.EditedEdge.Right && Mirrored)
+            if (side == EditedEdge.Right && Mirrored)
                 return;
 
-            var slot = side == GeneralEnums.EditedEdge.Left ? LeftSlot : RightSlot;
+            var slot = side == EditedEdge.Left ? LeftSlot : RightSlot;
             slot.InnerDiameterEdge = slot.InnerDiameterEdge.ConvertTo(type);
             slot.OuterDiameterEdge = slot.OuterDiameterEdge.ConvertTo(type);
         }
@@ -222,8 +217,8 @@ namespace TFlex.Gears.Plugin.Shaft
             // correct. Any early exit between the two blocks would leave them tagged Right.
             if (Mirrored)
             {
-                RightSlot.InnerDiameterEdge.EdgeSide = GeneralEnums.EditedEdge.Right;
-                RightSlot.OuterDiameterEdge.EdgeSide = GeneralEnums.EditedEdge.Right;
+                RightSlot.InnerDiameterEdge.EdgeSide = EditedEdge.Right;
+                RightSlot.OuterDiameterEdge.EdgeSide = EditedEdge.Right;
             }
             // Order runs outer then inner, the reverse of the left side, so the path keeps one
             // direction along the outline.
@@ -232,8 +227,8 @@ namespace TFlex.Gears.Plugin.Shaft
             points.Add(new PipePathPoint(EndCoordinate, d01 / 2, 0));
             if (Mirrored)
             {
-                RightSlot.InnerDiameterEdge.EdgeSide = GeneralEnums.EditedEdge.Left;
-                RightSlot.OuterDiameterEdge.EdgeSide = GeneralEnums.EditedEdge.Left;
+                RightSlot.InnerDiameterEdge.EdgeSide = EditedEdge.Left;
+                RightSlot.OuterDiameterEdge.EdgeSide = EditedEdge.Left;
             }
             return points;
         }
@@ -400,7 +395,7 @@ namespace TFlex.Gears.Plugin.Shaft
             public AngledRectangle(DiskStepInput owner) => _ownerStep = owner.GetOwnerStep();
             public virtual void Assign(AngledRectangle other) { }
 
-            protected void AssignEdgeWithCast(EdgeElements type, GeneralEnums.EditedEdge side)
+            protected void AssignEdgeWithCast(EdgeElements type, EditedEdge side)
             {
                 switch (type)
                 {
@@ -428,13 +423,13 @@ namespace TFlex.Gears.Plugin.Shaft
             public override RealParameter Angle => ShaftInputParameters.GetParameter(ShaftGeometryParameters.AngleLeftDiskForm, _ownerStep);
             public LeftAngledRectangle()
             {
-                OuterDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.OuterDiameterGroove, _ownerStep, GeneralEnums.EditedEdge.Left);
-                InnerDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.InnerDiameterGroove, _ownerStep, GeneralEnums.EditedEdge.Left);
+                OuterDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.OuterDiameterGroove, _ownerStep, EditedEdge.Left);
+                InnerDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.InnerDiameterGroove, _ownerStep, EditedEdge.Left);
             }
             public LeftAngledRectangle(DiskStepInput owner) : base(owner)
             {
-                OuterDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.OuterDiameterGroove, _ownerStep, GeneralEnums.EditedEdge.Left);
-                InnerDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.InnerDiameterGroove, _ownerStep, GeneralEnums.EditedEdge.Left);
+                OuterDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.OuterDiameterGroove, _ownerStep, EditedEdge.Left);
+                InnerDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.InnerDiameterGroove, _ownerStep, EditedEdge.Left);
             }
 
             public override void Assign(AngledRectangle other)
@@ -443,7 +438,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 // Edges are rebuilt first, with the source's edge type and this side, then values
                 // are copied. The source's inner edge type decides both edges, so a mixed pair
                 // ends up with two edges of one type.
-                AssignEdgeWithCast(other.InnerDiameterEdge.Type, GeneralEnums.EditedEdge.Left);
+                AssignEdgeWithCast(other.InnerDiameterEdge.Type, EditedEdge.Left);
                 OuterDiameterEdge.Assign(other.OuterDiameterEdge);
                 InnerDiameterEdge.Assign(other.InnerDiameterEdge);
             }
@@ -457,19 +452,19 @@ namespace TFlex.Gears.Plugin.Shaft
             public override RealParameter Angle => ShaftInputParameters.GetParameter(ShaftGeometryParameters.AngleRightDiskForm, _ownerStep);
             public RightAngledRectangle()
             {
-                OuterDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.OuterDiameterGroove, _ownerStep, GeneralEnums.EditedEdge.Right);
-                InnerDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.InnerDiameterGroove, _ownerStep, GeneralEnums.EditedEdge.Right);
+                OuterDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.OuterDiameterGroove, _ownerStep, EditedEdge.Right);
+                InnerDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.InnerDiameterGroove, _ownerStep, EditedEdge.Right);
             }
             public RightAngledRectangle(DiskStepInput owner) : base(owner)
             {
-                OuterDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.OuterDiameterGroove, _ownerStep, GeneralEnums.EditedEdge.Right);
-                InnerDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.InnerDiameterGroove, _ownerStep, GeneralEnums.EditedEdge.Right);
+                OuterDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.OuterDiameterGroove, _ownerStep, EditedEdge.Right);
+                InnerDiameterEdge = new DiskStepNoEdgeInput(DiskStepEdgeLocation.InnerDiameterGroove, _ownerStep, EditedEdge.Right);
             }
             public override void Assign(AngledRectangle other)
             {
                 base.Assign(other);
                 // Same rebuild-then-copy as the left side, with the edges tagged Right.
-                AssignEdgeWithCast(other.InnerDiameterEdge.Type, GeneralEnums.EditedEdge.Right);
+                AssignEdgeWithCast(other.InnerDiameterEdge.Type, EditedEdge.Right);
                 OuterDiameterEdge.Assign(other.OuterDiameterEdge);
                 InnerDiameterEdge.Assign(other.InnerDiameterEdge);
             }

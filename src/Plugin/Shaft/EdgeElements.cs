@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Gears.Plugin.Shaft.Scheme1;
 using TFlex.Model.Units;
 using TFlex.Model.Model3D;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Parameters;
 using TFlex.Dialogs;
 using static TFlex.Gears.GeneralUtils.Utils;
 

@@ -2,14 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Dialogs;
-using TFlex.Designer.CommandSystem.Commands;
-using TFlex.Model.Geometry;
-using TFlex.Schedules;
-using TFlex.Common.Licenses;
 using TFlex.Gears.Plugin.Support;
-using TFlex.Gears.Plugin.Reports.ParsingCalculationData.ShaftCalculation;
-using TFlex.Gears.Plugin.Shaft.ShaftDB3D;
-using TFlex.Gears.Plugin.Shaft.New_UI;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

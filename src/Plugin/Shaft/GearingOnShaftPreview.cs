@@ -69,7 +69,7 @@ namespace TFlex.Gears.Plugin.Shaft
             if (modification.ConnectedProxyObjectId != 0)
                 switch (objType)
                 {
-                    case (int)DOCSBProxy.Model.DocumentType.PinionGearingObject:
+                    case (int)TFProxyObjectsId.Gearing:
                         {
                             // Reversed gearing shifts both faces back by the entity length,
                             // converted to mm.
@@ -91,7 +91,7 @@ namespace TFlex.Gears.Plugin.Shaft
                                 : _sourceStep.Modification.CylidricalGearCalculator.Diameters.GearPitchDiameter;
                             // Lean counts only when the angle is nonzero and the type is not
                             // NoLean. Failing either test gives straight teeth.
-                            var hasLean = !Utils.DoublesAreEqual((double)param, 0) && leanType != AngleType.NoLean;
+                            var hasLean = !Utils.DoublesAreEqual((double)param, 0) && leanType != AngleType.None;
 
                             if (!Utils.DoublesAreEqual(start, localXStart))
                             {
@@ -180,7 +180,7 @@ namespace TFlex.Gears.Plugin.Shaft
                             ProxyIllustration.Add(axisLine1);
                             break;
                         }
-                    case (int)DOCSBProxy.Model.DocumentType.EvolventBevelGearingObject:
+                    case (int)TFProxyObjectsId.BevelGearing:
                         {
                             // The cone pitch lines run from the outer to the inner pitch diameter,
                             // and the two are swapped when the gearing is reversed.
@@ -204,7 +204,7 @@ namespace TFlex.Gears.Plugin.Shaft
                             ProxyIllustration.Add(axisLine1);
                             break;
                         }
-                    case (int)DOCSBProxy.Model.DocumentType.WormGearingObject:
+                    case (int)TFProxyObjectsId.WormGearing:
                         {
                             var wContour = modification.WormContour;
                             var margin = wContour.PitchDiameter;

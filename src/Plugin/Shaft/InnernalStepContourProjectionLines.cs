@@ -2,7 +2,6 @@ using OxyPlot;
 using OxyPlot.Series;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.DOCSBProxy;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Model.Model2D;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex;
 using TFlex.Model.Model3D;
 using TFlex.Model;
 using TFlex.Model.Model2D;

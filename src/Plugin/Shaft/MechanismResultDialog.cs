@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using TFlex;
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Machinery;

@@ -2,12 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Resources;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Shaft.UI.Editor;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.ISR.Localisation;
 using TFlex.Model;
 using TFlex.Model.Units;
-using TFlex.Model.Units.StandardUnits;
 using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin.Shaft

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
-using TFlex;
-using TFlex.DOChange;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Machinery.ParametersWindow;
-using TFlex.Modeling;
 using static TFlex.Gears.Plugin.Shaft.ShaftGeometryChecker;
-using SelectionViewController = TFlex.Machinery.ParametersWindow.SelectionViewController;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

@@ -1,5 +1,4 @@
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Shaft.Modification.Body.Worpiece;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Machinery;

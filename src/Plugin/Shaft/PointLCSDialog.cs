@@ -75,7 +75,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
             fragmentDoc.Save();
             fragmentDoc.Close();
-            var regenerateOptions = new Model.RegenerateOptions()
+            var regenerateOptions = new TFlex.Model.RegenerateOptions()
             {
                 UpdateProductStructures = true,
                 Full = true

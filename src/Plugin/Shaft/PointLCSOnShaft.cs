@@ -1,15 +1,10 @@
 using System.Windows.Media.Media3D;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Shaft.GCS.RodsBuilders;
-using TFlex.Gears.Plugin.Shaft.Scheme1;
 using TFlex.Model;
-using TFlex.Model.Configurator;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Parameters;
 using TFlex.Model.Units;
-using TFlex.Procedure;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

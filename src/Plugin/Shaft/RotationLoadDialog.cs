@@ -1,6 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.CheckUtils;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Properties;

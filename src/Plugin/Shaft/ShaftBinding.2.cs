@@ -1,5 +1,4 @@
 using System;
-using TFlex;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;

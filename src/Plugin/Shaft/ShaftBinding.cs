@@ -1,6 +1,5 @@
 using System;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Gears.Plugin.ObjectModel;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
 using TFlex.Model.Model2D;
@@ -193,7 +192,7 @@ namespace TFlex.Gears.Plugin.Shaft
         {
             // Edge names differ between the binding and the edge-binding info types, so the step
             // side is mapped before comparing.
-            EdgeOfShaftStep edgeSide = EdgeSideOfShaftStep == EditedEdge.Left ? EdgeOfShaftStep.Left : EdgeOfShaftStep.Right;
+            EdgeOfShaftStep edgeSide = EdgeSideOfShaftStep == EditedEdge.Left ? EdgeOfShaftStep.Start : EdgeOfShaftStep.End;
             // A binding is the source only when wheel, step and step face all match; a different
             // face of the same step is a separate binding.
             return edgeBinding is ShaftEdgeBindingInfo_ToWheelHub binding &&
@@ -398,7 +397,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
         internal override bool IsBindingSource(ShaftEdgeBindingInfoBase edgeBinding)
         {
-            EdgeOfShaftStep edgeSide = EdgeSideOfShaftStep == EditedEdge.Left ? EdgeOfShaftStep.Left : EdgeOfShaftStep.Right;
+            EdgeOfShaftStep edgeSide = EdgeSideOfShaftStep == EditedEdge.Left ? EdgeOfShaftStep.Start : EdgeOfShaftStep.End;
             return edgeBinding is ShaftEdgeBindingInfo_ToShaftStep binding &&
                 binding.ShaftExternalOperationId == ConnectedShaftObjectId &&
                 binding.StepId == ShaftStepId &&

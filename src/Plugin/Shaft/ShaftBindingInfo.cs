@@ -5,6 +5,7 @@ using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
 using TFlex.Model.Model3D;
+using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

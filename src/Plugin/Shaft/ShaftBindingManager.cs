@@ -517,15 +517,15 @@ namespace TFlex.Gears.Plugin.Shaft
                         bindingIDs.Add(modfInfo.GearBindingObjectId);
                     }
 
-                    // Profile, dependent and work-plane edges carry no bound object id, so they
+                    // Empty, dependent and work-plane edges carry no bound object id, so they
                     // are left out.
-                    if (edgeInfoStart.Type != EdgeBindType.Profile &&
+                    if (edgeInfoStart.Type != EdgeBindType.Empty &&
                         edgeInfoStart.Type != EdgeBindType.Dependent && 
                         edgeInfoStart.Type != EdgeBindType.ToWorkPlane)
                     {
                         bindingIDs.Add(edgeInfoStart.DisplayedObjectId);
                     }
-                    if (edgeInfoEnd.Type != EdgeBindType.Profile &&
+                    if (edgeInfoEnd.Type != EdgeBindType.Empty &&
                         edgeInfoEnd.Type != EdgeBindType.Dependent && 
                         edgeInfoEnd.Type != EdgeBindType.ToWorkPlane)
                     {

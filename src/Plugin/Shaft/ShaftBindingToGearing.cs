@@ -3,7 +3,7 @@ using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Units.StandardUnits;
+using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -16,7 +16,7 @@ namespace TFlex.Gears.Plugin.Shaft
         public override ShaftBindingTypes Type => ShaftBindingTypes.ToGearing;
         public ulong GearingObjectId { get; set; } = 0;
         public int ShaftStepId { get; set; } = 0;
-        public StepLocation Location { get; set; } = StepLocation.Start;
+        public StepLocation Location { get; set; } = StepLocation.External;
 
         public override bool IsSetManualy => false;
 

@@ -1,6 +1,6 @@
 using System.Xml.Serialization;
 using TFlex.Model;
-using TFlex.Model.Units.StandardUnits;
+using TFlex.Model.Units;
 using TFlex.Gears.Plugin.ProxyObjects;
 
 namespace TFlex.Gears.Plugin.Shaft
@@ -25,7 +25,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
         public int ShaftStepId { get; set; } = 0;
 
-        public StepLocation Location { get; set; } = StepLocation.Start;
+        public StepLocation Location { get; set; } = StepLocation.External;
         public int SelectedItem { get => _selectedItem; set => _selectedItem = value; }
 
         public DoubleUnitParameter StepEnd { get; set; } = new DoubleUnitParameter(0, StandardUnits.Length.Millimeter);

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Policy;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Shaft.Modification.Body.Bearing;
 using static System.Net.Mime.MediaTypeNames;
 
 namespace TFlex.Gears.Plugin.Shaft

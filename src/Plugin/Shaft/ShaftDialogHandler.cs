@@ -941,7 +941,7 @@ namespace TFlex.Gears.Plugin.Shaft
                         Machinery.GearingAndJointHelper.BindLCSToShaft(transformInput, shaftLCS, Document);
                     }
 
-                    if (modificationInput.RelationByBindingAlongAxis == ShaftGearRelations.FollowGearRelative && modificationInput.IsMainBindingSource)
+                    if (modificationInput.RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear && modificationInput.IsMainBindingSource)
                         Input.BindingInformation.IsReversed = tgl.IsChecked ?? false;
                 }
                 else
@@ -989,7 +989,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 return;
 
             var modification = step.Modification;
-            if (modification.RelationByBindingAlongAxis != ShaftGearRelations.FollowGearRelative)
+            if (modification.RelationByBindingAlongAxis != ShaftGearRelations.BindShaftToGear)
                 return;
 
             var connectedProxyOperation = modification.ConnectedProxyOperation;
@@ -1670,7 +1670,7 @@ namespace TFlex.Gears.Plugin.Shaft
                     RecheckShaftBindingByRelationChange(Shaft, connectedProxyOperation.ConnectedProxyOperation);
 
 
-                    if (connectedProxyOperation.RelationByBindingAlongAxis == ShaftGearRelations.FollowGearRelative)
+                    if (connectedProxyOperation.RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
                     {
                         ShaftStepEdgeBindingManager.ResetAllBindingsOnStep(selectedStep);
                     }
@@ -2064,7 +2064,7 @@ namespace TFlex.Gears.Plugin.Shaft
                                     {
                                         ShaftBindingManager.SetGearDependentOnShaft(Shaft, op, selectedStep, Document, false);
                                     }
-                                    else if (modification.RelationByBindingAlongAxis == ShaftGearRelations.FollowGearRelative)
+                                    else if (modification.RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
                                     {
                                         if (modification.IsMainBindingSource)
                                         {
@@ -2172,7 +2172,7 @@ namespace TFlex.Gears.Plugin.Shaft
                                 edge2 = selectedStep.Body.EndBindingInfo;
                                 // Steps placed relative to the last LCS move with the shaft, so
                                 // their edge binding is updated through relocation.
-                                if (selectedStep.StepRelationToLCS == StepRelatedToLCS.BeforeAnyLCSLast || selectedStep.StepRelationToLCS == StepRelatedToLCS.AfterAnyLCSLast)
+                                if (selectedStep.StepRelationToLCS == StepRelatedToLCS.BeforeAnyLCSLast || selectedStep.StepRelationToLCS == StepRelatedToLCS.AfterAnyLCSFirst)
                                 {
                                     edge2.UpdateWithShaftRelocation(docHandler);
                                 }
@@ -2227,7 +2227,7 @@ namespace TFlex.Gears.Plugin.Shaft
                                 {
                                     edge2 = endInfo;
 
-                                    if (selectedStep.StepRelationToLCS == StepRelatedToLCS.BeforeAnyLCSLast || selectedStep.StepRelationToLCS == StepRelatedToLCS.AfterAnyLCSLast)
+                                    if (selectedStep.StepRelationToLCS == StepRelatedToLCS.BeforeAnyLCSLast || selectedStep.StepRelationToLCS == StepRelatedToLCS.AfterAnyLCSFirst)
                                     {
                                         edge2.UpdateWithShaftRelocation(docHandler);
                                     }
@@ -2251,7 +2251,7 @@ namespace TFlex.Gears.Plugin.Shaft
                                 {
                                     edge2 = endInfo;
 
-                                    if (selectedStep.StepRelationToLCS == StepRelatedToLCS.BeforeAnyLCSLast || selectedStep.StepRelationToLCS == StepRelatedToLCS.AfterAnyLCSLast)
+                                    if (selectedStep.StepRelationToLCS == StepRelatedToLCS.BeforeAnyLCSLast || selectedStep.StepRelationToLCS == StepRelatedToLCS.AfterAnyLCSFirst)
                                     {
                                         edge2.UpdateWithShaftRelocation(docHandler);
                                     }
@@ -2306,7 +2306,7 @@ namespace TFlex.Gears.Plugin.Shaft
                             {
                                 ShaftStepEdgeBindingManager.InitNodeEdgeBind(node3D, selectedStep, EdgeOfShaftStep.Start);
                                 edge = selectedStep.Body.StartBindingInfo;
-                                if (selectedStep.StepRelationToLCS == StepRelatedToLCS.BeforeAnyLCSLast || selectedStep.StepRelationToLCS == StepRelatedToLCS.AfterAnyLCSLast)
+                                if (selectedStep.StepRelationToLCS == StepRelatedToLCS.BeforeAnyLCSLast || selectedStep.StepRelationToLCS == StepRelatedToLCS.AfterAnyLCSFirst)
                                 {
                                     edge.UpdateWithShaftRelocation(docHandler);
                                 }
@@ -2358,7 +2358,7 @@ namespace TFlex.Gears.Plugin.Shaft
                                 {
                                     edge = startInfo;
 
-                                    if (selectedStep.StepRelationToLCS == StepRelatedToLCS.BeforeAnyLCSLast || selectedStep.StepRelationToLCS == StepRelatedToLCS.AfterAnyLCSLast)
+                                    if (selectedStep.StepRelationToLCS == StepRelatedToLCS.BeforeAnyLCSLast || selectedStep.StepRelationToLCS == StepRelatedToLCS.AfterAnyLCSFirst)
                                     {
                                         edge.UpdateWithShaftRelocation(docHandler);
                                     }
@@ -2382,7 +2382,7 @@ namespace TFlex.Gears.Plugin.Shaft
                                 {
                                     edge2 = endInfo;
 
-                                    if (selectedStep.StepRelationToLCS == StepRelatedToLCS.BeforeAnyLCSLast || selectedStep.StepRelationToLCS == StepRelatedToLCS.AfterAnyLCSLast)
+                                    if (selectedStep.StepRelationToLCS == StepRelatedToLCS.BeforeAnyLCSLast || selectedStep.StepRelationToLCS == StepRelatedToLCS.AfterAnyLCSFirst)
                                     {
                                         edge2.UpdateWithShaftRelocation(docHandler);
                                     }

@@ -4,12 +4,10 @@ using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.GeneralUtils.Utils;
 using TFlex.Gears.Plugin.ProxyObjects;
-using TFlex.Gears.Plugin.Shaft.Body.Step;
 using TFlex.Gears.Plugin.Utils;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Parameters;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Shaft

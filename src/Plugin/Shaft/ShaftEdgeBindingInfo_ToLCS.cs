@@ -1,7 +1,6 @@
 using System;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Model;
-using TFlex.Model.Features.Parameters;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;

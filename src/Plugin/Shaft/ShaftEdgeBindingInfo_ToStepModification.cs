@@ -1,8 +1,6 @@
 using System;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Gears.Plugin.Machinery.Parameter;
 using TFlex.Model;
-using TFlex.Model.Features.Parameters;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Units;
@@ -102,8 +100,8 @@ namespace TFlex.Gears.Plugin.Shaft
             // Start maps to start placement and every other side to end placement. When reversed,
             // GetOtherSide swaps them.
             var side = _ownerStepSide == EdgeOfShaftStep.Start 
-                     ? GearingAndJointHelper.SideOfConnected.StgartPlacement 
-                     : GearingAndJointHelper.SideOfConnected.EndPlacement;
+                     ? GearingAndJointHelper.SideOfConnected.Start 
+                     : GearingAndJointHelper.SideOfConnected.End;
 
             return new GearingNodeCreator(IsReversed ? ShaftStepEdgeBindingManager.GetOtherSide(side) : side,
                                           _stepModification.EntityNumber, 

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.MachineryFolder;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Gears.Plugin.Previews;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Utils;
-using TFlex.Gears.PreviewsUtils;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 

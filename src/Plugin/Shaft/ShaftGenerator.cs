@@ -5,12 +5,8 @@ using TFlex.Gears.GeneralUtils.Extensions;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugin.ProxyObjects.Bindings;
-using TFlex.Gears.Plugin.Shaft.OperationParams;
 using TFlex.Gears.Plugin.Wheel;
-using TFlex.Gears.Plugin.Wheel.OperationParams;
 using TFlex.Model;
-using TFlex.Model.Model2D.ModelObjects;
 using TFlex.Model.Model3D;
 using Document = TFlex.Model.Document;
 
@@ -70,7 +66,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
             _logger.PrintMessages((code) => WheelEnumNames.GetDescription((GeneratorErrorCode)code));
             if (_logger.HasErrors)
-                _logger.LogError(GeneratorErrorCode.GennErr);
+                _logger.LogError((int)GeneratorErrorCode.General);
 
             _options.ExternalOperation = Operation;
             // Success needs both a true result from the build and no error in the logger, so an
@@ -135,7 +131,7 @@ namespace TFlex.Gears.Plugin.Shaft
             // the logger too.
             if (!InsertInAssembly())
             {
-                _logger.LogError(GeneratorErrorCode.GennErr);
+                _logger.LogError((int)GeneratorErrorCode.General);
                 return false;
             }
 
@@ -264,7 +260,7 @@ namespace TFlex.Gears.Plugin.Shaft
             catch (Exception)
             {
                 //Диагностируем любую ошибку как ошибку валидации. Внутреннюю ошибку системы не ожидаем.
-                _logger.LogError(GeneratorErrorCode.InternalValidationError);
+                _logger.LogError((int)GeneratorErrorCode.Calculation);
                 return false;
             }
         }
@@ -356,7 +352,7 @@ namespace TFlex.Gears.Plugin.Shaft
         {
             if (!InsertInAssembly())
             {
-                _logger.LogError(GeneratorErrorCode.GennErr);
+                _logger.LogError((int)GeneratorErrorCode.General);
                 return;
             }
         }
@@ -394,7 +390,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
             if (!PrepareShaftPath())
             {
-                _logger.LogError(GeneratorErrorCode.GennErr);
+                _logger.LogError((int)GeneratorErrorCode.General);
                 return;
             }
 
@@ -402,7 +398,7 @@ namespace TFlex.Gears.Plugin.Shaft
             var shaftEditor = new ShaftFragmentEditor(ShaftPath, Shaft, Calculation, _options);
             if (!RunShaftGenerator(shaftEditor))
             {
-                _logger.LogError(GeneratorErrorCode.GennErr);
+                _logger.LogError((int)GeneratorErrorCode.General);
                 return;
             }
 

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
-using TFlex.Gears.Plugin.Shaft.ShaftGeometryHintAndLimits;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Units;
@@ -876,6 +875,8 @@ namespace TFlex.Gears.Plugin.Shaft
 		Cone,
 		Mult,
 		BevelWorpieceStepInput,
-		DiskStepInput
+		DiskStepInput,
+		BlindHole,
+		CenterHoleStepInput
 	}
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.ProxyObjects;
-using TFlex.Gears.Plugin.ProxyObjects.ObjectExtensions;
 using TFlex.Model.Model3D;
 using TFlex.Model.Units;
 

@@ -209,7 +209,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 {
                     // SelectedStepLocation 0 means inner steps; any other value means outer steps.
                     var selectedStepLocation = shaftBindingInfo.SelectedStepLocation == 0
-                        ? MachineryLocationTagValues.InnerShaftStep
+                        ? MachineryLocationTagValues.InternalShaftStep
                         : MachineryLocationTagValues.OuterShaftStep;
                     
                     IEnumerable<ParentInformation.StepInfo> shaftSteps = ParentInformation.GetStepsParentToParentBinding(externalOperation.TypeID, 
@@ -265,7 +265,7 @@ namespace TFlex.Gears.Plugin.Shaft
             // object. This keeps already-dependent bindings from being flipped underneath them.
             ReverseToggle.IsEnabled = countBindingObjects == 0;
 
-            var editedEdge = _state == EdgeOfShaftStep.Start ? EditedEdge.Start : EditedEdge.End;
+            var editedEdge = _state == EdgeOfShaftStep.Start ? EditedEdge.Left : EditedEdge.Right;
             var shaftBindingToWheel = bindingInfo as ShaftBindingToWheel;
             
             if (shaftBindingToWheel != null)
@@ -331,12 +331,12 @@ namespace TFlex.Gears.Plugin.Shaft
 
             OffsetControl.Numeric.IsEnabled = modelObject != null 
                                               && !isFirstStepAndStart;
-            // The offset field is shown for every binding type except Independent and Dependent,
+            // The offset field is shown for every binding type except Empty and Dependent,
             // which have no anchor to offset from.
-            OffsetControl.Numeric.IsVisible = bindingInfo_DisplayedInstance.Type != EdgeBindType.Independent
+            OffsetControl.Numeric.IsVisible = bindingInfo_DisplayedInstance.Type != EdgeBindType.Empty
                                             && !(bindingInfo_DisplayedInstance.Type == EdgeBindType.Dependent);
             OffsetControl.CutButton.IsEnabled = modelObject != null;
-            OffsetControl.CutButton.IsVisible = modelObject != null && bindingInfo_DisplayedInstance.Type != EdgeBindType.Independent
+            OffsetControl.CutButton.IsVisible = modelObject != null && bindingInfo_DisplayedInstance.Type != EdgeBindType.Empty
                                               && !(bindingInfo_DisplayedInstance.Type == EdgeBindType.Dependent);
             // Cutting is never offered on the shaft's own base edge or while the edge follows a
             // wheel or shaft proxy.
@@ -545,7 +545,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 var displayedBody = externalOperation_DisplayedObjId_bindingInfo;
                 
                 var selectedStepLocation = bindingInfoToShaftStep.SelectedStepLocation == 0
-                    ? MachineryLocationTagValues.InnerShaftStep
+                    ? MachineryLocationTagValues.InternalShaftStep
                     : MachineryLocationTagValues.OuterShaftStep;
                 IEnumerable<ParentInformation.StepInfo> shaftSteps = ParentInformation.GetStepsParentToParentBinding(displayedBody.TypeID, 
                     selectedStepLocation, displayedBody);
@@ -589,7 +589,7 @@ namespace TFlex.Gears.Plugin.Shaft
             
             ReverseToggle.IsEnabled = countBindingObjects == 0;
 
-            var editedEdge = _state == EdgeOfShaftStep.Start ? EditedEdge.Start : EditedEdge.End;
+            var editedEdge = _state == EdgeOfShaftStep.Start ? EditedEdge.Left : EditedEdge.Right;
             var shaftBindingToWheel = bindingInfo as ShaftBindingToWheel;
             
             if (shaftBindingToWheel != null)

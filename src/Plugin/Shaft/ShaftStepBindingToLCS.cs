@@ -2,7 +2,7 @@ using System;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Units.StandardUnits;
+using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -16,7 +16,7 @@ namespace TFlex.Gears.Plugin.Shaft
         public EditedEdge EdgeSide { get; set; } = EditedEdge.Left;
 
         public int ShaftStepId { get; set; } = 0;
-        public StepLocation Location { get; set; } = StepLocation.Start;
+        public StepLocation Location { get; set; } = StepLocation.External;
 
         internal override bool IsAllowedMainBinding => false;
         public override bool IsSetManualy => false;

@@ -91,7 +91,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
 		private bool HasAnyBindBefore(ShaftDialogHandler handler, StepLocation location, int stepIndex)
 		{
-			var list = location == StepLocation.Outer ? handler.Input.Geometry.OuterShaftSteps.List : handler.Input.Geometry.InternalShaftSteps.List;
+			var list = location == StepLocation.External ? handler.Input.Geometry.OuterShaftSteps.List : handler.Input.Geometry.InternalShaftSteps.List;
 			foreach (var i in list)
 			{
 				var info = i.Body.StartBindingInfo;
@@ -650,11 +650,11 @@ namespace TFlex.Gears.Plugin.Shaft
 			// For an internal step with both diameters zero, the left side is offered only when
 			// this step's right diameter and the previous step's right diameter are both zero.
 			// Without a previous step the first of these conditions is false.
-			bool isLeftDiamIsZero = currentStep.StepLocationValue == StepLocation.Outer
+			bool isLeftDiamIsZero = currentStep.StepLocationValue == StepLocation.External
 				|| (currentStep.Body.DiameterRight.In_mm().DoublesAreEqual(0) && hasPrevStep && currentStep.Previous.Body.DiameterRight.In_mm().DoublesAreEqual(0))
 				|| (!currentStep.Body.AreDiametersZero());
 
-			bool isRightDiamIsZero = currentStep.StepLocationValue == StepLocation.Outer
+			bool isRightDiamIsZero = currentStep.StepLocationValue == StepLocation.External
 				|| (currentStep.Body.DiameterLeft.In_mm().DoublesAreEqual(0) && hasNextStep && currentStep.Next.Body.DiameterLeft.In_mm().DoublesAreEqual(0))
 				|| (!currentStep.Body.AreDiametersZero());
 

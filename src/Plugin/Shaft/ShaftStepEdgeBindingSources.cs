@@ -4,11 +4,8 @@ using System.Runtime.Serialization;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
-using TFlex.Model.Annotations;
-using TFlex.Model.History.Operations;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Model3D.References;
 using static TFlex.Gears.Plugin.Machinery.GearingAndJointHelper;
 
 namespace TFlex.Gears.Plugin.Shaft
@@ -125,7 +122,7 @@ namespace TFlex.Gears.Plugin.Shaft
             bool Left = BindingEdge != BindingOptions.ToRightEdge;
             if (IsReversed)
                 Left = !Left;
-            SideOfConnected Sibeke = Left ? SideOfConnected.Action : SideOfConnected.Reaction;
+            SideOfConnected Sibeke = Left ? SideOfConnected.Start : SideOfConnected.End;
             return new WheelNodeCreator(Sibeke, SelectedHubIndex, _assembly, _ownerStep, ExOper);
         }
 
@@ -339,7 +336,7 @@ namespace TFlex.Gears.Plugin.Shaft
         {
             // Only ToLeftEdge maps to Action; every other option maps to Reaction. IsReversed is
             // not consulted here, unlike the wheel hub binding.
-            return new ShaftNodeCreator(BindingEdge == BindingOptions.ToLeftEdge?SideOfConnected.Action : SideOfConnected.Reaction,
+            return new ShaftNodeCreator(BindingEdge == BindingOptions.ToLeftEdge?SideOfConnected.Start : SideOfConnected.End,
                                        _assembly, SelectedStepLocation, SelectedStepId, _ownerStep, ExOper);
         }
 

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Gears.Plugin.XmlPluginSerialization;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 

@@ -74,9 +74,9 @@ namespace TFlex.Gears.Plugin.Shaft
         {
             UseAsMainShaftBinding = new ToggleControl() { Label = Resources.IDS_Shaft_Geometry_UseAsMainShaftBinding };
             GearPositioningTypeSelect = new GearPositioningTypeSelect();
-            // The Default positioning entry and the CylinderGear modification entry are hidden, so
+            // The None positioning entry and the CylinderGear modification entry are hidden, so
             // neither can be picked from these lists.
-            GearPositioningTypeSelect.Items[(int) GearPositioningType.Default].IsVisible = false;
+            GearPositioningTypeSelect.Items[(int) Connector.Wheel.GearPositioningType.None].IsVisible = false;
             ModificationTypeSelect.Items[(int)ShaftStepModification.CylinderGear].IsVisible = false;
 
             EntityLengthNumeric = dialogEvents.AddNumeric(Resources.IDS_ShaftGeometry_CylinderLength);

@@ -216,7 +216,7 @@ namespace TFlex.Gears.Plugin.Shaft
 					GeometryBeginOffset.Assign(parameter3, true);
 				}
 			}
-			else if (RelationByBindingAlongAxis == ShaftGearRelations.ByValue)
+			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 			{
 				RealParameter parameter4 = new RealParameter(0.0, StandardUnits.Length.Millimeter);
 				GeometryBeginOffset.Assign(parameter4, true);
@@ -384,7 +384,7 @@ namespace TFlex.Gears.Plugin.Shaft
 						break;
 				}
 			}
-			else if (RelationByBindingAlongAxis == ShaftGearRelations.ByValue)
+			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 			{
 				double startCoordinate = _ownerStep.Body.StartCoordinate;
 				double calculateOffsetValue = _ownerStep.Body.StartBindingInfo.CalculateOffsetValue;
@@ -599,7 +599,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				}
 				result += GeometryBeginOffset.In_mm();
 			}
-			else if (RelationByBindingAlongAxis == ShaftGearRelations.ByValue)
+			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 			{
 				double num3 = _ownerStep.Body.StartBindingInfo.BindingOffset.In_mm();
 				switch (num)
@@ -665,7 +665,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				}
 				result -= GeometryBeginOffset.In_mm();
 			}
-			else if (RelationByBindingAlongAxis == ShaftGearRelations.ByValue)
+			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 			{
 				// ByValue right-edge fragments come from the end node projection alone; without it
 				// the result stays 0.
@@ -710,7 +710,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				}
 				result += GeometryBeginOffset.In_mm() + OwnerStepBody.StartCoordinate + num / 2.0;
 			}
-			else if (RelationByBindingAlongAxis == ShaftGearRelations.ByValue)
+			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 			{
 				double? startNodeCoodinateFromShaftBase = StartNodeCoodinateFromShaftBase;
 				if (startNodeCoodinateFromShaftBase.HasValue)

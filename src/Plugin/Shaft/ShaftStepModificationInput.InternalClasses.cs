@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Core.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.GeomUtils;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Machinery;
@@ -202,7 +200,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				ShaftStepModificationInput ownerModification = _ownerModification;
 				bool flag = ownerModification.Reversed;
 				ShaftStepInput ownerStep = _ownerModification.GetOwnerStep();
-				if (ownerModification.RelationByBindingAlongAxis == ShaftGearRelations.ByValue)
+				if (ownerModification.RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 				{
 					if (flag)
 					{
@@ -312,7 +310,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				ShaftStepInput ownerStep = _ownerModification.GetOwnerStep();
 				double num = ownerStep?.Body.Length.In_mm() ?? 0.0;
 				double num2 = 0.0;
-				if (relationByBindingAlongAxis == ShaftGearRelations.ByValue)
+				if (relationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 				{
 					ShaftStepModificationInput ownerModification = _ownerModification;
 					num2 = ownerModification?.GetOwnerStep()?.Body.StartBindingInfo.BindingOffset.In_mm() ?? 0.0;
@@ -345,7 +343,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				BindingOptions bindingOption = _ownerModification.BindingOption;
 				double num = _ownerModification.EntityLength.In_mm();
 				double num2 = 0.0;
-				if (relationByBindingAlongAxis == ShaftGearRelations.ByValue)
+				if (relationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 				{
 					// The ByValue end uses the calculated offset, while FindStartCoord uses the
 					// raw binding offset.
@@ -442,7 +440,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				ShaftStepInput ownerStep = _ownerModification.GetOwnerStep();
 				double num = ownerStep?.Body.Length.In_mm() ?? 0.0;
 				double num2 = 0.0;
-				if (relationByBindingAlongAxis == ShaftGearRelations.ByValue)
+				if (relationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 				{
 					ShaftStepModificationInput ownerModification = _ownerModification;
 					num2 = ownerModification?.GetOwnerStep()?.Body.StartBindingInfo.BindingOffset.In_mm() ?? 0.0;

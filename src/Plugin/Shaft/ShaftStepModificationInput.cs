@@ -9,15 +9,12 @@ using TFlex.Gears.Plugin.Spline;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Units;
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Model;
 using static TFlex.Gears.Plugin.Shaft.ShaftStepModificationInput;
-using TFlex.Gears.Plugin.Machinery.ShaftCalculation;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Plugin.Worm;
-using TFlex.Core;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.FitJoints;
@@ -507,7 +504,7 @@ namespace TFlex.Gears.Plugin.Shaft
 		{
 			// An undefined direction drops any previously held load values before the checks
 			// below.
-			if (OwnerLoad.LoadDirection == LoadDirectionType.NotDefined)
+			if (OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
 			{
 				ResetLoad();
 			}
@@ -529,11 +526,11 @@ namespace TFlex.Gears.Plugin.Shaft
 		/// </summary>
 		internal void SetInputAndOutputDirection(ShaftStepModificationInput stepModification)
 		{
-			if (OwnerLoad.LoadDirection == LoadDirectionType.Input && stepModification != null && stepModification.OwnerLoad.LoadDirection == LoadDirectionType.NotDefined)
+			if (OwnerLoad.LoadDirection == LoadDirectionType.Input && stepModification != null && stepModification.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
 			{
 				stepModification.OwnerLoad.LoadDirection = LoadDirectionType.Output;
 			}
-			if (OwnerLoad.LoadDirection == LoadDirectionType.Output && stepModification != null && stepModification.OwnerLoad.LoadDirection == LoadDirectionType.NotDefined)
+			if (OwnerLoad.LoadDirection == LoadDirectionType.Output && stepModification != null && stepModification.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
 			{
 				stepModification.OwnerLoad.LoadDirection = LoadDirectionType.Input;
 			}
@@ -545,7 +542,7 @@ namespace TFlex.Gears.Plugin.Shaft
 		/// </summary>
 		internal void SetInputAndOutputLoad(SplineJoints.ParentInformation firstParent, SplineJoints.ParentInformation secondParent)
 		{
-			if (OwnerLoad.LoadDirection == LoadDirectionType.NotDefined)
+			if (OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
 			{
 				ResetLoad();
 			}
@@ -582,7 +579,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
 		internal void SetInputAndOutputLoad(SplineJoints.ParentInformation parent)
 		{
-			if (OwnerLoad.LoadDirection == LoadDirectionType.NotDefined)
+			if (OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
 			{
 				ResetLoad();
 			}
@@ -606,11 +603,11 @@ namespace TFlex.Gears.Plugin.Shaft
 		{
 			if (OwnerLoad.LoadDirection == LoadDirectionType.Input)
 			{
-				if (firstParent != null && EntityNumber == 0 && firstParent.OwnerLoad.LoadDirection == LoadDirectionType.NotDefined)
+				if (firstParent != null && EntityNumber == 0 && firstParent.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
 				{
 					firstParent.OwnerLoad.LoadDirection = LoadDirectionType.Output;
 				}
-				if (secondParent != null && EntityNumber == 1 && secondParent.OwnerLoad.LoadDirection == LoadDirectionType.NotDefined)
+				if (secondParent != null && EntityNumber == 1 && secondParent.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
 				{
 					secondParent.OwnerLoad.LoadDirection = LoadDirectionType.Output;
 				}
@@ -619,11 +616,11 @@ namespace TFlex.Gears.Plugin.Shaft
 			{
 				return;
 			}
-			if (firstParent != null && EntityNumber == 0 && firstParent.OwnerLoad.LoadDirection == LoadDirectionType.NotDefined)
+			if (firstParent != null && EntityNumber == 0 && firstParent.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
 			{
 				firstParent.OwnerLoad.LoadDirection = LoadDirectionType.Input;
 			}
-			if (secondParent != null && EntityNumber == 1 && secondParent.OwnerLoad.LoadDirection == LoadDirectionType.NotDefined)
+			if (secondParent != null && EntityNumber == 1 && secondParent.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
 			{
 				secondParent.OwnerLoad.LoadDirection = LoadDirectionType.Input;
 			}
@@ -631,11 +628,11 @@ namespace TFlex.Gears.Plugin.Shaft
 
 		internal void SetInputAndOutputDirection(SplineJoints.ParentInformation parent)
 		{
-			if (OwnerLoad.LoadDirection == LoadDirectionType.Input && parent != null && parent.OwnerLoad.LoadDirection == LoadDirectionType.NotDefined)
+			if (OwnerLoad.LoadDirection == LoadDirectionType.Input && parent != null && parent.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
 			{
 				parent.OwnerLoad.LoadDirection = LoadDirectionType.Output;
 			}
-			if (OwnerLoad.LoadDirection == LoadDirectionType.Output && parent != null && parent.OwnerLoad.LoadDirection == LoadDirectionType.NotDefined)
+			if (OwnerLoad.LoadDirection == LoadDirectionType.Output && parent != null && parent.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
 			{
 				parent.OwnerLoad.LoadDirection = LoadDirectionType.Input;
 			}
@@ -991,7 +988,7 @@ namespace TFlex.Gears.Plugin.Shaft
 						GeometryBeginOffset.Set(0.0);
 					}
 					break;
-				case ShaftGearRelations.ByValue:
+				case ShaftGearRelations.BindGearToShaft:
 					switch (side)
 					{
 						case EdgeOfShaftStep.Start:

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugin.Shaft.ShaftCommands;
-using TFlex.Gears.Plugin.Shaft.File;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

@@ -1092,14 +1092,14 @@ namespace TFlex.Gears.Plugin.Shaft
                     // Point radial forces are kept only when they are not on a support. Every
                     // other load is kept as is. The list is rebuilt in place so callers holding a
                     // reference see the result.
-                    if (load.LoadInputType == LoadInputType.Point && load.LoadType == LoadType.RadialForce)
+                    if (load.LoadInputType == LoadInputType.Pointed && load.LoadType == LoadType.RadialForce)
                     {
                         if (!IsPointForceOnSupport(supports, load as RadialForce))
                         {
                             tmp.Add(load);
                         }
                     }
-                    else if (load.LoadInputType != LoadInputType.Point || load.LoadType != LoadType.RadialForce)
+                    else if (load.LoadInputType != LoadInputType.Pointed || load.LoadType != LoadType.RadialForce)
                     {
                         tmp.Add(load);
                     }
@@ -1136,7 +1136,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 var ret = new List<ShaftLoad>();
                 foreach (var load in origin)
                 {
-                    if (load.LoadInputType == LoadInputType.Point && load.LoadType == LoadType.RadialForce)
+                    if (load.LoadInputType == LoadInputType.Pointed && load.LoadType == LoadType.RadialForce)
                     {
                         var newLoad = new RadialForce();
                         newLoad.Assign(load as RadialForce);
@@ -1148,7 +1148,7 @@ namespace TFlex.Gears.Plugin.Shaft
                         newLoad.Assign(load as ContinuiousRadialForce);
                         ret.Add(newLoad);
                     }
-                    else if (load.LoadInputType == LoadInputType.Point && load.LoadType == LoadType.BendingMoment)
+                    else if (load.LoadInputType == LoadInputType.Pointed && load.LoadType == LoadType.BendingMoment)
                     {
                         var newLoad = new BendingMoment();
                         newLoad.Assign(load as BendingMoment);

@@ -1,6 +1,6 @@
 using System;
 using TFlex.Model.Units;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

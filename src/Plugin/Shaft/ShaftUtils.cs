@@ -1,27 +1,19 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
-using TFlex;
-using TFlex.Configuration;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Connector.Wheel;
-using TFlex.Gears.Plugin.DocumentAPI;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Gears.Plugin.ModernResources;
-using TFlex.Gears.Plugin.ObjectWithId;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Resources;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Gears.Plugin.Shaft.Dependency;
-using TFlex.Gears.Plugin.Shaft.Dependency.Input;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Model;
-using TFlex.Model.Data.SearchCriterions;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Parameters;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Shaft {

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using TFlex.Model.Units;
-using TFlex.Model.Units.Standards;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

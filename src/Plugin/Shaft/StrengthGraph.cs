@@ -212,7 +212,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
             // The model is updated with data first, then the view is redrawn without a second data
             // update.
-            Model.Update (true);
+            ((IPlotModel)Model).Update (true);
             Model.InvalidatePlot(false);
         }
 

@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Spline;
 using TFlex.Model;
-using TFlex.Gears.GeometryUtils;
 using TFlex.Model.Units;
 using System;
 using System.Collections.Generic;
@@ -649,15 +648,15 @@ namespace TFlex.Gears.Plugin.Shaft
 
                 // One table value feeds both offsets. The calculator decides which of them its
                 // shape actually uses.
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(offsetFromWhatRelatedLineOrWhat, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromCylinderRelatedLine, new DoubleDefaultUnitParameter(offsetFromWhatRelatedLineOrWhat, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueAorValueH, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.FaceDepth, new DoubleDefaultUnitParameter(valueH, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(45, Model.Units.StandardUnits.Angle.Degree));
-                LoadStdIfNotUseValue(EdgeData?.FaceRelatedAngle, new DoubleDefaultUnitParameter(45, Model.Units.StandardUnits.Angle.Degree));
-                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(d1, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(rounding, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(d1, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(offsetFromWhatRelatedLineOrWhat, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromCylinderRelatedLine, new DoubleDefaultUnitParameter(offsetFromWhatRelatedLineOrWhat, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueAorValueH, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.FaceDepth, new DoubleDefaultUnitParameter(valueH, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(45, TFlex.Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.FaceRelatedAngle, new DoubleDefaultUnitParameter(45, TFlex.Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(d1, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(rounding, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(d1, TFlex.Model.Units.StandardUnits.Length.Millimeter));
             }
 
             /// <summary>
@@ -684,15 +683,15 @@ namespace TFlex.Gears.Plugin.Shaft
                 var externalAngleFace = IsExternal ? 20 : 45;
 
 
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromCylinderRelatedLine, new DoubleDefaultUnitParameter(t1, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(l, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(r, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(r, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.FaceDepth, new DoubleDefaultUnitParameter(h1, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(t / 2, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(externalAngleCylinder, Model.Units.StandardUnits.Angle.Degree));
-                LoadStdIfNotUseValue(EdgeData?.FaceRelatedAngle, new DoubleDefaultUnitParameter(externalAngleFace, Model.Units.StandardUnits.Angle.Degree));
-                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(r, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromCylinderRelatedLine, new DoubleDefaultUnitParameter(t1, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(l, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(r, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(r, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.FaceDepth, new DoubleDefaultUnitParameter(h1, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(t / 2, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(externalAngleCylinder, TFlex.Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.FaceRelatedAngle, new DoubleDefaultUnitParameter(externalAngleFace, TFlex.Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(r, TFlex.Model.Units.StandardUnits.Length.Millimeter));
             }
 
             /// <summary>
@@ -876,12 +875,12 @@ namespace TFlex.Gears.Plugin.Shaft
                     startPosition++;
                 } while ((startPosition < table.GetLength(0) - 1));
 
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(valueHOrValueA, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueY, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(45, Model.Units.StandardUnits.Angle.Degree));
-                LoadStdIfNotUseValue(EdgeData?.FaceRelatedAngle, new DoubleDefaultUnitParameter(45, Model.Units.StandardUnits.Angle.Degree));
-                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(valueC, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(valueROrValueH, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(valueHOrValueA, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueY, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(45, TFlex.Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.FaceRelatedAngle, new DoubleDefaultUnitParameter(45, TFlex.Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(valueC, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(valueROrValueH, TFlex.Model.Units.StandardUnits.Length.Millimeter));
             }
 
             /// <summary>
@@ -1004,19 +1003,19 @@ namespace TFlex.Gears.Plugin.Shaft
                 // Type 2 defaults the cylinder-side angle to 30 degrees. Type 1 defaults it to 0.
                 if (isSecondType)
                 {
-                    angle = new DoubleDefaultUnitParameter(30, Model.Units.StandardUnits.Angle.Degree);
+                    angle = new DoubleDefaultUnitParameter(30, TFlex.Model.Units.StandardUnits.Angle.Degree);
                 }
                 else
                 {
-                    angle = new DoubleDefaultUnitParameter(0, Model.Units.StandardUnits.Angle.Degree);
+                    angle = new DoubleDefaultUnitParameter(0, TFlex.Model.Units.StandardUnits.Angle.Degree);
                 }
 
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(valueH, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueY, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(valueH, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueY, TFlex.Model.Units.StandardUnits.Length.Millimeter));
                 LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, angle);
-                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
             }
 
             /// <summary>
@@ -1047,7 +1046,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
                 // NumberA1 is loaded first because the width below reads it back. When the user
                 // has fixed it, their value is used instead of the table's.
-                LoadStdIfNotUseValue(EdgeData?.NumberA1GOST14775, new DoubleDefaultUnitParameter(valueA1, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.NumberA1GOST14775, new DoubleDefaultUnitParameter(valueA1, TFlex.Model.Units.StandardUnits.Length.Millimeter));
 
                 var edgeData = EdgeData;
                 var a1 = UnitExtensions.In_mm(edgeData != null ? edgeData.NumberA1GOST14775 : null);
@@ -1058,12 +1057,12 @@ namespace TFlex.Gears.Plugin.Shaft
                 // a1 of 3 and factor 2 give 3 + 3×2 = 9 mm.
                 var a = valueA1 + a1 * k.Value;
 
-                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(depthCylinder, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(a, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(30, Model.Units.StandardUnits.Angle.Degree));
-                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(rounding, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(rounding, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(rounding, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(depthCylinder, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(a, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(30, TFlex.Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(rounding, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(rounding, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(rounding, TFlex.Model.Units.StandardUnits.Length.Millimeter));
             }
 
             /// <summary>
@@ -1126,14 +1125,14 @@ namespace TFlex.Gears.Plugin.Shaft
                 var valueR = table[row, 5];
                 var valueF = table[row, 6];
 
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(hToZ, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromCylinderRelatedLine, new DoubleDefaultUnitParameter(valueF, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueT1, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.FaceDepth, new DoubleDefaultUnitParameter(valueT2, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(15, Model.Units.StandardUnits.Angle.Degree));
-                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(hToZ, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromCylinderRelatedLine, new DoubleDefaultUnitParameter(valueF, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueT1, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.FaceDepth, new DoubleDefaultUnitParameter(valueT2, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(15, TFlex.Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
             }
 
             protected void DIN509FStd()
@@ -1186,15 +1185,15 @@ namespace TFlex.Gears.Plugin.Shaft
                 var valueR = table[row, 5];
                 var valueF = table[row, 6];
 
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(offsetHToZ, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromCylinderRelatedLine, new DoubleDefaultUnitParameter(valueF, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueT1, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.FaceDepth, new DoubleDefaultUnitParameter(valueT2, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(15, Model.Units.StandardUnits.Angle.Degree));
-                LoadStdIfNotUseValue(EdgeData?.FaceRelatedAngle, new DoubleDefaultUnitParameter(8, Model.Units.StandardUnits.Angle.Degree));
-                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(offsetHToZ, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromCylinderRelatedLine, new DoubleDefaultUnitParameter(valueF, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueT1, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.FaceDepth, new DoubleDefaultUnitParameter(valueT2, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(15, TFlex.Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.FaceRelatedAngle, new DoubleDefaultUnitParameter(8, TFlex.Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
             }
 
             protected void DIN509GStd()
@@ -1247,19 +1246,19 @@ namespace TFlex.Gears.Plugin.Shaft
                 var valueR = table[row, 5];
                 var valueF = table[row, 6];
 
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(offsetHToZ, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromCylinderRelatedLine, new DoubleDefaultUnitParameter(valueF, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueT1, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.FaceDepth, new DoubleDefaultUnitParameter(valueT2, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(17.5, Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(offsetHToZ, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromCylinderRelatedLine, new DoubleDefaultUnitParameter(valueF, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueT1, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.FaceDepth, new DoubleDefaultUnitParameter(valueT2, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(17.5, TFlex.Model.Units.StandardUnits.Angle.Degree));
                 // This reads CylinderRelatedAngle after the line above may have loaded it, so the
                 // order matters. For example, 17.5 degrees gives 35 − 17.5 = 17.5 degrees for the
                 // face angle. A null EdgeData would yield 0 through GetValueOrDefault, but the
                 // loader itself needs a non-null target.
-                LoadStdIfNotUseValue(EdgeData?.FaceRelatedAngle, new DoubleDefaultUnitParameter((35 - EdgeData?.CylinderRelatedAngle.In_deg()).GetValueOrDefault(), Model.Units.StandardUnits.Angle.Degree));
-                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.FaceRelatedAngle, new DoubleDefaultUnitParameter((35 - EdgeData?.CylinderRelatedAngle.In_deg()).GetValueOrDefault(), TFlex.Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
             }
 
             protected void DIN509HStd()
@@ -1312,15 +1311,15 @@ namespace TFlex.Gears.Plugin.Shaft
                 var valueR = table[row, 5];
                 var valueF = table[row, 6];
 
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(offsetHToZ, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.OffsetFromCylinderRelatedLine, new DoubleDefaultUnitParameter(valueF, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueT1, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.FaceDepth, new DoubleDefaultUnitParameter(valueT2, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(15, Model.Units.StandardUnits.Angle.Degree));
-                LoadStdIfNotUseValue(EdgeData?.FaceRelatedAngle, new DoubleDefaultUnitParameter(15, Model.Units.StandardUnits.Angle.Degree));
-                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(valueR, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(offsetHToZ, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.OffsetFromCylinderRelatedLine, new DoubleDefaultUnitParameter(valueF, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderDepth, new DoubleDefaultUnitParameter(valueT1, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.FaceDepth, new DoubleDefaultUnitParameter(valueT2, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.CylinderRelatedAngle, new DoubleDefaultUnitParameter(15, TFlex.Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.FaceRelatedAngle, new DoubleDefaultUnitParameter(15, TFlex.Model.Units.StandardUnits.Angle.Degree));
+                LoadStdIfNotUseValue(EdgeData?.RoundingCylinderSide, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.AngleRounding, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData?.RoundingFaceSide, new DoubleDefaultUnitParameter(valueR, TFlex.Model.Units.StandardUnits.Length.Millimeter));
             }
         }
 
@@ -1799,13 +1798,13 @@ namespace TFlex.Gears.Plugin.Shaft
                 var valueAorValueH = table[potentialRow, 3];
                 var rounding = table[potentialRow, 5];
                 var d1 = table[potentialRow, 6];
-                LoadStdIfNotUseValue(EdgeData.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(offsetFromWhatRelatedLineOrWhat, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(Depth, new DoubleDefaultUnitParameter(valueAorValueH / 2, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(RoundingOnLean, new DoubleDefaultUnitParameter(d1, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(RoundingOnStraightAngle, new DoubleDefaultUnitParameter(rounding, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(EdgeData.OffsetFromFaceRelatedLine, new DoubleDefaultUnitParameter(offsetFromWhatRelatedLineOrWhat, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(Depth, new DoubleDefaultUnitParameter(valueAorValueH / 2, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(RoundingOnLean, new DoubleDefaultUnitParameter(d1, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(RoundingOnStraightAngle, new DoubleDefaultUnitParameter(rounding, TFlex.Model.Units.StandardUnits.Length.Millimeter));
                 // The angle default of 45 is passed in a length unit here, unlike the degree unit
                 // used elsewhere.
-                LoadStdIfNotUseValue(Angle, new DoubleDefaultUnitParameter(45, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(Angle, new DoubleDefaultUnitParameter(45, TFlex.Model.Units.StandardUnits.Length.Millimeter));
             }
         }
         /// <summary>
@@ -1977,9 +1976,9 @@ namespace TFlex.Gears.Plugin.Shaft
                 var valueAorValueH = table[potentialRow, 3];
                 var rounding = table[potentialRow, 5];
 
-                LoadStdIfNotUseValue(WidthCylinder_b, new DoubleDefaultUnitParameter(offsetFromWhatRelatedLineOrWhat, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(DepthCylinder, new DoubleDefaultUnitParameter(valueAorValueH / 2, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(Rounding, new DoubleDefaultUnitParameter(rounding, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(WidthCylinder_b, new DoubleDefaultUnitParameter(offsetFromWhatRelatedLineOrWhat, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(DepthCylinder, new DoubleDefaultUnitParameter(valueAorValueH / 2, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(Rounding, new DoubleDefaultUnitParameter(rounding, TFlex.Model.Units.StandardUnits.Length.Millimeter));
             }
         }
 
@@ -2090,11 +2089,11 @@ namespace TFlex.Gears.Plugin.Shaft
                 var valueH = table[potentialRow, 4];
                 var rounding = table[potentialRow, 5];
                 var d1 = table[potentialRow, 6];
-                LoadStdIfNotUseValue(FaceHeight, new DoubleDefaultUnitParameter(offsetFromWhatRelatedLineOrWhat, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(FaceDepth, new DoubleDefaultUnitParameter(valueH, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(FaceRounding, new DoubleDefaultUnitParameter(rounding, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(AngleRounding, new DoubleDefaultUnitParameter(d1, Model.Units.StandardUnits.Length.Millimeter));
-                LoadStdIfNotUseValue(FaceAngle, new DoubleDefaultUnitParameter(45, Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(FaceHeight, new DoubleDefaultUnitParameter(offsetFromWhatRelatedLineOrWhat, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(FaceDepth, new DoubleDefaultUnitParameter(valueH, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(FaceRounding, new DoubleDefaultUnitParameter(rounding, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(AngleRounding, new DoubleDefaultUnitParameter(d1, TFlex.Model.Units.StandardUnits.Length.Millimeter));
+                LoadStdIfNotUseValue(FaceAngle, new DoubleDefaultUnitParameter(45, TFlex.Model.Units.StandardUnits.Length.Millimeter));
             }
         }
 
@@ -2730,7 +2729,7 @@ namespace TFlex.Gears.Plugin.Shaft
                     var cylinderDiameter = _ownerStep.Body.GetDiameterAtAnyLength(offsetFromWhatLine, IsLeft);
                     var delta = ((cylinderDiameter - ToothBottomDiameter.In_mm()) / 2);
                     var outcome = offsetFromWhatLine + externalModifier * Math.Tan(AngleRelatedToCylinder.In_Rad()) * delta;
-                    return new DoubleDefaultUnitParameter(outcome, Model.Units.StandardUnits.Length.Millimeter);
+                    return new DoubleDefaultUnitParameter(outcome, TFlex.Model.Units.StandardUnits.Length.Millimeter);
                 }
             }
             internal DoubleDefaultUnitParameter Depth_t1 => (EdgeData == null) ? null : EdgeData.CylinderDepth;
@@ -2818,7 +2817,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 {
                     int externalModifier = IsExternal ? -1 : 1;
                     var diameter = Diameter;
-                    ToothBottomDiameter.Assign(new DoubleDefaultUnitParameter(Math.Round(diameter + externalModifier * (diameter / 20)), Model.Units.StandardUnits.Length.Millimeter));
+                    ToothBottomDiameter.Assign(new DoubleDefaultUnitParameter(Math.Round(diameter + externalModifier * (diameter / 20)), TFlex.Model.Units.StandardUnits.Length.Millimeter));
                 }
             }
         }

@@ -48,8 +48,8 @@ namespace TFlex.Gears.Plugin.Spline
             Height = height;
             Angle = angleDeg;
             double angleRad = Utils.DegreeToRadians(angleDeg);
-            // Outer means D2 is larger than D1. Inner means D2 is smaller by 2*h*tan(angle).
-            if (coneSide == ConeSide.Outer)
+            // Left means D2 is larger than D1. Right means D2 is smaller by 2*h*tan(angle).
+            if (coneSide == ConeSide.Left)
                 Diameter2 = (2 * Height * Math.Tan(angleRad)) + Diameter1;
             else
                 Diameter2 = Diameter1 - (2 * Height * Math.Tan(angleRad));
@@ -61,8 +61,8 @@ namespace TFlex.Gears.Plugin.Spline
             Height = height;
             Angle = angleDeg;
             double angleRad = Utils.DegreeToRadians(angleDeg);
-            // This is the mirror of the D1 setter: Outer makes D1 the smaller end.
-            if (coneSide == ConeSide.Outer)
+            // This is the mirror of the D1 setter: Left makes D1 the smaller end.
+            if (coneSide == ConeSide.Left)
                 Diameter1 = Diameter2 - (2 * Height * Math.Tan(angleRad));
             else
                 Diameter1 = (2 * Height * Math.Tan(angleRad)) + Diameter2;

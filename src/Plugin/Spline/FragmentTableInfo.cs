@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Model3D;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Model;
-using TFlex.Model.Features.Calculators.Result;
 using TFlex.Model.Model3D;
-using TFlex.Model.Parameters;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Spline

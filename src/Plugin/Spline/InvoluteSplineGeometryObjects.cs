@@ -1,9 +1,6 @@
 using System;
 using TFlex.Model;
 using TFlex.Model.Model2D;
-using TFlex.Model.Spline;
-using TFlex.Model.Spline.Interpolation;
-using TFlex.Model.Units.StandardUnits;
 using TFlex.Gears.Plugin.SplineJoints;
 
 namespace TFlex.Gears.Plugin.Spline

@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
-using TFlex;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Reporting;
 using static System.Math;
 using static TFlex.Gears.Plugin.SplineJoints.InvoluteGeometricProperties;
 

@@ -1,5 +1,5 @@
 using TFlex.Model;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 using System.Collections.Generic;
 using TFlex.Gears.Plugin.SplineJoints;

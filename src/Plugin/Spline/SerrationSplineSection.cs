@@ -49,7 +49,7 @@ namespace TFlex.Gears.Plugin.Spline
             ChamferOption shaftRoot, ChamferOption shaftTip, SerrationVersions shaftGrooveVersion, double cutterDiam)
         {
             PipePathOperation toothFilletToothFillet = new PipePathOperation();
-            if (shaftGrooveVersion == SerrationVersions.CylindricalBottom)
+            if (shaftGrooveVersion == SerrationVersions.DiameterBottom)
             {
                 // Plain profile, with no edge treatment. There are four segments: right flank,
                 // root arc, left flank and closing segment.
@@ -578,7 +578,7 @@ namespace TFlex.Gears.Plugin.Spline
         {
             PipePathOperation toothFilletToothFillet = new PipePathOperation();
 
-            if (hubGrooveVersion == SerrationVersions.CylindricalBottom)
+            if (hubGrooveVersion == SerrationVersions.DiameterBottom)
             {
                 // Hub, plain profile. The flank runs from the hub outer side point to the hub tip
                 // point, and the arc closes across the tip diameter.

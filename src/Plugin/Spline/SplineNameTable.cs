@@ -125,7 +125,7 @@ namespace TFlex.Gears.Plugin.Spline
                             RangeNumber diam = involuteGeo.DiameterRange;
                             RangeNumber module = involuteGeo.ModuleRange;
                             CenteringType centering = involuteGeo.Centering;
-                            ModuleISO4156 iso = involuteGeo.ModuleIso;
+                            ModuleIso4156 iso = involuteGeo.ModuleIso;
                             ModuleDIN5480 din = involuteGeo.ModuleDin;
                             ModuleOst086 ost = involuteGeo.ModuleOst;
                             bool recomendedSizes = involuteGeo.RecomendedSizes;

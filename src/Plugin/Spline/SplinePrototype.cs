@@ -230,7 +230,7 @@ namespace TFlex.Gears.Plugin.Spline
             {
                 if (serrat.Standard == SerrSplineStandard.DIN5481)
                     res = SplineNominalSizeSourceType.DIN5481;
-                else if (serrat.Standard == SerrSplineStandard.OST1_00092)
+                else if (serrat.Standard == SerrSplineStandard.OST100092)
                     res = SplineNominalSizeSourceType.OST100092;
             }
             else if (splineGemetry is InvoluteGeometricProperties involute)

@@ -1,11 +1,9 @@
-using SelectPdf;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Model.Units;
-using TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.Spline
 {

@@ -1,7 +1,5 @@
 using System;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Gear;
-using TFlex.Gears.Plugin.Gear.Models;
 
 namespace TFlex.Gears.Plugin.Spline
 {

@@ -1,7 +1,7 @@
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Model.Model3D;
-using Point3D = TFlex.Model.Model3D.Point3D;
+using Point3D = TFlex.Model.Model3D.Geometry.Point3D;
 
 namespace TFlex.Gears.Plugin.Spline
 {
@@ -155,7 +155,7 @@ namespace TFlex.Gears.Plugin.Spline
             // Version1. The width test goes through Utils.DoublesAreEqual, so a width within its
             // tolerance of zero counts as zero. Version1 with a zero width also fails every later
             // condition, so the returned operation then has no segments.
-            if (((standard == StrSplineStandard.Gost_ISO || standard == StrSplineStandard.ISODIN14) && !Utils.DoublesAreEqual(straightSpline.BottomWidth_a, 0.0) && versionGI == StrtSplineVersGOSTISO.Version1) ||
+            if (((standard == StrSplineStandard.GOST1139 || standard == StrSplineStandard.ISODIN14) && !Utils.DoublesAreEqual(straightSpline.BottomWidth_a, 0.0) && versionGI == StrtSplineVersGOSTISO.Version1) ||
                 ((standard == StrSplineStandard.DIN5471 || standard == StrSplineStandard.DIN5472) && versionDI == StrtSplineVersDIN5471_72.FormA) ||
                 (standard == StrSplineStandard.DIN5464 && version5464 == StraightSplineStandardDIN5464.Version1))
             {
@@ -496,7 +496,7 @@ namespace TFlex.Gears.Plugin.Spline
                 #endregion ФОРМУЛЫ (ГОСТ, ISO, DIN, DIN5464, без скругления и фаски вершины)
             }
 
-            else if (((standard == StrSplineStandard.Gost_ISO || standard == StrSplineStandard.ISODIN14) && versionGI == StrtSplineVersGOSTISO.Version2) ||
+            else if (((standard == StrSplineStandard.GOST1139 || standard == StrSplineStandard.ISODIN14) && versionGI == StrtSplineVersGOSTISO.Version2) ||
                 (standard == StrSplineStandard.DIN5464 && version5464 == StraightSplineStandardDIN5464.Version2))
             {
                 #region ФОРМУЛЫ (ГОСТ, ISO, DIN, DIN5464 вариант 2, фаска вершины и фаска впадины)
@@ -922,7 +922,7 @@ namespace TFlex.Gears.Plugin.Spline
                 }
                 #endregion ФОРМУЛЫ (ГОСТ, ISO, DIN, DIN5464 вариант 2, без скругления/фаски вершины/впадины)
             }
-            else if (((standard == StrSplineStandard.Gost_ISO || standard == StrSplineStandard.ISODIN14) && versionGI == StrtSplineVersGOSTISO.Version3) ||
+            else if (((standard == StrSplineStandard.GOST1139 || standard == StrSplineStandard.ISODIN14) && versionGI == StrtSplineVersGOSTISO.Version3) ||
                 (standard == StrSplineStandard.DIN5464 && version5464 == StraightSplineStandardDIN5464.Version3))
             {
                 #region ФОРМУЛЫ (ГОСТ, ISO, DIN, DIN5464 вариант 3, фаска вершины и фаска впадины)

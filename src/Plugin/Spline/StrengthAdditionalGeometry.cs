@@ -1,5 +1,5 @@
 using TFlex.Model;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 using StressCalc=TFlex.Gears.Plugin.SplineJoints;
 
 using System.Collections.Generic;

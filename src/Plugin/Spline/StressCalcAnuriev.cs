@@ -123,7 +123,7 @@ namespace TFlex.Gears.Plugin.Spline
 			internal void LoadIntermediate(SplineJointInput spline)
 			{
 				SplineType calcSchemeSplineType = spline.GeometricProperties.SplineType;
-				ChamferInput chamfers = spline.ChamferInput;
+				TFlex.Gears.Plugin.SplineJoints.ChamferInput chamfers = spline.ChamferInput;
 				switch (spline.GeometricProperties.Geometry)
 				{
 					case StraightGeometricProperties str:
@@ -140,7 +140,7 @@ namespace TFlex.Gears.Plugin.Spline
 				Material.LoadIntermediate(spline);
 			}
 
-			public void GetDimensionsFromStandard(StraightGeometricProperties straight, ChamferInput chamfers)
+			public void GetDimensionsFromStandard(StraightGeometricProperties straight, TFlex.Gears.Plugin.SplineJoints.ChamferInput chamfers)
 			{
 				Geometry.ShaftTipDiameter.Set((DoubleUnitParameter)straight.ShaftToothTipDiameter);
 				// For straight splines the hub tip diameter is filled from the shaft root
@@ -221,7 +221,7 @@ namespace TFlex.Gears.Plugin.Spline
 				{
 					GeometricProperties geometry = spline.GeometricProperties;
 					SplineType splineType = geometry.SplineType;
-					ChamferInput chamfers = spline.ChamferInput;
+					TFlex.Gears.Plugin.SplineJoints.ChamferInput chamfers = spline.ChamferInput;
 
 					// An unknown spline type leaves diameters, teeth number and module at their
 					// previous values; chamfers, length and Type are still updated.

@@ -6,21 +6,12 @@ using System.Xml.Serialization;
 using System.Windows.Controls;
 using System.Windows;
 
-using TFlex.Configuration;
-using TFlex.DOCs.Model.References.Materials;
-using TFlex.DOCs.Model.References;
 using TFlex.Model;
 using TFlex.Model.Units;
-using TFlex.Reporting;
-using TFlex.Reporting.Tags;
 using TFlex.Model.Model2D;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Dialogs;
-using Shaft;
-using TFlex.Gears.Common;
-using TFlex.Gears.Standard;
 using TFlex.Gears.Plugin.SplineJoints;
-using Reference = TFlex.DOCs.Model.References.Reference;
 using static TFlex.Gears.Common.GearObjectDataTypes;
 
 namespace TFlex.Gears.Plugin.Spline

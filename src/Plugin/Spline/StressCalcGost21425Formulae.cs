@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.DOCs.Model.References.Materials;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Model;
 using TFlex.Model.Units;
@@ -193,7 +192,7 @@ namespace TFlex.Gears.Plugin.Spline
                     double radian = Math.PI / 180;
                     if (toothAngle_B == 0)
                         epsylon = (hubToothCentersDistance_e) / (hubLength_l);
-                    else if (forcesDirection == ForcesDirection.Oncoming)
+                    else if (forcesDirection == ForcesDirection.DiffDirec)
                         epsylon = (hubToothCentersDistance_e) / (hubLength_l) + 0.5 * (averDiameter_dcp / hubLength_l)
                         * Math.Tan(toothAngle_B * radian) * Math.Cos(pressureAngle_aw * radian);
                     else
@@ -285,7 +284,7 @@ namespace TFlex.Gears.Plugin.Spline
                                     double pitchDiameter_dw, double length)
                 {
                     double epsylon;
-                    if (forcesDirection == ForcesDirection.Oncoming)
+                    if (forcesDirection == ForcesDirection.DiffDirec)
                         epsylon = (actingForce_F * hubToothCentersDistance_e + 0.5 * actingForce_Foc * pitchDiameter_dw) / (actingForce_F * length);
                     else
                         epsylon = (actingForce_F * hubToothCentersDistance_e - 0.5 * actingForce_Foc * pitchDiameter_dw) / (actingForce_F * length);
@@ -316,7 +315,7 @@ namespace TFlex.Gears.Plugin.Spline
                         sigma_usl = 1;
                     else
                         sigma_usl = 0.8;
-                    if (table1Att == HeatTreat.Heptito)
+                    if (table1Att == HeatTreat.HRC20HB218NoHeattreat)
                         sigma_usl *= 95;
                     if (table1Att == HeatTreat.HRC28HB270Quenched)
                         sigma_usl *= 110;
@@ -364,7 +363,7 @@ namespace TFlex.Gears.Plugin.Spline
                                 i1 = 6;
                         }
 
-                        if (table2Att == HeatTreat.Heptito)
+                        if (table2Att == HeatTreat.HRC20HB218NoHeattreat)
                             j1 = 1;
                         else if (table2Att == HeatTreat.HRC28HB270Quenched)
                             j1 = 2;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.SplineJoints;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.Spline
 {

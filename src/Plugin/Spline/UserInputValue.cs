@@ -1,4 +1,3 @@
-using TFlex.Entities;
 
 namespace TFlex.Gears.Plugin.Spline
 {

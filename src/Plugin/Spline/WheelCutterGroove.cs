@@ -1,11 +1,8 @@
 using System;
 
-using TFlex;
 using TFlex.Model;
-using TFlex.Model.Parameters;
 using TFlex.Gears.GeneralUtils;
 
-using TFlex.Gears.Plugin.Bearing;
 
 
 namespace TFlex.Gears.Plugin.Spline

@@ -4,7 +4,6 @@ using TFlex.Command;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
-using TFlex.Gears.Plugin.Windows.Forms;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;

@@ -1,7 +1,6 @@
 using System.Linq;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.BodyPart;
 using TFlex.Gears.Plugin.Bevel;
 
 namespace TFlex.Gears.Plugin.SplineJoints

@@ -3,9 +3,9 @@ namespace TFlex.Gears.Plugin.SplineJoints
 {
     using GeneralUtils;
 
-    using Model;
-    using Model.Model3D;
-    using Model.Model3D.Geometry;
+    using TFlex.Model;
+    using TFlex.Model.Model3D;
+    using TFlex.Model.Model3D.Geometry;
 
     using ProxyObjects;
     using Spline;

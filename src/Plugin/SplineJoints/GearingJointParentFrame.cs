@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Command;
-using TFlex.Command.UI;
-using TFlex.Command.UI.Parameters;
 using TFlex.Dialogs;
-using TFlex.DocumentModel.Model3D;
-using TFlex.Gears.Plugin.Decorative.Internal;
-using TFlex.Gears.Plugin.Decorative.Parameters;
 using TFlex.Gears.Plugin.FitJoints;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.Machinery;
@@ -15,9 +9,7 @@ using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;
-using TFlex.Model.Data.ModelUtils;
 using TFlex.Model.Model3D;
-using TFlex.Model.Parameters;
 
 namespace TFlex.Gears.Plugin.SplineJoints
 {

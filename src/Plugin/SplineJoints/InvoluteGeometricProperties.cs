@@ -6,9 +6,8 @@ using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Gears.Plugin.Spline.ThrohoidCurve;
+using static TFlex.Gears.Plugin.Spline.ThrohoidCurve;
 using TFlex.Model.Units;
-using TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.SplineJoints
 {
@@ -1752,7 +1751,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 				// centering. Any other centering returns 0. Example: m = 2 gives 0.9 or 1.1.
 				if (centeringType == CenteringType.ToothSides)
 					ha = 0.45 * involuteToothModul_m;
-				else if (centeringType == CenteringType.InnerDiameter)
+				else if (centeringType == CenteringType.InternalDiameter)
 					ha = 0.55 * involuteToothModul_m;
 				return ha;
 			}
@@ -1784,7 +1783,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
 				if (toleranceLimit == ToleranceLimits.Lower)
 					return shaftMinMaxValue.Min;
-				else if (toleranceLimit == ToleranceLimits.Highter)
+				else if (toleranceLimit == ToleranceLimits.Upper)
 					return shaftMinMaxValue.Max;
 				else
 					return (shaftMinMaxValue.Max + shaftMinMaxValue.Min) / 2;
@@ -1810,7 +1809,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
 				if (toleranceLimit == ToleranceLimits.Lower)
 					return hubMinMaxValue.Min;
-				else if (toleranceLimit == ToleranceLimits.Highter)
+				else if (toleranceLimit == ToleranceLimits.Upper)
 					return hubMinMaxValue.Max;
 				else
 					return (hubMinMaxValue.Max + hubMinMaxValue.Min) / 2;
@@ -2067,7 +2066,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
 				// Centering chooses the hub columns: 11 and 12 for the inner diameter, 13 and 14
 				// otherwise.
-				if (centering == CenteringType.InnerDiameter)
+				if (centering == CenteringType.InternalDiameter)
 				{
 					HubFilletStartDiameter = involute.HubFilletStartDiameter.UseValue ? involute.HubFilletStartDiameter :
 						new DoubleUnitParameter(_dimArray[id, 11], assignUnit);
@@ -2193,7 +2192,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 			}
 			private double HubToothDedendumCalc(double module, CenteringType centering)
 			{
-				if (centering == CenteringType.InnerDiameter)
+				if (centering == CenteringType.InternalDiameter)
 					return HubToothDedendumDCentering_df2(module);
 				else
 					return HubToothDedendumSCentering_df(module);
@@ -2243,7 +2242,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 			}
 			private double HubRootDiameterValue(double module, double teethNumber, CenteringType centering)
 			{
-				if (centering == CenteringType.InnerDiameter)
+				if (centering == CenteringType.InternalDiameter)
 					return HubRootDiameterDCentering_Df2(module, teethNumber);
 				else
 					return HubRootDiameterSCentering_Df1(module, teethNumber);
@@ -2271,7 +2270,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 			}
 			private double HubFilletStartDiameterValue(double module, double teethNumber, CenteringType centering)
 			{
-				if (centering == CenteringType.InnerDiameter)
+				if (centering == CenteringType.InternalDiameter)
 					return HubFilletStartDiameterWithD_dq2(module, teethNumber);
 				else
 					return HubFilletStartDiameterWithS_dq1(module, teethNumber);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using TFlex.ControlService;
 using TFlex.Gears.Plugin.Spline;
 using TFlex.Model;
 using TFlex.Model.Units;

@@ -880,7 +880,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
         internal void SetInputAndOutputLoad(ShaftStepModificationInput stepModification)
         {
             // A load with no direction is set back to defaults before any matching is done.
-            if (OwnerLoad.LoadDirection == LoadDirectionType.NotSpecified)
+            if (OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
             {
                 ResetLoad();
             }
@@ -914,7 +914,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             // opposite of ours.
             if ((OwnerLoad.LoadDirection == LoadDirectionType.Input) && stepModification != null)
             {
-                if (stepModification.OwnerLoad.LoadDirection == LoadDirectionType.NotSpecified)
+                if (stepModification.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
                 {
                     stepModification.OwnerLoad.LoadDirection = LoadDirectionType.Output;
                 }
@@ -922,7 +922,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
             if ((OwnerLoad.LoadDirection == LoadDirectionType.Output) && stepModification != null)
             {
-                if (stepModification.OwnerLoad.LoadDirection == LoadDirectionType.NotSpecified)
+                if (stepModification.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
                 {
                     stepModification.OwnerLoad.LoadDirection = LoadDirectionType.Input;
                 }
@@ -932,7 +932,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
         
         internal void SetInputAndOutputLoad(ParentInformation firstParent, ParentInformation secondParent)
         {
-            if (OwnerLoad.LoadDirection == LoadDirectionType.NotSpecified)
+            if (OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
             {
                 ResetLoad();
             }
@@ -1001,7 +1001,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
         /// </summary>
         internal void SetInputAndOutputLoad(ParentInformation parent)
         {
-            if (OwnerLoad.LoadDirection == LoadDirectionType.NotSpecified)
+            if (OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
             {
                 ResetLoad();
             }
@@ -1044,7 +1044,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 {
                     if (EntityNumber == 0)
                     {
-                        if (firstParent.OwnerLoad.LoadDirection == LoadDirectionType.NotSpecified)
+                        if (firstParent.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
                         {
                             firstParent.OwnerLoad.LoadDirection = LoadDirectionType.Output;
                         }
@@ -1055,7 +1055,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 {
                     if (EntityNumber == 1)
                     {
-                        if (secondParent.OwnerLoad.LoadDirection == LoadDirectionType.NotSpecified)
+                        if (secondParent.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
                         {
                             secondParent.OwnerLoad.LoadDirection = LoadDirectionType.Output;
                         }
@@ -1069,7 +1069,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 {
                     if (EntityNumber == 0)
                     {
-                        if (firstParent.OwnerLoad.LoadDirection == LoadDirectionType.NotSpecified)
+                        if (firstParent.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
                         {
                             firstParent.OwnerLoad.LoadDirection = LoadDirectionType.Input;
                         }
@@ -1080,7 +1080,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 {
                     if (EntityNumber == 1)
                     {
-                        if (secondParent.OwnerLoad.LoadDirection == LoadDirectionType.NotSpecified)
+                        if (secondParent.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
                         {
                             secondParent.OwnerLoad.LoadDirection = LoadDirectionType.Input;
                         }
@@ -1099,7 +1099,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             {
                 if (parent != null)
                 {
-                    if (parent.OwnerLoad.LoadDirection == LoadDirectionType.NotSpecified)
+                    if (parent.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
                     {
                         parent.OwnerLoad.LoadDirection = LoadDirectionType.Output;
                     }
@@ -1110,7 +1110,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             {
                 if (parent != null)
                 {
-                    if (parent.OwnerLoad.LoadDirection == LoadDirectionType.NotSpecified)
+                    if (parent.OwnerLoad.LoadDirection == LoadDirectionType.Neutral)
                     {
                         parent.OwnerLoad.LoadDirection = LoadDirectionType.Input;
                     }

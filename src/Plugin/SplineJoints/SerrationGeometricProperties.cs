@@ -1,12 +1,9 @@
-using GeometryDataCalcFunctions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
-using TFlex.Gears.Gears;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Gears.Plugin.Spline.SerrationToleranceData;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.SplineJoints

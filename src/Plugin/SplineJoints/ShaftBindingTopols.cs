@@ -4,9 +4,9 @@ namespace TFlex.Gears.Plugin.SplineJoints
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Model;
-    using Model.Model3D;
-    using Model.Model3D.Geometry;
+    using TFlex.Model;
+    using TFlex.Model.Model3D;
+    using TFlex.Model.Model3D.Geometry;
 
     /// <summary>
     /// Holds live references to the end, cylinder and cone faces of one joint side; which of

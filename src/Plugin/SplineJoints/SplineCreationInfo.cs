@@ -1,19 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using TFlex.Commands.Scripting.Base;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Spline;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Gears.Plugin.Serialization;
 using TFlex.Gears.Plugin.Connector.Wheel;
-using TFlex.Model.Model3D.Proxy;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Entity;
-using TFlex.Gears.Plugin.UI.UserObjects.Parameters;
-using TFlex.Model.Parameters.ParameterHolders;
-using TFlex.Gears.Plugin.Scripts.Classes;
-using TFlex.Model.Parameters;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 

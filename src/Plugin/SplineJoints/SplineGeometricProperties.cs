@@ -6,7 +6,6 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Spline;
 using TFlex.Model;
-using TFlex.Model.ControlTypes;
 using TFlex.Model.Units;
 using static TFlex.Gears.Plugin.SplineJoints.SplineGeometricProperties;
 
@@ -129,7 +128,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
 
             //Выбор способов фаски для Внутреннего ступицы
-            if (input.HubToothRoot.ChamferRoundingType == ChamferRoundingType.NoChamferAndRounding)
+            if (input.HubToothRoot.ChamferRoundingType == ChamferRoundingType.None)
             {
                 chamferRounding.HubToothRoot = EdgeModification.None;
             }
@@ -154,7 +153,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             }
 
             //Выбор способов фаски для внешнего вершин ступицы
-            if (input.HubToothTip.ChamferRoundingType == ChamferRoundingType.NoChamferAndRounding)
+            if (input.HubToothTip.ChamferRoundingType == ChamferRoundingType.None)
             {
                 chamferRounding.HubToothTip = EdgeModification.None;
             }
@@ -179,7 +178,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             }
 
             //Выбор способов фаски для внутреннего вершин вала
-            if (input.ShaftToothRoot.ChamferRoundingType == ChamferRoundingType.NoChamferAndRounding)
+            if (input.ShaftToothRoot.ChamferRoundingType == ChamferRoundingType.None)
             {
                 chamferRounding.ShaftToothRoot = EdgeModification.None;
             }
@@ -206,7 +205,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             }
 
             //Выбор способов фаски для внешнего вершин вала
-            if (input.ShaftToothTip.ChamferRoundingType == ChamferRoundingType.NoChamferAndRounding)
+            if (input.ShaftToothTip.ChamferRoundingType == ChamferRoundingType.None)
             {
                 chamferRounding.ShaftToothTip = EdgeModification.None;
             }

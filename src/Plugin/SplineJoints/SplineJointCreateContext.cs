@@ -1,6 +1,5 @@
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
-using TFlex.Model.Features;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.SplineJoints

@@ -1,10 +1,7 @@
 using TFlex.Command;
-using TFlex.Dialogs;
-using TFlex.DrawingModel;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Spline;
 using TFlex.Model;
-using TFlex.Model.Features.ProjectionObservable;
 using TFlex.Model.Model2D;
 
 

@@ -8,7 +8,6 @@ using TFlex.Model.Model3D.Geometry;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Spline;
-using L;
 
 namespace TFlex.Gears.Plugin.SplineJoints
 {

@@ -106,7 +106,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 AngleNumeric = Parent.Add(new NumericInputControl
                 {
                     Label = Plugin.Properties.Resources.IDS_SplineJoint_FaceSelection_Angle,
-                    Unit = Model.Units.StandardUnits.Angle.Degree,
+                    Unit = TFlex.Model.Units.StandardUnits.Angle.Degree,
                     AllowVariable = true
                 });
                 dialogEvents.SubscribeToChanges(AngleNumeric, false);
@@ -458,10 +458,10 @@ namespace TFlex.Gears.Plugin.SplineJoints
                         var isGostIsoEnabled = straight.IsGostIsoVersion1Enabled(dialogHandler);
                         StraightGostIsoVersionSelect.SetEnumItemEnabled(StrtSplineVersGOSTISO.Version1, isGostIsoEnabled);
 
-                        StraightGostIsoVersionSelect.IsVisible = (isStraightEnabled && (straight.Standard == StrSplineStandard.GOSTISO || straight.Standard == StrSplineStandard.ISODIN14));
+                        StraightGostIsoVersionSelect.IsVisible = (isStraightEnabled && (straight.Standard == StrSplineStandard.GOST1139 || straight.Standard == StrSplineStandard.ISODIN14));
                         StraightDin5464VersionSelect.IsVisible = (isStraightEnabled && straight.Standard == StrSplineStandard.DIN5464);
                         StraightDin5471Or72VersionSelect.IsVisible = (isStraightEnabled && (straight.Standard == StrSplineStandard.DIN5471 || straight.Standard == StrSplineStandard.DIN5472));
-                        StraightGost1139Iso14SeriesSelect.IsVisible = (isStraightEnabled && (straight.Standard == StrSplineStandard.GOSTISO || straight.Standard == StrSplineStandard.ISODIN14));
+                        StraightGost1139Iso14SeriesSelect.IsVisible = (isStraightEnabled && (straight.Standard == StrSplineStandard.GOST1139 || straight.Standard == StrSplineStandard.ISODIN14));
                         break;
                     case InvoluteGeometricProperties involute:
                         bool isInvoluteEnabled = true;
@@ -772,7 +772,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
                             // If the step or its length is not found, 100 mm is used.
                             properties.ShaftSplineLength.Value = parameter?.In_mm() ?? 100;
-                            properties.ShaftSplineLength.Unit = parameter?.Unit ?? Model.Units.StandardUnits.Length.Millimeter;
+                            properties.ShaftSplineLength.Unit = parameter?.Unit ?? TFlex.Model.Units.StandardUnits.Length.Millimeter;
                         }
                     }
                 }
@@ -1096,37 +1096,37 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 ToolDiameter = Parent.Add(new NumericInputControl()
                 {
                     Label = Plugin.Properties.Resources.IDS_SplineJoint_Tool_ToolDiameter,
-                    Unit = Model.Units.StandardUnits.Length.Millimeter,
+                    Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
                     AllowVariable = true
                 });
                 WorkDiameterPinion = Parent.Add(new NumericInputControl()
                 {
                     Label = Plugin.Properties.Resources.IDS_WorkingDiameter,
-                    Unit = Model.Units.StandardUnits.Length.Millimeter,
+                    Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
                     AllowVariable = true
                 });
                 DaCutter = Parent.Add(new NumericInputControl()
                 {
                     Label = Plugin.Properties.Resources.IDS_WormGearing_Nominal_Diameter_TipDiameter,
-                    Unit = Model.Units.StandardUnits.Length.Millimeter,
+                    Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
                     AllowVariable = true
                 });
                 CutterCenterDistance = Parent.Add(new NumericInputControl()
                 {
                     Label = Plugin.Properties.Resources.IDS_CenterDistanceInputItem,
-                    Unit = Model.Units.StandardUnits.Length.Millimeter,
+                    Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
                     AllowVariable = true
                 });
                 TetaCutter = Parent.Add(new NumericInputControl()
                 {
                     Label = Plugin.Properties.Resources.IDS_SplineJoint_Tool_TetaCutter,
-                    Unit = Model.Units.StandardUnits.Length.Millimeter,
+                    Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
                     AllowVariable = true
                 });
                 RackRounding = Parent.Add(new NumericInputControl()
                 {
                     Label = Plugin.Properties.Resources.IDS_SplineJoint_Chamfer_Type_Rounding,
-                    Unit = Model.Units.StandardUnits.Length.Millimeter,
+                    Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
                     AllowVariable = true
                 });
                 dialogEvents.SubscribeControlsToChanges(ToolDiameter, CutterCenterDistance, WorkDiameterPinion,
@@ -1152,7 +1152,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
                 if (!dialogHandler.IsSaved)
                 {
-                    ToolDiameter.IsVisible = toolout.ToolGeometry != ToolGeometry.NoMode && dialogHandler.Input.FaceSelectionInput.JointPart != PartOfConnection.Hub;
+                    ToolDiameter.IsVisible = toolout.ToolGeometry != ToolGeometry.None && dialogHandler.Input.FaceSelectionInput.JointPart != PartOfConnection.Hub;
                 }
 
                 bool isInvoluteBottomFlat = false;
@@ -2447,7 +2447,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                         case InvoluteGeometricProperties involute:
                             var toolType = dialogHandler.Input.ToolInput.ToolGeometry;
                             // Root chamfers apply only with no tool or a wheel cutter.
-                            var hasRadiusOrOffsetParams = toolType == ToolGeometry.NoMode || toolType == ToolGeometry.WheelCutter;
+                            var hasRadiusOrOffsetParams = toolType == ToolGeometry.None || toolType == ToolGeometry.WheelCutter;
                             ShaftRoot.IsEnabled = hasRadiusOrOffsetParams;
                             HubRoot.IsEnabled = hasRadiusOrOffsetParams;
                             break;
@@ -2639,7 +2639,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 Rounding = Parent.Add(new NumericInputControl()
                 {
                     Label = Plugin.Properties.Resources.IDS_SplineJoint_Chamfer_Radius,
-                    Unit = Model.Units.StandardUnits.Length.Millimeter,
+                    Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
                     AllowVariable = true,
                 });
                 dialogEvents.SubscribeToChanges(Rounding, false);
@@ -2647,7 +2647,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 FirstOffset = Parent.Add(new NumericInputControl()
                 {
                     Label = Plugin.Properties.Resources.IDS_SplineJoint_Chamfer_FirstOffset,
-                    Unit = Model.Units.StandardUnits.Length.Millimeter,
+                    Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
                     AllowVariable = true,
                 });
                 dialogEvents.SubscribeToChanges(FirstOffset, false);
@@ -2655,7 +2655,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 SecondOffset = Parent.Add(new NumericInputControl()
                 {
                     Label = Plugin.Properties.Resources.IDS_SplineJoint_Chamfer_SecondOffset,
-                    Unit = Model.Units.StandardUnits.Length.Millimeter,
+                    Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
                     IsVisible = false,
                     AllowVariable = true,
                 });
@@ -2664,7 +2664,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 Length = Parent.Add(new NumericInputControl()
                 {
                     Label = Plugin.Properties.Resources.IDS_SplineJoint_Chamfer_Length,
-                    Unit = Model.Units.StandardUnits.Length.Millimeter,
+                    Unit = TFlex.Model.Units.StandardUnits.Length.Millimeter,
                     AllowVariable = true,
                 });
                 dialogEvents.SubscribeToChanges(Length, false);
@@ -2673,7 +2673,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 Angle = Parent.Add(new NumericInputControl()
                 {
                     Label = Plugin.Properties.Resources.IDS_SplineJoint_Chamfer_Angle,
-                    Unit = Model.Units.StandardUnits.Angle.Degree,
+                    Unit = TFlex.Model.Units.StandardUnits.Angle.Degree,
                     Range = new Range(10, 80),
                     AllowVariable = true,
                 });

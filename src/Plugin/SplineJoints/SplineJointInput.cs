@@ -7,7 +7,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
     using GeneralUtils;
 
     using Machinery;
-    using Model.Model3D;
+    using TFlex.Model.Model3D;
 
     using Plugin.Spline;
 

@@ -3,7 +3,6 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Gears.Plugin.Spline.SpecFastening;
 using TFlex.Model;
 using SplineType = TFlex.Gears.Plugin.Spline.SplineType;
 

@@ -10,7 +10,6 @@ using TFlex.Gears.Plugin.Spline;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Model3D.Parts;
 using Model3D = TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.SplineJoints

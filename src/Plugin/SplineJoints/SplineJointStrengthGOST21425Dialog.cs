@@ -1,14 +1,10 @@
 using TFlex.Command;
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.SplineShafts.CommandTasks;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model.Units;
-using TFlex.Model.Data;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.DOCFlow;
-using TFlex.Model.Tolerances;
 
 namespace TFlex.Gears.Plugin.SplineJoints
 {

@@ -3,7 +3,7 @@ using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils.Plugins;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.SplineJoints
 {

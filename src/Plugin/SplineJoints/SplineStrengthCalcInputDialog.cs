@@ -3,16 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using TFlex.Drawing;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Gears.UI.PropertyGrid.Editors;
-using TFlex.Modeling;
-using TFlex.Reporting;
-using TFPSCadReportGenerator;
-using TFlex.Dialogs.Icons;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.SpecialParametrify.AssemblyModel;
-using TFlex.Gears.Plugin.SplineJoints.Indicators;
 using TFlex.Dialogs;
-using TFlex.SpecialParametrify;
 
 namespace TFlex.Gears.Plugin.SplineJoints
 {

@@ -376,19 +376,4 @@ namespace TFlex.Gears.Plugin.SplineJoints
 		[XmlAttribute("MeasureW")]
 		public double MeasureW { get; set; }
 	}
-	/// <summary>
-	/// Std and Group are strings, so a row loaded from XML leaves them null when the attributes are
-	/// absent.
-	/// </summary>
-	public class SplineInspectionGOST6033Row
-	{
-		[XmlAttribute("RangeDiameter")]
-		public double RangeDiameter { get; set; }
-		[XmlAttribute("Std")]
-		public string Std { get; set; }
-		[XmlAttribute("Group")]
-		public string Group { get; set; }
-		[XmlAttribute("Module")]
-		public double Module { get; set; }
-	}
 }

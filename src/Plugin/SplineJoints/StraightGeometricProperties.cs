@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Spline;
 using TFlex.Gears.Plugin.ProxyObjects;

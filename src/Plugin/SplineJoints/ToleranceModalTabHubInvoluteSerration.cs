@@ -1,8 +1,6 @@
 using System;
 using TFlex.Dialogs;
-using TFlex.Dialogs.Controls;
 using TFlex.Gears.Plugin.Spline;
-using ToleranceCalculation.Tolerances;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin.SplineJoints
@@ -70,7 +68,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 case InvoluteGeometricProperties inv when handler.Context.SplineJoint.Input.GeometricProperties.SplineType == TFlex.Gears.Plugin.Spline.SplineType.Involute:
                     switch (inv.Standard)
                     {
-                        case TFlex.Gears.Plugin.Spline.InvoluteSplineStandard.GOST:
+                        case TFlex.Gears.Plugin.Spline.InvoluteSplineStandard.GOST6033:
                             HubToleranceSelect = new HubToleranceGOST6033Select();
                             dialogEvents.SubscribeToChanges(HubToleranceSelect);
                             // GOST uses a single selector, so it replaces the tooth-width
@@ -163,7 +161,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     baseDiam = x.BaseCircleDiameter;
                     switch (x.Standard)
                     {
-                        case TFlex.Gears.Plugin.Spline.InvoluteSplineStandard.GOST:
+                        case TFlex.Gears.Plugin.Spline.InvoluteSplineStandard.GOST6033:
                             // The GOST selector is editable only while the tooth-width toggle is
                             // unchecked; when it is checked, the values are entered by hand.
                             HubToleranceSelect.IsEnabled = toothWidthHub.NameSelectToggle.IsChecked == false;

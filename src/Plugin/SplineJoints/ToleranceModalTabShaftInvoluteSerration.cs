@@ -4,10 +4,7 @@ using System.Linq;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Gears.Plugin.Helper;
-using TFlex.Dialogs.Ext;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Dialogs.Algorithms.Procedural;
 
 
 namespace TFlex.Gears.Plugin.SplineJoints
@@ -304,7 +301,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
                 }
                 // Check if the standard is OST1_00092
-                else if (serration.Standard == SerrSplineStandard.OST1_00092)
+                else if (serration.Standard == SerrSplineStandard.OST100092)
                 {
                     //Retrieves the ToleranceOST100092 data
                     var toleranceOstShaft = serration.ToleranceOST;

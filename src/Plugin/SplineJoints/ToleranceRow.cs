@@ -5,7 +5,6 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
 using TFlex.Model.Units;
-using TFlex.Model.Units.Converter;
 
 namespace TFlex.Gears.Plugin.SplineJoints
 {

@@ -1,5 +1,4 @@
 using TFlex.Dialogs;
-using TFlex.Gears.Machinery.Spline;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Spline;
 using DialogGridControl = TFlex.Dialogs.GridControl;

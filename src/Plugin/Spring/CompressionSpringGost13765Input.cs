@@ -3,11 +3,8 @@ namespace TFlex.Gears.Plugin.Spring
     using System;
     using System.Collections.Generic;
     using System.Xml.Serialization;
-    using TFlex.Gears.Plugin.DetailBase;
-    using TFlex.Gears.Plugin.Standard;
     using TFlex.Model;
     using TFlex.Model.Model2D;
-    using TFlex.Model.Parameters;
     using TFlex.Model.Units;
 
     /// <summary>

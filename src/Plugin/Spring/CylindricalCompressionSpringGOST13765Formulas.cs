@@ -2,8 +2,6 @@ using System;
 using static TFlex.Gears.Plugin.Spring.SpringGOST13765Input;
 using TFlex.Model.Units;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Parameters;
-using TFlex.Gears.Plugin.Springs.GOST13765;
 using TFlex.Gears.Plugin.Spring;
 
 namespace TFlex.Gears.Plugin.Spring

@@ -1,8 +1,6 @@
 namespace TFlex.Gears.Plugin.Spring
 {
-	using TFlex;
 	using TFlex.Model;
-	using TFlex.Model.Technology.ProductStructure;
 	using Gears;
     using TFlex.Model.Model3D;
 

@@ -4,7 +4,6 @@ using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Modification;
 
 
 namespace TFlex.Gears.Plugin.Spring

@@ -1,9 +1,6 @@
 using System;
-using TFlex.Gears.Plugin.Parameters;
 using TFlex.Gears.Plugin.ProxyObjects;
-using TFlex.Gears.Plugin.ProxyObjects.UI;
 using TFlex.Model;
-using TFlex.Model.History;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 
@@ -26,7 +23,7 @@ namespace TFlex.Gears.Plugin.Spring
         internal MachinerySpringDialogHandler(BaseProxyCommand command,
                                              BaseProxyOperation proxyOperation,
                                              BaseProxyDialog dialog, 
-                                             Model.Document document) : base(command, proxyOperation, dialog, document)
+                                             TFlex.Model.Document document) : base(command, proxyOperation, dialog, document)
         {
             // Loading comes before the first recalculation so the computed values start from what
             // the dialog already holds.

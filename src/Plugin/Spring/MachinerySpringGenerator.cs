@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Documents;
 using TFlex.Gears.GeneralUtils.NullabelEnums;
-using TFlex.Gears.Plugin.ApplicationUi;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
 using TFlex.Model.Model3D;
@@ -58,7 +57,7 @@ namespace TFlex.Gears.Plugin.Spring
 
 			if (_logger.HasErrors)
 			{
-				_logger.LogError();
+				_logger.LogError((int)Wheel.GeneratorErrorCode.General);
 			}
 
 			// Writes the external operation back to the options, which covers the case where
@@ -82,7 +81,7 @@ namespace TFlex.Gears.Plugin.Spring
 
 			if (!InsertInAssembly())
 			{
-				_logger.LogError();
+				_logger.LogError((int)Wheel.GeneratorErrorCode.General);
 				return false;
 			}
 

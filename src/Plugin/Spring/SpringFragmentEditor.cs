@@ -1,4 +1,3 @@
-using TFlex.Gears.Plugin.GeometryUtils;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
 using TFlex.Model.Model3D;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using TFlex.Model.Units;
-using TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.Spring
 {

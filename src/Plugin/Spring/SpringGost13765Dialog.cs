@@ -4,7 +4,6 @@ using TFlex.Gears;
 
 using TFlex.Model;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugins.Spring;
 using TFlex.Gears.GeneralUtils;
 
 namespace TFlex.Gears.Plugin.Spring

@@ -1,8 +1,3 @@
-using TFlex.Gears.Plugin.Parameters;
-using TFlex.Gears.Plugin.Springs.ExtensionSpringDialogInput;
-using TFlex.Gears.Plugin.Springs.GOST13765;
-using TFlex.Gears.Plugin.Springs.TFlex.Gears.Plugin.Spring.CompressionSpringEuroDialogInput;
-using TFlex.Gears.Plugin.Springs.TorsionSpringDialogInput;
 
 namespace TFlex.Gears.Plugin.Spring
 {

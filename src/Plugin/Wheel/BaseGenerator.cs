@@ -1,4 +1,3 @@
-using TFlex.Gears.Connector.Input;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Model.Model3D;

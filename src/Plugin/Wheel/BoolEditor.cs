@@ -1,7 +1,5 @@
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Expressions;
-using TFlex.Model.Calculator;
 using System.Windows.Media.Media3D;
 
 namespace TFlex.Gears.Plugin.Wheel

@@ -1,8 +1,5 @@
-using TFlex;
 using TFlex.Model;
 
-using Element = TFlex.Model.Element;
-using Point = TFlex.Model.Model2D.Point;
 using TFlex.Gears.Plugin.Connector.Wheel;
 
 namespace TFlex.Gears.Plugin.Wheel

@@ -61,7 +61,7 @@ namespace TFlex.Gears.Plugin.Wheel
             var hubIds = handler.Input.Hub;
             var tfworkplane = handler.IsSaved;
             ObjectSelectControlItem commandProxySelectId = CommandProxySelect.Objects.FirstOrDefault();
-            if (commandProxySelectId != null && commandProxySelectId.ModelObject is Model.Model3D.ExternalOperation)
+            if (commandProxySelectId != null && commandProxySelectId.ModelObject is TFlex.Model.Model3D.ExternalOperation)
             {
                 SetConnectedEntityButtons(true);
             }

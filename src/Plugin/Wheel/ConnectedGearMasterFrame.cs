@@ -53,7 +53,7 @@ namespace TFlex.Gears.Plugin.Wheel
             // Only the first selected object is checked; an ExternalOperation there switches the
             // UI from create to refresh.
             ObjectSelectControlItem commandGearSelectId = GearFragmentSelect.Objects.FirstOrDefault();
-            if (commandGearSelectId != null && commandGearSelectId.ModelObject is Model.Model3D.ExternalOperation)
+            if (commandGearSelectId != null && commandGearSelectId.ModelObject is TFlex.Model.Model3D.ExternalOperation)
             {
                 // Relies on the AddEntityTag button the constructor adds; if it is missing,
                 // FirstOrDefault returns null and this line throws.

@@ -1,10 +1,7 @@
-using TFlex;
 using TFlex.Model;
 using TFlex.Model.Units;
 using TFlex.Model.Model2D;
 
-using Element = TFlex.Model.Element;
-using Point = TFlex.Model.Model2D.Point;
 using TFlex.Gears.Plugin.Connector.Wheel;
 
 namespace TFlex.Gears.Plugin.Wheel

@@ -1,32 +1,14 @@
 using System;
 using System.Linq;
 
-using TFlex.DOCs.Model.References;
 using TFlex.Drawing;
-using TFlex.DOCs.Model.References.Users;
-using TFlex.DOCs.Model.SearchParameters;
 using TFlex.Model;
-using TFlex.Model.Parameters;
-using TFlex.Model.Technology;
-using TFlex.Model.Technology.Service;
-using TFlex.Wizards;
-using TFlex.Wizards.Designer;
-using TFlex.Wizards.Parameters;
 using TFlex.Dialogs;
-using TFlex.Dialogs.IntegratedTable;
-using TFlex.Dialogs.Preview2D;
-using TFlex.Dialogs.PropEdit;
-using TFlex.Dialogs.Preview3D;
-using TFlex.Core;
 
-using ManagedFormClass = TFlex.Dialogs.FormControl;
 using TFlex.Gears.Plugin.Connector;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Wheel;
-using TFlex.Gears.Plugin.DataAccess.Wheel;
 using TFlex.Gears.Plugin.Interface.Wheel;
-using TFlex.Gears.Plugin.CollectionItems;
-using TFlex.Model.Technology.ProductModel;
 
 namespace TFlex.Gears.Plugin.Wheel
 {

@@ -3,10 +3,9 @@ using System.Linq;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.ProxyObjects;
-using TFlex.Gears.Plugin.UtilsNs;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.BooleanOperation;
+using static TFlex.Model.Model3D.BooleanOperation;
 
 namespace TFlex.Gears.Plugin.Wheel
 {

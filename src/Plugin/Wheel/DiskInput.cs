@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using System.Windows;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugin.Wheel.Connectors;
 using TFlex.Model;
 using TFlex.Model.Units;
-using TFlex.Wizard.Model;
 
 namespace TFlex.Gears.Plugin.Wheel
 {

@@ -1,4 +1,3 @@
-using TFlex.Gears.Plugin.Dialogs;
 
 namespace TFlex.Gears.Plugin.Wheel
 {

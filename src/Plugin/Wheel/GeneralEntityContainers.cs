@@ -4,7 +4,6 @@ using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;
 using TFlex.Model.Units;
-using TFlex.Modeling;
 
 namespace TFlex.Gears.Plugin.Wheel
 {

@@ -1,7 +1,6 @@
 using System.Linq;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Connector.Wheel;
-using TFlex.Gears.Plugin.Connector.WheelApi;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin.Wheel

@@ -2,11 +2,8 @@ using System.Collections.Generic;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Sketch;
 using System.Linq;
-using TFlex.Model.Expressions;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.IO;
 
 
 namespace TFlex.Gears.Plugin.Wheel

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Model.Parameters;
-using TFlex.Gears.Plugin.AlignmentTypes;
 using TFlex.Gears.Plugin.Connector;
 using TFlex.Gears.Plugin.Connector.Wheel;
-using TFlex.Gears.Plugin.GearEntities;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Properties;

@@ -4,8 +4,6 @@ namespace TFlex.Gears.Plugin.Wheel
     using System;
     using System.Linq;
     using TFlex.Dialogs;
-    using TFlex.Dialogs.Editors;
-    using TFlex.Dialogs.Proxies;
     using TFlex.Gears.GeneralUtils;
     using TFlex.Gears.Plugin.Key;
     using TFlex.Gears.Plugin.ProxyObjects;
@@ -14,11 +12,8 @@ namespace TFlex.Gears.Plugin.Wheel
     using TFlex.Gears.Plugin.Spline;
     using TFlex.Gears.Plugin.Connector.Wheel;
     using TFlex.Model;
-    using TFlex.Model.Localistion;
     using TFlex.Model.Model3D;
-    using TFlex.Model.Model3D.Application;
     using TFlex.Model.Model3D.Geometry;
-    using TFlex.Model.Model3D.Mathematics;
 
     /// <summary>
     /// Hub page of the wheel dialog. It shows the bore (cylinder or cone) controls, the start and
@@ -273,7 +268,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 handler.Wheel.HubConfigArray.SetValue(this.InnerHubFaceBindingGroup.CylinderOrConeFaceSelect.Objects.FirstOrDefault()?.ModelObject as Object3D, index, stepIndex);
                 // StepLocation and EntitySide are separate enums. Internal maps to Internal and
                 // everything else to External, both here and in the load branch.
-                input.ConnectedToStartPositioningMasters.Get(index, stepIndex).ShaftStepSide = this.EntityStartBindingGroup.ShaftStepSideSelect.SelectedEnum == StepLocation.Internal ? TFlex.Gears.Plugin.Connector.Wheel.EntitySide.Internal : EntitySide.External;
+                input.ConnectedToStartPositioningMasters.Get(index, stepIndex).ShaftStepSide = this.EntityStartBindingGroup.ShaftStepSideSelect.SelectedEnum == StepLocation.Internal ? TFlex.Gears.Plugin.Connector.Wheel.EntitySide.Inner : EntitySide.Outer;
                 input.ConnectedToStartPositioningMasters.Get(index, stepIndex).HubSide = this.EntityStartBindingGroup.HubSideSelect.SelectedEnum;
                 input.ConnectedToStartPositioningMasters.Get(index, stepIndex).SelectedPartIndex = this.EntityStartBindingGroup.MasterPartSelect.SelectedIndex;
                 input.ConnectedToStartPositioningMasters.Get(index, stepIndex).StepBindingOptions = this.EntityStartBindingGroup.ShaftStepBindingSelect.SelectedEnum;
@@ -282,7 +277,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 input.ConnectedToStartPositioningMasters.Get(index, stepIndex).BindingOption = this.EntityStartBindingGroup.PositioningOnShaftSelect.SelectedEnum;
                 input.ConnectedToStartPositioningMasters.Get(index, stepIndex).IsEntityReversed = this.EntityStartBindingGroup.ReverseEntityDirection.IsChecked ?? false;
 
-                input.ConnectedToEndPositioningMasters.Get(index, stepIndex).ShaftStepSide = this.EntityEndBindingGroup.ShaftStepSideSelect.SelectedEnum == StepLocation.Internal ? TFlex.Gears.Plugin.Connector.Wheel.EntitySide.Internal : EntitySide.External;
+                input.ConnectedToEndPositioningMasters.Get(index, stepIndex).ShaftStepSide = this.EntityEndBindingGroup.ShaftStepSideSelect.SelectedEnum == StepLocation.Internal ? TFlex.Gears.Plugin.Connector.Wheel.EntitySide.Inner : EntitySide.Outer;
                 input.ConnectedToEndPositioningMasters.Get(index, stepIndex).HubSide = this.EntityEndBindingGroup.HubSideSelect.SelectedEnum;
                 input.ConnectedToEndPositioningMasters.Get(index, stepIndex).SelectedPartIndex = this.EntityEndBindingGroup.MasterPartSelect.SelectedIndex;
                 input.ConnectedToEndPositioningMasters.Get(index, stepIndex).StepBindingOptions = this.EntityEndBindingGroup.ShaftStepBindingSelect.SelectedEnum;
@@ -349,7 +344,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     handler.Input.Hub.InnerDiameters.Parameters[index].Value = this.GetShaftDiameter(handler.Wheel.HubConfigArray.GetValue(index, stepIndex));
                 }
 
-                var startStepSideValue = input.ConnectedToStartPositioningMasters.Get(index, stepIndex).ShaftStepSide == EntitySide.Internal ? StepLocation.Internal : StepLocation.External;
+                var startStepSideValue = input.ConnectedToStartPositioningMasters.Get(index, stepIndex).ShaftStepSide == EntitySide.Inner ? StepLocation.Internal : StepLocation.External;
                 this.EntityStartBindingGroup.ShaftStepSideSelect.Load(startStepSideValue);
                 this.EntityStartBindingGroup.HubSideSelect.Load(input.ConnectedToStartPositioningMasters.Get(index, stepIndex).HubSide);
                 this.EntityStartBindingGroup.ShaftStepBindingSelect.Load(input.ConnectedToStartPositioningMasters.Get(index, stepIndex).StepBindingOptions);
@@ -360,7 +355,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     this.EntityStartBindingGroup.ReverseEntityDirection.IsChecked = input.ConnectedToStartPositioningMasters.Get(index, stepIndex).IsEntityReversed;
                 }
 
-                var endStepSideValue = input.ConnectedToEndPositioningMasters.Get(index, stepIndex).ShaftStepSide == EntitySide.Internal ? StepLocation.Internal : StepLocation.External;
+                var endStepSideValue = input.ConnectedToEndPositioningMasters.Get(index, stepIndex).ShaftStepSide == EntitySide.Inner ? StepLocation.Internal : StepLocation.External;
                 this.EntityEndBindingGroup.ShaftStepSideSelect.Load(endStepSideValue);
                 this.EntityEndBindingGroup.HubSideSelect.Load(input.ConnectedToEndPositioningMasters.Get(index, stepIndex).HubSide);
                 this.EntityEndBindingGroup.PositioningOnShaftSelect.Load(input.ConnectedToEndPositioningMasters.Get(index, stepIndex).BindingOption);

@@ -24,9 +24,9 @@ namespace TFlex.Gears.Plugin.Wheel
 			Document document = dialogHandler.Document;
 			HubInput hubInput = dialogHandler.Input.Hub;
 
-			var wheelPositioningOnShaft = ShaftStepBinding == PositioningStepBinding.StartStep
+			var wheelPositioningOnShaft = ShaftStepBinding == PositioningStepBinding.StepStart
 				? WheelPositioningOnShaft.AlignStepStart
-				: WheelPositioningOnShaft.AlignStepFinish;
+				: WheelPositioningOnShaft.AlignStepEnd;
 
 			HubCreationInfo positioningMasterInfo = wheelPositioningOnShaft == WheelPositioningOnShaft.AlignStepStart
 				? hubInput.HubStartCreationInfos.Get(index, stepIndex)

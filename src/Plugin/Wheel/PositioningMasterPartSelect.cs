@@ -41,7 +41,7 @@ namespace TFlex.Gears.Plugin.Wheel
 
 			// Start binding aligns to the step start; any other value aligns to the step finish.
 			WheelPositioningOnShaft wheelPositioningOnShaft =
-				ShaftStepBinding == PositioningStepBinding.StartStep ? WheelPositioningOnShaft.AlignStepStart : WheelPositioningOnShaft.AlignStepFinish;
+				ShaftStepBinding == PositioningStepBinding.StepStart ? WheelPositioningOnShaft.AlignStepStart : WheelPositioningOnShaft.AlignStepEnd;
 
 			// Creation info and connected entity must come from the same side collection, so both
 			// use the same condition.

@@ -9,7 +9,7 @@ using Connector.Wheel;
 using TFlex.Dialogs;
 using GeneralUtils;
 using Properties;
-using Model.Model3D;
+using TFlex.Model.Model3D;
 using SplineJoints;
 
 #pragma warning disable SA1313
@@ -277,7 +277,7 @@ internal class RimConnectionsDialog : WheelEntityAbstractDialog
             {
                 if (!HasGear())
                 {
-                    if (input.TypeOfBindingWithGears.Get(index, stepIndex) == TypeOfBindingWithGear.None)
+                    if (input.TypeOfBindingWithGears.Get(index, stepIndex) == TypeOfBindingWithGear.MoveWheelToGear)
                         this.IsGearCrownReversed.IsVisible = false;
                     else
                     {
@@ -286,7 +286,7 @@ internal class RimConnectionsDialog : WheelEntityAbstractDialog
                 }
                 else
                 {
-                    if (input.TypeOfBindingWithGears.Get(index, stepIndex) == TypeOfBindingWithGear.None)
+                    if (input.TypeOfBindingWithGears.Get(index, stepIndex) == TypeOfBindingWithGear.MoveWheelToGear)
                         this.IsGearCrownReversed.IsVisible = false;
                     else
                     {

@@ -3,22 +3,12 @@ using System.Linq;
 using TFlex.Dialogs;
 using TFlex.Gears.Cylindrical;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Gears.Cylindrical.Calculation.ProfileShift;
-using TFlex.Gears.Cylindrical.Calculation.Profilograms;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Parameters;
 using TFlex.Gears.Plugin.Bevel;
-using TFlex.Gears.Plugin.Bevel.BevelKinematicChain;
 using TFlex.Gears.Plugin.Bevel.Calculation;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Worm;
-using TFlex.Gears.Plugin.Wheel.Settings;
-using TFlex.Gears.PluginUtils.Chevron;
-using TFlex.Gears.UI;
-using TFlex.Gears.UI.Comparisons;
-using TFlex.Gears.UI.DataBinding;
-using TFlex.Gears.UI.SelectionWithVisibility;
 using TFlex.Gears.Worm.Calculation;
 using TFlex.Model;
 using TFlex.Model.Model3D;
@@ -497,7 +487,7 @@ namespace TFlex.Gears.Plugin.Wheel
 
                 handler.Input.Rim.IsCylindricalGearExternal.Set(index, stepIndex, gearPair.Parameters.Type == GeneralUtils.Type.External);
 
-                var gearData = GeometryCalculation.Calculate(gearPair, new CalculationOptions(), new OffsetOptimisation());
+                var gearData = TFlex.Gears.Cylindrical.Calculation.GeometryCalculation.Calculate(gearPair, new CalculationOptions(), new OffsetOptimisation());
                 // The id is stored before the zero check. With an id of 0, the rest of the load is
                 // skipped and earlier values are kept.
                 handler.Input.Rim.CurrentConnectedGearIds.Set(index, stepIndex, (ulong)gearExternalOperation.ObjectId);
@@ -528,7 +518,7 @@ namespace TFlex.Gears.Plugin.Wheel
                         handler.Input.Rim.RightFacetValue2.Parameters.ElementAt(index).Set(-gearData.GearsChamfers.PinionRight.ChamferOffsetSecond);
                     }
 
-                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                     {
                         handler.Wheel.RimStartBindingArray.SetReference(gearPair.PinionBaseLSC.Value, index);
                         // The reference id is stored under the active entity of the wheel command,
@@ -545,10 +535,10 @@ namespace TFlex.Gears.Plugin.Wheel
 
                     handler.Input.Rim.GrooveDepth.Parameters.ElementAt(index).Set(gearPair.Parameters.ChevronInput.Pinion.GrooveDepth);
                     handler.Input.Rim.GrooveDiameter.Parameters.ElementAt(index).Set(gearPair.Parameters.ChevronInput.Pinion.GrooveDiameter);
-                    // With MoveGear the gear is moved to the rim, so the rim itself needs no
+                    // Without positioning the gear is moved to the rim, so the rim itself needs no
                     // rotation. Otherwise the rim turns by the shaft angle difference plus the
                     // rotation computed for the 3D model.
-                    if (handler.Input.Rim.GearPositioningTypes.Get(index, stepIndex) == Connector.Wheel.GearPositioningType.MoveGear)
+                    if (handler.Input.Rim.GearPositioningTypes.Get(index, stepIndex) == Connector.Wheel.GearPositioningType.None)
                     {
                         handler.Input.Rim.PositioningRotation.Parameters.ElementAt(index).Set(0.0);
                     }
@@ -597,7 +587,7 @@ namespace TFlex.Gears.Plugin.Wheel
                         handler.Input.Rim.RightFacetValue2.Parameters.ElementAt(index).Set(-gearData.GearsChamfers.GearRight.ChamferOffsetSecond);
                     }
 
-                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                     {
                         handler.Wheel.RimStartBindingArray.SetReference(gearPair.GearBaseLSC.Value, index);
                         handler.Input.Rim.RelatedReferenceIds.Set(handler.WheelCommand.IndexOfActiveEntity, stepIndex, (ulong)gearPair.GearBaseLSC.Value.ObjectId);
@@ -612,7 +602,7 @@ namespace TFlex.Gears.Plugin.Wheel
 
                     handler.Input.Rim.GrooveDepth.Parameters.ElementAt(index).Set(gearPair.Parameters.ChevronInput.Gear.GrooveDepth);
                     handler.Input.Rim.GrooveDiameter.Parameters.ElementAt(index).Set(gearPair.Parameters.ChevronInput.Gear.GrooveDiameter);
-                    if (handler.Input.Rim.GearPositioningTypes.Get(index, stepIndex) == Connector.Wheel.GearPositioningType.MoveGear)
+                    if (handler.Input.Rim.GearPositioningTypes.Get(index, stepIndex) == Connector.Wheel.GearPositioningType.None)
                     {
                         handler.Input.Rim.PositioningRotation.Parameters.ElementAt(index).Set(0.0);
                     }
@@ -627,12 +617,12 @@ namespace TFlex.Gears.Plugin.Wheel
                 // with 0, because the rim sits on the gear's base frame.
                 RimMainGeometryDialog.OffsetXNumeric.SetValue(handler.Input.Rim.OffsetsX.GetParameter(index));
 
-                if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                 {
                     RimMainGeometryDialog.OffsetXNumeric.SetValue(0.0);
                 }
 
-                if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                 {
                     // The selection is cleared with events suppressed, so clearing it does not
                     // trigger a rebind before the new reference is added.
@@ -685,7 +675,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 RimMainGeometryDialog.ConeAngle.IsEnabled = false;
                 RimMainGeometryDialog.LengthNumeric.IsEnabled = true;
 
-                if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                 {
                     // If there is no leading binding yet, a bevel rim leads along Z and starts
                     // with an empty selection.
@@ -723,7 +713,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     }
 
                     shaftAndWheelConnectionParameters = calculatedBevelGearData.ComputedBevelData.BevelGearData.BevelOutParameters.Pinion.ShaftAndWheelConnection;
-                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                     {
                         // Under Standart binding, the bevel rim is referenced to the pitch cone
                         // tip frame of its member. Under other binding types the earlier reference
@@ -732,7 +722,7 @@ namespace TFlex.Gears.Plugin.Wheel
                         handler.Input.Rim.RelatedReferenceIds.Set(handler.WheelCommand.IndexOfActiveEntity, stepIndex, (ulong)bevelGearPair.PinionPitchConeTipLSC.Value.ObjectId);
                     }
 
-                    if (handler.Input.Rim.GearPositioningTypes.Get(index, stepIndex) == Connector.Wheel.GearPositioningType.MoveGear)
+                    if (handler.Input.Rim.GearPositioningTypes.Get(index, stepIndex) == Connector.Wheel.GearPositioningType.None)
                     {
                         handler.Input.Rim.PositioningRotation.Parameters.ElementAt(index).Set(0.0);
                     }
@@ -752,13 +742,13 @@ namespace TFlex.Gears.Plugin.Wheel
                     }
 
                     shaftAndWheelConnectionParameters = calculatedBevelGearData.ComputedBevelData.BevelGearData.BevelOutParameters.Wheel.ShaftAndWheelConnection;
-                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                     {
                         handler.Wheel.RimStartBindingArray.SetReference(bevelGearPair.WheelPitchConeTipLSC.Value, index);
                         handler.Input.Rim.RelatedReferenceIds.Set(handler.WheelCommand.IndexOfActiveEntity, stepIndex, (ulong)bevelGearPair.WheelPitchConeTipLSC.Value.ObjectId);
                     }
 
-                    if (handler.Input.Rim.GearPositioningTypes.Get(index, stepIndex) == Connector.Wheel.GearPositioningType.MoveGear)
+                    if (handler.Input.Rim.GearPositioningTypes.Get(index, stepIndex) == Connector.Wheel.GearPositioningType.None)
                     {
                         handler.Input.Rim.PositioningRotation.Parameters.ElementAt(index).Set(0.0);
                     }
@@ -795,7 +785,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 // -12 + 3 + 40 = 31.
                 handler.Input.Rim.GearCrownOffset.Parameters.ElementAt(index).Set(-shaftAndWheelConnectionParameters.FaceConeParam.InnerToothSurfacePointByY.Z + RimMainGeometryDialog.CrownOffset.Value + RimMainGeometryDialog.LengthNumeric.Value);
 
-                if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                 {
                     if (!handler.Input.Model.BindingMaster.HasLeadingBinding())
                     {
@@ -841,7 +831,7 @@ namespace TFlex.Gears.Plugin.Wheel
                         RimMainGeometryDialog.OuterDiameterNumeric.SetValue(wormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.TipDiameter_da.Worm);
                         handler.Input.Rim.WormWheelFootDiameters.Parameters.ElementAt(index).Set(wormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.RootDiameter_df.Worm);
                         handler.Input.Rim.WormWheelPitchDiameters.Parameters.ElementAt(index).Set(wormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.PitchDiameter_dw.Worm);
-                        if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                        if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                         {
                             // This centres the rim on the worm's base frame. For example, a depth
                             // of 40 gives an offset of -20.
@@ -858,7 +848,7 @@ namespace TFlex.Gears.Plugin.Wheel
                         handler.Input.Rim.GloboidWormTipDiameters.Parameters.ElementAt(index).Set(wormGearCalculatedDataParameters.DiameterAndRadius.TipDiameter_da.Worm);
                         handler.Input.Rim.GloboidWormPitchDiameters.Parameters.ElementAt(index).Set(wormGearCalculatedDataParameters.DiameterAndRadius.PitchDiameter_dw.Worm);
                         handler.Input.Rim.GloboidWormFootDiameters.Parameters.ElementAt(index).Set(wormGearCalculatedDataParameters.DiameterAndRadius.RootDiameter_df.Worm);
-                        if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                        if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                         {
                             RimMainGeometryDialog.OffsetXNumeric.SetValue(-wormGearCalculatedDataParameters.FaceWidth.WormFaceWidth_b1.Value / 2);
                         }
@@ -872,7 +862,7 @@ namespace TFlex.Gears.Plugin.Wheel
                         handler.Input.Rim.RightFacetValue2.Parameters.ElementAt(index).Set(wormData.WormGearData.WormStandardGeometricalParameters.FaceWidth.WormChamfer.RightChamfer.Offset2);
                     }
 
-                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                     {
                         handler.Wheel.RimStartBindingArray.SetReference(wormGearPair.WormBaseLSC.Value, index);
                         handler.Input.Rim.RelatedReferenceIds.Set(handler.WheelCommand.IndexOfActiveEntity, stepIndex, (ulong)wormGearPair.WormBaseLSC.Value.ObjectId);
@@ -885,13 +875,13 @@ namespace TFlex.Gears.Plugin.Wheel
 
                     // Under Standart binding, a worm rim leads along X and a worm wheel rim leads
                     // along Y.
-                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                     {
                         RimMainGeometryDialog.EntityStartBindingGroup.LeadingAxisSelect.SelectedEnum = Connector.Wheel.LeadingAxis.X;
                         handler.Input.Model.LeadingAxis = Connector.Wheel.LeadingAxis.X;
                     }
 
-                    if (handler.Input.Rim.GearPositioningTypes.Get(index, stepIndex) == Connector.Wheel.GearPositioningType.MoveGear)
+                    if (handler.Input.Rim.GearPositioningTypes.Get(index, stepIndex) == Connector.Wheel.GearPositioningType.None)
                     {
                         handler.Input.Rim.PositioningRotation.Parameters.ElementAt(index).Set(0.0);
                     }
@@ -919,7 +909,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     handler.Input.Rim.WormWheelPitchDiameters.Parameters.ElementAt(index).Set(wormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.PitchDiameter_dw.Wheel);
                     handler.Input.Rim.WormWheelFootDiameters.Parameters.ElementAt(index).Set(wormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.RootDiameter_df.Wheel);
                     handler.Input.Rim.WormWheelTroatFormRadiuses.Parameters.ElementAt(index).Set(wormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.ThroatFormRadius_rg2.Value);
-                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                     {
                         handler.Wheel.RimStartBindingArray.SetReference(wormGearPair.WheelBaseLSC.Value, index);
                         handler.Input.Rim.RelatedReferenceIds.Set(handler.WheelCommand.IndexOfActiveEntity, stepIndex, (ulong)wormGearPair.WheelBaseLSC.Value.ObjectId);
@@ -933,14 +923,14 @@ namespace TFlex.Gears.Plugin.Wheel
                         referenceLCS = null;
                     }
 
-                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                    if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                     {
                         // This centres the rim on the wheel's base frame. For example, a wheel
                         // depth of 30 gives an offset of -15.
                         RimMainGeometryDialog.OffsetXNumeric.SetValue(-wormGearPair.Input.MainParamsInput.WheelDepth / 2);
                     }
 
-                    if (handler.Input.Rim.GearPositioningTypes.Get(index, stepIndex) == Connector.Wheel.GearPositioningType.MoveGear)
+                    if (handler.Input.Rim.GearPositioningTypes.Get(index, stepIndex) == Connector.Wheel.GearPositioningType.None)
                     {
                         handler.Input.Rim.PositioningRotation.Parameters.ElementAt(index).Set(0.0);
                     }
@@ -950,7 +940,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     }
                 }
 
-                if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.Standart)
+                if (handler.Input.Rim.TypeOfBindingWithGears.Get(index, stepIndex) == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
                 {
                     using (RimMainGeometryDialog.EntityStartBindingGroup.CircleEdgeOrLCSSelect.SuppressEvents())
                     {
@@ -1095,7 +1085,7 @@ namespace TFlex.Gears.Plugin.Wheel
             RimMainGeometryDialog.PitchConeTopDistance.SetValue(bevelInput.PitchConeTopDistance);
             RimMainGeometryDialog.CrownOffset.SetValue(bevelInput.CrownOffset);
 
-            if (bevelInput.TypeOfBindingWithGear == Connector.Wheel.TypeOfBindingWithGear.Standart)
+            if (bevelInput.TypeOfBindingWithGear == Connector.Wheel.TypeOfBindingWithGear.MoveWheelToGear)
             {
                 RimMainGeometryDialog.OffsetXNumeric.SetValue(output.OffsetX);
             }

@@ -4,17 +4,9 @@ using System;
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.GeneralUtils.Collections.Interfaces;
-using TFlex.Gears.Plugin.Connector.Save.AdditionalData;
 using TFlex.Gears.Plugin.Connector.Wheel;
-using TFlex.Gears.Plugin.Generator.Interior.PerformanceAnalysis;
-using TFlex.Gears.Plugin.Graph.Interior.PerformanceAnalysis;
-using TFlex.Gears.Plugin.Graph.Tables;
-using TFlex.Gears.Plugin.Graph.Tables.Interior.PerformanceAnalysis;
-using TFlex.Gears.Plugin.Languages;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugin.Resources.Images;
-using TFlex.Gears.Plugin.Validation.Interior.PerformanceAnalysis;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 #endregion
 

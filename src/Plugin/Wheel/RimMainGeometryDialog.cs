@@ -777,7 +777,7 @@ namespace TFlex.Gears.Plugin.Wheel
             // A start binding to a plugin-created external operation switches the start group to
             // plugin entity mode. Every other case uses native mode.
             if (bindingStart != null
-                && rim.TypeOfBindingWithGears.Get(index, stepIndex) == TypeOfBindingWithGear.TheGearOnTheRim)
+                && rim.TypeOfBindingWithGears.Get(index, stepIndex) == TypeOfBindingWithGear.MoveGearToWheel)
             {
                 if (handler.Document.GetObjectById(bindingStart.ObjectId) is ExternalOperation extOp)
                 {
@@ -795,7 +795,7 @@ namespace TFlex.Gears.Plugin.Wheel
             }
 
             if (bindingEnd != null
-                && rim.TypeOfBindingWithGears.Get(index, stepIndex) == TypeOfBindingWithGear.TheGearOnTheRim)
+                && rim.TypeOfBindingWithGears.Get(index, stepIndex) == TypeOfBindingWithGear.MoveGearToWheel)
             {
                 EntityStartBindingGroup.SetNativeMode();
             }

@@ -1,27 +1,12 @@
-using TFlex.DOCs.Model.References;
 using TFlex.Drawing;
-using TFlex.DOCs.Model.References.Users;
-using TFlex.DOCs.Model.SearchParameters;
 using TFlex.Model;
-using TFlex.Model.Parameters;
 using TFlex.Model.Model2D;
-using TFlex.Model.Technology;
-using TFlex.Model.Technology.DimensionalShapes;
-using TFlex.Model.Technology.ProductModel;
-using TFlex.Model.Technology.Service;
-using TFlex.Wizards;
-using TFlex.Wizards.Designer;
-using TFlex.Wizards.Parameters;
 using TFlex.Dialogs;
-using TFlex.Core;
-using TFlex.Physics;
 
-using ManagedFormClass = TFlex.Dialogs.FormControl;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Connector;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Gears.Plugin.Interface.Wheel;
-using TFlex.Gears.Plugin.Interface.Bearing;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin.Wheel

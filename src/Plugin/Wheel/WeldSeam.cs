@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using TFlex.Gears.Plugin.Connector.Wheel;
-using TFlex.Gears.UserDefinedValues;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Technology.Commands;
 using static TFlex.Model.Model3D.PipePath3D;
 
 namespace TFlex.Gears.Plugin.Wheel

@@ -1,6 +1,5 @@
 using System.Linq;
 using TFlex.Command;
-using TFlex.Dialogs;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.Connector.Wheel;
@@ -101,7 +100,7 @@ namespace TFlex.Gears.Plugin.Wheel
 
         #region Конструктор
 
-        public WheelCommand(Model.Document document, ExternalOperation externalOperation) : base(document, externalOperation)
+        public WheelCommand(TFlex.Model.Document document, ExternalOperation externalOperation) : base(document, externalOperation)
         {
             
         }
@@ -609,7 +608,7 @@ namespace TFlex.Gears.Plugin.Wheel
             return true;
         }
 
-        protected override void UpdateSelection(Model.Document doc)
+        protected override void UpdateSelection(TFlex.Model.Document doc)
         {
             base.UpdateSelection(doc);
 

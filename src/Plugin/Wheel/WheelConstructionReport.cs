@@ -179,7 +179,7 @@ namespace TFlex.Gears.Plugin.Wheel
 				for (int i = 0; i < _modelData.RimModelDatas.Length; i++)
 				{
 					//Если у обода еще есть внутренняя часть, то в любом случае он производится первой подборкой
-					if (this._modelData.RimModelDatas[i].TypeOfRim == Connector.Wheel.TypeOfRim.InnerRim)
+					if (this._modelData.RimModelDatas[i].TypeOfRim == Connector.Wheel.TypeOfRim.Compound)
 					{
 						SetMasterHubSubAssembly(Connector.Wheel.WheelEntity.Rim, i, 0);
 					}

@@ -1,4 +1,3 @@
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Interface.Wheel;
 using TFlex.Gears.Plugin.ProxyObjects;
 

@@ -9,24 +9,14 @@ using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Model;
-using TFlex.Model.Commands.Wizard;
-using TFlex.Model.Macros;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Special.CommandParameters.Specification;
 using TFlex.Model.Units;
-using TFlex.Model.Specification;
-using GearPrototypeMode = TFlex.Gears.Plugin.Connector.Wheel.GearPrototypeMode;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Model.Model3D.ParameterizedGroups;
-using TFlex.Model.Macros.Catalogs;
-using TFlex.Model.History;
 using TFlex.Gears.Plugin.Connector;
-using TFlex.Gears.Plugin.DocumentHandlers;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model.Special;
 
 namespace TFlex.Gears.Plugin.Wheel
 {
@@ -2016,7 +2006,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     gearPair.SetPinionBindingInPluginCommand(BindingLCS);
                 }
 
-                gearPair.Parameters.PrototypeMode.SetFirstObjectMode(Connector.Wheel.GearPrototypeMode.ToothCavities);
+                gearPair.Parameters.PrototypeMode.SetFirstObjectMode(GearPrototypeMode.ToothCavities);
                 gearParent = gearPair.Parameters.OnPluginBindingParam.PinionParent;
 
                 if (gearPair.Parameters.IsInSubcommandMode)
@@ -2032,7 +2022,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     gearPair.SetGearBindingInPluginCommand(BindingLCS);
                 }
 
-                gearPair.Parameters.PrototypeMode.SetSecondObjectMode(Connector.Wheel.GearPrototypeMode.ToothCavities);
+                gearPair.Parameters.PrototypeMode.SetSecondObjectMode(GearPrototypeMode.ToothCavities);
                 gearParent = gearPair.Parameters.OnPluginBindingParam.GearParent;
 
                 if (gearPair.Parameters.IsInSubcommandMode)

@@ -3,21 +3,11 @@ using System.Linq;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Gears.Plugin.Wheel.Animation;
-using TFlex.Gears.Plugin.Wheel.Animation.Facets;
-using TFlex.Gears.Plugin.Wheel.Animation.InnerSteps;
-using TFlex.Gears.Plugin.Wheel.Animation.ModelInputAnimation;
-using TFlex.Gears.Plugin.Wheel.Animation.Sizes;
-using TFlex.Gears.Plugin.Wheel.Animation.Steps;
-using TFlex.Gears.Plugin.Wheel.Animation.UniversalFacets;
-using TFlex.Gears.Plugin.Wheel.Enums;
-using TFlex.Gears.Plugin.WheelSubAssembly;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Units;
 using TFlex.Gears.Plugin.Model;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model.Data;
 using System;
 
 namespace TFlex.Gears.Plugin.Wheel

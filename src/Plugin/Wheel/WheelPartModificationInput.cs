@@ -16,7 +16,6 @@ using TFlex.Gears.Plugin.Worm;
 using TFlex.Gears.Worm.Calculation;
 using TFlex.Gears.Plugin.Bevel;
 using GearData = TFlex.Gears.Cylindrical.Calculation.GearData;
-using TFlex.Gears.HourGlass.Models;
 
 namespace TFlex.Gears.Plugin.Wheel
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.ProxyObjects;

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using GeneralUtils.Geometry;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.KeyJoints;
-using TFlex.Gears.Plugin.Settings;
 using TFlex.Gears.Utils;
 using TFlex.Model.Units;
 using Utils;
-using Utils.TFlexEntity;
 
 namespace TFlex.Gears.Plugin.Wheel
 {

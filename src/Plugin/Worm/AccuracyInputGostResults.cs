@@ -1,5 +1,5 @@
 using TFlex.Gears.Worm.Calculation;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.Worm
 {

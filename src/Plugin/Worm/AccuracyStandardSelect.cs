@@ -1,6 +1,5 @@
 using TFlex.Gears.Worm;
 using TFlex.Gears.Worm.Calculation;
-using TFlex.UI.GearingDialog;
 
 namespace TFlex.Gears.Plugin.Worm
 {

@@ -1,18 +1,11 @@
 using System;
 using System.Linq;
-using TFlex.DOCFlow;
 using TFlex.Gears.Plugin.Bevel;
-using TFlex.Gears.Utils;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Model3D.FragmentEditorPlugin;
-using TFlex.SystemServices.Log;
-using TFlex.TFlexCAD;
-using TFlex.TFlexCAD.Model3D;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Worm.Calculation;
-using TFlex.Gears.Utils.Log;
 using TFlex.Gears.GeneralUtils;
 using System.Collections.Generic;
 using Document = TFlex.Model.Document;

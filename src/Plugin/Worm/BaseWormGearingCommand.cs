@@ -9,7 +9,6 @@ namespace TFlex.Gears.Plugin.Worm
     using TFlex.Model;
     using TFlex.Model.Model3D;
     using TFlex.Model.Model3D.Geometry;
-    using TFlex.Utils.Extensions;
     using static TFlex.Command.SelectEventArgs;
 
     /// <summary>

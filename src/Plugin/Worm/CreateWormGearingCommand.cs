@@ -1,6 +1,5 @@
 namespace TFlex.Gears.Plugin.Worm
 {
-    using TFlex.Command;
     using TFlex.Gears.Plugin.Machinery;
     using TFlex.Model;
     using TFlex.Model.Model3D;

@@ -3,7 +3,7 @@ using TFlex.Gears.Worm.Calculation;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.Worm
 {
@@ -99,7 +99,7 @@ namespace TFlex.Gears.Plugin.Worm
 			if (computedWormData.WormGearData.WormStandardGeometricalParameters.GloboidCalcStandard == GloboidWormCalcStandard.Gost17696)
 				this.PressureAngle.Load(basicProfileGost.ReferenceAxialPressureAngleWorm_alfax);
 
-			if (computedWormData.WormGearData.WormStandardGeometricalParameters.GloboidCalcStandard == GloboidWormCalcStandard.AGMA)
+			if (computedWormData.WormGearData.WormStandardGeometricalParameters.GloboidCalcStandard == GloboidWormCalcStandard.AGMA6135A02)
 				this.PressureAngle.Load(computedWormData.WormGearData.WormStandardGeometricalParameters.GloboidBasicProfileAGMA.NormalPressureAngle_alfan);
 
 			// The GOST profile coefficients are loaded regardless of the globoid standard chosen.

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using TFlex.Gears.Model3DVariables;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Worm.Calculation;
 using TFlex.Model.Model3D;

@@ -1,13 +1,7 @@
 using TFlex.Model.Units;
 using TFlex.Gears.Worm;
-using TFlex.Gears.Worm.Geometry;
-using TFlex.Gears.XInterface.Extensions;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Dialogs;
-using TFlex.Gears.Analysis.Geometry;
-using TFlex.Gears.Instruments;
-using TFlex.Gears.Worm.Strength;
-using TFlex.Gears.Worm.Strength.IsoAndDinStrengthCalc;
 using TFlex.Model;
 
 namespace TFlex.Gears.Plugin.Worm

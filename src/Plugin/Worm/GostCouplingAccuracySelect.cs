@@ -1,5 +1,4 @@
 using TFlex.Gears.Worm.Calculation;
-using TFlex.UI.GearingDialog;
 
 namespace TFlex.Gears.Plugin.Worm
 {

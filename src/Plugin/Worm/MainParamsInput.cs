@@ -1,7 +1,7 @@
 using System;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Worm.Calculation;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.Worm
 {
@@ -52,7 +52,7 @@ namespace TFlex.Gears.Plugin.Worm
 		/// True for the three input types in which the user enters the wheel profile shift;
 		/// otherwise LoadIntermediate overwrites it with the computed x2.
 		/// </summary>
-		internal bool IsWheelProfileShiftCoefficientManual => InputType == BasicRelativeParametersInputType.ByProfileShiftCoefficients || InputType == BasicRelativeParametersInputType.ByReferenceLeadAngleAndShift || InputType == BasicRelativeParametersInputType.ByReferenceDiameterAndShift;
+		internal bool IsWheelProfileShiftCoefficientManual => InputType == BasicRelativeParametersInputType.ByCentereDistanceAndShift || InputType == BasicRelativeParametersInputType.ByReferenceLeadAngleAndShift || InputType == BasicRelativeParametersInputType.ByReferenceDiameterAndShift;
 
 		internal bool IsWormReferenceDiameterManual => InputType == BasicRelativeParametersInputType.ByReferenceDiameterAndShift || InputType == BasicRelativeParametersInputType.ByCentereDistanceAndReferenceDiameter;
 		public bool IsUserDiameterQuotient { get; set; }
@@ -83,7 +83,7 @@ namespace TFlex.Gears.Plugin.Worm
 				return InputTypeGost == RelativeParametersInputGost.ByCenterDistanceAndDiametersCoeff;
 			}
 			else
-				return InputType == BasicRelativeParametersInputType.ByProfileShiftCoefficients || InputType == BasicRelativeParametersInputType.ByCentereDistanceAndReferenceDiameter;
+				return InputType == BasicRelativeParametersInputType.ByCentereDistanceAndShift || InputType == BasicRelativeParametersInputType.ByCentereDistanceAndReferenceDiameter;
 		}
 
 		/// <summary>

@@ -1,15 +1,9 @@
-using TFlex.UI.GearingDialog;
-using TFlex.Model.Model2D.PositionCache;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Scheme;
 using System.Windows;
 using TFlex.Dialogs;
-using TFlex.UI.Forms.Dialogs;
-using TFlex.UI.ControlPanel;
 using TFlex.Gears.Plugin.Interface;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugin.Bevel.GearingDialog;
 using TFlex.Gears.Worm;
 
 namespace TFlex.Gears.Plugin.Worm

@@ -1,5 +1,5 @@
 using TFlex.Gears.Worm.Calculation;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.Worm
 {
@@ -29,7 +29,7 @@ namespace TFlex.Gears.Plugin.Worm
         internal void LoadIntermediate(ComputedWormData computedWormData)
         {
             // This method has no null check, unlike the accuracy loaders.
-            GearData gearData = computedWormData.WormGearData;
+            Gears.Worm.Calculation.GearData gearData = computedWormData.WormGearData;
             HeightChord_h.Load(gearData.WormStandardGeometricalParameters.StandardControl.DinHeightChord_h);
             HeightChordWheel_h.Load(gearData.WormStandardGeometricalParameters.StandardControl.DinHeightChordWheel_h);
             RollDiameter_D.Load(gearData.WormStandardGeometricalParameters.StandardControl.DinRollDiameter_D);

@@ -1,5 +1,5 @@
 using TFlex.Gears.Worm.Calculation;
-using TFlex.Model.Units.StandardUnits;
+using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.Worm
 {
@@ -15,7 +15,7 @@ namespace TFlex.Gears.Plugin.Worm
         public DoubleDefaultUnitParameter RollDiameter_D { get; set; } = new DoubleDefaultUnitParameter(1, Length.Millimeter);
         internal void LoadIntermediate(ComputedWormData computedWormData)
         {
-            GearData gearData = computedWormData.WormGearData;
+            Gears.Worm.Calculation.GearData gearData = computedWormData.WormGearData;
             // WormGearData and its nested groups must not be null, because this method has no null
             // check.
             RollDiameter_D.Load(gearData.WormStandardGeometricalParameters.StandardControl.GostRollDiameter_D);

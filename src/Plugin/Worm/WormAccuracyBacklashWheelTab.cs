@@ -1,4 +1,3 @@
-using Gears.Common;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Worm.Calculation;

@@ -1,5 +1,3 @@
-using Gears._3D.Dialog;
-using Gears.Common;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 

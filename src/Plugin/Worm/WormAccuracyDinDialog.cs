@@ -1,8 +1,6 @@
-using System.Windows;
-using TFlex.Gears.Plugin.Bevel.GearingDialog;
+using static TFlex.Gears.Plugin.Bevel.GearingDialog;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Worm;
-using TFlex.UI.GearingDialog;
 
 namespace TFlex.Gears.Plugin.Worm
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using TFlex.Dialogs;
-using TFlex.Dialogs.SpecificationRenderer;
-using TFlex.Gears.Accuracy;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Worm.Calculation;

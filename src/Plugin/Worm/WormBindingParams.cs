@@ -2,19 +2,15 @@ using System.Security.Cryptography.X509Certificates;
 using TFlex.Dialogs;
 using TFlex.Gears.Bevel;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Bevel.GearingDialog;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Wheel;
-using TFlex.Gears.Plugin.Worm.ViewModel;
 using TFlex.Gears.Worm;
-using TFlex.Gears.Worm.Tools;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Units;
-using TFlex.Model.Units.Plugin;
 using static TFlex.Gears.Plugin.Properties.Resources;
 
 namespace TFlex.Gears.Plugin.Worm

@@ -1,10 +1,8 @@
 using System.Linq;
 using TFlex.Dialogs;
 using TFlex.Gears.Bevel;
-using TFlex.Gears.Plugin.Bevel.GearingDialog;
 using TFlex.Gears.Worm;
 using TFlex.Model.Units;
-using TFlex.Model.Units.Plugin;
 using static TFlex.Gears.Plugin.Properties.Resources;
 
 namespace TFlex.Gears.Plugin.Worm

@@ -3,7 +3,6 @@ using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Worm;
 using TFlex.Model;
-using Workshop;
 
 namespace TFlex.Gears.Plugin.Worm
 {

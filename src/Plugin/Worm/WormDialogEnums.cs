@@ -39,8 +39,8 @@ namespace TFlex.Gears.Plugin.Worm
     }
 
     /// <summary>
-    /// Intermediate is 0 and therefore cannot be tested with HasFlag. GloboidAccuracyGost and
-    /// GloboidStrengthAGMA share bit 6 (value 64), so a HasFlag test cannot tell them apart.
+    /// Intermediate is 0 and therefore cannot be tested with HasFlag; every other option has a
+    /// bit of its own.
     /// </summary>
     [Flags]
     internal enum WormCalculationOptions
@@ -52,7 +52,7 @@ namespace TFlex.Gears.Plugin.Worm
         StrengthIsoDin = 1 << 4,
         StandardControll = 1 << 5,
         GloboidAccuracyGost = 1 << 6,
-        GloboidStrengthAGMA = 1 << 6
+        GloboidStrengthAGMA = 1 << 7
     }
 
     /// <summary>

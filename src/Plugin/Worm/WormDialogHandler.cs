@@ -1,6 +1,5 @@
 using System;
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.Calculations;
 using TFlex.Gears.Plugin.Connector;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Machinery;
@@ -9,11 +8,9 @@ using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Worm.Calculation;
 using TFlex.Model;
-using TFlex.Model.Features;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Visual;
-using TFlex.Model.Model3D.WorkSurfaces;
 using Label = TFlex.Model.Model3D.Visual.Label;
 
 namespace TFlex.Gears.Plugin.Worm
@@ -450,7 +447,7 @@ namespace TFlex.Gears.Plugin.Worm
 				// Only the GOST, DIN and globoid GOST standards have a window. For any other value
 				// the handler returns before ReinitAutomenuAndButtons runs.
 				WormStandardControllModalDialogBase windowSC = null;
-				if (Gear.Input.StandardControllInput.Standard == StandardParametersType.Gost2631043)
+				if (Gear.Input.StandardControllInput.Standard == StandardParametersType.Gost)
 				{
 					windowSC = new WormStandardControllModalDialogGost();
 				}
@@ -652,7 +649,7 @@ namespace TFlex.Gears.Plugin.Worm
 
 		private void ResetCenterDistance(object sender)
 		{
-			if (sender == _controls.MainGeometryGrid.InputTypeGost && _controls.MainGeometryGrid.InputTypeGost.SelectedEnum == RelativeParametersInputGost.ByRatioDiameterAndCentreDistance)
+			if (sender == _controls.MainGeometryGrid.InputTypeGost && _controls.MainGeometryGrid.InputTypeGost.SelectedEnum == RelativeParametersInputGost.ByCenterDistanceAndDiametersCoeff)
 			{
 				var parameters = ComputedWormData?.WormGearData?.WormStandardGeometricalParameters;
 				if (parameters == null)
@@ -677,9 +674,9 @@ namespace TFlex.Gears.Plugin.Worm
 			// The Module field holds either a module or a pitch, depending on the input type.
 			// Axial or normal is then chosen from the pitch module type.
 			double module = 0;
-			if (geometryWormData.WormPitchModuleInputType == WormPitchModuleInputType.Module)
+			if (geometryWormData.WormPitchModuleInputType == WormPitchModuleInputType.ByModule)
 			{
-				if (geometryWormData.WormPitchModuleType == WormPitchModuleType.Axial)
+				if (geometryWormData.WormPitchModuleType == WormPitchModuleType.AxialTransverse)
 				{
 					module = parameters.Module.AxialModule_mx1;
 				}
@@ -690,7 +687,7 @@ namespace TFlex.Gears.Plugin.Worm
 			}
 			else
 			{
-				if (geometryWormData.WormPitchModuleType == WormPitchModuleType.Axial)
+				if (geometryWormData.WormPitchModuleType == WormPitchModuleType.AxialTransverse)
 				{
 					module = parameters.Pitch.AxialPitch_px1;
 				}
@@ -705,7 +702,7 @@ namespace TFlex.Gears.Plugin.Worm
 			if (geometryWormData.WormCalcStandard == WormCalcStandard.Gost19650)
 			{
 				var moduleSelect = _controls.GeometryCalcParams.WormModuleGroup.PitchModuleSelect;
-				if (sender == moduleSelect && moduleSelect.SelectedEnum == WormPitchModuleInputType.Module)
+				if (sender == moduleSelect && moduleSelect.SelectedEnum == WormPitchModuleInputType.ByModule)
 				{
 					geometryWormData.UserModule = true;
 				}

@@ -202,7 +202,7 @@ namespace TFlex.Gears.Plugin.Worm
                 return;
             }
 
-            GearData wormGearData = this._results.WormGearData;
+            Gears.Worm.Calculation.GearData wormGearData = this._results.WormGearData;
 
             //Выставляем Transformations для плагинного объекта
             SetTransformationForPluginObject(wormGearData);
@@ -229,13 +229,13 @@ namespace TFlex.Gears.Plugin.Worm
             _buildingElementsGroupHandler.MoveObjectsToFolder();
         }
 
-        private void SetTransformationForPluginObject(GearData wormGearData)
+        private void SetTransformationForPluginObject(Gears.Worm.Calculation.GearData wormGearData)
         {
             _wormGear.Input.WormXRotationInAssembly = wormGearData.WormStandardGeometricalParameters.WormAssembly.RotationAroundX;
             _wormGear.Input.WheelYRotationInAssembly = wormGearData.WormStandardGeometricalParameters.WheelAssembly.RotationAroundY;
         }
 
-        private void EditFragmentsInDocument(WormPrototypePath wormPrototypePath, GearData wormGearData)
+        private void EditFragmentsInDocument(WormPrototypePath wormPrototypePath, Gears.Worm.Calculation.GearData wormGearData)
         {
             //Выполняется ли построение шестерни и/или колеса
             WormBuildType buildType = _wormGear.Input.GeometryInput.WormBuildType;
@@ -361,7 +361,7 @@ namespace TFlex.Gears.Plugin.Worm
             _wormGear.WheelFragment.SetReference(null);
         }
 
-        private void EditBaseLCS(GearData wormGearData)
+        private void EditBaseLCS(Gears.Worm.Calculation.GearData wormGearData)
         {
             WormBuildType buildType = _wormGear.Input.GeometryInput.WormBuildType;
             bool editWorm = (buildType == WormBuildType.Worm || buildType == WormBuildType.WormAndWheel);
@@ -895,7 +895,7 @@ namespace TFlex.Gears.Plugin.Worm
             }
         }
 
-        private void FixFragments(GearData wormGearData)
+        private void FixFragments(Gears.Worm.Calculation.GearData wormGearData)
         {
             var generalGearingParams = wormGearData.WormStandardGeometricalParameters;
 

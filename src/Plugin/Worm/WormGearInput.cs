@@ -1,22 +1,10 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using TFlex.Gears.Bevel;
-using TFlex.Gears.GlobalValues;
-using TFlex.Gears.Model3DVariables;
-using TFlex.Gears.OperationHolders;
-using TFlex.Gears.Servises;
-using TFlex.Gears.Spur;
 using TFlex.Gears.Worm.Calculation;
-using TFlex.Gears.Worm.Calculation.AGMA;
-using TFlex.Gears.Worm.Calculation.Din3967;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.AssemblyElements;
-using TFlex.Model.Model3D.BodyElements;
-using TFlex.Model.Model3D.Geometries;
-using TFlex.Model.Model3D.Special;
-using TFlex.Model.Services.ParasolidModel;
 
 namespace TFlex.Gears.Plugin.Worm
 {
@@ -451,7 +439,7 @@ namespace TFlex.Gears.Plugin.Worm
         internal void SetByOriginalMode(TFlex.Gears.Worm.WormToothType unusedObject)
         {
             IsInSubcommandMode = false;
-            if (unusedObject == TFlex.Gears.Worm.WormToothType.Pinion)
+            if (unusedObject == TFlex.Gears.Worm.WormToothType.Worm)
             {
                 PrototypeMode.SetFirstObjectMode(GearPrototypeMode.Full);
             }

@@ -13,7 +13,6 @@ using TFlex.Gears.Plugin.ProxyObjects;
 using Object3D = TFlex.Model.Model3D.Object3D;
 using Fragment3D = TFlex.Model.Model3D.Fragment3D;
 using static TFlex.Gears.Plugin.LorroRex;
-using TFlex.Gears.Plugin.ParameterSerializers;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin.Worm

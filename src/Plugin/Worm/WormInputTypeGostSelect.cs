@@ -1,4 +1,3 @@
-using TFlex.Dialogs;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Plugin.Properties;
 

@@ -1,8 +1,6 @@
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Dialogs;
-using TFlex.Report;
 using TFlex.Gears.Worm;
-using TFlex.Gears.Support;
 
 namespace TFlex.Gears.Plugin.Worm
 {

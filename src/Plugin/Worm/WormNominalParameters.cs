@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using TFlex.Dialogs;
-using TFlex.Dialogs.Adapters;
-using TFlex.Gears.Support;
 
 namespace TFlex.Gears.Plugin.Worm
 {

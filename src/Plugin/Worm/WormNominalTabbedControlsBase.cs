@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
 using TFlex.Dialogs;
-using TFlex.Dialogs.Adapters;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Support;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Worm

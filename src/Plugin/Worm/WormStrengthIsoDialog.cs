@@ -1,7 +1,6 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Worm;
-using TFlex.UI.GearingDialog;
 
 namespace TFlex.Gears.Plugin.Worm
 {

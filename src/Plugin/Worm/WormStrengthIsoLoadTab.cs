@@ -3,7 +3,6 @@ using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Worm;
 using TFlex.Model.Units;
-using TFlex.UI.GearingDialog;
 
 namespace TFlex.Gears.Plugin.Worm
 {

@@ -1,12 +1,7 @@
 using System.Collections.Generic;
 using TFlex.Dialogs;
-using TFlex.Gears.Analysis.Geometry;
-using TFlex.Gears.Instruments;
 using TFlex.Gears.Worm;
-using TFlex.Gears.Worm.Strength;
-using TFlex.Gears.XInterface.Extensions;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Worm.Strength.IsoAndDinStrengthCalc;
 using TFlex.Model;
 using TFlex.Model.Units;
 
@@ -127,7 +122,7 @@ namespace TFlex.Gears.Plugin.Worm
             // Polyglycol is blocked only for an aluminium bronze wheel, and the material enum
             // checked follows the chosen standard, ISO 14521 or DIN 3996.
             if ((dialogHandler.Input.StrengthInput.IsoAndDin.Material.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.AluminiumBronze
-                && dialogHandler.Input.StrengthInput.Standard == WormStrengthStandard.Iso14521) ||
+                && dialogHandler.Input.StrengthInput.Standard == WormStrengthStandard.IsoTs14521) ||
                 (dialogHandler.Input.StrengthInput.IsoAndDin.Material.WormWheelMaterialTypeDin == WormWheelMaterialTypeByDIN3996.AluminiumBronze
                 && dialogHandler.Input.StrengthInput.Standard == WormStrengthStandard.Din3996))
             {

@@ -4,8 +4,6 @@ using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Worm;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Scheme;
-using TFlex.UI.GearingDialog;
 
 namespace TFlex.Gears.Plugin.Worm
 {

@@ -1,11 +1,6 @@
 using TFlex.Dialogs;
-using TFlex.Gears.Analysis.Geometry;
-using TFlex.Gears.Instruments;
 using TFlex.Gears.Worm;
-using TFlex.Gears.Worm.Strength;
-using TFlex.Gears.XInterface.Extensions;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Worm.Strength.IsoAndDinStrengthCalc;
 using TFlex.Model;
 using TFlex.Model.Units;
 

@@ -2,8 +2,6 @@ using System.Windows;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Worm;
-using TFlex.UI.GearingDialog;
-using TFlex.UI.Model2D;
 
 namespace TFlex.Gears.Plugin.Worm
 {

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Globalization;
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Plugin;
-using SelroLia.Gears.Worm;
-namespace SelroLia.Gears
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin;
+using TFlex.Gears.Worm;
+namespace TFlex.Gears
 {
     /// <summary>
     /// Base for drawing tables of a mating pair. The Pinion and Gear lists receive rows in step, so

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
-using SelroLia.Gears.Plugin;
-using SelroLia.Gears.Plugin.Spline;
+using TFlex.Gears.Plugin;
+using TFlex.Gears.Plugin.Spline;
 
-namespace SelroLia.Gears
+namespace TFlex.Gears
 {
 	/// <summary>
 	/// These are the parts-list table options used by the bevel and worm settings: which parameters
@@ -124,10 +124,10 @@ namespace SelroLia.Gears
 		/// starts as its enum's zero value.
 		/// </summary>
 		[XmlElement(ElementName = "CalculationStandard")]
-		public Bevel.CalcStandard CalculationStandard { get; set; } = Bevel.CalcStandard.Gost19624_74_19326_73;
+		public Plugin.Bevel.CalcStandard CalculationStandard { get; set; } = Plugin.Bevel.CalcStandard.Gost19624_74_19326_73;
 
 		[XmlElement(ElementName = "GeometricAnalysisStandard")]
-		public Bevel.CalcStandard GeometricAnalysisStandard { get; set; } = Bevel.CalcStandard.Gost19624_74_19326_73;
+		public Plugin.Bevel.CalcStandard GeometricAnalysisStandard { get; set; } = Plugin.Bevel.CalcStandard.Gost19624_74_19326_73;
 
 		[XmlElement(ElementName = "AccuracyStandard")]
 		public BevelAccuracyStandard AccuracyStandard { get; set; }
@@ -261,37 +261,37 @@ namespace SelroLia.Gears
 	public class KeySettings
 	{
 		[XmlElement(ElementName = "KeyType")]
-		public Key.KeyType KeyType { get; set; }
+		public Plugin.Key.KeyType KeyType { get; set; }
 
 		[XmlElement(ElementName = "ParallelKeyStandard")]
-		public Key.StandardForParallelKey ParallelKeyStandard { get; set; }
+		public Plugin.Key.StandardForParallelKey ParallelKeyStandard { get; set; }
 
 		[XmlElement(ElementName = "WoodruffKeyStandard")]
-		public Key.StandardForWoodruffKey WoodruffKeyStandard { get; set; }
+		public Plugin.Key.StandardForWoodruffKey WoodruffKeyStandard { get; set; }
 
 		[XmlElement(ElementName = "TaperKeyStandard")]
-		public Key.StandardForTaperKey TaperKeyStandard { get; set; }
+		public Plugin.Key.StandardForTaperKey TaperKeyStandard { get; set; }
 
 		[XmlElement(ElementName = "TangentialKeyStandard")]
-		public Key.StandardForTangentialKey TangentialKeyStandard { get; set; }
+		public Plugin.Key.StandardForTangentialKey TangentialKeyStandard { get; set; }
 
 		[XmlElement(ElementName = "CylindricalKeyStandard")]
-		public Key.StandardForCylindricalKey CylindricalKeyStandard { get; set; }
+		public Plugin.Key.StandardForCylindricalKey CylindricalKeyStandard { get; set; }
 
 		[XmlElement(ElementName = "ParallelKeyCalc")]
-		public Key.CalculationMethodForParallelKey ParallelKeyCalc { get; set; }
+		public Plugin.Key.CalculationMethodForParallelKey ParallelKeyCalc { get; set; }
 
 		[XmlElement(ElementName = "WoodruffKeyCalc")]
-		public Key.CalculationMethodForWoodruffKey WoodruffKeyCalc { get; set; }
+		public Plugin.Key.CalculationMethodForWoodruffKey WoodruffKeyCalc { get; set; }
 
 		[XmlElement(ElementName = "TaperKeyCalc")]
-		public Key.CalculationMethodForTaperKey TaperKeyCalc { get; set; }
+		public Plugin.Key.CalculationMethodForTaperKey TaperKeyCalc { get; set; }
 
 		[XmlElement(ElementName = "TangentialKeyCalc")]
-		public Key.CalculationMethodForTangentialKey TangentialKeyCalc { get; set; }
+		public Plugin.Key.CalculationMethodForTangentialKey TangentialKeyCalc { get; set; }
 
 		[XmlElement(ElementName = "CylindricalKeyCalc")]
-		public Key.CalculationMethodForCylindricalKey CylindricalKeyCalc { get; set; }
+		public Plugin.Key.CalculationMethodForCylindricalKey CylindricalKeyCalc { get; set; }
 
 		public KeySettings Clone()
 		{

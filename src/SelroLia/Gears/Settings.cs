@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Plugin;
-using SelroLia.Gears.Plugin.Key;
-using SelroLia.Gears.Plugin.Spline;
-using SelroLia.Gears.Plugin.Worm;
-using SelroLia.Gears.Worm;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin;
+using TFlex.Gears.Plugin.Key;
+using TFlex.Gears.Plugin.Spline;
+using TFlex.Gears.Plugin.Worm;
+using TFlex.Gears.Worm;
 
-namespace SelroLia.Gears
+namespace TFlex.Gears
 {
 	/// <summary>
 	/// The root element name and each XmlElement name below are the file format. Renaming a C#
@@ -252,19 +252,19 @@ namespace SelroLia.Gears
 				if(LorroRex.CurrentInstance.IsRussianVersion)
 				{
 					settings.WormSettings.CalculationStandard = WormCalcStandard.Gost19650;
-					settings.WormSettings.AccuracyStandard = SelroLia.Gears.Plugin.Worm.AccuracyStandard.Gost367571;
+					settings.WormSettings.AccuracyStandard = TFlex.Gears.Plugin.Worm.AccuracyStandard.Gost367571;
 					settings.WormSettings.StrengthStandard = WormStrengthStandard.IsoTs14521;
 				}
 				else if(LorroRex.CurrentInstance.IsJalratix)
 				{
 					settings.WormSettings.CalculationStandard = WormCalcStandard.Din3975;
-					settings.WormSettings.AccuracyStandard = SelroLia.Gears.Plugin.Worm.AccuracyStandard.Din3974And3967;
+					settings.WormSettings.AccuracyStandard = TFlex.Gears.Plugin.Worm.AccuracyStandard.Din3974And3967;
 					settings.WormSettings.StrengthStandard = WormStrengthStandard.Din3996;
 				}
 				else
 				{
 					settings.WormSettings.CalculationStandard = WormCalcStandard.IsoTr10828;
-					settings.WormSettings.AccuracyStandard = SelroLia.Gears.Plugin.Worm.AccuracyStandard.Din3974And3967;
+					settings.WormSettings.AccuracyStandard = TFlex.Gears.Plugin.Worm.AccuracyStandard.Din3974And3967;
 					settings.WormSettings.StrengthStandard = WormStrengthStandard.IsoTs14521;
 				}
 			}

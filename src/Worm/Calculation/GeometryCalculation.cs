@@ -4,7 +4,6 @@ using System.Linq;
 using TFlex.Drawing;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Gears.Plugin.AdditionalOut;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.GeneralUtils;
@@ -179,7 +178,7 @@ namespace TFlex.Gears.Worm.Calculation
 
             // For DIN and ISO the wheel is generated from the main result itself. GOST overwrites
             // this below with the pass based on tool data.
-            if (Data.GeometryInput.WormCalcStandard == WormCalcStandard.ISO1122 ||
+            if (Data.GeometryInput.WormCalcStandard == WormCalcStandard.IsoTr10828 ||
                 Data.GeometryInput.WormCalcStandard == WormCalcStandard.Din3975)
             {
                 paramForWheelGeneration.ModelData = wormTypeModelData;
@@ -221,7 +220,7 @@ namespace TFlex.Gears.Worm.Calculation
                     // DIN and ISO reuse the worm's GOST objects, which are empty for these
                     // standards. GOST uses the tool-based pair so the cutting geometry matches the
                     // tool.
-                    if (Data.GeometryInput.WormCalcStandard == WormCalcStandard.ISO1122 ||
+                    if (Data.GeometryInput.WormCalcStandard == WormCalcStandard.IsoTr10828 ||
                         Data.GeometryInput.WormCalcStandard == WormCalcStandard.Din3975)
                     {
                         paramZerolOffsetWheel = WormStandardGeometricalCalc(true, 
@@ -507,7 +506,7 @@ namespace TFlex.Gears.Worm.Calculation
                 // An angle chamfer takes one leg as entered and derives the other as leg /
                 // tan(angle). For example, 2 mm at 45° gives 2 mm, and 2 mm at 30° gives 3.46 mm.
                 // A reversed angle swaps which leg is entered. An angle of 0 divides by zero.
-                if (Data.CorrectionInput.ChamferParameters.Pinion.ChamferType == TypeGearsChamers.Angle)
+                if (Data.CorrectionInput.ChamferParameters.Pinion.ChamferType == TypeGearsChamers.LengthAngle)
                 {
                     if (Data.CorrectionInput.ChamferParameters.Pinion.IsAngleReverse)
                     {
@@ -529,7 +528,7 @@ namespace TFlex.Gears.Worm.Calculation
                     typeModelData.WormAdditional.LeftChamfer.Offset2 = Data.CorrectionInput.ChamferParameters.Pinion.SecondOffset;
                 }
                 // The right worm end is set independently of the left, with the same rules.
-                if (Data.CorrectionInput.ChamferParameters.PinionRight.Parameters.ChamferType == TypeGearsChamers.Angle)
+                if (Data.CorrectionInput.ChamferParameters.PinionRight.Parameters.ChamferType == TypeGearsChamers.LengthAngle)
                 {
                     if (Data.CorrectionInput.ChamferParameters.PinionRight.Parameters.IsAngleReverse)
                     {
@@ -568,7 +567,7 @@ namespace TFlex.Gears.Worm.Calculation
             typeModelData.WheelAdditional.IsChamfer = Data.CorrectionInput.ChamferParameters.Enabled;
             if (typeModelData.WheelAdditional.IsChamfer)
             {
-                if (Data.CorrectionInput.ChamferParameters.Gear.ChamferType == TypeGearsChamers.Angle)
+                if (Data.CorrectionInput.ChamferParameters.Gear.ChamferType == TypeGearsChamers.LengthAngle)
                 {
                     if (Data.CorrectionInput.ChamferParameters.Gear.IsAngleReverse)
                     {
@@ -589,7 +588,7 @@ namespace TFlex.Gears.Worm.Calculation
                     typeModelData.WheelAdditional.LeftChamfer.Offset1 = Data.CorrectionInput.ChamferParameters.Gear.FirstOffset;
                     typeModelData.WheelAdditional.LeftChamfer.Offset2 = Data.CorrectionInput.ChamferParameters.Gear.SecondOffset;
                 }
-                if (Data.CorrectionInput.ChamferParameters.GearRight.Parameters.ChamferType == TypeGearsChamers.Angle)
+                if (Data.CorrectionInput.ChamferParameters.GearRight.Parameters.ChamferType == TypeGearsChamers.LengthAngle)
                 {
                     if (Data.CorrectionInput.ChamferParameters.GearRight.Parameters.IsAngleReverse)
                     {
@@ -1005,7 +1004,7 @@ namespace TFlex.Gears.Worm.Calculation
 
             #region Параметры for DinAndIso
             // Параметры полей допусков. 
-            if (toleranceCalcType == ToleranceCalcType.None)
+            if (toleranceCalcType == ToleranceCalcType.Nominal)
             {
                 typeModelData.DeviationsParam.ThicknessNormalDeviations.Worm = 0.0;
                 typeModelData.DeviationsParam.ThicknessNormalDeviations.Wheel = 0.0;
@@ -1025,7 +1024,7 @@ namespace TFlex.Gears.Worm.Calculation
                 typeModelData.DeviationsParam.ThicknessNormalDeviations.Worm = thicknessDeviations.LowerDeviation.Worm;
                 typeModelData.DeviationsParam.ThicknessNormalDeviations.Wheel = thicknessDeviations.LowerDeviation.Wheel;
             }
-            if (toleranceCalcType != ToleranceCalcType.None)
+            if (toleranceCalcType != ToleranceCalcType.Nominal)
             {
                 typeModelData.DeviationsParam.IsByDeviations = true;
             }
@@ -3497,7 +3496,7 @@ namespace TFlex.Gears.Worm.Calculation
             modelDataGostEntity.GearRatio_u = modelDataGostEntity.TeethNumber_z.Wheel / modelDataGostEntity.TeethNumber_z.Worm;
             
             // Режим входных данных.
-            if (modelDataGostEntity.BasicRelativeParametersInputType == RelativeParametersInputGost.ByAxialModuleAndCenterDistance)
+            if (modelDataGostEntity.BasicRelativeParametersInputType == RelativeParametersInputGost.ByCenterDistanceAndDiametersCoeff)
             {
                 modelDataGostEntity.ShiftCoefficien_x = TypeModelDataGost.ShiftByCenterDistance(modelDataGostEntity.AxialModule_m, 
                     modelDataGostEntity.CenterDistance_aw, modelDataGostEntity.TeethNumber_z.Wheel, modelDataGostEntity.DiameterQuotient_q1);

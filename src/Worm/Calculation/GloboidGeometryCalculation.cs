@@ -5,7 +5,7 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Worm;
-using TFlex.Gears.Plugin.Worm.WormBindingGeometry;
+using static TFlex.Gears.Plugin.Worm.WormBindingGeometry;
 using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
 
@@ -80,7 +80,7 @@ namespace TFlex.Gears.Worm.Calculation {
             // Any standard other than these two leaves every per-standard object at its defaults.
             // The geometry is then built from zeros.
             switch (Data.GeometryInput.GloboidWormCalcStandard) {
-                case GloboidWormCalcStandard.Agma341_322:
+                case GloboidWormCalcStandard.AGMA6135A02:
                     basicProfileAGMA = CalcGloboidWormBasicProfileAGMA();
                     mainParametersAGMA = CalcGloboidWormMainParametersAGMA(typeModelData, basicProfileAGMA);
                     break;
@@ -318,7 +318,7 @@ namespace TFlex.Gears.Worm.Calculation {
             globoidTypeModelData.GearRatio_u = globoidTypeModelData.TeethNumber_z.Wheel / globoidTypeModelData.TeethNumber_z.Worm;
 
             switch (globoidTypeModelData.CalcStandard) {
-                case GloboidWormCalcStandard.Agma341_322:
+                case GloboidWormCalcStandard.AGMA6135A02:
                     // AGMA worm reference diameter is a^0.875 / 1.47. Example: a = 100 gives 56.23
                     // / 1.47 = 38.25, so d2 = 161.75 and, with z2 = 40, m = 4.04.
                     globoidTypeModelData.ReferenceDiameter_d.Worm = Math.Pow(globoidTypeModelData.CenterDistance_a, 0.875) / 1.47;
@@ -338,7 +338,7 @@ namespace TFlex.Gears.Worm.Calculation {
 
             // The theoretical model, or no deviations at all, uses zero thickness deviation for
             // both members.
-            if (toleranceCalcType == ToleranceCalcType.Theoretical || thicknessDeviations == null) {
+            if (toleranceCalcType == ToleranceCalcType.Nominal || thicknessDeviations == null) {
                 globoidTypeModelData.DeviationsParam.ThicknessNormalDeviations.Worm = 0.0;
                 globoidTypeModelData.DeviationsParam.ThicknessNormalDeviations.Wheel = 0.0;
             } else {
@@ -360,7 +360,7 @@ namespace TFlex.Gears.Worm.Calculation {
 
             // Every mode except the theoretical one marks the model as built by deviations. Later
             // thickness corrections depend on this flag.
-            if (toleranceCalcType != ToleranceCalcType.Theoretical) {
+            if (toleranceCalcType != ToleranceCalcType.Nominal) {
                 globoidTypeModelData.DeviationsParam.IsByDeviations = true;
             } else {
                 globoidTypeModelData.DeviationsParam.IsByDeviations = false;
@@ -734,7 +734,7 @@ GloboidMainParametersGost mainParametersGost, GloboidBasicProfileAGMA basicProfi
             geomParam.Module.AxialModule_m = typeModelData.AxialModule_m;
 
             switch (geomParam.Additional.CalcStandard) {
-                case GloboidWormCalcStandard.Agma341_322:
+                case GloboidWormCalcStandard.AGMA6135A02:
                     geomParam.Angle.AxialPressureAngle_alfax = mainParametersAGMA.AxialPressureAngle_alfax;
                     geomParam.Angle.NormalPressureAngle_alfan = basicProfileAGMA.NormalPressureAngle_alfan;
                     geomParam.Angle.ReferenceLeadAngle_gamma = mainParametersAGMA.ReferenceLeadAngle_gamma;
@@ -864,7 +864,7 @@ GloboidMainParametersGost mainParametersGost, GloboidBasicProfileAGMA basicProfi
             geomParam.FaceWidth.WormChamfer.IsChamfer = Data.CorrectionInput.ChamferParameters.Enabled;
             // Для червяка
             if (geomParam.FaceWidth.WormChamfer.IsChamfer) {
-                if (Data.CorrectionInput.ChamferParameters.Pinion.ChamferType == TypeGearsChamers.Angle) {
+                if (Data.CorrectionInput.ChamferParameters.Pinion.ChamferType == TypeGearsChamers.LengthAngle) {
                     // Reverse angle mode swaps which offset is entered. The other one is the
                     // entered offset divided by tan(angle). Example: offset 1 at 45 degrees gives
                     // 1. An angle of zero gives an infinite offset.
@@ -882,7 +882,7 @@ GloboidMainParametersGost mainParametersGost, GloboidBasicProfileAGMA basicProfi
                     geomParam.FaceWidth.WormChamfer.LeftChamfer.Offset2 = Data.CorrectionInput.ChamferParameters.Pinion.SecondOffset;
                 }
 
-                if (Data.CorrectionInput.ChamferParameters.PinionRight.Parameters.ChamferType == TypeGearsChamers.Angle) {
+                if (Data.CorrectionInput.ChamferParameters.PinionRight.Parameters.ChamferType == TypeGearsChamers.LengthAngle) {
                     if (Data.CorrectionInput.ChamferParameters.PinionRight.Parameters.IsAngleReverse) {
                         geomParam.FaceWidth.WormChamfer.RightChamfer.Offset2 = Data.CorrectionInput.ChamferParameters.PinionRight.Parameters.FirstOffset;
                         geomParam.FaceWidth.WormChamfer.RightChamfer.Offset1 = geomParam.FaceWidth.WormChamfer.RightChamfer.Offset2 / Math.Tan(Utils.DegreeToRadians(Data.CorrectionInput.ChamferParameters.PinionRight.Parameters.Angle));
@@ -901,7 +901,7 @@ GloboidMainParametersGost mainParametersGost, GloboidBasicProfileAGMA basicProfi
             // Для колеса =========================================
             geomParam.FaceWidth.WheelChamfer.IsChamfer = Data.CorrectionInput.ChamferParameters.Enabled;
             if (geomParam.FaceWidth.WheelChamfer.IsChamfer) {
-                if (Data.CorrectionInput.ChamferParameters.Gear.ChamferType == TypeGearsChamers.Angle) {
+                if (Data.CorrectionInput.ChamferParameters.Gear.ChamferType == TypeGearsChamers.LengthAngle) {
                     if (Data.CorrectionInput.ChamferParameters.Gear.IsAngleReverse) {
                         geomParam.FaceWidth.WheelChamfer.LeftChamfer.Offset2 = Data.CorrectionInput.ChamferParameters.Gear.FirstOffset;
                         geomParam.FaceWidth.WheelChamfer.LeftChamfer.Offset1 = geomParam.FaceWidth.WheelChamfer.LeftChamfer.Offset2 / Math.Tan(Utils.DegreeToRadians(Data.CorrectionInput.ChamferParameters.Gear.Angle));
@@ -916,7 +916,7 @@ GloboidMainParametersGost mainParametersGost, GloboidBasicProfileAGMA basicProfi
                     geomParam.FaceWidth.WheelChamfer.LeftChamfer.Offset2 = Data.CorrectionInput.ChamferParameters.Gear.SecondOffset;
                 }
 
-                if (Data.CorrectionInput.ChamferParameters.GearRight.Parameters.ChamferType == TypeGearsChamers.Angle) {
+                if (Data.CorrectionInput.ChamferParameters.GearRight.Parameters.ChamferType == TypeGearsChamers.LengthAngle) {
                     if (Data.CorrectionInput.ChamferParameters.GearRight.Parameters.IsAngleReverse) {
                         geomParam.FaceWidth.WheelChamfer.RightChamfer.Offset2 = Data.CorrectionInput.ChamferParameters.GearRight.Parameters.FirstOffset;
                         geomParam.FaceWidth.WheelChamfer.RightChamfer.Offset1 = geomParam.FaceWidth.WheelChamfer.RightChamfer.Offset2 / Math.Tan(Utils.DegreeToRadians(Data.CorrectionInput.ChamferParameters.GearRight.Parameters.Angle));

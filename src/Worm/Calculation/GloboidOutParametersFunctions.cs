@@ -4,7 +4,6 @@ using TFlex.Model.Model3D.Geometry;
 using Point3D = TFlex.Gears.Plugin.PipePathPoint;
 using U = TFlex.Gears.GeneralUtils.Utils;
 using TFlex.Gears;
-using TFlex.Gears.Geometry;
 
 namespace TFlex.Gears.Worm.Calculation
 {

@@ -1,8 +1,7 @@
 using System;
-using StrengthCalculationIso.DynamicParametrs;
+using static TFlex.Gears.Worm.Calculation.StrengthCalculationIso.DynamicParametrs;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin;
-using TFlex.Gears.Plugin.Conical;
 using TFlex.Gears.Plugin.Worm;
 
 namespace TFlex.Gears.Worm.Calculation

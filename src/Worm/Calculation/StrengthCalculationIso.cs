@@ -262,7 +262,7 @@ namespace TFlex.Gears.Worm.Calculation
                         meanHertzianStress_pstarm.Value = 0.1794 + 0.2389 * geom.CentreDistance_a / geom.ReferenceDiameter_dm.Worm + 0.0761 * geom.ProfileShiftCoefficientWheel_x2 * Math.Pow(Math.Abs(geom.ProfileShiftCoefficientWheel_x2), 3.18) + 0.0536 * geom.DiameterQuotient_q1 - 0.00369 * geom.TeethNumber_z.Wheel - 0.01136 * geom.NormalPressureAngle_alfanDg + 44.9814 * (geom.ProfileShiftCoefficientWheel_x2 + 5.657 / 1000) * Math.Pow(geom.TeethNumber_z.Worm / geom.DiameterQuotient_q1, 2.6872) / geom.TeethNumber_z.Wheel;
                     }
 
-                    if (standard == WormStrengthStandard.Iso14521)
+                    if (standard == WormStrengthStandard.IsoTs14521)
                     {
                         if (geom.WheelFaceWidth_b2H < standardEffectiveWormWheelFacewidth_b2Hstd)
                         {
@@ -310,7 +310,7 @@ namespace TFlex.Gears.Worm.Calculation
                         meanLubricantFilmThickness_hstar.Value = -0.393 + 0.0000029157 * Math.Pow(geom.TeethNumber_z.Wheel, -0.0847) * Math.Pow(geom.NormalPressureAngle_alfanDg, 0.0595) * (0.0000007947 * geom.ProfileShiftCoefficientWheel_x2 + 0.00005927) * ((1 - 0.038 * geom.DiameterQuotient_q1) * geom.DiameterQuotient_q1 + 65.576) * (((108.8547 * geom.TeethNumber_z.Worm / geom.DiameterQuotient_q1) - 1) * geom.TeethNumber_z.Worm / geom.DiameterQuotient_q1 - 3294.921) * ((0.003291 * wheelBulkTemperature_ThetaM + 1) * wheelBulkTemperature_ThetaM - 13064.58);
                     }
 
-                    if (standard == WormStrengthStandard.Iso14521)
+                    if (standard == WormStrengthStandard.IsoTs14521)
                     {
                         if (geom.WheelFaceWidth_b2H < standardEffectiveWormWheelFacewidth_b2Hstd)
                         {
@@ -451,7 +451,7 @@ namespace TFlex.Gears.Worm.Calculation
 
                     // Any oil type other than these three leaves cα and k at 0, which makes hminm
                     // 0.
-                    if (input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                    if (input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                     {
                         meanLubricantFilmThicknessParameters.Coefficient_Calfa = 0.000000017;
                     }
@@ -464,7 +464,7 @@ namespace TFlex.Gears.Worm.Calculation
                         meanLubricantFilmThicknessParameters.Coefficient_Calfa = 0.000000013;
                     }
 
-                    if (input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                    if (input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                     {
                         meanLubricantFilmThicknessParameters.LubricantConstant_k = 0.0007;
                     }
@@ -551,7 +551,7 @@ namespace TFlex.Gears.Worm.Calculation
                         {
                             if (materialAndLubrication.ReferenceLubricationType == WormReferenceLubricationTypeByIso14521.SprayLubrication)
                             {
-                                if (materialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                                if (materialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                                 {
                                     baseFrictionCoefficient_mu0T.Value = 0.028 + 0.026 / Math.Pow(slidingVelocity_vg + 0.17, 0.76);
                                     if (baseFrictionCoefficient_mu0T.Value > 0.1)
@@ -584,7 +584,7 @@ namespace TFlex.Gears.Worm.Calculation
                             }
                             if (materialAndLubrication.ReferenceLubricationType == WormReferenceLubricationTypeByIso14521.DipLubrication)
                             {
-                                if (materialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                                if (materialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                                 {
                                     baseFrictionCoefficient_mu0T.Value = 0.033 + 0.0079 / Math.Pow(slidingVelocity_vg + 0.2, 1.55);
                                     if (baseFrictionCoefficient_mu0T.Value > 0.1)
@@ -617,7 +617,7 @@ namespace TFlex.Gears.Worm.Calculation
                         // The cast iron fits do not depend on the reference lubrication type.
                         if (materialAndLubrication.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.GreyCastIron || materialAndLubrication.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.SpheroidalGraphiteCastIron)
                         {
-                            if (materialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased || materialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Polyalphaolefin)
+                            if (materialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil || materialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Polyalphaolefin)
                             {
                                 baseFrictionCoefficient_mu0T.Value = 0.055 + 0.015 / Math.Pow(slidingVelocity_vg + 0.2, 0.87);
                                 if (baseFrictionCoefficient_mu0T.Value > 0.1)
@@ -720,7 +720,7 @@ namespace TFlex.Gears.Worm.Calculation
                     public static double BearingPowerLossCalc(InputParameters input, double power_PWheel)
                     {
                         double bearingPowerLoss_PVLR = 0;
-                        if (input.Other.BearingType == WormBearingTypeByIso14521.FixedFloatingBearing)
+                        if (input.Other.BearingType == WormBearingTypeByIso14521.LocatedNonLocated)
                         {
                             bearingPowerLoss_PVLR = 0.03 * power_PWheel * Math.Pow(input.Geometry.CentreDistance_a, 0.44) * input.Geometry.GearRatio_u / input.Geometry.ReferenceDiameter_dm.Wheel;
                         }
@@ -829,14 +829,14 @@ namespace TFlex.Gears.Worm.Calculation
                     {
                         lubricantStructureFactor_WML.ValidRangeByStandard = true;
                     }
-                    if (standard == WormStrengthStandard.Iso14521 && materialInpit.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.AluminiumBronze && materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased && meanLubricantFilmThicknessMin_hminm >= 0.07)
+                    if (standard == WormStrengthStandard.IsoTs14521 && materialInpit.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.AluminiumBronze && materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil && meanLubricantFilmThicknessMin_hminm >= 0.07)
                     {
                         lubricantStructureFactor_WML.ValidRangeByStandard = false;
                     }
 
                     if (materialInpit.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.NickelBronze_GZ)
                     {
-                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                         {
                             lubricantStructureFactor_WML.Value = 1;
                         }
@@ -851,7 +851,7 @@ namespace TFlex.Gears.Worm.Calculation
                     }
                     if (materialInpit.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.NickelBronze_GC)
                     {
-                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                         {
                             lubricantStructureFactor_WML.Value = 4.1;
                         }
@@ -866,7 +866,7 @@ namespace TFlex.Gears.Worm.Calculation
                     }
                     if (materialInpit.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.Bronze)
                     {
-                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                         {
                             lubricantStructureFactor_WML.Value = 1.6;
                         }
@@ -881,7 +881,7 @@ namespace TFlex.Gears.Worm.Calculation
                     }
                     if (materialInpit.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.AluminiumBronze)
                     {
-                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                         {
                             lubricantStructureFactor_WML.Value = 1;
                         }
@@ -896,7 +896,7 @@ namespace TFlex.Gears.Worm.Calculation
                     }
                     if (materialInpit.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.SpheroidalGraphiteCastIron)
                     {
-                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                         {
                             lubricantStructureFactor_WML.Value = 1;
                         }
@@ -911,7 +911,7 @@ namespace TFlex.Gears.Worm.Calculation
                     }
                     if (materialInpit.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.GreyCastIron)
                     {
-                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                         {
                             lubricantStructureFactor_WML.Value = 1;
                         }
@@ -943,7 +943,7 @@ namespace TFlex.Gears.Worm.Calculation
                     {
                         if (materialInpit.ReferenceLubricationType == WormReferenceLubricationTypeByIso14521.SprayLubrication)
                         {
-                            if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                            if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                             {
                                 referenceWearIntensity_JOT.Value = 24.0 / 1000000000000 * Math.Pow(filmThicknessParameter_KW, -3.1);
                                 // Above 400e-9 the mineral oil fit is capped, because JOT grows
@@ -964,7 +964,7 @@ namespace TFlex.Gears.Worm.Calculation
                         }
                         if (materialInpit.ReferenceLubricationType == WormReferenceLubricationTypeByIso14521.DipLubrication)
                         {
-                            if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                            if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                             {
                                 referenceWearIntensity_JOT.Value = 65.0 / 1000000000000 * Math.Pow(filmThicknessParameter_KW, -2.68);
                                 if (referenceWearIntensity_JOT.Value > 400.0 / 1000000000)
@@ -984,7 +984,7 @@ namespace TFlex.Gears.Worm.Calculation
                     }
                     if (materialInpit.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.AluminiumBronze)
                     {
-                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                         {
                             referenceWearIntensity_JOT.Value = 5450.0 / 1000000000000 * Math.Pow(filmThicknessParameter_KW, -1.23);
                             if (referenceWearIntensity_JOT.Value > 400.0 / 1000000000)
@@ -999,7 +999,7 @@ namespace TFlex.Gears.Worm.Calculation
                     }
                     if (materialInpit.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.GreyCastIron || materialInpit.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.SpheroidalGraphiteCastIron)
                     {
-                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                        if (materialInpit.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                         {
                             referenceWearIntensity_JOT.Value = 90.0 / 1000000000000 * Math.Pow(filmThicknessParameter_KW, -3.7);
                             if (referenceWearIntensity_JOT.Value > 400.0 / 1000000000)
@@ -1039,9 +1039,9 @@ namespace TFlex.Gears.Worm.Calculation
                     wearIntensityParam.LubricantStructureFactor_WML.Value = input.Coefficients.WearLoadCapacityTab.LubricantStructureFactor_WML.Value;
                 }
 
-                if (input.Standard == WormStrengthStandard.Iso14521)
+                if (input.Standard == WormStrengthStandard.IsoTs14521)
                 {
-                    if (input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                    if (input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                     {
                         wearIntensityParam.LubricantStructureFactor_WS = 1;
                     }
@@ -1055,7 +1055,7 @@ namespace TFlex.Gears.Worm.Calculation
 
                 if (input.Standard == WormStrengthStandard.Din3996)
                 {
-                    if (input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                    if (input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                     {
                         wearIntensityParam.LubricantStructureFactor_WS = 1;
                     }
@@ -1137,7 +1137,7 @@ namespace TFlex.Gears.Worm.Calculation
                     wearIntensityParam.WearIntensityValue.ValidRangeByStandard = true;
                 }
 
-                if (input.MaterialAndLubrication.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.AluminiumBronze && input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased && meanLubricantFilmThicknessMin_hminm >= 0.07)
+                if (input.MaterialAndLubrication.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.AluminiumBronze && input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil && meanLubricantFilmThicknessMin_hminm >= 0.07)
                 {
                     // Aluminium bronze with mineral oil and hminm ≥ 0.07 gets a fixed wear
                     // intensity of 600e-9. This happens after every computed factor and user
@@ -1158,7 +1158,7 @@ namespace TFlex.Gears.Worm.Calculation
                 double wheelNormalFlankLoss_deltaWlimn = 1;
                 if (input.Coefficients.WearLoadCapacityTab.PermissibleWearType == WormPermissibleWearTypeByIso14521.a)
                 {
-                    if (input.Standard == WormStrengthStandard.Iso14521)
+                    if (input.Standard == WormStrengthStandard.IsoTs14521)
                     {
                         // Under ISO the remaining tooth thickness comes from the worm thread
                         // thickness coefficient. Under DIN a thread of half the pitch is assumed.
@@ -1333,7 +1333,7 @@ namespace TFlex.Gears.Worm.Calculation
                 {
                     contactStressLimitParam.LubricantFactor_Zoil = 0.94;
                 }
-                if (input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                if (input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                 {
                     contactStressLimitParam.LubricantFactor_Zoil = 0.89;
                 }
@@ -1489,7 +1489,7 @@ namespace TFlex.Gears.Worm.Calculation
 
                 // The shear endurance limit comes from the original or the reduced table. Other
                 // types leave 0 unless the user sets a value.
-                if (input.Coefficients.ToothRootStrengthTab.ShearEnduranceLimitType == WormShearEnduranceLimitTypeByIso14521.Original)
+                if (input.Coefficients.ToothRootStrengthTab.ShearEnduranceLimitType == WormShearEnduranceLimitTypeByIso14521.Normal)
                 {
                     if (input.MaterialAndLubrication.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.Bronze)
                     {
@@ -1546,7 +1546,7 @@ namespace TFlex.Gears.Worm.Calculation
                 // 1.25 plateau.
                 if (input.MaterialAndLubrication.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.Bronze || input.MaterialAndLubrication.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.NickelBronze_GZ || input.MaterialAndLubrication.WormWheelMaterialType == WormWheelMaterialTypeByIso14521.NickelBronze_GC)
                 {
-                    if (input.Other.AccordingAccuracyGradeDIN == WormAccordingAccuracyGradeDINByIso14521.Din7)
+                    if (input.Other.AccordingAccuracyGradeDIN == WormAccordingAccuracyGradeDINByIso14521.DinUpTo7)
                     {
                         shearStressLimitParam.LifeFactor_YNL = 1;
                     }
@@ -1739,7 +1739,7 @@ namespace TFlex.Gears.Worm.Calculation
                         deltaTemperature1 = 0.0523 * Math.Pow(wormRotationalSpeed_n1 / 60 + 0.28, 0.68) * Math.Pow((Math.Abs(input.MaterialAndLubrication.KinematicViscosity_nu40 / 100 - 2.203)), 0.0237) * Math.Pow(input.Geometry.CentreDistance_a + 22.36, 0.915);
                     }
 
-                    if (input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.Mineralbased)
+                    if (input.MaterialAndLubrication.LubricationAdditiveType == WormLubricationAdditiveTypeByIso14521.MineralOil)
                     {
                         // Mineral and PAO oils raise the temperature rise by a speed- and
                         // ratio-dependent factor above 1. Polyglycol keeps 1.
@@ -2237,11 +2237,11 @@ namespace TFlex.Gears.Worm.Calculation
             input.Other.RimThickness_sk = isoAndDinInput.Other.RimThickness_sk; //s_k Толщина обода под зубчатым венцом
 
             //Опорный тип смазки для расчёта трения и износа
-            if (input.Standard == WormStrengthStandard.Iso14521)
+            if (input.Standard == WormStrengthStandard.IsoTs14521)
             {
                 // Under ISO, dip lubrication with a wheel that is not immersed is rated against
                 // the spray reference data. DIN maps the lubrication types directly.
-                if (input.MaterialAndLubrication.LubricationType == WormLubricationTypeByIso14521.DipLubrication)
+                if (input.MaterialAndLubrication.LubricationType == WormLubricationTypeByIso14521.SplashLubrication)
                 {
                     if (input.MaterialAndLubrication.SplashLubricationParam.ImmersedWheel)
                     {
@@ -2259,7 +2259,7 @@ namespace TFlex.Gears.Worm.Calculation
             }
             if (input.Standard == WormStrengthStandard.Din3996)
             {
-                if (input.MaterialAndLubrication.LubricationType == WormLubricationTypeByIso14521.DipLubrication)
+                if (input.MaterialAndLubrication.LubricationType == WormLubricationTypeByIso14521.SplashLubrication)
                 {
                     input.MaterialAndLubrication.ReferenceLubricationType = WormReferenceLubricationTypeByIso14521.DipLubrication;
                 }
@@ -2364,7 +2364,7 @@ namespace TFlex.Gears.Worm.Calculation
             //Физические параметры
 
             //Стандартная эффективная ширана зубчатого венца червячного колеса 
-            if (input.Standard == WormStrengthStandard.Iso14521)
+            if (input.Standard == WormStrengthStandard.IsoTs14521)
             {
                 // ISO standard effective wheel facewidth. For example, q1 = 10 gives mx1·(√(100 −
                 // 49) + 1) ≈ 8.14·mx1. Only the ISO path sets it, so it stays 0 under DIN.
@@ -2601,7 +2601,7 @@ namespace TFlex.Gears.Worm.Calculation
 
             #region Вычсиление температуры масла
 
-            if (input.MaterialAndLubrication.LubricationType == WormLubricationTypeByIso14521.DipLubrication)
+            if (input.MaterialAndLubrication.LubricationType == WormLubricationTypeByIso14521.SplashLubrication)
             {
                 strength.Temperature.SplashLubricationParam.OilSumpTemperature_ThetaS = CalculationTemperature.SplashLubricationParameters.OilSumpTemperaturCalc(input, strength.DynamicParam.ForceParam.WormRotationalSpeed_n.Worm, strength.DynamicParam.ForceParam.Torque_T.Wheel);
 

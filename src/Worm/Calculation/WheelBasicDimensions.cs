@@ -76,7 +76,7 @@ namespace TFlex.Gears.Worm.Calculation
 
                 // Under ISO: b2 = sqrt((2a - df2)^2 - (2a - de2)^2). Any other standard leaves the
                 // result at 0. A negative value under the root gives NaN.
-                if (calcStandard == WormCalcStandard.Iso)
+                if (calcStandard == WormCalcStandard.IsoTr10828)
                     wheelFaceWidth = Math.Sqrt(
                         Math.Pow((2 * centreDistance_a - rootDiameterWheel_df2), 2)
                         -
@@ -102,7 +102,7 @@ namespace TFlex.Gears.Worm.Calculation
 
                 // Under ISO: b1 = sqrt(de2^2 - (2a - da1)^2). An unsupported standard leaves the
                 // result at 0.
-                if (calcStandard == WormCalcStandard.Iso)
+                if (calcStandard == WormCalcStandard.IsoTr10828)
                     wormFaceWidth = Math.Sqrt(Math.Pow(outsideDiameter_de2, 2) - Math.Pow((2 * centreDistance_a - tipDiameterWorm_da1), 2));
 
                 if(calcStandard == WormCalcStandard.Din3975)

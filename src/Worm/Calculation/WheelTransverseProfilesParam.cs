@@ -1,5 +1,4 @@
 using System;
-using TFlex;
 using TFlex.Drawing;
 using TFlex.Model.Model3D.Geometry;
 
@@ -38,7 +37,7 @@ namespace TFlex.Gears.Worm.Calculation
 			// The two branches are equal for positive Y: -D·dY/(Y²·sqrt(1 - D²/Y²)) reduces to
 			// -D·dY/(Y·sqrt(Y² - D²)). Any other profile type leaves Angle at its default value,
 			// and X and Y below are still computed from it.
-			if (typeModelData.WormProfilesType == WormProfilesType.Archimedean || typeModelData.WormProfilesType == WormProfilesType.I || typeModelData.WormProfilesType == WormProfilesType.N)
+			if (typeModelData.WormProfilesType == WormProfilesType.A || typeModelData.WormProfilesType == WormProfilesType.I || typeModelData.WormProfilesType == WormProfilesType.N)
 				newDerAxisProfileCoordinate.Angle = (-parametrD / xyAxialProfileCoordinate.Y) * derivateXYAxialProfileCoordinate.Y / Math.Sqrt(Math.Pow(xyAxialProfileCoordinate.Y, 2) - Math.Pow(parametrD, 2)); // формула (7.24)
 			if (typeModelData.WormProfilesType == WormProfilesType.C || typeModelData.WormProfilesType == WormProfilesType.K) // для профилей С и К;
 				newDerAxisProfileCoordinate.Angle = -parametrD * derivateXYAxialProfileCoordinate.Y / (Math.Pow(xyAxialProfileCoordinate.Y, 2) * Math.Sqrt(-(Math.Pow(parametrD, 2) / Math.Pow(xyAxialProfileCoordinate.Y, 2)) + 1)); // формула (7.67)
@@ -184,7 +183,7 @@ namespace TFlex.Gears.Worm.Calculation
 			void CalcDerivatesParameters(WheelProfilesCalculationParam parameters)
 			{
 				// Worm types other than A, I, N, C and K leave Derivates unchanged.
-				if (typeModelData.WormProfilesType == WormProfilesType.Archimedean || typeModelData.WormProfilesType == WormProfilesType.I || typeModelData.WormProfilesType == WormProfilesType.N) // для профилей I, N, А
+				if (typeModelData.WormProfilesType == WormProfilesType.A || typeModelData.WormProfilesType == WormProfilesType.I || typeModelData.WormProfilesType == WormProfilesType.N) // для профилей I, N, А
 					parameters.Derivates.DerivateXYAxialProfileCoordinate = BasicAxialProfilesParam.AINProfilesParam.DerivateXYAxialProfileCoordinate(sideType, typeModelData, geomParam.Profile.AINProfiles.Coefficient_a1, geomParam.Profile.AINProfiles.Coefficient_a2, geomParam.Profile.AINProfiles.Coefficient_a3, parameters.WormParam.XYAxialProfileCoordinateWorm.Y);
 				if (typeModelData.WormProfilesType == WormProfilesType.C || typeModelData.WormProfilesType == WormProfilesType.K) // для профилей С и К;
 				{
@@ -194,7 +193,7 @@ namespace TFlex.Gears.Worm.Calculation
 					// For C and K the derivatives are found either analytically or numerically.
 					// Both variants must fill DerivateXYAxialProfileCoordinate, because the
 					// d-section derivatives read it.
-					if (typeModelDataGeneral.InternalSwitchCalc.DerivatesCKCalcType == WheelDerivatesCalcType.Analitical)
+					if (typeModelDataGeneral.InternalSwitchCalc.DerivatesCKCalcType == WheelDerivatesCalcType.AnalyticalByStandard)
 					{
 						// The analytical chain must run in this order: each call consumes the
 						// results of the previous ones (d²alfaG and dalfaG give dXG, then d²XG,
@@ -258,7 +257,7 @@ namespace TFlex.Gears.Worm.Calculation
 			// radius (converted through WormRadiusToRGEquation for C and K), and it later supplies
 			// CoordinateByReferenceDm2.
 			returnResult.WormParam = BasicAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, yCoordinate_yp);
-			if (typeModelData.WormProfilesType == WormProfilesType.Archimedean || typeModelData.WormProfilesType == WormProfilesType.I || typeModelData.WormProfilesType == WormProfilesType.N) // для профилей I, N, А
+			if (typeModelData.WormProfilesType == WormProfilesType.A || typeModelData.WormProfilesType == WormProfilesType.I || typeModelData.WormProfilesType == WormProfilesType.N) // для профилей I, N, А
 				asistWormResult.WormParam = BasicAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, 0.5 * geomParam.DiameterAndRadius.ReferenceDiameter_dm.Worm);
 			if (typeModelData.WormProfilesType == WormProfilesType.C || typeModelData.WormProfilesType == WormProfilesType.K) // для профилей С и К;
 				asistWormResult.WormParam = BasicAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, WheelBodyContourParam.WormRadiusToRGEquation(WormToothType.Worm, SideType.Left, typeModelData, geomParam, offsetParam, 0.5 * geomParam.DiameterAndRadius.ReferenceDiameter_dm.Worm));

@@ -1,13 +1,10 @@
 using System;
 
-using TFlex;
 using TFlex.Gears;
 using TFlex.Model;
-using TFlex.Model.Data;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.CalculationCode;
 
 namespace TFlex.Gears.Worm.Calculation
 {

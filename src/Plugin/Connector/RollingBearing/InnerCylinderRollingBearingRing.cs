@@ -1,18 +1,9 @@
 using System.Linq;
 using System.Windows.Forms;
-using TFlex.DOCUMENT;
-using TFlex;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Modeling;
-using TFlex.Modeling.Model2D;
-using TFlex.Modeling.Model2D.Builders;
-using TFlex.Modeling.Model3D;
-using TFlex.ObjectModel;
-using TFlex.GUI;
 using TFlex.Gears.Plugin.Connector.Wheel;
-using TFlex.Drawing.Math;
 
 
 namespace TFlex.Gears.Plugin.Connector.RollingBearing

@@ -1,4 +1,3 @@
-using Geom2d;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.RollingBearing;

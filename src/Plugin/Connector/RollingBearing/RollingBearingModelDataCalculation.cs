@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Geom2d;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.RollingBearing;
@@ -99,15 +98,15 @@ namespace TFlex.Gears.Plugin.Connector.RollingBearing
                 }
             }
 
-            // The ring offsets count only when a linked entity position is set. Reversing shifts
+            // The ring offsets count only when the bearing is placed by its outer side. Reversing shifts
             // the reference point to the other face by Length, so Length must already be set by
             // SetOverallDimentions.
             double GetGlobalOffsetX(RollingBearingDataset dataset)
             {
                 // Start binding measures from the part offset forward and End binding measures
                 // backward, each corrected for the ring offset on the side that faces the part.
-                double leftOffsetBetweenRings = (input.Model.Positioning.LinkedEntityPosition == LinkedEntityPosition.None) ? 0 : dataset.GetLeftOffsetBetweenRings();
-                double rightOffsetBetweenRings = (input.Model.Positioning.LinkedEntityPosition == LinkedEntityPosition.None) ? 0 : dataset.GetRightOffsetBetweenRings();
+                double leftOffsetBetweenRings = (input.Model.Positioning.LinkedEntityPosition == LinkedEntityPosition.InnerSide) ? 0 : dataset.GetLeftOffsetBetweenRings();
+                double rightOffsetBetweenRings = (input.Model.Positioning.LinkedEntityPosition == LinkedEntityPosition.InnerSide) ? 0 : dataset.GetRightOffsetBetweenRings();
                 switch (input.Model.Positioning.BindingOptions)
                 {
                     case BindingPosition.Start:

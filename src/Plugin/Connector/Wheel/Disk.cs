@@ -1,13 +1,5 @@
 using System;
 using System.Linq;
-using TFlex.DOCFlow.Model.Workflow;
-using TFlex.Model.Technology;
-using TFlex.Model.Technology.ProductModel;
-using TFlex.Model.Technology.ProductModel.GeometryModel;
-using TFlex.Model.Technology.Regeneration;
-using TFlex.Reporting;
-using TFlex.Technology;
-using TFlex.Technology.ProductModelEditing;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
 {

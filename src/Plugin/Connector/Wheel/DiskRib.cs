@@ -2,14 +2,6 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 using Microsoft.Win32;
-using TFlex.DOCFlow.Model.Workflow;
-using TFlex.Model.Technology;
-using TFlex.Model.Technology.ProductModel;
-using TFlex.Model.Technology.ProductModel.GeometryModel;
-using TFlex.Model.Technology.Regeneration;
-using TFlex.Reporting;
-using TFlex.Technology;
-using TFlex.Technology.ProductModelEditing;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
 {

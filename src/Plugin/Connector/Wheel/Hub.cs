@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Gears.Plugin.Sketch.Geometry;
-using TFlex.Gears.Plugin.Wheel.Connectors;
 using TFlex.Model;
-using TFlex.Model.Parameters;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media.Media3D;
 using System.Xml.Serialization;
-using TFlex.Reporting.Model.Drawing.Figures.Geometry;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using TFlex.DOCFlow.Plugins.Wheel;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 

@@ -1,9 +1,7 @@
 using System;
 using TFlex.Gears.Plugin.Key;
-using TFlex.Gears.Plugin.Comb;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Model3D.VisualStyle.Colors;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
 {

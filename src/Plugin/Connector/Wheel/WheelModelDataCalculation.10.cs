@@ -2,11 +2,8 @@ using System;
 using System.Linq;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Modeling;
 using TFlex.Gears.Plugin.Wheel;
-using TFlex.Reporting;
-using TFlex.Model.Model3D.BooleanOperation;
-using TFlex.Gears.Plugin.Wheel.Command.Generation;
+using static TFlex.Model.Model3D.BooleanOperation;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
 {

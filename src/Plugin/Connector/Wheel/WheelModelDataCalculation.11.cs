@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Model;
-using TFlex.Model.Data;
 using TFlex.Model.Model3D;
 using System.Windows;
 using System.Xml.Serialization;

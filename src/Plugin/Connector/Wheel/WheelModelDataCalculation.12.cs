@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Gears.Plugin.Graphics;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
 {
@@ -260,7 +259,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
             for (int rimIndex = 0; rimIndex < WheelAssembly_wA.numberOfRims; rimIndex++)
             {
-                if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Classic)
+                if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single)
                 {
                     Point2D intersectionPoint = new Point2D();
                     int sortedRimIndex = typeModelData.SortedRimsIndexes[rimIndex];
@@ -337,7 +336,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             {
                 // Spoke points are inserted only for a classic rim, when spoke rows exist and the
                 // first row is ellipsoidal. The type of the first row stands for all rows.
-                if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Classic &&
+                if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single &&
                     typeModelData.NumberOfSpokeRows != 0 &&
                     typeModelData.SpokeModelDatas[0].TypeOfSpokes == TypeOfSpokes.Ellipsoidal)
                 {
@@ -449,7 +448,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
             for (int rimIndex = 0; rimIndex < WheelAssembly_wA.numberOfRims; rimIndex++)
             {
-                if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Classic)
+                if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single)
                 {
                     Point2D intersectionPoint = new Point2D();
                     int sortedRimIndex = typeModelData.SortedRimsIndexes[rimIndex];
@@ -589,7 +588,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
             for (int rimIndex = 0; rimIndex < WheelAssembly_wA.numberOfRims; rimIndex++)
             {
-                if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Classic)
+                if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single)
                 {
                     Point2D intersectionPoint = new Point2D();
                     int sortedRimIndex = typeModelData.SortedRimsIndexes[rimIndex];

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media.Media3D;
-using TFlex.Gears.Plugin.GearCalculationLibrary.GearCalculations;
 using TFlex.Gears.Plugin.Wheel;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
@@ -193,10 +192,10 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             var stepIndex = 0;
             for (var i = 0; i < WheelAssembly_wA.numberOfRims; i++)
             {
-                // Only inner-type rims with no hub get the end facets on sections 15 and 1. For
+                // Only compound rims with no hub get the end facets on sections 15 and 1. For
                 // those rims ConnectedHubs is empty, so the hub loop below never sets
                 // isConnectedToHub, and both facets stay available.
-                if (typeModelData.RimModelDatas[i].TypeOfRim == TypeOfRim.InnerRim &&
+                if (typeModelData.RimModelDatas[i].TypeOfRim == TypeOfRim.Compound &&
                     typeModelData.RimModelDatas[i].ConnectedHubs.Count == 0)
                 {
                     var isLeftFacetAvailable = true;
@@ -577,10 +576,10 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                             }
                             else
                             {
-                                // For slopes of 90 or less, a left rib is shifted only on pressed
+                                // For slopes of 90 or less, a left rib is shifted only on boolean-generated
                                 // wheels. The right rib below gets the mirrored rule, where the
-                                // shift at slopes over 90 is limited to pressed wheels.
-                                if (typeModelData.TypeOfWheelCreation == TypeOfWheelCreation.Pressed)
+                                // shift at slopes over 90 is limited to boolean-generated wheels.
+                                if (typeModelData.TypeOfWheelCreation == TypeOfWheelCreation.BooleanGeneration)
                                 {
                                     WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV += inversionMatrix * distanceToLeftDiskSurface;
                                 }
@@ -591,7 +590,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                             WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV = rightRibLinePoint.X;
                             if (WheelAssembly_wA.Disks[connectedDiskIndex].DiskSlopeAngle_dSA > 90)
                             {
-                                if (typeModelData.TypeOfWheelCreation == TypeOfWheelCreation.Pressed)
+                                if (typeModelData.TypeOfWheelCreation == TypeOfWheelCreation.BooleanGeneration)
                                 {
                                     WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV += inversionMatrix * distanceToLeftDiskSurface;
                                 }

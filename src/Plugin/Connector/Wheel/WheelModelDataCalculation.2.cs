@@ -2,8 +2,6 @@ using OxyPlot;
 using System;
 using System.Linq;
 using System.Windows.Documents;
-using TFlex.Gears.Plugin.Connector.Cam;
-using TFlex.Gears.Plugin.Connector.Gear;
 using TFlex.Gears.Plugin.Interface.Wheel;
 using TFlex.Gears.Plugin.Wheel;
 
@@ -199,7 +197,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             double GetInnerDiameter(int currentRim)
             {
                 double innerDiameter;
-                if (typeModelData.RimModelDatas[currentRim].TypeOfRim == TFType.Normal)
+                if (typeModelData.RimModelDatas[currentRim].TypeOfRim == TypeOfRim.Single)
                 {
                     innerDiameter = typeModelData.RimModelDatas[currentRim].RimInnerDiameter_rID;
                 }
@@ -248,7 +246,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         // whether the face sits at the left or right end.
                         if (_input.Rim.IsCylindricalGearExternal.Get(currentRim, currentStep) == false && _input.Rim.EntityIndexes.Get(currentRim, currentStep) == 1)
                         {
-                            if (_input.Rim.InternalGearSides.Get(currentRim, currentStep) == TFType.Left)
+                            if (_input.Rim.InternalGearSides.Get(currentRim, currentStep) == InternalGearSide.OriginSide)
                             {
                                 rimPreviewEntity.Points.Add(new DataPoint(typeModelData.RimModelDatas[currentRim].RimOriginXValue + typeModelData.RimModelDatas[currentRim].RimLength_rL + typeModelData.RimModelDatas[currentRim].RimGearFaceLenght_rGFL + typeModelData.RimModelDatas[currentRim].RimInnerGearToolGap, innerDiameter / 2d));
                                 rimPreviewEntity.Points.Add(new DataPoint(typeModelData.RimModelDatas[currentRim].RimOriginXValue + typeModelData.RimModelDatas[currentRim].RimLength_rL + typeModelData.RimModelDatas[currentRim].RimGearFaceLenght_rGFL + typeModelData.RimModelDatas[currentRim].RimInnerGearToolGap, typeModelData.RimModelDatas[currentRim].RimOuterDiameter_rOD / 2d));

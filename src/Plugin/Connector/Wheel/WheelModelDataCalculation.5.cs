@@ -1,15 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Gears.Plugin.Connector.Worm;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
 {
-    class WheelModelDataCalculation
+    partial class WheelModelDataCalculation
     {
-        private WheelInput _input;
-
         internal void CalculationRimTypeModelData(WheelTypeModelData typeModelData)
         {
             // Entries stay null until the loop below creates each one in turn.

@@ -1,4 +1,3 @@
-using Polygons;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Wheel;
-using TFlex.Gears.Plugin.Wheel.Data;
-using TFlex.Gears.Plugin.Wheel.Exceptions;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
 {
@@ -377,7 +375,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 // so the hub must carry it directly.
                 if (modelData.RimModelDatas[rimIndex].ConnectedDisks.Count == 0 && 
                     modelData.RimModelDatas[rimIndex].ConnectedSpokes.Count == 0 && 
-                    modelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.OneSector)
+                    modelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single)
                 {
                     return true;
                 }
@@ -474,7 +472,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
                         // A compound rim attaches the disk to its first inner rim instead of the
                         // rim itself. FirstOrDefault gives 0 when the rim has no inner rims.
-                        if (typeModelData.RimModelDatas[closestRimIndex].TypeOfRim == TypeOfRim.OneSector)
+                        if (typeModelData.RimModelDatas[closestRimIndex].TypeOfRim == TypeOfRim.Single)
                         {
                             ConnectDiskToRim(typeModelData, closestRimIndex, currentDiskIndex);
 
@@ -506,7 +504,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
                     }
 
-                    if (typeModelData.RimModelDatas[closestRimIndex].TypeOfRim == TypeOfRim.OneSector)
+                    if (typeModelData.RimModelDatas[closestRimIndex].TypeOfRim == TypeOfRim.Single)
                     {
                         ConnectDiskToRim(typeModelData, closestRimIndex, currentDiskIndex);
 
@@ -544,7 +542,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         int rimId = typeModelData.DiskModelDatas[currentDiskIndex].ConnectedRimId;
                         int rimIndex = typeModelData.GetRimIndexById(rimId);
 
-                        if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.OneSector)
+                        if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single)
                         {
                             ConnectDiskToRim(typeModelData, rimIndex, currentDiskIndex);
                         }
@@ -559,7 +557,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     int rimId = typeModelData.DiskModelDatas[currentDiskIndex].ConnectedRimId;
                     int rimIndex = typeModelData.GetRimIndexById(rimId);
 
-                    if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.OneSector)
+                    if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single)
                     {
                         ConnectDiskToRim(typeModelData, rimIndex, currentDiskIndex);
                     }
@@ -605,7 +603,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     if (ConnectedToRim)
                     {
                         rimIndex = typeModelData.DiskModelDatas[diskItr].ConnectedRims.FirstOrDefault();
-                        if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.OneSector)
+                        if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single)
                         {
                             typeModelData.DiskModelDatas[diskItr].DiskOuterDiameter_dOD = typeModelData.RimModelDatas[rimIndex].RimInnerDiameter_rID;
                         }
@@ -628,7 +626,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     // A disk linked only to a rim gets its outer diameter; its X position and
                     // slope are left unchanged.
                     rimIndex = typeModelData.DiskModelDatas[diskItr].ConnectedRims.FirstOrDefault();
-                    if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.OneSector)
+                    if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single)
                     {
                         typeModelData.DiskModelDatas[diskItr].DiskOuterDiameter_dOD = typeModelData.RimModelDatas[rimIndex].RimInnerDiameter_rID;
                     }
@@ -676,7 +674,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         if (!IsThereAnEntityBetweenHubAndRim(typeModelData, hubItr, rimItr))
                         {
                             connectionIsSetted = true;
-                            if (typeModelData.RimModelDatas[rimItr].TypeOfRim == TypeOfRim.OneSector)
+                            if (typeModelData.RimModelDatas[rimItr].TypeOfRim == TypeOfRim.Single)
                             {
                                 ConnectHubAndRim(typeModelData, hubItr, rimItr);
                             }

@@ -112,7 +112,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     }
                     if (!typeModelData.RimModelDatas[rimIndex].IsCylindricalGearExternal && typeModelData.RimModelDatas[rimIndex].EntityIndex == 1)
                     {
-                        if (typeModelData.RimModelDatas[rimIndex].InternalGearSide == InternalGearSide.LeftFacingCrown)
+                        if (typeModelData.RimModelDatas[rimIndex].InternalGearSide == InternalGearSide.OriginSide)
                         {
                             // For the first entity of an internal cylindrical gear, the contact
                             // span is shifted off the rim origin by the gear face length plus the
@@ -261,7 +261,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         internal void ConnectDiskToRim(WheelTypeModelData typeModelData, int rimIndex, int diskIndex)
         {
             // Only Normal rims take disks directly, and each disk keeps the first one found.
-            if (typeModelData.DiskModelDatas[diskIndex].ConnectedRims.Count == 0 && typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Normal)
+            if (typeModelData.DiskModelDatas[diskIndex].ConnectedRims.Count == 0 && typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single)
             {
                 typeModelData.DiskModelDatas[diskIndex].ConnectedRims.Add(rimIndex);
                 typeModelData.DiskModelDatas[diskIndex].ConnectedRimIds.Add(typeModelData.RimModelDatas[rimIndex].ID);
@@ -350,7 +350,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 {
                     if (AreRimAndSpokeIntersected(typeModelData, j, i))
                     {
-                        if (typeModelData.RimModelDatas[j].TypeOfRim == TypeOfRim.Normal)
+                        if (typeModelData.RimModelDatas[j].TypeOfRim == TypeOfRim.Single)
                         {
                             typeModelData.SpokeModelDatas[i].ConnectedRims.Add(j);
                             typeModelData.RimModelDatas[j].ConnectedSpokes.Add(i);
@@ -393,7 +393,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     }
                     if (!typeModelData.RimModelDatas[rimIndex].IsCylindricalGearExternal && typeModelData.RimModelDatas[rimIndex].EntityIndex == 1)
                     {
-                        if (typeModelData.RimModelDatas[rimIndex].InternalGearSide == InternalGearSide.LeftFacingCrown)
+                        if (typeModelData.RimModelDatas[rimIndex].InternalGearSide == InternalGearSide.OriginSide)
                         {
                             constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap - 0.001;
                             constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL + typeModelData.RimModelDatas[rimIndex].RimLength_rL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap + 0.001;
@@ -614,7 +614,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 // Non-Normal rims are skipped, so their inner diameter is never changed here.
                 if (typeModelData.RimModelDatas[i].ConnectedDisks.Count == 0
                     && typeModelData.RimModelDatas[i].ConnectedSpokes.Count == 0
-                    && typeModelData.RimModelDatas[i].TypeOfRim == TypeOfRim.Normal)
+                    && typeModelData.RimModelDatas[i].TypeOfRim == TypeOfRim.Single)
                 {
                     if (typeModelData.RimModelDatas[i].ConnectedHubs.Count != 0)
                     {

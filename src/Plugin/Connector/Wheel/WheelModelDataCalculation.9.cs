@@ -236,9 +236,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     {
                         areDisksIntersecting = false;
                     }
-                    // The rim type selects the check: an Internal rim is checked against the disk,
+                    // The rim type selects the check: a single rim is checked against the disk,
                     // any other type checks the first connected inner rim instead.
-                    if (typeModelData.RimModelDatas[rimCurrentIndex].TypeOfRim == TypeOfRim.Internal)
+                    if (typeModelData.RimModelDatas[rimCurrentIndex].TypeOfRim == TypeOfRim.Single)
                     {
                         if (!AreRimAndDiskIntersected(typeModelData, rimCurrentIndex, i))
                         {
@@ -270,9 +270,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     // The spoke starts at the hub radius, half the hub outer diameter.
                     typeModelData.SpokeModelDatas[i].SpokeOriginZValue = (typeModelData.HubModelDatas[typeModelData.SpokeModelDatas[i].ConnectedHubs.ElementAt(0)].HubOuterDiameter_hOD) / 2;
                 }
-                // A connected Internal rim takes precedence; the inner rim is used only otherwise,
+                // A connected single rim takes precedence; the inner rim is used only otherwise,
                 // and height is the rim radius minus the origin Z.
-                if (typeModelData.SpokeModelDatas[i].ConnectedRims.Count > 0 && typeModelData.RimModelDatas[typeModelData.SpokeModelDatas[i].ConnectedRims.ElementAt(0)].TypeOfRim == TypeOfRim.Internal && typeModelData.SpokeModelDatas[i].IsConnectedToRim)
+                if (typeModelData.SpokeModelDatas[i].ConnectedRims.Count > 0 && typeModelData.RimModelDatas[typeModelData.SpokeModelDatas[i].ConnectedRims.ElementAt(0)].TypeOfRim == TypeOfRim.Single && typeModelData.SpokeModelDatas[i].IsConnectedToRim)
                 {
                     typeModelData.SpokeModelDatas[i].SpokeHeight_sH = (typeModelData.RimModelDatas[typeModelData.SpokeModelDatas[i].ConnectedRims.ElementAt(0)].RimInnerDiameter_rID) / 2 - typeModelData.SpokeModelDatas[i].SpokeOriginZValue;
                 }

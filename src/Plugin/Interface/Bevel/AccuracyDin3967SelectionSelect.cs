@@ -1,6 +1,4 @@
 using System;
-using TFlex.Command;
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.Plugin.Properties;
 

@@ -1,6 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Bevel;
-using TFlex.Gears.Plugin.Convert;
 
 namespace TFlex.Gears.Plugin.Interface.Bevel
 {

@@ -1,7 +1,5 @@
 using System;
-using TFlex.Command;
 using TFlex.Dialogs;
-using TFlex.Gears.Gdi;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.Plugin.Properties;
 

@@ -1,6 +1,4 @@
-using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Bevel;
-using TFlex.Gears.Plugin.Convert;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Interface.Bevel

@@ -24,7 +24,7 @@ namespace TFlex.Gears.Plugin.Interface.Bevel
 			_isoContactGrid = new IsoStrengthContactResults(bevelGear);
 			_isoBendingGrid = new IsoStrengthBendingResults(bevelGear);
 
-			if (_bevelGear.Parameters.StrengthInput.StrengthStandard == BevelStrengthStandardType.Iso)
+			if (_bevelGear.Parameters.StrengthInput.StrengthStandard == StrengthStandard.ISO10300)
 			{
 				this.AppendTab(_isoContactGrid.Parent, Resources.IDS_BevelStandardStrength_IsoResults_Contact);
 				this.AppendTab(_isoBendingGrid.Parent, Resources.IDS_BevelStandardStrength_IsoResults_Bending);
@@ -35,7 +35,7 @@ namespace TFlex.Gears.Plugin.Interface.Bevel
 		{
 			// Loads only when the standard is ISO and ISO results exist; otherwise the grids keep
 			// their defaults.
-			if (_bevelGear.Parameters.StrengthInput.StrengthStandard == BevelStrengthStandardType.Iso
+			if (_bevelGear.Parameters.StrengthInput.StrengthStandard == StrengthStandard.ISO10300
 					&& computedBevelData.StrengthAnalysisIso != null)
 			{
 				LoadIso(computedBevelData.StrengthAnalysisIso.OutputParam);

@@ -153,9 +153,9 @@ namespace TFlex.Gears.Plugin.Interface.KeyJoints
         /// <param name="isSaved"> Сохранение данных </param>
         internal void UpdateData(ToleranceViewingMode viewingMode, bool isSaved)
         {
-            // Codes mode shows deviations (columns 1 and 4) and collapses limit columns 2 and 5 to
+            // Deviations mode shows deviations (columns 1 and 4) and collapses limit columns 2 and 5 to
             // zero width; the other mode does the reverse. Both frames must switch the same way.
-            if (viewingMode == ToleranceViewingMode.Codes)
+            if (viewingMode == ToleranceViewingMode.Deviations)
             {
                 Parent.WidthRatios[2] = 0;
                 Parent.WidthRatios[5] = 0;

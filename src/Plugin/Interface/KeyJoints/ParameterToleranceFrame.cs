@@ -355,7 +355,7 @@ namespace TFlex.Gears.Plugin.Interface.KeyJoints
         {
             // areLimitsUsed records the mode so later code knows whether limits or deviations are
             // shown.
-            if (viewingMode == ToleranceViewingMode.Codes)
+            if (viewingMode == ToleranceViewingMode.Deviations)
             {
                 areLimitsUsed = false;
                 Parent.WidthRatios[2] = 0;

@@ -4,12 +4,8 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using OxyPlot;
-using TFlex.DOCUMENTS;
 using TFlex.Drawing;
 using TFlex.Gears.Plugin.Connector.Wheel;
-using TFlex.Localization;
-using TFlex.TFlexModel.Model;
-using TFlex.UI.Forms;
 
 namespace TFlex.Gears.Plugin.Interface.Wheel
 {

@@ -51,9 +51,9 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 previewEntityDataElement1.EntityContourIndex = currentEntityIndex;
                 previewEntityDataElement1.PreviewImagePart = PreviewImagePart.Background;
                 previewEntityDataElement1.View = WheelEntityView.Front;
-                // Front-view parts are visible in profile mode and in front-only mode. Left-view
+                // Front-view parts are visible in two-view mode and in front-only mode. Left-view
                 // parts further down use LeftViewOnly instead.
-                previewEntityDataElement1.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                previewEntityDataElement1.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                 previewEntityDataElement1.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
                 previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement1);
 
@@ -66,7 +66,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 previewEntityDataElement11.EntityContourIndex = currentEntityIndex;
                 previewEntityDataElement11.PreviewImagePart = PreviewImagePart.Solid;
                 previewEntityDataElement11.View = WheelEntityView.Front;
-                previewEntityDataElement11.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                previewEntityDataElement11.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                 previewEntityDataElement11.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
                 previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement11);
 
@@ -85,7 +85,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                     previewEntityDataElement12.EntityContourIndex = currentEntityIndex;
                     previewEntityDataElement12.PreviewImagePart = PreviewImagePart.GearTooth;
                     previewEntityDataElement12.View = WheelEntityView.Front;
-                    previewEntityDataElement12.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                    previewEntityDataElement12.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                     previewEntityDataElement12.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
                     previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement12);
 
@@ -98,7 +98,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                     previewEntityDataElement13.EntityContourIndex = currentEntityIndex;
                     previewEntityDataElement13.PreviewImagePart = PreviewImagePart.GearAxis;
                     previewEntityDataElement13.View = WheelEntityView.Front;
-                    previewEntityDataElement13.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                    previewEntityDataElement13.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                     previewEntityDataElement13.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
                     previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement13);
 
@@ -113,7 +113,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                         previewEntityDataElement2.EntityContourIndex = currentEntityIndex;
                         previewEntityDataElement2.PreviewImagePart = PreviewImagePart.ConnectionLine;
                         previewEntityDataElement2.View = WheelEntityView.Front;
-                        previewEntityDataElement2.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                        previewEntityDataElement2.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                         previewEntityDataElement2.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
                         previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement2);
 
@@ -128,7 +128,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 previewEntityDataElement3.EntityContourIndex = currentEntityIndex;
                 previewEntityDataElement3.PreviewImagePart = PreviewImagePart.Background;
                 previewEntityDataElement3.View = WheelEntityView.Left;
-                previewEntityDataElement3.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
+                previewEntityDataElement3.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
                 previewEntityDataElement3.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
                 previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement3);
 
@@ -162,7 +162,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 previewEntityDataElement1.EntityContourIndex = currentEntityIndex;
                 previewEntityDataElement1.PreviewImagePart = PreviewImagePart.Background;
                 previewEntityDataElement1.View = WheelEntityView.Front;
-                previewEntityDataElement1.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                previewEntityDataElement1.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                 // Disk highlighting also depends on the tab open in the disk dialog. The body is
                 // highlighted only on the Main tab, and each rib side only on its own ribs tab.
                 previewEntityDataElement1.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.Main;
@@ -177,7 +177,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 previewEntityDataElement11.EntityContourIndex = currentEntityIndex;
                 previewEntityDataElement11.PreviewImagePart = PreviewImagePart.Solid;
                 previewEntityDataElement11.View = WheelEntityView.Front;
-                previewEntityDataElement11.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                previewEntityDataElement11.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                 previewEntityDataElement11.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.Main;
                 previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement11);
 
@@ -194,7 +194,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                     previewEntityDataElement2.EntityContourIndex = currentEntityIndex;
                     previewEntityDataElement2.PreviewImagePart = PreviewImagePart.Rib;
                     previewEntityDataElement2.View = WheelEntityView.Front;
-                    previewEntityDataElement2.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                    previewEntityDataElement2.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                     previewEntityDataElement2.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.LeftRibs;
                     previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement2);
 
@@ -210,7 +210,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                     previewEntityDataElement3.EntityContourIndex = currentEntityIndex;
                     previewEntityDataElement3.PreviewImagePart = PreviewImagePart.Rib;
                     previewEntityDataElement3.View = WheelEntityView.Front;
-                    previewEntityDataElement3.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                    previewEntityDataElement3.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                     previewEntityDataElement3.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.RightRibs;
                     previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement3);
 
@@ -224,7 +224,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 previewEntityDataElement4.EntityContourIndex = currentEntityIndex;
                 previewEntityDataElement4.PreviewImagePart = PreviewImagePart.Background;
                 previewEntityDataElement4.View = WheelEntityView.Left;
-                previewEntityDataElement4.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
+                previewEntityDataElement4.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
                 previewEntityDataElement4.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.Main;
                 previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement4);
 
@@ -250,7 +250,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                         // mode, and only while disks are active with the LeftRibs or
                         // ConnectionEdge tab open.
                         previewEntityDataElement8.IsVisible =
-                            ((wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly) &&
+                            ((wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly) &&
                             (selectionData.ActiveElementType == ActiveElementType.Disk && ((DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.LeftRibs || (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.ConnectionEdge))) ||
                             (selectionData.ActiveElementType == ActiveElementType.Slot && handler.WheelModelData.ProfileView == ProfileView.Left);
                         previewEntityDataElement8.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.LeftRibs;
@@ -276,7 +276,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                         // This mirrors the left-rib rule for the right side. The tab is RightRibs
                         // or ConnectionEdge, and the slot case needs ProfileView.Right.
                         previewEntityDataElement8.IsVisible =
-                            ((wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly) &&
+                            ((wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly) &&
                             (selectionData.ActiveElementType == ActiveElementType.Disk && ((DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.RightRibs || (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.ConnectionEdge))) ||
                             (selectionData.ActiveElementType == ActiveElementType.Slot && handler.WheelModelData.ProfileView == ProfileView.Right);
                         previewEntityDataElement8.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.RightRibs;
@@ -311,7 +311,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 previewEntityDataElement1.EntityContourIndex = currentEntityIndex;
                 previewEntityDataElement1.PreviewImagePart = PreviewImagePart.Background;
                 previewEntityDataElement1.View = WheelEntityView.Front;
-                previewEntityDataElement1.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                previewEntityDataElement1.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                 previewEntityDataElement1.IsSelected = IsSelected(WheelEntity.Spoke, it, selectionData);
                 previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement1);
 
@@ -324,7 +324,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 previewEntityDataElement11.EntityContourIndex = currentEntityIndex;
                 previewEntityDataElement11.PreviewImagePart = PreviewImagePart.Solid;
                 previewEntityDataElement11.View = WheelEntityView.Front;
-                previewEntityDataElement11.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                previewEntityDataElement11.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                 previewEntityDataElement11.IsSelected = IsSelected(WheelEntity.Spoke, it, selectionData);
                 previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement11);
 
@@ -337,7 +337,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 previewEntityDataElement2.EntityContourIndex = currentEntityIndex;
                 previewEntityDataElement2.PreviewImagePart = PreviewImagePart.Solid;
                 previewEntityDataElement2.View = WheelEntityView.Left;
-                previewEntityDataElement2.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
+                previewEntityDataElement2.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
                 previewEntityDataElement2.IsSelected = IsSelected(WheelEntity.Spoke, it, selectionData);
                 previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement2);
 
@@ -354,7 +354,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                     previewEntityDataElement3.EntityContourIndex = currentEntityIndex;
                     previewEntityDataElement3.PreviewImagePart = PreviewImagePart.Gap;
                     previewEntityDataElement3.View = WheelEntityView.Left;
-                    previewEntityDataElement3.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
+                    previewEntityDataElement3.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
                     previewEntityDataElement3.IsSelected = IsSelected(WheelEntity.Spoke, it, selectionData);
                     previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement3);
 
@@ -385,7 +385,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 previewEntityDataElement1.EntityContourIndex = currentEntityIndex;
                 previewEntityDataElement1.PreviewImagePart = PreviewImagePart.Background;
                 previewEntityDataElement1.View = WheelEntityView.Front;
-                previewEntityDataElement1.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                previewEntityDataElement1.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                 previewEntityDataElement1.IsSelected = IsSelected(WheelEntity.Hub, it, selectionData);
                 previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement1);
                 currentEntityIndex++;
@@ -397,7 +397,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 previewEntityDataElement11.EntityContourIndex = currentEntityIndex;
                 previewEntityDataElement11.PreviewImagePart = PreviewImagePart.Solid;
                 previewEntityDataElement11.View = WheelEntityView.Front;
-                previewEntityDataElement11.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                previewEntityDataElement11.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                 previewEntityDataElement11.IsSelected = IsSelected(WheelEntity.Hub, it, selectionData);
                 previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement11);
                 currentEntityIndex++;
@@ -409,7 +409,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 previewEntityDataElement2.EntityContourIndex = currentEntityIndex;
                 previewEntityDataElement2.PreviewImagePart = PreviewImagePart.Background;
                 previewEntityDataElement2.View = WheelEntityView.Left;
-                previewEntityDataElement2.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
+                previewEntityDataElement2.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
                 previewEntityDataElement2.IsSelected = IsSelected(WheelEntity.Hub, it, selectionData);
                 previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement2);
                 currentEntityIndex++;
@@ -440,7 +440,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                     previewEntityDataElement3.EntityContourIndex = currentEntityIndex;
                     previewEntityDataElement3.PreviewImagePart = PreviewImagePart.Solid;
                     previewEntityDataElement3.View = WheelEntityView.Left;
-                    previewEntityDataElement3.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.ProfileViewOnly || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
+                    previewEntityDataElement3.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
                     previewEntityDataElement3.IsSelected = IsSelected(WheelEntity.Slot, it, selectionData);
                     previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement3);
 

@@ -2,18 +2,10 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex;
 using TFlex.Dialogs;
 using TFlex.Drawing;
-using TFlex.Command;
 using TFlex.Model;
-using TFlex.DOCFlow;
 using TFlex.Model.Model2D;
-using TFlex.Model.Technology;
-using TFlex.Reporting;
-using TFlex.Technology;
-using TFlex.TechnologyDomain.Model;
-using static TFlex.Gears.Plugin.Connector.Wheel.TFlexConnectorToMachinery;
 using Button = System.Windows.Forms.Button;
 using CheckBox = System.Windows.Forms.CheckBox;
 using Label = System.Windows.Forms.Label;
@@ -24,9 +16,6 @@ using TFlex.Gears.GeneralUtils;
 using OxyPlot.Series;
 using OxyPlot;
 using OxyPlot.Axes;
-using static TFlex.Gears.Plugin.Interface.Wheel.CommonStaticColors;
-using TFlex.Drawing.Graphics;
-using TFlex.Calculator;
 using System.Linq.Expressions;
 
 namespace TFlex.Gears.Plugin.Interface.Wheel

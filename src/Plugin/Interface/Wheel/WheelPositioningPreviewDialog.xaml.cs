@@ -41,8 +41,8 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
             double endVectorX = endPoint.X - center.X;
             double endVectorY = endPoint.Y - center.Y;
 
-            Model.Model3D.Geometry.Direction startVector = new Model.Model3D.Geometry.Direction(startVectorX, startVectorY, 0);
-            Model.Model3D.Geometry.Direction endVector = new Model.Model3D.Geometry.Direction(endVectorX, endVectorY, 0);
+            TFlex.Model.Model3D.Geometry.Direction startVector = new TFlex.Model.Model3D.Geometry.Direction(startVectorX, startVectorY, 0);
+            TFlex.Model.Model3D.Geometry.Direction endVector = new TFlex.Model.Model3D.Geometry.Direction(endVectorX, endVectorY, 0);
 
             // Atan2 measures counterclockwise from +X, so the clockwise case negates each step
             // through directionCoef.
@@ -224,7 +224,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 PlotGraphicsControlFrontView.Hint.Points.Add(new TFlex.Drawing.Point(data.PreviewHint.Points.ElementAt(i).X, data.PreviewHint.Points.ElementAt(i).Y));
                 // Visibility is set only inside the loop. If there are no hint points, IsShown
                 // keeps its earlier value.
-                PlotGraphicsControlFrontView.Hint.IsShown = (data.PreviewHint.GetHint() != WheelHint.None);
+                PlotGraphicsControlFrontView.Hint.IsShown = (data.PreviewHint.GetHint() != WheelElementConstructionHint.None);
             }
         }
 

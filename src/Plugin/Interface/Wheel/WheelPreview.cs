@@ -7,10 +7,6 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Connector;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Wheel;
-using TFlex.Gears.Plugins.Infrastructure;
-using TFlex.Gears.Plugins.Infrastructure.Input;
-using TFlex.Gears.Plugins.Setup;
-using TFlex.Geom;
 
 namespace TFlex.Gears.Plugin.Interface.Wheel
 {

@@ -1,8 +1,8 @@
 using System;
-using SelroLia.Model;
-using SelroLia.Gears.Plugin.Bevel;
+using TFlex.Model;
+using TFlex.Gears.Plugin.Bevel;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Класс сборки и расчета геометрии конической передачи
@@ -147,7 +147,7 @@ namespace SelroLia.Gears.Plugin
             // Only the ISO branch sets the pitch cone, profile, basic data, cutter, angle, width,
             // depth, thickness and remaining-dimension models. Under GOST or DIN they stay null
             // and are still passed to the shared steps below, which must accept null for them.
-            if (Data.GeometryCalcInput.CalcStandard == CalcStandard.ISO)
+            if (Data.GeometryCalcInput.CalcStandard == CalcStandard.ISO23509)
             {
                 bevelPitchConeParameters = CalculationBevelPitchConeParameters(bevelTypeModelData);
 
@@ -352,7 +352,7 @@ namespace SelroLia.Gears.Plugin
             // The total overlap coefficient is combined by the formula of the chosen standard from
             // the transverse and ratio coefficients set just above. For a standard outside these
             // three it is left unset.
-            if (bevelTypeModelData.StadardType == CalcStandard.ISO)
+            if (bevelTypeModelData.StadardType == CalcStandard.ISO23509)
             {
                 bevelStandardGeometricalParameters.VirtualGear.TotalOverlapCoefficient = BevelStandardGeometricalParameters.TotalOverlapCoefficientCalc(bevelTypeModelData.ContactSurfaceType, bevelStandardGeometricalParameters.VirtualGear.TransverseOverlapCoefficient, bevelStandardGeometricalParameters.VirtualGear.RatioOverlapCoefficient);
             }

@@ -1,10 +1,10 @@
 using System;
-using SelroLia.Model.Model2D;
-using SelroLia.Gears.Plugin.Bevel;
+using TFlex.Model.Model2D;
+using TFlex.Gears.Plugin.Bevel;
 using System.Linq;
 using System.Linq.Expressions;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Holds the DIN tolerance set for one bevel gear pair. Most values are pinion/wheel pairs that
@@ -667,7 +667,7 @@ namespace SelroLia.Gears.Plugin
             //Делается после заполнения вычислительных значений конической передачи
             #region Толщины зубьев
 
-            if ((int)calcData.BevelTypeModelData.StadardType == (int)BevelStandartType.Cylindrical)
+            if (calcData.BevelTypeModelData.StadardType == Bevel.CalcStandard.ISO23509)
             {
                 var param_RefProfileMeanNormalModuleCoefficientTheoretical =
                         calcData.BevelStandardGeometricalParameters.Thickness.ThicknessModificationCoefficientTheoretical;

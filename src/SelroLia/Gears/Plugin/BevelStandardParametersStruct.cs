@@ -1,8 +1,8 @@
 using System;
-using SelroLia.Gears.Plugin.Bevel;
-using SelroLia.Gears.Plugin.BevelDinCalculation;
+using TFlex.Gears.Plugin.Bevel;
+using static TFlex.Gears.Plugin.BevelDinCalculation;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     internal class BevelStandardParametersDin
     {
@@ -148,9 +148,9 @@ namespace SelroLia.Gears.Plugin
             param.ConeDistanceToCheckedSection.Wheel = parameters.GeometryAnalysis.ConeDistanceToCheckedSection.Gear;
 
             double offsetAngleInPitchPlane;
-            // The offset angle is used only for Zerol spiral bevel types. Every other type uses
+            // The offset angle is used only for hypoid gears. Every other form uses
             // zero, which makes cos(offset) equal 1 in the limit pressure angle.
-            if (calcData.BevelTypeModelData.StadardType == StadardType.Spiral_Bevel_Zerol)
+            if (calcData.BevelTypeModelData.FormType == BevelToothFormType.Hypoid)
             {
                 offsetAngleInPitchPlane = calcData.BevelStandardGeometricalParameters.SpecialGeneralParamIso.OffsetAngleInPitchPlane_zetamp;
             }

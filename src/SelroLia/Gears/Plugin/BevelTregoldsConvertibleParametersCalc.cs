@@ -1,10 +1,9 @@
 using System;
-using SelroLia.Gears.Plugin.Function;
-using SelroLia.Gears.Cylindrical;
+using TFlex.Gears.Cylindrical;
 
-using Inv = SelroLia.Gears.Cylindrical.Calculation.Inv;
+using Inv = TFlex.Gears.Cylindrical.Calculation.Inv;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     class BevelTregoldsСonvertibleParametersCalc
     {
@@ -38,7 +37,7 @@ namespace SelroLia.Gears.Plugin
 
             // Рассчитываем дополнительно наклон для смещения делит высненной на смещение цилиндровом плоскости для гепоидного колеса
             // по виртуальному углу наклона зуба                                                 
-            if (typeModelData.StadardType == Bevel.CalcStandard.Iso)
+            if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509)
             {
                 // The virtual spiral angles are needed only for ISO hypoid gears with one of the
                 // two common-linear-angle methods. In every other case both pairs keep their
@@ -68,7 +67,7 @@ namespace SelroLia.Gears.Plugin
                 }
             }
 
-            if (typeModelData.StadardType == Bevel.CalcStandard.Iso)
+            if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509)
             {
                 // Расчет экв. линейного угла наклона
                 if (typeModelData.FormType == BevelToothFormType.Oblique
@@ -117,7 +116,7 @@ namespace SelroLia.Gears.Plugin
                 }
             }
 
-            if (typeModelData.StadardType == Bevel.CalcStandard.Iso)
+            if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509)
             {
                 // Расчет экв. торцевого угла давления
                 if (typeModelData.FormType == BevelToothFormType.Hypoid)
@@ -350,7 +349,7 @@ namespace SelroLia.Gears.Plugin
             convertibleParameters.TransverseDa.Wheel = convertibleParameters.TransverseDaReal.Wheel + 2 * stepHeadCutWheel;
 
             // Рассчет эвольвентного активного диаметра
-            if (typeModelData.StadardType == Bevel.CalcStandard.Iso)
+            if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509)
             {
                 // For ISO hypoid gears, the active diameters are computed per flank and stored in
                 // HypoidParam. ActiveDiameter itself is not set in that case.
@@ -434,7 +433,7 @@ namespace SelroLia.Gears.Plugin
                 convertibleParameters.PitchTicknessAngle.Wheel, convertibleParameters.TransversePressureAngle.Wheel);
 
             // расчёт угла поворота зубчатого венца до противоположной впадины
-            if (typeModelData.StadardType == Bevel.CalcStandard.Iso && typeModelData.FormType == BevelToothFormType.Hypoid)
+            if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509 && typeModelData.FormType == BevelToothFormType.Hypoid)
             {
                 // These start at zero. If the side type is neither DoNotChange nor
                 // DriveSideIsRight, both rotation angles stay zero.
@@ -505,7 +504,7 @@ namespace SelroLia.Gears.Plugin
             convertibleParameters.EquivalentPitchCircularSpaceThickness.Pinion = spaceChord.Pinion;
             convertibleParameters.EquivalentPitchCircularSpaceThickness.Wheel = spaceChord.Wheel;
 
-            if (typeModelData.StadardType == Bevel.CalcStandard.Iso)
+            if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509)
             {
                 // ISO and DIN take the profile shift coefficient from the thickness data. GOST
                 // takes it from its own offset coefficients.

@@ -1,9 +1,8 @@
 using System;
-using SelroLia.Dialogs;
-using SelroLia.Gears.Cylindrical.Calculation;
-using SelroLia.Model.Units;
+using TFlex.Gears.Cylindrical.Calculation;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
 	/// <summary>
 	/// Base for the strategy picked by the tolerance range type. It caches ComputedData per set of
@@ -143,7 +142,7 @@ namespace SelroLia.Gears.Plugin
 
 				// The ForceGostGeomAnalysis test on the right only keeps a flag the caller has
 				// already set.
-				if ((diagStandard == ControlStandard.GostGeneral) || (diagStandard == ControlStandard.Gost19274) || (options.HasFlag(CalculationOption.ForceGostGeomAnalysis)))
+				if ((diagStandard == ControlStandard.Gost16532) || (diagStandard == ControlStandard.Gost19274) || (options.HasFlag(CalculationOption.ForceGostGeomAnalysis)))
 					options.Current |= CalculationOption.ForceGostGeomAnalysis;
 
 				if (diagStandard == ControlStandard.DinIso21771)
@@ -204,7 +203,7 @@ namespace SelroLia.Gears.Plugin
 			GearData gears = ComputedData.GearData;
 			
 			if (options.HasFlag(CalculationOption.ForceGostGeomAnalysis)) 
-				ComputedData.GostGeometricalData = SelroLia.Gears.Cylindrical.Calculation.StandardParametersGost.CalculateParam(dialogData, gears);
+				ComputedData.GostGeometricalData = TFlex.Gears.Cylindrical.Calculation.StandardParametersGost.CalculateParam(dialogData, gears);
 			
 			if (options.HasFlag(CalculationOption.ForceDinIsoGeomAnalysis))
 				ComputedData.DinIsoGeometricalData = StandartParametersDinIso.CalculateParamDINISO(dialogData, gears);

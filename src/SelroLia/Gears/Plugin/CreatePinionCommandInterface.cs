@@ -1,24 +1,22 @@
 using CylindricalGear;
 using System;
 using System.Linq;
-using SelroLia.Calculator;
-using SelroLia.Command;
-using SelroLia.Design.Parameters;
-using SelroLia.Dialogs;
-using SelroLia.Gears.Cylindrical.Calculation;
-using SelroLia.Gears.FastChecking;
-using SelroLia.Gears.GearComponents;
-using SelroLia.Gears.General;
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Plugin;
-using SelroLia.Gears.Plugin.CreateGearWizard.Parameters;
-using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Gears.Precision;
-using SelroLia.Gears.Standard;
-using SelroLia.Model;
-using SelroLia.Model.Model2D;
+using TFlex.Command;
+using TFlex.Dialogs;
+using TFlex.Gears.Cylindrical.Calculation;
+using TFlex.Gears.FastChecking;
+using TFlex.Gears.GearComponents;
+using TFlex.Gears.General;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin;
+using TFlex.Gears.Plugin.CreateGearWizard.Parameters;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Gears.Precision;
+using TFlex.Gears.Standard;
+using TFlex.Model;
+using TFlex.Model.Model2D;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Dialog state for creating one toothed wheel of a cylindrical pair. It maps a GearPair to a
@@ -26,9 +24,9 @@ namespace SelroLia.Gears.Plugin
     /// </summary>
     class CreatePinionCommandInterface : IPropertiesData<GearPair>, IControlsData
     {
-        const string ToolControlsGroupId = "SelroLiaGearsPluginCreatePinionCommandToolControls";
-        const string NominalParametersGroupId = "SelroLiaGearsPluginCreatePinionCommandNominal";
-        const string StandardGeometricAnalysisGroupId = "SelroLiaGearsPluginCreatePinionCommandStandardGeometricAnalysis";
+        const string ToolControlsGroupId = "TFlexGearsPluginCreatePinionCommandToolControls";
+        const string NominalParametersGroupId = "TFlexGearsPluginCreatePinionCommandNominal";
+        const string StandardGeometricAnalysisGroupId = "TFlexGearsPluginCreatePinionCommandStandardGeometricAnalysis";
 
         readonly Document _document;
         readonly GearPair _defaultPair;
@@ -153,9 +151,9 @@ namespace SelroLia.Gears.Plugin
 
         public void LoadData(GearPair gearPair)
         {
-            // An unset build type is treated as pinion here; this has to happen before
+            // The pair build type (the default) is treated as pinion here; this has to happen before
             // GeometricParameters.LoadData and before isPinion is derived.
-            if (gearPair.Parameters.BuildType3D == BuildType3D.Unknown)
+            if (gearPair.Parameters.BuildType3D == BuildType3D.PinionAndGear)
             {
                 gearPair.Parameters.BuildType3D = BuildType3D.Pinion;
             }

@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Класс, содержащий стандартизированные данные по точности зубчатых колес по DIN 3962, DIN 3964, DIN 3967

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     internal class CommonStanardizedAnalysisData
     {

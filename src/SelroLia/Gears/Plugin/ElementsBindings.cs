@@ -1,6 +1,6 @@
-using SelroLia.Model;
+using TFlex.Model;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
 	/// <summary>
 	/// Binds the pinion and gear objects to their local coordinate systems and measures the

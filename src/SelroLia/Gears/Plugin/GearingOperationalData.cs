@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// GOST results carry separate contact and bending coefficient groups; the ContactStressDataObj

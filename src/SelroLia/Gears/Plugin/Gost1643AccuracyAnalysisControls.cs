@@ -1,6 +1,6 @@
-using SelroLia.Dialogs;
+using TFlex.Dialogs;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>Контрол расчета точности ГОСТ 1643-81.</summary>
     internal class Gost1643AccuracyAnalysisControls : GostAccuracyAnalysisControlsBase
@@ -32,7 +32,7 @@ namespace SelroLia.Gears.Plugin
             BacklashAccuracyTypeGost1643 = AddSelect(new Gost1643BacklashAccuracySelectControl(), true);
 
             ViewBacklashNorms = new ButtonControl { Text = Properties.Resources.IDS_AccuracyParameters_Gost_ViewBacklashNorms };
-            GridControl grid = Add(SelroLiaUtils.GetCompactHorizontalGridControl(new BaseControl[] { ViewBacklashNorms }));
+            GridControl grid = Add(TFlexUtils.GetCompactHorizontalGridControl(new BaseControl[] { ViewBacklashNorms }));
             grid.HorizontalAlignment = HorizontalAlignment.Left;
         }
         #endregion

@@ -1,7 +1,7 @@
 using System.Linq;
-using SelroLia.Dialogs;
+using TFlex.Dialogs;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>Базовый класс для контролов расчета точности ГОСТ.</summary>
     internal class GostAccuracyAnalysisControlsBase : BaseControls
@@ -88,7 +88,7 @@ namespace SelroLia.Gears.Plugin
             // The button sits in its own compact grid so it stays left-aligned instead of
             // stretching across the panel.
             ViewResults = new ButtonControl { Text = Properties.Resources.IDS_AccuracyParameters_Gost_ViewPrecision };
-            GridControl grid = Add(SelroLiaUtils.GetCompactHorizontalGridControl(new BaseControl[] { ViewResults }));
+            GridControl grid = Add(TFlexUtils.GetCompactHorizontalGridControl(new BaseControl[] { ViewResults }));
             grid.HorizontalAlignment = HorizontalAlignment.Left;
         }
 

@@ -1,11 +1,11 @@
 using System;
-using SelroLia.Gears.Cylindrical.Accuracy;
-using SelroLia.Gears.Cylindrical.Accuracy.AccuracyNorm;
-using SelroLia.Gears.Cylindrical.Calculation;
-using SelroLia.Gears.GeneralUtils;
+using TFlex.Gears.Cylindrical.Accuracy;
+using TFlex.Gears.Cylindrical.Accuracy.AccuracyNorm;
+using TFlex.Gears.Cylindrical.Calculation;
+using TFlex.Gears.GeneralUtils;
 using Math = System.Math;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Computes backlash-control tolerances for one gear pair under the standard selected in the

@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Данные для кинематической точности согласно ГОСТ 1643, ГОСТ 9178

@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Класс, содержащий стандартизированные данные по точности зубчатой рейки, согласно ГОСТ 10242
@@ -39,13 +39,13 @@ namespace SelroLia.Gears.Plugin
         /// Класс отклонений межосевого расстояния по ГОСТ 10242
         /// </summary>
         public CenterDistanceAccuracyClassGost10242 CenterDistanceAccuracyClassGost10242 { get; set; } =
-            SelroLia.Gears.Plugin.CenterDistanceAccuracyClassGost10242.IV;
+            TFlex.Gears.Plugin.CenterDistanceAccuracyClassGost10242.IV;
 
         /// <summary>
         /// Вид сопряжения зубчатых колес реечной передачи по ГОСТ 10242
         /// </summary>
         public BacklashAccuracyTypeGost10242 BacklashAccuracyTypeGost10242 { get; set; } =
-            SelroLia.Gears.Plugin.BacklashAccuracyTypeGost10242.c;
+            TFlex.Gears.Plugin.BacklashAccuracyTypeGost10242.c;
 
         /// <summary>
         /// Grade numbers for the rack pair. A new instance is created so readers never see null

@@ -1,6 +1,6 @@
 using System;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     [Serializable]
     public class IntDefaultParameter

@@ -1,8 +1,8 @@
 using System.Windows.Controls;
-using SelroLia.Dialogs;
-using SelroLia.Model.Units;
+using TFlex.Dialogs;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
 	/// <summary>
 	/// Dialog that shows the ISO 1328 accuracy results; it adds a single tab built from

@@ -1,8 +1,8 @@
 using System;
-using SelroLia.Gears.Cylindrical.Calculation;
-using Type = SelroLia.Gears.GeneralUtils.Type;
+using TFlex.Gears.Cylindrical.Calculation;
+using Type = TFlex.Gears.GeneralUtils.Type;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
 	/// <summary>
 	/// Класс для расчётов, связанных с изгибным напряжением ИСО

@@ -1,11 +1,11 @@
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Dialogs;
-using SelroLia.Gears.Plugin.Params;
-using SelroLia.Gears.Dialogs.MainDialog;
-using SelroLia.Gears.Params.Transmissions;
-using SelroLia.Model.Units.StandardUnits;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Dialogs;
+using TFlex.Gears.Plugin.Params;
+using TFlex.Gears.Dialogs.MainDialog;
+using TFlex.Gears.Params.Transmissions;
+using static TFlex.Model.Units.StandardUnits;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
 	/// <summary>
 	/// Fills and shows the DIN/ISO 21771 results grid, hiding rows that do not apply to the edit

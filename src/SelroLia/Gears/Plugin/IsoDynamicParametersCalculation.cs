@@ -1,9 +1,9 @@
 using System;
-using SelroLia.Gears.Cylindrical.Calculation;
-using SelroLia.Gears.GeneralUtils;
-using Type = SelroLia.Gears.GeneralUtils.Type;
+using TFlex.Gears.Cylindrical.Calculation;
+using TFlex.Gears.GeneralUtils;
+using Type = TFlex.Gears.GeneralUtils.Type;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     class IsoDynamicParametersCalculation
     {
@@ -230,7 +230,7 @@ namespace SelroLia.Gears.Plugin
             double result;
             double v = CalculateTangentialVelocity(revolution, pitchDiameterPinion);
 
-            if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.ST
+            if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.St
                 || isoMaterialsAbbreviation == IsoMaterialsAbbreviation.StCast
                 || isoMaterialsAbbreviation == IsoMaterialsAbbreviation.VAlloySteels
                 || isoMaterialsAbbreviation == IsoMaterialsAbbreviation.VCarbonSteels
@@ -718,7 +718,7 @@ namespace SelroLia.Gears.Plugin
             double result;
             double v = CalculateTangentialVelocity(revolution, pitchDiameterPinion);
 
-            if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.ST
+            if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.St
                 || isoMaterialsAbbreviation == IsoMaterialsAbbreviation.StCast
                 || isoMaterialsAbbreviation == IsoMaterialsAbbreviation.VAlloySteels
                 || isoMaterialsAbbreviation == IsoMaterialsAbbreviation.VCarbonSteels

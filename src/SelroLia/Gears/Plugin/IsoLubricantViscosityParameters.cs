@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Holds the three kinematic viscosity values for one ISO VG grade, read from column

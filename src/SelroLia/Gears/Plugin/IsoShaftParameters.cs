@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Plain holder of shaft dimensions. No range or sign checks are made here, so values are kept

@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary> Параметры записи, полученные при чтении таблицы 1 стандарта ISO/DTR 6336-5 2006 </summary>
     internal class IsoSigmaLimTableParameters
@@ -16,7 +16,7 @@ namespace SelroLia.Gears.Plugin
             IsoSigmaLimTableParameters isoSigmaLimTableParameters = new IsoSigmaLimTableParameters();
 
             //Блок, определяющий номер записи в таблице 5.6.13 (SigmaHLimTable)
-            if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.VStarostCold ||
+            if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.St ||
                 isoMaterialsAbbreviation == IsoMaterialsAbbreviation.StCast ||
                 isoMaterialsAbbreviation == IsoMaterialsAbbreviation.GTSperl ||
                 isoMaterialsAbbreviation == IsoMaterialsAbbreviation.GG ||
@@ -27,7 +27,7 @@ namespace SelroLia.Gears.Plugin
                 // This group of materials uses HB. The hardness range read from their rows, and
                 // the hardness the coefficients expect, are both in HB.
                 isoSigmaLimTableParameters.TypeHardnessUnit = TypeHardnessUnit.HB;
-                if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.VStarostCold)
+                if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.St)
                 {
                     // Row numbers are one-based. For this group, contact rows run from 1 to 14 and
                     // bending rows from 5 to 20, interleaved by material as assigned below.

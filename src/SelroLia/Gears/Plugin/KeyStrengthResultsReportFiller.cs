@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
 
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Plugin.Key;
-using SelroLia.Gears.Plugin.KeyJoints;
-using SelroLia.Gears.Plugin.Properties;
-using SelroLia;
-using SelroLia.Model.Units;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin.Key;
+using TFlex.Gears.Plugin.KeyJoints;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     class KeyStrengthResultsReportFiller : IKeyJointReportFiller
     {

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System.Windows;
-using SelroLia.Gears.Cylindrical.Calculation;
-using SelroLia.Gears.Cylindrical.Graphics;
-using SelroLia.Gears.Plugin.ViewModels;
-using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Gears.GeneralUtils;
+using TFlex.Gears.Cylindrical.Calculation;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Gears.GeneralUtils;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
 	/// <summary>
 	/// Fills the main-parameters chapter of the gear pair report; only used when the chapter's Gost
@@ -20,7 +18,7 @@ namespace SelroLia.Gears.Plugin
 		/// </summary>
 		internal void AddSourceContour(ReportTemplateBuilder builder, DialogData data, GearData gearData)
 		{
-			if (data.GearEditMode == GearEditMode.PairingType)
+			if (data.GearEditMode == GearEditMode.Full)
 				builder.AddSubtitle(Properties.Resources.IDS_PairingTypeRadioBtnsLbl);
 			else
 				builder.AddSubtitle(Properties.Resources.IDS_MainParameters_Reprot_TypeSingleObject_Title);
@@ -62,7 +60,7 @@ namespace SelroLia.Gears.Plugin
 
 			builder.AddChapter(new List<SimpleTextRow>
 			{
-				new SimpleTextRow(SelroLia.Gears.Plugin.Properties.Resources.IDS_SourceContourComboBoxLbl, data.ContourStandard.GetDescription()),
+				new SimpleTextRow(TFlex.Gears.Plugin.Properties.Resources.IDS_SourceContourComboBoxLbl, data.ContourStandard.GetDescription()),
 				new SimpleTextRow($"{Properties.Resources.IDS_StandartizedParameters}:")
 			});
 
@@ -119,9 +117,9 @@ namespace SelroLia.Gears.Plugin
             table.AddRow(Constants.NominalParameters.EpsilonBeta, nominalGeneralParameters.EpsilonBeta);
             table.AddRow(Constants.NominalParameters.EpsilonGamma, nominalGeneralParameters.EpsilonGamma);
 
-            // The entered normal backlash is shown only for DIN/ISO geometry with the P3d model;
+            // The entered normal backlash is shown only for DIN/ISO geometry with the center-distance model;
             // every other combination leaves the row out.
-            if (data.GeometricCalculationStandard == GeometricCalculationStandard.DinIso && data.Model == Model.P3d)
+            if (data.GeometricCalculationStandard == GeometricCalculationStandard.DinIso && data.Model == Model.CenterDistance)
             {
                 table.AddRow(Constants.NominalParameters.InputBacklashJn, data.UnitBacklash);
             }
@@ -289,7 +287,7 @@ namespace SelroLia.Gears.Plugin
             AddGearingType(builder, data);
             AddModule(builder, data);
 
-            if (data.GearEditMode == GearEditMode.PairingType)
+            if (data.GearEditMode == GearEditMode.Full)
             {
                 AddMainParams(builder, data, calculatedGearData.GearData);
             }
@@ -328,9 +326,9 @@ namespace SelroLia.Gears.Plugin
 
             if (data.GearManufacturingType == GearManufacturingType.GearCutter)
             {
-                // Internal builds list both cutters, so Internal appears here and in the gear-side
+                // Pinion-and-gear builds list both cutters, so PinionAndGear appears here and in the gear-side
                 // check below.
-                if (data.BuildType3D == BuildType3D.Pinion || data.BuildType3D == BuildType3D.Internal)
+                if (data.BuildType3D == BuildType3D.Pinion || data.BuildType3D == BuildType3D.PinionAndGear)
                 {
                     table.AddRow(Resources.IDS_PinionCutterTeethNumber, data.GearCutterInput.PinionCutterTeethNumber);
                     table.AddRow(Resources.IDS_PinionCutterShiftCoefficientLabel, data.GearCutterInput.PinionCutterShift);
@@ -357,7 +355,7 @@ namespace SelroLia.Gears.Plugin
             // GearManufacturingTypeGear.
             if (data.GearManufacturingType == GearManufacturingType.GearCutter)
             {
-                if (data.BuildType3D == BuildType3D.Gear || data.BuildType3D == BuildType3D.Internal)
+                if (data.BuildType3D == BuildType3D.Gear || data.BuildType3D == BuildType3D.PinionAndGear)
                 {
                     table.AddRow(Resources.IDS_GearCutterTeethNumber, data.GearCutterInput.GearCutterTeethNumber);
                     table.AddRow(Resources.IDS_GearCutterShiftCoefficientLabel, data.GearCutterInput.GearCutterShift);

@@ -1,8 +1,4 @@
-using SelroLia.Gears.Dialogs;
-using SelroLia.Gears.Dialogs.Table;
-using SelroLia.Gears.Dialogs.MainDialog;
-
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
 	/// <summary>
 	/// Fills the numerical-method results grid; rows are filled without any mode or gear-type

@@ -1,14 +1,9 @@
-using SelroLia.Gears.Plugin.CreateGearWizard;
-using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Command;
-using SelroLia.Dialogs;
-using SelroLia.Calculator;
+using TFlex.Gears.Plugin.CreateGearWizard;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Dialogs;
 using System.Windows.Forms;
-using SelroLia.Application;
-using SelroLia.Application.DirectoryDataProvider;
-using SelroLia.Design.Parameters;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// A two-page window for operating analysis. Each page pairs a result grid with its own

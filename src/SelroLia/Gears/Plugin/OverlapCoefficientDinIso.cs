@@ -1,8 +1,8 @@
 using System;
-using SelroLia.Gears.Cylindrical.Calculation;
-using SelroLia.Gears.GeneralUtils;
+using TFlex.Gears.Cylindrical.Calculation;
+using TFlex.Gears.GeneralUtils;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     internal class OverlapCoefficientDinIso
     {

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Plugin.ViewModels;
-using SelroLia.Model.Units;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Pinion-versus-gear table; the first row is always a header holding the member labels.

@@ -1,7 +1,6 @@
-using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Interface;
+using TFlex.Gears.Plugin.Interface;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Binds the HTML and PDF save buttons to report generation for the current animated gear pair.

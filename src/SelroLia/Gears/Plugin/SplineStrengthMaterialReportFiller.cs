@@ -1,10 +1,9 @@
-using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Gears.Plugin.ProxyObjects;
-using SelroLia.Gears.Plugin.ReportChapter;
-using SelroLia.Gears.Plugin.Spline;
-using static SelroLia.Gears.Plugin.SplineJoints.SplineJointsNames;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Gears.Plugin.ProxyObjects;
+using TFlex.Gears.Plugin.Spline;
+using static TFlex.Gears.Plugin.SplineJoints.SplineJointsNames;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
 	/// <summary>
 	/// Adds the material section of a spline-joint strength report, with one table per calculation

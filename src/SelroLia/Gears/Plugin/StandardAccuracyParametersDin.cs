@@ -1,7 +1,7 @@
 using System;
-using SelroLia.Model;
+using TFlex.Model;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
 	/// <summary>
 	/// Builds the DIN 3962, 3964 and 3967 accuracy values and the mean tolerance geometry, then
@@ -10,10 +10,10 @@ namespace SelroLia.Gears.Plugin
 	internal class StandardAccuracyParametersDin
 	{
 		public static DinStandardizedAccuracyAnalysisData CalculateParam(DialogData data,
-			SelroLia.Gears.Cylindrical.Calculation.EstimatedParameters estimatedParameters,
-			SelroLia.Gears.Cylindrical.Calculation.Diameters diameters,
-			SelroLia.Gears.Cylindrical.Calculation.TypeModelData typeModelData,
-			SelroLia.Gears.Cylindrical.Calculation.GearingBorders gearingBorders)
+			TFlex.Gears.Cylindrical.Calculation.EstimatedParameters estimatedParameters,
+			TFlex.Gears.Cylindrical.Calculation.Diameters diameters,
+			TFlex.Gears.Cylindrical.Calculation.TypeModelData typeModelData,
+			TFlex.Gears.Cylindrical.Calculation.GearingBorders gearingBorders)
 		{
 			var standardAccuracyParametersDin = new StandardAccuracyParametersDin();
 

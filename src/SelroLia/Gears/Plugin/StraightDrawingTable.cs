@@ -1,7 +1,7 @@
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Plugin.Properties;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin.Properties;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Fills the drawing table for spur and helical gear pairs and racks. Subclasses supply the

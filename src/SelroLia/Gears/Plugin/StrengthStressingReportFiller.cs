@@ -1,18 +1,11 @@
 using System;
 using System.Collections.Generic;
-using SelroLia.Gears.Calculations.BendingCalculation;
-using SelroLia.Gears.Calculations.ContactCalculation;
-using SelroLia.Gears.Calculations.StrengthSafety;
-using SelroLia.Gears.Calculations.StrengthSafety.Cylindrical;
-using SelroLia.Gears.Cylindrical;
-using SelroLia.Gears.Cylindrical.Calculation;
-using SelroLia.Gears.Cylindrical.Calculation.FlankBackSurfaceGeometry;
-using SelroLia.Gears.Cylindrical.Definitions;
-using SelroLia.Gears.Definitions;
-using SelroLia.Model.Units;
-using Type = SelroLia.Gears.GeneralUtils.Type;
+using TFlex.Gears.Cylindrical;
+using TFlex.Gears.Cylindrical.Calculation;
+using TFlex.Model.Units;
+using Type = TFlex.Gears.GeneralUtils.Type;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Fills the strength-load section: the ISO/DIN loading scheme, drive parameters with the
@@ -80,7 +73,7 @@ namespace SelroLia.Gears.Plugin
 
             // GOST reports both the maximum torque and the load step count; ISO and DIN report
             // only the load step count, read from the ISO gearing block.
-            if (op == StandaridizedOperatingStandard.Gost)
+            if (op == StandaridizedOperatingStandard.Gost213254)
             {
                 var gostOperatingParams = data.OperatingCharacteristics.StandardizedOperatingParameters.Gost;
                 drivingParams.AddRow(Properties.Resources.IDS_MaxTorque,
@@ -111,7 +104,7 @@ namespace SelroLia.Gears.Plugin
                 additionalParamsTable.AddHeaderRow();
             }
 
-            if (op == StandaridizedOperatingStandard.Gost)
+            if (op == StandaridizedOperatingStandard.Gost213254)
             {
                 var gost = data.OperatingCharacteristics.StandardizedOperatingParameters.Gost;
 

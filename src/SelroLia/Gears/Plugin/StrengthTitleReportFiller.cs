@@ -1,9 +1,8 @@
 using System.Collections.Generic;
-using SelroLia.Gears.Calculations.StrengthSafety.Cylindrical;
-using SelroLia.Gears.Cylindrical;
-using SelroLia.Gears.Cylindrical.Calculation;
+using TFlex.Gears.Cylindrical;
+using TFlex.Gears.Cylindrical.Calculation;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Writes the strength heading and the selected standard; it runs whenever any of the

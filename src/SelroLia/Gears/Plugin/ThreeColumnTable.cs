@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using SelroLia.Gears.GeneralUtils;
+using TFlex.Gears.GeneralUtils;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Report table of name, symbol and value columns; numeric values are formatted to three

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using SelroLia.Gears.GeneralUtils;
+using TFlex.Gears.GeneralUtils;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Report table of name and value columns; numbers are formatted to three places.

@@ -1,6 +1,6 @@
-using SelroLia.Gears.GeneralUtils;
+using TFlex.Gears.GeneralUtils;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     class TwoColumnTableRow
     {

@@ -1,9 +1,9 @@
-using SelroLia.Gears.Plugin.Worm;
-using SelroLia.Gears.Worm;
-using SelroLia.Gears.Worm.Calculation;
-using SelroLia.Model.Units;
+using TFlex.Gears.Plugin.Worm;
+using TFlex.Gears.Worm;
+using TFlex.Gears.Worm.Calculation;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     internal static partial class Constants
     {

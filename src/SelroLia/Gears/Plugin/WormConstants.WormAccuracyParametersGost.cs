@@ -1,7 +1,6 @@
-using SelroLia.Gears.Worm.ViewModel.Accuracy.Parameters.Params;
-using SelroLia.Model.Units;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin
+namespace TFlex.Gears.Plugin
 {
     internal static partial class Constants
     {

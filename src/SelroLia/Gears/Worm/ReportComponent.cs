@@ -1,9 +1,10 @@
 using System.Collections.Generic;
-using SelroLia.Gears.Plugin;
-using SelroLia.Gears.Plugin.Worm;
-using SelroLia.Gears.Worm.Calculation;
+using TFlex.Gears.Plugin;
+using Properties = TFlex.Gears.Plugin.Properties;
+using TFlex.Gears.Plugin.Worm;
+using TFlex.Gears.Worm.Calculation;
 
-namespace SelroLia.Gears.Worm
+namespace TFlex.Gears.Worm
 {
     /// <summary>
     /// Opens the strength part of the report with the main title and the chosen standard and

@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
-using SelroLia.Gears.Plugin;
-using SelroLia.Gears.Plugin.Worm;
-using SelroLia.Gears.Worm.Calculation;
+using TFlex.Gears.Plugin;
+using Properties = TFlex.Gears.Plugin.Properties;
+using TFlex.Gears.Plugin.Worm;
+using TFlex.Gears.Worm.Calculation;
 
-namespace SelroLia.Gears.Worm
+namespace TFlex.Gears.Worm
 {
     /// <summary>
     /// Writes the cylindrical load chapter from the user's input (driving type, input type, torque,

@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Plugin;
-using SelroLia.Gears.Plugin.Constants;
-using SelroLia.Gears.Plugin.Worm;
-using SelroLia.Gears.Worm.Calculation;
-using SelroLia.Gears.Plugin.Properties;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin;
+using static TFlex.Gears.Plugin.Constants;
+using TFlex.Gears.Plugin.Worm;
+using TFlex.Gears.Worm.Calculation;
+using TFlex.Gears.Plugin.Properties;
 
-namespace SelroLia.Gears.Worm
+namespace TFlex.Gears.Worm
 {
     
 
@@ -134,7 +134,7 @@ namespace SelroLia.Gears.Worm
                 {
                     switch (_dialogData.Input.GeometryInput.GloboidWormCalcStandard)
                     {
-                        case GloboidWormCalcStandard.Agma:
+                        case GloboidWormCalcStandard.AGMA6135A02:
                             AddWormRow(WormPsTableParameter.SourceWorm, Resources.IDS_WormPsTableParameter_SourceWorm_GloboidAGMA, isByStandard);
                             break;
                         case GloboidWormCalcStandard.Gost17696:
@@ -175,11 +175,11 @@ namespace SelroLia.Gears.Worm
 
             
 
-            // The gear ring row is added for every table type; everything else is limited to
-            // RowersList.
+            // The gear ring row is added for every table type; everything else is limited to the
+            // GOST table.
             AddWormRow(PsTableParameter.GearRing, Resources.IDS_PsTableParameter_GearRing_A, false);
 
-            if (wormTableType == WormDrawingTableType.RowersList)
+            if (wormTableType == WormDrawingTableType.Gost)
             {
                 AddWormRow(WormPsTableParameter.Module, geom.Module.AxialModule_mx1, true);
                 AddWormRow(WormPsTableParameter.WormTeethNumber, geom.TeethNumber_z.Worm, true);
@@ -318,7 +318,7 @@ namespace SelroLia.Gears.Worm
 
             }
 
-            if (wormTableType == WormDrawingTableType.RowersList)
+            if (wormTableType == WormDrawingTableType.Gost)
             {
                 // Called for both the chord and the height chord; the height chord comes back
                 // through the out parameter.
@@ -369,7 +369,7 @@ namespace SelroLia.Gears.Worm
             
 
 
-            if (wormTableType == WormDrawingTableType.RowersList)
+            if (wormTableType == WormDrawingTableType.Gost)
             {
                 AddWormRow(WormPsTableParameter.WormReferenceDiameter, geom.DiameterAndRadius.ReferenceDiameter_dm.Worm, true);
                 AddWormRow(WormPsTableParameter.WormLead, geom.Pitch.Lead_pz1, true);
@@ -388,7 +388,7 @@ namespace SelroLia.Gears.Worm
 
             var calcik = _dialogData.Input.ToolInput;
             AddWheelRow(PsTableParameter.GearRing, Resources.IDS_PsTableParameter_GearRing_A, false);
-            if (wormTableType == WormDrawingTableType.RowersList)
+            if (wormTableType == WormDrawingTableType.Gost)
             {
                 AddWheelRow(WormPsTableParameter.WheelModule, geom.Module.TransverseModule_mt2, true);
                 AddWheelRow(WormPsTableParameter.WheelTeethNumber, geom.TeethNumber_z.Wheel, true);
@@ -509,7 +509,7 @@ namespace SelroLia.Gears.Worm
                     break;
             }
 
-            if (wormTableType == WormDrawingTableType.RowersList)
+            if (wormTableType == WormDrawingTableType.Gost)
             {
                 if (!isGloboid)
                 {
@@ -545,7 +545,7 @@ namespace SelroLia.Gears.Worm
                 }
             }
 
-            if (wormTableType == WormDrawingTableType.RowersList)
+            if (wormTableType == WormDrawingTableType.Gost)
             {
                 AddWheelRow(WormPsTableParameter.WheelCenterDistance, geom.CentreDistance_a, true);
                 AddWheelRow(WormPsTableParameter.WheelReferenceDiameter, geom.DiameterAndRadius.ReferenceDiameter_dm.Wheel, true);

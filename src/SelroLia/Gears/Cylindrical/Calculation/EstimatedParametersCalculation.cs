@@ -1,8 +1,8 @@
 using System;
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Plugin;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin;
 
-namespace SelroLia.Gears.Cylindrical.Calculation
+namespace TFlex.Gears.Cylindrical.Calculation
 {
     internal class EstimatedParametersCalculation
     {
@@ -23,7 +23,7 @@ namespace SelroLia.Gears.Cylindrical.Calculation
 
             // Standard contours derive dedendum as addendum plus root clearance; only the user
             // contour takes the entered value.
-            if (data.ContourStandard != SelroLia.Gears.Plugin.ContourStandard.User)
+            if (data.ContourStandard != TFlex.Gears.Plugin.ContourStandard.User)
             {
                 estimatedParameters.HfCoefficient = estimatedParameters.HaCoefficient + estimatedParameters.RadialGapCoefficient;
             }
@@ -36,7 +36,7 @@ namespace SelroLia.Gears.Cylindrical.Calculation
             estimatedParameters.HiParameter = 2 * estimatedParameters.HaCoefficient * estimatedParameters.Module;
             estimatedParameters.FilletRadiusParameter = data.ContourInput.FilletRadius * estimatedParameters.Module;
 
-            if (data.ContourStandard != SelroLia.Gears.Plugin.ContourStandard.User)
+            if (data.ContourStandard != TFlex.Gears.Plugin.ContourStandard.User)
             {
                 estimatedParameters.HfParameter = (estimatedParameters.HaCoefficient + estimatedParameters.RadialGapCoefficient) * estimatedParameters.Module;
             }
@@ -47,7 +47,7 @@ namespace SelroLia.Gears.Cylindrical.Calculation
 
             // Both branches give the transverse pressure angle, atan(tan alpha_n / cos beta), in
             // two equivalent forms. Any other standard leaves it at its default.
-            if (data.GeometricCalculationStandard == GeometricCalculationStandard.ISO_21771_2007)
+            if (data.GeometricCalculationStandard == GeometricCalculationStandard.Gost)
             {
                 estimatedParameters.TanPressureAngle = Math.Atan(Math.Tan(estimatedParameters.RadPressureAngle) / Math.Cos(estimatedParameters.RadToothLeaningAngle));
             }

@@ -1,8 +1,8 @@
 using System;
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Plugin;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin;
 
-namespace SelroLia.Gears.Cylindrical.Calculation
+namespace TFlex.Gears.Cylindrical.Calculation
 {
     class TeethPositionByToothCavity
     {

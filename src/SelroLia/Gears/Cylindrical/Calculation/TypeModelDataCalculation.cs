@@ -1,12 +1,11 @@
 using System;
 
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Plugin;
-using SelroLia.Gears.Theture2020;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin;
 
-using Type = SelroLia.Gears.GeneralUtils.Type;
+using Type = TFlex.Gears.GeneralUtils.Type;
 
-namespace SelroLia.Gears.Cylindrical.Calculation
+namespace TFlex.Gears.Cylindrical.Calculation
 {
     class TypeModelDataCalculation
     {
@@ -84,19 +83,19 @@ namespace SelroLia.Gears.Cylindrical.Calculation
 
             // The tolerance-range model runs only on the second pass, and only when a tolerance
             // calculation is requested. The first pass uses the model chosen in the dialog.
-            if (data.ToleranceRangeType != ToleranceRangeType.WithoutCalculation && IsSecondCalculation)
+            if (data.ToleranceRangeType != ToleranceRangeType.Nominal && IsSecondCalculation)
             {
                 calculateCDToleranceRangeModel = true;
             }
 
-            Model model = data.Model;
+            Plugin.Model model = data.Model;
 
             // On the tolerance pass the model is forced to the tooth-number path. Tooth counts
             // then stay as entered, and the profile shifts come from the middle of the tolerance
             // ranges instead of from the dialog or the optimiser.
             if (calculateCDToleranceRangeModel)
             {
-                model = Model.NumberGearTeeth;
+                model = Plugin.Model.NumberGearTeeth;
             }
 
 
@@ -114,13 +113,13 @@ namespace SelroLia.Gears.Cylindrical.Calculation
             }
 
 
-            if (data.GeometricCalculationStandard == GeometricCalculationStandard.ZacharovAnshakov)
+            if (data.GeometricCalculationStandard == GeometricCalculationStandard.Gost)
             {
                 if (data.Type == Type.External || data.Type == Type.Rack)
                 {
                     // Tooth-number model: the tooth counts and shifts are known, and the meshing
                     // angle and centre distance follow from them.
-                    if (model == Model.NumberGearTeeth)
+                    if (model == Plugin.Model.NumberGearTeeth)
                     {
                         if (calculateCDToleranceRangeModel)
                         {
@@ -336,7 +335,7 @@ namespace SelroLia.Gears.Cylindrical.Calculation
                                 typeModelData.OffsetSecondObj = data.OffsetSecondObj;
                             }
                         }
-                        else if (data.ShiftModel == ShiftModel.Automatic)
+                        else if (data.ShiftModel == ShiftModel.EquallyDistributed)
                         {
                             // Automatic split in inverse proportion to tooth count, so the smaller
                             // wheel gets the larger shift. For example, xΣ = 0.5, z1 = 20 and z2 =
@@ -374,7 +373,7 @@ namespace SelroLia.Gears.Cylindrical.Calculation
                             data.GeometricCalculationStandard);
                     }
                 }
-                else if (data.Type == Type.Internal && model == Model.NumberGearTeeth)
+                else if (data.Type == Type.Internal && model == Plugin.Model.NumberGearTeeth)
                 {
                     if (calculateCDToleranceRangeModel)
                     {
@@ -515,7 +514,7 @@ namespace SelroLia.Gears.Cylindrical.Calculation
                             typeModelData.OffsetSecondObj = data.OffsetSecondObj;
                         }
                     }
-                    else if (data.ShiftModel == ShiftModel.Automatic)
+                    else if (data.ShiftModel == ShiftModel.EquallyDistributed)
                     {
                         // Here the pinion shift is xΣ·z2/(z2 − z1), and the gear shift is set so
                         // that x2 − x1 = xΣ still holds.
@@ -554,7 +553,7 @@ namespace SelroLia.Gears.Cylindrical.Calculation
                 double sumOrDiffTeethNumber = 0;
                 double sumOrDiffOffset = 0;
 
-                if (model == Model.NumberGearTeeth)
+                if (model == Plugin.Model.NumberGearTeeth)
                 {
                     typeModelData.PinionTeethNumber = CorrectionZeroTeethNumber(data.PinionTeethNumber);
 
@@ -631,7 +630,7 @@ namespace SelroLia.Gears.Cylindrical.Calculation
                                 estimatedParameters, typeModelData, typeModelData.OffsetSecondObj);
                     }
                 }
-                else if (model != Model.NumberGearTeeth)
+                else if (model != Plugin.Model.NumberGearTeeth)
                 {
                     if (data.Type == Type.Rack)
                     {
@@ -800,7 +799,7 @@ namespace SelroLia.Gears.Cylindrical.Calculation
                             typeModelData.OffsetSecondObj = data.OffsetSecondObj;
                         }
                     }
-                    else if (data.ShiftModel == ShiftModel.Automatic)
+                    else if (data.ShiftModel == ShiftModel.EquallyDistributed)
                     {
                         // This uses the same inverse split as the other standard, z2/(z1+z2) for
                         // the pinion and z1/(z1+z2) for the gear, for every pair type here.

@@ -1,6 +1,6 @@
-using SelroLia.Model.Units;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.Bevel
+namespace TFlex.Gears.Plugin.Bevel
 {
 	/// <summary>
 	/// Accuracy input for all supported standards at once. AccuracyStandard only chooses which set

@@ -1,6 +1,6 @@
-using SelroLia.Model.Units;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.Bevel
+namespace TFlex.Gears.Plugin.Bevel
 {
 	/// <summary>
 	/// Input shared by both gears of the pair. Defaults apply only to a newly constructed instance;

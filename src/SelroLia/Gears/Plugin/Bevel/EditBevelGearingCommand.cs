@@ -1,11 +1,9 @@
-using SelroLia;
-using SelroLia.Model.Model3D;
-using SelroLia.Model;
-using SelroLia.Reflection;
+using TFlex.Model.Model3D;
+using TFlex.Model;
 
-using SelroLia.Gears.Plugin.Machinery;
+using TFlex.Gears.Plugin.Machinery;
 
-namespace SelroLia.Gears.Plugin.Bevel
+namespace TFlex.Gears.Plugin.Bevel
 {
     class EditBevelGearingCommand : BaseBevelGearingCommand
     {

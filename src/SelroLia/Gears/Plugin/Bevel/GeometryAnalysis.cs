@@ -1,7 +1,7 @@
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Model.Units;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.Bevel
+namespace TFlex.Gears.Plugin.Bevel
 {
     /// <summary>
     /// Distances to the measured and checked sections for each standard. Each holds a pinion and a

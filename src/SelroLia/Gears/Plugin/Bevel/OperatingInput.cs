@@ -1,11 +1,11 @@
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Model;
-using SelroLia.Model.Model3D;
-using SelroLia.Model.Units;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Units;
 
-using Utils = SelroLia.Gears.GeneralUtils.Utils;
+using Utils = TFlex.Gears.GeneralUtils.Utils;
 
-namespace SelroLia.Gears.Plugin.Bevel
+namespace TFlex.Gears.Plugin.Bevel
 {
     /// <summary>
     /// Load and material input. The defaults are 60 W at 60 rpm with torque 0, and the torque is

@@ -1,7 +1,7 @@
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Model.Units;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.Bevel
+namespace TFlex.Gears.Plugin.Bevel
 {
     /// <summary>
     /// Placement of the gears in the assembly. Assign copies only the flags and chamfer settings,

@@ -1,7 +1,7 @@
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Model;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Model;
 
-namespace SelroLia.Gears.Plugin.Bevel
+namespace TFlex.Gears.Plugin.Bevel
 {
     /// <summary>
     /// Spline degrees for one gear's tooth surface, along the profile and along the spiral. The

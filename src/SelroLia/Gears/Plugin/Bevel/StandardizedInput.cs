@@ -1,8 +1,8 @@
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Model;
-using SelroLia.Model.Units;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Model;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.Bevel
+namespace TFlex.Gears.Plugin.Bevel
 {
     /// <summary>
     /// Basic rack and tooth profile input. It holds separate groups for the two ISO data types, for

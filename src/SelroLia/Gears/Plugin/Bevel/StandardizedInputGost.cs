@@ -1,8 +1,8 @@
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Model;
-using SelroLia.Model.Units;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Model;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.Bevel
+namespace TFlex.Gears.Plugin.Bevel
 {
     /// <summary>
     /// GOST basic rack coefficients. The defaults are addendum 1 and radial clearance 0.2.

@@ -1,8 +1,8 @@
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Model;
-using SelroLia.Model.Units;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Model;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.Bevel
+namespace TFlex.Gears.Plugin.Bevel
 {
     /// <summary>
     /// Wheel profile factors for the second ISO data type. They start unset and have no defaults.

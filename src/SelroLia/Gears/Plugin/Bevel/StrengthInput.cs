@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin.Bevel
+namespace TFlex.Gears.Plugin.Bevel
 {
     /// <summary>
     /// Strength input. Only the ISO group is held and delegated to.

@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin.Bevel
+namespace TFlex.Gears.Plugin.Bevel
 {
     /// <summary>
     /// ISO strength input. When SameAsPinionWheelParameters is set, the wheel mirrors the pinion.

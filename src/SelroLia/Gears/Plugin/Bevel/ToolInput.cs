@@ -1,8 +1,8 @@
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Model;
-using SelroLia.Model.Units;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Model;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.Bevel
+namespace TFlex.Gears.Plugin.Bevel
 {
     /// <summary>
     /// Cutting tool input. The Is...Used methods tell which fields apply for the current standard
@@ -129,7 +129,7 @@ namespace SelroLia.Gears.Plugin.Bevel
             bool gostStndardIsUse = gearingInput.GeometryCalcInput.CalcStandard == CalcStandard.Gost19624_74_19326_73;
             bool circleToothTypeIsUse = gearingInput.GeometryCalcInput.BevelToothFormTypeGost == BevelToothFormTypeGost.Circle;
             if (gostStndardIsUse && !circleToothTypeIsUse)
-                return SelroLia.Gears.Plugin.Properties.Resources.IDS_BevelGearing_Tool_AvailableMessageGost;
+                return TFlex.Gears.Plugin.Properties.Resources.IDS_BevelGearing_Tool_AvailableMessageGost;
 
             bool dinStandardIsUse = gearingInput.GeometryCalcInput.CalcStandard == CalcStandard.Din3971;
             bool bogenFormTypeIsUse = gearingInput.GeometryCalcInput.FormTypeDin == BevelToothFormTypeDin.Bogen;

@@ -1,17 +1,18 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Plugin.Bevel;
-using SelroLia.Gears.Plugin.Key;
-using SelroLia.Gears.Plugin.KeyJoints;
-using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Gears.Plugin.Spline;
-using SelroLia.Gears.Plugin.SplineJoints;
-using SelroLia.Gears.Plugin.Worm;
-using SelroLia.Gears.Worm;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin.Bevel;
+using TFlex.Gears.Plugin.Key;
+using TFlex.Gears.Plugin.KeyJoints;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Gears.Plugin.Spline;
+using TFlex.Gears.Plugin.SplineJoints;
+using TFlex.Gears.Plugin.Worm;
+using TFlex.Gears.Worm;
+using Type = System.Type;
 
-namespace SelroLia.Gears.Plugin.Interface
+namespace TFlex.Gears.Plugin.Interface
 {
 	/// <summary>
 	/// Maps enum values from the gear, worm, key and spline modules to their readable names for
@@ -51,19 +52,19 @@ namespace SelroLia.Gears.Plugin.Interface
 
 			// Worm types are fully qualified because several modules imported above define enums
 			// with the same short names.
-			if (value is SelroLia.Gears.Worm.WormCalcStandard wormCalcStandard)
+			if (value is TFlex.Gears.Worm.WormCalcStandard wormCalcStandard)
 				return wormCalcStandard.GetDescription();
 
-			if (value is SelroLia.Gears.Worm.GloboidWormCalcStandard globoidWormCalcStandard)
+			if (value is TFlex.Gears.Worm.GloboidWormCalcStandard globoidWormCalcStandard)
 				return globoidWormCalcStandard.GetDescription();
 
-			if (value is SelroLia.Gears.Plugin.Worm.AccuracyStandard wormAccuracyStandard)
+			if (value is TFlex.Gears.Plugin.Worm.AccuracyStandard wormAccuracyStandard)
 				return wormAccuracyStandard.GetDescription();
 
-			if (value is SelroLia.Gears.Worm.StandardParametersType standardParametersType)
+			if (value is TFlex.Gears.Worm.StandardParametersType standardParametersType)
 				return standardParametersType.GetDescription();
 
-			if (value is SelroLia.Gears.Worm.WormStrengthStandard wormStrengthStandard)
+			if (value is TFlex.Gears.Worm.WormStrengthStandard wormStrengthStandard)
 				return wormStrengthStandard.GetDescription();
 
 			// Key and spline enums take their names from KeyJointNames and SplineJointsNames

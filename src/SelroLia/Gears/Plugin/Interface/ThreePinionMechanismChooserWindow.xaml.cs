@@ -1,8 +1,8 @@
 using System.Windows;
 using System.Windows.Input;
-using SelroLia.Gears.GeneralUtils;
+using TFlex.Gears.GeneralUtils;
 
-namespace SelroLia.Gears.Plugin.Interface
+namespace TFlex.Gears.Plugin.Interface
 {
 	/// <summary>
 	/// Окно выбора механизма
@@ -22,7 +22,7 @@ namespace SelroLia.Gears.Plugin.Interface
 		{
 			InitializeComponent();
 
-			Utils.SetSelroLiaDefaultOwner(this);
+			Utils.SetTFlexDefaultOwner(this);
 
 			Loaded += (sender, args) =>
 			{

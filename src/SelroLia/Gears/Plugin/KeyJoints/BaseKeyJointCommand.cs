@@ -1,16 +1,16 @@
-namespace SelroLia.Gears.Plugin.KeyJoints
+namespace TFlex.Gears.Plugin.KeyJoints
 {
     using System;
     using System.Linq;
-    using Model.Model3D.Geometry;
+    using TFlex.Model.Model3D.Geometry;
     using ProxyObjects;
     using SplineJoints;
     using Command;
     using Connector.Wheel;
     using Key;
     using Machinery;
-    using Model;
-    using Model.Model3D;
+    using TFlex.Model;
+    using TFlex.Model.Model3D;
     using Shaft;
     using Utils;
 
@@ -325,7 +325,7 @@ namespace SelroLia.Gears.Plugin.KeyJoints
                                 {
                                     var headInformation = Object.Input.CommonParameters.KeyCreationInfo.GetParentInformationByEntityNumber((int)checkedJointPart);
                                     var otherPartNumber = GearingAndJointHelper.GetAnotherEntityNumber((int)checkedJointPart);
-                                    var otherPartProxyId = SelroLiaUtils.GetObjectId(operation);
+                                    var otherPartProxyId = TFlexUtils.GetObjectId(operation);
                                     var otherPartHeadNumber = Object.Input.CommonParameters.KeyCreationInfo.GetParentInformationByEntityNumber(otherPartNumber).ParentProxyId;
                                     // True when the picked operation is already the parent of the
                                     // opposite joint part.
@@ -401,7 +401,7 @@ namespace SelroLia.Gears.Plugin.KeyJoints
                         {
                             var headInformation = Object.Input.CommonParameters.KeyCreationInfo.GetParentInformationByEntityNumber((int)checkedJointPart);
                             var otherPartNumber = GearingAndJointHelper.GetAnotherEntityNumber((int)checkedJointPart);
-                            var otherPartProxyId = SelroLiaUtils.GetObjectId(operation);
+                            var otherPartProxyId = TFlexUtils.GetObjectId(operation);
                             var otherPartHeadNumber = Object.Input.CommonParameters.KeyCreationInfo.GetParentInformationByEntityNumber(otherPartNumber).ParentProxyId;
                             var isCurrentPartHeadOtherPart = otherPartHeadNumber == otherPartProxyId;
                             

@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin.KeyJoints
+namespace TFlex.Gears.Plugin.KeyJoints
 {
 	/// <summary>
 	/// Tab tags compared by string value in UpdateData; each must be unique.

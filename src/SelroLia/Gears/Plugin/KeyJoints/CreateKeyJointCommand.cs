@@ -1,9 +1,9 @@
-namespace SelroLia.Gears.Plugin.KeyJoints
+namespace TFlex.Gears.Plugin.KeyJoints
 {
     using ProxyObjects;
     using Machinery;
-    using Model;
-    using Model.Model3D;
+    using TFlex.Model;
+    using TFlex.Model.Model3D;
 
     /// <summary>
     /// Command allowing to create a new key joint.

@@ -1,12 +1,12 @@
 using System.Linq;
-using SelroLia.Dialogs;
-using SelroLia.Model.Units;
+using TFlex.Dialogs;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.KeyJoints
+namespace TFlex.Gears.Plugin.KeyJoints
 {
-	using SelroLia.Gears.GeneralUtils;
-	using SelroLia.Gears.Plugin.Key;
-	using SelroLia.Gears.Plugin.Properties;
+	using TFlex.Gears.GeneralUtils;
+	using TFlex.Gears.Plugin.Key;
+	using TFlex.Gears.Plugin.Properties;
 
 	/// <summary>
 	/// Конструктор цилиндрического соединения.

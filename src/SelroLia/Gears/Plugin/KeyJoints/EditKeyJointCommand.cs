@@ -1,11 +1,10 @@
-using SelroLia.Gears.Plugin.Connector.Wheel;
+using TFlex.Gears.Plugin.Connector.Wheel;
 
-namespace SelroLia.Gears.Plugin.KeyJoints
+namespace TFlex.Gears.Plugin.KeyJoints
 {
     using ProxyObjects;
-    using Command;
     using Machinery;
-    using Model.Model3D;
+    using TFlex.Model.Model3D;
     using Utils;
 
     /// <summary>

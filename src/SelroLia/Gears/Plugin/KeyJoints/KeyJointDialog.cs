@@ -1,11 +1,11 @@
 using System;
-using SelroLia.Command;
-using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Key;
-using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Model.Units;
+using TFlex.Command;
+using TFlex.Dialogs;
+using TFlex.Gears.Plugin.Key;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.KeyJoints
+namespace TFlex.Gears.Plugin.KeyJoints
 {
 	/// <summary>
 	/// Base for every key-type dialog; NewDialog picks the concrete subclass from the key type.
@@ -15,32 +15,32 @@ namespace SelroLia.Gears.Plugin.KeyJoints
 		#region Identificators
 
 		//Группа свойств, связанных геометрией модели
-		protected const string ModelGroupId              = "SelroLiaGearsPluginKeyJointModel";
+		protected const string ModelGroupId              = "TFlexGearsPluginKeyJointModel";
 
 		/// <summary>
 		/// Group ids identify tabs in the properties window and must stay unique across groups.
 		/// </summary>
-		protected const string ConnectionGroupId         = "SelroLiaGearsPluginKeyJointConnection";
+		protected const string ConnectionGroupId         = "TFlexGearsPluginKeyJointConnection";
 
 		//Группа свойств, связанных сборкой
-		protected const string AssemblyGroupId           = "SelroLiaGearsPluginKeyJointAssembly";
+		protected const string AssemblyGroupId           = "TFlexGearsPluginKeyJointAssembly";
 
-		protected const string KeyGroupId                = "SelroLiaGearsPluginKeyJointKey";
+		protected const string KeyGroupId                = "TFlexGearsPluginKeyJointKey";
 
 		//Группа свойств, связанных допусками и посадками
-		protected const string ToleranceGroupId          = "SelroLiaGearsPluginKeyJointTolerance";
+		protected const string ToleranceGroupId          = "TFlexGearsPluginKeyJointTolerance";
 
-		protected const string ShaftGroupId              = "SelroLiaGearsPluginKeyJointShaft";
+		protected const string ShaftGroupId              = "TFlexGearsPluginKeyJointShaft";
 
-		protected const string HubGroupId                = "SelroLiaGearsPluginKeyJointHub";
+		protected const string HubGroupId                = "TFlexGearsPluginKeyJointHub";
 
-		protected const string ToolGroupId               = "SelroLiaGearsPluginKeyJointTool";
+		protected const string ToolGroupId               = "TFlexGearsPluginKeyJointTool";
 
-		protected const string GeometryGroupId           = "SelroLiaGearsPluginKeyJointGeometry";
+		protected const string GeometryGroupId           = "TFlexGearsPluginKeyJointGeometry";
 
-		protected const string OperatingGroupId          = "SelroLiaGearsPluginKeyJointOperating";
+		protected const string OperatingGroupId          = "TFlexGearsPluginKeyJointOperating";
 
-		protected const string StrengthGroupId           = "SelroLiaGearsPluginKeyJointStrength";
+		protected const string StrengthGroupId           = "TFlexGearsPluginKeyJointStrength";
 
 		/// <summary>
 		/// Unlike the other ids, this one is the constant's own name.
@@ -309,7 +309,7 @@ namespace SelroLia.Gears.Plugin.KeyJoints
 					if (IsBoreTypeEditAllowed(handler) ||
 						IsNativeEntityChosen(handler))
 					{
-						return handler.Input.CommonParameters.HubBoreType == BoreType.Cylindrical
+						return handler.Input.CommonParameters.HubBoreType == TFlex.Gears.Plugin.Connector.Wheel.HubBoreType.Cylinder
 							? TypeOfConnectedSurface.Cylinder
 							: TypeOfConnectedSurface.Cone;
 					}
@@ -322,7 +322,7 @@ namespace SelroLia.Gears.Plugin.KeyJoints
 
 					if (handler.Input.CommonParameters.CreateBore)
 					{
-						return handler.Input.CommonParameters.HubBoreType == BoreType.Cylindrical
+						return handler.Input.CommonParameters.HubBoreType == TFlex.Gears.Plugin.Connector.Wheel.HubBoreType.Cylinder
 							? TypeOfConnectedSurface.Cylinder
 							: TypeOfConnectedSurface.Cone;
 					}
@@ -334,7 +334,7 @@ namespace SelroLia.Gears.Plugin.KeyJoints
 					if (IsBoreTypeEditAllowed(handler) ||
 						IsNativeEntityChosen(handler))
 					{
-						return handler.Input.CommonParameters.HubBoreType == BoreType.Cylindrical
+						return handler.Input.CommonParameters.HubBoreType == TFlex.Gears.Plugin.Connector.Wheel.HubBoreType.Cylinder
 							? TypeOfConnectedSurface.Cylinder
 							: TypeOfConnectedSurface.Cone;
 					}
@@ -347,7 +347,7 @@ namespace SelroLia.Gears.Plugin.KeyJoints
 
 					if (handler.Input.CommonParameters.CreateBore)
 					{
-						return handler.Input.CommonParameters.HubBoreType == BoreType.Cylindrical
+						return handler.Input.CommonParameters.HubBoreType == TFlex.Gears.Plugin.Connector.Wheel.HubBoreType.Cylinder
 							? TypeOfConnectedSurface.Cylinder
 							: TypeOfConnectedSurface.Cone;
 					}

@@ -1,16 +1,16 @@
 using System;
-using SelroLia.Gears.Plugin.Shaft;
-using SelroLia.Gears.Plugin.SplineJoints;
-using SelroLia.Model.Model3D;
+using TFlex.Gears.Plugin.Shaft;
+using TFlex.Gears.Plugin.SplineJoints;
+using TFlex.Model.Model3D;
 
-namespace SelroLia.Gears.Plugin.Machinery
+namespace TFlex.Gears.Plugin.Machinery
 {
     /// <summary>
     /// Хранит неоходимую информацию о свойствах субкоманд пользователя.
     /// </summary>
     internal abstract class JointGearingInputData
     {
-        protected Model.Document _assembly;
+        protected TFlex.Model.Document _assembly;
 
         internal BindingOptions Options { get; set; }
 
@@ -44,7 +44,7 @@ namespace SelroLia.Gears.Plugin.Machinery
 
         internal int? SubCommandClickedEntityNumber { get; set; } = null;
 
-        public JointGearingInputData(Model.Document assembly, DocumentChangesHandler docHandler, ExternalOperation oper)
+        public JointGearingInputData(TFlex.Model.Document assembly, DocumentChangesHandler docHandler, ExternalOperation oper)
         {
             _assembly = assembly;
             _oper = oper;
@@ -81,9 +81,9 @@ namespace SelroLia.Gears.Plugin.Machinery
             return GearingCreationMode.None;
         }
 
-        public virtual void UpdateTakeToOwner(ExternalOperation exOper, Model.Document assembly) { }
+        public virtual void UpdateTakeToOwner(ExternalOperation exOper, TFlex.Model.Document assembly) { }
 
-        public virtual void UpdateBackToAssembly(ExternalOperation exOper, Model.Document assembly) { }
+        public virtual void UpdateBackToAssembly(ExternalOperation exOper, TFlex.Model.Document assembly) { }
 
         public virtual void SetData(ShaftStepModificationInput input, ExternalOperation exOper)
         {

@@ -1,9 +1,9 @@
-using SelroLia.Gears.Plugin.KeyJoints;
-using SelroLia.Gears.Plugin.ProxyObjects;
-using SelroLia.Model.Model3D;
-using SelroLia.Gears.Plugin.Connector.Wheel;
+using TFlex.Gears.Plugin.KeyJoints;
+using TFlex.Gears.Plugin.ProxyObjects;
+using TFlex.Model.Model3D;
+using TFlex.Gears.Plugin.Connector.Wheel;
 
-namespace SelroLia.Gears.Plugin.Machinery
+namespace TFlex.Gears.Plugin.Machinery
 {
     /// <summary>
     /// Хранит неоходимую информацию о свойствах субкоманд пользователя.
@@ -37,7 +37,7 @@ namespace SelroLia.Gears.Plugin.Machinery
 
         public LeadingAxis LeadingAxis { get; set; } = LeadingAxis.None;
 
-        public HubBoreType HubBoreType { get; set; } = HubBoreType.None;
+        public HubBoreType HubBoreType { get; set; } = HubBoreType.Cylinder;
 
         public ExternalOperation ConnectedCommandOperation { get; set; }
 
@@ -55,7 +55,7 @@ namespace SelroLia.Gears.Plugin.Machinery
         /// Инициализирует новый экземпляр класса <see cref="KeySubcommandInputData"/>.
         /// </summary>
         public KeySubcommandInputData(
-            Model.Document assembly,
+            TFlex.Model.Document assembly,
             DocumentChangesHandler docHandler,
             ExternalOperation oper) : base(assembly, docHandler, oper)
         {
@@ -66,7 +66,7 @@ namespace SelroLia.Gears.Plugin.Machinery
         /// Only the two owner actions that attach the part to an owner do any work; with any other
         /// action nothing changes except the stored assembly.
         /// </summary>
-        public override void UpdateTakeToOwner(ExternalOperation exOper, Model.Document assembly)
+        public override void UpdateTakeToOwner(ExternalOperation exOper, TFlex.Model.Document assembly)
         {
             var operType = exOper.TypeID;
             // Stored before the update because UpdateParentInfo looks up the owner in _assembly.
@@ -98,7 +98,7 @@ namespace SelroLia.Gears.Plugin.Machinery
             }
         }
 
-        public override void UpdateBackToAssembly(ExternalOperation exOper, Model.Document assembly)
+        public override void UpdateBackToAssembly(ExternalOperation exOper, TFlex.Model.Document assembly)
         {
             _assembly = assembly;
             new JointUpdater().UpdateKeyJointConnector(BackToAssemblyFromShaft, exOper, _assembly, DocumentHandler);

@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin.Properties {
+namespace TFlex.Gears.Plugin.Properties {
     /// <summary>
     ///   Класс ресурса со строгой типизацией для поиска локализованных строк и пр.
     /// </summary>

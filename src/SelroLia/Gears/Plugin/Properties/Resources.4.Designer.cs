@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin.Properties {
+namespace TFlex.Gears.Plugin.Properties {
     public partial class Resources {
         
         public static string IDS_Wheel_ShaftStepBinding {

@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin.Properties {
+namespace TFlex.Gears.Plugin.Properties {
     /// <summary>
     ///   Класс ресурса со строковыми ресурсами и т.д. Строгая типизация.
     /// </summary>

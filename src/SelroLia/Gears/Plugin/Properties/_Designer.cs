@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin.Properties {
+namespace TFlex.Gears.Plugin.Properties {
     /// <summary>
     ///   Класс ресурсов со строгой типизацией для поиска локализованных строк и т.д.
     /// </summary>

@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin.RollingBearing
+namespace TFlex.Gears.Plugin.RollingBearing
 {
 	using System;
 	using Connector.Wheel;

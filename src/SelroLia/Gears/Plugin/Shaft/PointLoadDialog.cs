@@ -1,11 +1,10 @@
 using System;
-using SelroLia.Dialogs;
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Libraries.ShaftLibrary;
-using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Model.Units;
+using TFlex.Dialogs;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.Shaft
+namespace TFlex.Gears.Plugin.Shaft
 {
 	/// <summary>
 	/// Panel for a point load. It holds the position, load value, load plane and angle inputs.
@@ -107,7 +106,7 @@ namespace SelroLia.Gears.Plugin.Shaft
 
 			// Subscribing happens after the layout branch so that the control actually placed in
 			// the grid is the one subscribed.
-			SelroLiaExtensions.SubscribeControlsToChanges(dialogEvents, new BaseControl[]
+			TFlexExtensions.SubscribeControlsToChanges(dialogEvents, new BaseControl[]
 			{
 				RelativeCoordinateNumeric,
 				StartCoordinateNumeric,

@@ -4,18 +4,14 @@ using OxyPlot;
 using OxyPlot.Annotations;
 using OxyPlot.Axes;
 using OxyPlot.Series;
-using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Gears.Utils;
-using SelroLia.Model.Units;
-using SelroLia.Shaft.Strength.Model;
-using SelroLia.Shaft.Strength.Model.ComplexLoad;
-using SelroLia.Shaft.Strength.Model.Load;
-using SelroLia.Shaft.Strength.Model.Support;
-using SelroLia.Dialogs;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Gears.Utils;
+using TFlex.Model.Units;
+using TFlex.Dialogs;
 using System.Xml.Serialization;
 using Size = System.Windows.Size;
 
-namespace SelroLia.Gears.Plugin.Shaft
+namespace TFlex.Gears.Plugin.Shaft
 {
     [XmlInclude(typeof(RotationLoadInput))]
     [XmlInclude(typeof(ComplexLoadInput))]

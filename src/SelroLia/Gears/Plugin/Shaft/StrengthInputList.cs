@@ -5,23 +5,14 @@ using OxyPlot;
 using OxyPlot.Annotations;
 using OxyPlot.Axes;
 using OxyPlot.Series;
-using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Gears.Utils;
-using SelroLia.Model.Units;
-using SelroLia.Shaft.Strength.Model;
-using SelroLia.Shaft.Strength.Model.ComplexLoad;
-using SelroLia.Shaft.Strength.Model.Load;
-using SelroLia.Shaft.Strength.Model.Support;
-using SelroLia.Dialogs;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Gears.Utils;
+using TFlex.Model.Units;
 using System.Xml.Serialization;
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Shaft.Shaft.Base.Validation;
-using SelroLia.Shaft.Strength.Generator;
-using SelroLia.Shaft.Strength.Model.Base;
-using SelroLia.Shaft.Strength.Model.Load.LoadProfiles;
+using TFlex.Gears.GeneralUtils;
 using Size = System.Windows.Size;
 
-namespace SelroLia.Gears.Plugin.Shaft
+namespace TFlex.Gears.Plugin.Shaft
 {
     /// <summary>
     /// Ordered list of supports or loads for one shaft. Type is fixed at construction and decides
@@ -29,7 +20,7 @@ namespace SelroLia.Gears.Plugin.Shaft
     /// </summary>
     public class StrengthInputList
     {
-        private SelroLia.Gears.Plugin.ProxyObjects.ShaftOperation _shaftOperation;
+        private TFlex.Gears.Plugin.ProxyObjects.ShaftOperation _shaftOperation;
         public List<StrengthInputElement> List { get; private set; } = new List<StrengthInputElement>();
         /// <summary>
         /// Builds a fresh list on every read. It reorders List, appends the shaft's external loads
@@ -394,7 +385,7 @@ namespace SelroLia.Gears.Plugin.Shaft
 
         }
 
-        internal  void UpdateReferences(SelroLia.Gears.Plugin.ProxyObjects.ShaftOperation shaft)
+        internal  void UpdateReferences(TFlex.Gears.Plugin.ProxyObjects.ShaftOperation shaft)
         {
             _shaftOperation = shaft;
         }

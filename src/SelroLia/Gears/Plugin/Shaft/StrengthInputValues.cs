@@ -1,12 +1,10 @@
 using System.Collections.Generic;
-using SelroLia.Dialogs;
-using SelroLia.Gears.Libraries.ShaftLibrary;
-using SelroLia.Gears.Plugin.Calculations;
-using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Model;
-using SelroLia.Model.Units;
+using TFlex.Dialogs;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Model;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.Shaft
+namespace TFlex.Gears.Plugin.Shaft
 {
 	/// <summary>
 	/// Common part of the strength input panels. It holds the two per-element toggles and hosts the
@@ -24,7 +22,7 @@ namespace SelroLia.Gears.Plugin.Shaft
 			IsUsedInCalculation.Label = Resources.IDS_Shaft_Geometry_IsUsedInCalculation;
 			IsVisibleOnGraph.Label = Resources.IDS_Shaft_Geometry_IsVisibleOnGraph;
 
-			SelroLiaExtensions.SubscribeControlsToChanges(dialogEvents, new BaseControl[]
+			TFlexExtensions.SubscribeControlsToChanges(dialogEvents, new BaseControl[]
 			{
 				IsUsedInCalculation,
 				IsVisibleOnGraph

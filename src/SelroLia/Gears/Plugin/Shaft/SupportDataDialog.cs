@@ -1,12 +1,10 @@
 using System.Linq;
-using SelroLia.Dialogs;
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Gears.Libraries.ShaftLibrary;
-using SelroLia.Gears.Plugin.Calculations;
-using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Model.Units;
+using TFlex.Dialogs;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.Shaft
+namespace TFlex.Gears.Plugin.Shaft
 {
 	/// <summary>
 	/// Panel for a shaft support. It shows the editable position inputs and the computed support
@@ -67,14 +65,14 @@ namespace SelroLia.Gears.Plugin.Shaft
 
 			// Only the editable inputs raise change events. The read-only reactions and the
 			// disabled absolute coordinate are left out.
-			SelroLiaExtensions.SubscribeControlsToChanges(dialogEvents, new BaseControl[]
+			TFlexExtensions.SubscribeControlsToChanges(dialogEvents, new BaseControl[]
 			{
 				SupportTypeSelect,
 				StartCoordinateNumeric,
 				RelativeCoordinateNumeric
 			});
 
-			SelroLiaExtensions.AddControlsToParrent(supportDataFrame, new BaseControl[]
+			TFlexExtensions.AddControlsToParrent(supportDataFrame, new BaseControl[]
 			{
 				StartCoordinateNumeric,
 				RelativeCoordinateNumeric,
@@ -84,7 +82,7 @@ namespace SelroLia.Gears.Plugin.Shaft
 				new SeparatorControl()
 			});
 
-			SelroLiaExtensions.AddControlsToParrent(supportDataFrame, new BaseControl[]
+			TFlexExtensions.AddControlsToParrent(supportDataFrame, new BaseControl[]
 			{
 				RadialReaction_Fy,
 				RadialReaction_Fz,
@@ -95,7 +93,7 @@ namespace SelroLia.Gears.Plugin.Shaft
 			supportDataFrame.Add(IsUsedInCalculation);
 			supportDataFrame.Add(IsVisibleOnGraph);
 
-			SelroLiaExtensions.AddControlsToParrent(Parent, supportDataFrame);
+			TFlexExtensions.AddControlsToParrent(Parent, supportDataFrame);
 		}
 
 		protected NumericInputControl AddNumeric(string label)

@@ -3,20 +3,15 @@ using OxyPlot;
 using OxyPlot.Annotations;
 using OxyPlot.Axes;
 using OxyPlot.Series;
-using SelroLia.Gears.Plugin.Properties;
-using SelroLia.Gears.Utils;
-using SelroLia.Model.Units;
-using SelroLia.Shaft.Strength.Model;
-using SelroLia.Shaft.Strength.Model.ComplexLoad;
-using SelroLia.Shaft.Strength.Model.Load;
-using SelroLia.Shaft.Strength.Model.Support;
-using SelroLia.Dialogs;
+using TFlex.Gears.Plugin.Properties;
+using TFlex.Gears.Utils;
+using TFlex.Model.Units;
+using TFlex.Dialogs;
 using System.Xml.Serialization;
-using SelroLia.Gears.GeneralUtils;
-using SelroLia.Shaft.Strength.Model.Base;
+using TFlex.Gears.GeneralUtils;
 using Size = System.Windows.Size;
 
-namespace SelroLia.Gears.Plugin.Shaft
+namespace TFlex.Gears.Plugin.Shaft
 {
     /// <summary>
     /// Support placed along the shaft. Defaults to a movable support; the bearing diameter starts

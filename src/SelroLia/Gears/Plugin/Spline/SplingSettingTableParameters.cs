@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using SelroLia.Gears.Plugin.Machinery;
+using TFlex.Gears.Plugin.Machinery;
 
-namespace SelroLia.Gears.Plugin.Spline
+namespace TFlex.Gears.Plugin.Spline
 {
     /// <summary>
     /// Holds the spline parameter table entries for every supported standard, grouped by spline

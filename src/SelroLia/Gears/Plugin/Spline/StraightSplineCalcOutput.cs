@@ -1,9 +1,7 @@
-using SelroLia.Gears.Plugin;
-using SelroLia.Gears.Plugin.Service;
-using SelroLia.Gears;
-using SelroLia.Geometry;
+using TFlex.Gears.Plugin;
+using TFlex.Gears;
 
-namespace SelroLia.Gears.Plugin.Spline
+namespace TFlex.Gears.Plugin.Spline
 {
     /// <summary>
     /// Выходные данные для расчета прямобочного профиля

@@ -1,4 +1,4 @@
-namespace SelroLia.Gears.Plugin.SplineJoints
+namespace TFlex.Gears.Plugin.SplineJoints
 {
     using System.Xml.Serialization;
 
@@ -10,6 +10,24 @@ namespace SelroLia.Gears.Plugin.SplineJoints
     {
         [XmlAttribute("RangeDiameter")]
         public double RangeDiameter
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Std and Group are strings, so a row loaded from XML leaves them null when the attributes
+        /// are absent.
+        /// </summary>
+        [XmlAttribute("Std")]
+        public string Std
+        {
+            get;
+            set;
+        }
+
+        [XmlAttribute("Group")]
+        public string Group
         {
             get;
             set;

@@ -1,9 +1,9 @@
 using System.Xml.Serialization;
-using SelroLia.Gears.Plugin.Connector;
-using SelroLia.Gears.Plugin.Connector.Wheel;
-using SelroLia.Model.Units;
+using TFlex.Gears.Plugin.Connector;
+using TFlex.Gears.Plugin.Connector.Wheel;
+using TFlex.Model.Units;
 
-namespace SelroLia.Gears.Plugin.Wheel
+namespace TFlex.Gears.Plugin.Wheel
 {
 	/// <summary>
 	/// Коннектор для подключения всех типов колес.

@@ -1,15 +1,5 @@
-using SelroLia.DOCUMENTS.Catalogs.Enums;
-using SelroLia.Geometry;
-using SelroLia.Gears.Plugin.Helpers.Attributes;
-using SelroLia.Gears.Plugin.Wheel.CurveInteraction;
-using SelroLia.Localizations;
-using SelroLia.Localizations.Models;
-using SelroLia.Models.BasicAssembly.Data.Gears;
-using SelroLia.Parameters;
-using SelroLia.Scene;
-using SelroLia.Resources;
 
-namespace SelroLia.Gears.Plugin.Wheel
+namespace TFlex.Gears.Plugin.Wheel
 {
     internal class UniversalFacetDialog : BaseFacetDialog
     {
@@ -17,7 +7,7 @@ namespace SelroLia.Gears.Plugin.Wheel
         {
         }
 
-        public UniversalFacetDialog(DialogEvents dialogEvents, SelroLia.Dialogs.GroupControl groupControl) : base(dialogEvents, groupControl)
+        public UniversalFacetDialog(DialogEvents dialogEvents, TFlex.Dialogs.GroupControl groupControl) : base(dialogEvents, groupControl)
         {
         }
 

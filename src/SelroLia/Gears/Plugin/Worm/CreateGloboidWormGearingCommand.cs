@@ -1,11 +1,8 @@
-using SelroLia.Model;
-using SelroLia.Command;
-using SelroLia.Model.Model2D;
-using SelroLia.Gears.UI;
-using SelroLia.Gears.Worm;
-using SelroLia.Gears.Plugin.Orthogonal;
+using TFlex.Model;
+using TFlex.Model.Model2D;
+using TFlex.Gears.Worm;
 
-namespace SelroLia.Gears.Plugin.Worm
+namespace TFlex.Gears.Plugin.Worm
 {
     class CreateGloboidWormGearingCommand : CreateWormGearingCommand
     {

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using SelroLia.Dialogs;
-using EmptyControl = SelroLia.Dialogs.EmptyControl;
-using SeparatorControl = SelroLia.Dialogs.SeparatorControl;
-using SelroLia.Gears.Enums;
-using SelroLia.Gears.Worm;
-using WormResources = SelroLia.Gears.Plugin.Properties.Resources;
+using TFlex.Dialogs;
+using TFlex.Gears.Worm;
+using WormResources = TFlex.Gears.Plugin.Properties.Resources;
 
-namespace SelroLia.Gears.Plugin.Worm
+namespace TFlex.Gears.Plugin.Worm
 {
 	/// <summary>
 	/// Builds the geometry selectors in display order and moves their values between the dialog and
@@ -434,7 +431,7 @@ namespace SelroLia.Gears.Plugin.Worm
 			}
 
 			// Runs after both load and save so the spin buttons match the current number.
-			SelroLiaUtils.CheckUpDownButtons(Numeric);
+			TFlexUtils.CheckUpDownButtons(Numeric);
 		}
 	}
 
@@ -487,13 +484,13 @@ namespace SelroLia.Gears.Plugin.Worm
 	/// <summary>
 	/// ZK and ZT appear in the list but cannot be picked.
 	/// </summary>
-	internal class WormProfilesTypeGostSelect : EnumSelectControl<SelroLia.Gears.Worm.Calculation.ProfilesTypeGost>
+	internal class WormProfilesTypeGostSelect : EnumSelectControl<TFlex.Gears.Worm.Calculation.ProfilesTypeGost>
 	{
 		public WormProfilesTypeGostSelect() : base(it => it.ToString())
 		{
 			Label = WormResources.IDS_WormGearing_Geometry_ProfileType;
-			SetEnumItemEnabled(SelroLia.Gears.Worm.Calculation.ProfilesTypeGost.ZK, false);
-			SetEnumItemEnabled(SelroLia.Gears.Worm.Calculation.ProfilesTypeGost.ZT, false);
+			SetEnumItemEnabled(TFlex.Gears.Worm.Calculation.ProfilesTypeGost.ZK, false);
+			SetEnumItemEnabled(TFlex.Gears.Worm.Calculation.ProfilesTypeGost.ZT, false);
 		}
 	}
 

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
-using SelroLia.Gears.Geometry;
-using SelroLia.Gears.Plugin;
+using TFlex.Gears.Plugin;
 
-namespace SelroLia.Gears.Worm.Calculation
+namespace TFlex.Gears.Worm.Calculation
 {
     /// <summary>
     /// Per-gear pairing of the computed geometry with its output parameters. The geometry starts as

@@ -1,7 +1,7 @@
 using System.Windows;
-using SelroLia.Gears.GeneralUtils;
+using TFlex.Gears.GeneralUtils;
 
-namespace SelroLia.Gears.Plugin.Interface.Bevel
+namespace TFlex.Gears.Plugin.Interface.Bevel
 {
 	/// <summary>
 	/// Таблица диаметра режущей головки
@@ -27,7 +27,7 @@ namespace SelroLia.Gears.Plugin.Interface.Bevel
 		{
 			InitializeComponent();
 
-			Utils.SetSelroLiaDefaultOwner(this);
+			Utils.SetTFlexDefaultOwner(this);
 
 			Loaded += (a, b) =>
 			{

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using SelroLia.Gears.Plugin.Bevel;
+using TFlex.Gears.Plugin.Bevel;
 
-namespace SelroLia.Gears.Plugin.Interface.Bevel
+namespace TFlex.Gears.Plugin.Interface.Bevel
 {
 	/// <summary>
 	/// Таблица диаметра режущей головки

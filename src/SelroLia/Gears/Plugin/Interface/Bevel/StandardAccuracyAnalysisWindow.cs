@@ -1,9 +1,9 @@
 using System;
-using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Bevel;
-using SelroLia.Gears.Plugin.Properties;
+using TFlex.Dialogs;
+using TFlex.Gears.Plugin.Bevel;
+using TFlex.Gears.Plugin.Properties;
 
-namespace SelroLia.Gears.Plugin.Interface.Bevel
+namespace TFlex.Gears.Plugin.Interface.Bevel
 {
 	/// <summary>
 	/// Анализ точности передачи по ГОСТ

@@ -1,7 +1,7 @@
-using SelroLia.Dialogs;
-using SelroLia.Gears.Plugin.Bevel;
+using TFlex.Dialogs;
+using TFlex.Gears.Plugin.Bevel;
 
-namespace SelroLia.Gears.Plugin.Interface.Bevel
+namespace TFlex.Gears.Plugin.Interface.Bevel
 {
 	/// <summary>
 	/// CПКн кинематической точности

@@ -1,0 +1,10 @@
+namespace TFlex.Gears.Plugin
+{
+    /// <summary>
+    /// How the thickness of a curved section is matched with its chord.
+    /// </summary>
+    public enum BevelCurvedSectionCalulationType
+    {
+        CurvedAndChordCorrection
+    }
+}

@@ -1,0 +1,11 @@
+namespace TFlex.Gears.Plugin
+{
+    /// <summary>
+    /// Position of the contact pattern relative to the mid bearing span.
+    /// </summary>
+    public enum ContactPatternPositionVariants
+    {
+        InTowardsMidBearingSpan,
+        InAwayFromMidBearingSpan,
+    }
+}

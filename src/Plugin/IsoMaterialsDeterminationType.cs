@@ -1,0 +1,11 @@
+namespace TFlex.Gears.Plugin
+{
+    /// <summary>
+    /// Where the ISO material data comes from.
+    /// </summary>
+    public enum IsoMaterialsDeterminationType
+    {
+        ByMaterialBase,
+        ByStandardTable,
+    }
+}

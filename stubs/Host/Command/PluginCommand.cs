@@ -1,0 +1,110 @@
+// Stand-in for the CAD host: the base of an interactive command. It shows nothing: Run raises
+// Initialize, the run's own code then acts as the user would (PressKey, OfferObject, the panel's
+// header buttons), and Terminate raises Exit.
+using TFlex.Model;
+using TFlex.Model.Model3D;
+
+namespace TFlex.Command
+{
+    public delegate void InitializeEventHandler(object sender, InitializeEventArgs e);
+
+    public delegate void ExitEventHandler(object sender, ExitEventArgs e);
+
+    public delegate void KeyPressedEventHandler(object sender, KeyEventArgs e);
+
+    public delegate void SelectEventHandler(object sender, SelectEventArgs e);
+
+    public class PluginCommand : FilterOwner
+    {
+        private static readonly System.Collections.Generic.List<PluginCommand> _running = new System.Collections.Generic.List<PluginCommand>();
+
+        public PluginCommand(Plugin owner)
+        {
+            Owner = owner;
+        }
+
+        public Plugin Owner { get; }
+
+        public virtual int ID => 0;
+
+        /// <summary>View the command runs in; null until Run.</summary>
+        public View View { get; private set; }
+
+        public bool IsRunning { get; private set; }
+
+        public Automenu Automenu { get; set; }
+
+        public PropertiesWindow PropertiesWindow { get; set; }
+
+        public event InitializeEventHandler Initialize;
+
+        public event KeyPressedEventHandler KeyPressed;
+
+        public event ExitEventHandler Exit;
+
+        public event SelectEventHandler Select;
+
+        public bool Run(View view)
+        {
+            if (IsRunning)
+                return false;
+            View = view;
+            IsRunning = true;
+            _running.Add(this);
+            var args = new InitializeEventArgs(view);
+            Initialize?.Invoke(this, args);
+            return IsRunning;
+        }
+
+        public void Terminate()
+        {
+            if (!IsRunning)
+                return;
+            IsRunning = false;
+            _running.Remove(this);
+            Exit?.Invoke(this, new ExitEventArgs());
+        }
+
+        internal static void TerminateRunning()
+        {
+            for (int i = _running.Count - 1; i >= 0; i--)
+            {
+                if (i < _running.Count)
+                    _running[i].Terminate();
+            }
+        }
+
+        /// <summary>Host side: a key or an automenu button pressed by the user, with the object under the cursor.</summary>
+        public bool PressKey(KeyCode code, ModelObject selectedObject = null)
+        {
+            if (!IsRunning)
+                return false;
+            var args = new KeyEventArgs(code, selectedObject);
+            KeyPressed?.Invoke(this, args);
+            return args.Handled;
+        }
+
+        /// <summary>Host side: asks the command whether an object (or group type) may be picked.</summary>
+        public bool OfferObject(SelectEventArgs args)
+        {
+            if (!IsRunning || Select == null)
+                return false;
+            Select(this, args);
+            return args.Result;
+        }
+    }
+
+    public class InitializeEventArgs : System.EventArgs
+    {
+        public InitializeEventArgs(View view)
+        {
+            View = view;
+        }
+
+        public View View { get; }
+    }
+
+    public class ExitEventArgs : System.EventArgs
+    {
+    }
+}

@@ -1,0 +1,244 @@
+// Stand-in for the CAD host: the application object. It keeps the open documents in memory, the
+// main window, settings and the custom licences. Custom licences are never granted here.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using TFlex.Model;
+
+namespace TFlex
+{
+    public static class Application
+    {
+        private static readonly List<Document> _documents = new List<Document>();
+        private static readonly List<Plugin> _plugins = new List<Plugin>();
+        private static readonly HashSet<int> _customLicenses = new HashSet<int>();
+        private static readonly List<string> _resourceFiles = new List<string>();
+        private static readonly Dictionary<string, Action<SystemCommandFinishedResult>> _systemCommandWaiters =
+            new Dictionary<string, Action<SystemCommandFinishedResult>>();
+
+        /// <summary>Folders searched by FindPathName, after the path itself.</summary>
+        public static List<string> LibraryPaths { get; } = new List<string>();
+
+        public static IEnumerable<Document> Documents => _documents.Where(d => !d.IsDisposed).ToList();
+
+        public static Document ActiveDocument => _documents.LastOrDefault(d => !d.IsDisposed);
+
+        public static MainWindow ActiveMainWindow { get; } = new MainWindow();
+
+        public static ApplicationSettings Settings { get; } = new ApplicationSettings();
+
+        public static TFlex.Model.Units.UnitsCollection Units { get; } = new TFlex.Model.Units.UnitsCollection();
+
+        /// <summary>Commands the host was asked to run (name with its objects), in order.</summary>
+        public static List<KeyValuePair<string, ModelObject[]>> SystemCommands { get; } = new List<KeyValuePair<string, ModelObject[]>>();
+
+        public static IReadOnlyList<Plugin> Plugins => _plugins;
+
+        /// <summary>Registers a custom licence id. Registering grants nothing.</summary>
+        public static void InitializeCustomLicense(int id)
+        {
+            _customLicenses.Add(id);
+        }
+
+        /// <summary>The stand-in holds no licence: every custom licence is refused.</summary>
+        public static bool GetCustomLicenseStatus(int id)
+        {
+            return false;
+        }
+
+        public static void TerminateAllCommands()
+        {
+            TFlex.Command.PluginCommand.TerminateRunning();
+        }
+
+        public static void AddResourceFile(string directory, string name)
+        {
+            _resourceFiles.Add(Path.Combine(directory ?? "", name ?? ""));
+        }
+
+        /// <summary>Path of a file in the host's settings folder (the all-users one if common).</summary>
+        public static string GetSystemFilePath(string fileName, bool common)
+        {
+            var root = Environment.GetFolderPath(common
+                ? Environment.SpecialFolder.CommonApplicationData
+                : Environment.SpecialFolder.LocalApplicationData);
+            var folder = Path.Combine(root, "CadHostStandIn");
+            Directory.CreateDirectory(folder);
+            return Path.Combine(folder, fileName);
+        }
+
+        /// <summary>Full path of a file or folder found as given or in LibraryPaths; null if none.</summary>
+        public static string FindPathName(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+                return null;
+            foreach (var candidate in new[] { name }.Concat(LibraryPaths.Select(p => Path.Combine(p, name))))
+            {
+                if (File.Exists(candidate) || Directory.Exists(candidate))
+                    return Path.GetFullPath(candidate);
+            }
+            return null;
+        }
+
+        public static Document NewDocument(bool hidden, bool assembly = false)
+        {
+            var document = new Document();
+            _documents.Add(document);
+            foreach (var plugin in _plugins.ToList())
+                plugin.DocumentCreated(new DocumentEventArgs(document));
+            return document;
+        }
+
+        /// <summary>Null when the file cannot be opened.</summary>
+        public static Document OpenDocument(string path, bool visible = true, bool readOnly = false)
+        {
+            return OpenDocument(path, new OpenDocumentOptions { Visible = visible, ReadOnly = readOnly, ThrowOnError = false });
+        }
+
+        /// <summary>A relative link is taken from the folder of the document that holds it.</summary>
+        public static Document OpenDocument(FileLink link, bool visible = true, bool readOnly = false)
+        {
+            var path = link?.FilePath;
+            var owner = link?.Document?.FilePath;
+            if (!string.IsNullOrEmpty(path) && link.Relative && !Path.IsPathRooted(path) && !string.IsNullOrEmpty(owner))
+                path = Path.Combine(Path.GetDirectoryName(owner) ?? "", path);
+            return OpenDocument(path, visible, readOnly);
+        }
+
+        /// <summary>An open document with the path is returned as is; otherwise an existing file is opened.</summary>
+        public static Document OpenDocument(string path, OpenDocumentOptions options)
+        {
+            if (string.IsNullOrEmpty(path))
+                return Fail(options, "No path given");
+            var full = Path.GetFullPath(path);
+            var open = Documents.FirstOrDefault(d => !string.IsNullOrEmpty(d.FilePath) &&
+                string.Equals(Path.GetFullPath(d.FilePath), full, StringComparison.OrdinalIgnoreCase));
+            if (open != null)
+                return open;
+            if (!File.Exists(full))
+                return Fail(options, "File not found: " + full);
+            var document = new Document(full);
+            _documents.Add(document);
+            foreach (var plugin in _plugins.ToList())
+                plugin.DocumentOpened(new DocumentEventArgs(document));
+            return document;
+        }
+
+        public static Document OpenFragmentDocument(string path, bool visible = false, bool readOnly = false)
+        {
+            return OpenDocument(path, visible, readOnly);
+        }
+
+        public static void RunSystemCommand(string name, ModelObject[] objects, object parameters)
+        {
+            SystemCommands.Add(new KeyValuePair<string, ModelObject[]>(name, objects));
+        }
+
+        public static void WaitForSystemCommandFinished(string name, Action<SystemCommandFinishedResult> finished)
+        {
+            _systemCommandWaiters[name] = finished;
+        }
+
+        /// <summary>Host side: a system command ends; its waiter (if any) is called once.</summary>
+        public static void FinishSystemCommand(string name, bool? result)
+        {
+            if (_systemCommandWaiters.TryGetValue(name, out var finished))
+            {
+                _systemCommandWaiters.Remove(name);
+                finished?.Invoke(new SystemCommandFinishedResult(result));
+            }
+        }
+
+        public static void ShowHelp()
+        {
+        }
+
+        /// <summary>Lets the host finish pending work; nothing is pending in the stand-in.</summary>
+        public static void IdleSession()
+        {
+        }
+
+        /// <summary>Host side: loads a plug-in; it initialises and creates its tools.</summary>
+        public static Plugin LoadPlugin(PluginFactory factory)
+        {
+            var plugin = factory.CreateInstance();
+            if (plugin == null)
+                return null;
+            _plugins.Add(plugin);
+            plugin.Start();
+            return plugin;
+        }
+
+        /// <summary>Host side: closes the plug-ins in reverse order of loading.</summary>
+        public static void Exit()
+        {
+            TerminateAllCommands();
+            for (int i = _plugins.Count - 1; i >= 0; i--)
+                _plugins[i].Stop();
+            _plugins.Clear();
+        }
+
+        /// <summary>Host side: the user picks a command of a plug-in, if the plug-in has it enabled.</summary>
+        public static bool RunCommand(Plugin plugin, Document document, int id)
+        {
+            if (!IsCommandEnabled(plugin, document, id))
+                return false;
+            plugin.Command(document, id);
+            return true;
+        }
+
+        /// <summary>Host side: asks the plug-in whether a command is enabled (OnUpdateCommand).</summary>
+        public static bool IsCommandEnabled(Plugin plugin, Document document, int id)
+        {
+            var cmdUI = new CommandUI(id, document);
+            plugin.UpdateCommand(cmdUI);
+            return cmdUI.Enabled;
+        }
+
+        private static Document Fail(OpenDocumentOptions options, string message)
+        {
+            if (options != null && options.ThrowOnError)
+                throw new IOException(message);
+            return null;
+        }
+    }
+
+    public class OpenDocumentOptions
+    {
+        public bool ReadOnly { get; set; }
+
+        public bool ThrowOnError { get; set; } = true;
+
+        public bool Cancellable { get; set; } = true;
+
+        public bool Visible { get; set; } = true;
+    }
+
+    public class SystemCommandFinishedResult
+    {
+        public SystemCommandFinishedResult(bool? result)
+        {
+            Result = result;
+        }
+
+        public bool? Result { get; }
+    }
+
+    public class ApplicationSettings
+    {
+        public ControlSettings Control { get; } = new ControlSettings();
+
+        public SpecificationSettings Specification { get; } = new SpecificationSettings();
+
+        public class ControlSettings
+        {
+            public bool BeepOn { get; set; } = true;
+        }
+
+        public class SpecificationSettings
+        {
+            public string PSSchemeFolder { get; set; } = "Product structure schemes";
+        }
+    }
+}

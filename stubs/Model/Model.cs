@@ -1,0 +1,981 @@
+// Stand-in for the CAD host's model API (TFlex.Model): documents, objects, variables, pages, parameters.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model2D;
+using TFlex.Model.Units;
+
+namespace TFlex.Model
+{
+    /// <summary>Identifier of an object within a document.</summary>
+    public sealed class ObjectId : IEquatable<ObjectId>
+    {
+        private readonly ulong _value;
+
+        public ObjectId(ulong value) { _value = value; }
+
+        public static ObjectId Create(ulong value) => new ObjectId(value);
+
+        public static readonly ObjectId Empty = new ObjectId(0);
+
+        public bool IsEmpty => _value == 0;
+
+        public bool IsValid => _value != 0;
+
+        public static implicit operator ObjectId(ulong value) => new ObjectId(value);
+        public static implicit operator ulong(ObjectId id) => id?._value ?? 0;
+
+        public bool Equals(ObjectId other) => !(other is null) && _value == other._value;
+        public override bool Equals(object obj) => obj is ObjectId other && Equals(other);
+        public override int GetHashCode() => _value.GetHashCode();
+
+        public static bool operator ==(ObjectId a, ObjectId b) => a is null ? b is null : a.Equals(b);
+        public static bool operator !=(ObjectId a, ObjectId b) => !(a == b);
+
+        public override string ToString() => _value.ToString();
+    }
+
+    public enum ObjectType
+    {
+        Unknown,
+        ArchiveObject, AssemblyFragment, Body, CircularEdge, CommandOperation, CompositeBody, ConstructionAxis,
+        CoordSystem3D, Cylinder3D, CylindricalFace, Edge, Element, ExternalOperation, ExternalOperationTopol, Face,
+        FaceRefMesh, File, Gears3DRack, GeometricalObject, Item, LCS, LCS_3D, Lcs, LineArc, LineLCS, LineOrArc,
+        LocalCoordinateSystem2D, Node3D, NodeRefMesh, Parameter, Part, PartFragment, PlanarFace, Point, PointsLCS,
+        Reference, Shaft3D, SketchEllipse, SketchFace, SolidBody3D, Surface, SurfacePlane, TopolEntityReference,
+        TopolReference, TypedNode, View, Workplane,
+    }
+
+    public enum ModelObjectName
+    {
+        Default,
+        UserName,
+        SystemName,
+    }
+
+    public enum IncludeInBom
+    {
+        No,
+        Yes,
+        According,
+        Include,
+        IncludeFromFirstLevel,
+        IncludeToNewSpecification,
+        IncludeWithoutIntroducingConfiguration,
+        New,
+        True = Yes,
+    }
+
+    /// <summary>One named attribute of an object.</summary>
+    public class ModelAttribute
+    {
+        public ModelAttribute(string name, object value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+        internal ModelAttributes Owner { get; set; }
+
+        public void Remove() => Owner?.DeleteAttribute(Name);
+
+        public string Name { get; }
+        public object Value { get; set; }
+        public string TextValue => Value as string;
+        public int IntValue => Value is int i ? i : 0;
+    }
+
+    /// <summary>The attributes of an object or document.</summary>
+    public class ModelAttributes : IEnumerable<ModelAttribute>
+    {
+        private readonly List<ModelAttribute> _items = new List<ModelAttribute>();
+
+        private ModelAttribute Find(string name) => _items.FirstOrDefault(a => a.Name == name);
+
+        private void Set(string name, object value)
+        {
+            var found = Find(name);
+            if (found != null)
+                found.Value = value;
+            else
+                _items.Add(new ModelAttribute(name, value) { Owner = this });
+        }
+
+        public bool HaveAttribute(string name) => Find(name) != null;
+        public void SetTextAttribute(string name, string value) => Set(name, value);
+        public void SetIntAttribute(string name, int value) => Set(name, value);
+        public void SetRealAttribute(string name, double value) => Set(name, value);
+        public string GetTextAttribute(string name) => Find(name)?.Value as string;
+        public int GetIntAttribute(string name) => Find(name)?.Value is int i ? i : 0;
+        public double GetRealAttribute(string name) => Find(name)?.Value is double d ? d : 0;
+        public bool DeleteAttribute(string name) => _items.RemoveAll(a => a.Name == name) > 0;
+        public int Count => _items.Count;
+
+        public IEnumerator<ModelAttribute> GetEnumerator() => _items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>A parent of an object (the object it depends on).</summary>
+    public class ParentObject
+    {
+        public ParentObject(ModelObject obj) { Object = obj; }
+
+        public ModelObject Object { get; }
+
+        public ObjectType Type => Object?.GroupType ?? ObjectType.Unknown;
+    }
+
+    /// <summary>An integer attribute (name and value).</summary>
+    public class IntAttribute
+    {
+        public IntAttribute(string name, int value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+        public string Name { get; }
+        public int Value { get; }
+    }
+
+    /// <summary>A list of objects passed to the host in one call.</summary>
+    public class ObjectArray : List<ModelObject>
+    {
+        public ObjectArray() { }
+
+        public ObjectArray(IEnumerable<ModelObject> objects) : base((objects ?? Enumerable.Empty<ModelObject>()).Where(o => o != null)) { }
+    }
+
+    public enum BomSection
+    {
+        Detail,
+        Assembly,
+        Standard,
+        Other,
+    }
+
+    /// <summary>Base of every object that lives in a document.</summary>
+    public abstract class ModelObject
+    {
+        /// <summary>Indices of a reference in a reference array.</summary>
+        public struct ArrayIndices : IEquatable<ArrayIndices>
+        {
+            public ArrayIndices(uint index, uint index1 = 0)
+            {
+                Index = index;
+                Index1 = index1;
+            }
+
+            public uint Index { get; }
+            public uint Index1 { get; }
+
+            public bool Equals(ArrayIndices other) => Index == other.Index && Index1 == other.Index1;
+            public override bool Equals(object obj) => obj is ArrayIndices other && Equals(other);
+            public override int GetHashCode() => (int)(Index * 397 ^ Index1);
+        }
+
+        /// <summary>A reference from one object to another.</summary>
+        public class Reference
+        {
+            public Reference(ModelObject target) { Target = target; }
+
+            public ModelObject Target { get; }
+        }
+
+        private readonly Dictionary<(int, ArrayIndices), ModelObject> _references = new Dictionary<(int, ArrayIndices), ModelObject>();
+
+        public ModelObject GetReference(int code, ArrayIndices indices)
+            => _references.TryGetValue((code, indices), out var obj) && !obj.IsDisposed ? obj : null;
+
+        public void SetReference(int code, Reference reference, ArrayIndices indices)
+        {
+            if (reference?.Target == null)
+            {
+                if (_references.TryGetValue((code, indices), out var old))
+                {
+                    _references.Remove((code, indices));
+                    if (!_references.ContainsValue(old))
+                        ParentList.Remove(old);
+                }
+                return;
+            }
+            _references[(code, indices)] = reference.Target;
+            AddParent(reference.Target);
+        }
+
+        private string _name;
+        private readonly ModelAttributes _attributes = new ModelAttributes();
+        internal readonly List<ModelObject> ParentList = new List<ModelObject>();
+
+        protected ModelObject() { }
+
+        protected ModelObject(Document document)
+        {
+            document?.AddObject(this);
+        }
+
+        public Document Document { get; internal set; }
+
+        public ObjectId ObjectId { get; internal set; } = ObjectId.Empty;
+
+        public ulong GetObjectId() => (ulong)ObjectId;
+
+        public virtual string Name
+        {
+            get => _name ?? GetType().Name + "_" + (ulong)ObjectId;
+            set => _name = value;
+        }
+
+        public virtual string DisplayName => Name;
+
+        public string GetName(ModelObjectName kind = ModelObjectName.Default) => Name;
+
+        public void SetUniqueName(string baseName)
+        {
+            var names = new HashSet<string>(Document?.GetObjects().Where(o => o != this).Select(o => o.Name) ?? Enumerable.Empty<string>());
+            string name = baseName;
+            for (int i = 1; names.Contains(name); i++)
+                name = baseName + "_" + i;
+            Name = name;
+        }
+
+        public virtual ObjectType GroupType => ObjectType.Unknown;
+
+        public bool IsKindOf(ObjectType type) => GroupType == type;
+
+        public bool IsDisposed { get; internal set; }
+
+        public bool IsDeleted => IsDisposed;
+
+        public ModelAttributes GetAttributes() => _attributes;
+
+        public IEnumerable<ParentObject> Parents => ParentList.Where(p => !p.IsDisposed).Select(p => new ParentObject(p)).ToList();
+
+        internal void AddParent(ModelObject parent)
+        {
+            if (parent != null && !ParentList.Contains(parent))
+                ParentList.Add(parent);
+        }
+
+        /// <summary>How many times the object was regenerated (a record for runs).</summary>
+        public int RegenerationCount { get; private set; }
+
+        public virtual bool Regenerate(bool full = false)
+        {
+            RegenerationCount++;
+            return true;
+        }
+
+        public override string ToString() => Name;
+    }
+
+    public class DeleteOptions
+    {
+        public DeleteOptions() { }
+
+        public DeleteOptions(bool silent) { Silent = silent; }
+
+        public bool Silent { get; set; }
+        public bool Exclude { get; set; }
+        public bool DisableMacrosSmartFragments { get; set; }
+    }
+
+    /// <summary>The outcome of a change block: the errors the document reported.</summary>
+    public class ChangesResult
+    {
+        public ChangesResult(IReadOnlyList<DiagnosticsMessage> errors) { Errors = errors; }
+
+        public IReadOnlyList<DiagnosticsMessage> Errors { get; }
+
+        public bool Success => Errors.Count == 0;
+
+        public static implicit operator bool(ChangesResult result) => result?.Success ?? false;
+    }
+
+    public class RegenerateOptions
+    {
+        public bool Full { get; set; }
+        public bool Projections { get; set; } = true;
+        public bool UpdateAllLinks { get; set; }
+        public bool UpdateProductStructures { get; set; }
+        public bool UpdateBillOfMaterials { get; set; } = true;
+    }
+
+    public class EndChangesOptions
+    {
+        public bool Merge { get; set; }
+        public bool Regenerate { get; set; }
+    }
+
+    public class OpenDocumentOptions
+    {
+        public bool Visible { get; set; }
+        public bool ReadOnly { get; set; }
+        public bool SilentMode { get; set; } = true;
+    }
+
+    public enum DiagnosticsMessageType
+    {
+        Message,
+        Warning,
+        Error,
+    }
+
+    public class DiagnosticsMessage
+    {
+        public DiagnosticsMessage() { }
+
+        public DiagnosticsMessage(DiagnosticsMessageType type, string text, ModelObject obj = null)
+        {
+            Type = type;
+            Text = text;
+            Object = obj;
+        }
+
+        public DiagnosticsMessageType Type { get; set; }
+        public string Text { get; set; }
+        public ModelObject Object { get; set; }
+    }
+
+    /// <summary>The diagnostics list of a document.</summary>
+    public class Diagnostics : IEnumerable<DiagnosticsMessage>
+    {
+        private readonly List<DiagnosticsMessage> _messages = new List<DiagnosticsMessage>();
+
+        public void Add(DiagnosticsMessage message) => _messages.Add(message);
+        public void Add(DiagnosticsMessageType type, string text, ModelObject obj = null) => _messages.Add(new DiagnosticsMessage(type, text, obj));
+        public bool Remove(DiagnosticsMessage message) => _messages.Remove(message);
+        public void ClearMessages() => _messages.Clear();
+        public int Count => _messages.Count;
+
+        public IEnumerator<DiagnosticsMessage> GetEnumerator() => _messages.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>Selected objects of a document.</summary>
+    public class Selection : IEnumerable<ModelObject>
+    {
+        private readonly List<ModelObject> _selected = new List<ModelObject>();
+
+        public void Select(ModelObject obj)
+        {
+            if (obj != null && !_selected.Contains(obj))
+                _selected.Add(obj);
+        }
+
+        public void Deselect(ModelObject obj) => _selected.Remove(obj);
+        public void DeselectAll() => _selected.Clear();
+        public int Count => _selected.Count;
+
+        public IEnumerator<ModelObject> GetEnumerator() => _selected.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>Links from a document to the files it uses.</summary>
+    public class FileLinks : IEnumerable<FileLink>
+    {
+        private readonly Document _document;
+
+        internal FileLinks(Document document) { _document = document; }
+
+        /// <summary>How many times links were refreshed (a record for runs).</summary>
+        public int RefreshCount { get; private set; }
+
+        public void RefreshNonActual() => RefreshCount++;
+        public void RefreshAll() => RefreshCount++;
+
+        public IEnumerator<FileLink> GetEnumerator() => _document.GetObjects().OfType<FileLink>().GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>A document of the host: keeps the objects the plug-in creates in it.</summary>
+    public class Document : IDisposable
+    {
+        private readonly List<ModelObject> _objects = new List<ModelObject>();
+        private ulong _nextId = 1;
+        private readonly List<string> _changesLog = new List<string>();
+        private readonly List<string> _undoStack = new List<string>();
+        private readonly ModelAttributes _attributes = new ModelAttributes();
+        private int _changesDepth;
+
+        public Document()
+        {
+            FileLinks = new FileLinks(this);
+        }
+
+        public Document(string filePath) : this()
+        {
+            FilePath = filePath;
+        }
+
+        public string FilePath { get; set; }
+
+        public string FileName => string.IsNullOrEmpty(FilePath) ? null : System.IO.Path.GetFileName(FilePath);
+
+        public bool IsDisposed { get; private set; }
+
+        public FileLinks FileLinks { get; }
+
+        public Selection Selection { get; } = new Selection();
+
+        public Diagnostics Diagnostics { get; } = new Diagnostics();
+
+        public DocumentProperties Properties { get; } = new DocumentProperties();
+
+        public DocumentParameters Parameters { get; } = new DocumentParameters();
+
+        public View ActiveView { get; set; } = new View();
+
+        public bool IsOptimizationRunning { get; set; }
+
+        /// <summary>Every change block opened/closed/cancelled, in order (a record for runs).</summary>
+        public IReadOnlyList<string> ChangesLog => _changesLog;
+
+        /// <summary>Names of the undo steps closed so far.</summary>
+        public IReadOnlyList<string> UndoSteps => _undoStack;
+
+        public bool IsChanging => _changesDepth > 0;
+
+        internal void AddObject(ModelObject obj)
+        {
+            if (obj == null || _objects.Contains(obj))
+                return;
+            obj.Document = this;
+            if ((ulong)obj.ObjectId == 0)
+                obj.ObjectId = _nextId++;
+            _objects.Add(obj);
+        }
+
+        public ModelAttributes GetAttributes() => _attributes;
+
+        /// <summary>Plug-ins attached to the document (they get its events).</summary>
+        public List<TFlex.Plugin> AttachedPlugins { get; } = new List<TFlex.Plugin>();
+
+        public void AttachPlugin(TFlex.Plugin plugin)
+        {
+            if (plugin != null && !AttachedPlugins.Contains(plugin))
+                AttachedPlugins.Add(plugin);
+        }
+
+        public IEnumerable<ModelObject> GetObjects() => _objects.Where(o => !o.IsDisposed).ToList();
+
+        public ModelObject GetObjectById(ObjectId id) => _objects.FirstOrDefault(o => !o.IsDisposed && o.ObjectId == id);
+
+        public ModelObject GetObjectByName(string name) => _objects.FirstOrDefault(o => !o.IsDisposed && o.Name == name);
+
+        public T GetObjectByAttribute<T>(string attributeName) where T : ModelObject
+            => GetObjects().OfType<T>().FirstOrDefault(o => o.GetAttributes().HaveAttribute(attributeName));
+
+        public IEnumerable<Variable> GetVariables() => GetObjects().OfType<Variable>().ToList();
+        public IEnumerable<Page> GetPages() => GetObjects().OfType<Page>().ToList();
+        public IEnumerable<Layer> GetLayers() => GetObjects().OfType<Layer>().ToList();
+        public IEnumerable<Construction> GetConstructions() => GetObjects().OfType<Construction>().ToList();
+        public IEnumerable<Area> GetAreas() => GetObjects().OfType<Area>().ToList();
+        public IEnumerable<Fragment> GetFragments() => GetObjects().OfType<Fragment>().ToList();
+        public IEnumerable<LCS> GetLCSs() => GetObjects().OfType<LCS>().ToList();
+        public IEnumerable<Node3D> GetNodes3D() => GetObjects().OfType<Node3D>().ToList();
+        public IEnumerable<DrawingView> GetDrawingViews() => GetObjects().OfType<DrawingView>().ToList();
+        public IEnumerable<SweptSingleOperation> GetSweptOperations() => GetObjects().OfType<SweptSingleOperation>().ToList();
+        public IEnumerable<ProductStructure> GetProductStructures() => GetObjects().OfType<ProductStructure>().ToList();
+
+        public Model3DObjectGroup GetMachineryGroup()
+        {
+            var group = GetObjects().OfType<Model3DObjectGroup>().FirstOrDefault(g => g.IsMachineryGroup);
+            return group ?? new Model3DObjectGroup(this) { Name = "Machinery", IsMachineryGroup = true };
+        }
+
+        public bool DeleteObjects(ModelObject obj, DeleteOptions options = null) => DeleteObjects(new[] { obj }, options);
+
+        public bool DeleteObjects(IEnumerable<ModelObject> objects, DeleteOptions options = null)
+        {
+            bool any = false;
+            foreach (var obj in (objects ?? Enumerable.Empty<ModelObject>()).Where(o => o != null).ToList())
+            {
+                if (obj.Document == this && !obj.IsDisposed)
+                {
+                    obj.IsDisposed = true;
+                    any = true;
+                }
+            }
+            return any;
+        }
+
+        public void BeginChanges(string name = null)
+        {
+            _changesDepth++;
+            _changesLog.Add("Begin: " + (name ?? ""));
+        }
+
+        public ChangesResult EndChanges(bool regenerate) => EndChanges(new EndChangesOptions { Regenerate = regenerate });
+
+        public ChangesResult EndChanges() => EndChanges((EndChangesOptions)null);
+
+        public ChangesResult EndChanges(EndChangesOptions options)
+        {
+            if (_changesDepth > 0)
+                _changesDepth--;
+            _changesLog.Add(options?.Merge == true ? "End (merged)" : "End");
+            if (_changesDepth == 0)
+            {
+                var begin = _changesLog.LastOrDefault(l => l.StartsWith("Begin: "));
+                if (options?.Merge == true && _undoStack.Count > 0)
+                    _undoStack[_undoStack.Count - 1] += " + " + (begin?.Substring(7) ?? "");
+                else
+                    _undoStack.Add(begin?.Substring(7) ?? "");
+            }
+            if (options?.Regenerate == true)
+                Regenerate();
+            return new ChangesResult(Diagnostics.Where(m => m.Type == DiagnosticsMessageType.Error).ToList());
+        }
+
+        public void CancelChanges()
+        {
+            if (_changesDepth > 0)
+                _changesDepth--;
+            _changesLog.Add("Cancel");
+        }
+
+        public bool ApplyChanges()
+        {
+            _changesLog.Add("Apply");
+            return true;
+        }
+
+        public void RenameChanges(string name)
+        {
+            _changesLog.Add("Rename: " + name);
+        }
+
+        /// <summary>Undoes the last step (a plain record: the step is taken off the undo list).</summary>
+        public bool Undo()
+        {
+            if (_undoStack.Count == 0)
+                return false;
+            _changesLog.Add("Undo: " + _undoStack[_undoStack.Count - 1]);
+            _undoStack.RemoveAt(_undoStack.Count - 1);
+            return true;
+        }
+
+        public int RegenerationCount { get; private set; }
+
+        public bool Regenerate(RegenerateOptions options = null)
+        {
+            RegenerationCount++;
+            return true;
+        }
+
+        public bool Regenerate3D()
+        {
+            RegenerationCount++;
+            return true;
+        }
+
+        public bool Save()
+        {
+            if (string.IsNullOrEmpty(FilePath))
+                FilePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Document" + GetHashCode() + ".grb");
+            return SaveAs(FilePath);
+        }
+
+        /// <summary>Gives the document the path and writes a placeholder file listing its objects.</summary>
+        public bool SaveAs(string path)
+        {
+            FilePath = path;
+            try
+            {
+                var dir = System.IO.Path.GetDirectoryName(path);
+                if (!string.IsNullOrEmpty(dir))
+                    System.IO.Directory.CreateDirectory(dir);
+                System.IO.File.WriteAllLines(path, GetObjects().Select(o => $"{(ulong)o.ObjectId}\t{o.GetType().Name}\t{o.Name}"));
+                return true;
+            }
+            catch (System.IO.IOException)
+            {
+                return false;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return false;
+            }
+        }
+
+        public void Close()
+        {
+            IsDisposed = true;
+        }
+
+        public void Dispose() => Close();
+
+        public override string ToString() => FileName ?? "Document";
+    }
+
+    public class DocumentProperties
+    {
+        public Unit LinearUnit { get; set; } = StandardUnits.Length.Millimeter;
+        public Unit AngularUnit { get; set; } = StandardUnits.Angle.Degree;
+    }
+
+    public class Settings3D
+    {
+        public TFlex.Configuration.LinearUnitType ModelUnit { get; set; } = TFlex.Configuration.LinearUnitType.Millimeters;
+    }
+
+    public class DocumentParameters
+    {
+        public Settings3D Settings3D { get; } = new Settings3D();
+    }
+
+    /// <summary>A named variable of a document with its value or expression.</summary>
+    public class Variable : ModelObject, IComparable<double>
+    {
+        private double _realValue;
+
+        public Variable() { }
+
+        public Variable(Document document) : base(document) { }
+
+        public Variable(Document document, string name, string expression) : base(document)
+        {
+            Name = name;
+            Expression = expression;
+        }
+
+        public Variable(Document document, string name, double value) : base(document)
+        {
+            Name = name;
+            RealValue = value;
+        }
+
+        public string Expression { get; set; }
+
+        public double RealValue
+        {
+            get => _realValue != 0 || Expression == null ? _realValue : (double.TryParse(Expression, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var d) ? d : 0);
+            set
+            {
+                _realValue = value;
+                Expression = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                IsText = false;
+            }
+        }
+
+        public string TextValue
+        {
+            get => IsText ? Expression?.Trim('"') : Expression;
+            set
+            {
+                Expression = "\"" + value + "\"";
+                IsText = true;
+            }
+        }
+
+        public bool IsText { get; private set; }
+        public bool IsReal => !IsText;
+        public bool Hidden { get; set; }
+        public bool External { get; set; }
+        public string Comment { get; set; }
+        public string Group { get; set; }
+
+        public int CompareTo(double other) => RealValue.CompareTo(other);
+    }
+
+    /// <summary>A page of a document.</summary>
+    public class Page : ModelObject
+    {
+        public Page() { }
+
+        public Page(Document document) : base(document) { }
+
+        public PageProperties Properties { get; } = new PageProperties();
+
+        public int Rank { get; set; }
+
+        public TFlex.Drawing.Rectangle Rectangle { get; set; }
+    }
+
+    public class PageColors
+    {
+        public bool SetColors { get; set; }
+        public int BackgroundColor { get; set; }
+    }
+
+    public class PageLines
+    {
+        public Parameter Thickness { get; } = new Parameter(0.25);
+
+        public TFlex.Configuration.LineThicknessRepresentation ThicknessRepresentation { get; set; }
+    }
+
+    public class PageProperties
+    {
+        public PageColors PageColors { get; } = new PageColors();
+        public PageLines Lines { get; } = new PageLines();
+    }
+
+    /// <summary>A layer of a document.</summary>
+    public class Layer : ModelObject
+    {
+        public Layer() { }
+
+        public Layer(Document document) : base(document) { }
+
+        public bool Hidden { get; set; }
+    }
+
+    /// <summary>A link from a document to another file.</summary>
+    public class FileLink : ModelObject, IDisposable
+    {
+        public FileLink() { }
+
+        public FileLink(Document document, string filePath) : this(document, filePath, false) { }
+
+        /// <summary>A copy of a link (to the same file) in its document.</summary>
+        public FileLink(FileLink other) : this(other?.Document, other?.FilePath, other?.Relative ?? false)
+        {
+            IsEmbedded = other?.IsEmbedded ?? false;
+        }
+
+        public bool IsEmbedded { get; set; }
+
+        public bool IsEmpty => string.IsNullOrEmpty(FilePath);
+
+        public FileLink(Document document, string filePath, bool relative) : base(document)
+        {
+            FilePath = filePath;
+            Relative = relative;
+        }
+
+        public string FilePath { get; set; }
+
+        public string FullFilePath => string.IsNullOrEmpty(FilePath) ? FilePath : System.IO.Path.GetFullPath(FilePath);
+
+        public bool Relative { get; set; }
+
+        public void Dispose() { }
+    }
+
+    /// <summary>A product structure of a document, made from a scheme file.</summary>
+    public class ProductStructure : ModelObject
+    {
+        public ProductStructure() { }
+
+        public ProductStructure(Document document) : base(document) { }
+
+        public Guid SchemeId { get; set; }
+
+        public string SchemePath { get; set; }
+
+        public int UpdateCount { get; private set; }
+
+        public bool IsShown { get; private set; }
+
+        private readonly List<ProductStructureRowElement> _rows = new List<ProductStructureRowElement>();
+
+        public IEnumerable<ProductStructureRowElement> GetAllRowElements() => _rows.ToList();
+
+        public ProductStructureRowElement AddElement()
+        {
+            var row = new ProductStructureRowElement(this);
+            _rows.Add(row);
+            return row;
+        }
+
+        /// <summary>The reports asked for (a record for runs).</summary>
+        public List<Guid> GeneratedReports { get; } = new List<Guid>();
+
+        public bool RunReportGeneration(Guid reportId, ProductStructureReportOptions options)
+        {
+            GeneratedReports.Add(reportId);
+            return true;
+        }
+
+        public static ProductStructure CreateProductStructure(Document document, FileLink scheme)
+            => new ProductStructure(document) { SchemePath = scheme?.FilePath };
+
+        public void UpdateStructure() => UpdateCount++;
+
+        public void ShowInProductStructureWindow() => IsShown = true;
+    }
+
+    public class ProductStructureReportOptions
+    {
+        public string OutputPath { get; set; }
+    }
+
+    /// <summary>A cell of a product structure row: a text value or a variable.</summary>
+    public class ProductStructureCell
+    {
+        public Guid Id { get; set; }
+        public object Value { get; set; }
+        public string Text { get; set; }
+        public Variable Variable { get; set; }
+        public Unit Unit { get; set; }
+        public bool IsUserDefined { get; set; }
+        public bool IsGenerated { get; set; }
+    }
+
+    /// <summary>A row of a product structure.</summary>
+    public class ProductStructureRowElement
+    {
+        private readonly Dictionary<string, string> _values = new Dictionary<string, string>();
+        private readonly Dictionary<Guid, ProductStructureCell> _cells = new Dictionary<Guid, ProductStructureCell>();
+
+        public ProductStructureCell GetCell(Guid id)
+        {
+            if (!_cells.TryGetValue(id, out var cell))
+                _cells[id] = cell = new ProductStructureCell { Id = id };
+            return cell;
+        }
+
+        public ProductStructureRowElement(ProductStructure owner) { Owner = owner; }
+
+        public ProductStructure Owner { get; }
+        public ProductStructureRowElement ParentRowElement { get; set; }
+        public ProductStructureCell Position { get; } = new ProductStructureCell();
+        public BoolParameter IncludeInAssembly { get; } = new BoolParameter(true);
+        public ModelObject Object { get; set; }
+
+        public string this[string column]
+        {
+            get => _values.TryGetValue(column, out var v) ? v : null;
+            set => _values[column] = value;
+        }
+    }
+
+    public class ProductStructureUpdatingEventArgs : EventArgs
+    {
+        public ProductStructureUpdatingEventArgs(ProductStructure productStructure) { ProductStructure = productStructure; }
+
+        public ProductStructure ProductStructure { get; }
+    }
+
+    /// <summary>Connector data of a coordinate system: named text values.</summary>
+    public class ConnectorParameters
+    {
+        private readonly List<KeyValuePair<string, object>> _items = new List<KeyValuePair<string, object>>();
+
+        public int Find(string name) => _items.FindIndex(i => i.Key == name);
+
+        public string GetTextValue(int index) => index >= 0 && index < _items.Count ? _items[index].Value?.ToString() : null;
+
+        public double GetRealValue(int index) => index >= 0 && index < _items.Count && _items[index].Value is double d ? d : 0;
+
+        private void Set(string name, object value)
+        {
+            int index = Find(name);
+            if (index >= 0)
+                _items[index] = new KeyValuePair<string, object>(name, value);
+            else
+                _items.Add(new KeyValuePair<string, object>(name, value));
+        }
+
+        public void SetTextValue(string name, string value) => Set(name, value);
+
+        public void SetRealValue(string name, double value) => Set(name, value);
+
+        public void Add(string name, string value) => Set(name, value);
+
+        public int Count => _items.Count;
+    }
+
+    /// <summary>A real value of the host: a number, its unit, or a variable that drives it.</summary>
+    public class Parameter
+    {
+        private double _value;
+
+        public Parameter() { }
+
+        public Parameter(double value) { _value = value; }
+
+        public Parameter(double value, Unit unit)
+        {
+            _value = value;
+            Unit = unit;
+        }
+
+        public Parameter(Variable variable) { Variable = variable; }
+
+        public double Value
+        {
+            get => Variable != null ? Variable.RealValue : _value;
+            set => _value = value;
+        }
+
+        public Unit Unit { get; set; }
+
+        public Variable Variable { get; set; }
+
+        public static implicit operator Parameter(double value) => new Parameter(value);
+        public static implicit operator Parameter(Variable variable) => variable == null ? null : new Parameter(variable);
+        public static explicit operator double(Parameter parameter) => parameter?.Value ?? 0;
+
+        public override string ToString() => Variable != null ? Variable.Name : Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>An integer value of the host, possibly driven by a variable.</summary>
+    public class IntParameter
+    {
+        private int _value;
+
+        public IntParameter() { }
+
+        public IntParameter(int value) { _value = value; }
+
+        public IntParameter(Variable variable) { Variable = variable; }
+
+        public int Value
+        {
+            get => Variable != null ? (int)Math.Round(Variable.RealValue) : _value;
+            set => _value = value;
+        }
+
+        public Variable Variable { get; set; }
+
+        public static implicit operator IntParameter(int value) => new IntParameter(value);
+        public static explicit operator int(IntParameter parameter) => parameter?.Value ?? 0;
+    }
+
+    public class StringParameter
+    {
+        private string _value;
+
+        public StringParameter() { }
+
+        public StringParameter(string value) { _value = value; }
+
+        public StringParameter(Variable variable) { Variable = variable; }
+
+        public string Value
+        {
+            get => Variable != null ? Variable.TextValue : _value;
+            set => _value = value;
+        }
+
+        public Variable Variable { get; set; }
+    }
+
+    public class BoolParameter
+    {
+        private bool _value;
+
+        public BoolParameter() { }
+
+        public BoolParameter(bool value) { _value = value; }
+
+        public BoolParameter(Variable variable) { Variable = variable; }
+
+        public bool Value
+        {
+            get => Variable != null ? Variable.RealValue != 0 : _value;
+            set => _value = value;
+        }
+
+        public Variable Variable { get; set; }
+
+        public static implicit operator BoolParameter(bool value) => new BoolParameter(value);
+    }
+
+    /// <summary>A material from the host's material library.</summary>
+}

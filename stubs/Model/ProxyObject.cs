@@ -1,0 +1,239 @@
+// Stand-in for the CAD host's model API (TFlex.Model): proxy objects (the plug-in's own objects stored in a document) and context menus.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using TFlex.Model.Model3D;
+
+namespace TFlex.Model
+{
+    /// <summary>An object of a plug-in kept by an external operation of a document.</summary>
+    public abstract class ProxyObject
+    {
+        public enum UndoActionType
+        {
+            EditID,
+            Create,
+            Delete,
+            Undo,
+            Redo,
+        }
+
+        public enum PropertyChange
+        {
+            None,
+            Changed,
+            Cancelled,
+        }
+
+        protected ProxyObject() { }
+
+        protected ProxyObject(IntPtr ownerHandle) { }
+
+        /// <summary>The external operation that holds this object.</summary>
+        public ExternalOperation Owner { get; internal set; }
+
+        public TFlex.Plugin Plugin => Owner?.Plugin;
+
+        /// <summary>The external operation that holds this object.</summary>
+        public ExternalOperation Operation => Owner;
+
+        protected virtual int TypeID => 0;
+        protected virtual string TypeName => GetType().Name;
+        protected virtual int IconID => 0;
+        protected virtual int Version => 1;
+        public virtual bool CanBeSuppressed => true;
+
+        internal int GetTypeId() => TypeID;
+        internal string GetTypeName() => TypeName;
+
+        protected virtual bool Equals(ProxyObject obj) => ReferenceEquals(this, obj);
+
+        protected virtual void Read(Stream stream, int version) { }
+
+        protected virtual void Write(Stream stream) { }
+
+        protected virtual bool Edit(View view) => false;
+
+        protected virtual PropertyChange EditProperties() => PropertyChange.None;
+
+        protected virtual bool MakeGeometry() => true;
+
+        internal bool RunMakeGeometry() => MakeGeometry();
+
+        protected virtual bool GetContextMenu(Menu menu) => true;
+
+        protected virtual bool OnCommand(int commandId, View view) => false;
+
+        protected virtual void OnUndoAction(UndoActionType type) { }
+
+        internal void RaiseUndoAction(UndoActionType type) => OnUndoAction(type);
+
+        protected virtual bool OnDelete() => true;
+
+        internal bool RunDelete() => OnDelete();
+
+        protected virtual IEnumerable<ModelObject> GetMarkObjects() => Array.Empty<ModelObject>();
+
+        /// <summary>Copies the object: stream it out and back in, as the host does for undo.</summary>
+        protected virtual ProxyObject Clone(IntPtr ownerHandle)
+        {
+            var copy = (ProxyObject)Activator.CreateInstance(GetType(), true);
+            using (var stream = new MemoryStream())
+            {
+                Write(stream);
+                stream.Position = 0;
+                copy.Read(stream, Version);
+            }
+            copy.Owner = Owner;
+            return copy;
+        }
+
+        internal ProxyObject MakeClone() => Clone(IntPtr.Zero);
+    }
+
+    /// <summary>A proxy object of the 3D model (an operation made by a plug-in).</summary>
+    public abstract class ProxyObject3D : ProxyObject
+    {
+        protected ProxyObject3D() { }
+
+        protected ProxyObject3D(IntPtr ownerHandle) : base(ownerHandle) { }
+    }
+
+    /// <summary>A context menu of an object.</summary>
+    public class Menu
+    {
+        public class MenuItem
+        {
+            public int CommandId { get; set; }
+            public string Text { get; set; }
+            public bool Checkable { get; set; }
+            public bool Checked { get; set; }
+        }
+
+        public List<MenuItem> Items { get; } = new List<MenuItem>();
+
+        public List<Menu> SubMenus { get; } = new List<Menu>();
+
+        public string Text { get; set; }
+
+        public bool IsPopup { get; private set; }
+
+        public void CreatePopup() => IsPopup = true;
+
+        public Menu AppendSubMenu(string text)
+        {
+            var sub = new Menu { Text = text };
+            SubMenus.Add(sub);
+            return sub;
+        }
+
+        public void Append(int commandId, string text, TFlex.Plugin plugin)
+        {
+            Items.Add(new MenuItem { CommandId = commandId, Text = text });
+        }
+
+        public void Append(int commandId, string text, bool checkable, bool isChecked, TFlex.Plugin plugin)
+        {
+            Items.Add(new MenuItem { CommandId = commandId, Text = text, Checkable = checkable, Checked = isChecked });
+        }
+
+        public void DeleteByCommand(int commandId)
+        {
+            Items.RemoveAll(i => i.CommandId == commandId);
+        }
+    }
+}
+
+namespace TFlex.Model.PropertyManagement
+{
+    public enum PropertyGroup
+    {
+        General,
+        ManufactureData,
+    }
+
+    public enum EditorType
+    {
+        Default,
+        MaterialSelect,
+    }
+
+    /// <summary>The value of a property shown in the host's property list.</summary>
+    public class PropertyValue
+    {
+        public PropertyValue() { }
+
+        public PropertyValue(Parameter value) { Value = value; }
+        public PropertyValue(IntParameter value) { Value = value; }
+        public PropertyValue(StringParameter value) { Value = value; }
+        public PropertyValue(BoolParameter value) { Value = value; }
+
+        public object Value { get; private set; }
+
+        public Parameter GetRealValue() => Value as Parameter;
+        public IntParameter GetIntValue() => Value as IntParameter;
+        public StringParameter GetStringValue() => Value as StringParameter;
+        public BoolParameter GetBoolValue() => Value as BoolParameter;
+
+        public void SetRealValue(Parameter value) => Value = value;
+        public void SetIntValue(IntParameter value) => Value = value;
+        public void SetStringValue(StringParameter value) => Value = value;
+        public void SetBoolValue(BoolParameter value) => Value = value;
+    }
+
+    /// <summary>A property of plug-in objects that the host lists and edits.</summary>
+    public abstract class ProxyDescriptor
+    {
+        public abstract string DisplayName { get; }
+        public abstract string SystemName { get; }
+        public virtual PropertyValue DefaultValue => new PropertyValue();
+        public virtual object UserEditor => null;
+        public virtual PropertyGroup Group => PropertyGroup.General;
+        public virtual EditorType Editor => EditorType.Default;
+        public virtual bool HasDependentParameters => false;
+
+        public abstract bool GetFrom(ProxyObject proxyObject, PropertyValue objectProperty);
+        public abstract bool SetTo(ProxyObject proxyObject, PropertyValue objectProperty);
+        public virtual bool IsAvailable(ProxyObject proxyObject) => true;
+    }
+
+    /// <summary>A group of property descriptors for one kind of proxy object.</summary>
+    public class ProxyDescriptorEnumerator
+    {
+        public ProxyDescriptorEnumerator(Guid id, int typeId, string displayName)
+        {
+            Id = id;
+            TypeId = typeId;
+            DisplayName = displayName;
+        }
+
+        public Guid Id { get; }
+        public int TypeId { get; }
+        public string DisplayName { get; }
+        public IList<ProxyDescriptor> Descriptors { get; set; } = new List<ProxyDescriptor>();
+        public ProxyDescriptorEnumerator Parent { get; set; }
+    }
+
+    public class RealEditor
+    {
+        public double MinValue { get; set; } = double.MinValue;
+        public double MaxValue { get; set; } = double.MaxValue;
+    }
+
+    public class IntEditor
+    {
+        public int MinValue { get; set; } = int.MinValue;
+        public int MaxValue { get; set; } = int.MaxValue;
+    }
+
+    public abstract class IntSelectEditor
+    {
+        public class Item
+        {
+            public string DisplayName { get; set; }
+            public int PropertyValue { get; set; }
+        }
+
+        public abstract ICollection<Item> Items { get; }
+    }
+}

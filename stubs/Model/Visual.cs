@@ -1,0 +1,36 @@
+// Stand-in for the CAD host's model API (TFlex.Model.Model3D.Visual): labels drawn in the 3D view.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace TFlex.Model.Model3D.Visual
+{
+    /// <summary>A label (an icon) shown at a point of the 3D view.</summary>
+    public abstract class Label : IDisposable
+    {
+        public Document Document { get; set; }
+
+        public Cursor HoverCursor { get; set; }
+        public Point Offset { get; set; }
+        public double Transparency { get; set; }
+        public Color TransparentColor { get; set; }
+        public TFlex.Model.Model3D.Geometry.Point3D Anchor { get; set; }
+        public bool Visible { get; set; } = true;
+
+        /// <summary>How many times the label asked to be redrawn (a record for runs).</summary>
+        public int InvalidateCount { get; private set; }
+
+        protected virtual Size EvaluateSize(Graphics graphics) => Size.Empty;
+
+        protected virtual void UpdateImage(Graphics graphics, Rectangle rectangle) { }
+
+        public void Invalidate() => InvalidateCount++;
+
+        protected virtual void Dispose(bool disposing) { }
+
+        public void Dispose()
+        {
+            Dispose(true);
+        }
+    }
+}
