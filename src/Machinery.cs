@@ -11,7 +11,6 @@ using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Gears.Worm;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.PropertyManagement;
 

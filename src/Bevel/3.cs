@@ -1,6 +1,4 @@
 using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
 using TFlex.Model.Units;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Model.PropertyManagement;

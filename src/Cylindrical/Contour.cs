@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TFlex.Drawing;
-using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Gears.Plugin.Worm;
 

@@ -1,11 +1,11 @@
 namespace TFlex.Gears.GeneralUtils
 {
     /// <summary>
-    /// How a tooth chamfer is given: by a length and an angle, or by its two offsets.
+    /// How a tooth chamfer is given: by a length and an angle, or by two offsets.
     /// </summary>
     public enum TypeGearsChamers
     {
         LengthAngle,
-        Offsets
+        Offsets,
     }
 }

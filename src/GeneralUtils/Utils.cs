@@ -406,7 +406,7 @@ namespace TFlex.Gears.GeneralUtils
         /// Makes the host's main window the owner of a plug-in window, so it stays above it and
         /// closes with it.
         /// </summary>
-        public static void SetTFlexDefaultOwner(Window window)
+        public static void SetTFlexDefaultOwner(this Window window)
         {
             if (window == null)
                 return;
@@ -437,7 +437,7 @@ namespace TFlex.Gears.GeneralUtils
         /// </summary>
         public static bool CheckOperationInDocument(Document document)
         {
-            return document != null && !document.IsDisposed && !document.IsChanging;
+            return document != null && !document.IsDisposed && !document.IsChanging();
         }
 
         public static Model3DObjectGroup GetMachineryGroup(Document document)

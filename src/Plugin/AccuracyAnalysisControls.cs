@@ -70,7 +70,7 @@ namespace TFlex.Gears.Plugin
 			if (data.Type != GeneralUtils.Type.Rack)
 			{
 				// GOST 10242 is offered only for rack pairs.
-				StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost10242, IsEnable: false);
+				StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost10242, enabled: false);
 				// Gost9587 allows GOST 9178-81 but not 1643-81, and Gost the reverse. Any other
 				// contour allows both.
 				if (data.ContourStandard == ContourStandard.Gost9587)
@@ -79,8 +79,8 @@ namespace TFlex.Gears.Plugin
 					{
 						StandardControl.SelectedEnum = PrecisionAnalysisStandard.Gost9178_81;
 					}
-					StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost1643_81, IsEnable: false);
-					StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost9178_81, IsEnable: true);
+					StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost1643_81, enabled: false);
+					StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost9178_81, enabled: true);
 
 				}
 				else if (data.ContourStandard == ContourStandard.Gost13755)
@@ -89,13 +89,13 @@ namespace TFlex.Gears.Plugin
 					{
 						StandardControl.SelectedEnum = PrecisionAnalysisStandard.Gost1643_81;
 					}
-					StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost1643_81, IsEnable: true);
-					StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost9178_81, IsEnable: false);
+					StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost1643_81, enabled: true);
+					StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost9178_81, enabled: false);
 				}
 				else
 				{
-					StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost1643_81, IsEnable: true);
-					StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost9178_81, IsEnable: true);
+					StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost1643_81, enabled: true);
+					StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost9178_81, enabled: true);
 				}
 			}
 			else
@@ -106,9 +106,9 @@ namespace TFlex.Gears.Plugin
 				{
 					StandardControl.SelectedEnum = PrecisionAnalysisStandard.Gost10242;
 				}
-				StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost1643_81, IsEnable: false);
-				StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost9178_81, IsEnable: false);
-				StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost10242, IsEnable: true);
+				StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost1643_81, enabled: false);
+				StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost9178_81, enabled: false);
+				StandardControl.SetEnumItemEnabled(PrecisionAnalysisStandard.Gost10242, enabled: true);
 			}
 		}
 	}

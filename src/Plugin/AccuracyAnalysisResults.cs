@@ -1,5 +1,4 @@
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Gears.Cylindrical.Calculation.Data;
 
 namespace TFlex.Gears.Plugin
 {
@@ -27,10 +26,10 @@ namespace TFlex.Gears.Plugin
 			PrecisionAnalysisStandard precisionAnalysisStandard = data.AccuracyAnalysisParameters.Standard;
 			StandaridizedOperatingStandard operatingStandard = data.OperatingCharacteristics.StandardizedOperatingParameters.Gost.OperatingStandard;
 
-			// GOST 1643 results are also produced when no precision standard is chosen or GOST
-			// 9178-81 is chosen, so they serve as the fallback.
-			if (options.HasFlag(CalculationOption.ForceAccuracyGostAnalysis) || precisionAnalysisStandard == PrecisionAnalysisStandard.None
-				|| precisionAnalysisStandard == PrecisionAnalysisStandard.Gost9178_81 || operatingStandard == StandaridizedOperatingStandard.None)
+			// GOST 1643 results are produced when GOST 1643-81 or GOST 9178-81 is chosen, or GOST
+			// 21354 strength, so they serve as the fallback.
+			if (options.HasFlag(CalculationOption.ForceAccuracyGostAnalysis) || precisionAnalysisStandard == PrecisionAnalysisStandard.Gost1643_81
+				|| precisionAnalysisStandard == PrecisionAnalysisStandard.Gost9178_81 || operatingStandard == StandaridizedOperatingStandard.Gost213254)
 			{
 				accuracyAnalysisResults.Gost = StandardAccuracyParameters.CalculateParam(data, nominalOffsets, estimatedParameters,
 					diameters, typeModelData, gearingBorders);
@@ -39,7 +38,7 @@ namespace TFlex.Gears.Plugin
 			// Rack results depend on GOST 10242 being chosen, or the GOST force option, or no
 			// operating standard.
 			if (options.HasFlag(CalculationOption.ForceAccuracyGostAnalysis) ||
-				precisionAnalysisStandard == PrecisionAnalysisStandard.Gost10242 || operatingStandard == StandaridizedOperatingStandard.None)
+				precisionAnalysisStandard == PrecisionAnalysisStandard.Gost10242 || operatingStandard == StandaridizedOperatingStandard.Gost213254)
 			{
 				accuracyAnalysisResults.RackGost = RackStandardAccuracyParameters.CalculateParam(data, nominalOffsets, estimatedParameters,
 					diameters, typeModelData, gearingBorders);

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.ExternalGear;
 using TFlex.Model.Units;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;

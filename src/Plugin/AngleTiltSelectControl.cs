@@ -1,5 +1,4 @@
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.Paths;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,7 +1,6 @@
 using System;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugin.Utils;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin

@@ -5,8 +5,6 @@ using System.Threading;
 using System.Windows.Threading;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Interface;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin
 { 

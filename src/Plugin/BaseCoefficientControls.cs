@@ -574,7 +574,7 @@ namespace TFlex.Gears.Plugin
             Set(pair.Gear, parameter.Gear, defaults.Wheel);
         }
 
-        protected void Set(NumericControlPair pair, DoubleDefaultUnitPair parameter, Worm.WormAccuracyDoublePair defaults)
+        protected void Set(NumericControlPair pair, DoubleDefaultUnitPair parameter, Gears.Worm.WormAccuracyDoublePair defaults)
         {
             Set(pair.Pinion, parameter.Pinion, defaults.Worm);
             Set(pair.Gear, parameter.Gear, defaults.Wheel);
@@ -962,7 +962,7 @@ namespace TFlex.Gears.Plugin
             Set(control.Gear, defaultValues.Wheel);
         }
 
-        protected void Set(NumericControlPair control, Worm.WormDoublePair defaultValues)
+        protected void Set(NumericControlPair control, Gears.Worm.WormDoublePair defaultValues)
         {
             Set(control.Pinion, defaultValues.Worm);
             Set(control.Gear, defaultValues.Wheel);

@@ -1,7 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears;
-using TFlex.Gears.Dialogs;
-using TFlex.Gears.Model.StrengthOperatingParameters;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin
@@ -124,9 +122,9 @@ namespace TFlex.Gears.Plugin
             }
             FlankSurfaceRoughnessSelectControl.LoadData(tooth.FlankSurfaceRoughness, tooth.CustomFlankSurfaceRoughnessSelected);
             FilletRoughnessSelectControl.LoadData(tooth.FilletSurfaceRoughness, tooth.CustomFilletSurfaceRoughnessSelected);
-            PitchError.UpdateData(tooth.ParameterFpb);
-            ToothAngleError.UpdateData(tooth.ParameterFhBeta);
-            ToothGradeAngleError.UpdateData(tooth.ParameterFhBetaGrade);
+            PitchError.UpdateData(tooth.ParameterFpb, false);
+            ToothAngleError.UpdateData(tooth.ParameterFhBeta, false);
+            ToothGradeAngleError.UpdateData(tooth.ParameterFhBetaGrade, false);
         }
         internal void LoadDataFromControls(IsoToothOperatingParameters tooth)
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Gears.Localization;
 using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.Plugin.ProxyObjects;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin

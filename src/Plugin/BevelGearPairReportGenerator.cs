@@ -40,11 +40,11 @@ namespace TFlex.Gears.Plugin
             BevelCalcOptions options = BevelCalcOptions.None;
             foreach (var filler in activeFillers)
             {
-                // The options gathered here are not passed on; the recalculation below uses a
-                // fixed set that forces every geometric and accuracy analysis.
+                // The options gathered here are added to a fixed set that forces every geometric
+                // and accuracy analysis.
                 filler.PrepareOptions(ref options, _bevelGear);
             }
-            calculatedGearData.Recalculate(BevelCalcOptions.ForceGostGeometricalAnalysis | BevelCalcOptions.ForceIsoGeometricalAnalysis | BevelCalcOptions.ForceDinGeometricalAnalysis | BevelCalcOptions.ForceGostAccuracyAnalysis | BevelCalcOptions.ForceDinAccuracyAnalysis | BevelCalcOptions.ForceIsoAccuracyAnalysis, true, true);
+            calculatedGearData.Recalculate(options | BevelCalcOptions.ForceGostGeometricalAnalysis | BevelCalcOptions.ForceIsoGeometricalAnalysis | BevelCalcOptions.ForceDinGeometricalAnalysis | BevelCalcOptions.ForceGostAccuracyAnalysis | BevelCalcOptions.ForceDinAccuracyAnalysis | BevelCalcOptions.ForceIsoAccuracyAnalysis, true, true);
             ReportTemplateBuilder builder = ReportTemplateBuilder.NewInstance();
             foreach (var filler in activeFillers)
             {

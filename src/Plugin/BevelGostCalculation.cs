@@ -865,8 +865,8 @@ namespace TFlex.Gears.Plugin
                 // scaled to the top diameter. It is divided by the module and turned to the normal
                 // section by cos of the top spiral angle.
                 return equivTopDiameter_davt / meanNormalModule * (meanNormalThickness / (equivPitchDiameter_dvt * Math.Cos(meanSpiraleAngle)) +
-                            Cylindrical.Calculation.Inv.CalculateInv(equivTanPressureAngle_alfat) -
-                            Cylindrical.Calculation.Inv.CalculateInv(equivTopPressureAngle_Alfata)) *
+                            TFlex.Gears.Cylindrical.Calculation.Inv.CalculateInv(equivTanPressureAngle_alfat) -
+                            TFlex.Gears.Cylindrical.Calculation.Inv.CalculateInv(equivTopPressureAngle_Alfata)) *
                             Math.Cos(topSpiraleAngle_betana);
             }
         }

@@ -1,5 +1,4 @@
 using System;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin
 {

@@ -2,7 +2,6 @@ using System;
 using TFlex.Gears;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.Plugin.Bevel;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin
 {

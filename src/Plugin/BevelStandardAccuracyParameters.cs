@@ -180,7 +180,7 @@ namespace TFlex.Gears.Plugin
             // Table 5 is searched by mean normal module and mean pitch diameter. If the table has
             // no cell for the grade, module and diameter, the annex formulas are used instead.
             if (sT.Gost1758Table5.TryGetValue(accuracyGradeKinems, "F_r",
-                data1: meanNormalModule, data2: meanPitchDiameterPinion, out var FrParamPinionInitTable5))
+                meanNormalModule, meanPitchDiameterPinion, out var FrParamPinionInitTable5))
             {
                 bevelStandardAccuracyParameters.Kinematics.FrParam.Pinion.Value = FrParamPinionInitTable5;
                 bevelStandardAccuracyParameters.Kinematics.FrParam.Pinion.IsByStandard = true;
@@ -210,7 +210,7 @@ namespace TFlex.Gears.Plugin
             }
             accuracyGradeKinems = accuracyGradeKinematicsWheel; //Степень точности колеса
             if (sT.Gost1758Table5.TryGetValue(accuracyGradeKinems, "F_r",
-                data1: meanNormalModule, data2: meanPitchDiameterWheel, out var FrParamWheelInitTable5))
+                meanNormalModule, meanPitchDiameterWheel, out var FrParamWheelInitTable5))
             {
                 bevelStandardAccuracyParameters.Kinematics.FrParam.Wheel.Value = FrParamWheelInitTable5;
                 bevelStandardAccuracyParameters.Kinematics.FrParam.Wheel.IsByStandard = true;
@@ -247,7 +247,7 @@ namespace TFlex.Gears.Plugin
 
             //погрешность обката зубчатого колеса, мкм
             if (sT.Gost1758Table5.TryGetValue(accuracyGradeKinematicsPinion, "F_c",
-            data1: meanNormalModule, data2: meanPitchDiameterPinion, out var FcParamPinionInitTable5))
+            meanNormalModule, meanPitchDiameterPinion, out var FcParamPinionInitTable5))
             {
                 bevelStandardAccuracyParameters.Kinematics.FcParam.Pinion.Value = FcParamPinionInitTable5;
                 bevelStandardAccuracyParameters.Kinematics.FcParam.Pinion.IsByStandard = true;
@@ -266,7 +266,7 @@ namespace TFlex.Gears.Plugin
             // the shared variable to the wheel grade for the wheel lookup.
             accuracyGradeKinems = accuracyGradeKinematicsWheel; //Степень точности колеса
             if (sT.Gost1758Table5.TryGetValue(accuracyGradeKinems, "F_c",
-              data1: meanNormalModule, data2: meanPitchDiameterWheel, out var FcParamWheelInitTable5))
+              meanNormalModule, meanPitchDiameterWheel, out var FcParamWheelInitTable5))
             {
                 bevelStandardAccuracyParameters.Kinematics.FcParam.Wheel.Value = FcParamWheelInitTable5;
                 bevelStandardAccuracyParameters.Kinematics.FcParam.Wheel.IsByStandard = true;
@@ -296,7 +296,7 @@ namespace TFlex.Gears.Plugin
             // give 120 mm.
             double meanPitchDiameterSumm = (meanPitchDiameterPinion + meanPitchDiameterWheel) / 2;
             if (sT.Gost1758Table5.TryGetValue(accuracyGradeKinems, "F_DoubleDash_i_Summ0",
-            data1: meanNormalModule, data2: meanPitchDiameterSumm, out var FDoubleDashiSumm0ParamInitTable5))
+            meanNormalModule, meanPitchDiameterSumm, out var FDoubleDashiSumm0ParamInitTable5))
             {
                 bevelStandardAccuracyParameters.Kinematics.FDoubleDashiSumm0Param.Value = FDoubleDashiSumm0ParamInitTable5;
                 bevelStandardAccuracyParameters.Kinematics.FDoubleDashiSumm0Param.IsByStandard = true;
@@ -320,7 +320,7 @@ namespace TFlex.Gears.Plugin
             }
             //кинематическая погрешность зубчатого колеса за оборот, мкм
             if (sT.Gost1758Table5.TryGetValue(accuracyGradeKinems, "F_upsilon_j",
-            data1: meanNormalModule, data2: meanPitchDiameterSumm, out var FupsilonjParamInitTable5))
+            meanNormalModule, meanPitchDiameterSumm, out var FupsilonjParamInitTable5))
             {
                 bevelStandardAccuracyParameters.Kinematics.FupsilonjParam.Value = FupsilonjParamInitTable5;
                 bevelStandardAccuracyParameters.Kinematics.FupsilonjParam.IsByStandard = true;
@@ -366,7 +366,7 @@ namespace TFlex.Gears.Plugin
             //sT.Gost1758Table6 - искать по диаметру ДЕЛИТЕЛЬНОГО КОНУСА
             //sT.Gost1758Annex3Table1 - искать по диаметру ДЕЛИТЕЛЬНОГО цилиндра
             if (sT.Gost1758Table6.TryGetValue(accuracyGradeKinematicsPinion, "F_pk",
-            data1: meanNormalModule, data2: stepZacpachenijaGreaterDiametrPinion, out var FpkParamInitTable6Pinion))
+            meanNormalModule, stepZacpachenijaGreaterDiametrPinion, out var FpkParamInitTable6Pinion))
             {
                 bevelStandardAccuracyParameters.Kinematics.FpkParam.Pinion.Value = FpkParamInitTable6Pinion;
                 bevelStandardAccuracyParameters.Kinematics.FpkParam.Pinion.IsByStandard = true;
@@ -384,7 +384,7 @@ namespace TFlex.Gears.Plugin
             }
 
             if (sT.Gost1758Table6.TryGetValue(accuracyGradeKinematicsWheel, "F_pk",
-            data1: meanNormalModule, data2: stepZacpachenijaGreaterDiametrWheel, out var FpkParamInitTable6Wheel))
+            meanNormalModule, stepZacpachenijaGreaterDiametrWheel, out var FpkParamInitTable6Wheel))
             {
                 bevelStandardAccuracyParameters.Kinematics.FpkParam.Wheel.Value = FpkParamInitTable6Wheel;
                 bevelStandardAccuracyParameters.Kinematics.FpkParam.Wheel.IsByStandard = true;
@@ -474,7 +474,7 @@ namespace TFlex.Gears.Plugin
             #region Нормы плавности
             //Допуск на циклическую ошибку зубчатого колеса 
             if (sT.Gost1758Table7.TryGetValue(accuracyGradeSmootchOperationPinion, "f_pt",
-            data1: meanNormalModule, data2: meanPitchDiameterPinion, out var fptParamInitTable7Pinion))
+            meanNormalModule, meanPitchDiameterPinion, out var fptParamInitTable7Pinion))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fptParam.Pinion.Value = fptParamInitTable7Pinion;
                 bevelStandardAccuracyParameters.SmoothOperation.fptParam.Pinion.IsByStandard = true;
@@ -493,7 +493,7 @@ namespace TFlex.Gears.Plugin
             }
 
             if (sT.Gost1758Table7.TryGetValue(accuracyGradeSmootchOperationWheel, "f_pt",
-            data1: meanNormalModule, data2: meanPitchDiameterWheel, out var fptParamInitTable7Wheel))
+            meanNormalModule, meanPitchDiameterWheel, out var fptParamInitTable7Wheel))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fptParam.Wheel.Value = fptParamInitTable7Wheel;
                 bevelStandardAccuracyParameters.SmoothOperation.fptParam.Wheel.IsByStandard = true;
@@ -522,7 +522,7 @@ namespace TFlex.Gears.Plugin
 
             //Предельная циклическая ошибка зубчатого колеса, мкм
             if (sT.Gost1758Table7.TryGetValue(accuracyGradeSmootchOperationGearing, "f_i_Summ0",
-            data1: meanNormalModule, data2: meanPitchDiameterSumm, out var fDoubleDashiSumm0ParamInitTable7))
+            meanNormalModule, meanPitchDiameterSumm, out var fDoubleDashiSumm0ParamInitTable7))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fDoubleDashiSumm0Param.Value = fDoubleDashiSumm0ParamInitTable7;
                 bevelStandardAccuracyParameters.SmoothOperation.fDoubleDashiSumm0Param.IsByStandard = true;
@@ -547,7 +547,7 @@ namespace TFlex.Gears.Plugin
 
             //Допуск на погрешность профиля зуба f_c, мкм
             if (sT.Gost1758Table7.TryGetValue(accuracyGradeSmootchOperationPinion, "f_c",
-            data1: meanNormalModule, data2: meanPitchDiameterPinion, out var fcParamInitTable7Pinion))
+            meanNormalModule, meanPitchDiameterPinion, out var fcParamInitTable7Pinion))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fcParam.Pinion.Value = fcParamInitTable7Pinion;
                 bevelStandardAccuracyParameters.SmoothOperation.fcParam.Pinion.IsByStandard = true;
@@ -568,7 +568,7 @@ namespace TFlex.Gears.Plugin
             }
 
             if (sT.Gost1758Table7.TryGetValue(accuracyGradeSmootchOperationWheel, "f_c",
-            data1: meanNormalModule, data2: meanPitchDiameterWheel, out var fcParamInitTable7Wheel))
+            meanNormalModule, meanPitchDiameterWheel, out var fcParamInitTable7Wheel))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fcParam.Wheel.Value = fcParamInitTable7Wheel;
                 bevelStandardAccuracyParameters.SmoothOperation.fcParam.Wheel.IsByStandard = true;
@@ -603,41 +603,41 @@ namespace TFlex.Gears.Plugin
             // value is looked up by module and mean cone distance. Only the band matching the
             // angle is tried.
             if (pitchAnglePinionInDegree <= 20 && sT.Gost1758Table8AngleVariant1.TryGetValue(accuracyGradeSmootchOperationPinion, "f_AM",
-            data1: meanNormalModule, data2: meanPitchConeDistancePinion, out var fAMParamInitTable8AnglePinion))
+            meanNormalModule, meanPitchConeDistancePinion, out var fAMParamInitTable8AnglePinion))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fAMParam.Pinion.Value = fAMParamInitTable8AnglePinion;
                 bevelStandardAccuracyParameters.SmoothOperation.fAMParam.Pinion.IsByStandard = true;
             }
             else if (20 < pitchAnglePinionInDegree && pitchAnglePinionInDegree <= 45 &&
             sT.Gost1758Table8AngleVariant2.TryGetValue(accuracyGradeSmootchOperationPinion, "f_AM",
-            data1: meanNormalModule, data2: meanPitchConeDistancePinion, out var fAMParamInitTable8AnglePinion2))
+            meanNormalModule, meanPitchConeDistancePinion, out var fAMParamInitTable8AnglePinion2))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fAMParam.Pinion.Value = fAMParamInitTable8AnglePinion2;
                 bevelStandardAccuracyParameters.SmoothOperation.fAMParam.Pinion.IsByStandard = true;
             }
             else if (pitchAnglePinionInDegree > 45 &&
             sT.Gost1758Table8AngleVariant3.TryGetValue(accuracyGradeSmootchOperationPinion, "f_AM",
-            data1: meanNormalModule, data2: meanPitchConeDistancePinion, out var fAMParamInitTable8AnglePinion3))
+            meanNormalModule, meanPitchConeDistancePinion, out var fAMParamInitTable8AnglePinion3))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fAMParam.Pinion.Value = fAMParamInitTable8AnglePinion3;
                 bevelStandardAccuracyParameters.SmoothOperation.fAMParam.Pinion.IsByStandard = true;
             }
             if (pitchAngleWheelInDegree <= 20 && sT.Gost1758Table8AngleVariant1.TryGetValue(accuracyGradeSmootchOperationWheel, "f_AM",
-            data1: meanNormalModule, data2: meanPitchConeDistanceWheel, out var fAMParamInitTable8AngleWheel))
+            meanNormalModule, meanPitchConeDistanceWheel, out var fAMParamInitTable8AngleWheel))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fAMParam.Wheel.Value = fAMParamInitTable8AngleWheel;
                 bevelStandardAccuracyParameters.SmoothOperation.fAMParam.Wheel.IsByStandard = true;
             }
             else if (20 < pitchAngleWheelInDegree && pitchAngleWheelInDegree <= 45 &&
              sT.Gost1758Table8AngleVariant2.TryGetValue(accuracyGradeSmootchOperationWheel, "f_AM",
-             data1: meanNormalModule, data2: meanPitchConeDistanceWheel, out var fAMParamInitTable8AngleWheel2))
+             meanNormalModule, meanPitchConeDistanceWheel, out var fAMParamInitTable8AngleWheel2))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fAMParam.Wheel.Value = fAMParamInitTable8AngleWheel2;
                 bevelStandardAccuracyParameters.SmoothOperation.fAMParam.Wheel.IsByStandard = true;
             }
             else if (pitchAngleWheelInDegree > 45 &&
              sT.Gost1758Table8AngleVariant3.TryGetValue(accuracyGradeSmootchOperationWheel, "f_AM",
-             data1: meanNormalModule, data2: meanPitchConeDistanceWheel, out var fAMParamInitTable8AngleWheel3))
+             meanNormalModule, meanPitchConeDistanceWheel, out var fAMParamInitTable8AngleWheel3))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fAMParam.Wheel.Value = fAMParamInitTable8AngleWheel3;
                 bevelStandardAccuracyParameters.SmoothOperation.fAMParam.Wheel.IsByStandard = true;
@@ -696,7 +696,7 @@ namespace TFlex.Gears.Plugin
 
             //Допуск на циклическую погрешность зуба, мкм
             if (sT.Gost1758Table9.TryGetValue(accuracyGradeSmootchOperationPinion, "f_zz0",
-            data1: meanNormalModule, data2: toothNumberPinion, out var fzz0ParamInitTable9Pinion))
+            meanNormalModule, toothNumberPinion, out var fzz0ParamInitTable9Pinion))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fzz0Param.Pinion.Value = fzz0ParamInitTable9Pinion;
                 bevelStandardAccuracyParameters.SmoothOperation.fzz0Param.Pinion.IsByStandard = true;
@@ -714,7 +714,7 @@ namespace TFlex.Gears.Plugin
             }
 
             if (sT.Gost1758Table9.TryGetValue(accuracyGradeSmootchOperationWheel, "f_zz0",
-            data1: meanNormalModule, data2: toothNumberWheel, out var fzz0ParamInitTable9Wheel))
+            meanNormalModule, toothNumberWheel, out var fzz0ParamInitTable9Wheel))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fzz0Param.Wheel.Value = fzz0ParamInitTable9Wheel;
                 bevelStandardAccuracyParameters.SmoothOperation.fzz0Param.Wheel.IsByStandard = true;
@@ -796,14 +796,14 @@ namespace TFlex.Gears.Plugin
             // Table 10 is split by module, 1–6.3 and over 6.3 up to 10. It is searched by tooth
             // count and mean pitch diameter rather than by module.
             if (1 <= meanNormalModule && meanNormalModule <= 6.3 && sT.Gost1758Table10ModuleVariant1.TryGetValue(accuracyGradeSmootchOperationPinion, "f_zk",
-            data1: toothNumberPinion, data2: meanPitchDiameterPinion, out var fzkParamInitTable10v1Pinion))
+            toothNumberPinion, meanPitchDiameterPinion, out var fzkParamInitTable10v1Pinion))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fzkParam.Pinion.Value = fzkParamInitTable10v1Pinion;
                 bevelStandardAccuracyParameters.SmoothOperation.fzkParam.Pinion.IsByStandard = true;
             }
             else if (6.3 < meanNormalModule && meanNormalModule <= 10 &&
             sT.Gost1758Table10ModuleVariant2.TryGetValue(accuracyGradeSmootchOperationPinion, "f_zk",
-            data1: toothNumberPinion, data2: meanPitchDiameterPinion, out var fzkParamInitTable10v2Pinion))
+            toothNumberPinion, meanPitchDiameterPinion, out var fzkParamInitTable10v2Pinion))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fzkParam.Pinion.Value = fzkParamInitTable10v2Pinion;
                 bevelStandardAccuracyParameters.SmoothOperation.fzkParam.Pinion.IsByStandard = true;
@@ -823,14 +823,14 @@ namespace TFlex.Gears.Plugin
 
             if (1 <= meanNormalModule && meanNormalModule <= 6.3
             && sT.Gost1758Table10ModuleVariant1.TryGetValue(accuracyGradeSmootchOperationWheel, "f_zk",
-            data1: toothNumberWheel, data2: meanPitchDiameterWheel, out var fzkParamInitTable10v1Wheel))
+            toothNumberWheel, meanPitchDiameterWheel, out var fzkParamInitTable10v1Wheel))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fzkParam.Wheel.Value = fzkParamInitTable10v1Wheel;
                 bevelStandardAccuracyParameters.SmoothOperation.fzkParam.Wheel.IsByStandard = true;
             }
             else if (6.3 < meanNormalModule && meanNormalModule <= 10
             && sT.Gost1758Table10ModuleVariant2.TryGetValue(accuracyGradeSmootchOperationWheel, "f_zk",
-            data1: toothNumberWheel, data2: meanPitchDiameterWheel, out var fzkParamInitTable10v2Wheel))
+            toothNumberWheel, meanPitchDiameterWheel, out var fzkParamInitTable10v2Wheel))
             {
                 bevelStandardAccuracyParameters.SmoothOperation.fzkParam.Wheel.Value = fzkParamInitTable10v2Wheel;
                 bevelStandardAccuracyParameters.SmoothOperation.fzkParam.Wheel.IsByStandard = true;
@@ -942,7 +942,7 @@ namespace TFlex.Gears.Plugin
             //Допуск на направление зуба
             //Допуск на разницу длин общих нормалей
             if (sT.Gost1758Table11.TryGetValue(accuracyGradeContact, "f_a",
-            data1: 1 /*B2 тут не используется */, data2: meanPitchConeDistanceWheel, out var faParamInitTable11))
+            1 /*B2 тут не используется */, meanPitchConeDistanceWheel, out var faParamInitTable11))
             {
                 bevelStandardAccuracyParameters.Contact.faParam.Value = faParamInitTable11;
                 bevelStandardAccuracyParameters.Contact.faParam.IsByStandard = true;
@@ -1024,7 +1024,7 @@ namespace TFlex.Gears.Plugin
             }
             //Наименьшее значение бокового зазора
             if (sT.Gost1758Table13.TryGetValue(accuracyGradeGearsCouplingNumber, "j_nmin",
-                data1: pitchAnglePinionInDegree, data2: rmRmStarForBacklash, out var jnminParamInitTable13))
+                pitchAnglePinionInDegree, rmRmStarForBacklash, out var jnminParamInitTable13))
             {
                 bevelStandardAccuracyParameters.Backlash.jnminParam.Value = jnminParamInitTable13;
                 bevelStandardAccuracyParameters.Backlash.jnminParam.IsByStandard = true;
@@ -1044,7 +1044,7 @@ namespace TFlex.Gears.Plugin
             if ((double)bevelGear.Parameters.MainGearingInput.ShaftAngle == 90)
             {
                 if (sT.Gost1758Annex4Table2.TryGetValue(accuracyGradeGearsCouplingNumber, "E_summ",
-                data1: pitchAnglePinionInDegree, data2: meanPitchConeDistanceWheel, out var EsummInitAnnexTable2))
+                pitchAnglePinionInDegree, meanPitchConeDistanceWheel, out var EsummInitAnnexTable2))
                 {
                     bevelStandardAccuracyParameters.Backlash.Esumm.Value = EsummInitAnnexTable2;
                     bevelStandardAccuracyParameters.Backlash.Esumm.IsByStandard = true;
@@ -1083,21 +1083,21 @@ namespace TFlex.Gears.Plugin
             bevelStandardAccuracyParameters.Backlash.Escs.Pinion.IsByStandard = false;
             if (pitchAnglePinionInDegree <= 20 &&
             sT.Gost1758Annex4Table3Variant1.TryGetValue(accuracyGradeSmootchOperationPinion, "E_scs",
-            data1: meanNormalModule, data2: meanPitchDiameterPinion, out var EscsInitTable3v1Pinion))
+            meanNormalModule, meanPitchDiameterPinion, out var EscsInitTable3v1Pinion))
             {
                 bevelStandardAccuracyParameters.Backlash.Escs.Pinion.Value = EscsInitTable3v1Pinion;
                 bevelStandardAccuracyParameters.Backlash.Escs.Pinion.IsByStandard = true;
             }
             else if (20 < pitchAnglePinionInDegree && pitchAnglePinionInDegree <= 45 &&
             sT.Gost1758Annex4Table3Variant2.TryGetValue(accuracyGradeSmootchOperationPinion, "E_scs",
-            data1: meanNormalModule, data2: meanPitchDiameterPinion, out var EscsInitTable3v2Pinion))
+            meanNormalModule, meanPitchDiameterPinion, out var EscsInitTable3v2Pinion))
             {
                 bevelStandardAccuracyParameters.Backlash.Escs.Pinion.Value = EscsInitTable3v2Pinion;
                 bevelStandardAccuracyParameters.Backlash.Escs.Pinion.IsByStandard = true;
             }
             else if (pitchAnglePinionInDegree > 45 &&
              sT.Gost1758Annex4Table3Variant3.TryGetValue(accuracyGradeSmootchOperationPinion, "E_scs",
-             data1: meanNormalModule, data2: meanPitchDiameterPinion, out var EscsInitTable3v3Pinion))
+             meanNormalModule, meanPitchDiameterPinion, out var EscsInitTable3v3Pinion))
             {
                 bevelStandardAccuracyParameters.Backlash.Escs.Pinion.Value = EscsInitTable3v3Pinion;
                 bevelStandardAccuracyParameters.Backlash.Escs.Pinion.IsByStandard = true;
@@ -1120,21 +1120,21 @@ namespace TFlex.Gears.Plugin
 
             bevelStandardAccuracyParameters.Backlash.Escs.Wheel.IsByStandard = false; 
             if (pitchAngleWheelInDegree <= 20 && sT.Gost1758Annex4Table3Variant1.TryGetValue(accuracyGradeSmootchOperationWheel, "E_scs",
-            data1: meanNormalModule, data2: meanPitchDiameterWheel, out var EscsInitTable3v1Wheel))
+            meanNormalModule, meanPitchDiameterWheel, out var EscsInitTable3v1Wheel))
             {
                 bevelStandardAccuracyParameters.Backlash.Escs.Wheel.Value = EscsInitTable3v1Wheel;
                 bevelStandardAccuracyParameters.Backlash.Escs.Wheel.IsByStandard = true;
             }
             else if (20 < pitchAngleWheelInDegree && pitchAngleWheelInDegree <= 45 &&
              sT.Gost1758Annex4Table3Variant2.TryGetValue(accuracyGradeSmootchOperationWheel, "E_scs",
-             data1: meanNormalModule, data2: meanPitchDiameterWheel, out var EscsInitTable3v2Wheel))
+             meanNormalModule, meanPitchDiameterWheel, out var EscsInitTable3v2Wheel))
             {
                 bevelStandardAccuracyParameters.Backlash.Escs.Wheel.Value = EscsInitTable3v2Wheel;
                 bevelStandardAccuracyParameters.Backlash.Escs.Wheel.IsByStandard = true;
             }
             else if (pitchAngleWheelInDegree > 45 &&
              sT.Gost1758Annex4Table3Variant3.TryGetValue(accuracyGradeSmootchOperationWheel, "E_scs",
-             data1: meanNormalModule, data2: meanPitchDiameterWheel, out var EscsInitTable3v3Wheel))
+             meanNormalModule, meanPitchDiameterWheel, out var EscsInitTable3v3Wheel))
             {
                 bevelStandardAccuracyParameters.Backlash.Escs.Wheel.Value = EscsInitTable3v3Wheel;
                 bevelStandardAccuracyParameters.Backlash.Escs.Wheel.IsByStandard = true;
@@ -1165,7 +1165,7 @@ namespace TFlex.Gears.Plugin
 
             //Предельные отклонения толщины зуба вдоль дуги, проведенной через середину щирины венца шестнерни
             if (sT.Gost1758Annex4Table5.TryGetValue(backlashAccuracyPinionNumber, "T_H",
-            data1: 1, data2: bevelStandardAccuracyParameters.Kinematics.FrParam.Pinion.Value, out var THInitAnnex))
+            1, bevelStandardAccuracyParameters.Kinematics.FrParam.Pinion.Value, out var THInitAnnex))
             {
                 bevelStandardAccuracyParameters.Backlash.TH.Pinion.Value = THInitAnnex;
                 bevelStandardAccuracyParameters.Backlash.TH.Pinion.IsByStandard = true;
@@ -1173,7 +1173,7 @@ namespace TFlex.Gears.Plugin
             else { bevelStandardAccuracyParameters.Backlash.TH.Pinion.IsByStandard = false; }
             //Предельные отклонения толщины зуба вдоль дуги, проведенной через середину щирины венца колеса
             if (sT.Gost1758Annex4Table5.TryGetValue(backlashAccuracyWheelNumber, "T_H",
-            data1: 1, data2: bevelStandardAccuracyParameters.Kinematics.FrParam.Wheel.Value, out var THInitAnnex2))
+            1, bevelStandardAccuracyParameters.Kinematics.FrParam.Wheel.Value, out var THInitAnnex2))
             {
                 bevelStandardAccuracyParameters.Backlash.TH.Wheel.Value = THInitAnnex2;
                 bevelStandardAccuracyParameters.Backlash.TH.Wheel.IsByStandard = true;

@@ -307,9 +307,9 @@ namespace TFlex.Gears.Plugin
 
             // Straight teeth have no spiral, so both angles are forced to zero here; any other
             // form for the selected standard goes through the spiral-angle calculation instead.
-            if(calcData.BevelTypeModelData.StadardType == Bevel.CalcStandard.Gost19624_74_19326_73 && calcData.BevelTypeModelData.FormTypeGost == TFLexTools.ToolFormGost.Straight
-                || calcData.BevelTypeModelData.StadardType == Bevel.CalcStandard.ISO23509 && calcData.BevelTypeModelData.FormType == TFLexTools.ToolForm.Straight
-                || calcData.BevelTypeModelData.StadardType == Bevel.CalcStandard.Din3971 && calcData.BevelTypeModelData.FormTypeDin == TFLexTools.ProfileForm.Straight)
+            if(calcData.BevelTypeModelData.StadardType == Bevel.CalcStandard.Gost19624_74_19326_73 && calcData.BevelTypeModelData.FormTypeGost == BevelToothFormTypeGost.Straight
+                || calcData.BevelTypeModelData.StadardType == Bevel.CalcStandard.ISO23509 && calcData.BevelTypeModelData.FormType == BevelToothFormType.Straight
+                || calcData.BevelTypeModelData.StadardType == Bevel.CalcStandard.Din3971 && calcData.BevelTypeModelData.FormTypeDin == BevelToothFormTypeDin.Straight)
             {
                 spiraleAngle.Pinion = 0.0;
                 spiraleAngle.Wheel = 0.0;

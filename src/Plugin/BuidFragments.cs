@@ -80,7 +80,7 @@ namespace TFlex.Gears.Plugin
         public void Calculate(Document doc)
         {
             var proxy = doc.GetObjectById(ExternalOperationObjectId);
-            new MachineryFullRecalculation(proxy as ExternalOperation, doc).Run();
+            new MachineryFullRecalculation(proxy as ExternalOperation, doc, null).Run();
         }
     }
 

@@ -23,7 +23,7 @@ namespace TFlex.Gears.Plugin
         {
             GearData gearData = new GearData();
 
-            if (dialogData.OptimisationInput.OptimisationMethodType == OptimisationMethodType.SequentialSearch)
+            if (dialogData.OptimisationInput.OptimisationMethodType == OptimisationMethodType.StepByStep)
             {
                 // Step is the coarse increment. The negative direction uses the same size.
                 int MaximumStepsNumber = dialogData.OptimisationInput.MaximumStepNumber;
@@ -46,12 +46,12 @@ namespace TFlex.Gears.Plugin
                 dialogData.OperatingCharacteristics.AnalysisType = AnalysisType.Gear;    // Изначально проверяем колесо
                 GearData gearDataGear = GeometryCalculation.Calculate(gearPair, options, offsetOptimisation);
 
-                if (dialogData.ShiftModel == TFlex.Gears.ShiftModel.ContactStressOptimisation)
+                if (dialogData.ShiftModel == ShiftModel.ContactStressOptimisation)
                 {
                     mayStressPinion = gearDataPinion.AnalysisPlotData.MaximumContactStress;
                     mayStressGear = gearDataGear.AnalysisPlotData.MaximumContactStress;
                 }
-                else if (dialogData.ShiftModel == TFlex.Gears.ShiftModel.BendingStressOptimisation)
+                else if (dialogData.ShiftModel == ShiftModel.BendingStressOptimisation)
                 {
                     mayStressPinion = gearDataPinion.AnalysisPlotData.MaximumBendingStress;
                     mayStressGear = gearDataGear.AnalysisPlotData.MaximumBendingStress;
@@ -217,11 +217,11 @@ namespace TFlex.Gears.Plugin
                     gearData = GeometryCalculation.Calculate(gearPair, options, offsetOptimisationOut);
 
                     double materialMaxStress3 = 0;
-                    if (dialogData.ShiftModel == TFlex.Gears.ShiftModel.ContactStressOptimisation)
+                    if (dialogData.ShiftModel == ShiftModel.ContactStressOptimisation)
                     {
                         materialMaxStress3 = gearData.AnalysisPlotData.MaximumContactStress;
                     }
-                    else if (dialogData.ShiftModel == TFlex.Gears.ShiftModel.BendingStressOptimisation)
+                    else if (dialogData.ShiftModel == ShiftModel.BendingStressOptimisation)
                     {
                         materialMaxStress3 = gearData.AnalysisPlotData.MaximumBendingStress;
                     }
@@ -237,7 +237,7 @@ namespace TFlex.Gears.Plugin
                         SectionOverlap = gearData.GearingCoefficients.TransverseGearingCoefficient
                     });
                 }
-                else if (dialogData.Model == TFlex.Gears.Model.GearingCoefficient)
+                else if (dialogData.Model == Model.GearingCoefficient)
                 {
                     double Shift;
                     double[,] StepPlus = new double[1, 3];
@@ -279,11 +279,11 @@ namespace TFlex.Gears.Plugin
                     gearData = GeometryCalculation.Calculate(gearPair, options, offsetOptimisationOut);
 
                     double materialMaxStress = 0;
-                    if (dialogData.ShiftModel == TFlex.Gears.ShiftModel.ContactStressOptimisation)
+                    if (dialogData.ShiftModel == ShiftModel.ContactStressOptimisation)
                     {
                         materialMaxStress = gearData.AnalysisPlotData.MaximumContactStress;
                     }
-                    else if (dialogData.ShiftModel == TFlex.Gears.ShiftModel.BendingStressOptimisation)
+                    else if (dialogData.ShiftModel == ShiftModel.BendingStressOptimisation)
                     {
                         materialMaxStress = gearData.AnalysisPlotData.MaximumBendingStress;
                     }
@@ -430,11 +430,11 @@ namespace TFlex.Gears.Plugin
                     dialogData.OperatingCharacteristics.AnalysisType = AnalysisType.Gear;    // Изначально проверяем колесо
                 }
                 gearData = GeometryCalculation.Calculate(gearPair, options, offsetOptimisation);
-                if (dialogData.ShiftModel == TFlex.Gears.ShiftModel.ContactStressOptimisation)
+                if (dialogData.ShiftModel == ShiftModel.ContactStressOptimisation)
                 {
                     stepOut[0, 0] = gearData.AnalysisPlotData.MaximumContactStress;
                 }
-                else if (dialogData.ShiftModel == TFlex.Gears.ShiftModel.BendingStressOptimisation)
+                else if (dialogData.ShiftModel == ShiftModel.BendingStressOptimisation)
                 {
                     stepOut[0, 0] = gearData.AnalysisPlotData.MaximumBendingStress;
                 }

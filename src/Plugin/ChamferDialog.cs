@@ -209,9 +209,9 @@ namespace TFlex.Gears.Plugin
 
         internal virtual void UpdateAvailability()
         {
-            // The Tightness type is set by a length plus an angle with an optional reverse. Every
+            // The length-and-angle type is set by a length plus an angle with an optional reverse. Every
             // other type uses two offsets instead, and FirstOffset is relabelled to match.
-            if (TypeControl.SelectedEnum == GearingChamferTypes.Tightness)
+            if (TypeControl.SelectedEnum == TypeGearsChamers.LengthAngle)
             {
                 Angle.IsVisible = true;
                 AngleReverse.IsVisible = true;

@@ -1,5 +1,4 @@
 using System;
-using TFlex.Gears.Builders;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Model.Units;
 

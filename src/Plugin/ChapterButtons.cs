@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,9 +1,6 @@
 using System;
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.GeneralUtilsNamespace;
-using TFlex.Gears.Plugin.DataControl;
-using TFlex.Gears.Plugin.DataStructs;
 
 namespace TFlex.Gears.Plugin
 {

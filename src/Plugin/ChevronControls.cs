@@ -215,19 +215,19 @@ namespace TFlex.Gears.Plugin
 			using (Pinion.SuppressEvents())
 			using (Gear.SuppressEvents())
 			{
-				// setRange is false here because the valid range comes later from the calculated
+				// The valid range is not set here; it comes later from the calculated
 				// limits in LoadFromIntermediate.
-				Pinion.Set(input.Pinion.GrooveDepth, setRange: false);
+				Pinion.Set(input.Pinion.GrooveDepth);
 
 				// With the shared flag set, the stored gear depth is ignored and the pinion depth
 				// is shown instead.
 				if(input.SameGrooveDepthAsPinion)
 				{
-					Gear.Set(input.Pinion.GrooveDepth, setRange: false);
+					Gear.Set(input.Pinion.GrooveDepth);
 				}
 				else
 				{
-					Gear.Set(input.Gear.GrooveDepth, setRange: false);
+					Gear.Set(input.Gear.GrooveDepth);
 				}
 
 				Gear.LockState = input.SameGrooveDepthAsPinion ? CheckState.Checked : CheckState.Unchecked;
@@ -365,7 +365,7 @@ namespace TFlex.Gears.Plugin
 				return;
 
 			using (EditBox.SuppressEvents())
-				EditBox.Set(moduleParameter, setRange: false);
+				EditBox.Set(moduleParameter);
 
 			using (SuppressEvents())
 				LockState = CheckState.Unchecked;
@@ -379,7 +379,7 @@ namespace TFlex.Gears.Plugin
 				return;
 
 			using (EditBox.SuppressEvents())
-				EditBox.Set(moduleParameter, setRange: false);
+				EditBox.Set(moduleParameter);
 
 			using (SuppressEvents())
 				LockState = CheckState.Unchecked;
@@ -581,8 +581,8 @@ namespace TFlex.Gears.Plugin
 
 		public void Load(DoubleDefaultUnitPair parameterPair)
 		{
-			Pinion.Set(parameterPair.Pinion, showInLog: true);
-			Gear.Set(parameterPair.Gear, showInLog: true);
+			Pinion.Set(parameterPair.Pinion);
+			Gear.Set(parameterPair.Gear);
 		}
 
 		internal void SetReadonlyLock(bool isReadonly)

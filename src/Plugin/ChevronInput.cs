@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using TFlex.Gears.Calculations;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin

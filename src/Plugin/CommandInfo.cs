@@ -1,4 +1,3 @@
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,7 +1,6 @@
 namespace TFlex.Gears.Plugin
 {
 	using TFlex.Gears.Plugin.Properties;
-	using TFlex.Model;
 	using static TFlex.Model.Units.StandardUnits;
 
 	internal static partial class Constants

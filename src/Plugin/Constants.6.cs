@@ -1,4 +1,3 @@
-using TFlex.Gears.Gear.Bevel;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Worm.Calculation;

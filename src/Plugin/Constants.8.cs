@@ -1,4 +1,3 @@
-using TFlex.Model;
 using TFlex.Model.Units;
 
 using RU = TFlex.Gears.Plugin.Properties.Resources;

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using TFlex.Dialogs;
-using TFlex.Gears.DataBase;
 using TFlex.Model;
 using TFlex.Model.Units;
 
@@ -680,7 +679,7 @@ namespace TFlex.Gears.Plugin
     }
 
 
-    class EvolventTypeSelectControl : EnumSelectControl<Cylindrical.Calculation.TypeCalculationEvol>
+    class EvolventTypeSelectControl : EnumSelectControl<TFlex.Gears.Cylindrical.Calculation.TypeCalculationEvol>
     {
         public EvolventTypeSelectControl()
         {
@@ -688,10 +687,10 @@ namespace TFlex.Gears.Plugin
             LabelPosition = LabelPosition.Left;
             Mode = Dialogs.SelectControlMode.IconList;
 
-            AddIconItem(Cylindrical.Calculation.TypeCalculationEvol.Analytical, "SplineAnalytical", Properties.Resources.IDS_EvolventCalculationTypeAnalytical, false, 16);
-            AddIconItem(Cylindrical.Calculation.TypeCalculationEvol.AtThickness, "SplineStandard", Properties.Resources.IDS_EvolventCalculationTypeStandard, false, 16);
+            AddIconItem(TFlex.Gears.Cylindrical.Calculation.TypeCalculationEvol.Analytical, "SplineAnalytical", Properties.Resources.IDS_EvolventCalculationTypeAnalytical, false, 16);
+            AddIconItem(TFlex.Gears.Cylindrical.Calculation.TypeCalculationEvol.AtThickness, "SplineStandard", Properties.Resources.IDS_EvolventCalculationTypeStandard, false, 16);
 
-            SelectedEnum = Cylindrical.Calculation.TypeCalculationEvol.AtThickness;
+            SelectedEnum = TFlex.Gears.Cylindrical.Calculation.TypeCalculationEvol.AtThickness;
         }
     }
 }

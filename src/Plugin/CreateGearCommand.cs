@@ -86,7 +86,7 @@ namespace TFlex.Gears.Plugin
 				{
 					// Other versions build a gearing construction. Outside subcommand mode, joints
 					// are relinked and the change is committed with the new operation.
-					var operation = Machinery.GearingConstruction.CreateNewGearing(document, GearPair, Owner);
+					var operation = GearingConstruction.CreateNewGearing(document, GearPair, Owner);
 					if (!Plugin.IsSubcommand)
 					{
 						Machinery.GearingAndJointHelper.UpdateLinkedExternalOperations(operation, _document, handler);

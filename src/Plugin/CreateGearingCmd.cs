@@ -79,7 +79,7 @@ namespace TFlex.Gears.Plugin
         {
             double gearAngle = pinionAngle / ratio;
 
-            if (gearPair.Parameters.Type == GearPairType.External)
+            if (gearPair.Parameters.Type == GeneralUtils.Type.External)
                 gearAngle *= -1;
 
             TFlex.Model.Model2D.Fragment pinion = gearPair.Pinion2D.GetValue() as TFlex.Model.Model2D.Fragment;
@@ -184,7 +184,7 @@ namespace TFlex.Gears.Plugin
             if (gearModelDatas != null && gearModelDatas.Count == Constants.gearCount)
             {
                 double multiplier = 1.0;
-                if (gearPair.Parameters.AnimationSpeed == AnimationSpeed.Half)
+                if (gearPair.Parameters.AnimationSpeed == AnimationSpeed.HalfSpeed)
                     multiplier = 0.5;
                 else if (gearPair.Parameters.AnimationSpeed == AnimationSpeed.Double)
                     multiplier = 2.0;
@@ -205,7 +205,7 @@ namespace TFlex.Gears.Plugin
                 // its own ratio, so the two ratios enter in opposite ways.
                 double gearAngleDelta   = 1 / gearModelDatas[1].gearData2D.GearRatio * angleDelta;
 
-                if (gearPair.Parameters.Type == GearPairType.External)
+                if (gearPair.Parameters.Type == GeneralUtils.Type.External)
                     gearAngleDelta *= -1;
 
                 // Both deltas are flipped together, so reversing keeps the pair meshed.

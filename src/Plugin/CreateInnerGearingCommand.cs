@@ -3,11 +3,7 @@ using System;
 using System.Timers;
 using System.Windows;
 
-using TFlex.Gears.Elements;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.ToothProfile;
-using TFlex.Gears.GeneralUtils.Calc.Method;
-using TFlex.Gears.GeneralUtils.Calc.ForcesAndStressesCalc;
 using TFlex.Model;
 
 namespace TFlex.Gears.Plugin

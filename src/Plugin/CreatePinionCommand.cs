@@ -78,10 +78,10 @@ namespace TFlex.Gears.Plugin
             // Set the shift factors model - user input
             gear.Parameters.ShiftModel = ShiftModel.Defined;
             var statControl = gear.Parameters.OperatingCharacteristics.StandardizedControlParameters;
-            // Internal gearing gets GOST 19274 when no control standard is set, and external
+            // Internal gearing is moved off GOST 16532 to GOST 19274, and external
             // gearing is moved off GOST 19274 to GOST 16532, so each type starts with a standard
             // the code pairs with it.
-            if (_type == GeneralUtils.Type.Internal && statControl.ControlStandard == ControlStandard.None)
+            if (_type == GeneralUtils.Type.Internal && statControl.ControlStandard == ControlStandard.Gost16532)
             {
                 statControl.ControlStandard = ControlStandard.Gost19274;
             }

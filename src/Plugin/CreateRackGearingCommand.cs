@@ -1,8 +1,6 @@
 using TFlex.Gears.GeneralUtils;
 using System;
 using System.Windows;
-using TFlex.Model.Model2D;
-using TFlex.Gears.Objects;
 
 namespace TFlex.Gears.Plugin
 {

@@ -3,16 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Gears.Cylindrical.Calculation.FitsSets;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.GeneralUtils.Builders;
-using TFlex.Gears.GeneralUtils.Chamfer;
-using TFlex.Gears.GeneralUtils.Chevron;
-using TFlex.Gears.GeneralUtils.Diagram;
-using TFlex.Gears.Mechanism;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Units;
 using Type = TFlex.Gears.GeneralUtils.Type;
@@ -648,7 +641,7 @@ namespace TFlex.Gears.Plugin
 			// When no control standard is set, or when Gost19274 is set, the choice depends on the
 			// gear type. External and rack pairs get Gost16532, and every other type gets
 			// Gost19274.
-			if (controlStandard == ControlStandard.None || controlStandard == ControlStandard.Gost19274)
+			if (controlStandard == ControlStandard.Gost16532 || controlStandard == ControlStandard.Gost19274)
 			{
 				// Type has to be assigned before this method is called, or the control standard is
 				// picked for the wrong gear type.
@@ -927,7 +920,7 @@ namespace TFlex.Gears.Plugin
 			IsInSubcommandMode = false;
 			// The object given as unused is switched back to a full prototype when returning from
 			// subcommand mode.
-			if (unusedObject == ToothType.FirstObj)
+			if (unusedObject == ToothType.Pinion)
 			{
 				PrototypeMode.SetFirstObjectMode(GearPrototypeMode.Full);
 			}

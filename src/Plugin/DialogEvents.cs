@@ -54,6 +54,16 @@ namespace TFlex.Gears.Plugin
         {
             buttonControl.Clicked += OnButtonControlClicked;
         }
+        /// <summary>
+        /// Makes a numeric field with the given label and up-down buttons, already subscribed to
+        /// the changes; the caller places it in its panel.
+        /// </summary>
+        internal NumericInputControl AddNumeric(string label = "", bool valueChanged = false)
+        {
+            NumericInputControl control = new NumericInputControl() { Label = label, HasUpDown = true };
+            SubscribeToChanges(control, valueChanged);
+            return control;
+        }
         public void SubscribeToChanges(NumericInputControl numericInputControl, bool valueChanged = false)
         {
             // Value changes are forwarded only on request; ChangesApplied is always watched so

@@ -1,6 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin;
-using TFlex.Model.Units;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Cylindrical.Calculation;
 

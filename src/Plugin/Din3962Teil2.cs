@@ -33,8 +33,8 @@ namespace TFlex.Gears.Plugin
             int row = 0;
             int column = 0;
 
-            // Any other enum value keeps column 0 and reads the same row as PARAMETER_F_BETA.
-            if (din3962Teil2Parameters == Din3962Teil2Parameters.PARAMETER_F_BETA)
+            // Any other enum value keeps column 0 and reads the same row as ParameterFBeta.
+            if (din3962Teil2Parameters == Din3962Teil2Parameters.ParameterFBeta)
                 column = 0;
             else if (din3962Teil2Parameters == Din3962Teil2Parameters.Parameter_fHBeta)
                 column = 1;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using TFlex.Dialogs;
-using TFlex.Gears.Utils;
 using static TFlex.Dialogs.HorizontalAlignment;
 
 namespace TFlex.Gears.Plugin

@@ -1,4 +1,3 @@
-using TFlex.Gears.Plugin.Strategies.Strength;
 
 namespace TFlex.Gears.Plugin
 {

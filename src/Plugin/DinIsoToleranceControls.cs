@@ -1,6 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Gears.Extensions;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin;
 using TFlex.Model.Units;

@@ -1,7 +1,5 @@
 
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model;
-using TFlex.Model.Model2D;
 
 namespace TFlex.Gears.Plugin
 {

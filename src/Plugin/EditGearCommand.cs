@@ -105,7 +105,7 @@ namespace TFlex.Gears.Plugin
 						GearPair.DocumentChangeHandler = docHandler;
 					return;
 				}
-				var currentGear = Machinery.GearingConstruction.FromExistingOperation(document, GearPair, Owner, _owner);
+				var currentGear = GearingConstruction.FromExistingOperation(document, GearPair, Owner, _owner);
 				currentGear?.EditAll();
 				GearPair = CreateGearPair();
 				if (isPreview)

@@ -5,7 +5,6 @@ using TFlex.Model;
 using TFlex.Model.Model3D;
 
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Model.MaterialData;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Cylindrical;
@@ -283,7 +282,7 @@ namespace TFlex.Gears.Plugin
         {
             var calculatedGearData = new CalculatedGearData(_startupPair, _materialLoader);
             calculatedGearData.Invalidate();
-            calculatedGearData.Recalculate(new TFlex.Gears.Model.MaterialData.CalculationOptions());
+            calculatedGearData.Recalculate(new CalculationOptions());
             controls.LoadIntermediate(_startupPair, calculatedGearData);
             controls.UpdateAvailability();
         }

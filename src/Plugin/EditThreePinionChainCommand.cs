@@ -1,7 +1,6 @@
 using System.Linq;
 
 using TFlex.Gears.Plugin;
-using TFlex.Gears.Model;
 using TFlex.Gears.Plugin.Interface;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Properties;

@@ -1,15 +1,6 @@
 using System;
-using TFlex.Gears.Bevel.TransmissionCalculation.BevelStandardizedCalculation;
-using TFlex.Gears.Bevel.TransmissionCalculation.BevelStandardStrength;
-using TFlex.Gears.Calculation;
-using TFlex.Gears.Calculation.Result.Mechanisms;
-using TFlex.Gears.Cylindrical.AccuracyAnalysisCalculation;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Gears.Cylindrical.CylindricalConstruction;
-using TFlex.Gears.Cylindrical.CylindricalToothProfile;
-using TFlex.Gears.Cylindrical.ShaftInclination;
 using TFlex.Gears.Plugin.Bevel;
-using TFlex.Gears.Plugin.Bevel.AccuracyCalculationAndTolerances;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Worm.Calculation;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Gears;
 
 namespace TFlex.Gears.Plugin
 {

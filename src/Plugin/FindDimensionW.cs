@@ -151,7 +151,7 @@ namespace TFlex.Gears.Plugin
                     {
                         if (roomW[i] >= roomW[i - 1])
                         {
-                            if (typeCalcNormalLineInPlane == TypeCalcNormalLineInPlane.RightAnglePitch || estimatedParameters.RadToothLeaningAngle == 0)
+                            if (typeCalcNormalLineInPlane == TypeCalcNormalLineInPlane.Normal || estimatedParameters.RadToothLeaningAngle == 0)
                             {
                                 // W = sqrt((|xL|+|xR|)² + (2·h)²). For example, a chord of 30 and
                                 // h = 4 give sqrt(900 + 64) ≈ 31.05.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TFlex.Gears.Activities;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.GeneralUtils;
 using Type = TFlex.Gears.GeneralUtils.Type;

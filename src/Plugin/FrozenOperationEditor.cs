@@ -1,7 +1,5 @@
 using TFlex.Gears;
 using TFlex.Gears.Plugin;
-using TFlex.Model;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin
 {

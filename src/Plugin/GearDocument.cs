@@ -13,7 +13,7 @@ namespace TFlex.Gears.Plugin
 		private readonly PrototypePath _prototypePath;
 		private readonly IEnumerable<IElementChanger> _elementsChangers;
 
-		public GearDocument(PrototypePath prototypePath, IEnumerable<IElementChanger> elementsChangers)
+		public GearDocument(PrototypePath prototypePath, params IElementChanger[] elementsChangers)
 		{
 			_prototypePath = prototypePath;
 			_elementsChangers = elementsChangers;

@@ -1,7 +1,8 @@
 namespace TFlex.Gears.Plugin
 {
     /// <summary>
-    /// Tool that cuts a cylindrical gear. The first four are the ones the tool list offers.
+    /// Tool that cuts a cylindrical gear: a hob (milling cutter), a rack with rounded tips, a gear
+    /// shaper cutter, or the profile given by the standard without a tool.
     /// </summary>
     public enum GearManufacturingType
     {
@@ -9,8 +10,5 @@ namespace TFlex.Gears.Plugin
         RoundedRack,
         GearCutter,
         AtStandard,
-        Unknown,
-        None,
-        Reference,
     }
 }

@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using TFlex.Gears.Plugin.GeneralUtils;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Gears.Plugin.GeneralUtils.TFlexAPIExtensions;
 using TFlex.Gears.Plugin.Cylindrical;
-using TFlex.Gears.Plugin.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
 
@@ -150,7 +147,7 @@ namespace TFlex.Gears.Plugin
 		{
 			get
 			{
-				return Parameters.BuildType3D == BuildingType3D.Normal &&
+				return Parameters.BuildType3D == BuildType3D.PinionAndGear &&
 					   PinionLCS.Value != null && GearLCS.Value != null;
 			}
 		}
@@ -195,7 +192,7 @@ namespace TFlex.Gears.Plugin
 		internal void InitChangeHandler(Document doc, bool forEdit)
 		{
 			DocumentChangeHandler = new DocumentChangesHandler(doc,
-				forEdit ? DocumentChangesHandler.Options.ForEdit : DocumentChangesHandler.Options.Silent);
+				forEdit ? DocumentChangesHandler.Options.ProxyEdited : DocumentChangesHandler.Options.ProxyCreated);
 		}
 
 		/// <summary>
@@ -397,7 +394,7 @@ namespace TFlex.Gears.Plugin
 		protected override bool Edit(View v)
 		{
 			// Without a license the edit is refused and reported as not handled.
-			if (!LorroRex.CheckLicenseByRun(LorroRex.Units.Cylindrical))
+			if (!LorroRex.CheckLicenseByRun((int)Commands.Gearing))
 				return false;
 
 			var op = Operation;
@@ -436,7 +433,7 @@ namespace TFlex.Gears.Plugin
 		protected override ProxyObject.PropertyChange EditProperties()
 		{
 			// Without a license the base behavior is used instead of the plugin dialogs.
-			if (!LorroRex.CheckLicenseByRun(LorroRex.Units.Cylindrical))
+			if (!LorroRex.CheckLicenseByRun((int)Commands.Gearing))
 				return base.EditProperties();
 
 			var part = Operation.ConstObject as GearPair;

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Gears.Plugin.BevelGear;
-using TFlex.Gears.Plugin.Cams;
 using TFlex.Gears.Plugin.Cylindrical;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugin.SaveLoad;
-using TFlex.Gears.Plugin.Utils;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 

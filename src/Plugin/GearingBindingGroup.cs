@@ -7,7 +7,6 @@ using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Wheel;
-using TFlex.Gears.Utils;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using static TFlex.Gears.Plugin.Properties.Resources;

@@ -1,7 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears;
-using TFlex.Gears.Dialogs;
-using TFlex.Gears.Model.StrengthOperatingParameters;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin

@@ -118,7 +118,7 @@ namespace TFlex.Gears.Plugin
         /// </summary>
         private List<LevelIProxyOperEditor> GetBevelRefreshItems(IEnumerable<ExternalOperation> allChangedOperations)
         {
-            return allChangedOperations.Where(op => op.TypeID == (int)ExternalOperationTypeId.BevelGearing)
+            return allChangedOperations.Where(op => op.TypeID == (int)TFProxyObjectsId.BevelGearing)
                 .Select(op =>   
                 {
                     if (!((BevelGearPair)op.ConstObject).IsGeometryFrozen)
@@ -129,7 +129,7 @@ namespace TFlex.Gears.Plugin
 
         private List<LevelIProxyOperEditor> GetKeyJointRefreshItems(IEnumerable<ExternalOperation> allChangedOperations)
         {
-            return allChangedOperations.Where(op => op.TypeID == (int)ExternalOperationTypeId.KeyJoint)
+            return allChangedOperations.Where(op => op.TypeID == (int)TFProxyObjectsId.KeyJoint)
                 .Select(op =>
                 {
                     if (!((KeyJoint)op.ConstObject).IsGeometryFrozen)
@@ -141,7 +141,7 @@ namespace TFlex.Gears.Plugin
 
         private List<LevelIProxyOperEditor> GetSplineJointRefreshItems(IEnumerable<ExternalOperation> allChangedOperations)
         {
-            return allChangedOperations.Where(op => op.TypeID == (int)ExternalOperationTypeId.SplineJoint)
+            return allChangedOperations.Where(op => op.TypeID == (int)TFProxyObjectsId.SplineJoint)
                 .Select(op =>
                 {
                     if (!((SplineJoint)op.ConstObject).IsGeometryFrozen)
@@ -171,7 +171,7 @@ namespace TFlex.Gears.Plugin
 
                 // For the first build version, materials are not reloaded during recalculation,
                 // because OnBeforeCalculation reloads them itself.
-                if (_dataModel.Parameters.BuildVersion == BuildParam.BuildVersionFirst && _construction != null)
+                if (_dataModel.Parameters.BuildVersion == CylindricalBuildVersion.Version1 && _construction != null)
                 {
                     _construction.ReloadMaterialInRecalculation = false;
                     return;
@@ -187,7 +187,7 @@ namespace TFlex.Gears.Plugin
                 if (_data == null)
                     return;
 
-                if (_dataModel.Parameters.BuildVersion == BuildParam.BuildVersionFirst && _construction != null)
+                if (_dataModel.Parameters.BuildVersion == CylindricalBuildVersion.Version1 && _construction != null)
                 {
                     progress.Step(Resources.IDS_PinionBuildMessage);
                     _construction.ChangeGear(_data);
@@ -215,7 +215,7 @@ namespace TFlex.Gears.Plugin
 
             public bool DoCalculation()
             {
-                if (_dataModel.Parameters.BuildVersion == BuildParam.BuildVersionFirst && _construction != null)
+                if (_dataModel.Parameters.BuildVersion == CylindricalBuildVersion.Version1 && _construction != null)
                 {
                     // The gear data is read again here, so RefreshFragments and
                     // RefreshExternalOperation use the data from this calculation.
@@ -230,7 +230,7 @@ namespace TFlex.Gears.Plugin
 
             public void OnBeforeCalculation()
             {
-                if (_dataModel.Parameters.BuildVersion == BuildParam.BuildVersionFirst && _construction != null)
+                if (_dataModel.Parameters.BuildVersion == CylindricalBuildVersion.Version1 && _construction != null)
                 {
                     _construction.ReloadMaterials();
                     return;
@@ -261,7 +261,7 @@ namespace TFlex.Gears.Plugin
 
             public void GeneralRun(bool isFullRecalulation, DocumentChangesHandler docHandler = null)
             {
-                if (_dataModel.Parameters.BuildVersion == BuildParam.BuildVersionFirst)
+                if (_dataModel.Parameters.BuildVersion == CylindricalBuildVersion.Version1)
                 {
                      _construction.EditAll();
                 } else
@@ -419,7 +419,7 @@ namespace TFlex.Gears.Plugin
             {
                 var dataModel = _operation.ConstObject as KeyJoint;
                 var tempGeomentry = new KeyJoint();
-                tempGeomentry.DeepAssign(dataModel, setProps: true);
+                tempGeomentry.DeepAssign(dataModel, withReferences: true);
                 tempGeomentry.CheckVariablesChanged(true);
                 tempGeomentry.ClearRegenerationFlags();
                 // The geometry is marked as not acceptable until the next calculation confirms it.
@@ -428,7 +428,7 @@ namespace TFlex.Gears.Plugin
                 var op = _operation.VolatileObject as KeyJoint;
                 if (op != null)
                 {
-                    op.DeepAssign(tempGeomentry, setProps: true);
+                    op.DeepAssign(tempGeomentry, withReferences: true);
                     MoveFragmentsToFolder();
                 }
             }
@@ -491,13 +491,13 @@ namespace TFlex.Gears.Plugin
             {
                 var dataModel = _operation.ConstObject as SplineJoint;
                 var tempGeomentry = new SplineJoint();
-                tempGeomentry.DeepAssign(dataModel, setProps: true);
+                tempGeomentry.DeepAssign(dataModel, withReferences: true);
                 tempGeomentry.CheckVariablesChanged(true);
                 tempGeomentry.ClearRegenerationFlags();
                 var op = _operation.VolatileObject as SplineJoint;
                 if (op != null)
                 {
-                    op.DeepAssign(tempGeomentry, setProps: true);
+                    op.DeepAssign(tempGeomentry, withReferences: true);
                     MoveFragmentsToFolder();
                 }
             }
@@ -1253,7 +1253,7 @@ namespace TFlex.Gears.Plugin
         /// a copy rather than on the operation's own object.
         /// </summary>
         private List<LevelIProxyOperEditor> GetGearPairRefreshItems(IEnumerable<ExternalOperation> operations) => 
-            operations.Where(op => op.TypeID == (int)ExternalOperationTypeId.Gear)
+            operations.Where(op => op.TypeID == (int)TFProxyObjectsId.Gearing)
                 .Select<ExternalOperation, LevelIProxyOperEditor> (externalOperation =>
                 {
                     var buildGeom = new GearPair();

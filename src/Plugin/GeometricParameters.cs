@@ -1,4 +1,3 @@
-using TFlex.Gears.Cylindrical.ContourManagment;
 using TFlex.Gears.GeneralUtils;
 
 namespace TFlex.Gears.Plugin

@@ -122,12 +122,12 @@ namespace TFlex.Gears.Plugin
 			}
 			using (PairingTypeRadioBtns.SuppressEvents())
 			{
-				// A bound gear fixes the pairing type, unless it is bound to a parameter, where a
+				// A bound gear fixes the pairing type, unless it is bound to a wheel, where a
 				// switch between items 0 and 1 is still allowed but item 2 is not.
 				if (gearPair.Parameters.OnPluginBindingParam.GearParent.ParentProxyId != 0)
 				{
 					PairingTypeRadioBtns.IsEnabled = false;
-					if (gearPair.Parameters.OnPluginBindingParam.GearParent.ParentObjectType == TFlexPluginDataClass.ObjectType.Parameter)
+					if (gearPair.Parameters.OnPluginBindingParam.GearParent.ParentObjectType == (int)TFProxyObjectsId.Wheel)
 					{
 						PairingTypeRadioBtns.IsEnabled = true;
 						PairingTypeRadioBtns.Items[0].IsEnabled = true;
@@ -208,7 +208,7 @@ namespace TFlex.Gears.Plugin
 				if (gearPair.Parameters.OnPluginBindingParam.GearParent.ParentProxyId != 0)
 				{
 					PairingTypeRadioBtns.IsEnabled = false;
-					if (gearPair.Parameters.OnPluginBindingParam.GearParent.ParentObjectType == TFlexPluginDataClass.ObjectType.Parameter)
+					if (gearPair.Parameters.OnPluginBindingParam.GearParent.ParentObjectType == (int)TFProxyObjectsId.Wheel)
 					{
 						PairingTypeRadioBtns.IsEnabled = true;
 						PairingTypeRadioBtns.Items[0].IsEnabled = true;

@@ -1,12 +1,9 @@
-using TFlex.Model;
 using TFlex.Model.Model3D;
 using System;
 using System.Windows;
 
 using static TFlex.Gears.Plugin.StandardOperationalСharacteristicsCalc;
 using static TFlex.Gears.Plugin.BevelStandardOperationalСharacteristicsIso;
-using static TFlex.Gears.Plugin.TraitsHelical.ToothSize;
-using TFlex.Gears.Plugin.CalcKernel;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,9 +1,5 @@
 using TFlex.Dialogs;
-using TFlex.Gears.Analysis.Gost;
-using TFlex.Gears.Plugin.ControlRanges.AccuracyControlLimits;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Standardization.Gost_1643_81;
-using TFlex.Gears.Standardization.Gost_10242_71;
 
 namespace TFlex.Gears.Plugin
 {

@@ -2,9 +2,7 @@ namespace TFlex.Gears.Plugin
 {
     using System.Linq.Expressions;
 
-    using TFlex.Gears.Model.GearSettings;
     using TFlex.Gears.Plugin;
-    using TFlex.Gears.Plugin.GearSettings;
     using TFlex.Model.Units;
 
     /// <summary>

@@ -1,8 +1,5 @@
 using TFlex.Dialogs;
-using TFlex.Gears.Analysis.Gost;
-using TFlex.Gears.Plugin.ControlRanges.AccuracyControlLimits;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Standardization.Gost_9178_81;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,8 +1,4 @@
-using TFlex.Gears.Plugin.ControlRanges.AccuracyControlLimits;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Standardization.Gost_1643_81;
-using TFlex.Gears.Standardization.Gost_9178_81;
-using TFlex.Gears.Standardization.Gost_10242_71;
 
 namespace TFlex.Gears.Plugin
 {

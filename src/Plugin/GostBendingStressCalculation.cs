@@ -189,7 +189,7 @@ namespace TFlex.Gears.Plugin
 
             switch (typeCalculateCoefficientKFbeta)
             {
-                case TypeCalculateCoefficientKFbeta.AsGostSheet:
+                case TypeCalculateCoefficientKFbeta.AsGostFormula:
                     // The exponent NF lowers KHbeta toward 1 for bending. Example: KHbeta = 1.2
                     // and NF = 0.8 give roughly 1.157.
                     result = Math.Pow(coefficientKHbeta0, coefficientNF);
@@ -376,8 +376,8 @@ namespace TFlex.Gears.Plugin
             // Both integral hardening and volume surface hardening use a fatigue curve exponent of
             // 6 and a ceiling of 4.0. The other surface treatments use an exponent of 9 and a
             // ceiling of 2.5. Example: NFlim / NK = 64 gives 64^(1/6) = 2.
-            if (hardening == SurfaceMaterialСharacteristic.Integral ||
-                hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.VolumeSurfaceHardening)
+            if (hardening == SurfaceMaterialСharacteristic.WithoutHardening ||
+                hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.Harding)
             {
                 powerCurve = 6;
                 coefficientYN = Math.Pow(NFlim / NK, 1.0 / powerCurve);
@@ -445,11 +445,11 @@ namespace TFlex.Gears.Plugin
             // Only integral hardening depends on surface hardness, which is converted to HB first.
             // Nitriding depends on core hardness in HRC. Any hardening and type combination not
             // listed returns 0, which then zeroes the endurance limit.
-            if (hardening == SurfaceMaterialСharacteristic.Integral)
+            if (hardening == SurfaceMaterialСharacteristic.WithoutHardening)
             {
                 sigmaFlimb0 = 1.75 * surfaceHardnessHB;
             }
-            else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.VolumeSurfaceHardening)
+            else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.Harding)
             {
                 sigmaFlimb0 = 580;
             }
@@ -521,11 +521,11 @@ namespace TFlex.Gears.Plugin
             {
                 coefficientYg = 1;
             }
-            else if (hardening == SurfaceMaterialСharacteristic.Integral)
+            else if (hardening == SurfaceMaterialСharacteristic.WithoutHardening)
             {
                 coefficientYg = 1.1;
             }
-            else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.VolumeSurfaceHardening)
+            else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.Harding)
             {
                 coefficientYg = 0.8;
             }
@@ -560,11 +560,11 @@ namespace TFlex.Gears.Plugin
             {
                 coefficientYd = 1;
             }
-            else if (hardening == SurfaceMaterialСharacteristic.Integral)
+            else if (hardening == SurfaceMaterialСharacteristic.WithoutHardening)
             {
                 coefficientYd = 1.1;
             }
-            else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.VolumeSurfaceHardening)
+            else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.Harding)
             {
                 coefficientYd = 1.1;
             }
@@ -603,7 +603,7 @@ namespace TFlex.Gears.Plugin
             SurfaceMaterialСharacteristic hardening, TypeOfSurfaceHardening typeOfSurfaceHardening, double surfaceHardness, TypeHardnessUnit userUnit, StandardValuesLoader standardValuesLoader)
         {
             double coefficientYA = 1;
-            if (typeGostLoadOnObject == TypeGostLoadOnObject.B0)
+            if (typeGostLoadOnObject == TypeGostLoadOnObject.Onesided)
             {
                 coefficientYA = 1;
             }
@@ -686,11 +686,11 @@ namespace TFlex.Gears.Plugin
         {
             // The default of 1.55 applies to any combination not listed.
             double sF = 1.55;
-            if (hardening == SurfaceMaterialСharacteristic.Integral)
+            if (hardening == SurfaceMaterialСharacteristic.WithoutHardening)
             {
                 sF = 1.7;
             }
-            else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.VolumeSurfaceHardening)
+            else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.Harding)
             {
                 sF = 1.7;
             }
@@ -733,7 +733,7 @@ namespace TFlex.Gears.Plugin
 
             // The refined formulas replace the default only when the fillet radius exceeds 7. For
             // volume hardening the yield strength SigmaT also enters the exponent.
-            if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.VolumeSurfaceHardening
+            if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.Harding
                 && radiusCurvature > 7)
             {
                 coefficientYdelta = (1 - 0.07 * Math.Log10(estimatedParameters.Module)) * (1 + Math.Pow(yRelT, 0.55) * Math.Pow(10, -(0.47 + SigmaT / 875)));
@@ -779,7 +779,7 @@ namespace TFlex.Gears.Plugin
             {
                 coefficientYr = 1;
             }
-            else if (hardening == SurfaceMaterialСharacteristic.Integral)
+            else if (hardening == SurfaceMaterialСharacteristic.WithoutHardening)
             {
                 coefficientYr = 1.2;
             }
@@ -860,7 +860,7 @@ namespace TFlex.Gears.Plugin
             // An enum value not handled here leaves the result at 0.
             switch (typeCalculateSigmaFST)
             {
-                case TypeCalculateSigmaFST.GostSheet:
+                case TypeCalculateSigmaFST.Specified:
                     sigmaFSt = sigmaFSt0 * coefficientYgSt * coefficientYdSt;
                     break;
                 case TypeCalculateSigmaFST.Approximately:
@@ -882,11 +882,11 @@ namespace TFlex.Gears.Plugin
         {
             double sigmaFSt0 = 0;
 
-            if (hardening == SurfaceMaterialСharacteristic.Integral)
+            if (hardening == SurfaceMaterialСharacteristic.WithoutHardening)
             {
                 sigmaFSt0 = 2250;
             }
-            else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.VolumeSurfaceHardening)
+            else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.Harding)
             {
                 sigmaFSt0 = 2000;
             }
@@ -922,11 +922,11 @@ namespace TFlex.Gears.Plugin
             {
                 coefficientYgSt = 1;
             }
-            else if (hardening == SurfaceMaterialСharacteristic.Integral)
+            else if (hardening == SurfaceMaterialСharacteristic.WithoutHardening)
             {
                 coefficientYgSt = 1;
             }
-            else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.VolumeSurfaceHardening)
+            else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.Harding)
             {
                 coefficientYgSt = 0.95;
                 // Finer finishes (0.4 or less) get a higher factor than the 0.4–0.8 band.
@@ -995,8 +995,8 @@ namespace TFlex.Gears.Plugin
         public static double CalculateCoefficientYNmax(SurfaceMaterialСharacteristic hardening, TypeOfSurfaceHardening typeOfSurfaceHardening)
         {
             double coefficientYNmax;
-            if (hardening == SurfaceMaterialСharacteristic.Integral ||
-                hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.VolumeSurfaceHardening)
+            if (hardening == SurfaceMaterialСharacteristic.WithoutHardening ||
+                hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.Harding)
             {
                 coefficientYNmax = 4;
             }
@@ -1016,8 +1016,8 @@ namespace TFlex.Gears.Plugin
         public static double CalculateCoefficientKSt(SurfaceMaterialСharacteristic hardening, TypeOfSurfaceHardening typeOfSurfaceHardening)
         {
             double coefficientKSt;
-            if (hardening == SurfaceMaterialСharacteristic.Integral ||
-                hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.VolumeSurfaceHardening)
+            if (hardening == SurfaceMaterialСharacteristic.WithoutHardening ||
+                hardening == SurfaceMaterialСharacteristic.SurfaceHardening && typeOfSurfaceHardening == TypeOfSurfaceHardening.Harding)
             {
                 coefficientKSt = 1.3;
             }

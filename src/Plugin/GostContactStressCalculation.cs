@@ -444,7 +444,7 @@ namespace TFlex.Gears.Plugin
             // Materials other than the two handled kinds give zero running-in.
             double psiAlfa = 0;
             double upsilon = CalculateUpsilon(pitchDiameterPinion, revolutionPinion);
-            if (materialСharacteristic == SurfaceMaterialСharacteristic.Homogene)
+            if (materialСharacteristic == SurfaceMaterialСharacteristic.WithoutHardening)
             {
                 psiAlfa = 160 * parameterFpb / sigmaHlim;
                 // Caps depend on velocity bands; below 5 m/s no cap applies.
@@ -478,14 +478,14 @@ namespace TFlex.Gears.Plugin
             double result = 0;
             double hardnessHB = HardnessConversion.Calculate(hardness, userUnit, TypeHardnessUnit.HB, standardValuesLoader);
             double hardnessHRC = HardnessConversion.Calculate(hardness, userUnit, TypeHardnessUnit.HRC, standardValuesLoader);
-            if (hardening == SurfaceMaterialСharacteristic.Homogene)
+            if (hardening == SurfaceMaterialСharacteristic.WithoutHardening)
             {
                 // Both hardness conversions run regardless of branch; e.g. 250 HB gives 570.
                 result = 2 * hardnessHB + 70;
             }
             else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening)
             {
-                if (typeOfSurfaceHardening == TypeOfSurfaceHardening.HighFrecuencyHardening)
+                if (typeOfSurfaceHardening == TypeOfSurfaceHardening.Harding)
                 {
                     result = 17 * hardnessHRC + 200;
                 }
@@ -524,7 +524,7 @@ namespace TFlex.Gears.Plugin
             {
                 // Upper caps are 2.6 for homogeneous wheels and 1.8 for surface hardened ones.
                 result = Math.Pow(NHlim / NK, 1d / 6);
-                if (hardening == SurfaceMaterialСharacteristic.Homogene && result > 2.6)
+                if (hardening == SurfaceMaterialСharacteristic.WithoutHardening && result > 2.6)
                 {
                     result = 2.6;
                 }
@@ -627,13 +627,13 @@ namespace TFlex.Gears.Plugin
             double hardnessHV = HardnessConversion.Calculate(hardness, userUnit, TypeHardnessUnit.HV, standardValuesLoader);
             // Homogeneous wheels use 2.8 times the yield stress sigmaT; unlisted hardening kinds
             // give zero.
-            if (hardening == SurfaceMaterialСharacteristic.Homogene)
+            if (hardening == SurfaceMaterialСharacteristic.WithoutHardening)
             {
                 result = 2.8 * sigmaT;
             }
             else if (hardening == SurfaceMaterialСharacteristic.SurfaceHardening)
             {
-                if (typeOfSurfaceHardening == TypeOfSurfaceHardening.HighFrecuencyHardening || typeOfSurfaceHardening == TypeOfSurfaceHardening.Cementation ||
+                if (typeOfSurfaceHardening == TypeOfSurfaceHardening.Harding || typeOfSurfaceHardening == TypeOfSurfaceHardening.Cementation ||
                     typeOfSurfaceHardening == TypeOfSurfaceHardening.NitroCementation)
                 {
                     result = 44 * hardnessHRC;

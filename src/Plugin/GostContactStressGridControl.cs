@@ -1,6 +1,5 @@
 using A = TFlex.Gears.Plugin.Constants.StrengthAnalysis;
 using R = TFlex.Gears.Plugin.Properties.Resources;
-using TFlex.Gears.Operational.Gost;
 
 namespace TFlex.Gears.Plugin
 {

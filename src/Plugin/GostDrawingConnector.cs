@@ -1,10 +1,7 @@
 using System;
 
-using TFlex.Gears.Cylindrical.Calculation.Data;
-using TFlex.Gears.Model;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,6 +1,4 @@
-using TFlex.Gears.Plugin.Controls;
 using TFlex.Gears.Plugin.Mechanism;
-using TFlex.Gears.Plugin.Model.StrengthAnalysis;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin

@@ -3,7 +3,6 @@ namespace TFlex.Gears.Plugin
     using System;
     using System.Xml.Serialization;
     using TFlex.Gears.Cylindrical.Calculation;
-    using TFlex.Gears.Localization;
     using static TFlex.Model.Units.StandardUnits;
 
     /// <summary>

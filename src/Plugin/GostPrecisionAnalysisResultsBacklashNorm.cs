@@ -1,13 +1,9 @@
 using System.Linq.Expressions;
 
-using TFlex.Gears.Model.GearSettings;
 using TFlex.Gears.Plugin;
-using TFlex.Gears.Plugin.GearSettings;
-using TFlex.Gears.Std;
 
 namespace TFlex.Gears.Plugin
 {
-    using TFlex.Model.Units;
 
     /// <summary>
     /// Side-clearance results for ordinary gears. GOST 9178 hides the Ecs, Tc, Ealfa'' and EMs/TM

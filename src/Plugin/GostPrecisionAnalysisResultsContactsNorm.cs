@@ -1,8 +1,6 @@
 using System.Linq.Expressions;
 
-using TFlex.Gears.Model.GearSettings;
 using TFlex.Gears.Plugin;
-using TFlex.Gears.Plugin.GearSettings;
 
 namespace TFlex.Gears.Plugin
 {

@@ -4,7 +4,6 @@ namespace TFlex.Gears.Plugin
     using TFlex.Dialogs;
     using TFlex.Gears.GeneralUtils;
     using TFlex.Gears.Plugin.Properties;
-    using TFlex.Gears.Tables;
     using static TFlex.Model.Units.StandardUnits.Length;
 
     internal class DinIsoStandardAnalysisGrid : StandardAnalysisGridControl
@@ -193,6 +192,97 @@ namespace TFlex.Gears.Plugin
             SetControl(rowCount, 3, param.Gear);
             rowCount++;
             return param;
+        }
+    }
+
+    /// <summary>
+    /// Results grid of the GOST 16532 and GOST 19274 geometrical analyses: control sizes, the
+    /// curvature radii and diameters that bound the active profile, the interference parameter
+    /// and the overlap ratios.
+    /// </summary>
+    internal class GostStandardAnalysisGrid : StandardAnalysisGridControl
+    {
+        public AnalysisGridRow LimitGeneralNormalLength { get; protected set; }
+        public DefaultParameterPair NumberTeethInGeneralNormal { get; protected set; }
+        public ParameterPair DimensionM { get; protected set; }
+        public ParameterPair SizeD { get; protected set; }
+        public ParameterPair LengthChord { get; protected set; }
+        public ParameterPair HeightChord { get; protected set; }
+        public AnalysisGridRow NormalThicknessTop { get; protected set; }
+        public AnalysisGridRow Offset { get; protected set; }
+        public AnalysisGridRow TopDiameter { get; protected set; }
+        public AnalysisGridRow BottomDiameter { get; protected set; }
+        public AnalysisGridRow CurvatureRadiusAtPointsDefiningChord { get; protected set; }
+        public AnalysisGridRow CurvatureRadiusAtPointsDefiningNormalUpper { get; protected set; }
+        public AnalysisGridRow CurvatureRadiusAtPointsDefiningNormalLower { get; protected set; }
+        public AnalysisGridRow CurvatureRadiusAtContactPointsUpper { get; protected set; }
+        public AnalysisGridRow CurvatureRadiusAtContactPointsLower { get; protected set; }
+        public AnalysisGridRow CurvatureRadiusAtBoundaryPoints { get; protected set; }
+        public ParameterLimitControls InterferentionParameter { get; protected set; }
+
+        public StaticTextControl OverlapCoefficientsTitle { get; }
+        public ParameterLimitControls EndOverlapCoefficient { get; protected set; }
+        public ParameterLimitControls AxialOverlapCoefficient { get; protected set; }
+        public SingleParameter GenerallOverlapCoefficient { get; protected set; }
+        public GostTable Current { get; set; }
+
+        public GostStandardAnalysisGrid(bool isRack)
+        {
+            LimitGeneralNormalLength = AddRow(Resources.IDS_GeneralNormalLengthLabel, Resources.IDS_CommonNormalSize, Millimeter);
+            LimitGeneralNormalLength.SetCustomLimitHint(Resources.IDS_GeneralNormalLimitHint);
+            NumberTeethInGeneralNormal = AddDefaultInfoParameters(Resources.IDS_NumberTeethInGeneralNormalLabel, Resources.IDS_NumberTeethInGeneralNormal, true);
+            DimensionM = AddInfoParameters(Constants.GeometricalAnalysis.DimensionM);
+            SizeD = AddInfoParameters(Constants.GeometricalAnalysis.SizeD);
+            LengthChord = AddInfoParameters(Constants.GeometricalAnalysis.LengthChord);
+            HeightChord = AddInfoParameters(Constants.GeometricalAnalysis.HeightChord);
+            NormalThicknessTop = AddRow(Resources.IDS_NormalThicknessTopLabel, Resources.IDS_NormalThicknessTop, Millimeter);
+            NormalThicknessTop.SetCustomLimitHint(Resources.IDS_NormalThicknessTopToothLimitLabel);
+            Offset = AddRow("Xmₙ", Resources.IDS_Shift, Millimeter);
+
+            // The limits of the diameters are the curvature radii at the top and bottom points.
+            TopDiameter = AddRow(Resources.IDS_TipDiameterLabel, Resources.IDS_TipDiameter, Millimeter);
+            TopDiameter.SetTopPointHint();
+            BottomDiameter = AddRow(Resources.IDS_BottomDiameterLabel, Resources.IDS_BottomDiameter, Millimeter);
+            BottomDiameter.SetBottomPointHint();
+
+            // Values for the upper and the lower limit of the size take two rows; the second row
+            // has no label of its own.
+            CurvatureRadiusAtPointsDefiningChord = AddRow(Resources.IDS_CurvatureRadiusAtPointsDefiningChordLabel, Resources.IDS_CurvatureRadiusAtPointsDefiningChord, Millimeter);
+            CurvatureRadiusAtPointsDefiningNormalUpper = AddRow(Resources.IDS_CurvatureRadiusAtPointsDefiningNormalLabel, Resources.IDS_CurvatureRadiusAtPointsDefiningNormal, Millimeter);
+            CurvatureRadiusAtPointsDefiningNormalLower = AddRow("", Resources.IDS_CurvatureRadiusAtPointsDefiningNormal, Millimeter);
+            CurvatureRadiusAtContactPointsUpper = AddRow(Resources.IDS_CurvatureRadiusAtContactPointsLabel, Resources.IDS_CurvatureRadiusAtContactPoints, Millimeter);
+            CurvatureRadiusAtContactPointsLower = AddRow("", Resources.IDS_CurvatureRadiusAtContactPoints, Millimeter);
+            CurvatureRadiusAtBoundaryPoints = AddRow(Resources.IDS_CurvatureRadiusAtBoundaryPointsLabel, Resources.IDS_CurvatureRadiusAtBoundaryPoints, Millimeter);
+            InterferentionParameter = AddSingleControlsRow(Resources.IDS_InterferentionParameterLabel, Resources.IDS_InterferentionParameter);
+
+            OverlapCoefficientsTitle = AddTitleLabel(Resources.IDS_OverlapCoefficients);
+            EndOverlapCoefficient = AddSingleControlsRow(Resources.IDS_EndOverlapCoefficientLabel, Resources.IDS_EndOverlapCoefficient);
+            AxialOverlapCoefficient = AddSingleControlsRow(Resources.IDS_AxialOverlapCoefficientLabel, Resources.IDS_AxialOverlapCoefficient);
+            GenerallOverlapCoefficient = AddParameter(Resources.IDS_GeneralOverlapCoefficientLabel, Resources.IDS_GeneralOverlapCoefficient);
+
+            if (isRack)
+                HeaderStaticTexts.SetHeaderLabelsTextByRack();
+            else
+                HeaderStaticTexts.SetHeaderLabelsTextByOriginal();
+        }
+
+        public override StandardAnalysisTable GetTable() => Current;
+
+        /// <summary>
+        /// Keeps the teeth counts in the general normal that the user fixed; a checked lock means
+        /// the typed value is used instead of the computed one.
+        /// </summary>
+        internal override void LoadDataFromControls(StandardizedControlParameters parameters)
+        {
+            base.LoadDataFromControls(parameters);
+            LoadFromControl(NumberTeethInGeneralNormal.Pinion, parameters.PinionNumberOfTeethInGeneralNormal);
+            LoadFromControl(NumberTeethInGeneralNormal.Gear, parameters.GearNumberOfTeethInGeneralNormal);
+        }
+
+        private static void LoadFromControl(NumericInputControl control, IntDefaultParameter parameter)
+        {
+            parameter.UseValue = control.LockState == CheckState.Checked;
+            parameter.Value = (int)Math.Round(control.Value);
         }
     }
 

@@ -1,5 +1,3 @@
-using TFlex.Gears.Cylindrical.Calculation.Data;
-using TFlex.Gears.Model.GostNorms.Gost1643;
 using TFlex.Gears.Plugin;
 
 namespace TFlex.Gears.Plugin

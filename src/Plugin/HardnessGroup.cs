@@ -1,6 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Mechanism;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin
 {

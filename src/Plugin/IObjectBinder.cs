@@ -9,5 +9,10 @@ namespace TFlex.Gears.Plugin
         bool IsPinionShaftBound();
 
         bool IsGearShaftBound();
+
+        /// <summary>
+        /// True when at most one of the pinion's and gear's binding objects is chosen.
+        /// </summary>
+        bool HasSingleOrNoBinding();
     }
 }

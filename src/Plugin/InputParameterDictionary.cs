@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows;
 using TFlex.Gears;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.GeneralUtils.Errors;
 using TFlex.Model.Model3D;
 namespace TFlex.Gears.Plugin
 {

@@ -1,5 +1,4 @@
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.ControlRanges.AccuracyControlLimits;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin

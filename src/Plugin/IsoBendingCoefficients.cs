@@ -1,9 +1,6 @@
 namespace TFlex.Gears.Plugin
 {
     using System;
-    using TFlex.Gears.Localization;
-    using TFlex.Gears.Model;
-    using TFlex.Gears.Model.CalculationData.BevelStandardized;
 
     /// <summary>
     /// ISO bending factors. Single factors default to 1 and per-tooth pairs start empty.

@@ -1,8 +1,5 @@
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.DataControl;
-using TFlex.Gears.Plugin.DataStructs;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.TypeStandartizedOperatingTypes;
 
 namespace TFlex.Gears.Plugin
 {

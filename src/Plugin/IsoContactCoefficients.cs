@@ -1,9 +1,6 @@
 namespace TFlex.Gears.Plugin
 {
     using System;
-    using TFlex.Gears.Localization;
-    using TFlex.Gears.Model;
-    using TFlex.Gears.Model.CalculationData.BevelStandardized;
 
     /// <summary>
     /// ISO contact factors. Single factors default to 1. Per-tooth pairs start at 0 until

@@ -1,7 +1,6 @@
 namespace TFlex.Gears.Plugin
 {
     using System;
-    using TFlex.Gears.Model;
 
     /// <summary>
     /// ISO contact stress limits per tooth. Pitting is treated as not permissible unless the user

@@ -1,8 +1,6 @@
 namespace TFlex.Gears.Plugin
 {
     using System;
-    using TFlex.Gears.Localization;
-    using TFlex.Gears.Model;
     using static TFlex.Model.Units.StandardUnits;
 
     /// <summary>

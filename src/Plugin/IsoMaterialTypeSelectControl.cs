@@ -1,6 +1,4 @@
 using TFlex.Dialogs;
-using TFlex.Gears.Dialogs;
-using TFlex.Gears.Model.StrengthOperatingParameters;
 
 namespace TFlex.Gears.Plugin
 {

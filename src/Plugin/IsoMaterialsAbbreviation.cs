@@ -21,6 +21,5 @@ namespace TFlex.Gears.Plugin
         NTNitr,
         Eh,
         IF,
-        GTNitrocar,
     }
 }

@@ -1,8 +1,6 @@
 namespace TFlex.Gears.Plugin
 {
     using System;
-    using TFlex.Gears.DataAccess;
-    using TFlex.Gears.Model;
 
     /// <summary>
     /// One ISO-style parameter set. The same type is used for both the DIN and the ISO

@@ -1,12 +1,6 @@
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.GeneralUtilsNamespace;
-using TFlex.Gears.Iso.DataStructs.Pits;
-using TFlex.Gears.Iso.Stresses.Hardness;
-using TFlex.Gears.Plugin.DataControl;
-using TFlex.Gears.Plugin.DataStructs;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.TypeStandartizedOperatingTypes;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,5 +1,3 @@
-using TFlex.Gears.Iso.DataStructs.Pits;
-using TFlex.Gears.TypeStandartizedOperatingTypes;
 
 namespace TFlex.Gears.Plugin
 {

@@ -2,9 +2,6 @@ namespace TFlex.Gears.Plugin
 {
     using System;
     using System.Xml.Serialization;
-    using TFlex.Gears.DataAccess;
-    using TFlex.Gears.Model;
-    using TFlex.Gears.Model.CalculationData.IsoStandardized.AccuracyAnalysis;
     using static TFlex.Model.Units.StandardUnits;
 
     /// <summary>

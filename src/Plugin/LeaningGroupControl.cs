@@ -1,8 +1,6 @@
 using System;
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Helpers;
-using TFlex.Gears.Plugin.Paths;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,8 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using TFlex.Gears.Builders;
-using TFlex.Gears.Plugin.ShaftAccuracy;
-using TFlex.Gears.Plugin.Strength;
 
 namespace TFlex.Gears.Plugin {
     /// <summary>

@@ -149,13 +149,13 @@ namespace TFlex.Gears.Plugin
 		{
 			switch (exOper.TypeID)
 			{
-				case GearPair.TypeID:
-				case BevelGearPair.TypeID:
-				case WormGearPair.TypeID:
-				case KeyJointOperation.TypeID:
-				case SplineJointOperation.TypeID:
-				case WheelOperation.TypeID:
-				case ShaftOperation.TypeID:
+				case (int)TFProxyObjectsId.Gearing:
+				case (int)TFProxyObjectsId.BevelGearing:
+				case (int)TFProxyObjectsId.WormGearing:
+				case (int)TFProxyObjectsId.KeyJoint:
+				case (int)TFProxyObjectsId.SplineJoint:
+				case (int)TFProxyObjectsId.Wheel:
+				case (int)TFProxyObjectsId.Shaft:
 					return true;
 			}
 			return false;
@@ -165,11 +165,11 @@ namespace TFlex.Gears.Plugin
 		{
 			switch (exOper.TypeID)
 			{
-				case GearPair.TypeID:
-				case BevelGearPair.TypeID:
-				case WormGearPair.TypeID:
-				case KeyJointOperation.TypeID:
-				case SplineJointOperation.TypeID:
+				case (int)TFProxyObjectsId.Gearing:
+				case (int)TFProxyObjectsId.BevelGearing:
+				case (int)TFProxyObjectsId.WormGearing:
+				case (int)TFProxyObjectsId.KeyJoint:
+				case (int)TFProxyObjectsId.SplineJoint:
 					// An operation already recorded is skipped, so each operation yields only one
 					// connection.
 					if (GearingAndJoints.Exists(it => it.Id == exOper.GetObjectId()))
@@ -179,8 +179,8 @@ namespace TFlex.Gears.Plugin
 					var gearOrJoint = new AnimationTwoParts(exOper, doc);
 					GearingAndJoints.Add(gearOrJoint);
 					break;
-				case WheelOperation.TypeID:
-				case ShaftOperation.TypeID:
+				case (int)TFProxyObjectsId.Wheel:
+				case (int)TFProxyObjectsId.Shaft:
 					if (ShaftsAndWheels.Exists(it => it.Id == exOper.GetObjectId()))
 					{
 						break;

@@ -1,4 +1,3 @@
-using TFlex.Gears.Plugin.Gears;
 
 namespace TFlex.Gears.Plugin
 {

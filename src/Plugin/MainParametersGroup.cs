@@ -2,7 +2,6 @@ using TFlex.Dialogs;
 using TFlex.Gears.Cylindrical;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Model;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
@@ -417,7 +416,7 @@ namespace TFlex.Gears.Plugin
                 // The teeth and shift locks carry meaning only in center distance mode: an
                 // unlocked teeth input is the one the user fixes, and the locked ones are
                 // calculated. Enum values not listed leave the lock states unchanged.
-                if (parameters.Model == ModelType.CenterDistance)
+                if (parameters.Model == Model.CenterDistance)
                 {
                     switch (parameters.CenterDistanceToothNumberModel)
                     {
@@ -455,10 +454,10 @@ namespace TFlex.Gears.Plugin
 
                 GearTeethNumberControl.Set(parameters.GearTeethNumber);
                 RackLengthControl.Set(parameters.RackLenght);
-                // The left and right rack lengths also restore their checkbox state from the
-                // stored value.
-                RackLengthRightControl.Set(parameters.RackLenghtRight, updateCheckBox: true);
-                RackLengthLeftControl.Set(parameters.RackLenghtLeft, updateCheckBox: true);
+                // The left and right rack lengths show their stored value even while it is not
+                // in use, next to the restored checkbox state.
+                RackLengthRightControl.Set(parameters.RackLenghtRight, loadIfUnused: true);
+                RackLengthLeftControl.Set(parameters.RackLenghtLeft, loadIfUnused: true);
 
                 PinionDepthControl.Set(parameters.PinionDepth);
                 // A user depth is shown unlocked; a depth taken from geometry is shown locked.
@@ -544,7 +543,7 @@ namespace TFlex.Gears.Plugin
                         RackLengthRightControl.LockState == CheckState.Unchecked);
                 }
 
-                if (modelSelectControl.SelectedEnum == ModelType.CenterDistance)
+                if (modelSelectControl.SelectedEnum == Model.CenterDistance)
                 {
                     // Center distance is editable when there is at most one binding, or when no
                     // binder is set.
@@ -570,7 +569,7 @@ namespace TFlex.Gears.Plugin
                         TransmissionRatioControl.IsEnabled = true;
                     }
                 }
-                else if (modelSelectControl.SelectedEnum == ModelType.NumberGearTeeth)
+                else if (modelSelectControl.SelectedEnum == Model.NumberGearTeeth)
                 {
                     TransmissionRatioControl.IsEnabled = false;
                     CenterDistanceControl.IsEnabled = false;
@@ -610,7 +609,7 @@ namespace TFlex.Gears.Plugin
                     PinionTeethNumberControl.LockMode = ToolVisibility.Invisible;
                     PinionTeethNumberControl.LockBehavior = ControlLockBehavior.Fix;
 
-                    if (modelSelectControl.SelectedEnum == ModelType.NumberGearTeeth)
+                    if (modelSelectControl.SelectedEnum == Model.NumberGearTeeth)
                     {
                         PinionTeethNumberControl.IsEnabled = true;
                     }
@@ -626,7 +625,7 @@ namespace TFlex.Gears.Plugin
                     calcOffsetsGroup.SelectControl.SetEnumItemEnabled(ShiftModel.EquallyDistributed, false);
                 }
 
-                if (modelSelectControl.SelectedEnum == ModelType.CenterDistance &&
+                if (modelSelectControl.SelectedEnum == Model.CenterDistance &&
                     calcOffsetsGroup.SelectControl.SelectedEnum == ShiftModel.Defined)
                 {
                     PinionShiftControl.LockMode = ToolVisibility.Auto;
@@ -674,7 +673,7 @@ namespace TFlex.Gears.Plugin
                 // pinion shift is calculated, overriding the locks set above. SaveFromControls
                 // stores Gear as the offset model to match.
                 if (_pairingTypeSelectControl.SelectedEnum == GeneralUtils.Type.Rack &&
-                    modelSelectControl.SelectedEnum == ModelType.CenterDistance)
+                    modelSelectControl.SelectedEnum == Model.CenterDistance)
                 {
                     PinionShiftControl.LockMode = ToolVisibility.Auto;
                     PinionShiftControl.LockState = CheckState.Checked;
@@ -702,16 +701,16 @@ namespace TFlex.Gears.Plugin
             using (BacklashControl.SuppressEvents())
             using (TipRadiusFactorGroup.SuppressEvents())
             {
-                // The Gf standard uses neither backlash nor tip radius factor. Other standards
+                // The GOST standard uses neither backlash nor tip radius factor. Other standards
                 // show backlash only in center distance mode.
-                if (_geometricCalcStandardSelectControl.SelectedEnum == GeometricCalcStandard.Gf)
+                if (_geometricCalcStandardSelectControl.SelectedEnum == GeometricCalculationStandard.Gost)
                 {
                     BacklashControl.IsVisible = false;
                     TipRadiusFactorGroup.IsVisible = false;
                 }
                 else
                 {
-                    BacklashControl.IsVisible = modelSelectControl.SelectedEnum == ModelType.CenterDistance;
+                    BacklashControl.IsVisible = modelSelectControl.SelectedEnum == Model.CenterDistance;
                     TipRadiusFactorGroup.IsVisible = true;
                 }
 
@@ -801,7 +800,7 @@ namespace TFlex.Gears.Plugin
             parameters.OffsetFirstObj.SetValue(PinionShiftControl);
             parameters.OffsetSecondObj.SetValue(GearShiftControl);
 
-            if (modelSelectControl.SelectedEnum == ModelType.CenterDistance)
+            if (modelSelectControl.SelectedEnum == Model.CenterDistance)
             {
                 // Despite their names, these flags are true when the input is unlocked, meaning
                 // the user fixes it. The pinion wins if both are unlocked.
@@ -863,7 +862,7 @@ namespace TFlex.Gears.Plugin
             TypeModelData typeModelData = gearData.TypeModelData;
             if (data != null)
             {
-                if (modelSelectControl.SelectedEnum == ModelType.CenterDistance)
+                if (modelSelectControl.SelectedEnum == Model.CenterDistance)
                 {
                     using (PinionTeethNumberControl.SuppressEvents())
                     using (GearTeethNumberControl.SuppressEvents())
@@ -919,7 +918,7 @@ namespace TFlex.Gears.Plugin
 
                 }
 
-                if (modelSelectControl.SelectedEnum == ModelType.NumberGearTeeth)
+                if (modelSelectControl.SelectedEnum == Model.NumberGearTeeth)
                 {
                     using (CenterDistanceControl.SuppressEvents())
                     using (GearTeethNumberControl.SuppressEvents())

@@ -60,7 +60,7 @@ namespace TFlex.Gears.Plugin
 			{
 				// These accuracy standards need geometry and forced GOST deviations, set here
 				// before the base class prepares the rest.
-				if (_gearPair.Parameters.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.Customer ||
+				if (_gearPair.Parameters.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.Gost1643_81 ||
 				    _gearPair.Parameters.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.Gost9178_81 ||
 				    _gearPair.Parameters.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.Gost10242)
 				{

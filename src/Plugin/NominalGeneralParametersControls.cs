@@ -82,16 +82,16 @@ namespace TFlex.Gears.Plugin
             EpsilonGamma = AddNumericWithStaticText(Constants.NominalParameters.EpsilonGamma);
 
             
-            BacklashJbn = AddNumericWithStaticText(Constants.NominalParameters.BacklashJbn, isEditableByUser: true);
-            BacklashJwt = AddNumericWithStaticText(Constants.NominalParameters.BacklashJwt, isEditableByUser: true);
-            BacklashJr = AddNumericWithStaticText(Constants.NominalParameters.BacklashJr, isEditableByUser: true);
+            BacklashJbn = AddNumericWithStaticText(Constants.NominalParameters.BacklashJbn, isReadonly: false);
+            BacklashJwt = AddNumericWithStaticText(Constants.NominalParameters.BacklashJwt, isReadonly: false);
+            BacklashJr = AddNumericWithStaticText(Constants.NominalParameters.BacklashJr, isReadonly: false);
 
             AddSaveReportControls();
 
             ShowDinIso21711Deviations = AddToggle(Resources.IDS_NominalGeneralParams_ShowDinIso21711Deviations);
-            BacklashJbnMax = AddNumericWithStaticText(Constants.GeometricalAnalysis.BacklashJbnMax, isEditableByUser: true);
-            BacklashJbnMiddle = AddNumericWithStaticText(Constants.GeometricalAnalysis.BacklashJbnMiddle, isEditableByUser: true);
-            BacklashJbnMin = AddNumericWithStaticText(Constants.GeometricalAnalysis.BacklashJbnMin, isEditableByUser: true);
+            BacklashJbnMax = AddNumericWithStaticText(Constants.GeometricalAnalysis.BacklashJbnMax, isReadonly: false);
+            BacklashJbnMiddle = AddNumericWithStaticText(Constants.GeometricalAnalysis.BacklashJbnMiddle, isReadonly: false);
+            BacklashJbnMin = AddNumericWithStaticText(Constants.GeometricalAnalysis.BacklashJbnMin, isReadonly: false);
 
 
             // Runs before the toggle handler is attached, so the initial visibility is set without

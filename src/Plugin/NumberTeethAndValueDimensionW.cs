@@ -12,6 +12,17 @@ namespace TFlex.Gears.Plugin
     class NumberTeethAndValueDimensionW
     {
         /// <summary>
+        /// Columns of an entry of Calculate: the number of teeth spanned, the span DimensionW and
+        /// DimensionB. The number is the index in the entry.
+        /// </summary>
+        internal enum ColumnNameNumbersAndDimension
+        {
+            ControlNumberTeeth = 0,
+            DimensionW = 1,
+            DimensionB = 2,
+        }
+
+        /// <summary>
         /// Lists span measurements by number of teeth; each entry is {teeth count, DimensionW,
         /// DimensionB}, taken only while the plane crossing stays inside the limit radius.
         /// </summary>

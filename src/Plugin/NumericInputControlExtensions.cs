@@ -1,14 +1,13 @@
 using System;
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Gears;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin
 {
 	internal static class NumericInputControlExtensions
 	{
-		public static void AddClearOnUnlock(this NumericInputControl control)
+		public static NumericInputControl AddClearOnUnlock(this NumericInputControl control)
 		{
 			// Unlocking the input clears its value without raising events, so the field starts
 			// empty for user entry.
@@ -19,6 +18,7 @@ namespace TFlex.Gears.Plugin
 					control.ClearValue();
 				}
 			};
+			return control;
 		}
 
 		public static void UpdateLimits(this NumericInputControl control, StandardizedParameter parameter, bool isSetRange = true)
@@ -48,9 +48,9 @@ namespace TFlex.Gears.Plugin
 
 			string limits;
 
-			// LessGreater and Greater use parentheses for exclusive bounds; every other condition
+			// Less and Greater use parentheses for exclusive bounds; every other condition
 			// uses brackets, for example "[0.5; ∞]".
-			if (parameter.LimitCondition == LimitCondition.LessGreater || parameter.LimitCondition == LimitCondition.Greater)
+			if (parameter.LimitCondition == LimitCondition.Less || parameter.LimitCondition == LimitCondition.Greater)
 			{
 				limits = "(" + Format(parameter.LowerLimit) + "; " + Format(parameter.UpperLimit) + ")";
 			}

@@ -1,6 +1,4 @@
 using TFlex.Dialogs;
-using TFlex.Gears.Dialogs;
-using TFlex.Gears.Model.DimensionalSizes;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugin.Extentions;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,6 +1,4 @@
 using System.ComponentModel;
-using TFlex.Gears.Plugin.DataControl;
-using TFlex.Gears.Plugin.DataStructs;
 
 namespace TFlex.Gears.Plugin
 {

@@ -43,7 +43,7 @@ namespace TFlex.Gears.Plugin
 		{
 			base.LoadFromIntermediate(gearData, data);
 
-			Cylindrical.Calculation.PowerCharacteristics power = gearData.PowerCharacteristics;
+			TFlex.Gears.Cylindrical.Calculation.PowerCharacteristics power = gearData.PowerCharacteristics;
 
 			// Values are rounded to the general precision before display, so the fields do not
 			// show floating-point noise.

@@ -1,4 +1,3 @@
-using TFlex.Gears.Plugin.Metrics;
 
 namespace TFlex.Gears.Plugin
 {
@@ -49,14 +48,14 @@ namespace TFlex.Gears.Plugin
         protected override void PrepareOptions(CalculationOptions options)
         {
             ControlStandard controlStandard = _gearPair.Parameters.OperatingCharacteristics.StandardizedControlParameters.ControlStandard;
-            // Options are changed only when the accuracy standard is None, GOST 9178-81 or GOST
-            // 10242 and the control standard is None or GOST 19274. Every other combination leaves
+            // Options are changed only when the accuracy standard is GOST 1643-81, GOST 9178-81 or GOST
+            // 10242 and the control standard is GOST 16532 or GOST 19274. Every other combination leaves
             // options untouched.
-            if (_gearPair.Parameters.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.None ||
+            if (_gearPair.Parameters.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.Gost1643_81 ||
                 _gearPair.Parameters.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.Gost9178_81 ||
                 _gearPair.Parameters.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.Gost10242)
             {
-                if (controlStandard == ControlStandard.None || controlStandard == ControlStandard.Gost19274)
+                if (controlStandard == ControlStandard.Gost16532 || controlStandard == ControlStandard.Gost19274)
                 {
                     options.Current |= CalculationOption.ForceGostGeomAnalysis;
                     // This flag is what makes DoCalculation run the GOST accuracy norms step.

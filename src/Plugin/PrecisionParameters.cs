@@ -1,5 +1,4 @@
 using System;
-using TFlex.Gears.Builders;
 
 namespace TFlex.Gears.Plugin {
     /// <summary>

@@ -50,12 +50,12 @@ namespace TFlex.Gears.Plugin
             {
                 RemovePreview();
             }
-            // Version1 pairs are drawn without teeth by the generator, and the operation is kept
-            // only if the silent run succeeds; otherwise no preview is held.
+            // Version1 pairs are built by the generator in preview mode, and the operation is kept
+            // only if that run succeeds; otherwise no preview is held.
             if (gearPair.Parameters.BuildVersion == CylindricalBuildVersion.Version1)
             {
-                var drawOperationByType = new CylindricalGearGenerator(gearPair, _document, buildedToolInfo: null, isDrawTooth: false);
-                if (drawOperationByType.Run(isRunSilently: true))
+                var drawOperationByType = new CylindricalGearGenerator(gearPair, _document, externalOperation: null, updatePrototypes: false);
+                if (drawOperationByType.Run(isPreview: true))
                 {
                     _operation = drawOperationByType.ExternalOperation;
                 }

@@ -5,7 +5,6 @@ using System.Linq;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Interface;
 using TFlex.Model;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using TFlex.Gears.Builders;
 
 namespace TFlex.Gears.Plugin {
     /// <summary>

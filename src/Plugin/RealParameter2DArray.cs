@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Units;
 using System.Linq;

@@ -28,29 +28,20 @@ namespace TFlex.Gears.Plugin
             builder.AddSubtitle(Resources.IDS_RollingBearing_MainTypeParameters_Title);
             var typeTable = new TwoColumnTable();
             typeTable.AddRow(Resources.IDS_RollingBearing_MainParameters_Name, type.Name ?? string.Empty);
-            AddRow(typeTable, Resources.IDS_RollingBearing_MainParameters_StaticLoad, type.StaticLoad);
-            AddRow(typeTable, Resources.IDS_RollingBearing_MainParameters_DynamicLoad, type.DynamicLoad);
+            typeTable.AddRow(Resources.IDS_RollingBearing_MainParameters_StaticLoad, type.StaticLoad);
+            typeTable.AddRow(Resources.IDS_RollingBearing_MainParameters_DynamicLoad, type.DynamicLoad);
             builder.AddTable(typeTable);
 
             RollingBearingOperating operating = rollingBearingInput.Model.OperatingConditions;
             builder.AddSubtitle(Resources.IDS_RollingBearing_Operating_Title);
             var operatingTable = new TwoColumnTable();
-            AddRow(operatingTable, Resources.IDS_RollingBearing_OperatingDialog_RadialForce, operating.RadialForce);
-            AddRow(operatingTable, Resources.IDS_RollingBearing_OperatingDialog_AxialForce, operating.AxialForce);
-            AddRow(operatingTable, Resources.IDS_RollingBearing_OperatingDialog_RingRotationSpeed, operating.RingRotationSpeed);
-            AddRow(operatingTable, Resources.IDS_RollingBearing_OperatingDialog_DynamicFactor, operating.DynamicFactor);
-            AddRow(operatingTable, Resources.IDS_RollingBearing_OperatingDialog_OperatingTemperature, operating.OperatingTemperature);
-            AddRow(operatingTable, Resources.IDS_RollingBearing_OperatingDialog_ServiceLife, operating.ServiceLife);
+            operatingTable.AddRow(Resources.IDS_RollingBearing_OperatingDialog_RadialForce, operating.RadialForce);
+            operatingTable.AddRow(Resources.IDS_RollingBearing_OperatingDialog_AxialForce, operating.AxialForce);
+            operatingTable.AddRow(Resources.IDS_RollingBearing_OperatingDialog_RingRotationSpeed, operating.RingRotationSpeed);
+            operatingTable.AddRow(Resources.IDS_RollingBearing_OperatingDialog_DynamicFactor, operating.DynamicFactor);
+            operatingTable.AddRow(Resources.IDS_RollingBearing_OperatingDialog_OperatingTemperature, operating.OperatingTemperature);
+            operatingTable.AddRow(Resources.IDS_RollingBearing_OperatingDialog_ServiceLife, operating.ServiceLife);
             builder.AddTable(operatingTable);
-        }
-
-        /// <summary>
-        /// The unit short name, when the parameter has a unit, follows the row name, so the value
-        /// cell holds only the number.
-        /// </summary>
-        internal static void AddRow(TwoColumnTable table, string name, RealParameter parameter)
-        {
-            table.AddRow(parameter.Unit == null ? name : name + ", " + parameter.Unit.ShortName, parameter.Value);
         }
     }
 }

@@ -27,9 +27,9 @@ namespace TFlex.Gears.Plugin
             RollingBearingGOST18854_2013Input gost = rollingBearingInput.PerformanceCalculationInput.GOST18854_2013Input;
             builder.AddSubtitle(Resources.IDS_RollingBearing_PerformanceCalculation_GOST18854_2013_TabName);
             var table = new TwoColumnTable();
-            RollingBearingMainParamsReportFiller.AddRow(table, Resources.IDS_RollingBearing_CalculationDialog_BasicStaticRadialLoad, gost.BasicStaticRadialLoad_C0r);
-            RollingBearingMainParamsReportFiller.AddRow(table, Resources.IDS_RollingBearing_CalculationDialog_BasicStaticAxialLoad, gost.BasicStaticAxialLoad_C0a);
-            RollingBearingMainParamsReportFiller.AddRow(table, Resources.IDS_RollingBearing_CalculationDialog_StaticSafetyFactor, gost.StaticSafetyFactor_S0);
+            table.AddRow(Resources.IDS_RollingBearing_CalculationDialog_BasicStaticRadialLoad, gost.BasicStaticRadialLoad_C0r);
+            table.AddRow(Resources.IDS_RollingBearing_CalculationDialog_BasicStaticAxialLoad, gost.BasicStaticAxialLoad_C0a);
+            table.AddRow(Resources.IDS_RollingBearing_CalculationDialog_StaticSafetyFactor, gost.StaticSafetyFactor_S0);
             table.AddRow(Resources.IDS_RollingBearing_CalculationDialog_StaticSafetyFactor, gost.IsStaticSafetyFactorSufficient);
             builder.AddTable(table);
         }

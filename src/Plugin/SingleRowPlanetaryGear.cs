@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using TFlex.Gears.GearData;
 using TFlex.Gears.Plugin.Mechanism;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.ProxyObjects;
@@ -342,8 +340,8 @@ namespace TFlex.Gears.Plugin
 					// Chooses flags by whether the operation exists; extOp has already been
 					// dereferenced above, so in practice the first branch is never taken.
 					flags = extOp == null
-						? DocumentChangesHandler.Options.DrawInfoOff
-						: DocumentChangesHandler.Options.RestoreDrawInfo | DocumentChangesHandler.Options.UpdateOperation;
+						? DocumentChangesHandler.Options.ProxyCreated
+						: DocumentChangesHandler.Options.ChangeMode;
 					
 					DocumentChangesHandler changesHandler = new DocumentChangesHandler(doc, flags);
 
@@ -404,7 +402,7 @@ namespace TFlex.Gears.Plugin
 		
 		internal GearElementBinding GetElementBinding()
 		{
-			return new GearElementBinding(this.BindingObject, this.BindingLcs, isEnabled: true);
+			return new GearElementBinding(this.BindingObject, this.BindingLcs, editMode: true);
 		}
 	}
 }

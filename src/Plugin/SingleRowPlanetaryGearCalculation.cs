@@ -3,12 +3,8 @@ namespace TFlex.Gears.Plugin
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Cylindrical.Calculation;
-    using Cylindrical.Calculation.Standard9563;
-    using Cylindrical.Calculation.StandardISO;
+    using TFlex.Gears.Cylindrical.Calculation;
     using GeneralUtils;
-    using Input;
-    using Result;
 
     /// <summary>
     /// Расчет однорядного планетарного цилиндрического редуктора.

@@ -59,7 +59,7 @@ namespace TFlex.Gears.Plugin
 				// The gear's own kinematic and smooth-running grades apply only in full edit mode
 				// with the user flag set. Otherwise the gear inherits the pinion's grade, so a
 				// gear value set in another mode is ignored.
-				var isFullMode = data.GearEditMode == TFlex.Gears.GearEditMode.Full;
+				var isFullMode = data.GearEditMode == GearEditMode.Full;
 				kinematicsAccuracyGrade = data.AccuracyAnalysisParameters.Gost.KinematicsAccuracyGrade;
                 kinematicsAccuracyGradeGear = data.AccuracyAnalysisParameters.Gost.KinematicsAccuracyGrade;
                 if (data.AccuracyAnalysisParameters.Gost.KinematicsAccuracyGradeGearUser && isFullMode)

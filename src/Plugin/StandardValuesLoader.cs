@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.GeometryUtils;
 using TFlex.Gears.Plugin.RollingBearing;
 
 namespace TFlex.Gears.Plugin

@@ -1,6 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Interface;
-using TFlex.Gears.Plugin.Infrastructure;
 
 namespace TFlex.Gears.Plugin
 {
@@ -63,9 +62,9 @@ namespace TFlex.Gears.Plugin
                     // Only the first failed rolling-diameter check is reported, pinion before
                     // gear; OK only when both pass.
                     if (!numData.CheckRollDiameterPinion)
-                        _diagnosticsHandler.ShowMessage(Infrastructure.ResultMessage.PinionRollerDiameterCorrected);
+                        _diagnosticsHandler.ShowMessage(ResultMessage.PinionRollerDiameterCorrected);
                     else if (!numData.CheckRollDiameterGear)
-                        _diagnosticsHandler.ShowMessage(Infrastructure.ResultMessage.GearRollerDiameterCorrected);
+                        _diagnosticsHandler.ShowMessage(ResultMessage.GearRollerDiameterCorrected);
                     else
                         _diagnosticsHandler.ShowMessage(ResultMessage.OK);
                 }

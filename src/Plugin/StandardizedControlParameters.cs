@@ -2,7 +2,6 @@ namespace TFlex.Gears.Plugin
 {
     using System;
     using System.Xml.Serialization;
-    using TFlex.Gears.GearControl.Service;
     using static TFlex.Model.Units.StandardUnits;
 
     /// <summary>

@@ -1,8 +1,6 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Gears.Plugin.Infrastructure;
 using TFlex.Gears.Plugin.Interface;
-using TFlex.Gears.StrengthFactors;
 
 namespace TFlex.Gears.Plugin
 {

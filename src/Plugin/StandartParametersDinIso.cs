@@ -3,7 +3,6 @@ using System.Linq;
 using TFlex.Gears.Cylindrical;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Math;
 using Type = TFlex.Gears.GeneralUtils.Type;
 
 namespace TFlex.Gears.Plugin

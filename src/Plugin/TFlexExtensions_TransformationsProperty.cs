@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Geometry;
-using TFlex.Gears.Plugin.Connector.Shaft.Shaft;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Properties;
 

@@ -4,11 +4,9 @@ using System.Linq;
 using TFlex.Configuration;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.Plugin.Connector.Wheel;
-using TFlex.Gears.Plugin.Geometry;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Units;
@@ -814,19 +812,19 @@ namespace TFlex.Gears.Plugin
 
         public static bool IsPinionByCenterDistance(GearPair gearPair)
         {
-            return (int)gearPair.Parameters.Model == (int)LevelGearingModel.ValueCentreDistance &&
+            return (int)gearPair.Parameters.Model == (int)Model.CenterDistance &&
                 gearPair.Parameters.CenterDistanceToothNumberModel == CenterDistanceToothSelectedModel.Pinion;
         }
 
         public static bool IsGearByCenterDistance(GearPair gearPair)
         {
-            return (int)gearPair.Parameters.Model == (int)LevelGearingModel.ValueCentreDistance &&
+            return (int)gearPair.Parameters.Model == (int)Model.CenterDistance &&
                 gearPair.Parameters.CenterDistanceToothNumberModel == CenterDistanceToothSelectedModel.Gear;
         }
 
         public static bool IsRatioCenterDistance(GearPair gearPair)
         {
-            return (int)gearPair.Parameters.Model == (int)LevelGearingModel.ValueCentreDistance &&
+            return (int)gearPair.Parameters.Model == (int)Model.CenterDistance &&
                 gearPair.Parameters.CenterDistanceToothNumberModel == CenterDistanceToothSelectedModel.None;
         }
 

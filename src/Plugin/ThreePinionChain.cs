@@ -5,9 +5,7 @@ using System.Linq;
 using System.IO;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
-using TFlex.Gears.GearData;
 using TFlex.Gears.Plugin.ProxyObjects;
 
 namespace TFlex.Gears.Plugin
@@ -243,11 +241,11 @@ namespace TFlex.Gears.Plugin
 				var secondPair = thp.SecondPair.Value;
 
 				DocumentChangesHandler.Options flags;
-				// With neither pair present, drawing info is switched off; otherwise it is
-				// restored and the operation updated after the change.
+				// With neither pair present the change is named as a creation; otherwise it is
+				// named as a change of the prototype mode.
 				flags = firstPair == null && secondPair == null
-					? DocumentChangesHandler.Options.DrawInfoOff
-					: DocumentChangesHandler.Options.RestoreDrawInfo | DocumentChangesHandler.Options.UpdateOperation;
+					? DocumentChangesHandler.Options.ProxyCreated
+					: DocumentChangesHandler.Options.ChangeMode;
 
 				DocumentChangesHandler changesHandler = new DocumentChangesHandler(doc, flags);
 				

@@ -2,13 +2,7 @@
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using TFlex.Gears.Materials;
-using TFlex.Gears.Measurements;
-using TFlex.Gears.Standards.Cylindrical.Cylindrical.Iso6336;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Gears.GeneralException;
-using TFlex.Gears.Run;
-using TFlex.Gears.Utils.Common;
 #endregion
 
 namespace TFlex.Gears.Plugin

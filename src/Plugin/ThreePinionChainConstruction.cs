@@ -33,10 +33,9 @@ namespace TFlex.Gears.Plugin
             var constructor = new ThreePinionChainCalculation(StandardValuesLoader.Instance);
             constructor.FillGearPairs(source, loadedPairs, GetNewVersion(source));
 
-            // Each pair is rebuilt at its existing LCS; a binding that is not an LCS is passed on
-            // as null.
-            batch.AddPair(loadedPairs.First, source.FirstPair.BindingLcsValue as LCS, Properties.Resources.IDS_ThreePinionChainCalculationFirst);
-            batch.AddPair(loadedPairs.Second, source.SecondPair.BindingLcsValue as LCS, Properties.Resources.IDS_ThreePinionChainCalculationSecond);
+            // Each pair is rebuilt into its existing operation.
+            batch.AddPair(loadedPairs.First, source.FirstPair.Value, Properties.Resources.IDS_ThreePinionChainCalculationFirst);
+            batch.AddPair(loadedPairs.Second, source.SecondPair.Value, Properties.Resources.IDS_ThreePinionChainCalculationSecond);
 
             // The stored chain and its pairs are updated inside the rebuild callback.
             batch.RebuildPairs(() =>

@@ -3,11 +3,9 @@ using System.Linq;
 using System.Windows.Controls;
 using TFlex.Command;
 using TFlex.Dialogs;
-using TFlex.Model;
 using TFlex.Gears.Plugin.Mechanism;
 using TFlex.Model.Units;
 using System.Windows;
-using TFlex.Gears.Plugin.Checker;
 using System.Windows.Data;
 
 namespace TFlex.Gears.Plugin

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using TFlex.Gears.Plugin.ChamferTooth;
-using TFlex.Gears.Plugin.ExternalGear;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Plugin.RackOfToothCutterGear;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin

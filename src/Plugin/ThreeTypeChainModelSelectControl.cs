@@ -1,5 +1,4 @@
 using TFlex.Dialogs;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin
 {

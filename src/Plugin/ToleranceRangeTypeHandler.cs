@@ -52,12 +52,12 @@ namespace TFlex.Gears.Plugin
             get
             {
                 var controlStandard = _gearPair.Parameters.OperatingCharacteristics.StandardizedControlParameters.ControlStandard;
-                // Also true when no accuracy or control standard is chosen, so an unset pair
-                // counts as GOST.
-                return (_gearPair.Parameters.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.None
+                // True when both the accuracy and the control standard are GOST ones, so the
+                // pair counts as GOST.
+                return (_gearPair.Parameters.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.Gost1643_81
                         || _gearPair.Parameters.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.Gost9178_81
                         || _gearPair.Parameters.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.Gost10242)
-                        && (controlStandard == ControlStandard.None || controlStandard == ControlStandard.Gost19274);
+                        && (controlStandard == ControlStandard.Gost16532 || controlStandard == ControlStandard.Gost19274);
 
             }
         }

@@ -1,5 +1,3 @@
-using TFlex.Gears.Plugin.Connector.Shaft;
-using TFlex.Gears.Plugin.Helpers;
 
 namespace TFlex.Gears.Plugin
 {

@@ -30,9 +30,9 @@ namespace TFlex.Gears.Plugin
             {
                 builder.AddSubtitle(GetName(Resources.IDS_Wheel_Model_Hub, hubNames, i));
                 var table = new TwoColumnTable();
-                RollingBearingMainParamsReportFiller.AddRow(table, Resources.IDS_Wheel_Hub_Length, wheelInput.Hub.Lengths[i]);
-                RollingBearingMainParamsReportFiller.AddRow(table, Resources.IDS_Wheel_Hub_InnerDiameter, wheelInput.Hub.InnerDiameters[i]);
-                RollingBearingMainParamsReportFiller.AddRow(table, Resources.IDS_Wheel_Hub_OuterDiameter, wheelInput.Hub.OuterDiameters[i]);
+                table.AddRow(Resources.IDS_Wheel_Hub_Length, wheelInput.Hub.Lengths[i]);
+                table.AddRow(Resources.IDS_Wheel_Hub_InnerDiameter, wheelInput.Hub.InnerDiameters[i]);
+                table.AddRow(Resources.IDS_Wheel_Hub_OuterDiameter, wheelInput.Hub.OuterDiameters[i]);
                 builder.AddTable(table);
             }
 
@@ -41,10 +41,10 @@ namespace TFlex.Gears.Plugin
             {
                 builder.AddSubtitle(GetName(Resources.IDS_Wheel_Model_Rim, rimNames, i));
                 var table = new TwoColumnTable();
-                RollingBearingMainParamsReportFiller.AddRow(table, Resources.IDS_Wheel_Rim_Length, wheelInput.Rim.Lengths[i]);
-                RollingBearingMainParamsReportFiller.AddRow(table, Resources.IDS_Wheel_Rim_InnerDiameter, wheelInput.Rim.InnerDiameters[i]);
-                RollingBearingMainParamsReportFiller.AddRow(table, Resources.IDS_Wheel_Rim_MiddleDiameter, wheelInput.Rim.MiddleDiameters[i]);
-                RollingBearingMainParamsReportFiller.AddRow(table, Resources.IDS_Wheel_Rim_OuterDiameter, wheelInput.Rim.OuterDiameters[i]);
+                table.AddRow(Resources.IDS_Wheel_Rim_Length, wheelInput.Rim.Lengths[i]);
+                table.AddRow(Resources.IDS_Wheel_Rim_InnerDiameter, wheelInput.Rim.InnerDiameters[i]);
+                table.AddRow(Resources.IDS_Wheel_Rim_MiddleDiameter, wheelInput.Rim.MiddleDiameters[i]);
+                table.AddRow(Resources.IDS_Wheel_Rim_OuterDiameter, wheelInput.Rim.OuterDiameters[i]);
                 builder.AddTable(table);
             }
 
@@ -53,7 +53,7 @@ namespace TFlex.Gears.Plugin
             {
                 builder.AddSubtitle(GetName(Resources.IDS_Wheel_Model_Disk, diskNames, i));
                 var table = new TwoColumnTable();
-                RollingBearingMainParamsReportFiller.AddRow(table, Resources.IDS_Wheel_Disk_Thickness, wheelInput.Disk.Thickness[i]);
+                table.AddRow(Resources.IDS_Wheel_Disk_Thickness, wheelInput.Disk.Thickness[i]);
                 builder.AddTable(table);
             }
         }

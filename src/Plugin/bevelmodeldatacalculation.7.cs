@@ -288,7 +288,7 @@ namespace TFlex.Gears.Plugin
                 // magnitude matters.
                 double CoefO = 1;
 
-                if (typeModelData.HypoidShiftDirection == HypoidShiftDirection.Down)
+                if (typeModelData.HypoidShiftDirection == Bevel.HypoidShiftDirection.Down)
                 {
                     CoefO = -1;
                 }

@@ -12,6 +12,10 @@ namespace TFlex.Dialogs
 {
     public class ModalDialog
     {
+        public ModalDialog()
+        {
+        }
+
         public ModalDialog(string title)
         {
             Title = title;

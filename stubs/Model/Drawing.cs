@@ -33,6 +33,9 @@ namespace TFlex.Drawing
             Bottom = bottom;
         }
 
+        /// <summary>The rectangle spanned by two opposite corners.</summary>
+        public Rectangle(Point first, Point second) : this(Math.Min(first.X, second.X), Math.Max(first.Y, second.Y), Math.Max(first.X, second.X), Math.Min(first.Y, second.Y)) { }
+
         public double Left { get; set; }
         public double Top { get; set; }
         public double Right { get; set; }

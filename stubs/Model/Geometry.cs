@@ -22,6 +22,22 @@ namespace TFlex.Model.Model3D.Geometry
         public double Y { get; set; }
         public double Z { get; set; }
 
+        /// <summary>Coordinate by index: 0 is X, 1 is Y, 2 is Z.</summary>
+        public double this[int index]
+        {
+            get => index == 0 ? X : index == 1 ? Y : index == 2 ? Z : throw new IndexOutOfRangeException();
+            set
+            {
+                switch (index)
+                {
+                    case 0: X = value; break;
+                    case 1: Y = value; break;
+                    case 2: Z = value; break;
+                    default: throw new IndexOutOfRangeException();
+                }
+            }
+        }
+
         public double Distance(BasePoint3D other) => other == null ? 0 : Math.Sqrt(Sqr(X - other.X) + Sqr(Y - other.Y) + Sqr(Z - other.Z));
 
         private static double Sqr(double v) => v * v;
@@ -29,9 +45,9 @@ namespace TFlex.Model.Model3D.Geometry
         /// <summary>The vector from <paramref name="b"/> to <paramref name="a"/>.</summary>
         public static Direction operator -(BasePoint3D a, BasePoint3D b) => new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
 
-        public static Point3D operator +(BasePoint3D a, BaseDirection d) => new Point3D(a.X + d.X, a.Y + d.Y, a.Z + d.Z);
+        public static Point3D operator +(BasePoint3D a, BaseVector d) => new Point3D(a.X + d.X, a.Y + d.Y, a.Z + d.Z);
 
-        public static Point3D operator -(BasePoint3D a, BaseDirection d) => new Point3D(a.X - d.X, a.Y - d.Y, a.Z - d.Z);
+        public static Point3D operator -(BasePoint3D a, BaseVector d) => new Point3D(a.X - d.X, a.Y - d.Y, a.Z - d.Z);
 
         public bool IsEqual(BasePoint3D other, double tolerance = 1e-9) => other != null && Distance(other) <= tolerance;
 
@@ -71,15 +87,12 @@ namespace TFlex.Model.Model3D.Geometry
         public ModelObject Owner { get; set; }
     }
 
-    /// <summary>A vector in space.</summary>
-    public class BaseDirection
+    /// <summary>A vector in space, with its arithmetic (dot product by *, cross product, norms, angles).</summary>
+    public class BaseVector
     {
-        /// <summary>The model object the direction was taken from, if any.</summary>
-        public ModelObject Reference { get; set; }
+        public BaseVector() { }
 
-        public BaseDirection() { }
-
-        public BaseDirection(double x, double y, double z)
+        public BaseVector(double x, double y, double z)
         {
             X = x;
             Y = y;
@@ -98,11 +111,11 @@ namespace TFlex.Model.Model3D.Geometry
             return m == 0 ? new Direction(0, 0, 0) : new Direction(X / m, Y / m, Z / m);
         }
 
-        public Direction CrossProduct(BaseDirection b) => new Direction(Y * b.Z - Z * b.Y, Z * b.X - X * b.Z, X * b.Y - Y * b.X);
+        public Direction CrossProduct(BaseVector b) => new Direction(Y * b.Z - Z * b.Y, Z * b.X - X * b.Z, X * b.Y - Y * b.X);
 
-        public double DotProduct(BaseDirection b) => X * b.X + Y * b.Y + Z * b.Z;
+        public double DotProduct(BaseVector b) => X * b.X + Y * b.Y + Z * b.Z;
 
-        public bool Colinear(BaseDirection b, double tolerance = 1e-9)
+        public bool Colinear(BaseVector b, double tolerance = 1e-9)
         {
             if (b == null)
                 return false;
@@ -110,7 +123,7 @@ namespace TFlex.Model.Model3D.Geometry
         }
 
         /// <summary>Angle to <paramref name="b"/> in radians, 0..pi.</summary>
-        public double Angle(BaseDirection b)
+        public double Angle(BaseVector b)
         {
             double m = Magnitude * b.Magnitude;
             if (m == 0)
@@ -119,7 +132,7 @@ namespace TFlex.Model.Model3D.Geometry
         }
 
         /// <summary>Signed angle to <paramref name="b"/> in radians, -pi..pi, positive counterclockwise about <paramref name="normal"/>.</summary>
-        public double GetAngle(BaseDirection b, BaseDirection normal)
+        public double GetAngle(BaseVector b, BaseVector normal)
         {
             double angle = Angle(b);
             return normal != null && CrossProduct(b).DotProduct(normal) < 0 ? -angle : angle;
@@ -128,21 +141,21 @@ namespace TFlex.Model.Model3D.Geometry
         public Direction Reverse() => new Direction(-X, -Y, -Z);
 
         /// <summary>Dot product.</summary>
-        public static double operator *(BaseDirection a, BaseDirection b) => a.DotProduct(b);
+        public static double operator *(BaseVector a, BaseVector b) => a.DotProduct(b);
 
-        public static Direction operator *(BaseDirection a, double k) => new Direction(a.X * k, a.Y * k, a.Z * k);
+        public static Direction operator *(BaseVector a, double k) => new Direction(a.X * k, a.Y * k, a.Z * k);
 
-        public static Direction operator *(double k, BaseDirection a) => new Direction(a.X * k, a.Y * k, a.Z * k);
+        public static Direction operator *(double k, BaseVector a) => new Direction(a.X * k, a.Y * k, a.Z * k);
 
-        public static Direction operator /(BaseDirection a, double k) => new Direction(a.X / k, a.Y / k, a.Z / k);
+        public static Direction operator /(BaseVector a, double k) => new Direction(a.X / k, a.Y / k, a.Z / k);
 
-        public static Direction operator +(BaseDirection a, BaseDirection b) => new Direction(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
+        public static Direction operator +(BaseVector a, BaseVector b) => new Direction(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
 
-        public static Direction operator -(BaseDirection a, BaseDirection b) => new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        public static Direction operator -(BaseVector a, BaseVector b) => new Direction(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
 
-        public static Direction operator -(BaseDirection a) => new Direction(-a.X, -a.Y, -a.Z);
+        public static Direction operator -(BaseVector a) => new Direction(-a.X, -a.Y, -a.Z);
 
-        public static bool operator ==(BaseDirection a, BaseDirection b)
+        public static bool operator ==(BaseVector a, BaseVector b)
         {
             if (ReferenceEquals(a, b))
                 return true;
@@ -152,13 +165,24 @@ namespace TFlex.Model.Model3D.Geometry
             return Math.Abs(a.X - b.X) <= eps && Math.Abs(a.Y - b.Y) <= eps && Math.Abs(a.Z - b.Z) <= eps;
         }
 
-        public static bool operator !=(BaseDirection a, BaseDirection b) => !(a == b);
+        public static bool operator !=(BaseVector a, BaseVector b) => !(a == b);
 
-        public override bool Equals(object obj) => obj is BaseDirection d && this == d;
+        public override bool Equals(object obj) => obj is BaseVector d && this == d;
 
         public override int GetHashCode() => 0;
 
         public override string ToString() => $"<{X}, {Y}, {Z}>";
+    }
+
+    /// <summary>A direction in space.</summary>
+    public class BaseDirection : BaseVector
+    {
+        /// <summary>The model object the direction was taken from, if any.</summary>
+        public ModelObject Reference { get; set; }
+
+        public BaseDirection() { }
+
+        public BaseDirection(double x, double y, double z) : base(x, y, z) { }
     }
 
     public class Direction : BaseDirection
@@ -167,7 +191,7 @@ namespace TFlex.Model.Model3D.Geometry
 
         public Direction(double x, double y, double z) : base(x, y, z) { }
 
-        public Direction(BaseDirection other) : base(other?.X ?? 0, other?.Y ?? 0, other?.Z ?? 0) { }
+        public Direction(BaseVector other) : base(other?.X ?? 0, other?.Y ?? 0, other?.Z ?? 0) { }
     }
 
     /// <summary>A direction of the model (normal of a face, axis of an edge or system).</summary>
@@ -177,7 +201,7 @@ namespace TFlex.Model.Model3D.Geometry
 
         public ModelDirection(double x, double y, double z) : base(x, y, z) { }
 
-        public ModelDirection(BaseDirection other) : base(other) { }
+        public ModelDirection(BaseVector other) : base(other) { }
     }
 
     /// <summary>A straight line through a point along a direction.</summary>
@@ -185,7 +209,7 @@ namespace TFlex.Model.Model3D.Geometry
     {
         public BaseAxis() { }
 
-        public BaseAxis(BasePoint3D origin, BaseDirection direction)
+        public BaseAxis(BasePoint3D origin, BaseVector direction)
         {
             Origin = new ModelPoint3D(origin);
             Direction = new ModelDirection(direction);
@@ -235,7 +259,7 @@ namespace TFlex.Model.Model3D.Geometry
     {
         public ModelAxis() { }
 
-        public ModelAxis(BasePoint3D origin, BaseDirection direction) : base(origin, direction) { }
+        public ModelAxis(BasePoint3D origin, BaseVector direction) : base(origin, direction) { }
 
         public ModelObject Owner { get; set; }
     }
@@ -244,24 +268,24 @@ namespace TFlex.Model.Model3D.Geometry
     {
         public Axis() { }
 
-        public Axis(BasePoint3D origin, BaseDirection direction) : base(origin, direction) { }
+        public Axis(BasePoint3D origin, BaseVector direction) : base(origin, direction) { }
 
         public Axis(BaseAxis other) : base(other) { }
     }
 
     /// <summary>A plane through a point with a normal.</summary>
-    public class Plane
+    public class BasePlane
     {
-        public Plane() { }
+        public BasePlane() { }
 
-        public Plane(BasePoint3D origin, BaseDirection normal)
+        public BasePlane(BasePoint3D origin, BaseVector normal)
         {
             Origin = new ModelPoint3D(origin);
             Normal = new ModelDirection(normal.NormalizedVector());
         }
 
         /// <summary>A plane through <paramref name="origin"/> with normal <paramref name="normal"/> and X direction <paramref name="xDirection"/>.</summary>
-        public Plane(BasePoint3D origin, BaseDirection normal, BaseDirection xDirection) : this(origin, normal)
+        public BasePlane(BasePoint3D origin, BaseVector normal, BaseVector xDirection) : this(origin, normal)
         {
             XDirection = new ModelDirection(xDirection.NormalizedVector());
         }
@@ -293,14 +317,23 @@ namespace TFlex.Model.Model3D.Geometry
         }
     }
 
+    public class Plane : BasePlane
+    {
+        public Plane() { }
+
+        public Plane(BasePoint3D origin, BaseVector normal) : base(origin, normal) { }
+
+        public Plane(BasePoint3D origin, BaseVector normal, BaseVector xDirection) : base(origin, normal, xDirection) { }
+    }
+
     /// <summary>A plane of the model (of a workplane, face or system).</summary>
     public class ModelPlane : Plane
     {
         public ModelPlane() { }
 
-        public ModelPlane(BasePoint3D origin, BaseDirection normal) : base(origin, normal) { }
+        public ModelPlane(BasePoint3D origin, BaseVector normal) : base(origin, normal) { }
 
-        public ModelPlane(BasePoint3D origin, BaseDirection normal, BaseDirection xDirection) : base(origin, normal, xDirection) { }
+        public ModelPlane(BasePoint3D origin, BaseVector normal, BaseVector xDirection) : base(origin, normal, xDirection) { }
 
         public ModelObject Owner { get; set; }
     }
@@ -349,8 +382,10 @@ namespace TFlex.Model.Model3D.Geometry
     }
 
     /// <summary>A curve; Eval gives the point at a curve parameter.</summary>
-    public abstract class BaseCurve
+    public abstract class BaseCurve : IDisposable
     {
+        public void Dispose() { }
+
         public bool Valid { get; set; } = true;
 
         public CurveParam Param { get; set; } = new CurveParam();
@@ -441,6 +476,16 @@ namespace TFlex.Model.Model3D.Geometry
     }
 
     /// <summary>u is the angle about the axis, v the distance along the axis; Angle is the half angle (radians).</summary>
+    public class ModelConeSurface : ConeSurface
+    {
+        /// <summary>Half angle of the cone (radians).</summary>
+        public double SemiAngle
+        {
+            get => Angle;
+            set => Angle = value;
+        }
+    }
+
     public class ConeSurface : BaseSurface
     {
         public Axis Axis { get; set; } = new Axis();
@@ -463,16 +508,21 @@ namespace TFlex.Model.Model3D.Geometry
 
     // ----- topology -----
 
+    /// <summary>Base of topology items.</summary>
+    public abstract class BaseTopol
+    {
+        /// <summary>A text that identifies the item within its body.</summary>
+        public string Identify { get; set; }
+    }
+
     /// <summary>Base of the model's topology items (bodies, faces, edges, loops).</summary>
-    public abstract class ModelTopol : IDisposable
+    public abstract class ModelTopol : BaseTopol, IDisposable
     {
         public Object3D Owner { get; set; }
 
         public TopolReference ExistentReference { get; set; }
 
         public TopolReference CreateReference() => ExistentReference ??= new TopolReference(Owner?.Document, this);
-
-        public string Identify { get; set; }
 
         public bool Valid { get; set; } = true;
 
@@ -481,6 +531,8 @@ namespace TFlex.Model.Model3D.Geometry
 
     public class FaceGeometry
     {
+        public BaseSurface Surface { get; set; }
+
         public ModelDirection Direction { get; set; }
         public ModelDirection FaceNormal { get; set; }
         public ModelPlane Plane { get; set; }
@@ -572,8 +624,12 @@ namespace TFlex.Model.Model3D.Geometry
     }
 
     /// <summary>The solid of an operation: its bodies.</summary>
-    public class ModelSolid : ModelTopol
+    public class ModelSolid : ModelTopol, IEnumerable<ModelBody>
     {
+        public IEnumerator<ModelBody> GetEnumerator() => Bodies.GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+
         public List<ModelBody> Bodies { get; set; } = new List<ModelBody>();
 
         public ModelBody this[int index] => Bodies[index];

@@ -106,11 +106,13 @@ namespace TFlex.Model
         public bool HaveAttribute(string name) => Find(name) != null;
         public void SetTextAttribute(string name, string value) => Set(name, value);
         public void SetIntAttribute(string name, int value) => Set(name, value);
+        public void SetIntAttribute(string name, int value, bool notify) => Set(name, value);
         public void SetRealAttribute(string name, double value) => Set(name, value);
         public string GetTextAttribute(string name) => Find(name)?.Value as string;
         public int GetIntAttribute(string name) => Find(name)?.Value is int i ? i : 0;
         public double GetRealAttribute(string name) => Find(name)?.Value is double d ? d : 0;
         public bool DeleteAttribute(string name) => _items.RemoveAll(a => a.Name == name) > 0;
+        public bool DeleteAttribute(string name, bool notify) => DeleteAttribute(name);
         public int Count => _items.Count;
 
         public IEnumerator<ModelAttribute> GetEnumerator() => _items.GetEnumerator();
@@ -124,7 +126,8 @@ namespace TFlex.Model
 
         public ModelObject Object { get; }
 
-        public ObjectType Type => Object?.GroupType ?? ObjectType.Unknown;
+        /// <summary>The kind of the link to the parent (a host code).</summary>
+        public int Type { get; set; }
     }
 
     /// <summary>An integer attribute (name and value).</summary>
@@ -144,6 +147,8 @@ namespace TFlex.Model
     public class ObjectArray : List<ModelObject>
     {
         public ObjectArray() { }
+
+        public ObjectArray(ModelObject obj) : this(new[] { obj }) { }
 
         public ObjectArray(IEnumerable<ModelObject> objects) : base((objects ?? Enumerable.Empty<ModelObject>()).Where(o => o != null)) { }
     }
@@ -309,13 +314,6 @@ namespace TFlex.Model
         public bool Regenerate { get; set; }
     }
 
-    public class OpenDocumentOptions
-    {
-        public bool Visible { get; set; }
-        public bool ReadOnly { get; set; }
-        public bool SilentMode { get; set; } = true;
-    }
-
     public enum DiagnosticsMessageType
     {
         Message,
@@ -436,7 +434,7 @@ namespace TFlex.Model
         /// <summary>Names of the undo steps closed so far.</summary>
         public IReadOnlyList<string> UndoSteps => _undoStack;
 
-        public bool IsChanging => _changesDepth > 0;
+        public bool IsChanging() => _changesDepth > 0;
 
         internal void AddObject(ModelObject obj)
         {
@@ -495,6 +493,8 @@ namespace TFlex.Model
             {
                 if (obj.Document == this && !obj.IsDisposed)
                 {
+                    if (obj is ExternalOperation external && external.ConstObject != null && !external.ConstObject.RunDelete())
+                        continue;
                     obj.IsDisposed = true;
                     any = true;
                 }
@@ -509,6 +509,9 @@ namespace TFlex.Model
         }
 
         public ChangesResult EndChanges(bool regenerate) => EndChanges(new EndChangesOptions { Regenerate = regenerate });
+
+        /// <summary>Ends the block; <paramref name="undoStep"/> is kept for the record, <paramref name="merge"/> joins it to the previous undo step.</summary>
+        public ChangesResult EndChanges(bool regenerate, bool undoStep, bool merge = false) => EndChanges(new EndChangesOptions { Regenerate = regenerate, Merge = merge });
 
         public ChangesResult EndChanges() => EndChanges((EndChangesOptions)null);
 
@@ -537,9 +540,13 @@ namespace TFlex.Model
             _changesLog.Add("Cancel");
         }
 
-        public bool ApplyChanges()
+        public bool ApplyChanges() => ApplyChanges(false);
+
+        public bool ApplyChanges(bool regenerate)
         {
             _changesLog.Add("Apply");
+            if (regenerate)
+                Regenerate();
             return true;
         }
 
@@ -842,13 +849,6 @@ namespace TFlex.Model
             get => _values.TryGetValue(column, out var v) ? v : null;
             set => _values[column] = value;
         }
-    }
-
-    public class ProductStructureUpdatingEventArgs : EventArgs
-    {
-        public ProductStructureUpdatingEventArgs(ProductStructure productStructure) { ProductStructure = productStructure; }
-
-        public ProductStructure ProductStructure { get; }
     }
 
     /// <summary>Connector data of a coordinate system: named text values.</summary>

@@ -184,10 +184,7 @@ namespace TFlex.Model.Model3D
             Plugin = plugin;
             _object = proxyObject;
             if (proxyObject != null)
-            {
                 proxyObject.Owner = this;
-                proxyObject.RaiseUndoAction(ProxyObject.UndoActionType.Create);
-            }
         }
 
         public TFlex.Plugin Plugin { get; }
@@ -199,10 +196,10 @@ namespace TFlex.Model.Model3D
         public bool ApplyDefaultParameters() => false;
 
         /// <summary>The proxy object as last stored (read-only view).</summary>
-        public ProxyObject ConstObject => _object;
+        public ProxyOperation ConstObject => _object as ProxyOperation;
 
         /// <summary>The proxy object to change; the host marks the operation changed.</summary>
-        public ProxyObject VolatileObject => _object;
+        public ProxyOperation VolatileObject => _object as ProxyOperation;
 
         public int TypeID => _object?.GetTypeId() ?? 0;
 
@@ -254,7 +251,7 @@ namespace TFlex.Model.Model3D
 
         public string GetDefaultLCS() => FragmentLCSName ?? "LCS";
 
-        public bool FixByFragmentLCS(string fragmentLcsName, LCS target)
+        public bool FixByFragmentLCS(string fragmentLcsName, LCS target = null)
         {
             FragmentLCSName = fragmentLcsName;
             TargetLCS = target;
@@ -365,8 +362,8 @@ namespace TFlex.Model.Model3D
         public ModelPoint3D PointToOrigin { get; set; }
         public ModelPoint3D PointToAxisX { get; set; }
         public ModelPoint3D PointToAxisY { get; set; }
-        public BaseDirection DirectionToAxisX { get; set; }
-        public BaseDirection DirectionToAxisY { get; set; }
+        public ModelDirection DirectionToAxisX { get; set; }
+        public ModelDirection DirectionToAxisY { get; set; }
 
         public LcsExternalType ExternalType { get; set; }
 
@@ -387,9 +384,9 @@ namespace TFlex.Model.Model3D
         protected override GeometryData GetBaseGeometry()
         {
             var origin = PointToOrigin ?? new ModelPoint3D(0, 0, 0);
-            BaseDirection x = DirectionToAxisX ?? (PointToAxisX != null ? PointToAxisX - origin : null) ?? new Direction(1, 0, 0);
+            BaseVector x = DirectionToAxisX ?? (PointToAxisX != null ? PointToAxisX - origin : null) ?? new Direction(1, 0, 0);
             x = x.NormalizedVector();
-            BaseDirection yHint = DirectionToAxisY ?? (PointToAxisY != null ? PointToAxisY - origin : null);
+            BaseVector yHint = DirectionToAxisY ?? (PointToAxisY != null ? PointToAxisY - origin : null);
             if (yHint == null || yHint.CrossProduct(x).Magnitude < 1e-12)
                 yHint = Math.Abs(x.Z) < 0.9 ? new Direction(0, 0, 1).CrossProduct(x) : new Direction(0, 1, 0);
             var z = x.CrossProduct(yHint).NormalizedVector();
@@ -654,15 +651,24 @@ namespace TFlex.Model.Model3D
         public enum FunctionType
         {
             Add,
+            Unite = Add,
             Subtract,
+            Subtraction = Subtract,
+            Difference = Subtract,
             Intersect,
         }
 
         public enum FittingType
         {
             None,
-            Rounding,
+            NoFitting = None,
+            General,
+            Fillet,
+            Rounded = Fillet,
+            Tangential,
             Chamfer,
+            Chamfered = Chamfer,
+            Facet,
         }
 
         public class OperandsArray : List<OperandsArray.Operand>
@@ -671,14 +677,16 @@ namespace TFlex.Model.Model3D
 
             public class Operand
             {
-                public Operand(Operation operation, bool copy)
+                public Operand(Operation operation, bool withoutRollback)
                 {
                     Operation = operation;
-                    Copy = copy;
+                    WithoutRollback = withoutRollback;
                 }
 
                 public Operation Operation { get; }
-                public bool Copy { get; }
+                public bool WithoutRollback { get; }
+
+                public static implicit operator Operand(Operation operation) => new Operand(operation, false);
             }
         }
 
@@ -698,8 +706,9 @@ namespace TFlex.Model.Model3D
     {
         public enum FacesType
         {
-            Solid,
+            General,
             Skin,
+            Outline,
         }
 
         public class NodePoint
@@ -711,7 +720,26 @@ namespace TFlex.Model.Model3D
 
         public class Match
         {
-            public List<NodePoint> Points { get; } = new List<NodePoint>();
+            private readonly List<NodePoint> _elements = new List<NodePoint>();
+
+            public int CountElements() => _elements.Count;
+
+            public void AddElement(NodePoint point) => _elements.Add(point);
+
+            /// <summary>Puts the point of the section with the index into the match.</summary>
+            public void AddElement(int sectionIndex, NodePoint point)
+            {
+                while (_elements.Count < sectionIndex)
+                    _elements.Add(null);
+                if (sectionIndex < _elements.Count)
+                    _elements[sectionIndex] = point;
+                else
+                    _elements.Add(point);
+            }
+
+            public void RemoveElement(int index) => _elements.RemoveAt(index);
+
+            public NodePoint GetElement(int index) => _elements[index];
         }
 
         private readonly List<Section> _sections = new List<Section>();
@@ -739,9 +767,13 @@ namespace TFlex.Model.Model3D
 
             public Section(params Geometry.Geometry[] elements) { _elements.AddRange(elements); }
 
-            public int CountElements => _elements.Count;
+            public int CountElements() => _elements.Count;
 
             public Geometry.Geometry GetElement(int index) => _elements[index];
+
+            public bool IsReversed { get; private set; }
+
+            public void Reverse() => IsReversed = !IsReversed;
         }
         public void RemoveMatch(int index) => _matches.RemoveAt(index);
 
@@ -755,13 +787,13 @@ namespace TFlex.Model.Model3D
 
     public class SweptSingleOperation : Operation
     {
-        public enum TopologyType { Default, CurvatureContinuous }
-        public enum TransformType { Default, ProfileCenterToPath }
-        public enum LawInterpretationType { Default, DependingOfZeroTwist }
-        public enum AlignmentType { Default, Tolerance }
+        public enum TopologyType { Smooth, Complex, CurvatureContinuous }
+        public enum TransformType { Default, ProfileCenterToPath, TwistScale }
+        public enum LawInterpretationType { Standard, DependingOfZeroTwist }
+        public enum AlignmentType { FirstPath, Tolerance }
         public enum LockType { None, LockBySegment }
         public enum LockDirType { None, Segment }
-        public enum OperandIndex { Profile, Path, SecondPath }
+        public enum OperandIndex { Profile, FirstPath, SecondPath }
 
         private readonly List<Tuple<Parameter, Parameter>> _twists = new List<Tuple<Parameter, Parameter>>();
         private readonly Dictionary<int, ModelObject> _lockByDirection = new Dictionary<int, ModelObject>();
@@ -840,6 +872,76 @@ namespace TFlex.Model.Model3D
         public ModelPoint3D SecondAxisPoint { get; set; }
     }
 
+    /// <summary>A hole operation: holes of a type from a library file, each on a face at a node.</summary>
+    public class Hole : Operation
+    {
+        public enum EndType
+        {
+            Throught,
+            Blind,
+        }
+
+        /// <summary>A named value of one hole (the hole file's variables).</summary>
+        public class VariableValue
+        {
+            public VariableValue(string name) { Name = name; }
+
+            public string Name { get; }
+            public Parameter RealValue { get; set; }
+        }
+
+        private sealed class HoleItem
+        {
+            public Geometry.ModelFace Face;
+            public Node3D Node;
+            public readonly Dictionary<string, VariableValue> Variables = new Dictionary<string, VariableValue>();
+        }
+
+        private readonly List<HoleItem> _holes = new List<HoleItem>();
+
+        public Hole() { }
+
+        /// <summary>A hole from the file; a missing file is taken as a placeholder.</summary>
+        public Hole(string fileName, Document document) : base(document)
+        {
+            FileName = fileName;
+        }
+
+        public string FileName { get; set; }
+
+        public EndType End { get; set; }
+
+        public int HoleCount => _holes.Count;
+
+        public bool AddHole(Geometry.ModelFace face, Node3D node)
+        {
+            if (face == null || node == null)
+                return false;
+            _holes.Add(new HoleItem { Face = face, Node = node });
+            AddParent(node);
+            return true;
+        }
+
+        public bool DeleteHole(int index)
+        {
+            if (index < 0 || index >= _holes.Count)
+                return false;
+            _holes.RemoveAt(index);
+            return true;
+        }
+
+        /// <summary>The value of a variable of a hole; with <paramref name="create"/> a missing one is made.</summary>
+        public VariableValue GetVariableValue(int holeIndex, string variable, bool create)
+        {
+            if (holeIndex < 0 || holeIndex >= _holes.Count)
+                return null;
+            var vars = _holes[holeIndex].Variables;
+            if (!vars.TryGetValue(variable, out var value) && create)
+                vars[variable] = value = new VariableValue(variable);
+            return value;
+        }
+    }
+
     /// <summary>A part (a detail of an assembly).</summary>
     public class Part : Operation
     {
@@ -910,6 +1012,8 @@ namespace TFlex.Model.Model3D
         {
             Copy,
             Reference,
+            Link,
+            LCS,
         }
 
         public enum Type

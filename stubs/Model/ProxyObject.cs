@@ -14,8 +14,13 @@ namespace TFlex.Model
             EditID,
             Create,
             Delete,
-            Undo,
-            Redo,
+            Change,
+            ChangeName,
+            ChangeObject,
+            DeleteObject,
+            EditProperties,
+            NewObject,
+            RebuildGeometry,
         }
 
         public enum PropertyChange
@@ -184,16 +189,16 @@ namespace TFlex.Model.PropertyManagement
     /// <summary>A property of plug-in objects that the host lists and edits.</summary>
     public abstract class ProxyDescriptor
     {
-        public abstract string DisplayName { get; }
-        public abstract string SystemName { get; }
+        public virtual string DisplayName => SystemName;
+        public virtual string SystemName => GetType().Name;
         public virtual PropertyValue DefaultValue => new PropertyValue();
         public virtual object UserEditor => null;
         public virtual PropertyGroup Group => PropertyGroup.General;
         public virtual EditorType Editor => EditorType.Default;
         public virtual bool HasDependentParameters => false;
 
-        public abstract bool GetFrom(ProxyObject proxyObject, PropertyValue objectProperty);
-        public abstract bool SetTo(ProxyObject proxyObject, PropertyValue objectProperty);
+        public virtual bool GetFrom(ProxyObject proxyObject, PropertyValue objectProperty) => false;
+        public virtual bool SetTo(ProxyObject proxyObject, PropertyValue objectProperty) => false;
         public virtual bool IsAvailable(ProxyObject proxyObject) => true;
     }
 

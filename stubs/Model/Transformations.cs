@@ -61,12 +61,18 @@ namespace TFlex.Model.Model3D
             return new TransformationMatrix(r);
         }
 
+        /// <summary>The point moved by the matrix.</summary>
+        public static Point3D operator *(BasePoint3D p, TransformationMatrix m) => m.TransformPoint(p);
+
+        /// <summary>The direction turned by the matrix (no translation).</summary>
+        public static Direction operator *(BaseVector d, TransformationMatrix m) => m.TransformDirection(d);
+
         public Point3D TransformPoint(BasePoint3D p) => new Point3D(
             Rows[0][0] * p.X + Rows[0][1] * p.Y + Rows[0][2] * p.Z + Rows[0][3],
             Rows[1][0] * p.X + Rows[1][1] * p.Y + Rows[1][2] * p.Z + Rows[1][3],
             Rows[2][0] * p.X + Rows[2][1] * p.Y + Rows[2][2] * p.Z + Rows[2][3]);
 
-        public Direction TransformDirection(BaseDirection d) => new Direction(
+        public Direction TransformDirection(BaseVector d) => new Direction(
             Rows[0][0] * d.X + Rows[0][1] * d.Y + Rows[0][2] * d.Z,
             Rows[1][0] * d.X + Rows[1][1] * d.Y + Rows[1][2] * d.Z,
             Rows[2][0] * d.X + Rows[2][1] * d.Y + Rows[2][2] * d.Z);
@@ -81,7 +87,7 @@ namespace TFlex.Model.Model3D
         }
 
         /// <summary>Rotation by <paramref name="angleRad"/> about a unit axis through the origin (Rodrigues).</summary>
-        public static TransformationMatrix Rotation(BaseDirection axis, double angleRad)
+        public static TransformationMatrix Rotation(BaseVector axis, double angleRad)
         {
             var u = axis.NormalizedVector();
             double c = Math.Cos(angleRad), s = Math.Sin(angleRad), t = 1 - c;
@@ -101,13 +107,13 @@ namespace TFlex.Model.Model3D
         public AffineTransformation(TransformationMatrix matrix) : base(Enumerable.Range(0, 4).Select(i => matrix[i]).ToArray()) { }
 
         /// <summary>The map from the global system to a system with the given origin, Z and X directions.</summary>
-        public static AffineTransformation MoveToLCS(BasePoint3D origin, BaseDirection zDirection, BaseDirection xDirection)
+        public static AffineTransformation MoveToLCS(BasePoint3D origin, BaseVector zDirection, BaseVector xDirection)
         {
             var z = zDirection.NormalizedVector();
             var x = (xDirection - z * (xDirection * z)).NormalizedVector();
             var y = z.CrossProduct(x);
             var t = new AffineTransformation();
-            BaseDirection[] axes = { x, y, z };
+            BaseVector[] axes = { x, y, z };
             for (int col = 0; col < 3; col++)
             {
                 t.Rows[0][col] = axes[col].X;

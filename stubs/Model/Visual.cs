@@ -5,6 +5,16 @@ using System.Windows.Forms;
 
 namespace TFlex.Model.Model3D.Visual
 {
+    /// <summary>Data of a click on a label.</summary>
+    public class LabelEventArgs : EventArgs
+    {
+        public LabelEventArgs(Label label) { Label = label; }
+
+        public Label Label { get; }
+    }
+
+    public delegate void LabelEventHandler(LabelEventArgs args);
+
     /// <summary>A label (an icon) shown at a point of the 3D view.</summary>
     public abstract class Label : IDisposable
     {
@@ -16,6 +26,12 @@ namespace TFlex.Model.Model3D.Visual
         public Color TransparentColor { get; set; }
         public TFlex.Model.Model3D.Geometry.Point3D Anchor { get; set; }
         public bool Visible { get; set; } = true;
+
+        /// <summary>Raised when the user clicks the label.</summary>
+        public event LabelEventHandler Clicked;
+
+        /// <summary>Host side: the user clicked the label.</summary>
+        public void PerformClick() => Clicked?.Invoke(new LabelEventArgs(this));
 
         /// <summary>How many times the label asked to be redrawn (a record for runs).</summary>
         public int InvalidateCount { get; private set; }

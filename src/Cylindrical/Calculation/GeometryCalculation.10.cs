@@ -5,7 +5,6 @@ using TFlex.Gears.Plugin;
 
 namespace TFlex.Gears.Cylindrical.Calculation
 {
-    using TFlex.Model;
     using TFlex.Gears.Plugin;
     /// <summary>
     /// Геометрия. Расчет

@@ -226,9 +226,9 @@ namespace TFlex.Gears.Cylindrical.Calculation
                     geom3D.GearToothContour[0].Points.Add(GeometricOutParametrs3D.TrochoidToPoint(profilePoint, cornerPoint, externalInternalDiameters.Df2));
                     geom3D.GearToothContour[4].Points.Add(GeometricOutParametrs3D.TrochoidToPoint(geom3D.GearToothContour[3].Points[0], geom3D.GearToothContour[3].Points[1], externalInternalDiameters.Df2));
 
-                    // With no cutting tool, the first flank point is removed so the flank starts
+                    // With the standard profile (no cutting tool), the first flank point is removed so the flank starts
                     // from the root point added just above.
-                    if (manufacturingTypeGear == GearManufacturingType.None)
+                    if (manufacturingTypeGear == GearManufacturingType.AtStandard)
                     {
                         geom3D.GearToothContour[1].Points.RemoveAt(0);
                         geom3D.GearToothContour[3].Points.RemoveAt(0);

@@ -1,7 +1,6 @@
 using TFlex.Gears;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model;
 
 namespace TFlex.Gears.Cylindrical.Calculation
 {
@@ -13,9 +12,9 @@ namespace TFlex.Gears.Cylindrical.Calculation
             int pointCountEvolGe = Data.PrecisionParameters.Gear.Evolvent.PointsCount;   // количество точек эвольвентной линии (больше на шестерне)
             int pointCountThrPi = Data.PrecisionParameters.Pinion.Throhoid.PointsCount;  // количество точек переходной линии (меньше на шестеренке)
             int pointCountThrGe = Data.PrecisionParameters.Gear.Throhoid.PointsCount;  // количество точек переходной линии колеса
-            // A rack with an unknown manufacturing type has no computed fillet, so only two points
+            // A rack cut to the standard profile (no tool) has no computed fillet, so only two points
             // are kept: the start and the point joined to the flank.
-            if (gearingType == Type.Rack && manufacturingTypeGear == GearManufacturingType.Unknown)
+            if (gearingType == Type.Rack && manufacturingTypeGear == GearManufacturingType.AtStandard)
             {
                 // With a count of 2 the fillet loop fills only index 0 and index 1 is copied from
                 // the flank.
@@ -271,7 +270,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                         outParameters.GearThrohoid0[pointCountThrGe - 1, w] = outParameters.GearEvolventa1[0, w];
                         outParameters.GearThrohoid1[pointCountThrGe - 1, w] = outParameters.GearEvolventa1[0, w];
                         outParameters.GearThrohoid2[pointCountThrGe - 1, w] = outParameters.GearEvolventa2[0, w];
-                        if (gearingType == Type.Rack && manufacturingTypeGear == GearManufacturingType.Unknown)
+                        if (gearingType == Type.Rack && manufacturingTypeGear == GearManufacturingType.AtStandard)
                         {
                             // With only two fillet points kept, the rack case joins to the second
                             // flank point instead of the first.

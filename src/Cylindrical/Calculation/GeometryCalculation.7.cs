@@ -521,13 +521,13 @@ namespace TFlex.Gears.Cylindrical.Calculation
                     MinimumShiftPinion = MinimumOffset.Minimum(estimatedParameters, typeModelData.PinionTeethNumber);
                     MinimumShiftGear = MinimumOffset.Minimum(estimatedParameters, typeModelData.GearTeethNumber);
 
-                    DefineUndercut(AnalysisType.Pinion, MinimumShiftPinion, typeModelData, ref parametersDiagnostic);
-                    DefineUndercut(AnalysisType.Gear, MinimumShiftGear, typeModelData, ref parametersDiagnostic);
+                    CheckUndercut(AnalysisType.Pinion, MinimumShiftPinion, typeModelData, parametersDiagnostic);
+                    CheckUndercut(AnalysisType.Gear, MinimumShiftGear, typeModelData, parametersDiagnostic);
                     break;
                 case ControlStandard.Gost19274:
                     MinimumShiftPinion = MinimumOffset.Minimum(estimatedParameters, typeModelData.PinionTeethNumber);
                     
-                    DefineUndercut(AnalysisType.Pinion, MinimumShiftPinion, typeModelData, ref parametersDiagnostic);
+                    CheckUndercut(AnalysisType.Pinion, MinimumShiftPinion, typeModelData, parametersDiagnostic);
                     parametersDiagnostic.IsUndercutGear = false;
                     break;
                 case ControlStandard.DinIso21771:
@@ -538,8 +538,8 @@ namespace TFlex.Gears.Cylindrical.Calculation
                     MinimumShiftGear = OffsetDinIso.CalculateMinimumOffest(this.Data.Type, AnalysisType.Gear, this.Data.GearManufacturingType,
                         estimatedParameters, typeModelData, typeModelData.RoundedRadiusGear);
                     
-                    DefineUndercut(AnalysisType.Pinion, MinimumShiftPinion, typeModelData, ref parametersDiagnostic);
-                    DefineUndercut(AnalysisType.Gear, MinimumShiftGear, typeModelData, ref parametersDiagnostic);
+                    CheckUndercut(AnalysisType.Pinion, MinimumShiftPinion, typeModelData, parametersDiagnostic);
+                    CheckUndercut(AnalysisType.Gear, MinimumShiftGear, typeModelData, parametersDiagnostic);
                     break;
                 case ControlStandard.NumericalComputation:
                     parametersDiagnostic.IsUndercutPinion = false;

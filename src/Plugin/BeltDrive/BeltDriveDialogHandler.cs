@@ -4,7 +4,6 @@ using System.Windows;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.RopeDrive;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 
 
 

@@ -1,5 +1,4 @@
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.RopeDrive;

@@ -184,7 +184,7 @@ namespace TFlex.Gears.Plugin.Bevel
 
             // The first delegate runs the recalculation; the second loads the results into the
             // window and shows it.
-            _backgroundOperationHandler.Start( // Запуск операции в ином потоке
+            _backgroundOperationHandler.Start<object>( // Запуск операции в ином потоке
                 () =>
                 {
                     try
@@ -253,7 +253,7 @@ namespace TFlex.Gears.Plugin.Bevel
             var window = new StandardStrengthAnalysisWindow(_bevelGear);
             // The analysis options are chosen inside the background delegate here, so an
             // unsupported strength standard throws on that thread.
-            _backgroundOperationHandler.Start( // Запуск операции в ином потоке
+            _backgroundOperationHandler.Start<object>( // Запуск операции в ином потоке
                 () =>
                 {
                     BevelCalcOptions options = BevelCalcOptions.None;
@@ -286,7 +286,7 @@ namespace TFlex.Gears.Plugin.Bevel
             // The options are fixed before the window opens and are reused for every recalculation
             // triggered from the window.
             _calculatedBevelGearData.FillSelectedStrengthAnalysisOption(ref options);
-            _backgroundOperationHandler.Start( // Запуск операции в ином потоке
+            _backgroundOperationHandler.Start<object>( // Запуск операции в ином потоке
                 () =>
                 {
                     try
@@ -534,7 +534,7 @@ namespace TFlex.Gears.Plugin.Bevel
             _bevelGear.DocumentChangeHandler.BeginChanges();
             SaveInput();
             var window = new StandardGeomAnalysisWindow(_bevelGear);
-            _backgroundOperationHandler.Start( // Запуск операции в ином потоке
+            _backgroundOperationHandler.Start<object>( // Запуск операции в ином потоке
                 () =>
                 {
                     var options = BevelCalcOptions.None;

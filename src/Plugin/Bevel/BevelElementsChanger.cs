@@ -5,7 +5,6 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Units;
 using ModelObject = TFlex.Model.ModelObject;
 using Operation = TFlex.Model.Model3D.Operation;
 

@@ -1,7 +1,5 @@
 namespace TFlex.Gears.Plugin.Bevel
 {
-    using TFlex.Model;
-    using TFlex.Model.Model2D;
     using TFlex.Gears.Plugin.SplineJoints;
 
     public class BevelGearingOnPluginBinding : GearingOnPluginBinding

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Model;
-using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin.Bevel
 {

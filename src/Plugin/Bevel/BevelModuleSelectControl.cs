@@ -2,7 +2,6 @@ using System.Linq;
 using System.Globalization;
 
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Bevel
 {

@@ -1,6 +1,5 @@
 using TFlex.Gears.Plugin.Properties;
 
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Bevel
 {      

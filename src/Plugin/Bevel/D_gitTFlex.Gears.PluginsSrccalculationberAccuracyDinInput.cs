@@ -1,5 +1,4 @@
 using TFlex.Model.Units;
-using TFlex.Model;
 using System.Xml.Serialization;
 
 namespace TFlex.Gears.Plugin.Bevel

@@ -140,7 +140,7 @@ namespace TFlex.Gears.Plugin.Bevel
 				// active one.
 				var isRolledSpiralTooth =
 					_geomCalcParams.ToothFormTypeSelectControl.SelectedEnum !=
-					ToothFormType.Straight ||
+					BevelToothFormType.Straight ||
 					_geomCalcParams.GostToothFormTypeSelect.SelectedEnum !=
 					BevelToothFormTypeGost.Straight ||
 					_geomCalcParams.DinToothFormTypeSelect.SelectedEnum !=
@@ -310,8 +310,8 @@ namespace TFlex.Gears.Plugin.Bevel
 
 				var isII = bevelGear.Parameters.StandardizedInput.BevelDepthwiseTaperGost == BevelDepthwiseTaperGost.FormII;
 				// For form II under GOST, straight teeth always show the Ka group. Other tooth
-				// forms show it only when the two-coefficient Ka calculation is chosen.
-				CoefficientKaGroup.Parent.IsVisible = isGost && isII && ((mainGearingInput.GostCoefficientKaCalcType == GostCoefficientKaCalcType.TwoCoefficients && bevelGear.Parameters.GeometryCalcInput.BevelToothFormTypeGost != BevelToothFormTypeGost.Straight) || bevelGear.Parameters.GeometryCalcInput.BevelToothFormTypeGost == BevelToothFormTypeGost.Straight);
+				// forms show it only when Ka is given as coefficients.
+				CoefficientKaGroup.Parent.IsVisible = isGost && isII && ((mainGearingInput.GostCoefficientKaCalcType == BevelGostCoefficientKaCalcType.ByCoefficient && bevelGear.Parameters.GeometryCalcInput.BevelToothFormTypeGost != BevelToothFormTypeGost.Straight) || bevelGear.Parameters.GeometryCalcInput.BevelToothFormTypeGost == BevelToothFormTypeGost.Straight);
 				// The choice of Ka calculation type is offered only for non-straight GOST teeth
 				// with form II taper; straight teeth skip it.
 				CoefficientKaCalcTypeSelect.IsVisible = isGost && isII && bevelGear.Parameters.GeometryCalcInput.BevelToothFormTypeGost != BevelToothFormTypeGost.Straight;

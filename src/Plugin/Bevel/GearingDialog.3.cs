@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using TFlex.Dialogs;
-using TFlex.Model;
 using TFlex.Model.Units;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.GeneralUtils;

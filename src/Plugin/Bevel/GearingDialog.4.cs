@@ -1,6 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model;
 using TFlex.Model.Units;
 
 // ReSharper disable BitwiseOperatorOnEnumWithoutFlags

@@ -427,7 +427,7 @@ namespace TFlex.Gears.Plugin.Bevel
 						// circular teeth use the mean normal module and straight teeth use the
 						// outer transverse module. Other tooth forms leave the module type as it
 						// is.
-						case ModuleRadiusType.Module:
+						case ModuleDiameterType.Module:
 
 							// Events are suppressed so this programmatic change does not raise its
 							// own change event. InputChanged is raised once, at the end of the

@@ -224,7 +224,7 @@ namespace TFlex.Gears.Plugin.Bevel
             this.FilletRadiusCoefficientGroup.Load(input);
             // Every control is shown only when the calculation standard is the combined GOST
             // 19624-74 / 19326-73 option.
-            var isGost = bevelGearPair.Parameters.GeometryCalcInput.CalcStandard == Standards.NewLib.Export.CalcStandard.Gost19624_74_19326_73;
+            var isGost = bevelGearPair.Parameters.GeometryCalcInput.CalcStandard == CalcStandard.Gost19624_74_19326_73;
 
             HaCoefficientControl.IsVisible = isGost;
             RadialGapCoefficientControl.IsVisible = isGost;

@@ -5,7 +5,6 @@ namespace TFlex.Gears.Plugin.Bevel
 	using System.Collections.Generic;
 	using System.Xml.Serialization;
 	using TFlex.Model.Model3D;
-	using TFlex.Model.Model2D;
 
 	public class GearingInput : IVariableHolder
 	{
@@ -323,7 +322,7 @@ namespace TFlex.Gears.Plugin.Bevel
 			// back; the calculated count is rounded to the nearest integer.
 			if (MainGearingInput.BevelRatioInputType == BevelRatioInputType.Ratio)
 			{
-				if (MainGearingInput.RatioToothSelectedModel == RatioToothModel.Wheel)
+				if (MainGearingInput.RatioToothSelectedModel == RatioToothSelectedModel.Gear)
 					MainGearingInput.GearTeethNumber.Set((int)Math.Round(data.BevelStandardGeometricalParameters.TeethNumber.Wheel));
 				else
 					MainGearingInput.PinionTeethNumber.Set((int)Math.Round(data.BevelStandardGeometricalParameters.TeethNumber.Pinion));

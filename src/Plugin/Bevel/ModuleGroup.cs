@@ -3,7 +3,6 @@ using System.Linq;
 
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Bevel
 {

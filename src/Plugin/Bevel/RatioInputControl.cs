@@ -1,5 +1,4 @@
 using TFlex.Dialogs;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Bevel
 {

@@ -1,9 +1,7 @@
 using System.Xml.Serialization;
 
 using TFlex.Model;
-using TFlex.Model.Model2D;
 
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.ChainDrive
 {

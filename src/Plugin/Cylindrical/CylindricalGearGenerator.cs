@@ -7,19 +7,11 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Cylindrical;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Gears.Plugin.Machinery.DialogBuilding;
 using TFlex.Gears.Plugin.ProxyObjects;
-using TFlex.Gears.Plugin.ReportGeneration;
 using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Gears.Plugin.AnalysisAndOptimization;
-using TFlex.Gears.Plugin.Cylindrical.OilMaterialData;
-using TFlex.Gears.Plugin.Cylindrical.Classes;
-using TFlex.Gears.Plugin.Cylindrical.Export.Classes;
-using TFlex.Gears.Plugin.Cylindrical.Export.ParamsWindow;
-using TFlex.Gears.Plugin.Windows.MaterialSelection;
 using Fragment = TFlex.Model.Model2D.Fragment;
 
 namespace TFlex.Gears.Plugin.Cylindrical

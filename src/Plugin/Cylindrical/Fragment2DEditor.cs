@@ -1,4 +1,3 @@
-using TFlex.Gears.Model.Part.PlaneGeometry;
 using TFlex.Gears.Plugin.Bevel;
 
 namespace TFlex.Gears.Plugin.Cylindrical

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Gears;
-using TFlex.Gears.Model.Part.PlaneGeometry;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Model;
 using TFlex.Model.Model3D;

@@ -1,5 +1,4 @@
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin.FitJoints
 {

@@ -5,7 +5,6 @@ using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
-using TFlex.Gears.Utils;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.FitJoints

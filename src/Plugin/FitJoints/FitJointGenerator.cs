@@ -59,7 +59,7 @@ namespace TFlex.Gears.Plugin.FitJoints
                 Operation = new ExternalOperation(FitJointOper, Document, LorroRex.CurrentInstance);
             }
 
-            if (Operation.VolatileObject is ProxyObjects.BaseProxyOperation oper)
+            if (Operation.VolatileObject is BaseProxyOperation oper)
             {
                 oper.DeepAssign(FitJointOper);
             }
@@ -97,7 +97,7 @@ namespace TFlex.Gears.Plugin.FitJoints
             {
                 // Any exception from the full recalculation is caught and discarded, so this
                 // method never throws.
-                var generator = new Machinery.MachineryFullRecalculation(Operation, Document, docHandler);
+                var generator = new MachineryFullRecalculation(Operation, Document, docHandler);
                 generator.Run();
             }
             catch (System.Exception)

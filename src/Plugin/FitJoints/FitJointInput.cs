@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TFlex.Model.Model3D;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.FitJoints
 {

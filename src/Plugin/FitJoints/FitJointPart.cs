@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.FitJoints
 {

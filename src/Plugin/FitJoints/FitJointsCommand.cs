@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Command;
-using TFlex.Gears.Commands;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Model.Model3D;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Gears.Plugin.FitJoints;
 
 namespace TFlex.Gears.Plugin.FitJoints

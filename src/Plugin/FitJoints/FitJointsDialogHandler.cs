@@ -258,7 +258,7 @@ namespace TFlex.Gears.Plugin.FitJoints
             GearingAndJointHelper.ChangeGearingOrJointLocationSelect(selectedControl.SelectedIndex, Input, entityNumber, _document);
             var parentInfo = GearingAndJointHelper.GetParentInformationToBuild(Input, entityNumber);
             // Only the shaft slot with a shaft parent drives the main diameter here.
-            if (parentInfo.ParentObjectType == ProxyObjectType.Shaft && entityNumber == 0)
+            if (parentInfo.ParentObjectType == (int)TFProxyObjectsId.Shaft && entityNumber == 0)
             {
                 SetMainDiameterByShaft(parentInfo, entityNumber);
             }

@@ -8,7 +8,6 @@ using TFlex.Gears.Bevel;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Interface;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin.Interface
 {

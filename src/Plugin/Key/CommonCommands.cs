@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Key

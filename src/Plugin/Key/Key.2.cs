@@ -1,5 +1,4 @@
 using System;
-using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
 using Point = TFlex.Model.Model3D.Geometry.Point3D;
 namespace TFlex.Gears.Plugin.Key

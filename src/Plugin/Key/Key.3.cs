@@ -1,7 +1,5 @@
 using System;
 using TFlex.Gears;
-using TFlex.Model;
-using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin.Key

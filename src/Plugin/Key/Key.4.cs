@@ -1,8 +1,5 @@
 using System;
 using System.Linq;
-using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Media.Media3D;
-using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin.Key

@@ -2,7 +2,6 @@ using System;
 using Point3D = TFlex.Model.Model3D.Geometry.Point3D;
 
 using TFlex.Gears.Plugin;
-using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
 
 

@@ -1,8 +1,5 @@
 using System.Threading.Tasks;
-using TFlex.Model;
-using TFlex.Model.Model2D;
 using System.Windows.Media.Media3D;
-using TFlex.Model.Model3D;
 using System.Windows;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Properties;

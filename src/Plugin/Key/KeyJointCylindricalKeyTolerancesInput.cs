@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Gears.Instruments.Metrics.TolerancesFit.Tolerance;
 using TFlex.Gears.Plugin.KeyJoints;
-using TFlex.Gears.UI.Instruments.Metrics.TolerancesFit.Tolerance;
 
 namespace TFlex.Gears.Plugin.Key
 {

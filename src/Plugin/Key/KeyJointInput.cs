@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Key

@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 
 using TFlex.Gears.GeneralUtils;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.Key

@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.KeyJoints;
-using TFlex.Model;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Key

@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Key

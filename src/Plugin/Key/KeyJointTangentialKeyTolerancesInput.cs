@@ -1,6 +1,4 @@
-using TFlex.Gears.Instruments.Metrics.TolerancesFit.Tolerance;
 using TFlex.Gears.Plugin.KeyJoints;
-using TFlex.Gears.UI.Instruments.Metrics.TolerancesFit.Tolerance;
 
 namespace TFlex.Gears.Plugin.Key
 {

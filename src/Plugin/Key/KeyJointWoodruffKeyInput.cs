@@ -6,9 +6,7 @@ using TFlex.Gears.Plugin.Connector;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Utilities;
 using TFlex.Model.Model3D;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin.Key
 {

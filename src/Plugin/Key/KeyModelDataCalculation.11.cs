@@ -1,7 +1,6 @@
 using System;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Model;
 using static TFlex.Gears.Plugin.Key.Utilities;
 
 namespace TFlex.Gears.Plugin.Key

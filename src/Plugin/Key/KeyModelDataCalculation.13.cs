@@ -1,9 +1,5 @@
 namespace TFlex.Gears.Plugin.Key
 {
-	using ShaftForSketch = Machinery.ShaftForSketch;
-	using HubForSketch = Machinery.HubForSketch;
-	using ShaftForModel = Machinery.ShaftForModel;
-	using HubForModel = Machinery.HubForModel;
 	using System;
 
 	/// <summary>

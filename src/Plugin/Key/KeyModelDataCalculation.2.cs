@@ -1,7 +1,6 @@
 using TFlex.Gears.Plugin.Connector.Wheel;
 
 using ShaftKeyGenerator = TFlex.Gears.Plugin.Connector.Shaft.ShaftKeyGenerator;
-using WheelKeyGenerator = TFlex.Gears.Plugin.Connector.Wheel.WheelKeyGenerator;
 
 
 namespace TFlex.Gears.Plugin.Key
@@ -28,9 +27,9 @@ namespace TFlex.Gears.Plugin.Key
                     typeModelData.ShaftKeywayModelData.KeyStartCoordinateOnShaft;
             double keywayOffset = typeModelData.ShaftKeywayModelData.KeyStartCoordinateOnShaft;
             if (keyJointInput.ParallelKey.Tool.KeywayToolType ==
-                KeyJoints.Tool.KeywayToolType.EndmillCutterWithWayout ||
+                KeywayToolType.EndmillCutterWithWayout ||
                 keyJointInput.ParallelKey.Tool.KeywayToolType ==
-                KeyJoints.Tool.KeywayToolType.FaceCutterWithWayout)
+                KeywayToolType.FaceCutterWithWayout)
             {
                 // Binding option 0 and ToRightEdge are handled the same way when the tool has a
                 // wayout. The keyway is stretched back to the base, so the span 5..25 becomes a
@@ -160,9 +159,9 @@ namespace TFlex.Gears.Plugin.Key
                         StandardForParallelKey.DIN6885_1)
                     {
                         if (keyJointInput.ParallelKey.Key.Din6885_1Version ==
-                            KeyJoints.Parallel.KeyFormTypeForDIN6885_1.E ||
+                            KeyFormTypeForDIN6885_1.E ||
                             keyJointInput.ParallelKey.Key.Din6885_1Version ==
-                            KeyJoints.Parallel.KeyFormTypeForDIN6885_1.F)
+                            KeyFormTypeForDIN6885_1.F)
                         {
                             return keyJointInput.ParallelKey.Key.IsJackingScrewUsed;
                         }

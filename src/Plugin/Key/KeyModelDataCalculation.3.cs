@@ -1,7 +1,5 @@
 using System.Linq;
 using TFlex.Gears.Plugin.KeyJoints;
-using TFlex.Gears.Plugin.KeyJoints.Plugin.ModelModifiers.CommonCommands;
-using TFlex.Gears.Plugin.KeyJoints.Plugin.Parameters.Plugin.Parameters.Taper;
 using Config = TFlex.Gears.Plugin.KeyJoints.Plugin.Keys.Config;
 
 namespace TFlex.Gears.Plugin.Key

@@ -139,7 +139,7 @@ namespace TFlex.Gears.Plugin.Key
                     keyJointInput.CommonParameters.KeyJointHubConnectionData.OffsetTangential = 0;
 
                     //Связывание положения клавишного соединения с вершиной клавиши в продольном направлении
-                    if (keyJointInput.CommonParameters.HubBoreType == Machinery.BoreType.Цилиндрическая_DIN509)
+                    if (keyJointInput.CommonParameters.HubBoreType == Connector.Wheel.HubBoreType.Cylinder)
                         keyJointInput.CommonParameters.KeyJointHubConnectionData.OffsetAlongAxis = keyJointInput.ParallelKey.Assembly.HubLength / 2;
                     else
                         keyJointInput.CommonParameters.KeyJointHubConnectionData.OffsetAlongAxis = (double)keyJointInput.CommonParameters.CustomHubLength / 2;
@@ -156,7 +156,7 @@ namespace TFlex.Gears.Plugin.Key
                     keyJointInput.CommonParameters.KeyJointHubConnectionData.OffsetLateral = 0;
 
                     //Связывание положения клавишного соединения с вершиной клавиши в продольном направлении
-                    if (keyJointInput.CommonParameters.HubBoreType == Machinery.BoreType.Цилиндрическая_DIN509)
+                    if (keyJointInput.CommonParameters.HubBoreType == Connector.Wheel.HubBoreType.Cylinder)
                         keyJointInput.CommonParameters.KeyJointHubConnectionData.OffsetAlongAxis = keyJointInput.Woodruff.HubKeyway.HubLength / 2;
                     else
                         keyJointInput.CommonParameters.KeyJointHubConnectionData.OffsetAlongAxis = (double)keyJointInput.CommonParameters.CustomHubLength / 2;

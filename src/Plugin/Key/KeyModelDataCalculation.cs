@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.Properties;
-using static TFlex.Gears.Plugin.Key.KeyInputTables;
 using static TFlex.Gears.Plugin.Machinery.BindingOptions;
 
 namespace TFlex.Gears.Plugin.Key

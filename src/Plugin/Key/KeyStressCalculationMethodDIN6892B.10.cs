@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.Contracts;
 using System.Linq;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model.Model2D;
 using TFlex.Gears.Plugin.ProxyObjects;
 using System.Diagnostics.Eventing.Reader;
 using System.Diagnostics.Eventing;

@@ -653,9 +653,7 @@ namespace TFlex.Gears.Plugin.Key
                         case
                             KeyMaterialType.CarburizedSteel:
                         case
-                            KeyMaterialType.CastSteel:
-                        case
-                            KeyMaterialType.DuctileIron:
+                            KeyMaterialType.BrightSteel:
                             return 1;
                     }
                     // QuenchedSteel is not in the 1998 key list and returns 0 here. The 2012 lists
@@ -672,9 +670,7 @@ namespace TFlex.Gears.Plugin.Key
                                 case
                                     KeyMaterialType.CarburizedSteel:
                                 case
-                                    KeyMaterialType.CastSteel:
-                                case
-                                    KeyMaterialType.DuctileIron:
+                                    KeyMaterialType.BrightSteel:
                                     return 1.1;
                             }
                             break;
@@ -686,9 +682,7 @@ namespace TFlex.Gears.Plugin.Key
                                 case
                                     KeyMaterialType.CarburizedSteel:
                                 case
-                                    KeyMaterialType.CastSteel:
-                                case
-                                    KeyMaterialType.DuctileIron:
+                                    KeyMaterialType.BrightSteel:
                                     return 1.4;
                             }
                             break;
@@ -707,8 +701,7 @@ namespace TFlex.Gears.Plugin.Key
                     return 1;
                 case KeyMaterialType.CarburizedSteel:
                     return 1.15;
-                case KeyMaterialType.DuctileIron:
-                case KeyMaterialType.CastSteel:
+                case KeyMaterialType.BrightSteel:
                     return 1;
                 default:
                     return 1;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using TFlex.Gears.GeneralUtils;
 
 namespace TFlex.Gears.Plugin.Key
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using TFlex.Gears.Plugin.KeyJoints;
-using TFlex.Model;
 using Length = TFlex.Model.Units.StandardUnits.Length;
 
 namespace TFlex.Gears.Plugin.Key

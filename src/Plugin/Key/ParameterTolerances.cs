@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using TFlex.Model;
 using TFlex.Model.Units;
-using static TFlex.Model.Units.StandardUnits;
 using Length = TFlex.Model.Units.StandardUnits.Length;
 
 namespace TFlex.Gears.Plugin.Key

@@ -1,10 +1,5 @@
 using System.Xml.Serialization;
 using TFlex.Gears.Plugin.KeyJoints;
-using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
-using TFlex.Model.Units;
-using static TFlex.Gears.Plugin.Keyway.AvailableFunctions;
 
 namespace TFlex.Gears.Plugin.Key
 {

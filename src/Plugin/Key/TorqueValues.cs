@@ -1,6 +1,5 @@
 using System.Diagnostics.Contracts;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model.Model2D;
 using TFlex.Gears.Plugin.ProxyObjects;
 using System.Diagnostics.Eventing.Reader;
 using System.Diagnostics.Eventing;

@@ -9,7 +9,7 @@ namespace TFlex.Gears.Plugin.Key
   /// <summary>
   /// Holds static helpers for angles, interpolation, min/max lookup and tolerant double comparison.
   /// </summary>
-  public class Utilities
+  public static class Utilities
   {
     /// <summary>
     /// Public mutable static field, so any code can change it for every caller.
@@ -43,7 +43,7 @@ namespace TFlex.Gears.Plugin.Key
     /// <param name="value"> Округляемое значение </param>
     /// <param name="numberOfDigitsAfterDot"> Количество знаков после запятой </param>
     /// <returns></returns>
-    public static double ApproxTo(double value, int numberOfDigitsAfterDot)
+    public static double ApproxTo(this double value, int numberOfDigitsAfterDot)
     {
       return Math.Round(value, numberOfDigitsAfterDot);
     }
@@ -307,7 +307,7 @@ namespace TFlex.Gears.Plugin.Key
     /// <param name="first"> Первое число </param>
     /// <param name="second"> Второе число</param>
     /// <returns></returns>
-    public static bool DecimalsAreEqual(decimal first, decimal second)
+    public static bool DecimalsAreEqual(this decimal first, decimal second)
     {
       // CompareTo ignores trailing zeros of decimal, so 1.0m and 1.00m are equal.
       return first.CompareTo(second) == 0;
@@ -366,7 +366,7 @@ namespace TFlex.Gears.Plugin.Key
     /// </summary>
     /// <param name="valueInMeters"></param>
     /// <returns></returns>
-    public static double ConvertToMilimeters(double valueInMeters)
+    public static double ConvertToMilimeters(this double valueInMeters)
     {
       // Example: 0.025 m gives 25 mm.
       return valueInMeters * 1000;

@@ -1,6 +1,5 @@
 using TFlex.Gears.Plugin.Key;
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.Connector.Key;
 using System.Collections.Generic;
 using System.Linq;
 

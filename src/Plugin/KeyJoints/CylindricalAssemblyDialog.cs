@@ -3,7 +3,6 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Properties;
 using System.Collections.Generic;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {

@@ -1,7 +1,4 @@
-using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Dialogs;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {

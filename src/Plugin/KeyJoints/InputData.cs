@@ -11,7 +11,6 @@ using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.Key;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
-using static TFlex.Gears.Plugin.Key.KeyPlugin;
 using ObjectId = TFlex.Model.ObjectId;
 using static TFlex.Model.Units.StandardUnits;
 
@@ -628,7 +627,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 			set
 			{
 				shaft = value;
-				if (shaft == GearingCreationMode.AlreadyExisting)
+				if (shaft == GearingCreationMode.UsingNativeCommand)
 				{
 					ShaftParent.Reset();
 				}
@@ -640,7 +639,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 			get => hub; set
 			{
 				hub = value;
-				if (hub == GearingCreationMode.AlreadyExisting)
+				if (hub == GearingCreationMode.UsingNativeCommand)
 				{
 					HubParent.Reset();
 				}

@@ -1,12 +1,10 @@
 using System;
 
 using TFlex.Dialogs;
-using TFlex.Model;
 using TFlex.Model.Units;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Gears.Plugin.Request.Key;
 using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin.KeyJoints

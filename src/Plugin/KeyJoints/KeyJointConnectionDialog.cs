@@ -1,7 +1,6 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Gears.Plugin.Resources;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Utils;
 using TFlex.Model;

@@ -4,7 +4,6 @@ using System.Linq;
 using Path = System.IO.Path;
 
 using TFlex;
-using TFlex.Drawing;
 using TFlex.Model;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Model.Model3D;

@@ -1,5 +1,4 @@
 using System;
-using CommonJointData = TFlex.Gears.Plugin.Machinery.CommonJointData;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Machinery;
@@ -70,7 +69,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
 			// Only the diameter on the cone side can be edited; the opposite diameter is shown
 			// disabled and has its variable handed over to the editable one.
-			if (parameters.ConeSide == CommonJointData.ConeSide.Left)
+			if (parameters.ConeSide == TFlex.Gears.Plugin.Shaft.ConeSide.Left)
 			{
 				CustomHubLeftDiameterNumeric.UpdateData(parameters.CustomHubLeftDiameter, handler.IsSaved);
 				CustomHubRightDiameterNumeric.UpdateData(parameters.CustomHubRightDiameter, handler.IsSaved);
@@ -184,7 +183,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
 			// A standard bore drops the custom diameters and releases their variables, so no
 			// variable stays bound to a hidden field.
-			if (parameters.HubBoreType == CommonJointData.BoreType.Standard)
+			if (parameters.HubBoreType == TFlex.Gears.Plugin.Connector.Wheel.HubBoreType.Cylinder)
 			{
 				CustomHubLeftDiameterNumeric.IsVisible = false;
 				CustomHubRightDiameterNumeric.IsVisible = false;

@@ -2,7 +2,6 @@ using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {

@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Key;
-using TFlex.Gears.Plugin.Connector.Key;
 using TFlex.Gears.Plugin.Properties;
 namespace TFlex.Gears.Plugin.KeyJoints
 {

@@ -115,19 +115,19 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
 			DriveParametersControl.UpdateData(input.Power, input.RotationSpeed, input.Torque, input.IsByDiagram, handler.IsSaved, blockLoadByDiagram);
 
-			// Any of the three safety calculation targets unlocks the torque, whichever key type
+			// Any of the three stress calculation targets unlocks the torque, whichever key type
 			// it belongs to.
-			if (handler.Input.Strength.CalculationTarget == StrengthCalculationType.Safety)
+			if (handler.Input.Strength.CalculationTarget == CalculationTarget.MaximumStress)
 			{
 				DriveParametersControl.TorqueControl.LockState = CheckState.Unchecked;
 			}
 
-			if (handler.Input.Strength.CalculationTargetForWoodruffKey == StrengthCalculationType.Safety)
+			if (handler.Input.Strength.CalculationTargetForWoodruffKey == CalculationTargetForWoodruffKey.MaximumStress)
 			{
 				DriveParametersControl.TorqueControl.LockState = CheckState.Unchecked;
 			}
 
-			if (handler.Input.Strength.CalculationTargetForTangentialKey == StrengthCalculationType.Safety)
+			if (handler.Input.Strength.CalculationTargetForTangentialKey == CalculationTargetForTangentialKey.MaximumStress)
 			{
 				DriveParametersControl.TorqueControl.LockState = CheckState.Unchecked;
 			}

@@ -1,5 +1,4 @@
 using TFlex.Dialogs;
-using TFlex.Drawing;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Key;
 using System.Linq;

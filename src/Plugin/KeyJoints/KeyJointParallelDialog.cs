@@ -2,10 +2,7 @@ using System;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using TFlex.Command;
-using TFlex.Drawing;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Gears.Plugin.Key;
 
 namespace TFlex.Gears.Plugin.KeyJoints

@@ -1,6 +1,3 @@
-using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {

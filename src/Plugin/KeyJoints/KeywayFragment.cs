@@ -1,8 +1,5 @@
-using TFlex.Drawing;
-using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.Key;
-using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {

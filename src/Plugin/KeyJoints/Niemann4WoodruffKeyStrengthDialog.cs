@@ -1,7 +1,6 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model.Model2D;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {

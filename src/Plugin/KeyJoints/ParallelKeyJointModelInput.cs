@@ -1,10 +1,6 @@
 using System.Windows.Media.Media3D;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {

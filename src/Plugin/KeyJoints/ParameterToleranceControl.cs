@@ -3,7 +3,6 @@ using TFlex.ControlService;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.SplineJoints;
-using TFlex.Model;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.KeyJoints

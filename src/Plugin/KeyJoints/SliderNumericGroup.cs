@@ -2,7 +2,6 @@ using System;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.KeyJoints

@@ -1,6 +1,5 @@
 using System;
 using TFlex.Dialogs;
-using TFlex.Model;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.KeyJoints

@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Key;
-using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 

@@ -6,7 +6,6 @@ using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.KeyJoints

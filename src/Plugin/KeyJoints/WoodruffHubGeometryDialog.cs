@@ -3,7 +3,6 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model.Units;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {

@@ -1,10 +1,7 @@
-using TFlex.Gears.Plugin.LoadDiagram;
 using TFlex.Gears.Plugin.Shaft;
-using static TFlex.Gears.Plugin.WormGearing.WormGearing;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Model.Units;
-using TFlex.Model;
 using TFlex.Model.Model3D;
 using static TFlex.Gears.Plugin.LoadsDiagram.LoadsDiagramInput;
 namespace TFlex.Gears.Plugin.LoadsDiagram

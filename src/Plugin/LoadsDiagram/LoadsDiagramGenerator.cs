@@ -5,9 +5,7 @@ using TFlex.Model.Model3D;
 using TFlex.Model;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Model.Units;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Utilities;
 
 namespace TFlex.Gears.Plugin.LoadsDiagram
 {

@@ -2,7 +2,6 @@ using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Wheel;
 using System.Collections.Generic;
 using OxyPlot;
-using TFlex.Drawing;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 

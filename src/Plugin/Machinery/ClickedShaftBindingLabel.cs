@@ -3,7 +3,6 @@ using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Model3D.Visual;
 
 namespace TFlex.Gears.Plugin.Machinery
 {

@@ -229,6 +229,60 @@ namespace TFlex.Gears.Plugin.Machinery
             return parent != null && !parent.IsEngaged;
         }
 
+        /// <summary>
+        /// Rebuilds the shafts and wheels the gearing or joint sits on, so they follow its new
+        /// geometry. Each parent is rebuilt once, inside the given change block.
+        /// </summary>
+        internal static void UpdateLinkedExternalOperations(ExternalOperation operation, Document document, DocumentChangesHandler docHandler)
+        {
+            if (operation == null || document == null)
+                return;
+
+            foreach (var parentOperation in GetParentOperations(operation, document, false))
+                new MachineryFullRecalculation(parentOperation, document, docHandler).Run();
+        }
+
+        /// <summary>
+        /// Releases a gearing or joint that is being deleted from the shafts and wheels it sits
+        /// on, and rebuilds them without it.
+        /// </summary>
+        internal static void RemoveJointProxyObject(ExternalOperation operation, Document document, DocumentChangesHandler docHandler)
+        {
+            if (operation == null || document == null)
+                return;
+
+            var parents = GetParentOperations(operation, document, false);
+            for (int entity = 0; entity < 2; entity++)
+            {
+                var parent = GetParentInformationToBuild(operation, entity);
+                if (parent != null && parent.IsEngaged)
+                    MarkAsToDeleteParent(operation, entity, JointCreationOption.DeleteFromJointOrGearing);
+            }
+
+            foreach (var parentOperation in parents)
+                new MachineryFullRecalculation(parentOperation, document, docHandler).Run();
+        }
+
+        /// <summary>
+        /// The distinct shaft and wheel operations the entities of the gearing or joint are placed
+        /// on (or, with toDelete, are being released from).
+        /// </summary>
+        private static System.Collections.Generic.List<ExternalOperation> GetParentOperations(ExternalOperation operation, Document document, bool toDelete)
+        {
+            var result = new System.Collections.Generic.List<ExternalOperation>();
+            for (int entity = 0; entity < 2; entity++)
+            {
+                var parent = toDelete ? GetParentInformationToDelete(operation, entity) : GetParentInformationToBuild(operation, entity);
+                if (parent == null || parent.ParentProxyId == 0)
+                    continue;
+
+                var parentOperation = document.GetObjectById((ObjectId)parent.ParentProxyId) as ExternalOperation;
+                if (parentOperation != null && !ReferenceEquals(parentOperation, operation) && !result.Contains(parentOperation))
+                    result.Add(parentOperation);
+            }
+            return result;
+        }
+
         private static bool IsJointHolder(object holder)
         {
             return holder is SplineJoint || holder is KeyJoint || holder is FitJointOperation ||
@@ -297,9 +351,59 @@ namespace TFlex.Gears.Plugin.Machinery
             }
         }
 
+        /// <summary>
+        /// The fragment of the pinion or shaft side (entity 0) or of the gear or hub side
+        /// (entity 1) of a gearing or joint.
+        /// </summary>
+        internal static Fragment3D GetFragment(ExternalOperation operation, int entityNumber, Document document)
+        {
+            bool first = entityNumber == 0;
+            switch (operation?.ConstObject)
+            {
+                case GearPair gearPair:
+                    return first ? gearPair.Pinion?.Value : gearPair.Gear?.Value;
+                case BevelGearPair bevelGearPair:
+                    return first ? bevelGearPair.PinionFragment?.Value : bevelGearPair.WheelFragment?.Value;
+                case WormGearPair wormGearPair:
+                    return first ? wormGearPair.WormFragment?.Value : wormGearPair.WheelFragment?.Value;
+                case SplineJoint splineJoint:
+                    return first ? splineJoint.ShaftFragment?.Value : splineJoint.HubFragment?.Value;
+                case KeyJoint keyJoint:
+                    return first ? keyJoint.ShaftFragment?.Value : keyJoint.HubFragment?.Value;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// The external operation a plug-in command creates or edits; null when it has none yet.
+        /// </summary>
+        internal static ExternalOperation GetExternalOperation(TFlex.Command.PluginCommand command)
+        {
+            return command?.GetType().GetProperty(nameof(BaseCommand.ExternalOperation))?.GetValue(command) as ExternalOperation;
+        }
+
         #endregion
 
         #region Coordinate systems and axes
+
+        /// <summary>
+        /// Every coordinate system of a gearing: the base and the binding system of both entities.
+        /// </summary>
+        internal static System.Collections.Generic.List<LCS> GetAllLCS(ExternalOperation gearingOrJoint)
+        {
+            var result = new System.Collections.Generic.List<LCS>();
+            for (int entity = 0; entity < 2; entity++)
+            {
+                var baseLcs = GetBaseLCS(entity, gearingOrJoint);
+                if (baseLcs != null)
+                    result.Add(baseLcs);
+                var bindLcs = GetGearingBindLCS(entity, gearingOrJoint);
+                if (bindLcs != null && !result.Contains(bindLcs))
+                    result.Add(bindLcs);
+            }
+            return result;
+        }
 
         /// <summary>
         /// The base coordinate system of an object: of the shaft or wheel itself, or of the pinion
@@ -425,6 +529,68 @@ namespace TFlex.Gears.Plugin.Machinery
         {
             double length = Length(a);
             return length > 0 ? new[] { a[0] / length, a[1] / length, a[2] / length } : a;
+        }
+
+        #endregion
+
+        #region Sub-commands
+
+        /// <summary>
+        /// The data a gearing or joint sub-command started from a shaft step takes from the shaft:
+        /// its kind follows the modification chosen for the step.
+        /// </summary>
+        internal static JointGearingInputData InputDataConnector(ShaftStepModificationInput modification, Document document,
+            ExternalOperation ownerOperation, DocumentChangesHandler docHandler)
+        {
+            JointGearingInputData inputData = CreateInputData(Select(modification.SelectedProxyType), document, docHandler, ownerOperation);
+            inputData.SetData(modification, ownerOperation);
+            return inputData;
+        }
+
+        /// <summary>
+        /// The data a gearing (on the rim) or joint (in the hub) sub-command started from a wheel
+        /// takes from the wheel.
+        /// </summary>
+        internal static JointGearingInputData InputDataConnector(Wheel.WheelPartModificationInput modification, Document document,
+            ExternalOperation ownerOperation, DocumentChangesHandler docHandler)
+        {
+            TFProxyObjectsId kind;
+            if (modification.WheelPart == Wheel.WheelPart.Rim)
+            {
+                switch (modification.TypeOfGearOnRim)
+                {
+                    case TypeOfGearOnRim.Bevel: kind = TFProxyObjectsId.BevelGearing; break;
+                    case TypeOfGearOnRim.Worm: kind = TFProxyObjectsId.WormGearing; break;
+                    default: kind = TFProxyObjectsId.Gearing; break;
+                }
+            }
+            else
+            {
+                switch (modification.TypeOfCommandOnHub)
+                {
+                    case TypeOfCommandOnHub.Key: kind = TFProxyObjectsId.KeyJoint; break;
+                    case TypeOfCommandOnHub.Fit: kind = TFProxyObjectsId.FitJoint; break;
+                    default: kind = TFProxyObjectsId.SplineJoint; break;
+                }
+            }
+
+            JointGearingInputData inputData = CreateInputData(kind, document, docHandler, ownerOperation);
+            inputData.SetData(modification, ownerOperation);
+            return inputData;
+        }
+
+        private static JointGearingInputData CreateInputData(TFProxyObjectsId kind, Document document, DocumentChangesHandler docHandler, ExternalOperation ownerOperation)
+        {
+            switch (kind)
+            {
+                case TFProxyObjectsId.Gearing: return new CylGearSubcommandInputData(document, docHandler, ownerOperation);
+                case TFProxyObjectsId.BevelGearing: return new BevelSubcommandInputData(document, docHandler, ownerOperation);
+                case TFProxyObjectsId.WormGearing: return new WormSubcommandInputData(document, docHandler, ownerOperation);
+                case TFProxyObjectsId.SplineJoint: return new SplineSubcommandInputData(document, docHandler, ownerOperation);
+                case TFProxyObjectsId.KeyJoint: return new KeySubcommandInputData(document, docHandler, ownerOperation);
+                case TFProxyObjectsId.FitJoint: return new FitSubcommandInputData(document, docHandler, ownerOperation);
+                default: throw new ArgumentOutOfRangeException(nameof(kind), kind, null);
+            }
         }
 
         #endregion

@@ -4,7 +4,6 @@ using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Visual;
 
 namespace TFlex.Gears.Plugin.Machinery
 {

@@ -3,11 +3,8 @@ namespace TFlex.Gears.Plugin.Machinery
     using System;
     using System.Collections.Generic;
     using System.Timers;
-    using TFlex.Gears.Plugin.FEMEngineeringCommon;
     using TFlex.Gears.Plugin.Shaft;
     using TFlex.Model;
-    using TFlex.Model.Model2D;
-    using TFlex.Model.Model3D;
     using TFlex.Model.Model3D.Visual;
 
     /// <summary>
@@ -38,7 +35,7 @@ namespace TFlex.Gears.Plugin.Machinery
             {
                 if (value == SelectionState.PauseDispose)
                     AutoDisposableTimer.Stop();
-                if (value == SelectionState.NoSelectionObject || value == SelectionState.None)
+                if (value == SelectionState.NoSelectionObject || value == SelectionState.SelectionNotAllowed)
                     AutoDisposableTimer.Start();
                 _state = value;
             }

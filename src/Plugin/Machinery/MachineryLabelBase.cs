@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using TFlex.Model;
 using TFlex.Model.Model3D.Visual;
+using Label = TFlex.Model.Model3D.Visual.Label;
 
 namespace TFlex.Gears.Plugin.Machinery
 {

@@ -5,7 +5,6 @@ namespace TFlex.Gears.Plugin.Machinery
 {
     using System.Collections.Generic;
     using TFlex.Model;
-    using TFlex.Model.Model3D.Visual;
 
     /// <summary>
     /// Process-wide store of labels by key. A timer removes labels whose Document has been cleared.

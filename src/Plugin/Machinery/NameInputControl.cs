@@ -3,7 +3,6 @@ namespace TFlex.Gears.Plugin.Machinery
     using TFlex.Dialogs;
     using TFlex.Gears.GeneralUtils;
     using TFlex.Gears.Plugin.Shaft;
-    using TFlex.Model;
     using TFlex.Model.Model3D.Visual;
 
     /// <summary>

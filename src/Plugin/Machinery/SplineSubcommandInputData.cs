@@ -24,7 +24,7 @@ namespace TFlex.Gears.Plugin.Machinery
 			_assembly = assembly;
 			if ((Action == OwnerActionWithGear.CreateAsSubcommand) || (Action == OwnerActionWithGear.TakeFromAssembly))
 			{
-				new JointUpdater().UpdateSplineJointConnector(delegate (SplineJoint spline)
+				new JointUpdater().UpdateSplineJointConnector(delegate (ref SplineJoint spline)
 				{
 					SplineCreationInfo info = spline?.Input.SplineCreationInfo;
 					ParentInformation ParentToBuild = info.GetParentInformationByEntityNumber(EntityNumber);
@@ -55,7 +55,7 @@ namespace TFlex.Gears.Plugin.Machinery
 			// Any EntityNumber other than 0 is treated as the hub.
 			JointPart prt = EntityNumber == 0 ? JointPart.Shaft : JointPart.Hub;
 
-			new JointUpdater().UpdateSplineJointConnector(delegate (SplineJoint spline)
+			new JointUpdater().UpdateSplineJointConnector(delegate (ref SplineJoint spline)
 			{
 				ParentInformation ro = GearingAndJointHelper.GetParentInformationToBuild(spline?.Input, EntityNumber);
 				// The parent link is reset before the part is removed. If no parent info is found,

@@ -1,11 +1,7 @@
-using TFlex.Gears.Plugin.ExtendedUI.Helpers;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Model;
-using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Model3D.Visual;
 
 namespace TFlex.Gears.Plugin.Machinery
 {

@@ -1,7 +1,6 @@
 using System;
 using TFlex.Command;
 using TFlex.Dialogs;
-using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Units;
 using TFlex.Gears.Plugin.Properties;

@@ -1,6 +1,5 @@
 using TFlex.Gears.Plugin.Key;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.PropertyManagement;
 using TFlex.Model.Units;
 using Gears = TFlex.Gears;

@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.KeyAssemblyGenerator;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin.ProxyObjects
 {

@@ -2,8 +2,6 @@ using System;
 using TFlex.Gears.Plugin;
 
 using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
 
 using TFlex.Model.PropertyManagement;
 

@@ -6,7 +6,6 @@ using System.Linq;
 namespace TFlex.Gears.Plugin.ProxyObjects
 {
     using TFlex.Model;
-    using TFlex.Model.Model3D;
     using Plugin.Connector.Wheel;
     using GeneralUtils;
 
@@ -269,9 +268,8 @@ namespace TFlex.Gears.Plugin.ProxyObjects
         public bool MoveNext()
         {
             position++;
-            // Reaching a null throws from Current instead of returning false, so the end of the
-            // array surfaces as InvalidOperationException.
-            return Current is object;
+            // The first empty slot ends the enumeration.
+            return _holder.GetValue(position) is object;
         }
 
         public void Reset()

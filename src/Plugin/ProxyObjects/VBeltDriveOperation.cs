@@ -4,8 +4,6 @@ using TFlex.Gears.Plugin.BeltDrive;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.ProxyObjects
 {

@@ -3,7 +3,6 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Connector.RollingBearing;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.SplineJoints;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.RollingBearing

@@ -1,5 +1,4 @@
 using TFlex.Model;
-using TFlex.Model.Model2D;
 
 using TFlex.Gears.Plugin.Connector.RollingBearing;
 using TFlex.Gears.Plugin.Wheel;

@@ -5,7 +5,6 @@ using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.RollingBearing
 {

@@ -1,6 +1,4 @@
 using TFlex.Gears.Plugin.Connector.RollingBearing;
-using TFlex.Model;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.RollingBearing
 {

@@ -4,8 +4,6 @@ using JetBrains.Annotations;
 using TFlex.Gears.Plugin.Connector.RollingBearing;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Wheel;
-using TFlex.Model;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.RollingBearing
 {

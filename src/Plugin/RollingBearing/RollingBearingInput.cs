@@ -1,7 +1,6 @@
 namespace TFlex.Gears.Plugin.RollingBearing
 {
     using System.Collections.Generic;
-    using TFlex.Model;
     using TFlex.Model.Model3D;
 
     /// <summary>

@@ -1,8 +1,5 @@
 #region Usings
 using TFlex.Gears.Plugin.Connector.RollingBearing;
-using TFlex.Model.Model2D;
-using TFlex.Model;
-using TFlex.Model.Model3D;
 using System.Reflection;
 using System.ComponentModel.Design;
 

@@ -5,8 +5,6 @@ using System.Xml;
 using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Connector.RollingBearing;
-using TFlex.Model.Model3D;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.RollingBearing
 {
@@ -207,7 +205,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
             value = string.Empty;
             string retValue = _resourceTable.DiameterSeries.Where(dS => dS.Value == diameterSeries)
                 .FirstOrDefault()?.WidthSeries.Where(wS => wS.Value == widthSeries)
-                .FirstOrDefault()?.Rows.Where(r => r.Parameters[0].Equals(designation))
+                .FirstOrDefault()?.Rows.Where(r => r.Parameters[0].Value == designation)
                 .FirstOrDefault()?.Parameters.Where(p => p.Col == dataIndex)
                 .FirstOrDefault()?.Value;
             if (retValue != null)

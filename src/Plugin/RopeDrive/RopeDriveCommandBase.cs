@@ -3,7 +3,6 @@ using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin.RopeDrive
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.RopeDrive
 {

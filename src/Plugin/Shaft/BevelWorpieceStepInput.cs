@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Units;

@@ -3,7 +3,6 @@ using OxyPlot.Annotations;
 using OxyPlot.Series;
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

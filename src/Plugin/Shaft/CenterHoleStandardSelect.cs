@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Properties;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -9,7 +8,7 @@ namespace TFlex.Gears.Plugin.Shaft
     /// </summary>
     internal class CenterHoleStandardSelect : EnumSelectControl<CenterHoleStandardTypes>
     {
-        public CenterHoleStandardSelect() : base((type) => GetDescription(type))
+        public CenterHoleStandardSelect() : base((type) => ShaftNames.GetDescription(type))
         {
             Label = Resources.IDS_Shaft_Geometry_CenterHoleStandard;
             Items[11].IsVisible = false;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model.Model2D;
 using TFlex.Model.Units;
 using static TFlex.Gears.Plugin.Shaft.ShaftStepInput;
 

@@ -1,6 +1,5 @@
 using TFlex.Gears.Plugin.Properties;
 using static TFlex.Gears.Plugin.Shaft.ShaftCommandIcons;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -10,7 +9,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// Item 0 is length and angle and item 1 is offsets. This order must match ChamferOptions,
         /// because DiskStepChamferDialog tests for ChamferOptions.Length.
         /// </summary>
-        public ChamferOptionSelect() : base(GetDescription)
+        public ChamferOptionSelect() : base(ShaftNames.GetDescription)
         {
             Items[0].Icon = ChamferLengthAngle;
             Items[1].Icon = ChamferOffsets;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TFlex.Dialogs;
-using TFlex.Model.Units;
 namespace TFlex.Gears.Plugin.Shaft
 {
 	/// <summary>

@@ -1,4 +1,3 @@
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -10,7 +9,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// <summary>
         /// Lists every ConeEnter value, with text taken from GetDescription.
         /// </summary>
-        public ConeEnterSelect() : base(GetDescription)
+        public ConeEnterSelect() : base(ShaftNames.GetDescription)
         {
         }
     }

@@ -1,6 +1,5 @@
 using TFlex.Gears.Plugin.Properties;
 using static TFlex.Gears.Plugin.Shaft.ShaftCommandIcons;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -13,7 +12,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// Item 0 is the left slope and item 1 the right, following the order of ConeSide. Icons
         /// and hints are set before icon-only mode is turned on.
         /// </summary>
-        public ConeSideSelect() : base(GetDescription)
+        public ConeSideSelect() : base(ShaftNames.GetDescription)
         {
             Items[0].Icon = ConeIconLeft;
             Items[1].Icon = ConeIconRight;

@@ -1,5 +1,4 @@
 using System;
-using TFlex.Model;
 using TFlex.Model.Units;
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Utils;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Units;
 
@@ -169,7 +168,7 @@ namespace TFlex.Gears.Plugin.Shaft
 			PipePathPoint retVal = new PipePathPoint();
 
 			int signX = cmfr.EdgeSide == EditedEdge.Left ? 1 : -1;
-			retVal.X = basePoint.X + (signX * cmfr.Second.V());
+			retVal.X = basePoint.X + (signX * cmfr.Second.In_mm());
 			retVal.Y = basePoint.Y;
 
 			return retVal;

@@ -1,7 +1,6 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model;
 using TFlex.Model.Model2D;
 using TFlex.Model.Units;
 using Point3D = TFlex.Model.Model3D.Geometry.Point3D;

@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Machinery;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -8,7 +7,7 @@ namespace TFlex.Gears.Plugin.Shaft
     /// </summary>
     internal class EdgeBindingSelect : EnumSelectControl<BindingOptions>
     {
-        public EdgeBindingSelect() : base(GetDescription)
+        public EdgeBindingSelect() : base(ShaftNames.GetDescription)
         {
         }
     }

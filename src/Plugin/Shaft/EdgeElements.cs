@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Model.Units;
-using TFlex.Model.Model3D;
-using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Dialogs;
 using static TFlex.Gears.GeneralUtils.Utils;

@@ -1,5 +1,4 @@
 using TFlex.Dialogs;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -11,7 +10,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// <summary>
         /// Icon-only selector; each item's icon comes from its edge type.
         /// </summary>
-        public EdgeTypeSelect() : base(GetDescription)
+        public EdgeTypeSelect() : base(ShaftNames.GetDescription)
         {
             SetupIconOnlyMode();
 

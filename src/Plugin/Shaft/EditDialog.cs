@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.Support;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Properties;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -11,7 +10,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// <summary>
         /// Tool-out form type selector over GOST10549ToolOutType.
         /// </summary>
-        public GOST10549ToolOutTypeSelect() : base(GetDescription)
+        public GOST10549ToolOutTypeSelect() : base(ShaftNames.GetDescription)
         {
             Label = Resources.IDS_Shaft_Geometry_TypeEdgeTooloutForm;
             AutoAddLabelColon = true;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Model;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

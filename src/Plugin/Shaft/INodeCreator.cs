@@ -12,5 +12,10 @@ namespace TFlex.Gears.Plugin.Shaft
         /// place; null when the node cannot be made.
         /// </summary>
         Node3D UpdateNode(ulong id);
+
+        /// <summary>
+        /// True when the creator has what it needs to make the node.
+        /// </summary>
+        bool IsValid();
     }
 }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Model.Model2D;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

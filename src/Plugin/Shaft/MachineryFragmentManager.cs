@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TFlex.Model.Model3D;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Properties;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -12,7 +11,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// Selector over ModuleOST111144, sharing its construction type label with the DIN
         /// selector.
         /// </summary>
-        public ModuleOST111144Select() : base(GetDescription)
+        public ModuleOST111144Select() : base(ShaftNames.GetDescription)
         {
             Label = Resources.IDS_Shaft_Geometry_StepToolOutConstructionType;
             AutoAddLabelColon = true;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Resources;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Model;
 using TFlex.Model.Units;
 using TFlex.Model.Model3D.Geometry;
 

@@ -1,7 +1,6 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

@@ -1,9 +1,5 @@
 using System.Windows.Media.Media3D;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Shaft

@@ -1,4 +1,3 @@
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -10,7 +9,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// <summary>
         /// Step modification selector, listing every ShaftStepModification value.
         /// </summary>
-        public ProxyOnShaftStepSelect() : base(GetDescription)
+        public ProxyOnShaftStepSelect() : base(ShaftNames.GetDescription)
         {
         }
     }

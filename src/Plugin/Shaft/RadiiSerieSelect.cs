@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Properties;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -11,7 +10,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// <summary>
         /// Radius series selector over RadiiSerie.
         /// </summary>
-        public RadiiSerieSelect() : base(GetDescription)
+        public RadiiSerieSelect() : base(ShaftNames.GetDescription)
         {
             Label = Resources.IDS_Shaft_Geometry_SerieRadiusLabel;
             AutoAddLabelColon = true;

@@ -12,7 +12,6 @@ using System.IO;
 using System.Windows.Controls.Primitives;
 using TFlex.Model.Model3D.Geometry;
 using OxyPlot.Series;
-using static TFlex.Gears.Plugin.TFNativeMethods;
 using OxyPlot;
 using LeadingAxis = TFlex.Gears.Plugin.Connector.Wheel.LeadingAxis;
 

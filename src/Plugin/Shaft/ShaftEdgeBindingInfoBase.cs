@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.GeneralUtils.Utils;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Utils;
 using TFlex.Model;

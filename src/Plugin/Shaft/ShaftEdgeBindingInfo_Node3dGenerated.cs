@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

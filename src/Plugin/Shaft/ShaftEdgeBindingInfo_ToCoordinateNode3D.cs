@@ -3,7 +3,6 @@ using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

@@ -1,10 +1,8 @@
 using System;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

@@ -1,8 +1,6 @@
 using System;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Shaft

@@ -117,9 +117,9 @@ namespace TFlex.Gears.Plugin.Shaft
 			ulong subtractOtherProxiesOperationId = _shaftBooleans.SubtractOtherProxiesBooleanOperation;
 
 			_mergeOperation = GetBooleanOperationById(shaftDoc, mergeOperationId,
-				(int)ShaftBooleansManager.ShaftFragmentTypes.AddTo);
+				(int)ShaftBooleansManager.BooleanOption.MainBodyMergeBoolean);
 			_subtractOperation = GetBooleanOperationById(shaftDoc, subtractOperationId,
-				(int)ShaftBooleansManager.ShaftFragmentTypes.Subtract);
+				(int)ShaftBooleansManager.BooleanOption.MainBodySubtractBoolean);
 			_subtractOtherProxiesOperation = GetBooleanOperationById(shaftDoc, subtractOtherProxiesOperationId,
 				2);
 
@@ -290,13 +290,13 @@ namespace TFlex.Gears.Plugin.Shaft
 			var assembly = _editorOptions.Document;
 			ItemsToMerge.ForEach(it =>
 			{
-				InsertFragment(shaftDocument, it, (int)ShaftBooleansManager.ShaftFragmentTypes.AddTo);
-				MachineryFragmentManager.SetAndReturnIntAttribute(ref it.BooleanData.Fragment, ShaftBooleansManager.FragmentAttributeNameBase, (int)ShaftBooleansManager.ShaftFragmentTypes.AddTo, "");
+				InsertFragment(shaftDocument, it, (int)ShaftBooleansManager.BooleanOption.MainBodyMergeBoolean);
+				MachineryFragmentManager.SetAndReturnIntAttribute(ref it.BooleanData.Fragment, ShaftBooleansManager.FragmentAttributeNameBase, (int)ShaftBooleansManager.BooleanOption.MainBodyMergeBoolean, "");
 			});
 			ItemsToSubtract.ForEach(it =>
 			{
-				InsertFragment(shaftDocument, it, (int)ShaftBooleansManager.ShaftFragmentTypes.Subtract);
-				MachineryFragmentManager.SetAndReturnIntAttribute(ref it.BooleanData.Fragment, ShaftBooleansManager.FragmentAttributeNameBase, (int)ShaftBooleansManager.ShaftFragmentTypes.Subtract, "");
+				InsertFragment(shaftDocument, it, (int)ShaftBooleansManager.BooleanOption.MainBodySubtractBoolean);
+				MachineryFragmentManager.SetAndReturnIntAttribute(ref it.BooleanData.Fragment, ShaftBooleansManager.FragmentAttributeNameBase, (int)ShaftBooleansManager.BooleanOption.MainBodySubtractBoolean, "");
 			});
 
 			//удаляем всё, что нагенерировалось, т.к. генератор каждый раз заново её создаёт

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.GeneralUtils.Extensions;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Properties;

@@ -96,12 +96,12 @@ namespace TFlex.Gears.Plugin.Shaft
 			// The -1 id and -1 location mark a key that belongs to the whole shaft rather than to
 			// any step.
 			return new ShaftBooleansFragmentParameters.BooleanFragmentKey( -1, -1,
-				ShaftBooleansFragmentParameters.FragmentType.EntireRotation );
+				(int)TargetGeometry.EntireShaftRotation );
 		}
 		internal ShaftBooleansFragmentParameters.BooleanFragmentKey GetPreviewFragmentKey()
 		{
 			return new ShaftBooleansFragmentParameters.BooleanFragmentKey( -1, -1,
-				ShaftBooleansFragmentParameters.FragmentType.MainForPreview );
+				(int)TargetGeometry.PreviewFragment );
 		}
 		internal List<ShaftBooleansFragmentParameters.BooleanFragmentKey> GetAllKeysForShaftForEntireRotation()
 		{
@@ -136,7 +136,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				if( step.Body is MultAngularStepInput )
 					yield return new ShaftBooleansFragmentParameters.BooleanFragmentKey( step.Id,
 						(int)step.StepLocationValue,
-						ShaftBooleansFragmentParameters.FragmentType.MultAngular );
+						(int)TargetGeometry.MultAngleFragmentToSubtract );
 
 				if( mod.ConnectedProxyObjectId != 0 )
 				{

@@ -268,13 +268,13 @@ namespace TFlex.Gears.Plugin.Shaft
 		{
 			// The owner step's left side maps to its start edge and any other side to its end
 			// edge.
-			var side = wheelEdgeBind.OwnerStepSide == SideShaft.LeftSide ? EditedEdge.Left : EditedEdge.Right;
+			var side = wheelEdgeBind.OwnerStepSide == EdgeOfShaftStep.Start ? EditedEdge.Left : EditedEdge.Right;
 			InitializeStepToWheel(wheelEdgeBind, wheelEdgeBind.GetOwnerStep(), doc, side);
 		}
 
 		internal void InitializeStepToShaft(ShaftEdgeBindingInfo_ToShaftStep shaftEdgeBind, Document doc)
 		{
-			var side = shaftEdgeBind.OwnerStepSide == SideShaft.LeftSide ? EditedEdge.Left : EditedEdge.Right;
+			var side = shaftEdgeBind.OwnerStepSide == EdgeOfShaftStep.Start ? EditedEdge.Left : EditedEdge.Right;
 			var location = shaftEdgeBind.SelectedStepLocation;
 			InitializeStepToShaft(shaftEdgeBind.GetOwnerStep(), shaftEdgeBind, shaftEdgeBind.ShaftExternalOperationId, doc, side, location);
 		}

@@ -100,13 +100,13 @@ namespace TFlex.Gears.Plugin.Shaft
                     }
                     // A rim contour is always cut out, while a worm contour is cut out only when
                     // it is globoid.
-                    if (mod.EntityNumber == ((int)Constants.ContourTypeBevel.RimMember))
+                    if (mod.EntityNumber == ((int)Connector.Wheel.WormGearEntity.Wheel))
                     {
                         var input = new ShaftRotationGeneratorInput(_shaftOperation, contour, keyExternal);
                         ObjectsToSubtract.Add(input);
                         continue;
                     }
-                    if (mod.EntityNumber == ((int)Constants.ContourTypeBevel.WormMember) && contour.IsGloboid)
+                    if (mod.EntityNumber == ((int)Connector.Wheel.WormGearEntity.Worm) && contour.IsGloboid)
                     {
                         var input = new ShaftRotationGeneratorInput(_shaftOperation, contour, keyExternal);
                         ObjectsToSubtract.Add(input);

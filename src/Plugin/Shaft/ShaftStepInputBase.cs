@@ -3,9 +3,6 @@ using System.Drawing;
 using System.Xml.Serialization;
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.GeneralUtils.ParametersHost;
-using TFlex.Gears.Utils;
-using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Units;
 
@@ -49,7 +46,7 @@ namespace TFlex.Gears.Plugin.Shaft
 			retVal.X = basePoint.X;
 			// Example: base Y 25, first leg 2 and a wider neighbour (sign 1) give Y 27; with a
 			// sign of -1 it gives Y 23.
-			retVal.Y = basePoint.Y + (cmfr.First.V() * signY);
+			retVal.Y = basePoint.Y + (cmfr.First.In_mm() * signY);
 
 			return retVal;
 		}

@@ -1,7 +1,6 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using static TFlex.Gears.Plugin.Shaft.ShaftCommandIcons;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -14,7 +13,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// Pass setIcons false for a text-only selector. Items 0 and 1 are the outer and inner edge
         /// locations.
         /// </summary>
-        public ShaftStepLocationSelect(bool setIcons = true) : base(GetDescription)
+        public ShaftStepLocationSelect(bool setIcons = true) : base(ShaftNames.GetDescription)
         {
             Label = Resources.IDS_Shaft_Main_ColumnType;
             if (setIcons)

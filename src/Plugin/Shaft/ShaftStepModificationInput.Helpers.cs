@@ -1,9 +1,6 @@
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Model;
-using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Units;
 using static TFlex.Gears.Plugin.Shaft.ShaftStepModificationInput;
 

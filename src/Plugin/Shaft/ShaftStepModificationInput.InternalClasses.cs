@@ -7,9 +7,6 @@ using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Spline;
 using TFlex.Gears.Plugin.Worm;
-using TFlex.Model;
-using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Geometry;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Shaft

@@ -1,5 +1,4 @@
 using TFlex.Dialogs;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -12,7 +11,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// Icons depend on where the step is. Items start with external icons, and UpdateIcons must
         /// be called when the location changes.
         /// </summary>
-        public ShaftStepTypeSelect() : base(GetDescription)
+        public ShaftStepTypeSelect() : base(ShaftNames.GetDescription)
         {
             SetupIconOnlyMode();
             UpdateIcons(StepLocation.External);

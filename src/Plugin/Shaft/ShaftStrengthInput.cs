@@ -145,6 +145,14 @@ namespace TFlex.Gears.Plugin.Shaft
             return list.ExpandedList(list.FullList)?.Exists(it => it.Id == id) ?? false;
         }
 
+        /// <summary>
+        /// The complex loads of the load list, those given by other objects included.
+        /// </summary>
+        internal List<ComplexLoadInput> GetAllComplexLoad()
+        {
+            return Loads.FullList.OfType<ComplexLoadInput>().ToList();
+        }
+
         public int AddNewLoad(double coordinate, LoadInputType inputType, LoadTypes loadType)
         {
             CurrentType = StrengthInputType.Loads;

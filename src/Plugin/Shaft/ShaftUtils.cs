@@ -7,7 +7,6 @@ using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
-using TFlex.Gears.Plugin.Resources;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Worm;
@@ -24,11 +23,11 @@ namespace TFlex.Gears.Plugin.Shaft {
         /// Copies the standard value into the model parameter while keeping the parameter's own
         /// UseValue flag, so applying a standard does not switch it between default and user value.
         /// </summary>
-        public static void AssignStandardDimensions(DoubleDefaultUnitParameter modelData, DoubleUnitParameter standardData) {
+        public static void AssignStandardDimensions(this DoubleDefaultUnitParameter modelData, DoubleUnitParameter standardData) {
             modelData.Assign(standardData, modelData.UseValue);
         }
 
-        public static void AssignStandardDimensions(DoubleDefaultVarParameter modelData, DoubleParameter standardData) {
+        public static void AssignStandardDimensions(this DoubleDefaultVarParameter modelData, DoubleParameter standardData) {
             modelData.Assign(standardData, modelData.UseValue);
         }
 
@@ -98,7 +97,7 @@ namespace TFlex.Gears.Plugin.Shaft {
         /// Очищает поле ввода пользовательских данных, если оно неактивно.
         /// </summary>
         /// <param name="numeric">Поле ввода численных данных</param>
-        public static void CheckUserParameter(NumericInputControl numeric, InputParameter parameter,
+        public static void CheckUserParameter(this NumericInputControl numeric, InputParameter parameter,
             bool releaseReference = false) {
             // The variable reference is released when the field is disabled or when a release is
             // forced. The field's own variable is cleared only when forced, with events suppressed

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

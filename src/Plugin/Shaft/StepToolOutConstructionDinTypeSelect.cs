@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Properties;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -11,7 +10,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// <summary>
         /// DIN construction type selector, listing every DINConstructionType value.
         /// </summary>
-        public StepToolOutConstructionDinTypeSelect() : base(GetDescription)
+        public StepToolOutConstructionDinTypeSelect() : base(ShaftNames.GetDescription)
         {
             Label = Resources.IDS_Shaft_Geometry_StepToolOutConstructionType;
             AutoAddLabelColon = true;

@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Properties;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -11,7 +10,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// <summary>
         /// Tool-out location selector; a colon is added to its label automatically.
         /// </summary>
-        public StepToolOutLocationSelect() : base(GetDescription)
+        public StepToolOutLocationSelect() : base(ShaftNames.GetDescription)
         {
             Label = Resources.IDS_Shaft_Geometry_StepToolOutLocationLabel;
             AutoAddLabelColon = true;

@@ -1,4 +1,3 @@
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -10,7 +9,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// <summary>
         /// Standard selector with an automatic label colon; it sets no label text of its own.
         /// </summary>
-        public StepToolOutStandardSelect() : base(GetDescription)
+        public StepToolOutStandardSelect() : base(ShaftNames.GetDescription)
         {
             AutoAddLabelColon = true;
         }

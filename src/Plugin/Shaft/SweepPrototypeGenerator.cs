@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media.Media3D;
 using TFlex.Gears.Plugin.Bevel;
-using TFlex.Model.Model3D;
 using PipePath = TFlex.Model.Model3D.PipePath3D;
 
 namespace TFlex.Gears.Plugin.Shaft

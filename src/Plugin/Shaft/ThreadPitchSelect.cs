@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Properties;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -11,7 +10,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// <summary>
         /// Selector over ThreadPitch for the pitch value input.
         /// </summary>
-        public ThreadPitchSelect() : base(GetDescription)
+        public ThreadPitchSelect() : base(ShaftNames.GetDescription)
         {
             Label = Resources.IDS_Shaft_Geometry_ThreadPitchValueLabel;
 

@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Model;
 using TFlex.Model.Units;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Properties;
-using static TFlex.Gears.Plugin.Shaft.ShaftNames;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
@@ -8,7 +7,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// <summary>
         /// Tooth gearing selector over ToothUseType.
         /// </summary>
-        public ToothUseTypeSelect() : base(GetDescription)
+        public ToothUseTypeSelect() : base(ShaftNames.GetDescription)
         {
             Label = Resources.IDS_Shaft_Geometry_ToothGearing;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model.Model3D;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Spline

@@ -5,7 +5,6 @@ using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Spline
 {

@@ -1,6 +1,4 @@
 using System;
-using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Gears.Plugin.SplineJoints;
 
 namespace TFlex.Gears.Plugin.Spline

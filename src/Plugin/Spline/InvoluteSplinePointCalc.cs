@@ -1,8 +1,5 @@
-using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Units;
 using TFlex.Gears.Plugin.SplineJoints;
-using TFlex.Gears.Plugin.SplineJoints.InvoluteGeometricProperties;
+using static TFlex.Gears.Plugin.SplineJoints.InvoluteGeometricProperties;
 
 namespace TFlex.Gears.Plugin.Spline
 {

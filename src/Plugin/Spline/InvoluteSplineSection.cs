@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model;
 using TFlex.Model.Model3D;
 using static System.Math;
 using static TFlex.Gears.Plugin.SplineJoints.InvoluteGeometricProperties;

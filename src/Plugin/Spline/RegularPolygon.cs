@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.Spline
 {

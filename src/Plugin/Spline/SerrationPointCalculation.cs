@@ -18,7 +18,7 @@ namespace TFlex.Gears.Plugin.Spline
         /// </summary>
         public PipePathPoint HubOuterDiamSideLineRight(SerrationSplineGeometryObjects geomObjects)
         {
-            return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_df1, geomObjects.GrooveSide, isIntersects: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_df1, geomObjects.GrooveSide, positiveRoot: true);
         }
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace TFlex.Gears.Plugin.Spline
         /// </summary>
         public PipePathPoint ShaftOuterDiamSideLineRight(SerrationSplineGeometryObjects geomObjects)
         {
-            return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_da, geomObjects.GrooveSide, isIntersects: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_da, geomObjects.GrooveSide, positiveRoot: true);
         }
         #endregion
 
@@ -40,7 +40,7 @@ namespace TFlex.Gears.Plugin.Spline
         public PipePathPoint HubRootRoundStartRight(SerrationSplineGeometryObjects geomObjects)
         {
             StraightLine line3 = TypicalGeometricTasks.LineByTwoPoints(geomObjects.HubRootRound.Center, geomObjects.Diam_da1.Center);
-            return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_df1, line3, isIntersects: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_df1, line3, positiveRoot: true);
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace TFlex.Gears.Plugin.Spline
         public PipePathPoint ShaftTipRoundStartRight(SerrationSplineGeometryObjects geomObjects)
         {
             StraightLine line1 = TypicalGeometricTasks.LineByTwoPoints(geomObjects.ShaftTipRound.Center, geomObjects.Diam_da.Center);
-            return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_da, line1, isIntersects: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_da, line1, positiveRoot: true);
         }
 
 
@@ -126,7 +126,7 @@ namespace TFlex.Gears.Plugin.Spline
         /// </summary>
         public PipePathPoint HubTipRight(SerrationSplineGeometryObjects geomObjects)
         {
-            PipePathPoint point1 = TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_da1, geomObjects.GrooveSide, isIntersects: true);
+            PipePathPoint point1 = TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_da1, geomObjects.GrooveSide, positiveRoot: true);
             // Rounding is reset to 0 so that this point stays a sharp vertex in the path.
             point1.Rounding = 0;
             return point1;
@@ -139,7 +139,7 @@ namespace TFlex.Gears.Plugin.Spline
         /// </summary>
         public PipePathPoint ShaftRootRight(SerrationSplineGeometryObjects geomObjects)
         {
-            PipePathPoint point1 = TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_df, geomObjects.GrooveSide, isIntersects: true);
+            PipePathPoint point1 = TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_df, geomObjects.GrooveSide, positiveRoot: true);
             point1.Rounding = 0;
             return point1;
         }
@@ -198,7 +198,7 @@ namespace TFlex.Gears.Plugin.Spline
         public PipePathPoint HubTipRoundEndRight(SerrationSplineGeometryObjects geomObjects)
         {
             StraightLine line1 = TypicalGeometricTasks.LineByTwoPoints(geomObjects.Diam_df.Center, geomObjects.HubTipRound.Center);
-            return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_da1, line1, isIntersects: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_da1, line1, positiveRoot: true);
         }
 
 
@@ -209,7 +209,7 @@ namespace TFlex.Gears.Plugin.Spline
         public PipePathPoint ShaftRootRoundEndRight(SerrationSplineGeometryObjects geomObjects)
         {
             StraightLine line1 = TypicalGeometricTasks.LineByTwoPoints(geomObjects.Diam_df.Center, geomObjects.ShaftRootRound.Center);
-            return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_df, line1, isIntersects: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_df, line1, positiveRoot: true);
         }
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace TFlex.Gears.Plugin.Spline
         public PipePathPoint HubTipRoundCenterRight(SerrationSplineGeometryObjects geomObjects)
         {
             StraightLine line1 = TypicalGeometricTasks.LineByTwoPoints(geomObjects.Diam_df.Center, geomObjects.HubTipRound.Center);
-            PipePathPoint point1 = TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_da1, line1, isIntersects: true);
+            PipePathPoint point1 = TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_da1, line1, positiveRoot: true);
             // This is the tangent to the Da1 circle at the radial point through the fillet center.
             // Where it crosses GrooveSide gives the corner for the hub tip fillet.
             StraightLine line2 = TypicalGeometricTasks.LineNormalToLineThrPoint(line1, point1);
@@ -417,7 +417,7 @@ namespace TFlex.Gears.Plugin.Spline
             SerrationSplineGeometryObjects geomObjects
             )
         {
-            PipePathPoint point1 = TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_d0, geomObjects.GrooveSide, isIntersects: true);
+            PipePathPoint point1 = TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_d0, geomObjects.GrooveSide, positiveRoot: true);
             // The intersection with the d0 circle carries the shaft root rounding radius, so the
             // contour is rounded at this point.
             point1.Rounding = geomObjects.ShaftRootRound.Radius;

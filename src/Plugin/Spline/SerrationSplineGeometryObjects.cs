@@ -1,7 +1,7 @@
 using System;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Geometry;
-using TFlex.Gears.Plugin.SplineJoints.SplineGeometricProperties;
+using static TFlex.Gears.Plugin.SplineJoints.SplineGeometricProperties;
 
 namespace TFlex.Gears.Plugin.Spline
 {

@@ -1,5 +1,5 @@
 using TFlex.Gears.Plugin.Geometry;
-using TFlex.Gears.Plugin.SplineJoints.SplineGeometricProperties;
+using static TFlex.Gears.Plugin.SplineJoints.SplineGeometricProperties;
 
 namespace TFlex.Gears.Plugin.Spline
 {

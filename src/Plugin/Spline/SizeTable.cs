@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using TFlex.Gears.Plugin.Spline;
 using TFlex.Gears.Plugin.SplineJoints;
-using TFlex.Model;
-using TFlex.Model.Model2D;
 
 namespace TFlex.Gears.Plugin.Spline
 {

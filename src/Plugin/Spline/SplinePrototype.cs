@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using TFlex.Model;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.ProxyObjects;

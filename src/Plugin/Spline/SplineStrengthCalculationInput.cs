@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Spline
 {

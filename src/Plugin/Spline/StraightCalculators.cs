@@ -200,7 +200,7 @@ namespace TFlex.Gears.Plugin.Spline
         public PipePathPoint OuterDiamChamfer(StraightSplineGeometryObjects straightSpline, double chamfer)
         {
             StraightLine straightLine = TypicalGeometricTasks.StraightLineOffset(straightSpline.SplineToothSideLine, chamfer, false);
-            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_D, straightLine, roundUp: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_D, straightLine, positiveRoot: true);
         }
 
         /// <summary>
@@ -217,12 +217,12 @@ namespace TFlex.Gears.Plugin.Spline
             Circle circle_r_a = new Circle();
             // The centre sits one radius from both the tip circle and the flank, so an arc of that
             // radius touches both.
-            circle_r_a.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_D0, straightLine, roundUp: true);
+            circle_r_a.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_D0, straightLine, positiveRoot: true);
             circle_r_a.Radius = rounding;
             // The tangency point on a circle lies on the radius through the arc centre. This line
             // from the rounding centre to the shaft centre picks that point on D.
             StraightLine straightLine2 = TypicalGeometricTasks.LineByTwoPoints(circle_r_a.Center, straightSpline.SplineCircle_D.Center);
-            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_D, straightLine2, roundUp: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_D, straightLine2, positiveRoot: true);
         }
         /// <summary>
         /// Точка на диаметре вершин пересечения с боковой стороной зуба
@@ -230,7 +230,7 @@ namespace TFlex.Gears.Plugin.Spline
         /// <param name="straightSpline">Объекты прямобочного шлицевого вала</param>
         public PipePathPoint OuterDiam_ToothSide(StraightSplineGeometryObjects straightSpline)
         {
-            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_D, straightSpline.SplineToothSideLine, roundUp: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_D, straightSpline.SplineToothSideLine, positiveRoot: true);
         }
         /// <summary>
         /// Точка на диаметре вершин пересечения с боковой стороной зуба +0.5
@@ -243,7 +243,7 @@ namespace TFlex.Gears.Plugin.Spline
             // the point lies on radius 25.5.
             circle.Radius = straightSpline.SplineCircle_D.Radius + 0.5;
             circle.Center = straightSpline.SplineCircle_D.Center;
-            return TypicalGeometricTasks.CircleAndLineIntersection(circle, straightSpline.SplineToothSideLine, roundUp: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(circle, straightSpline.SplineToothSideLine, positiveRoot: true);
         }
         /// <summary>
         /// Центр скругления по диаметру вершин
@@ -258,7 +258,7 @@ namespace TFlex.Gears.Plugin.Spline
             Circle spline_D0 = TypicalGeometricTasks.SplineCircle(straightSpline.SplineCircle_D.Radius * 2.0 - rounding * 2.0);
             StraightLine straightLine = TypicalGeometricTasks.StraightLineOffset(straightSpline.SplineToothSideLine, rounding, false);
             Circle circle_r_a = new Circle();
-            circle_r_a.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_D0, straightLine, roundUp: true);
+            circle_r_a.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_D0, straightLine, positiveRoot: true);
             circle_r_a.Radius = rounding;
             // The tangent at roundPoint is the normal to the radius line through roundPoint. Its
             // crossing with the flank is the virtual sharp corner of the rounding.
@@ -296,7 +296,7 @@ namespace TFlex.Gears.Plugin.Spline
             Circle spline_D0 = TypicalGeometricTasks.SplineCircle(straightSpline.SplineCircle_D.Radius * 2.0 - rounding * 2.0);
             StraightLine straightLine = TypicalGeometricTasks.StraightLineOffset(straightSpline.SplineToothSideLine, rounding, false);
             Circle circle_r_a = new Circle();
-            circle_r_a.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_D0, straightLine, roundUp: true);
+            circle_r_a.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_D0, straightLine, positiveRoot: true);
             circle_r_a.Radius = rounding;
             // The foot of the perpendicular from the rounding centre onto the flank is where the
             // rounding touches the flank.
@@ -316,7 +316,7 @@ namespace TFlex.Gears.Plugin.Spline
             Circle spline_d0 = TypicalGeometricTasks.SplineCircle(straightSpline.SplineCircle_d.Radius * 2.0 + rounding * 2.0);
             StraightLine straightLine = TypicalGeometricTasks.StraightLineOffset(straightSpline.SplineToothSideLine, rounding, true);
             Circle circle_r_in = new Circle();
-            circle_r_in.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_d0, straightLine, roundUp: true);
+            circle_r_in.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_d0, straightLine, positiveRoot: true);
             circle_r_in.Radius = rounding;
             StraightLine straightLine2 = TypicalGeometricTasks.LineNormalToLineThrPoint(straightSpline.SplineToothSideLine, circle_r_in.Center);
             return TypicalGeometricTasks.TwoStraightLinesIntersection(straightSpline.SplineToothSideLine, straightLine2);
@@ -331,7 +331,7 @@ namespace TFlex.Gears.Plugin.Spline
             Circle spline_d1 = TypicalGeometricTasks.SplineCircle(straightSpline.SplineCircle_d1.Radius * 2.0 + rounding * 2.0);
             StraightLine straightLine = TypicalGeometricTasks.StraightLineOffset(straightSpline.SplineToothSideLine, rounding, true);
             Circle circle_r_in = new Circle();
-            circle_r_in.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_d1, straightLine, roundUp: true);
+            circle_r_in.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_d1, straightLine, positiveRoot: true);
             circle_r_in.Radius = rounding;
             StraightLine straightLine2 = TypicalGeometricTasks.LineNormalToLineThrPoint(straightSpline.SplineToothSideLine, circle_r_in.Center);
             return TypicalGeometricTasks.TwoStraightLinesIntersection(straightSpline.SplineToothSideLine, straightLine2);
@@ -362,12 +362,12 @@ namespace TFlex.Gears.Plugin.Spline
         /// <param name="straightSpline">Объекты прямобочного шлицевого вала</param>
         public PipePathPoint InnerDiam_ToothSide(StraightSplineGeometryObjects straightSpline)
         {
-            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d, straightSpline.SplineToothSideLine, roundUp: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d, straightSpline.SplineToothSideLine, positiveRoot: true);
         }
 
         public PipePathPoint InnerDiam_ToothSide_d1(StraightSplineGeometryObjects straightSpline)
         {
-            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d1, straightSpline.SplineToothSideLine, roundUp: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d1, straightSpline.SplineToothSideLine, positiveRoot: true);
         }
         /// <summary>
         ///  Скругление на диаметре впадин
@@ -383,12 +383,12 @@ namespace TFlex.Gears.Plugin.Spline
             dayljinu.Faktor_b = straightSpline.SplineToothSideLine.Faktor_b + rounding / Math.Sin(Utils.DegreeToRadians(90.0) - Math.Atan(dayljinu.TangensAlfa));
             Circle spline_d0 = TypicalGeometricTasks.SplineCircle(straightSpline.SplineCircle_d.Radius * 2.0 + rounding * 2.0);
             Circle circle_r_in = new Circle();
-            circle_r_in.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_d0, dayljinu, roundUp: true);
+            circle_r_in.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_d0, dayljinu, positiveRoot: true);
             circle_r_in.Radius = rounding;
             StraightLine straightLine2 = TypicalGeometricTasks.LineByTwoPoints(circle_r_in.Center, straightSpline.SplineCircle_d.Center);
             // The radius line from the rounding centre through the centre of d gives the point
             // where the rounding touches d.
-            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d, straightLine2, roundUp: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d, straightLine2, positiveRoot: true);
         }
 
         public PipePathPoint InnerDiamRounding_d1(StraightSplineGeometryObjects straightSpline, double rounding)
@@ -398,12 +398,12 @@ namespace TFlex.Gears.Plugin.Spline
             dayljinu.Faktor_b = straightSpline.SplineToothSideLine.Faktor_b + rounding / Math.Sin(Utils.DegreeToRadians(90.0) - Math.Atan(dayljinu.TangensAlfa));
             Circle spline_d1 = TypicalGeometricTasks.SplineCircle(straightSpline.SplineCircle_d1.Radius * 2.0 + rounding * 2.0);
             Circle circle_r_in = new Circle();
-            circle_r_in.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_d1, dayljinu, roundUp: true);
+            circle_r_in.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_d1, dayljinu, positiveRoot: true);
             circle_r_in.Radius = rounding;
             // Both the radius line and the returned point use the centre of d1, so the point lies
             // on d1.
             StraightLine straightLine2 = TypicalGeometricTasks.LineByTwoPoints(circle_r_in.Center, straightSpline.SplineCircle_d1.Center);
-            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d1, straightLine2, roundUp: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d1, straightLine2, positiveRoot: true);
         }
         /// <summary>
         /// Центр скругления на диаметре впадин
@@ -420,7 +420,7 @@ namespace TFlex.Gears.Plugin.Spline
             dayljinu.Faktor_b = straightSpline.SplineToothSideLine.Faktor_b + rounding / Math.Sin(Utils.DegreeToRadians(90.0) - Math.Atan(dayljinu.TangensAlfa));
             Circle spline_d0 = TypicalGeometricTasks.SplineCircle(straightSpline.SplineCircle_d.Radius * 2.0 + rounding * 2.0);
             Circle circle_r_in = new Circle();
-            circle_r_in.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_d0, dayljinu, roundUp: true);
+            circle_r_in.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_d0, dayljinu, positiveRoot: true);
             circle_r_in.Radius = rounding;
             StraightLine straightLine1 = TypicalGeometricTasks.LineNormalToLineThrPoint(
                 TypicalGeometricTasks.LineByTwoPoints(circle_r_in.Center, straightSpline.SplineCircle_d.Center), roundPoint);
@@ -437,7 +437,7 @@ namespace TFlex.Gears.Plugin.Spline
             dayljinu.Faktor_b = straightSpline.SplineToothSideLine.Faktor_b + rounding / Math.Sin(Utils.DegreeToRadians(90.0) - Math.Atan(dayljinu.TangensAlfa));
             Circle spline_d1 = TypicalGeometricTasks.SplineCircle(straightSpline.SplineCircle_d1.Radius * 2.0 + rounding * 2.0);
             Circle circle_r_in = new Circle();
-            circle_r_in.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_d1, dayljinu, roundUp: true);
+            circle_r_in.Center = TypicalGeometricTasks.CircleAndLineIntersection(spline_d1, dayljinu, positiveRoot: true);
             circle_r_in.Radius = rounding;
             StraightLine straightLine1 = TypicalGeometricTasks.LineNormalToLineThrPoint(
                 TypicalGeometricTasks.LineByTwoPoints(circle_r_in.Center, straightSpline.SplineCircle_d.Center), roundPoint);
@@ -455,7 +455,7 @@ namespace TFlex.Gears.Plugin.Spline
             // The flank is offset by the chamfer length to the inner side (true). The chamfer end
             // is where that line cuts circle d.
             StraightLine straightLine = TypicalGeometricTasks.StraightLineOffset(straightSpline.SplineToothSideLine, chamferLength, roundUp: true);
-            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d, straightLine, roundUp: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d, straightLine, positiveRoot: true);
         }
         /// <summary>
         /// Фаска на диаметре впадин сгенерированая по углу а1
@@ -464,7 +464,7 @@ namespace TFlex.Gears.Plugin.Spline
         {
             StraightLine straightLine = TypicalGeometricTasks.StraightLineOffset(
                 straightSpline.SplineToothSideLine, chamferLength, roundUp: true);
-            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d1, straightLine, roundUp: true);
+            return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d1, straightLine, positiveRoot: true);
         }
 
         /// <summary>
@@ -649,7 +649,7 @@ namespace TFlex.Gears.Plugin.Spline
             circle.Center = straightSpline.SplineCircle_d.Center;
             circle.Radius = straightSpline.Distance_h;
 
-            PipePathPoint pipePathPoint = TypicalGeometricTasks.CircleAndLineIntersection(circle, straightLine1, roundUp: true);
+            PipePathPoint pipePathPoint = TypicalGeometricTasks.CircleAndLineIntersection(circle, straightLine1, positiveRoot: true);
             // The normal through that point is the flat surface. Crossing it with the flank gives
             // the corner, which carries the shaft root rounding.
             StraightLine straightLine2 = TypicalGeometricTasks.LineNormalToLineThrPoint(straightLine1, pipePathPoint);
@@ -671,11 +671,11 @@ namespace TFlex.Gears.Plugin.Spline
             circle.Center = straightSpline.SplineCircle_d.Center;
             circle.Radius = straightSpline.Distance_h;
 
-            PipePathPoint pipePathPoint = TypicalGeometricTasks.CircleAndLineIntersection(circle, straightLine1, roundUp: true);
+            PipePathPoint pipePathPoint = TypicalGeometricTasks.CircleAndLineIntersection(circle, straightLine1, positiveRoot: true);
             StraightLine straightLine2 = TypicalGeometricTasks.LineNormalToLineThrPoint(straightLine1, pipePathPoint);
             // roundUp: false takes the other intersection of the flat-surface line with circle d,
             // and the corner gets no rounding.
-            PipePathPoint result = TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d, straightLine2, roundUp: false);
+            PipePathPoint result = TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d, straightLine2, positiveRoot: false);
             result.Rounding = 0;
             return result;
         }
@@ -692,7 +692,7 @@ namespace TFlex.Gears.Plugin.Spline
             StraightLine straightLine1 = new StraightLine();
             straightLine1.TangensAlfa = straightSpline.SplineToothSideLine.TangensAlfa;
             straightLine1.Faktor_b = 0.0;
-            PipePathPoint pipePathPoint = TypicalGeometricTasks.CircleAndLineIntersection(circle, straightLine1, roundUp: true);
+            PipePathPoint pipePathPoint = TypicalGeometricTasks.CircleAndLineIntersection(circle, straightLine1, positiveRoot: true);
 
             StraightLine straightLine2 = TypicalGeometricTasks.LineNormalToLineThrPoint(straightLine1, pipePathPoint);
 
@@ -713,7 +713,7 @@ namespace TFlex.Gears.Plugin.Spline
             StraightLine straightLine1 = new StraightLine();
             straightLine1.TangensAlfa = straightSpline.SplineToothSideLine.TangensAlfa;
             straightLine1.Faktor_b = 0.0;
-            PipePathPoint pipePathPoint = TypicalGeometricTasks.CircleAndLineIntersection(circle, straightLine1, roundUp: true);
+            PipePathPoint pipePathPoint = TypicalGeometricTasks.CircleAndLineIntersection(circle, straightLine1, positiveRoot: true);
 
             return TypicalGeometricTasks.TwoStraightLinesIntersection(
                 TypicalGeometricTasks.StraightLineOffset(

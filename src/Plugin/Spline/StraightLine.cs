@@ -1,6 +1,5 @@
 using System;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.Spline
 {

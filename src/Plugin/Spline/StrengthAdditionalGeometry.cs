@@ -1,4 +1,3 @@
-using TFlex.Model;
 using static TFlex.Model.Units.StandardUnits;
 using StressCalc=TFlex.Gears.Plugin.SplineJoints;
 

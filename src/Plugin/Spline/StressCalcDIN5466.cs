@@ -4,7 +4,6 @@ using System.Linq;
 using CommandAPI = TFlex.Gears.Plugin.Shaft.ShaftCommandIcons;
 using PluginResources = TFlex.Gears.Plugin.Properties.Resources;
 using TFlex.Dialogs;
-using TFlex.Model;
 using TFlex.Model.Units;
 using static TFlex.Model.Units.StandardUnits;
 using System.Xml.Serialization;

@@ -6,13 +6,10 @@ using System.Xml.Serialization;
 using System.Windows.Controls;
 using System.Windows;
 
-using TFlex.Model;
 using TFlex.Model.Units;
-using TFlex.Model.Model2D;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.SplineJoints;
-using static TFlex.Gears.Common.GearObjectDataTypes;
 
 namespace TFlex.Gears.Plugin.Spline
 {

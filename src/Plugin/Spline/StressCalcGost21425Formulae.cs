@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Gears.Plugin.SplineJoints;
-using TFlex.Model;
 using TFlex.Model.Units;
-using static TFlex.Gears.Common.GearObjectDataTypes;
 
 namespace TFlex.Gears.Plugin.Spline
 {

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using TFlex.Gears.Plugin.SplineJoints;
 using System.Xml.Serialization;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Model;
 using TFlex.Model.Units;
 using TFlex.Dialogs;
 using Coordinate = TFlex.Gears.Plugin.Spline.StressCalcDIN5466.Coordinate;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.GeneralUtils;
 using static TFlex.Gears.Plugin.Spline.StressCalcNiemann.OutputData;
-using DegreeParameter = TFlex.Gears.Plugin.Shaft.DegreeParameter;
 
 namespace TFlex.Gears.Plugin.Spline
 {

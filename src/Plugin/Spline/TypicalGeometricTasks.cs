@@ -2,6 +2,7 @@ using System;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Geometry;
 using TFlex.Model.Model3D.Geometry;
+using Point3D = TFlex.Gears.Plugin.Geometry.Point3D;
 
 namespace TFlex.Gears.Plugin.Spline
 {

@@ -1,6 +1,5 @@
 using System;
 
-using TFlex.Model;
 using TFlex.Gears.GeneralUtils;
 
 

@@ -76,8 +76,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
 				// A splined shaft is accepted only for the hub side, while a splined hub is
 				// accepted for either side.
-				if (parentExternalOperation.TypeID == ExternalOperationTypes.SplinedShaftTypeId && jointPart == JointPart.Hub ||
-				    parentExternalOperation.TypeID == ExternalOperationTypes.SplinedHubTypeId)
+				if (parentExternalOperation.TypeID == (int)TFProxyObjectsId.Shaft && jointPart == JointPart.Hub ||
+				    parentExternalOperation.TypeID == (int)TFProxyObjectsId.Wheel)
 				{
 					var parentInfo = Object.Input.SplineCreationInfo.GetParentInformationByEntityNumber((int)jointPart);
 					GearingAndJointHelper.UpdateParentLocation(parentInfo, Object.Input, parentExternalOperation.TypeID);
@@ -116,8 +116,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
 				{
 					if (e.Object is ExternalOperation extOperation)
 					{
-						if (extOperation.TypeID == ExternalOperationTypes.SplinedShaftTypeId ||
-						    extOperation.TypeID == ExternalOperationTypes.SplinedHubTypeId)
+						if (extOperation.TypeID == (int)TFProxyObjectsId.Shaft ||
+						    extOperation.TypeID == (int)TFProxyObjectsId.Wheel)
 						{
 							e.Result = CheckExternalOperationSelector();
 							return;

@@ -111,9 +111,9 @@ namespace TFlex.Gears.Plugin.SplineJoints
             var hubParentObj = Document.GetObjectById((ObjectId)hubParent.ParentProxyId);
             input.IntermediateCalculation.AdditionalAngle =
                 Machinery.GearingAndJointHelper.GetAdditionalXRotationAngle(SplineJoint, Document);
-            // Parametric and specification modes build a fragment directly; other modes need the
+            // The plug-in detail and sub-command modes build a fragment directly; other modes need the
             // shaft exported to a part first.
-            if (shaftType is GearingCreationMode.Parametric or GearingCreationMode.SpecificationCompleted )
+            if (shaftType is GearingCreationMode.OnPluginDetail or GearingCreationMode.Subcommand )
             {
                 Parts.Shaft.IsInSimplifiedMode = false;
                 // Simplified mode is reset on every run so it follows the parent's current state.
@@ -137,7 +137,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 }
             }
 
-            if (hubType is GearingCreationMode.Parametric or GearingCreationMode.SpecificationCompleted)
+            if (hubType is GearingCreationMode.OnPluginDetail or GearingCreationMode.Subcommand)
             {
                 Parts.Hub.IsInSimplifiedMode = false;
                 if (hubParent.ParentProxyId != 0 && Document is not null && Utils.IsDetailInSimplifiedMod(Document, hubParent))

@@ -1,4 +1,5 @@
 using System;
+using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
 

@@ -5,7 +5,6 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
     using TFlex.Model;
     using TFlex.Model.Model3D;
-    using TFlex.Model.Model3D.Geometry;
 
     using ProxyObjects;
     using Spline;

@@ -1,6 +1,5 @@
 using System;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Model;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.SplineJoints

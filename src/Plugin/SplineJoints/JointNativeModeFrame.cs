@@ -1,15 +1,10 @@
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.Cylinder;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.Machinery;
-using TFlex.Gears.Plugin.Model;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Utility;
-using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.SplineJoints
 

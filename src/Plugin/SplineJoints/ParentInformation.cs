@@ -7,7 +7,6 @@ using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.SplineJoints
@@ -167,7 +166,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             if (exOper == null) { return false; }
             if (exOper.ConstObject is ShaftOperation shaftOperation)
             {
-                ParentObjectType = (int)TFlex.Gears.Plugin.Shaft.ShaftGearingTypes.Shaft;
+                ParentObjectType = (int)TFProxyObjectsId.Shaft;
 
                 // EntityNumber 0 is the gear and 1 is the wheel. For any other value, or a joint
                 // type not listed, Steps and the allowed length keep their previous values. The
@@ -258,7 +257,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             }
             else if (exOper.ConstObject is WheelOperation wheelOperation)
             {
-                ParentObjectType = (int)TFlex.Gears.Plugin.Shaft.ShaftGearingTypes.Wheel;
+                ParentObjectType = (int)TFProxyObjectsId.Wheel;
                 Steps = GetSteps(exOper);
                 SetFirstAvailableStepId();
 

@@ -5,7 +5,6 @@ using TFlex.ControlService;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Model;
 using TFlex.Model.Units;
 using static TFlex.Gears.Plugin.SplineJoints.SplineGeometricProperties;
 

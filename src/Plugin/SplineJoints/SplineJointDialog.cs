@@ -1,8 +1,6 @@
 using TFlex.Command;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Spline;
-using TFlex.Model;
-using TFlex.Model.Model2D;
 
 
 namespace TFlex.Gears.Plugin.SplineJoints

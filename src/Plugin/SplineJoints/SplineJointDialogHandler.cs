@@ -342,7 +342,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             ParentInformation parentInfo = GearingAndJointHelper.GetParentInformationToBuild(Input, partToChange);
             // Only a shaft-side plugin parent sets the search diameter; on the shaft side the
             // outer steps are always the ones used.
-            if (parentInfo.ParentObjectType == TFMachineryPluginAPI.ConnectionReferenceType.PluginEntity && partToChange == 0)
+            if (parentInfo.ParentObjectType == (int)TFProxyObjectsId.Shaft && partToChange == 0)
             {
                 ShaftOperation proxyShaft = (Context.Document.GetObjectById(parentInfo.ParentProxyId) as ExternalOperation).ConstObject as ShaftOperation;
                 ShaftStepInput language = partToChange == 0 ? proxyShaft.Input.Geometry.OuterShaftSteps.GetById(parentInfo.SelectedId) : proxyShaft.Input.Geometry.InternalShaftSteps.GetById(parentInfo.SelectedId);
@@ -784,7 +784,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             }
             // Runs for every operation type, even when no branch above matched the state.
             metaInfo.SetData(masterOperation);
-            GearingAndJointHelper.UpdateParentLocation(metaInfo, Input, TFMachineryPluginAPI.ConnectionReferenceType.PluginEntity);
+            GearingAndJointHelper.UpdateParentLocation(metaInfo, Input, masterOperation.TypeID);
 
             // Auto lengths are set last, after the parent location is updated.
             geometryDialog?.ParametersGroup?.SetHubAutoLength(SplineJoint, Context, Document);

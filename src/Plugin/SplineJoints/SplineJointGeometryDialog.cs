@@ -567,12 +567,12 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     using (ShaftSplineLengthNumeric.SuppressEvents())
                     {
                         ShaftSplineLengthNumeric.LockState = gprops.ShaftSplineLengthUseValue ? CheckState.Unchecked : CheckState.Checked;
-                        ShaftSplineLengthNumeric.IsVisible = input.SplineCreationInfo.Shaft != GearingCreationMode.NoMode;
+                        ShaftSplineLengthNumeric.IsVisible = input.SplineCreationInfo.Shaft != GearingCreationMode.None;
                     }
                     using (HubSplineLengthNumeric.SuppressEvents())
                     {
                         HubSplineLengthNumeric.LockState = gprops.HubSplineLengthUseValue ? CheckState.Unchecked : CheckState.Checked;
-                        HubSplineLengthNumeric.IsVisible = input.SplineCreationInfo.Hub != GearingCreationMode.NoMode;
+                        HubSplineLengthNumeric.IsVisible = input.SplineCreationInfo.Hub != GearingCreationMode.None;
                     }
                 }
 

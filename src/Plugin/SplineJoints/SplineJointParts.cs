@@ -403,8 +403,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
         {
             switch (SplineJoint.Input.SplineCreationInfo.Shaft)
             {
-                case GearingCreationMode.CreateFlowType:
-                case GearingCreationMode.EditFlowType:
+                case GearingCreationMode.OnPluginDetail:
+                case GearingCreationMode.Subcommand:
                     return CreateShaftPrototype();
                 default:
                     // In other modes the prototype is rebuilt only when the shaft part already has
@@ -447,8 +447,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
         {
             switch (SplineJoint.Input.SplineCreationInfo.Hub)
             {
-                case GearingCreationMode.CreateFlowType:
-                case GearingCreationMode.EditFlowType:
+                case GearingCreationMode.OnPluginDetail:
+                case GearingCreationMode.Subcommand:
                     return CreateHubPrototype();
                 default:
                     // Same rule as the shaft: rebuild only when the hub part already has a
@@ -600,7 +600,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             if (op == null)
                 return false;
             Spline.PrototypeData dataPrototype = _splineData.Prototype;
-            Spline.SplineCreationInfo splineInfo = _splineData.CreationInfo;
+            SplineCreationInfo splineInfo = _splineData.CreationInfo;
             // The hub starts from the negated additional angle, adds the user rotation when a hub
             // parent proxy is set, and the whole sum flips sign when the parent models are
             // reversed; for example, additional 10 and user 30 give 20, or -20 when reversed.

@@ -1,7 +1,5 @@
 using TFlex.Command;
 using TFlex.Dialogs;
-using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model.Units;
 using TFlex.Gears.Plugin.Spline;

@@ -1,6 +1,5 @@
 using TFlex.Command;
 using TFlex.Dialogs;
-using TFlex.Gears.GeneralUtils.Plugins;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Spline;
 using static TFlex.Model.Units.StandardUnits;
@@ -231,7 +230,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             /// </summary>
             private void SetVisibility(SplineJointDialogHandler dialogHandler )
             {
-                if (dialogHandler.Context.SplineJoint.Input.GeometricProperties.SplineType is Spline.SplineMaking.Straight)
+                if (dialogHandler.Context.SplineJoint.Input.GeometricProperties.SplineType == SplineType.Straight)
                 {
                     BaseDiameter.IsVisible = false;
                     PressureAngleDeg_a.IsVisible = false;

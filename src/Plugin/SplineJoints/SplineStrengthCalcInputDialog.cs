@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using TFlex.Drawing;
 using TFlex.Gears.Plugin.Spline;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Dialogs;

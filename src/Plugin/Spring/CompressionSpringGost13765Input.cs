@@ -4,7 +4,6 @@ namespace TFlex.Gears.Plugin.Spring
     using System.Collections.Generic;
     using System.Xml.Serialization;
     using TFlex.Model;
-    using TFlex.Model.Model2D;
     using TFlex.Model.Units;
 
     /// <summary>

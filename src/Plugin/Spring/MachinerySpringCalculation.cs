@@ -1,8 +1,6 @@
 namespace TFlex.Gears.Plugin.Spring
 {
-	using TFlex.Model;
 	using Gears;
-    using TFlex.Model.Model3D;
 
     /// <summary>
     /// Holds the spring input given at construction; Run returns true on every call, whatever that

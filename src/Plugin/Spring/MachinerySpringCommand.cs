@@ -2,7 +2,6 @@ using TFlex.Command;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 
 

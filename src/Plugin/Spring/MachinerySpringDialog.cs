@@ -1,7 +1,6 @@
 namespace TFlex.Gears.Plugin.Spring
 {
     using Dialogs;
-    using TFlex.Model;
 
     internal abstract class MachinerySpringDialog : BaseProxyDialog
     {

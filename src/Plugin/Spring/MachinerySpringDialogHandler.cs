@@ -1,7 +1,6 @@
 using System;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.Spring

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Documents;
-using TFlex.Gears.GeneralUtils.NullabelEnums;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
 using TFlex.Model.Model3D;

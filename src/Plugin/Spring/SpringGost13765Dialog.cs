@@ -2,7 +2,6 @@ using TFlex.Dialogs;
 
 using TFlex.Gears;
 
-using TFlex.Model;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.GeneralUtils;
 

@@ -1,5 +1,4 @@
 using TFlex.Dialogs;
-using TFlex.Gears.Plugin.Hub;
 
 namespace TFlex.Gears.Plugin.Wheel
 {

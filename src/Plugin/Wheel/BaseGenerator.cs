@@ -1,7 +1,6 @@
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Model.Model3D;
-using TFlex.Model;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,8 +1,6 @@
-using TFlex.Model;
 
 using TFlex.Gears.Plugin.Connector.Wheel;
 
-using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin.Wheel
 {

@@ -1,5 +1,4 @@
 using TFlex.Model;
-using TFlex.Model.Model3D;
 using System.Windows.Media.Media3D;
 
 namespace TFlex.Gears.Plugin.Wheel

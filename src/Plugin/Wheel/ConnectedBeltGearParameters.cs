@@ -1,4 +1,3 @@
-using TFlex.Model;
 
 using TFlex.Gears.Plugin.Connector.Wheel;
 

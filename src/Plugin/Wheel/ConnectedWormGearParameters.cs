@@ -1,6 +1,4 @@
-using TFlex.Model;
 using TFlex.Model.Units;
-using TFlex.Model.Model2D;
 
 using TFlex.Gears.Plugin.Connector.Wheel;
 

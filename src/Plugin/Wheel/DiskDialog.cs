@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 
-using TFlex.Drawing;
-using TFlex.Model;
 using TFlex.Dialogs;
 
 using TFlex.Gears.Plugin.Connector;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Wheel

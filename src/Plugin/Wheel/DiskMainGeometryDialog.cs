@@ -6,7 +6,6 @@ using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 
 namespace TFlex.Gears.Plugin.Wheel
 {

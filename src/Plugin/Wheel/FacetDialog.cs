@@ -113,7 +113,7 @@ namespace TFlex.Gears.Plugin.Wheel
         this.IsFacetReversed.IsVisible = !isFacetOfBooleanType;
         this.FacetParametersTypeSelect.IsVisible = this.EdgeFacetMenuType == EdgeFacetMenuType.Full;
         // Chamfer-angle mode uses one length plus an angle; any other mode uses two offsets.
-        if (this.FacetParametersTypeSelect.SelectedEnum == FacetParametersType.ChamferAngle)
+        if (this.FacetParametersTypeSelect.SelectedEnum == FacetParametersType.LengthAngle)
         {
           this.ChamferValueNumeric.IsVisible = true;
           this.AngleValueNumeric.IsVisible = true;

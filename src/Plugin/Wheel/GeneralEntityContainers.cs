@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Model;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Wheel

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Units;
 using TFlex.Model.Model3D;
 using System.Linq;

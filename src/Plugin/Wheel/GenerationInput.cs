@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TFlex.Gears.Plugin.Connector.Wheel;
-using TFlex.Model;
 using TFlex.Model.Model3D;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;

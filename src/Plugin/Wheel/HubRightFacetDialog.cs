@@ -1,6 +1,5 @@
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Hub;
 
 namespace TFlex.Gears.Plugin.Wheel
 {

@@ -497,7 +497,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 }
                 handler.Input.Rim.HasGroove.Set(index, stepIndex, gearPair.Parameters.ChevronInput.HasChevron);
                 handler.Input.Rim.CylindricalGearModule.Set(index, stepIndex, gearData.EstimatedParameters.Module);
-                if (RimConnectionsDialog.CylindricalGearEntitySelect.SelectedEnum == Connector.Wheel.CylindricalGearEntity.Gear)
+                if (RimConnectionsDialog.CylindricalGearEntitySelect.SelectedEnum == Connector.Wheel.CylindricalGearEntity.Wheel)
                 {
                     RimConnectionsDialog.ConnectedGearEntityIndex = 0;
                     handler.Input.Rim.EntityIndexes.Set(index, stepIndex, 0);
@@ -700,7 +700,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 handler.Input.Rim.CurrentConnectedGearIds.Set(index, stepIndex, (ulong)gearExternalOperation.ObjectId);
                 handler.Input.Rim.HasGroove.Set(index, stepIndex, false);
                 BevelShaftAndWheelConnectionParameters shaftAndWheelConnectionParameters;
-                if (RimConnectionsDialog.BevelGearEntitySelect.SelectedEnum == Connector.Wheel.BevelGearEntity.Gear)
+                if (RimConnectionsDialog.BevelGearEntitySelect.SelectedEnum == Connector.Wheel.BevelGearEntity.Wheel)
                 {
                     if (bevelGearPair.Parameters.PositioningInput.ChamferParameters.Enabled)
                     {
@@ -825,7 +825,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     // A cylindrical worm uses its depth and tip diameter. A globoid worm uses its
                     // face width and maximum root diameter, and also stores its throat and
                     // diameter set.
-                    if (wormGearCalculatedDataParameters.CylOrGloboid == TFlex.Gears.Worm.WormType.Cylindric)
+                    if (wormGearCalculatedDataParameters.CylOrGloboid == TFlex.Gears.Worm.WormType.Cylindrical)
                     {
                         RimMainGeometryDialog.LengthNumeric.SetValue(wormGearPair.Input.MainParamsInput.WormDepth);
                         RimMainGeometryDialog.OuterDiameterNumeric.SetValue(wormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.TipDiameter_da.Worm);
@@ -1005,7 +1005,7 @@ namespace TFlex.Gears.Plugin.Wheel
             {
                 if (RimConnectionsDialog.TypeOfGearOnRimSelect.SelectedEnum == Connector.Wheel.TypeOfGearOnRim.Cylindrical)
                 {
-                    if (RimConnectionsDialog.CylindricalGearEntitySelect.SelectedEnum == Connector.Wheel.CylindricalGearEntity.Gear)
+                    if (RimConnectionsDialog.CylindricalGearEntitySelect.SelectedEnum == Connector.Wheel.CylindricalGearEntity.Wheel)
                     {
                         handler.Input.Rim.EntityIndexes.Set(index, stepIndex, 0);
                         return;
@@ -1015,7 +1015,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 }
                 else if (RimConnectionsDialog.TypeOfGearOnRimSelect.SelectedEnum == Connector.Wheel.TypeOfGearOnRim.Bevel)
                 {
-                    if (RimConnectionsDialog.BevelGearEntitySelect.SelectedEnum == Connector.Wheel.BevelGearEntity.Gear)
+                    if (RimConnectionsDialog.BevelGearEntitySelect.SelectedEnum == Connector.Wheel.BevelGearEntity.Wheel)
                     {
                         handler.Input.Rim.EntityIndexes.Set(index, stepIndex, 0);
                         return;

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.GeneralUtils.Collections.Interfaces;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Properties;
 using static TFlex.Model.Units.StandardUnits;

@@ -1,6 +1,3 @@
-using TFlex.Drawing;
-using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Dialogs;
 
 using TFlex.Gears.Plugin.Connector.Wheel;

@@ -1,10 +1,7 @@
 using System.Windows.Forms;
 
-using TFlex.Model;
 
 
-using TFlex.Model.Model3D;
-using TFlex.Model.Model3D.Geometry;
 
 
 using TFlex.Gears.Plugin.Connector.Wheel;

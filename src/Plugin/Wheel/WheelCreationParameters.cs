@@ -43,7 +43,7 @@ namespace TFlex.Gears.Plugin.Wheel
             set
             {
                 _positioningMaster = value;
-                if (_positioningMaster == GearingCreationMode.DontCreate)
+                if (_positioningMaster == GearingCreationMode.None)
                     PositioningMasterParent.Reset();
             }
         }
@@ -54,7 +54,7 @@ namespace TFlex.Gears.Plugin.Wheel
             set
             {
                 _joint = value;
-                if (_joint == GearingCreationMode.DontCreate)
+                if (_joint == GearingCreationMode.None)
                     JointParent.Reset();
             }
         }
@@ -148,7 +148,7 @@ namespace TFlex.Gears.Plugin.Wheel
             set
             {
                 _gear = value;
-                if (_gear == GearingCreationMode.DontCreate)
+                if (_gear == GearingCreationMode.None)
                     GearParent.Reset();
             }
         }

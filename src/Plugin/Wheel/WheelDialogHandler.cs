@@ -11,15 +11,12 @@ using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Worm;
-using TFlex.Gears.Plugin.KeyJoint;
 using TFlex.Gears.Plugin.Key;
-using TFlex.Gears.Plugin.KeyJoint.KeyJointConnectionData;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using static TFlex.Gears.Plugin.Machinery.GearingAndJointHelper;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Connector.Wheel.Options;
 
 namespace TFlex.Gears.Plugin.Wheel
 {
@@ -538,7 +535,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 var cylindricalEntity = (int)cylindricalGearEntitySelect.SelectedEnum == 0 ? 0 : 1;
 
                 Input.Rim.CylindricalGearEntities.Set(rimIndex, stepIndex,
-                    (cylindricalEntity == 0) ? CylindricalGearEntity.Pinion : CylindricalGearEntity.Gear);
+                    (cylindricalEntity == 0) ? CylindricalGearEntity.Pinion : CylindricalGearEntity.Wheel);
                 new WheelPartModificationInput()
                     .RecalculateGearInput(gearExternalOperation, Wheel, cylindricalEntity, WheelCommand.IndexOfActiveEntity, stepIndex);
 
@@ -602,7 +599,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 Input.Rim.BevelGearEntities.Set(rimIndex, stepIndex,
                     (bevelGearEntity == 0)
                         ? BevelGearEntity.Pinion
-                        : BevelGearEntity.Gear);
+                        : BevelGearEntity.Wheel);
                 new WheelPartModificationInput(Document)
                     .RecalculateBevelGearInput(gearExternalOperation, Wheel, bevelGearEntity, WheelCommand.IndexOfActiveEntity, stepIndex, false);
                 // Loaded right after the bevel recalculation, so LeadingOffsetX below holds the

@@ -346,7 +346,7 @@ namespace TFlex.Gears.Plugin.Wheel
                         wheel.Input.Rim.RimStartCreationInfos.Get(i, indexOfType).Gear = GearingCreationMode.None;
                     }
 
-                    Binding bindingOnRimStart = wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Rim, id, BindingPosition.Start);
+                    WheelBinding bindingOnRimStart = wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Rim, id, BindingPosition.Start);
                     Binding bindingOnRimEnd = wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Rim, id, BindingPosition.End);
 
                     // The offset is written to the start binding even when only the end binding
@@ -559,14 +559,14 @@ namespace TFlex.Gears.Plugin.Wheel
         public static void UpdateGearConnectionData(ProxyObjects.WheelOperation wheel, Document document, int currentRimIndex)
         {
             int id = wheel.Input.Rim.IDs[currentRimIndex];
-            Binding bindingOnRimStart = wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Rim, id, BindingPosition.Start);
+            WheelBinding bindingOnRimStart = wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Rim, id, BindingPosition.Start);
         }
 
         public static void UpdatePositioningMasterConnectionData(ProxyObjects.WheelOperation wheel, Document document, int currentHubIndex, int currentStepIndex)
         {
             int id = wheel.Input.Hub.IDs[currentHubIndex];
-            Binding startBinding = wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Hub, id, BindingPosition.Start);
-            Binding endBinding = wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Hub, id, BindingPosition.End);
+            WheelBinding startBinding = wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Hub, id, BindingPosition.Start);
+            WheelBinding endBinding = wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Hub, id, BindingPosition.End);
 
             // Without any binding on the hub there is nothing to align.
             if (startBinding == null && endBinding == null)
@@ -1009,7 +1009,7 @@ namespace TFlex.Gears.Plugin.Wheel
             }
 
             WheelGeneratorProblemType result = wheelFragmentEditor.Run();
-            if (result != WheelGeneratorProblemType.Success)
+            if (result != WheelGeneratorProblemType.None)
             {
                 return false;
             }
@@ -1319,7 +1319,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 }
 
                 int id = Wheel.Input.Hub.IDs[i];
-                Binding bindingOnRimStart = Wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Hub, id, BindingPosition.Start);
+                WheelBinding bindingOnRimStart = Wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Hub, id, BindingPosition.Start);
                 // A hub without a start binding is placed by its own X offset plus its binding X
                 // offset. A leading start binding sits at 0. Any other start binding is placed by
                 // its offset from the wheel origin minus the leading offset.
@@ -1361,7 +1361,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     Wheel.Input.Rim.BindingLCSIds.Set(i, indexOfType, (ulong)BindingLCS.ObjectId);
                 }
                 int id = Wheel.Input.Rim.IDs[i];
-                Binding bindingOnRimStart = Wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Rim, id, BindingPosition.Start);
+                WheelBinding bindingOnRimStart = Wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Rim, id, BindingPosition.Start);
                 // Rims use the same three placement rules as hubs.
                 if (bindingOnRimStart == null)
                 {
@@ -2182,7 +2182,7 @@ namespace TFlex.Gears.Plugin.Wheel
         private PointsLCS SetLeadingLCS(Document document)
         {
             PointsLCS leadingLCS = null;
-            Binding leadingBinding = Wheel.Input.Model.BindingMaster.LeadingBinding;
+            WheelBinding leadingBinding = Wheel.Input.Model.BindingMaster.LeadingBinding;
             int indexOfType = 0;
 
             if (leadingBinding == null)

@@ -5,8 +5,6 @@ using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;
 using TFlex.Model.Model3D;
-using TFlex.Model.Units;
-using TFlex.Gears.Plugin.Model;
 using TFlex.Gears.Plugin.Properties;
 using System;
 

@@ -3,7 +3,6 @@ using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using Utils = TFlex.Gears.GeneralUtils.Utils;
 
 namespace TFlex.Gears.Plugin.Wheel

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.KeyJoints;
-using TFlex.Gears.Utils;
 using TFlex.Model.Units;
-using Utils;
 
 namespace TFlex.Gears.Plugin.Wheel
 {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using TFlex.Gears.Worm.Calculation;
 
 namespace TFlex.Gears.Plugin.Worm
@@ -28,5 +29,10 @@ namespace TFlex.Gears.Plugin.Worm
         public AccuracyParametersDin AccuracyDin { get; set; }
         public StrengthCalculationIso StrengthIsoDin { get; set; }
         public GloboidStrengthAGMA GloboidStrengthAGMA { get; set; }
+
+        /// <summary>
+        /// Messages of the calculation; one that locks the calculation stops the build.
+        /// </summary>
+        public List<ResultMessage> Messages { get; } = new List<ResultMessage>();
     }
 }

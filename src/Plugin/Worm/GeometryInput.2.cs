@@ -1,8 +1,5 @@
 using TFlex.Gears.Worm;
 using TFlex.Gears.Worm.Calculation;
-using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
 using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin.Worm

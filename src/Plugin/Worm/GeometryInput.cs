@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Worm.Calculation;
-using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.Worm
 {

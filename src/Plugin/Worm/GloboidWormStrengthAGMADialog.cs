@@ -2,7 +2,6 @@ using TFlex.Model.Units;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Dialogs;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin.Worm
 {

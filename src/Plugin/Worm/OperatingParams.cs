@@ -1,5 +1,3 @@
-using TFlex.Model;
-using TFlex.Model.Model3D;
 using System.Windows;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Interface;

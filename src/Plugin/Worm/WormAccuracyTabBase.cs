@@ -29,11 +29,12 @@ namespace TFlex.Gears.Plugin.Worm
         }
 
         /// <summary>
-        /// Adds a row for the parameter and returns its input control.
+        /// Adds a row for the parameter and returns its input control; a read-only row shows the
+        /// computed value only.
         /// </summary>
-        protected NumericInputControl AddNumeric(Constants.ParameterNameInfo info)
+        protected NumericInputControl AddNumeric(Constants.ParameterNameInfo info, bool isReadonly = false)
         {
-            return AddSingleParameter(info);
+            return AddSingleParameter(info, isReadonly);
         }
 
         /// <summary>

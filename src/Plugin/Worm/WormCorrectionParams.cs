@@ -1,5 +1,6 @@
 using System.Linq;
 using TFlex.Dialogs;
+using static TFlex.Gears.Plugin.Bevel.GearingDialog;
 using TFlex.Gears.Bevel;
 using TFlex.Gears.Worm;
 using TFlex.Model.Units;

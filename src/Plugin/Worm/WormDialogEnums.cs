@@ -9,13 +9,6 @@ namespace TFlex.Gears.Plugin.Worm
         Gost16502 //16502- Червяки глобоидные передачи. Допуски
   }
 
-    public enum AccuracyDin3967ChosenParams
-    {
-        AsneAndAsni,
-        AsneAndTsn,
-        AsniAndTsn
-    }
-
     public enum WormRatioToothSelectedModel
     {
         Worm,

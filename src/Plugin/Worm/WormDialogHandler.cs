@@ -8,7 +8,6 @@ using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Worm.Calculation;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Visual;
 using Label = TFlex.Model.Model3D.Visual.Label;

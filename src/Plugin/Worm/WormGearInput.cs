@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using TFlex.Gears.Bevel;
 using TFlex.Gears.Worm.Calculation;
-using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.Worm

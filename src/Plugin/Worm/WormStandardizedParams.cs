@@ -255,7 +255,7 @@ namespace TFlex.Gears.Plugin.Worm
 			// A ZA profile gets the axial-angle symbol and every other profile type gets the
 			// normal-angle symbol. The hint text keeps the axial name it was given at
 			// construction.
-			PressureAngleNumeric.Label = dialogHandler.Input.GeometryInput.WormProfilesTypeGost == WormProfilesTypeGost.ZA ? _pressureAngleSymbolZA : _pressureAngleSymbol;
+			PressureAngleNumeric.Label = dialogHandler.Input.GeometryInput.WormProfilesTypeGost == ProfilesTypeGost.ZA ? _pressureAngleSymbolZA : _pressureAngleSymbol;
 
 			ThreadDepthCoefficientNumeric.UpdateData(standardizedInput.ThreadDepthCoefficient, dialogHandler.IsSaved);
 			TipThreadDepthCoefficientNumeric.UpdateData(standardizedInput.TipThreadDepthCoefficientNumeric, dialogHandler.IsSaved);

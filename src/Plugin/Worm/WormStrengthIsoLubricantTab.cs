@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TFlex.Dialogs;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Worm

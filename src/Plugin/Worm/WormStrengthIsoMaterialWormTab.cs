@@ -2,7 +2,6 @@ using System.Windows;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Worm;
-using TFlex.Model;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.Worm

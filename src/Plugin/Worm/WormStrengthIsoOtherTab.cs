@@ -1,7 +1,6 @@
 using TFlex.Dialogs;
 using TFlex.Gears.Worm;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Worm

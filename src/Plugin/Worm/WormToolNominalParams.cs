@@ -24,9 +24,9 @@ namespace TFlex.Gears.Plugin.Worm
 			// Header labels are switched off, and the contour frame is added before the numeric
 			// rows so that it sits at the top of the panel.
 			HeaderLabelsVisible = false;
-			// isWorm: true selects the worm tool. The same flag must be passed again in
-			// UpdateData.
-			ContourGroup = new WormToolContourGroup(isWorm: true);
+			// The nominal copy of the contour group is read-only, and UpdateData shows its values
+			// with the general precision.
+			ContourGroup = new WormToolContourGroup(isReadonly: true);
 			AddBaseControl(ContourGroup.ParentFrame, true);
 
 			ToolNormalPressureAngle = AddNumericWithStaticText(Constants.WormNominalTool.ToolNormalPressureAngle, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
@@ -43,7 +43,7 @@ namespace TFlex.Gears.Plugin.Worm
 		/// </summary>
 		public override void UpdateData(WormDialogHandler dialogHandler)
 		{
-			ContourGroup.UpdateData(dialogHandler, isWorm: true);
+			ContourGroup.UpdateData(dialogHandler, isByGeneralPrecision: true);
 
 			GeometricalParameters StandardGeometry = dialogHandler.ComputedWormData?.WormGearData?.WormStandardGeometricalParameters;
 			if (StandardGeometry == null)

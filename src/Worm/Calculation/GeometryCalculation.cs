@@ -2029,7 +2029,7 @@ namespace TFlex.Gears.Worm.Calculation
             double distance = (Math.Floor(0.5 * geomParam.FaceWidth.WormFaceWidth_b1.Value / geomParam.Pitch.AxialPitch_px1)) *
                                      geomParam.Pitch.AxialPitch_px1 + geomParam.Pitch.AxialPitch_px1;
             double directRight = 1;
-            if (typeModelData.WormLeadAngleType == WormLeadAngleType.Left)
+            if (typeModelData.WormLeadAngleType == WormLeadAngleTilt.Left)
             {
                 directRight = -1;
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using TFlex.Gears;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Worm;
-using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Worm.Calculation
 {

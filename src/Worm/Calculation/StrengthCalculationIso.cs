@@ -1934,7 +1934,7 @@ namespace TFlex.Gears.Worm.Calculation
 
                 internal class Efficiency
                 {
-                    public StandardizedParameter TotalEfficiency_etages { get; set; } = new StandardizedParameter();
+                    public double TotalEfficiency_etages { get; set; }
                     public double TotalPowerLoss_PV { get; set; }
                     public double MeanToothFrictionCoefficient_muzm { get; set; }
                 }

@@ -167,7 +167,7 @@ namespace TFlex.Gears.Worm.Calculation
 		}
 
 		// выбор метода расчета параметров в зависимости от вида и типа боковой поверхности червяка
-		public static WheelProfilesCalculationParam WormWheelProfilesCalcParam(SideType sideType, CurveTypeCalculation curveTypeCalculation, TypeModelData typeModelDataGeneral, GeometricalParameters geomParamGeneral, WheelOffsetParam offsetParam, double dParamValue, double yCoordinate_yp, double radius_rt2D)
+		public static WheelProfilesCalculationParam WormWheelProfilesCalcParam(SideType sideType, CurveTypeCalculation curveTypeCalculation, TypeModelData typeModelDataGeneral, GeometricalParameters geomParamGeneral, WheelOffsetParam offsetParam, double dParamValue, double yCoordinate_yp, double radius_rt2D = 0)
 		{
 			WheelProfilesCalculationParam returnResult = new WheelProfilesCalculationParam();
 			WheelProfilesCalculationParam asistWormResult = new WheelProfilesCalculationParam();

@@ -1,8 +1,6 @@
 using System;
 
 using TFlex.Gears;
-using TFlex.Model;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 using TFlex.Gears.GeneralUtils;
 

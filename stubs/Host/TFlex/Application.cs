@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using TFlex.Model;
+using TFlex.Model.PropertyManagement;
 
 namespace TFlex
 {
@@ -194,6 +195,67 @@ namespace TFlex
             var cmdUI = new CommandUI(id, document);
             plugin.UpdateCommand(cmdUI);
             return cmdUI.Enabled;
+        }
+
+        /// <summary>Host side: a document has an object of the plug-in's type to be made (saved type id).</summary>
+        public static ProxyObject CreateObject(Plugin plugin, Document document, IntPtr ownerHandle, int typeId)
+        {
+            return plugin.NewObject(document, ownerHandle, typeId);
+        }
+
+        public static IEnumerable<ProxyDescriptorEnumerator> GetPropertyDescriptorEnumerators(Plugin plugin)
+        {
+            return plugin.DescriptorEnumerators();
+        }
+
+        /// <summary>Host side: an undo step was done in the document; its plug-ins are told.</summary>
+        public static void Undo(Document document)
+        {
+            foreach (var plugin in document.AttachedPlugins.ToList())
+                plugin.UndoDone(new DocumentEventArgs(document));
+        }
+
+        /// <summary>
+        /// Host side: the user deletes an object. The document's plug-ins name the objects to delete
+        /// with it (returned), then hear that it is deleted.
+        /// </summary>
+        public static IReadOnlyList<ModelObject> DeleteObject(Document document, ModelObject obj)
+        {
+            var args = new DeletingObjectParentsEventArgs(document, obj);
+            foreach (var plugin in document.AttachedPlugins.ToList())
+                plugin.DeletingObjectParents(args);
+            foreach (var plugin in document.AttachedPlugins.ToList())
+                plugin.ObjectDeleted(new ObjectEventArgs(document, obj));
+            return args.Parents;
+        }
+
+        /// <summary>Host side: a product structure of the document is rebuilt.</summary>
+        public static ProductStructureUpdatingEventArgs UpdateProductStructure(Document document, ProductStructure productStructure)
+        {
+            var args = new ProductStructureUpdatingEventArgs(document, productStructure);
+            foreach (var plugin in document.AttachedPlugins.ToList())
+                plugin.ProductStructureUpdating(args);
+            return args;
+        }
+
+        /// <summary>Host side: the user opens help (F1) with a command selected.</summary>
+        public static HelpWindowOpeningEventArgs OpenHelp(Guid selectedCommandAppId, int selectedCommandId)
+        {
+            var args = new HelpWindowOpeningEventArgs(selectedCommandAppId, selectedCommandId);
+            foreach (var plugin in _plugins.ToList())
+                plugin.HelpWindowOpening(args);
+            return args;
+        }
+
+        /// <summary>Host side: full regeneration of the document with every item the plug-ins offer ticked.</summary>
+        public static void RegenerateAll(Document document)
+        {
+            foreach (var plugin in document.AttachedPlugins.ToList())
+            {
+                var window = new ShowingFullRegenerationDialogEventArgs(document);
+                plugin.ShowingFullRegenerationWindow(window);
+                plugin.FullRegeneration(new FullRegenerationEventArgs(document, window.Items.Select(item => item.Id)));
+            }
         }
 
         private static Document Fail(OpenDocumentOptions options, string message)

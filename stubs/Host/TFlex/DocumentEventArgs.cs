@@ -128,6 +128,9 @@ namespace TFlex
             public List<ObjectId> ConnectedModelObjects { get; } = new List<ObjectId>();
 
             public Dictionary<Guid, ElementValue> Values { get; } = new Dictionary<Guid, ElementValue>();
+
+            /// <summary>Named marks of the element (name, value).</summary>
+            public Dictionary<string, string> Attributes { get; } = new Dictionary<string, string>();
         }
 
         public class ElementValue

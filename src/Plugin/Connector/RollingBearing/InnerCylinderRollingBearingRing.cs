@@ -1,8 +1,5 @@
 using System.Linq;
 using System.Windows.Forms;
-using TFlex.Model;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.Connector.Wheel;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Gears.Plugin.Connector.Wheel.Factory;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;

@@ -63,7 +63,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         {
             if (wheelFacetEdge.EdgeType == FacetEdgeType.Chamfered)
             {
-                if (wheelFacetEdge.ParametersType == FacetParametersType.FromAngle)
+                if (wheelFacetEdge.ParametersType == FacetParametersType.LengthAngle)
                 {
                     // For an angle chamfer, the Left side flips the binding, and so do
                     // IsFacetReversed and isMirrored. Each of the three toggles the result, so any

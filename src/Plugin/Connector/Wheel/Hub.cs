@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Security.Cryptography;
 using System.Windows.Forms;
-using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.Connector.Wheel;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using TFlex.Model.Model2D;
 using TFlex.Model.Model3D;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
@@ -439,10 +438,10 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 // calculation's X and Y coordinates become the model X and Z.
                 void CreateInnerSpokeGuideLine()
                 {
-                    // The non-Normal type adds two points (point33, point8Ainner) near the hub.
+                    // The S-shaped type adds two points (point33, point8Ainner) near the hub.
                     // This shifts the rounding indices from 1, 4 and 6 to 1, 3, 6 and 8, and it
                     // also uses the Y offsets from the calculation.
-                    if (EllipseSpokeInnerRadiusType == EllipseSpokeInnerRadiusType.Normal)
+                    if (EllipseSpokeInnerRadiusType == EllipseSpokeInnerRadiusType.CShaped)
                     {
                         // Spoke - planks
                         // Inner spoke guide line - section 1
@@ -469,7 +468,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         ellipsoidalSpokeParameters.EllipseSpokeEntitySpokeGuideLine1Sections.Add(new RouteSection());
                         ellipsoidalSpokeParameters.EllipseSpokeEntitySpokeGuideLine1Sections.ElementAt(0).Section.Add(new PipePathPoint(output.point12inner.X, 0, output.point12inner.Y));
                         ellipsoidalSpokeParameters.EllipseSpokeEntitySpokeGuideLine1Sections.ElementAt(0).Section.Add(new PipePathPoint(output.point33.X, 0, output.point33.Y));
-                        // In the non-Normal type the first bend follows the hub circle enlarged by
+                        // In the S-shaped type the first bend follows the hub circle enlarged by
                         // half the inner ellipse length. For InnerDiameter = 100 and sEIL = 20,
                         // the radius is 60.
                         ellipsoidalSpokeParameters.EllipseSpokeEntitySpokeGuideLine1Sections.ElementAt(0).Section.ElementAt(1).Rounding = InnerDiameter / 2 + SpokeEllipseInnerLenght_sEIL / 2;
@@ -495,11 +494,11 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 void CreateOuterSpokeGuideLine(bool positiveDirection)
                 {
                     // The sign applies only to the half widths. The offsets added in the
-                    // non-Normal type keep their own sign, so the two sides are not mirror images
+                    // S-shaped type keep their own sign, so the two sides are not mirror images
                     // when an offset is non-zero.
                     var Normalization = positiveDirection ? 1 : -1;
 
-                    if (EllipseSpokeInnerRadiusType == EllipseSpokeInnerRadiusType.Normal)
+                    if (EllipseSpokeInnerRadiusType == EllipseSpokeInnerRadiusType.CShaped)
                     {
                         if (positiveDirection == true)
                         {
@@ -546,7 +545,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                             ellipsoidalSpokeParameters.EllipseSpokeEntitySpokeGuideLine2Sections.Add(new RouteSection());
                             ellipsoidalSpokeParameters.EllipseSpokeEntitySpokeGuideLine2Sections.ElementAt(0).Section.Add(new PipePathPoint(output.point12outer.X, Normalization * SpokeEllipseInnerWidth_sEIW / 2, output.point12outer.Y));
                             ellipsoidalSpokeParameters.EllipseSpokeEntitySpokeGuideLine2Sections.ElementAt(0).Section.Add(new PipePathPoint(output.point32.X, Normalization * SpokeEllipseInnerWidth_sEIW / 2, output.point32.Y));
-                            // In the non-Normal type the first bend of the side line follows the
+                            // In the S-shaped type the first bend of the side line follows the
                             // hub circle, InnerDiameter / 2.
                             ellipsoidalSpokeParameters.EllipseSpokeEntitySpokeGuideLine2Sections.ElementAt(0).Section.ElementAt(1).Rounding = InnerDiameter / 2;
                             ellipsoidalSpokeParameters.EllipseSpokeEntitySpokeGuideLine2Sections.ElementAt(0).Section.Add(new PipePathPoint(output.point8Aouter.X, Normalization * SpokeEllipseInnerWidth_sEIW / 2, output.point8Aouter.Y));
@@ -792,7 +791,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 // indices 1 and 4 to 1, 3 and 6.
                 void CreateSpokeInnerFillerPlane1()
                 {
-                    if (EllipseSpokeInnerRadiusType == EllipseSpokeInnerRadiusType.Normal)
+                    if (EllipseSpokeInnerRadiusType == EllipseSpokeInnerRadiusType.CShaped)
                     {
                         // Spoke - inner filler plane 1 - section 1
                         ellipsoidalSpokeParameters.EllipseSpokeEntityInnerFillerPlane1Sections.Add(new RouteSection());
@@ -828,7 +827,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 // Mirror of the inner filler at Y = −sEIW/2.
                 void CreateSpokeInnerFillerPlane2()
                 {
-                    if (EllipseSpokeInnerRadiusType == EllipseSpokeInnerRadiusType.Normal)
+                    if (EllipseSpokeInnerRadiusType == EllipseSpokeInnerRadiusType.CShaped)
                     {
                         // Spoke - inner filler plane 2 - section 1
                         ellipsoidalSpokeParameters.EllipseSpokeEntityInnerFillerPlane2Sections.Add(new RouteSection());

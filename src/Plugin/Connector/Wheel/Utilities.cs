@@ -138,13 +138,13 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         internal double SpokeStartXValue { get; set; } = 90.0;
     }
 
-    public class Utilities
+    public static class Utilities
     {
         /// <summary>
         /// Перевести радианы в градусы
         /// </summary>
         /// <param name="angleInRadians">Угол в радианах</param>
-        public static double ToDegrees(double angleInRadians)
+        public static double ToDegrees(this double angleInRadians)
         {
             // For example, Math.PI gives 180.
             return angleInRadians * 180 / Math.PI;
@@ -281,7 +281,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         /// Перевод значения типа Double из метров в миллиметры
         /// </summary>
         /// <param name="valueInMeters">Значение в метрах</param>
-        public static double ConvertToMillimeters(double valueInMeters)
+        public static double ConvertToMillimeters(this double valueInMeters)
         {
             // For example, 0.036 m gives 36.
             return valueInMeters * 1000;

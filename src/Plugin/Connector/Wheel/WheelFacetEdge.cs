@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Model;
 using TFlex.Gears.Plugin.Wheel;
-using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
 {

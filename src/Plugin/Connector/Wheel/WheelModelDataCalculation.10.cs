@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using TFlex.Model.Model2D;
-using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.Wheel;
 using static TFlex.Model.Model3D.BooleanOperation;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Model;
-using TFlex.Model.Model3D;
 using System.Windows;
 using System.Xml.Serialization;
 

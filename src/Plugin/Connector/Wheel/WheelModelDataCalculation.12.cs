@@ -30,7 +30,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 // With shared parameters, both chamfer legs are first set from the common value,
                 // so the checks below read up-to-date values.
                 if (typeModelData.UniversalConstructionEdge.ParametersType ==
-                    UniversalFacetParametersType.UseSameParameters)
+                    FacetParametersType.LengthAngle)
                 {
                     typeModelData.UniversalConstructionEdge.SetFacet1EdgeValue();
                     typeModelData.UniversalConstructionEdge.SetFacet2EdgeValue();

@@ -516,7 +516,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     var correctionLength = (WheelAssembly_wA.Disks[connectedDiskIndex].ActualInnerDiameter - WheelAssembly_wA.DiskRibs[i].RibOriginZOffsetValue_rOZOV) / 2;
                     // +1 for a left-side rib and −1 for a right-side rib, so the slope correction
                     // is applied in mirrored directions.
-                    var matchMatrixIndex = WheelAssembly_wA.DiskRibs[i].ConnectedToDiskSide == TypeOfRibLocation.Left ? 1 : -1;
+                    var matchMatrixIndex = WheelAssembly_wA.DiskRibs[i].ConnectedToDiskSide == ConnectedToDiskSide.Left ? 1 : -1;
                     // A slope of exactly 90 degrees matches neither test, so the offset is left
                     // unchanged.
                     if (WheelAssembly_wA.Disks[connectedDiskIndex].DiskSlopeAngle_dSA > 90)
@@ -565,7 +565,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         {
                             inversionMatrix = -1;
                         }
-                        if (WheelAssembly_wA.DiskRibs[i].ConnectedToDiskSide == TypeOfRibLocation.Left)
+                        if (WheelAssembly_wA.DiskRibs[i].ConnectedToDiskSide == ConnectedToDiskSide.Left)
                         {
                             // A left rib starts at the left surface point, moved back by its inner
                             // length, so that it ends at the disk surface.

@@ -6,7 +6,6 @@ using TFlex.Gears.Plugin.Interface.Wheel;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Wheel;
-using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel

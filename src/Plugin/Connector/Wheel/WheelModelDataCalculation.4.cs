@@ -23,7 +23,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             BindingMode GetBindingMode(int currentHub)
             {
                 BindingMode result = BindingMode.NoBinding;
-                for (int currentStep = 0; currentStep < _input.Hub.GetNumberOfSteps(currentHub, TFlex.Gears.Plugin.Wheel.StepSide.Inner); ++currentStep)
+                for (int currentStep = 0; currentStep < _input.Hub.GetNumberOfSteps(currentHub, StepSide.Inner); ++currentStep)
                 {
                     int hubId = _input.GetHubId(currentHub);
                     int innerStepId = _input.Hub.InnerStepIDs.Get(currentHub, currentStep);
@@ -68,7 +68,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             WheelBinding GetMostSignificantBinding(int currentHub)
             {
                 WheelBinding result = null;
-                for (int currentStep = 0; currentStep < _input.Hub.GetNumberOfSteps(currentHub, TFlex.Gears.Plugin.Wheel.StepSide.Inner);
+                for (int currentStep = 0; currentStep < _input.Hub.GetNumberOfSteps(currentHub, StepSide.Inner);
                     ++currentStep)
                 {
                     int hubId = _input.GetHubId(currentHub);

@@ -80,9 +80,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 // Диаметр расположения центров сечений	
                 typeModelData.SlotModelDatas[i].SlotBasicDiameter_sBD = (double)_input.Slot.BasicSlotDiameter.GetParameter(i);
 
-                // Only a SingleRowTooth row keeps the basic diameter; every other type resets it
+                // Only a row of round slots keeps the basic diameter; every other type resets it
                 // to 0, because its outer and inner diameters come straight from input below.
-                if (typeModelData.SlotModelDatas[i].TypeOfSlots != SlotTypes.SingleRowTooth)
+                if (typeModelData.SlotModelDatas[i].TypeOfSlots != TypeOfSlots.Round)
                     typeModelData.SlotModelDatas[i].SlotBasicDiameter_sBD = 0;
 
                 typeModelData.SlotModelDatas[i].FacetEdgeType = _input.Slot.SlotFacetEdgeTypes.ElementAt(i);
@@ -123,7 +123,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 // Facet is always taken from the radius list, whatever the edge type.
                 typeModelData.SlotModelDatas[i].Facet = (double)_input.Slot.SlotRadiusesValue.GetParameter(i);
 
-                if (typeModelData.SlotModelDatas[i].TypeOfSlots != SlotTypes.SingleRowTooth)
+                if (typeModelData.SlotModelDatas[i].TypeOfSlots != TypeOfSlots.Round)
                 {
                     typeModelData.SlotModelDatas[i].SlotOuterDiameter_sOD = (double)_input.Slot.OuterDiameter.GetParameter(i);
                     typeModelData.SlotModelDatas[i].SlotInnerDiameter_sID = (double)_input.Slot.InnerDiameter.GetParameter(i);

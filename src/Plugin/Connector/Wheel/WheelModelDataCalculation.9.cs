@@ -181,13 +181,13 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
                 // DiskOriginXValue
                 //Connections Between Disk and Hub
-                if (typeModelData.DiskModelDatas[currentDiskIndex].TypeOfDiskConnectionToHub != TypeOfDiskConnectionToHub.Join)
+                if (typeModelData.DiskModelDatas[currentDiskIndex].TypeOfDiskConnectionToHub != TypeOfDiskConnectionToEntity.None)
                 {
                     hubCurrentIndex = typeModelData.DiskModelDatas[currentDiskIndex].ConnectedHubs.FirstOrDefault().EntityIndex;
                     typeModelData.DiskModelDatas[currentDiskIndex].DiskOriginXValue = typeModelData.HubModelDatas[hubCurrentIndex].GetHubXOriginValue()+ diskHubOffset;
 
                     //Connections between Disk and Rim
-                    if (typeModelData.DiskModelDatas[currentDiskIndex].TypeOfDiskConnectionToRim != TypeOfDiskConnectionToRim.Join)
+                    if (typeModelData.DiskModelDatas[currentDiskIndex].TypeOfDiskConnectionToRim != TypeOfDiskConnectionToEntity.None)
                     {
                         rimCurrentIndex = typeModelData.DiskModelDatas[currentDiskIndex].ConnectedRims.FirstOrDefault();
 
@@ -201,7 +201,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 //Connections Between Disk and Rim
                 else
                 {
-                    if (typeModelData.DiskModelDatas[currentDiskIndex].TypeOfDiskConnectionToRim != TypeOfDiskConnectionToRim.Join)
+                    if (typeModelData.DiskModelDatas[currentDiskIndex].TypeOfDiskConnectionToRim != TypeOfDiskConnectionToEntity.None)
                     {
                         rimCurrentIndex = typeModelData.DiskModelDatas[currentDiskIndex].ConnectedRims.FirstOrDefault();
                         diskXOriginValue = typeModelData.RimModelDatas[rimCurrentIndex].GetRimXOriginValue() + diskRimOffset;

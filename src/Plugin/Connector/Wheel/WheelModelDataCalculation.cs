@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Wheel;
-using TFlex.Gears.Plugin.Wheel.Model;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Wheel;
-using TFlex.Model;
 using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin.Connector.Wheel

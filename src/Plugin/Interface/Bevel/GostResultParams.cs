@@ -1,5 +1,4 @@
 using static TFlex.Gears.Plugin.Bevel.GearingDialog;
-using TFlex.Model.Model2D;
 
 namespace TFlex.Gears.Plugin.Interface.Bevel
 {

@@ -47,7 +47,7 @@ namespace TFlex.Gears.Plugin.Interface.Bevel
 			// The coast-side tabs appear only for an ISO geometry standard combined with a hypoid
 			// tooth form; this is a stricter test than the one in the results dialog, which checks
 			// only the tooth form.
-			bool IsMaxStrengthInputs = bevelGearPair.Parameters.GeometryCalcInput.CalcStandard == Bevel.CalcStandard.ISO23509
+			bool IsMaxStrengthInputs = bevelGearPair.Parameters.GeometryCalcInput.CalcStandard == CalcStandard.ISO23509
 					&& bevelGearPair.Parameters.GeometryCalcInput.BevelToothFormType == BevelToothFormType.Hypoid;
 			if (IsMaxStrengthInputs)
 			{

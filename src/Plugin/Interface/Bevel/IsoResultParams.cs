@@ -1,5 +1,4 @@
 using System.Windows;
-using TFlex.Model.Model2D;
 
 namespace TFlex.Gears.Plugin.Interface.Bevel
 {

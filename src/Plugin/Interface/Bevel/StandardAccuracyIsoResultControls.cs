@@ -1,5 +1,4 @@
 using TFlex.Gears.Plugin.Bevel;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Interface.Bevel
 {

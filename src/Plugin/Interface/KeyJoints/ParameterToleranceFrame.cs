@@ -5,7 +5,6 @@ using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.Key;
-using TFlex.Model;
 using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Interface.KeyJoints

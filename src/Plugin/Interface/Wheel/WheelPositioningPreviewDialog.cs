@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TFlex.Dialogs;
 using TFlex.Drawing;
-using TFlex.Model;
-using TFlex.Model.Model2D;
 using Button = System.Windows.Forms.Button;
 using CheckBox = System.Windows.Forms.CheckBox;
 using Label = System.Windows.Forms.Label;

@@ -1,5 +1,4 @@
 using System;
-using TFlex.Model.Model2D;
 using TFlex.Gears.Plugin.Bevel;
 using System.Linq;
 using System.Linq.Expressions;

@@ -1,6 +1,5 @@
 using System;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin
 {
@@ -93,7 +92,7 @@ namespace TFlex.Gears.Plugin
 			if (options.HasFlag(CalculationOption.ComputeAccuracyWithNorms))
 			{
 				var standard = _gearPair.Parameters.AccuracyAnalysisParameters.Standard;
-				if ((standard == PrecisionAnalysisStandard.ISO) ||
+				if ((standard == PrecisionAnalysisStandard.Gost1643_81) ||
 					(standard == PrecisionAnalysisStandard.Gost9178_81) ||
 					(standard == PrecisionAnalysisStandard.Gost10242))
 				{

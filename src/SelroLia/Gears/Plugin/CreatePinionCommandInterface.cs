@@ -1,20 +1,12 @@
-using CylindricalGear;
 using System;
 using System.Linq;
 using TFlex.Command;
 using TFlex.Dialogs;
 using TFlex.Gears.Cylindrical.Calculation;
-using TFlex.Gears.FastChecking;
-using TFlex.Gears.GearComponents;
-using TFlex.Gears.General;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin;
-using TFlex.Gears.Plugin.CreateGearWizard.Parameters;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Precision;
-using TFlex.Gears.Standard;
 using TFlex.Model;
-using TFlex.Model.Model2D;
 
 namespace TFlex.Gears.Plugin
 {
@@ -67,7 +59,7 @@ namespace TFlex.Gears.Plugin
             // control, so both must be built first.
             MainParameters = new MainParametersGroup(this, _document, GeometricParameters.ModelRadioBtns,
                 GeometricParameters.CalcOffsetsGroup, GeometricParameters.GeometricCalcStandardSelectControl,
-                GeometricParameters.PairingTypeRadioBtns, BindingSelectControl);
+                GeometricParameters.PairingTypeRadioBtns, BindingSelectControl, BindingSelectControl);
 
             NominalGeneralParametersControls = new NominalGeneralParametersControls();
 

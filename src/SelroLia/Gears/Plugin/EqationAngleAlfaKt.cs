@@ -1,6 +1,7 @@
 using System;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.GeneralUtils;
+using Type = TFlex.Gears.GeneralUtils.Type;
 
 namespace TFlex.Gears.Plugin
 {

@@ -1,6 +1,4 @@
 using System;
-using TFlex.Gears.Cylindrical.Accuracy;
-using TFlex.Gears.Cylindrical.Accuracy.AccuracyNorm;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.GeneralUtils;
 using Math = System.Math;
@@ -1154,7 +1152,7 @@ namespace TFlex.Gears.Plugin
             // The offset follows from the tooth-thickness deviation: x' = (x·m + (E_Hs +
             // k·T_H)/1000)/m. Example: m 2, x 0.3, E_Hs -50, T_H 60 and k 0.5 give (0.6 - 0.02)/2
             // = 0.29.
-            if (middleCalculationVariant == MiddleCalculstionVariant.Backlash)
+            if (middleCalculationVariant == MiddleCalculstionVariant.MiddleOffset)
             {
                 double valueOfSet = 0.5;
                 switch (_dialogData.ToleranceCalcType)

@@ -976,13 +976,13 @@ namespace TFlex.Gears.Plugin
 		{
 			double factorYNT;
 			// Life factor curves are straight lines in log10(N). For example, under ISO an Eh/IF
-			// material with the Base load type gives 2.5 at N <= 1e3, 1.0 at N = 3e6 and 0.925 at
-			// N = 1e10. The Reference load type returns the flat value for the material.
+			// material with the Reference load type gives 2.5 at N <= 1e3, 1.0 at N = 3e6 and 0.925 at
+			// N = 1e10. The Static load type returns the flat value for the material.
 			if (isoDinSwitch == IsoDinSwitch.Iso)
 			{
 				if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.NVNitrocar) //Азотированные НВ стали
 				{
-					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Base)
+					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Reference)
 					{
 						if (loadCyclesNumber <= 1000)
 						{
@@ -1010,7 +1010,7 @@ namespace TFlex.Gears.Plugin
 					isoMaterialsAbbreviation == IsoMaterialsAbbreviation.NTNitr ||
 					isoMaterialsAbbreviation == IsoMaterialsAbbreviation.NVNitr)//Объёмно закаленные НВ стали, чугуны  с  нодулярным  графитом, азотированные ТН и NV
 				{
-					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Base)
+					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Reference)
 					{
 						if (loadCyclesNumber <= 1000)
 						{
@@ -1035,7 +1035,7 @@ namespace TFlex.Gears.Plugin
 				else if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.Eh ||
 					isoMaterialsAbbreviation == IsoMaterialsAbbreviation.IF)//Объёмно закалённые, поверхностно закалённые и цементуемые нелегированные, и легированные стали.
 				{
-					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Base)
+					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Reference)
 					{
 						if (loadCyclesNumber <= 1000)
 						{
@@ -1060,7 +1060,7 @@ namespace TFlex.Gears.Plugin
 				else
 				{
 					// Materials not listed above start their slope at 1e4 cycles instead of 1e3.
-					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Base)
+					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Reference)
 					{
 						if (loadCyclesNumber <= 10000)
 						{
@@ -1093,7 +1093,7 @@ namespace TFlex.Gears.Plugin
 			{
 				if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.NVNitrocar)//Азотированные НВ стали
 				{
-					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Base)
+					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Reference)
 					{
 						if (loadCyclesNumber <= 1000)
 						{
@@ -1118,7 +1118,7 @@ namespace TFlex.Gears.Plugin
 					isoMaterialsAbbreviation == IsoMaterialsAbbreviation.NTNitr ||
 					isoMaterialsAbbreviation == IsoMaterialsAbbreviation.NVNitr)//Объёмно закаленные НВ стали, чугуны  с  нодулярным  графитом, азотированные ТН и NV
 				{
-					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Base)
+					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Reference)
 					{
 						if (loadCyclesNumber <= 1000)
 						{
@@ -1138,7 +1138,7 @@ namespace TFlex.Gears.Plugin
 				else if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.Eh ||
 					isoMaterialsAbbreviation == IsoMaterialsAbbreviation.IF)//Объёмно закалённые, поверхностно закалённые и цементуемые нелегированные, и легированные стали.
 				{
-					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Base)
+					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Reference)
 					{
 						if (loadCyclesNumber <= 1000)
 						{
@@ -1156,7 +1156,7 @@ namespace TFlex.Gears.Plugin
 				}
 				else
 				{
-					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Base)
+					if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Reference)
 					{
 						if (loadCyclesNumber <= 10000)
 						{
@@ -1230,8 +1230,8 @@ namespace TFlex.Gears.Plugin
 			{
 				slipLayerThickness = 0.1005;
 			}
-			else if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.GTNitrocar ||
-				isoMaterialsAbbreviation == IsoMaterialsAbbreviation.StCast)// GTNitrocar, StCast
+			else if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.St ||
+				isoMaterialsAbbreviation == IsoMaterialsAbbreviation.StCast)// St, StCast
 			{
 				slipLayerThickness = HardnessConversion.LinearInterpolation(300, 400, 0.0833, 0.0445, sigmaBSigmaS);
 			}
@@ -1305,17 +1305,17 @@ namespace TFlex.Gears.Plugin
 			double sigmaBSigmaS, double factorYDelta, double factorYDeltaT, double factorYS)
 		{
 			double factorYDeltaRelT;
-			if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Base)
+			if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Reference)
 			{
-				// The Base load type divides the gear factor by the test-piece factor, so
+				// The Reference load type divides the gear factor by the test-piece factor, so
 				// identical materials and geometry give 1.
 				factorYDeltaRelT = factorYDelta / factorYDeltaT;
 			}
 			else
 			{
-				if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.GTNitrocar)
+				if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.St)
 				{ 
-					// The Reference load type uses material formulas in YS instead. The hardness
+					// The Static load type uses material formulas in YS instead. The hardness
 					// value divides, so it must be nonzero.
 					factorYDeltaRelT = (1 + 0.93 * (factorYS - 1) * Math.Pow(200 / sigmaBSigmaS, 0.25)) / (1 +
 						0.93 * Math.Pow(200 / sigmaBSigmaS, 0.25));
@@ -1390,13 +1390,13 @@ namespace TFlex.Gears.Plugin
 			IsoMaterialsAbbreviation isoMaterialsAbbreviation, double roughnessRz)
 		{
 			double factorYR;
-			if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Base)
+			if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Reference)
 			{
 				// Below Rz 1 each material group takes a constant. From Rz 1 upward a power law in
 				// (Rz + 1) applies.
 				if (roughnessRz < 1)
 				{
-					if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.GTNitrocar ||
+					if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.St ||
 						isoMaterialsAbbreviation == IsoMaterialsAbbreviation.StCast)
 					{
 						factorYR = 1.07;
@@ -1416,7 +1416,7 @@ namespace TFlex.Gears.Plugin
 				}
 				else
 				{
-					if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.GTNitrocar ||
+					if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.St ||
 						isoMaterialsAbbreviation == IsoMaterialsAbbreviation.StCast)
 					{
 						factorYR = 5.306 - 4.203 * Math.Pow(roughnessRz + 1, 0.01);
@@ -1461,7 +1461,7 @@ namespace TFlex.Gears.Plugin
 		public static double CalculateFactorYX(IsoStrengthTypeLoad isoStrengthTypeLoad, IsoMaterialsAbbreviation isoMaterialsAbbreviation, EstimatedParameters estimatedParameters)
 		{
 			double factorYX;
-			if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Base)
+			if (isoStrengthTypeLoad == IsoStrengthTypeLoad.Reference)
 			{
 				if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.GG ||
 					isoMaterialsAbbreviation == IsoMaterialsAbbreviation.GGGferr)

@@ -1,8 +1,4 @@
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Dialogs;
-using TFlex.Gears.Plugin.Params;
-using TFlex.Gears.Dialogs.MainDialog;
-using TFlex.Gears.Params.Transmissions;
 using static TFlex.Model.Units.StandardUnits;
 
 namespace TFlex.Gears.Plugin

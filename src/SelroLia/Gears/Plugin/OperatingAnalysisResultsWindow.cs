@@ -1,4 +1,3 @@
-using TFlex.Gears.Plugin.CreateGearWizard;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Dialogs;
 using System.Windows.Forms;

@@ -1,5 +1,4 @@
 using System;
-using TFlex.Model;
 
 namespace TFlex.Gears.Plugin
 {
@@ -464,20 +463,20 @@ namespace TFlex.Gears.Plugin
 				Din3967.CalculateJtToJbn(estimatedParameters, standardAccuracyParametersDin.Din3967.JtMax);
 			standardAccuracyParametersDin.Din3967.JbnMin =
 				Din3967.CalculateJtToJbn(estimatedParameters, standardAccuracyParametersDin.Din3967.JtMin);
-			standardAccuracyParametersDin.Din3967.JwtMax = Cylindrical.Calculation.IsoSizeDeviationsControl
+			standardAccuracyParametersDin.Din3967.JwtMax = TFlex.Gears.Cylindrical.Calculation.IsoSizeDeviationsControl
 				.CaluclateBacklashJwt(gearingBorders.GearingAngle,
 					SpecialParameresByBasicDiamaterDinIso
 						.CalculateBetaB(estimatedParameters),
 					standardAccuracyParametersDin.Din3967.JbnMax);
-			standardAccuracyParametersDin.Din3967.JwtMin = Cylindrical.Calculation.IsoSizeDeviationsControl
+			standardAccuracyParametersDin.Din3967.JwtMin = TFlex.Gears.Cylindrical.Calculation.IsoSizeDeviationsControl
 				.CaluclateBacklashJwt(gearingBorders.GearingAngle,
 					SpecialParameresByBasicDiamaterDinIso
 						.CalculateBetaB(estimatedParameters),
 					standardAccuracyParametersDin.Din3967.JbnMin);
-			standardAccuracyParametersDin.Din3967.JrMax = Cylindrical.Calculation.IsoSizeDeviationsControl
+			standardAccuracyParametersDin.Din3967.JrMax = TFlex.Gears.Cylindrical.Calculation.IsoSizeDeviationsControl
 				.CaluclateBacklashJr(gearingBorders.GearingAngle,
 					standardAccuracyParametersDin.Din3967.JwtMax);
-			standardAccuracyParametersDin.Din3967.JrMin = Cylindrical.Calculation.IsoSizeDeviationsControl
+			standardAccuracyParametersDin.Din3967.JrMin = TFlex.Gears.Cylindrical.Calculation.IsoSizeDeviationsControl
 				.CaluclateBacklashJr(gearingBorders.GearingAngle,
 					standardAccuracyParametersDin.Din3967.JwtMin);
 
@@ -554,12 +553,12 @@ namespace TFlex.Gears.Plugin
 			                    1000.00;
 
 			//Для расчета номинальных размеров толщин зубьев указываем передачу как работающую без зазора
-			var nomPinionThickness = Cylindrical.Calculation.AdjustedToothThickness.NormalThickness(estimatedParameters.RadToothLeaningAngle,
+			var nomPinionThickness = TFlex.Gears.Cylindrical.Calculation.AdjustedToothThickness.NormalThickness(estimatedParameters.RadToothLeaningAngle,
 				estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle,
 				diameters.PinionPitchDiameter, typeModelData.PinionTeethNumber, typeModelData.OffsetFirstObj,
 				diameters.PinionBasicDiameter, data.Type, AnalysisType.Pinion,
 				data.GeometricCalculationStandard);
-			var nomGearThickness = Cylindrical.Calculation.AdjustedToothThickness.NormalThickness(estimatedParameters.RadToothLeaningAngle,
+			var nomGearThickness = TFlex.Gears.Cylindrical.Calculation.AdjustedToothThickness.NormalThickness(estimatedParameters.RadToothLeaningAngle,
 				estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle, diameters.GearPitchDiameter,
 				typeModelData.GearTeethNumber, typeModelData.OffsetSecondObj, diameters.GearBasicDiameter, data.Type,
 				AnalysisType.Gear, data.GeometricCalculationStandard);
@@ -567,10 +566,10 @@ namespace TFlex.Gears.Plugin
 			// the tooth at the chosen point in its tolerance band.
 			var normalThicknessPinion = nomPinionThickness + middleSbnPinion;
 			var normalThicknessGear = nomGearThickness + middleSbnGear;
-			var middleToleranceAdjustmentPinion = Cylindrical.Calculation.IsoSizeDeviationsControl.CalculateOffsetOfBacklashForSbn(data.Type,
+			var middleToleranceAdjustmentPinion = TFlex.Gears.Cylindrical.Calculation.IsoSizeDeviationsControl.CalculateOffsetOfBacklashForSbn(data.Type,
 				AnalysisType.Pinion, estimatedParameters, diameters.PinionPitchDiameter, diameters.PinionBasicDiameter,
 				typeModelData.PinionTeethNumber, typeModelData.OffsetFirstObj, normalThicknessPinion);
-			var middleToleranceAdjustmentGear = Cylindrical.Calculation.IsoSizeDeviationsControl.CalculateOffsetOfBacklashForSbn(data.Type,
+			var middleToleranceAdjustmentGear = TFlex.Gears.Cylindrical.Calculation.IsoSizeDeviationsControl.CalculateOffsetOfBacklashForSbn(data.Type,
 				AnalysisType.Gear, estimatedParameters, diameters.GearPitchDiameter, diameters.GearBasicDiameter,
 				typeModelData.GearTeethNumber, typeModelData.OffsetSecondObj, normalThicknessGear);
 			var offsetPinion = typeModelData.OffsetFirstObj + middleToleranceAdjustmentPinion;

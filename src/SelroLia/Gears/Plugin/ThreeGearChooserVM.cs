@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using TFlex.Gears.Plugin.Interface;
 
 namespace TFlex.Gears.Plugin
 {

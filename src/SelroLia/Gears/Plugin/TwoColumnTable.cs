@@ -51,6 +51,14 @@ namespace TFlex.Gears.Plugin
             Rows.Add(new TwoColumnTableRow(rowName + ", " + parameter.Unit.ShortName, Utils.ToString(parameter, 3)));
         }
 
+        /// <summary>
+        /// Like a unit parameter; a parameter without a unit keeps the plain row name.
+        /// </summary>
+        internal void AddRow(string rowName, RealParameter parameter)
+        {
+            AddRow(parameter.Unit == null ? rowName : rowName + ", " + parameter.Unit.ShortName, parameter.Value);
+        }
+
         internal void AddRow(string rowName, DoubleDefaultParameter parameter)
         {
             AddRow(rowName, parameter.Value);

@@ -8,6 +8,7 @@ using static TFlex.Gears.Plugin.Constants;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Gears.Worm.Calculation;
 using TFlex.Gears.Plugin.Properties;
+using GearData = TFlex.Gears.Worm.Calculation.GearData;
 
 namespace TFlex.Gears.Worm
 {

@@ -234,7 +234,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                             typeModelData.Ratio = typeModelData.GearTeethNumber /
                                 typeModelData.PinionTeethNumber;
                         }
-                        else if (data.CenterDistanceToothNumberModel == CenterDistanceToothSelectedModel.ByRatio)
+                        else if (data.CenterDistanceToothNumberModel == CenterDistanceToothSelectedModel.None)
                         {
                             double gearRatio = data.GearRatio;
                             // The pinion count comes from z1 = 2a·cosβ / (m·(1+u)), rounded half
@@ -425,7 +425,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                 {
                     typeModelData.CenterDistance = data.CenterDistance;
 
-                    if (data.CenterDistanceToothNumberModel == CenterDistanceToothSelectedModel.ByRatio)
+                    if (data.CenterDistanceToothNumberModel == CenterDistanceToothSelectedModel.None)
                     {
                         double gearRatio = data.GearRatio;
                         // For the internal pair, z1 = 2a·cosβ / (m·(u − 1)). A ratio of exactly 1
@@ -658,7 +658,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                             typeModelData.PinionTeethNumber = CorrectionZeroTeethNumber(
                                 Math.Round(typeModelData.GearTeethNumber / derivCenterDistance, MidpointRounding.AwayFromZero));
                         }
-                        else if (data.CenterDistanceToothNumberModel == CenterDistanceToothSelectedModel.ByRatio)
+                        else if (data.CenterDistanceToothNumberModel == CenterDistanceToothSelectedModel.None)
                         {
                             double gearRatio = data.GearRatio;
                             typeModelData.PinionTeethNumber = CorrectionZeroTeethNumber(Math.Round(2 *
@@ -698,7 +698,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                     }
                     else if (data.Type == Type.Internal)
                     {
-                        if (data.CenterDistanceToothNumberModel == CenterDistanceToothSelectedModel.ByRatio)
+                        if (data.CenterDistanceToothNumberModel == CenterDistanceToothSelectedModel.None)
                         {
                             double gearRatio = data.GearRatio;
                             typeModelData.PinionTeethNumber = CorrectionZeroTeethNumber(Math.Round(2 *

@@ -179,20 +179,20 @@ namespace TFlex.Gears.Plugin.Bevel
 		public DoubleDefaultUnitParameter FDashi0Param { get; set; } = new DoubleDefaultUnitParameter(value: 0, StandardUnits.Length.Micrometer);
 
 		[System.Xml.Serialization.XmlElement(ElementName = "FDashiParam2")]
-		public DoubleDefaultUnitPair FDashiParam { get; set; } = new DoubleDefaultUnitPair(value1: 0, StandardUnits.Length.Micrometer);
+		public DoubleDefaultUnitPair FDashiParam { get; set; } = new DoubleDefaultUnitPair(0, StandardUnits.Length.Micrometer);
 		[System.Xml.Serialization.XmlElement(ElementName = "FrParam2")]
-		public DoubleDefaultUnitPair FrParam { get; set; } = new DoubleDefaultUnitPair(value1: 0, StandardUnits.Length.Micrometer);
+		public DoubleDefaultUnitPair FrParam { get; set; } = new DoubleDefaultUnitPair(0, StandardUnits.Length.Micrometer);
 		[System.Xml.Serialization.XmlElement(ElementName = "FcParam2")]
-		public DoubleDefaultUnitPair FcParam { get; set; } = new DoubleDefaultUnitPair(value1: 0, StandardUnits.Length.Micrometer);
+		public DoubleDefaultUnitPair FcParam { get; set; } = new DoubleDefaultUnitPair(0, StandardUnits.Length.Micrometer);
 		[System.Xml.Serialization.XmlElement(ElementName = "FDoubleDashiSumm0Param2")]
 		public DoubleDefaultUnitParameter FDoubleDashiSumm0Param { get; set; } = new DoubleDefaultUnitParameter(value: 0, StandardUnits.Length.Micrometer);
 		[System.Xml.Serialization.XmlElement(ElementName = "FupsilonjParam2")]
 		public DoubleDefaultUnitParameter FupsilonjParam { get; set; } = new DoubleDefaultUnitParameter(value: 0, StandardUnits.Length.Micrometer);
 		public IntDefaultPair KParameter { get; set; } = new IntDefaultPair();
 		[System.Xml.Serialization.XmlElement(ElementName = "FpkParam2")]
-		public DoubleDefaultUnitPair FpkParam { get; set; } = new DoubleDefaultUnitPair(value1: 0, StandardUnits.Length.Micrometer);
+		public DoubleDefaultUnitPair FpkParam { get; set; } = new DoubleDefaultUnitPair(0, StandardUnits.Length.Micrometer);
 		[System.Xml.Serialization.XmlElement(ElementName = "FpParam2")]
-		public DoubleDefaultUnitPair FpParam { get; set; } = new DoubleDefaultUnitPair(value1: 0, StandardUnits.Length.Micrometer);
+		public DoubleDefaultUnitPair FpParam { get; set; } = new DoubleDefaultUnitPair(0, StandardUnits.Length.Micrometer);
 
 		/// <summary>
 		/// Only KParameter is copied. All table values are expected to come from AssignDefaults.
@@ -228,7 +228,7 @@ namespace TFlex.Gears.Plugin.Bevel
 	public class BevelAccuracyGostSmoothnessNorms
 	{
 		[System.Xml.Serialization.XmlElement(ElementName = "FptParam2")]
-		public DoubleDefaultUnitPair FptParam { get; set; } = new DoubleDefaultUnitPair(value1: 0, StandardUnits.Length.Micrometer);
+		public DoubleDefaultUnitPair FptParam { get; set; } = new DoubleDefaultUnitPair(0, StandardUnits.Length.Micrometer);
 		/// <summary>
 		/// Uses the same element names as the kinematic norms. That is allowed because the two
 		/// classes serialize as separate parent elements.
@@ -236,13 +236,13 @@ namespace TFlex.Gears.Plugin.Bevel
 		[System.Xml.Serialization.XmlElement(ElementName = "FDoubleDashiSumm0Param2")]
 		public DoubleDefaultUnitParameter FDoubleDashiSumm0Param { get; set; } = new DoubleDefaultUnitParameter(value: 0, StandardUnits.Length.Micrometer); // fi''
 		[System.Xml.Serialization.XmlElement(ElementName = "FcParam2")]
-		public DoubleDefaultUnitPair FcParam { get; set; } = new DoubleDefaultUnitPair(value1: 0, StandardUnits.Length.Micrometer);
+		public DoubleDefaultUnitPair FcParam { get; set; } = new DoubleDefaultUnitPair(0, StandardUnits.Length.Micrometer);
 		[System.Xml.Serialization.XmlElement(ElementName = "FAMParam2")]
-		public DoubleDefaultUnitPair FAMParam { get; set; } = new DoubleDefaultUnitPair(value1: 0, StandardUnits.Length.Micrometer);
+		public DoubleDefaultUnitPair FAMParam { get; set; } = new DoubleDefaultUnitPair(0, StandardUnits.Length.Micrometer);
 		[System.Xml.Serialization.XmlElement(ElementName = "Fzz0Param2")]
-		public DoubleDefaultUnitPair Fzz0Param { get; set; } = new DoubleDefaultUnitPair(value1: 0, StandardUnits.Length.Micrometer);
+		public DoubleDefaultUnitPair Fzz0Param { get; set; } = new DoubleDefaultUnitPair(0, StandardUnits.Length.Micrometer);
 		[System.Xml.Serialization.XmlElement(ElementName = "FzkParam2")]
-		public DoubleDefaultUnitPair FzkParam { get; set; } = new DoubleDefaultUnitPair(value1: 0, StandardUnits.Length.Micrometer);
+		public DoubleDefaultUnitPair FzkParam { get; set; } = new DoubleDefaultUnitPair(0, StandardUnits.Length.Micrometer);
 		[System.Xml.Serialization.XmlElement(ElementName = "Fzk0Param2")]
 		public DoubleDefaultUnitParameter Fzk0Param { get; set; } = new DoubleDefaultUnitParameter(value: 0, StandardUnits.Length.Micrometer);
 		

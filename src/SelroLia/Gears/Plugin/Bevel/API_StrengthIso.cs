@@ -53,9 +53,9 @@ namespace TFlex.Gears.Plugin.Bevel
 
 		public DoubleUnitParameter YieldStrength { get; set; } = new DoubleUnitParameter(value: 450, StandardUnits.Pressure.Megapascal);
 		// RaFlank
-		public DoubleParameter FlankSurfaceRoughness { get;set; } = new DoubleParameter(valueInit: 3.2);
+		public DoubleParameter FlankSurfaceRoughness { get;set; } = new DoubleParameter(3.2);
 		// RaRoot
-		public DoubleParameter RootRoughness { get; set; } = new DoubleParameter(valueInit: 3.2);
+		public DoubleParameter RootRoughness { get; set; } = new DoubleParameter(3.2);
 
 		/// <summary>
 		/// Copies only enums and flags. The parameter objects are copied by AssignReferences, so a
@@ -338,7 +338,7 @@ namespace TFlex.Gears.Plugin.Bevel
 		public DoubleDefaultParameter YEpsilonFactor { get; set; } = new DoubleDefaultParameter();
 		public DoubleDefaultParameter YBSFactor { get; set; } = new DoubleDefaultParameter();
 		public DoubleDefaultParameter YLSFactor { get; set; } = new DoubleDefaultParameter();
-		public DoubleDefaultUnitPair  RootRadius { get; set; } = new DoubleDefaultUnitPair(value1: 0, StandardUnits.Length.Millimeter);
+		public DoubleDefaultUnitPair  RootRadius { get; set; } = new DoubleDefaultUnitPair(0, StandardUnits.Length.Millimeter);
 		public DoubleDefaultPair      YFAFactor { get; set; } = new DoubleDefaultPair();
 		public DoubleDefaultPair      YSaFactor { get; set; } = new DoubleDefaultPair();
 		public DoubleDefaultPair      YDeltaRelTFactor { get; set; } = new DoubleDefaultPair();

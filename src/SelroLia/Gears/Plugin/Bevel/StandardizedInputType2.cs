@@ -1,6 +1,4 @@
 using TFlex.Gears.GeneralUtils;
-using TFlex.Model;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Bevel
 {

@@ -12,7 +12,6 @@ namespace TFlex.Gears.Plugin.KeyJoints
     using TFlex.Model;
     using TFlex.Model.Model3D;
     using Shaft;
-    using Utils;
 
     /// <summary>
     /// Base command of joint keys.

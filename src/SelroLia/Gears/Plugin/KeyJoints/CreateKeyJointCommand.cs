@@ -3,7 +3,6 @@ namespace TFlex.Gears.Plugin.KeyJoints
     using ProxyObjects;
     using Machinery;
     using TFlex.Model;
-    using TFlex.Model.Model3D;
 
     /// <summary>
     /// Command allowing to create a new key joint.

@@ -5,7 +5,6 @@ namespace TFlex.Gears.Plugin.KeyJoints
     using ProxyObjects;
     using Machinery;
     using TFlex.Model.Model3D;
-    using Utils;
 
     /// <summary>
     /// Command allowing to edit an existing key joint.

@@ -866,6 +866,12 @@ namespace TFlex.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_ModuleStandardSelectControlLbl {
+            get {
+                return ResourceManager.GetString("IDS_ModuleStandardSelectControlLbl", resourceCulture);
+            }
+        }
+        
         public static string IDS_ModuleSymbol {
             get {
                 return ResourceManager.GetString("IDS_ModuleSymbol", resourceCulture);

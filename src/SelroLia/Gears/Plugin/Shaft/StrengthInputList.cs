@@ -6,7 +6,6 @@ using OxyPlot.Annotations;
 using OxyPlot.Axes;
 using OxyPlot.Series;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Utils;
 using TFlex.Model.Units;
 using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Model;
-using TFlex.Model.Units;
 
 namespace TFlex.Gears.Plugin.Shaft
 {

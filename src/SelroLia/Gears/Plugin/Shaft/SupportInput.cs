@@ -4,7 +4,6 @@ using OxyPlot.Annotations;
 using OxyPlot.Axes;
 using OxyPlot.Series;
 using TFlex.Gears.Plugin.Properties;
-using TFlex.Gears.Utils;
 using TFlex.Model.Units;
 using TFlex.Dialogs;
 using System.Xml.Serialization;
