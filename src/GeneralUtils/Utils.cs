@@ -124,6 +124,14 @@ namespace TFlex.Gears.GeneralUtils
         }
 
         /// <summary>
+        /// Rounds to the digits, a midpoint going to the even neighbour (2.25 to one digit gives 2.2).
+        /// </summary>
+        public static double RoundToEvenWithPrecision(this double value, int digits)
+        {
+            return Math.Round(value, digits, MidpointRounding.ToEven);
+        }
+
+        /// <summary>
         /// Gives a numeric control the step of the plug-in's dialogs.
         /// </summary>
         public static void SetNumericPrecisionByGeneralSettings(this NumericInputControl control)
@@ -146,11 +154,11 @@ namespace TFlex.Gears.GeneralUtils
         }
 
         /// <summary>
-        /// The number rounded to the digits, in the current culture. With fixedDigits every digit
-        /// is written (1.5 with 3 digits gives "1.500", as deviations are printed); without it
-        /// trailing zeros are dropped ("1.5"). A value that rounds to zero never shows as "-0".
+        /// The number rounded to the digits, in the current culture. With NeedEditToNotRound every
+        /// digit is written (1.5 with 3 digits gives "1.500", as deviations are printed); without
+        /// it trailing zeros are dropped ("1.5"). A value that rounds to zero never shows as "-0".
         /// </summary>
-        public static string ToString(this double value, int digits, bool fixedDigits)
+        public static string ToString(this double value, int digits, bool NeedEditToNotRound)
         {
             if (!IsValid(value))
                 return value.ToString(CultureInfo.CurrentCulture);
@@ -160,7 +168,7 @@ namespace TFlex.Gears.GeneralUtils
             if (rounded == 0)
                 rounded = 0;
 
-            string format = fixedDigits
+            string format = NeedEditToNotRound
                 ? "F" + digits
                 : (digits > 0 ? "0." + new string('#', digits) : "0");
             return rounded.ToString(format, CultureInfo.CurrentCulture);
@@ -184,6 +192,68 @@ namespace TFlex.Gears.GeneralUtils
                     : ReportToleranceParameterType.Both;
             }
             return hasUpper ? ReportToleranceParameterType.OnlyUpper : ReportToleranceParameterType.OnlyBottom;
+        }
+
+        /// <summary>
+        /// Coordinate axis a point is turned about.
+        /// </summary>
+        public enum RotationAxis
+        {
+            X,
+            Y,
+            Z
+        }
+
+        /// <summary>
+        /// A 4×4 homogeneous matrix (for column vectors) that moves a point by minus the first
+        /// point, turns it by the angle in radians about the coordinate axis (right-hand rule),
+        /// scales it and moves it by the second point. With both points at the origin and a scale
+        /// of 1 it is the plain rotation.
+        /// </summary>
+        public static double[,] TransformationMatrix(RotationAxis axis, double angle, double[] shiftBefore, double[] shiftAfter, double scale)
+        {
+            double c = Math.Cos(angle);
+            double s = Math.Sin(angle);
+            double[,] r;
+            switch (axis)
+            {
+                case RotationAxis.X:
+                    r = new[,] { { 1, 0, 0 }, { 0, c, -s }, { 0, s, c } };
+                    break;
+                case RotationAxis.Y:
+                    r = new[,] { { c, 0, s }, { 0, 1, 0 }, { -s, 0, c } };
+                    break;
+                default:
+                    r = new[,] { { c, -s, 0 }, { s, c, 0 }, { 0, 0, 1 } };
+                    break;
+            }
+
+            var before = shiftBefore ?? new double[3];
+            var after = shiftAfter ?? new double[3];
+            var m = new double[4, 4];
+            for (int i = 0; i < 3; i++)
+            {
+                double moved = 0;
+                for (int j = 0; j < 3; j++)
+                {
+                    m[i, j] = scale * r[i, j];
+                    moved += m[i, j] * before[j];
+                }
+                m[i, 3] = after[i] - moved;
+            }
+            m[3, 3] = 1;
+            return m;
+        }
+
+        /// <summary>
+        /// The point moved by a matrix of TransformationMatrix.
+        /// </summary>
+        public static double[] TransformationCoordinate(double[,] matrix, double[] point)
+        {
+            var result = new double[3];
+            for (int i = 0; i < 3; i++)
+                result[i] = matrix[i, 0] * point[0] + matrix[i, 1] * point[1] + matrix[i, 2] * point[2] + matrix[i, 3];
+            return result;
         }
 
         /// <summary>

@@ -808,12 +808,27 @@ namespace TFlex.Gears.Plugin
         }
 
 
+        /// <summary>
+        /// With breakLine the label takes a row of its own across the grid and the field the next
+        /// row; labelFirst then puts the label row above the field (else below it). Without
+        /// breakLine the label stands in the label column of the field's row.
+        /// </summary>
         protected NumericWithStaticText AddNumericWithStaticText(ParameterNameInfo info,
-          bool isReadonly = false, bool positiveRange = false, ColumnPosition columnPosition = ColumnPosition.BothColumns)
+          bool isReadonly = false, bool positiveRange = false, ColumnPosition columnPosition = ColumnPosition.BothColumns,
+          bool labelFirst = true, bool breakLine = false)
         {
 
             var label = new StaticTextControl { Text = info.Symbol, HintText = info.Name };
-            CoeffGrid.SetControl(currentRow, (int)Columns.Label, label);
+            int labelRow = currentRow;
+            if (breakLine)
+            {
+                labelRow = labelFirst ? currentRow : currentRow + 1;
+                if (labelFirst)
+                    currentRow++;
+            }
+            CoeffGrid.SetControl(labelRow, (int)Columns.Label, label);
+            if (breakLine)
+                CoeffGrid.SetColumnSpan(labelRow, (int)Columns.Label, 3);
 
             var control = new NumericInputControl();
 
@@ -861,6 +876,8 @@ namespace TFlex.Gears.Plugin
             }
 
             currentRow++;
+            if (breakLine && !labelFirst)
+                currentRow++;
 
             control.Unlocked += OnControlUnlocked;
             control.LockedChanged += OnLockedChanged;

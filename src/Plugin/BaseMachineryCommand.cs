@@ -61,6 +61,11 @@ namespace TFlex.Gears.Plugin
 			owner.ResumeSelectionFilterNotifications();
 		}
 
+		internal void SetVisibleFilters(FilterOwner owner, params ObjectType[] visibleFilters)
+		{
+			SetVisibleFilters(owner, (IEnumerable<ObjectType>)visibleFilters);
+		}
+
 		internal void SetVisibleFilters(FilterOwner owner, IEnumerable<ObjectType> visibleFilters)
 		{
 			owner.SuspendSelectionFilterNotifications();

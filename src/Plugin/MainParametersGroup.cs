@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using TFlex.Dialogs;
 using TFlex.Gears.Cylindrical;
 using TFlex.Gears.Cylindrical.Calculation;

@@ -39,7 +39,7 @@ namespace TFlex.Gears.Plugin
         /// Присвоено другое значение. Только для параметров значений, описанных в этом файле.
         /// </summary>
         /// <param name="withReferences">Присваивать со ссылками на переменные.</param>
-        public virtual void Assign(IInputParameter other, bool withReferences)
+        public virtual void Assign(IInputParameter other, bool withReferences = false)
         {
             // Values are always copied. References are copied only when requested and when both
             // sides already have holders; otherwise the existing link is kept as it is.

@@ -38,7 +38,7 @@ namespace TFlex.Gears.Plugin
 
 		#endregion
 
-		public static void ModifyPointByDocUnits(ref Point3D point, Document doc)
+		public static void ModifyPointByDocUnits(this Point3D point, Document doc)
 		{
 			// Scales model coordinates by the document's linear unit factor; with a factor of 10,
 			// the point (1, 2, 3) becomes (10, 20, 30).

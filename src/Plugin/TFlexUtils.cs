@@ -80,7 +80,7 @@ namespace TFlex.Gears.Plugin
         /// y*DirectionY + z*DirectionZ. For example, relative (1,0,0) with DirectionX = (0,1,0) and
         /// origin (5,0,0) gives (5,1,0).
         /// </summary>
-        internal static Point3D LocatePointRelativeToLCS(Point3D relativeCoord, LCS baseShaftLCS)
+        internal static Point3D LocatePointRelativeToLCS(this Point3D relativeCoord, LCS baseShaftLCS)
         {
             // The LCS is dereferenced here, before the null test below, so that test cannot turn a
             // null argument into a plain origin result.
@@ -902,7 +902,7 @@ namespace TFlex.Gears.Plugin
         /// <summary>
         /// True only for an external operation built from a wheel or shaft operation.
         /// </summary>
-        public static bool IsDetailObject(ModelObject modelObject)
+        public static bool IsDetailObject(this ModelObject modelObject)
         {
             bool isDetail = false;
             if (modelObject is ExternalOperation externalOperation)

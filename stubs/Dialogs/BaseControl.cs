@@ -32,6 +32,7 @@ namespace TFlex.Dialogs
         public bool IsReadOnly { get; set; }
         public bool IsFocused { get; set; }
         public HorizontalAlignment HorizontalAlignment { get; set; }
+        public Padding Padding { get; set; }
         public int MinWidth { get; set; }
         public int MaxWidth { get; set; }
         public int MinHeight { get; set; }

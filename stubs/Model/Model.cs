@@ -353,18 +353,42 @@ namespace TFlex.Model
     }
 
     /// <summary>Selected objects of a document.</summary>
-    public class Selection : IEnumerable<ModelObject>
+    public class SelectionContainer : IEnumerable<ModelObject>
     {
-        private readonly List<ModelObject> _selected = new List<ModelObject>();
-
-        public void Select(ModelObject obj)
+        /// <summary>How a selected object is shown.</summary>
+        public enum MarkType
         {
-            if (obj != null && !_selected.Contains(obj))
-                _selected.Add(obj);
+            Select,
+            Parent,
+            Link,
+            Transparent
         }
 
-        public void Deselect(ModelObject obj) => _selected.Remove(obj);
-        public void DeselectAll() => _selected.Clear();
+        private readonly List<ModelObject> _selected = new List<ModelObject>();
+        private readonly Dictionary<ModelObject, MarkType> _marks = new Dictionary<ModelObject, MarkType>();
+
+        public void Select(ModelObject obj) => Select(obj, MarkType.Select);
+
+        public void Select(ModelObject obj, MarkType mark)
+        {
+            if (obj == null)
+                return;
+            if (!_selected.Contains(obj))
+                _selected.Add(obj);
+            _marks[obj] = mark;
+        }
+
+        public void Deselect(ModelObject obj)
+        {
+            _selected.Remove(obj);
+            _marks.Remove(obj);
+        }
+
+        public void DeselectAll()
+        {
+            _selected.Clear();
+            _marks.Clear();
+        }
         public int Count => _selected.Count;
 
         public IEnumerator<ModelObject> GetEnumerator() => _selected.GetEnumerator();
@@ -416,7 +440,7 @@ namespace TFlex.Model
 
         public FileLinks FileLinks { get; }
 
-        public Selection Selection { get; } = new Selection();
+        public SelectionContainer Selection { get; } = new SelectionContainer();
 
         public Diagnostics Diagnostics { get; } = new Diagnostics();
 

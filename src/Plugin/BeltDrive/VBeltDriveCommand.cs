@@ -1,3 +1,5 @@
+using TFlex.Command;
+using TFlex.Gears.Plugin.Interface.RopeDrive;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.ProxyObjects;
@@ -27,6 +29,18 @@ namespace TFlex.Gears.Plugin.BeltDrive
         public VBeltDriveCommand(Document document, ExternalOperation externalOperation)
             : base(document, externalOperation)
         {
+        }
+
+        /// <summary>
+        /// The belt drive dialog has no tabs yet, so the panel is created empty; the handler is
+        /// created here, as in the other commands.
+        /// </summary>
+        protected override PropertiesWindow CreatePropertiesWindow()
+        {
+            var dialog = new BeltDriveDialog();
+            _dialogHandler = new BeltDriveDialogHandler(this, ProxyOperation, dialog, Document);
+
+            return new PropertiesWindow();
         }
 
         protected override void OnOk()

@@ -1,3 +1,4 @@
+using TFlex.Model.Model3D;
 using TFlex.Gears.Plugin.SplineJoints;
 
 namespace TFlex.Gears.Plugin.FitJoints
@@ -55,6 +56,17 @@ namespace TFlex.Gears.Plugin.FitJoints
             // parent just copied.
             Shaft = other.Shaft;
             Hub = other.Hub;
+        }
+
+        /// <summary>
+        /// Takes the parent data of part 0 (shaft) or 1 (hub) from its command; false for any
+        /// other number or when nothing was taken.
+        /// </summary>
+        public bool SetData(ExternalOperation exOper, int entityNumber)
+        {
+            if (entityNumber == 0) return ShaftParent.SetData(exOper);
+            if (entityNumber == 1) return HubParent.SetData(exOper);
+            return false;
         }
 
         internal ParentInformation GetParentInformationByEntityNumber(int entityNumber)

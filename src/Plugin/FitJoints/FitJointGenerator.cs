@@ -79,7 +79,7 @@ namespace TFlex.Gears.Plugin.FitJoints
             var proxy = new ProxyObjects.FitJointOperation();
             var ownerProxy = _options.ExternalOperation.ConstObject as ProxyObjects.FitJointOperation;
             proxy.DeepAssign(ownerProxy);
-            proxy.CheckVariablesChanged();
+            proxy.CheckVariablesChanged(true);
             proxy.ClearRegenerationFlags();
 
             if (_options.ExternalOperation.VolatileObject is ProxyObjects.FitJointOperation vProxy)

@@ -283,7 +283,7 @@ namespace TFlex.Gears.Plugin.FitJoints
         private void OnRecalculateButtonPressed()
         {
             ClosedUsingHeaderButtons = true;
-            _dialogHandler.RunIntermediateRecalculation(forceRecalculation: true, forceReportGeneration: true, isManualRecalculation: true);
+            _dialogHandler.RunIntermediateRecalculation(true, true, true);
         }
 
         public void ReloadDialog()

@@ -10,6 +10,11 @@ namespace TFlex.Gears.Plugin.FitJoints
     /// </summary>
     public class FitOperatingCharacteristics
     {
+        /// <summary>
+        /// When set, speed and torque follow the loads diagram of the connected shaft.
+        /// </summary>
+        public bool IsByDiagram { get; set; } = true;
+
         public SelectedAnalysisParameters SelectedAnalysisParameters { get; set; }
 
         public DoubleUnitParameter Power { get; set; } = new DoubleUnitParameter(5000, StandardUnits.Power.Watt);
@@ -48,10 +53,22 @@ namespace TFlex.Gears.Plugin.FitJoints
         }
 
         /// <summary>
+        /// Takes speed and torque from the loads diagram; power is updated by the next
+        /// SetOperatingCharacteristics.
+        /// </summary>
+        public void SetLoadByComplexLoad(Shaft.ComplexLoadInput_Gearing complexLoad)
+        {
+            SelectedAnalysisParameters = SelectedAnalysisParameters.RevolutionsAndTorque;
+            RotationSpeed.Set(complexLoad.Rotation.NominalLoadValue);
+            Torque.Set(complexLoad.Torque.NominalLoadValue);
+        }
+
+        /// <summary>
         /// Copies the mode; the load values stay those of this object, as for key joints.
         /// </summary>
         public void Assign(FitOperatingCharacteristics other)
         {
+            IsByDiagram = other.IsByDiagram;
             SelectedAnalysisParameters = other.SelectedAnalysisParameters;
         }
     }

@@ -10,8 +10,8 @@ namespace TFlex.Gears.Plugin.Interface
         public bool IsCancellable { get; private set; }
 
         /// <summary>
-        /// Static timer is shared by every instance, and each constructor adds a Tick handler that
-        /// is never removed, so one tick reaches all windows ever created.
+        /// Static timer is shared by every instance; each window adds its Tick handler and removes
+        /// it when it closes, so a tick reaches only the windows still open.
         /// </summary>
         private static readonly WinForms.Timer timer = new WinForms.Timer();
         private Action _onClose;
@@ -46,8 +46,9 @@ namespace TFlex.Gears.Plugin.Interface
             base.OnClosed(e);
             _isClosed = true;
             timer.Stop();
-            // ShowAfterDelay must be called first, otherwise _onClose is null and this throws.
-            _onClose();
+            timer.Tick -= OnTimerTick;
+            // _onClose is set by ShowAfterDelay; a window closed without it has nothing to run.
+            _onClose?.Invoke();
             _onClose = null;
         }
 

@@ -30,7 +30,7 @@ namespace TFlex.Gears.Plugin.Key
 		/// Messages are identified by text alone: a repeat is dropped even when its lock or warning
 		/// flags differ, so the first flags added are the ones kept.
 		/// </summary>
-		public void AddMessage(string name, bool lockCalculation, bool isWarning)
+		public void AddMessage(string name, bool lockCalculation, bool isWarning = false)
 		{
 			bool isMessageExist = false;
 

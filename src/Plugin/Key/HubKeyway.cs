@@ -885,7 +885,7 @@ namespace TFlex.Gears.Plugin.Key
             //Определение радиуса для построения сопрягаемой поверхности.
             var r = ShaftDiameter_shD / 2 + HubKeywayOffsetFromSideFace_hKOfSF;
             //Определение расположения сопрягаемой поверхности.
-            if (TypeOfConnectedSurface == TypeOfConnectedSurface.Cylindrical)
+            if (TypeOfConnectedSurface == TypeOfConnectedSurface.Cylinder)
             {
                 //Для тангенциальной шпонки необходимо использовать построение для цилиндрической поверхности с определенными поправками.
                 if (KeyType == KeyType.Tangential)

@@ -707,7 +707,7 @@ namespace TFlex.Gears.Plugin.Key
             // cos(angle); the band is split evenly around the nominal angle.
             uValue = CommonCommands.GetAngleDeviation(data.AssemblyModelData.KeyLength_kL /
                                                       Math.Cos(Tolerances.Parameters.KeySlope.NominalValue.Value
-                                                          .ToRadians()));
+                                                          .DegreeToRadians()));
             Tolerances.Parameters.KeySlope.LowerLimitValue.Set(CommonCommands.GetAngleFromSlope(Key.KeySlopeValue) - uValue / 2);
             Tolerances.Parameters.KeySlope.UpperLimitValue.Set(CommonCommands.GetAngleFromSlope(Key.KeySlopeValue) + uValue / 2);
             Tolerances.Parameters.KeySlope.MeanValue.Set((Tolerances.Parameters.KeySlope.LowerLimitValue.Value +

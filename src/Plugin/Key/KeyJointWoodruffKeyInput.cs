@@ -1117,7 +1117,7 @@ namespace TFlex.Gears.Plugin.Key
         /// </summary>
         private double CalculateConeCompensationForFakePrototypeLength(KeyTypeModelData data)
         {
-            if (data.AssemblyModelData.TypeOfConnectedShaftSurface == WheelTypeOfConnectedShaftSurface.Cylinder ||
+            if (data.AssemblyModelData.TypeOfConnectedShaftSurface == TypeOfConnectedSurface.Cylinder ||
                 data.AssemblyModelData.KeyDirectionBinding == KeyDirectionBinding.ToAxis ||
                 data.InfoModelData.ShaftSlope.DoublesAreEqual(0, double.Epsilon))
             {

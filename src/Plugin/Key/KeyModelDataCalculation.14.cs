@@ -234,8 +234,8 @@ namespace TFlex.Gears.Plugin.Key
             {
                 switch (keyTypeModelData.KeyModelData.KeyFormType)
                 {
-                    case KeyFormType.Form1:
-                        // A reversed Form1 key is shifted back by one nominal key width; other
+                    case KeyFormType.Type1:
+                        // A reversed Type1 key is shifted back by one nominal key width; other
                         // forms keep the plain offset position.
                         keyAssembly.ShaftKeyways[index].ShaftKeywayXAxisTransition_shXAT = keyAssembly.ShaftKeyways[index].ShaftKeywayLength_shKWL / 2 - keyTypeModelData.ShaftKeywayModelData.CutterToolDiameter_cTD / 2 + keyTypeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB - keyTypeModelData.KeyModelData.KeyNominalWidth_kNW;
 

@@ -165,7 +165,7 @@ namespace TFlex.Gears.Plugin.Key
             // The length is extended by the key assembly width times tan 30 degrees, plus 0.2.
             // Example: hKL 50 and kAW 10 give 50 + 10 * 0.5774 + 0.2 ≈ 55.97.
             keyAssembly.HubKeyways[index].HubKeywayLength_hKWL =
-                keyTypeModelData.HubKeywayModelData.HubKeywayLength_hKL + keyTypeModelData.AssemblyModelData.KeyAssemblyWidth_kAW * Tan(30.0.ToRadians()) + 0.2;
+                keyTypeModelData.HubKeywayModelData.HubKeywayLength_hKL + keyTypeModelData.AssemblyModelData.KeyAssemblyWidth_kAW * Tan(Utilities.ToRadians(30.0)) + 0.2;
 
             if (keyTypeModelData.HubKeywayModelData.HubKeywayBindingOptions == Machinery.BindingOptions.ToLeftEdge)
             {

@@ -181,7 +181,7 @@ namespace TFlex.Gears.Plugin.Key
                         keyJointInput.CommonParameters.HubBoreType ==
                         Connector.Wheel.HubBoreType.Cylinder
                             ? TypeOfConnectedSurface.Cylinder
-                            : TypeOfConnectedSurface.PartialSgement;
+                            : TypeOfConnectedSurface.Cone;
                 
             }
             else

@@ -43,8 +43,8 @@ namespace TFlex.Gears.Plugin.Key
             }
             switch (this.KeyGeometryType)
             {
-                case KeyGeometryType.Rectangle:
-                    // For rectangular keys the shaft groove depth is taken as half the key height.
+                case KeyGeometryType.Parallel:
+                    // For parallel (rectangular) keys the shaft groove depth is taken as half the key height.
                     // Other geometries keep the depth they already had.
                     ShaftGrooveDepth_st1 = KeyHeight_h / 2;
                     break;
@@ -263,7 +263,7 @@ namespace TFlex.Gears.Plugin.Key
             double result = keyMaxLength;
             switch (type)
             {
-                case KeyGeometryType.Rectangle:
+                case KeyGeometryType.Parallel:
                     switch (keyType)
                     {
                         case KeyFormType.Type1:
@@ -305,8 +305,8 @@ namespace TFlex.Gears.Plugin.Key
             // This gives the chord length of a disc of diameter D cut at height h from its edge:
             // D·sin(acos((D/2 - h)/(D/2))). The trip through degrees makes no difference to the
             // result. Example: D = 20, h = 5 gives about 17.3. If h > D, Acos returns NaN.
-            double alpha = TFlex.Gears.Utilities.ToDegrees(Math.Acos(((keyDiameter / 2) - keyHeight) / (keyDiameter / 2)));
-            return keyDiameter * Math.Sin(TFlex.Gears.Utilities.ToRadians(alpha));
+            double alpha = Utilities.ToDegrees(Math.Acos(((keyDiameter / 2) - keyHeight) / (keyDiameter / 2)));
+            return keyDiameter * Math.Sin(Utilities.ToRadians(alpha));
         }
         /// <summary>
         /// This is the inverse of KeyLengthSupportingCalculation for the same form groups. Both
@@ -317,7 +317,7 @@ namespace TFlex.Gears.Plugin.Key
             double result = keySupportingLength;
             switch (type)
             {
-                case KeyGeometryType.Rectangle:
+                case KeyGeometryType.Parallel:
                     switch (keyType)
                     {
                         case KeyFormType.Type1:
@@ -413,7 +413,7 @@ namespace TFlex.Gears.Plugin.Key
                     // The 2012 shaft area subtracts a triangle of foot height a at a 15° flank:
                     // a²/(2·tan15°). Example: a = 1 removes about 1.87 mm². The hub formulas have
                     // no such term.
-                    result = contactCoefficient * loadDistributionCoefficient * frictionFactorEq * equivalentCircumferentialForce / (shaftSupportingKeyLength * shaftSupportingKeyHeight - Math.Pow(keyFootHeight_a, 2) / (2 * Math.Tan(TFlex.Gears.Utilities.ToRadians(15))));
+                    result = contactCoefficient * loadDistributionCoefficient * frictionFactorEq * equivalentCircumferentialForce / (shaftSupportingKeyLength * shaftSupportingKeyHeight - Math.Pow(keyFootHeight_a, 2) / (2 * Math.Tan(Utilities.ToRadians(15))));
                     break;
                 default:
                     break;
@@ -445,7 +445,7 @@ namespace TFlex.Gears.Plugin.Key
                     result = contactCoefficient * loadDistributionCoefficient * maximumCircumferentialForce / (shaftSupportingKeyLength * shaftSupportingKeyHeight);
                     break;
                 case VersionOfStandard.DIN6892_2012:
-                    result = contactCoefficient * loadDistributionCoefficient * frictionFactorMax * maximumCircumferentialForce / (shaftSupportingKeyLength * shaftSupportingKeyHeight - Math.Pow(keyFootHeight_a, 2) / (2 * Math.Tan(TFlex.Gears.Utilities.ToRadians(15))));
+                    result = contactCoefficient * loadDistributionCoefficient * frictionFactorMax * maximumCircumferentialForce / (shaftSupportingKeyLength * shaftSupportingKeyHeight - Math.Pow(keyFootHeight_a, 2) / (2 * Math.Tan(Utilities.ToRadians(15))));
                     break;
                 default:
                     break;

@@ -173,7 +173,7 @@ namespace TFlex.Gears.Plugin.Key
             {
                 // For standards other than GOST, the ISO/DIN fit choice is copied into the general
                 // TypeOfFit. This writes to the shared model, not only to these tolerances.
-                if (data.GeneralModelData.StandardForWoodruffKey != WoodruffKeyStandarts.Woodruff_Key_GOST_Standarts)
+                if (data.GeneralModelData.StandardForWoodruffKey != StandardForWoodruffKey.GOST24071)
                 {
                     switch (data.GeneralModelData.TypeOfFitForWoodRuffISO3912DIN6888)
                     {

@@ -7,7 +7,6 @@ using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
-using TFlex.Gears.Plugin.Utils;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using static TFlex.Gears.GeneralUtils.Utils;
@@ -15,7 +14,7 @@ using IncludeInBom = TFlex.Model.IncludeInBom;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {
-	using DataUtils = TFlex.Gears.Plugin.Utils.DataUtils;
+	using TransformationCoordinate = TFlex.Model.Model3D.TransformationCoordinate;
 
 	/// <summary>
 	/// Drives one rebuild of a shaft–hub key joint. It reads the connected shaft and hub, decides

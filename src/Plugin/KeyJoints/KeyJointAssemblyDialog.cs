@@ -244,7 +244,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 // and the stage flag is cleared so later passes do not reload it.
                 if (handler.Input.CommonParameters.IsSubcommand && handler.KeyJoint.IsHubInitialiationStage)
                 {
-                    ShaftDiameterNumeric.UpdateData(parallelKey.ShaftDiameter);
+                    ShaftDiameterNumeric.UpdateData(parallelKey.ShaftDiameter, false);
                     handler.KeyJoint.IsHubInitialiationStage = false;
                 }
             }

@@ -2,7 +2,6 @@ using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.SplineJoints;
-using TFlex.Gears.Plugin.Utils;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Units;
@@ -646,7 +645,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
             // This runs after the per-type updates, so the positioning master has the last word on
             // offset visibility and on its label.
-            if (input.CommonParameters.KeyPositioningMaster == KeyPositioningMaster.Origin)
+            if (input.CommonParameters.KeyPositioningMaster == KeyPositioningMaster.None)
             {
                 OffsetAgainstBaseNumeric.IsVisible = false;
             }

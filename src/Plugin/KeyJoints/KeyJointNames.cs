@@ -531,12 +531,12 @@ namespace TFlex.Gears.Plugin.KeyJoints
 		{
 			switch( value )
 			{
-				case KeyFormTypeForGOST12207.Version_1variant:
-				case KeyFormTypeForGOST12207.Version_1variant2:
-					// Both first-version members share one format string, and the number comes
-					// from the enum value plus one. So Version_1variant and Version_1variant2 get
-					// different numbers only because their underlying values differ; reordering
-					// these members changes what is displayed.
+				case KeyFormTypeForGOST12207.Version_1:
+				case KeyFormTypeForGOST12207.Version_2:
+					// Both numbered versions share one format string, and the number comes from
+					// the enum value plus one. So Version_1 and Version_2 get different numbers
+					// only because their underlying values differ; reordering these members
+					// changes what is displayed.
 					return string.Format( Properties.Resources.IDS_KeyJoint_Cylindrical_Key_Version_Gost12207_Item, (int)value + 1 );
 
 				case KeyFormTypeForGOST12207.Version_2variant:
@@ -640,7 +640,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 		{
 			switch( value )
 			{
-				case KeyFormTypeForDIN6888.Normal:
+				case KeyFormTypeForDIN6888.NormalForm:
 					// DIN 6888 has a single form, so any other value, including a value added
 					// later, throws.
 					return Properties.Resources.IDS_KeyJoint_Woodruff_Key_Version_DIN_Normal;

@@ -90,7 +90,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             // the taper stays consistent. Example: length 20, slope 10, left 30 gives right =
             // 20/10 + 30 = 32.
             var shaftDiameterAvailableToEditing = IsShaftDiameterAvailableToEditing(handler);
-            if (commonParameters.ConeSide == SideTaper.Left)
+            if (commonParameters.ConeSide == TFlex.Gears.Plugin.Shaft.ConeSide.Left)
             {
                 CustomShaftLeftDiameterNumeric.UpdateData(commonParameters.CustomShaftLeftDiameter, handler.IsSaved);
                 // The right diameter is always recomputed from the left one, so it must be read
@@ -212,7 +212,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
             // A cylindrical bore has no taper, so the taper fields are hidden and their variable
             // bindings released.
-            if (commonParameters.HubBoreType == HubBoreTypes.Cylindrical)
+            if (commonParameters.HubBoreType == TFlex.Gears.Plugin.Connector.Wheel.HubBoreType.Cylinder)
             {
                 CustomShaftLeftDiameterNumeric.IsVisible = false;
                 CustomShaftRightDiameterNumeric.IsVisible = false;

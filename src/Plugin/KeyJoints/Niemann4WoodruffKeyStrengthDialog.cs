@@ -559,7 +559,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 // A static load clears reverse torque to 0 and sets the frequency of reverses back
                 // to 100, the lower end of its range. The frequency slider is then refreshed with
                 // the same range.
-                if (data.TypeOfLoad == TypeOfLoad.Static)
+                if (data.TypeOfLoad == TypeOfLoad.WithoutReverse)
                 {
                     MaximumReverseTorqueSlider.ParameterValueNumeric.Set(0, false);
 

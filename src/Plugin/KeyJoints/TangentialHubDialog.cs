@@ -65,8 +65,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 EdgeRemovalCustomValue.IsVisible = false;
                 EdgeRemovalGroup.SetGroupVisibility(true);
                 EdgeRemovalGroup.UpdateData(
-                    controlsEnabled: handler.IsSaved,
-                    value: tangentialInput.HubKeyway.HubKeywayEdgeRemovalValue,
+                    isSaved: handler.IsSaved,
+                    parameter: tangentialInput.HubKeyway.HubKeywayEdgeRemovalValue,
                     range: new Range(tangentialInput.HubKeyway.MinHubKeywayEdgeRemovalValue,
                         tangentialInput.HubKeyway.MaxHubKeywayEdgeRemovalValue));
                 if (!handler.IsSaved)

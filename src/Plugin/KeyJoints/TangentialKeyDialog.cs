@@ -77,8 +77,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 // The slider is bounded by the key's minimum and maximum edge removal. Its
                 // controls are enabled only on a save pass.
                 EdgeRemovalGroup.UpdateData(
-                    controlsEnabled: handler.IsSaved,
-                    value: tangentialInput.Key.EdgeRemovalValue,
+                    isSaved: handler.IsSaved,
+                    parameter: tangentialInput.Key.EdgeRemovalValue,
                     range: new Range(tangentialInput.Key.MinEdgeRemovalValue,
                         tangentialInput.Key.MaxEdgeRemovalValue));
                 if (!handler.IsSaved)

@@ -84,8 +84,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 // For a standard key, the slider is limited to the minimum and maximum shaft
                 // keyway edge removal from the input.
                 EdgeRemovalGroup.UpdateData(
-                    controlsEnabled: handler.IsSaved,
-                    value: tangentialInput.ShaftKeyway.ShaftKeywayEdgeRemovalValue,
+                    isSaved: handler.IsSaved,
+                    parameter: tangentialInput.ShaftKeyway.ShaftKeywayEdgeRemovalValue,
                     range: new Range(tangentialInput.ShaftKeyway.MinShaftKeywayEdgeRemovalValue,
                         tangentialInput.ShaftKeyway.MaxShaftKeywayEdgeRemovalValue));
                 if (!handler.IsSaved)

@@ -218,7 +218,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 EdgeRemovalGroup.UpdateData(handler.IsSaved, parameters.Key.EdgeRemovalValue, new Range(parameters.Key.MinEdgeRemovalValue, parameters.Key.MaxEdgeRemovalValue));
                 // When loading, the hidden custom field is also kept current so it already holds
                 // the value if the user switches to a custom key.
-                if (!handler.IsSaved) EdgeRemovalCustomValue.UpdateData(parameters.Key.EdgeRemovalValue);
+                if (!handler.IsSaved) EdgeRemovalCustomValue.UpdateData(parameters.Key.EdgeRemovalValue, false);
             }
             else
             {

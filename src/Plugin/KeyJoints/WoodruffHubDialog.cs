@@ -116,7 +116,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             }
             else
             {
-                LengthNumeric.UpdateData(commonParametersInput.AutoHubLength);
+                LengthNumeric.UpdateData(commonParametersInput.AutoHubLength, false);
             }
 
             LengthNumeric.IsEnabled =  IsAutoKeywayHubLengthToggle.CheckState == CheckState.Checked;
@@ -195,7 +195,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 // While loading, the hidden custom field is kept in step with the slider value.
                 if (!handler.IsSaved)
                 {
-                    EdgeRemovalCustomValue.UpdateData(input.HubKeyway.HubKeywayEdgeRemovalValue);
+                    EdgeRemovalCustomValue.UpdateData(input.HubKeyway.HubKeywayEdgeRemovalValue, false);
                 }
             }
             else

@@ -173,7 +173,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 // value if the user switches to custom creation.
                 if (!handler.IsSaved)
                 {
-                    EdgeRemovalCustomValue.UpdateData(input.ShaftKeyway.ShaftKeywayEdgeRemovalValue);
+                    EdgeRemovalCustomValue.UpdateData(input.ShaftKeyway.ShaftKeywayEdgeRemovalValue, false);
                 }
             }
             else

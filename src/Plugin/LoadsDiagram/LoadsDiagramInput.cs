@@ -409,6 +409,25 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
         }
 
         /// <summary>
+        /// Appends a new load set with its parameters; for a fresh entry that is its first set.
+        /// </summary>
+        public void CreateParameters(LoadsDiagramInput input)
+        {
+            CreateParameters(input, LoadObjects.Count);
+        }
+
+        /// <summary>
+        /// Releases the parameters of every load set of this entry.
+        /// </summary>
+        public void RemoveParameters(LoadsDiagramInput input)
+        {
+            for (var i = 0; i < LoadObjects.Count; i++)
+            {
+                RemoveParameters(input, i);
+            }
+        }
+
+        /// <summary>
         /// 選択されているindexに基づき、ComplexForceIDが要求されている為取得する関数
         /// </summary>
         public int SetSelectLoadIdGetComplexForceID(LoadsDiagramInput input, int selectLoadObjectIndex)

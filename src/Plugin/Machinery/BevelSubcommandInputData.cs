@@ -1,3 +1,4 @@
+using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Model;
 using TFlex.Model.Model3D;

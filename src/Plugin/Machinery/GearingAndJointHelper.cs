@@ -87,6 +87,14 @@ namespace TFlex.Gears.Plugin.Machinery
         }
 
         /// <summary>
+        /// The parent record of a part of a joint; the shaft part when none is named.
+        /// </summary>
+        internal static ParentInformation GetParentInformationToBuild(object holder, JointPart part = JointPart.Shaft)
+        {
+            return GetParentInformation(holder, (int)part, false);
+        }
+
+        /// <summary>
         /// The record of the parent the entity is being released from.
         /// </summary>
         internal static ParentInformation GetParentInformationToDelete(object holder, int entityNumber)
@@ -376,6 +384,38 @@ namespace TFlex.Gears.Plugin.Machinery
         }
 
         /// <summary>
+        /// A detached copy of the object of an operation, with its parameters and references, so
+        /// it stays usable after the operation has left the document; null for anything that is
+        /// not an object of the plug-in.
+        /// </summary>
+        internal static ProxyOperation CopyProxyOperation(ProxyObject proxyObject)
+        {
+            switch (proxyObject)
+            {
+                case GearPair gearPair:
+                {
+                    var copy = new GearPair();
+                    copy.DeepAssign(gearPair);
+                    return copy;
+                }
+                case BevelGearPair bevelGearPair:
+                {
+                    var copy = new BevelGearPair();
+                    copy.DeepAssign(bevelGearPair);
+                    return copy;
+                }
+                case BaseProxyOperation operation:
+                {
+                    var copy = (BaseProxyOperation)Activator.CreateInstance(operation.GetType(), true);
+                    copy.DeepAssign(operation, true);
+                    return copy;
+                }
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
         /// The external operation a plug-in command creates or edits; null when it has none yet.
         /// </summary>
         internal static ExternalOperation GetExternalOperation(TFlex.Command.PluginCommand command)
@@ -468,7 +508,7 @@ namespace TFlex.Gears.Plugin.Machinery
         /// <summary>
         /// True when the leading axes of the two coordinate systems lie on one line.
         /// </summary>
-        internal static bool AreLCSsOnSameAxis(LCS first, LeadingAxis firstAxis, LCS second, LeadingAxis secondAxis, bool recalculateForcibly)
+        internal static bool AreLCSsOnSameAxis(LCS first, LeadingAxis firstAxis, LCS second, LeadingAxis secondAxis, bool recalculateForcibly = false)
         {
             if (first == null || second == null)
                 return false;
@@ -579,6 +619,124 @@ namespace TFlex.Gears.Plugin.Machinery
             return inputData;
         }
 
+        /// <summary>
+        /// Starts, as a sub-command of a shaft or wheel command, the command that creates a
+        /// gearing or joint of the kind. When it ends with an object, the object is taken onto
+        /// the owner as the data describe. Null for a kind that has no such command.
+        /// </summary>
+        internal static TFlex.Command.PluginCommand Create(TFProxyObjectsId kind, Document document, JointGearingInputData inputData,
+            ExternalOperation ownerOperation)
+        {
+            TFlex.Command.PluginCommand command;
+            switch (kind)
+            {
+                case TFProxyObjectsId.Gearing: command = new CreateGearCommand(LorroRex.CurrentInstance, document); break;
+                case TFProxyObjectsId.BevelGearing: command = new CreateBevelGearingCommand(LorroRex.CurrentInstance, document); break;
+                case TFProxyObjectsId.WormGearing: command = new CreateWormGearingCommand(LorroRex.CurrentInstance, document); break;
+                case TFProxyObjectsId.SplineJoint: command = new CreateSplineJointCommand(document); break;
+                case TFProxyObjectsId.KeyJoint: command = new CreateKeyJointCommand(document); break;
+                case TFProxyObjectsId.FitJoint: command = new FitJointsCommand(document, null); break;
+                default: return null;
+            }
+            return RunSubcommand(command, document, inputData);
+        }
+
+        /// <summary>
+        /// Starts, as a sub-command of a shaft or wheel command, the command that edits the
+        /// gearing or joint of the operation; when it ends, the object is taken onto the owner as
+        /// the data describe. Null for an operation that is not a gearing or joint.
+        /// </summary>
+        internal static TFlex.Command.PluginCommand Edit(ExternalOperation operation, Document document, JointGearingInputData inputData)
+        {
+            TFlex.Command.PluginCommand command;
+            switch (operation?.ConstObject)
+            {
+                case GearPair _: command = new EditGearCommand(LorroRex.CurrentInstance, operation, document); break;
+                case BevelGearPair _: command = new EditBevelGearingCommand(LorroRex.CurrentInstance, operation, document); break;
+                case WormGearPair _: command = new EditWormGearingCommand(LorroRex.CurrentInstance, operation, document); break;
+                case SplineJoint _: command = new EditSplineJointCommand(operation, document); break;
+                case KeyJoint _: command = new EditKeyJointCommand(operation); break;
+                case FitJointOperation _: command = new FitJointsCommand(document, operation); break;
+                default: return null;
+            }
+            return RunSubcommand(command, document, inputData);
+        }
+
+        private static TFlex.Command.PluginCommand RunSubcommand(TFlex.Command.PluginCommand command, Document document, JointGearingInputData inputData)
+        {
+            command.Exit += (sender, e) =>
+            {
+                var created = GetExternalOperation(command);
+                if (created != null)
+                    inputData?.UpdateTakeToOwner(created, document);
+            };
+            command.Run(document.ActiveView);
+            return command;
+        }
+
+        /// <summary>
+        /// Takes the gearing or joint of the operation onto the shaft step it is placed on: its
+        /// parent record, binding and prototype mode follow the step. The owner's body mode is read
+        /// by the gearing itself when it is built, so it needs nothing here.
+        /// </summary>
+        internal static void ExternalFragmentToOwner(ExternalOperation operation, ShaftStepModificationInput modification,
+            ExternalOperation ownerOperation, Document document, DocumentChangesHandler docHandler, bool isBodyPrototypeMode)
+        {
+            if (operation == null || modification == null || modification.SelectedProxyType == ShaftStepModification.None)
+                return;
+            InputDataConnector(modification, document, ownerOperation, docHandler).UpdateTakeToOwner(operation, document);
+        }
+
+        /// <summary>
+        /// Returns the gearing or joint of the operation from the shaft step to the assembly: it
+        /// is built whole again and forgets its parent.
+        /// </summary>
+        internal static void ExternalFragmentBackToAssembly(ExternalOperation operation, ShaftStepModificationInput modification,
+            ExternalOperation ownerOperation, Document document, DocumentChangesHandler docHandler)
+        {
+            if (operation == null || modification == null || modification.SelectedProxyType == ShaftStepModification.None)
+                return;
+            InputDataConnector(modification, document, ownerOperation, docHandler).UpdateBackToAssembly(operation, document);
+        }
+
+        /// <summary>
+        /// Returns the gearing or joint of the operation from the rim or hub of a wheel to the
+        /// assembly.
+        /// </summary>
+        internal static void ExternalFragmentBackToAssembly(ExternalOperation operation, Wheel.WheelPartModificationInput modification,
+            ExternalOperation ownerOperation, Document document, DocumentChangesHandler docHandler)
+        {
+            if (operation == null || modification == null)
+                return;
+            InputDataConnector(modification, document, ownerOperation, docHandler).UpdateBackToAssembly(operation, document);
+        }
+
+        /// <summary>
+        /// Returns the gearing or joint placed on a shaft step (found by its id) to the assembly;
+        /// a step without one is left alone.
+        /// </summary>
+        internal static void ExternalFragmentBackToAssembly(ShaftStepModificationInput modification, ExternalOperation ownerOperation,
+            Document document, DocumentChangesHandler docHandler)
+        {
+            if (modification == null || modification.ConnectedProxyObjectId == 0 || document == null)
+                return;
+            var operation = document.GetObjectById((ObjectId)modification.ConnectedProxyObjectId) as ExternalOperation;
+            ExternalFragmentBackToAssembly(operation, modification, ownerOperation, document, docHandler);
+        }
+
+        /// <summary>
+        /// Returns the gearing or joint placed on a wheel's rim or hub (found by its id) to the
+        /// assembly.
+        /// </summary>
+        internal static void ExternalFragmentBackToAssembly(Wheel.WheelPartModificationInput modification, ExternalOperation ownerOperation,
+            Document document, DocumentChangesHandler docHandler)
+        {
+            if (modification == null || modification.ConnectedProxyObjectId == 0 || document == null)
+                return;
+            var operation = document.GetObjectById((ObjectId)modification.ConnectedProxyObjectId) as ExternalOperation;
+            ExternalFragmentBackToAssembly(operation, modification, ownerOperation, document, docHandler);
+        }
+
         private static JointGearingInputData CreateInputData(TFProxyObjectsId kind, Document document, DocumentChangesHandler docHandler, ExternalOperation ownerOperation)
         {
             switch (kind)
@@ -591,6 +749,435 @@ namespace TFlex.Gears.Plugin.Machinery
                 case TFProxyObjectsId.FitJoint: return new FitSubcommandInputData(document, docHandler, ownerOperation);
                 default: throw new ArgumentOutOfRangeException(nameof(kind), kind, null);
             }
+        }
+
+        #endregion
+
+        #region Worm entities
+
+        /// <summary>
+        /// The parent record of the worm (entity 0) or the worm wheel (entity 1).
+        /// </summary>
+        internal static ParentInformation GetParentInformationToBuild(object holder, WormGearEntity entity)
+        {
+            return GetParentInformation(holder, (int)entity, false);
+        }
+
+        internal static void MarkAsToDeleteParent(object holder, WormGearEntity entity, JointCreationOption option)
+        {
+            MarkAsToDeleteParent(holder, (int)entity, option);
+        }
+
+        /// <summary>
+        /// The worm is looked for on a shaft and the worm wheel on a wheel, as the filter numbers
+        /// of the entities say.
+        /// </summary>
+        internal static ExternalOperation FindParentExternalOperation(ModelObject modelObject, Document document, WormGearEntity entity)
+        {
+            return FindParentExternalOperation(modelObject, document, (int)entity);
+        }
+
+        internal static bool LoadParentInfoByClickOnShaftOrWheel(object holder, ExternalOperation operation, WormGearEntity entity, bool keepSelectedStep)
+        {
+            return LoadParentInfoByClickOnShaftOrWheel(holder, operation, (int)entity, keepSelectedStep);
+        }
+
+        #endregion
+
+        #region Gearings and joints on shaft steps
+
+        /// <summary>
+        /// Places the coordinate system a gearing entity is bound to on the shaft step the
+        /// modification describes: the gear's axis (Z) follows the shaft's axis (X), turned the
+        /// other way for a reversed gear, and its origin lies at the binding coordinate of the
+        /// step. The system named by the input is reused; without one a new system is made in the
+        /// document. Returns the system, or null when there is no shaft system to bind to.
+        /// </summary>
+        internal static LCS BindLCSToShaft(TransformInput input, LCS shaftBaseLCS, Document document)
+        {
+            if (input == null || document == null)
+                return null;
+
+            LCS lcs = input.LCSObjectId != 0 ? document.GetObjectById((ObjectId)input.LCSObjectId) as LCS : null;
+            if (shaftBaseLCS == null || shaftBaseLCS.IsDisposed)
+                return lcs;
+
+            if (lcs == null)
+            {
+                var pointsLCS = new PointsLCS(document);
+                pointsLCS.ClearSwitch();
+                pointsLCS.VisibleInScene = !Settings.Instance.SystemLCSIsNonVisible;
+                lcs = pointsLCS;
+            }
+
+            double coordinate = input.Modification?.GearingBindingCoordinate ?? 0.0;
+            lcs.Transformations.DeleteAllBaseTransfGroups();
+            TransformationGroup group = lcs.Transformations.AddBaseTransfGroup();
+            // Within the shaft system: turn Z onto X (or onto -X), move along X, then take the
+            // whole onto the shaft's base system.
+            group.AddRotateTransf(TransformationCoordinate.Y, new Parameter(input.Reversed ? -90.0 : 90.0));
+            group.AddMoveTransf(TransformationCoordinate.X, new Parameter(coordinate));
+            group.AddMap(shaftBaseLCS.GetAffineTransformation());
+
+            input.LCSObjectId = TFlexUtils.GetObjectId(lcs);
+            return lcs;
+        }
+
+        /// <summary>
+        /// The same, with the base coordinate system of the shaft operation.
+        /// </summary>
+        internal static LCS BindLCSToShaft(TransformInput input, ShaftOperation shaft, Document document)
+        {
+            return BindLCSToShaft(input, shaft?.BaseLCS?.Value, document);
+        }
+
+        /// <summary>
+        /// After a gearing has been put on the step of a shaft it follows: its binding system is
+        /// placed on the step, the gearing is bound to it and the step remembers it. A gearing the
+        /// shaft follows, and joints (which have no binding system), are left as they are.
+        /// </summary>
+        internal static void HandleBindingLCS(ShaftOperation shaft, ExternalOperation operation, Document document, ShaftStepInput step)
+        {
+            var modification = step?.Modification;
+            if (shaft == null || operation == null || modification == null)
+                return;
+            if (modification.RelationByBindingAlongAxis != ShaftGearRelations.BindGearToShaft)
+                return;
+
+            ReferenceHolder<LCS> holder = GetGearingBindLCSHolder(modification.EntityNumber, operation.ConstObject);
+            if (holder == null)
+                return;
+
+            var input = modification.TransformInput();
+            input.Entity = modification.EntityNumber;
+            input.LCSObjectId = TFlexUtils.GetObjectId(holder.Value);
+            LCS lcs = BindLCSToShaft(input, shaft, document);
+            if (lcs == null)
+                return;
+
+            if (!ReferenceEquals(holder.Value, lcs))
+                holder.SetReference(lcs);
+            modification.GearBindingObjectId = TFlexUtils.GetObjectId(lcs);
+        }
+
+        private static ReferenceHolder<LCS> GetGearingBindLCSHolder(int entityNumber, object gearing)
+        {
+            bool first = entityNumber == 0;
+            switch (gearing)
+            {
+                case GearPair gearPair:
+                    return first ? gearPair.PinionLCS : gearPair.GearLCS;
+                case BevelGearPair bevelGearPair:
+                    return first ? bevelGearPair.PinionBindingLCS : bevelGearPair.WheelBindingLCS;
+                case WormGearPair wormGearPair:
+                    return first ? wormGearPair.WormBindingLCS : wormGearPair.WheelBindingLCS;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// Makes the parent record of the gearing or joint on the step follow the step: the step
+        /// it sits on, the list (outer or internal) it is in, its binding and the length the step
+        /// allows.
+        /// </summary>
+        internal static void UpdateOwnerGeometry(ShaftStepInput step, ExternalOperation operation, StepLocation location)
+        {
+            var modification = step?.Modification;
+            if (modification == null || operation == null)
+                return;
+
+            var parent = GetParentInformationToBuild(operation, modification.EntityNumber);
+            if (parent == null)
+                return;
+
+            parent.LocationTag = location == StepLocation.External
+                ? MachineryLocationTagValues.OuterShaftStep
+                : MachineryLocationTagValues.InternalShaftStep;
+            parent.SetSelectedId(step.Id);
+            parent.BindingOption = modification.BindingOption;
+            parent.IsDependent = modification.IsDependent;
+            parent.AllowableGearOrJointLength = step.Body.Length;
+            parent.JointProxyId = TFlexUtils.GetObjectId(operation);
+
+            var shaftFragment = modification.ShaftOperation?.ShaftFragment?.Value;
+            if (shaftFragment != null)
+                parent.ParentFragmentObjectId = TFlexUtils.GetObjectId(shaftFragment);
+        }
+
+        /// <summary>
+        /// Where the fragment of a gearing or joint entity lies in the shaft's own document: its
+        /// axis (Z) turned onto the shaft's axis (X), or onto -X when reversed, and its base system
+        /// moved to the coordinate the step gives it.
+        /// </summary>
+        internal static System.Collections.Generic.List<Transformations> TransformFragmentWithinOwner(TransformInput input, ExternalOperation operation)
+        {
+            var transformations = new Transformations();
+            var step = input?.Modification?.GetOwnerStep();
+            if (step != null)
+            {
+                transformations.YAxisRotation = input.Reversed ? -90.0 : 90.0;
+                transformations.XAxisTranslation = ShaftStepModificationInput.DistanceFromGearingBaseLCSToShaftStart(operation, step);
+            }
+            return new System.Collections.Generic.List<Transformations> { transformations };
+        }
+
+        /// <summary>
+        /// Puts the fragment of the gearing or joint entity into the shaft's document (reusing the
+        /// one inserted before), marks it for the boolean of the given code and places it on its
+        /// step. In the prototype mode of the shaft's body the fragment is kept but suppressed.
+        /// </summary>
+        internal static void InsertEntityFragmentToShaft(ExternalOperation operation, ShaftStepModificationInput modification,
+            Document shaftDocument, int booleanFunctionCode, bool isBodyPrototypeMode)
+        {
+            if (operation == null || modification == null || shaftDocument == null)
+                return;
+
+            Fragment3D entityFragment = GetFragment(operation, modification.EntityNumber, operation.Document);
+            var parent = GetParentInformationToBuild(operation, modification.EntityNumber);
+            if (entityFragment == null || parent == null)
+                return;
+
+            var fragment = parent.FragmentObjectId != 0
+                ? shaftDocument.GetObjectById((ObjectId)parent.FragmentObjectId) as Fragment3D
+                : null;
+            if (fragment == null)
+                fragment = new Fragment3D(entityFragment.FullFilePath, shaftDocument) { IncludeInNewBom = IncludeInBom.According };
+
+            MachineryFragmentManager.SetAndReturnIntAttribute(ref fragment, ShaftBooleansManager.FragmentAttributeNameBase, booleanFunctionCode, "");
+            fragment.Suppression = isBodyPrototypeMode;
+
+            string groupName = Properties.Resources.IDS_Shaft_FragmentTransfName;
+            var container = fragment.Transformations;
+            for (int i = container.GetBaseTransfCount() - 1; i >= 0; i--)
+            {
+                if (container.GetBaseTransfGroupAt(i).Name == groupName)
+                    container.DeleteBaseTransfGroup(i);
+            }
+            TransformationGroup group = container.AddBaseTransfGroup();
+            group.Name = groupName;
+            group.ApplyTransformations(TFlexExtensions.TransformationSequience.RotationsFirst,
+                TransformFragmentWithinOwner(modification.TransformInput(), operation));
+
+            parent.FragmentObjectId = TFlexUtils.GetObjectId(fragment);
+        }
+
+        /// <summary>
+        /// The length along its axis of an entity of a gearing or joint: the width of the pinion
+        /// or gear, the depth of the worm or wheel, the spline, keyway or fit length. Null for
+        /// anything else.
+        /// </summary>
+        internal static InputParameter GetLength(int entityNumber, ExternalOperation operation)
+        {
+            bool first = entityNumber == 0;
+            switch (operation?.ConstObject)
+            {
+                case GearPair gearPair:
+                    return first ? gearPair.Parameters.PinionDepth : gearPair.Parameters.GearDepth;
+                case WormGearPair wormGearPair:
+                    return first ? wormGearPair.Input.MainParamsInput.WormDepth : wormGearPair.Input.MainParamsInput.WheelDepth;
+                case SplineJoint splineJoint:
+                    return splineJoint.Input.GeometricProperties.ShaftSplineLength;
+                case KeyJoint keyJoint:
+                    return new RealParameter(keyJoint.Input.GetShaftKeywayFakePrototypeLength(entityNumber), TFlex.Model.Units.StandardUnits.Length.Millimeter);
+                case FitJointOperation fitJoint:
+                    return fitJoint.Input.MainParameters.ActiveLength;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// The length of the hub or rim (by its index) of a wheel; null for another operation or
+        /// an index the wheel has not.
+        /// </summary>
+        internal static InputParameter GetLength(int index, ExternalOperation wheelOperation, MachineryLocationTagValues location)
+        {
+            if (!(wheelOperation?.ConstObject is WheelOperation wheel))
+                return null;
+
+            var lengths = location == MachineryLocationTagValues.Rim ? wheel.Input.Rim.Lengths : wheel.Input.Hub.Lengths;
+            return index >= 0 && index < lengths.Parameters.Count ? lengths.Parameters[index] : null;
+        }
+
+        /// <summary>
+        /// Where the start or end face of the gearing or joint on the step lies from its base
+        /// system, along the shaft, in mm: a gearing, spline or key starts at its base and ends a
+        /// length further, a worm is centred on it, a bevel gear ends the given length further. With
+        /// the binding of the step's edge the face moves out by the binding's offset; the extra
+        /// offset is added last.
+        /// </summary>
+        internal static double GetOffsetFromBaseLCS(ShaftEdgeBindingInfoBase edgeBinding, ShaftStepInput step, ExternalOperation operation,
+            SideOfConnected side, double bevelLength, double extraOffset)
+        {
+            bool start = side == SideOfConnected.Start;
+            double length = GetLength(step?.Modification?.EntityNumber ?? 0, operation)?.In_mm() ?? 0.0;
+            double offset;
+            switch ((TFProxyObjectsId)(operation?.TypeID ?? 0))
+            {
+                case TFProxyObjectsId.Gearing:
+                case TFProxyObjectsId.SplineJoint:
+                case TFProxyObjectsId.KeyJoint:
+                    offset = start ? 0.0 : length;
+                    break;
+                case TFProxyObjectsId.WormGearing:
+                    offset = (start ? -1.0 : 1.0) * length / 2.0;
+                    break;
+                case TFProxyObjectsId.BevelGearing:
+                    offset = start ? 0.0 : bevelLength;
+                    break;
+                default:
+                    offset = 0.0;
+                    break;
+            }
+
+            if (edgeBinding != null)
+                offset += (start ? -1.0 : 1.0) * edgeBinding.CalculateOffsetValue;
+            return offset + extraOffset;
+        }
+
+        /// <summary>
+        /// The distance from the start of the step (after its offset) to the base system of the
+        /// gearing on it: nothing for a gear (its width when reversed, as its base is then at the
+        /// far face), half the width for a worm, the pitch cone height for a bevel gear.
+        /// </summary>
+        internal static DoubleUnitParameter GetGearingShiftToStart(ExternalOperation gearing, bool isReversed, ShaftStepInput step)
+        {
+            double shift = 0.0;
+            var modification = step?.Modification;
+            if (modification != null)
+            {
+                switch ((TFProxyObjectsId)(gearing?.TypeID ?? 0))
+                {
+                    case TFProxyObjectsId.Gearing:
+                        shift = isReversed ? modification.EntityLength.In_mm() : 0.0;
+                        break;
+                    case TFProxyObjectsId.WormGearing:
+                        shift = modification.EntityLength.In_mm() / 2.0;
+                        break;
+                    case TFProxyObjectsId.BevelGearing:
+                        shift = modification.BevelContour?.BevelPitchConeHeight ?? 0.0;
+                        break;
+                }
+            }
+            return new DoubleUnitParameter(shift, TFlex.Model.Units.StandardUnits.Length.Millimeter);
+        }
+
+        #endregion
+
+        #region Joints
+
+        /// <summary>
+        /// The extra turn (degrees) about the shaft's axis of the hub side of a spline joint: the
+        /// signed angle from the Y axis of the shaft side's binding system to that of the hub
+        /// side, about the shaft side's X axis. 0 when either side has no binding system.
+        /// </summary>
+        internal static double GetAdditionalXRotationAngle(SplineJoint splineJoint, Document document)
+        {
+            if (splineJoint == null || document == null)
+                return 0.0;
+
+            LCS shaftLCS = GetParentInformationToBuild(splineJoint, 0)?.GetBindingLCS(document);
+            LCS hubLCS = GetParentInformationToBuild(splineJoint, 1)?.GetBindingLCS(document);
+            if (shaftLCS == null || hubLCS == null)
+                return 0.0;
+
+            var shaftGeometry = shaftLCS.Geometry;
+            var hubGeometry = hubLCS.Geometry;
+            double[] axis = Normalize(new[] { shaftGeometry.DirectionX.X, shaftGeometry.DirectionX.Y, shaftGeometry.DirectionX.Z });
+            double[] shaftY = new[] { shaftGeometry.DirectionY.X, shaftGeometry.DirectionY.Y, shaftGeometry.DirectionY.Z };
+            double[] hubY = new[] { hubGeometry.DirectionY.X, hubGeometry.DirectionY.Y, hubGeometry.DirectionY.Z };
+            double angle = Math.Atan2(Dot(Cross(shaftY, hubY), axis), Dot(shaftY, hubY));
+            return angle * 180.0 / Math.PI;
+        }
+
+        /// <summary>
+        /// When the shaft or hub side of a key or spline joint is the user's own body, exports that
+        /// body (the one the selected faces belong to) into a part file beside the assembly, so the
+        /// joint can cut it: the fragment goes to the holder, and the record keeps the fragment's
+        /// mark, its path and the faces. False when the side is not such a body or nothing could be
+        /// exported.
+        /// </summary>
+        internal static bool NativeJointUnloader(ShaftBindingTopolIdentifiers topolIdentifiers, ShaftBindingTopolRefs topolRefs,
+            DocumentChangesHandler changeHandler, ref NativeJointCommandInformation information, int entityNumber,
+            ref GearingCreationMode creationMode, ref ReferenceHolder<Fragment3D> holder, ExternalOperation owner, BaseProxyOperation joint)
+        {
+            if (creationMode != GearingCreationMode.UsingNativeCommand || topolRefs == null || holder == null)
+                return false;
+
+            var face = topolRefs.End ?? topolRefs.Cylinder ?? topolRefs.Cone;
+            Operation body = face?.Owner as Operation;
+            if (body == null)
+                return false;
+
+            var unload = new TopolRefsFragmentUnload(topolRefs);
+            if (!unload.TryUnload(out Fragment3D fragment, entityNumber, body) || fragment == null)
+                return false;
+
+            if (information == null)
+                information = new NativeJointCommandInformation();
+            if (topolIdentifiers != null && !ReferenceEquals(topolIdentifiers, information.TopolIdentifiers))
+                information.TopolIdentifiers.Assign(topolIdentifiers);
+            if (string.IsNullOrEmpty(information.FragmentGuid))
+                information.FragmentGuid = Guid.NewGuid().ToString();
+            fragment.GetAttributes().SetTextAttribute(information.FragmentGuid, TFlexUtils.GetObjectId(owner).ToString());
+
+            Document assembly = owner?.Document ?? changeHandler?.Document ?? fragment.Document;
+            string folder = System.IO.Path.GetDirectoryName(assembly?.FilePath ?? string.Empty);
+            information.FragmentRelativePath = GeneralUtils.Utils.MakeRelativePath(folder, fragment.FullFilePath);
+
+            holder.SetReference(fragment);
+            return true;
+        }
+
+        /// <summary>
+        /// Removes the spline or keyway operations a key or spline joint has put into the parts of
+        /// the user's own bodies: those of its shaft and hub sides and those left to delete. Other
+        /// objects have none.
+        /// </summary>
+        internal static void DeleteSplineOrKeyOperationInDocument(ProxyOperation proxy, Document document)
+        {
+            if (document == null)
+                return;
+
+            switch (proxy)
+            {
+                case SplineJoint splineJoint:
+                {
+                    var info = splineJoint.Input.SplineCreationInfo;
+                    DeleteNativeOperations(document, info.Shaft, info.NativeShaft, splineJoint.ShaftFragment?.Value,
+                        info.Hub, info.NativeHub, splineJoint.HubFragment?.Value, info.NativesToDelete);
+                    break;
+                }
+                case KeyJoint keyJoint:
+                {
+                    var info = keyJoint.Input.CommonParameters.KeyCreationInfo;
+                    DeleteNativeOperations(document, info.Shaft, info.NativeShaft, keyJoint.ShaftFragment?.Value,
+                        info.Hub, info.NativeHub, keyJoint.HubFragment?.Value, info.NativesToDelete);
+                    break;
+                }
+            }
+        }
+
+        internal static void DeleteSplineOrKeyOperationInDocument(ExternalOperation operation)
+        {
+            DeleteSplineOrKeyOperationInDocument(operation?.ConstObject, operation?.Document);
+        }
+
+        private static void DeleteNativeOperations(Document document, GearingCreationMode shaftMode, NativeJointCommandInformation nativeShaft,
+            Fragment3D shaftFragment, GearingCreationMode hubMode, NativeJointCommandInformation nativeHub, Fragment3D hubFragment,
+            System.Collections.Generic.List<NativeJointCommandInformation> toDelete)
+        {
+            if (shaftMode == GearingCreationMode.UsingNativeCommand && nativeShaft != null && nativeShaft.HasOperation())
+                nativeShaft.DeleteOperation(document, shaftFragment);
+            if (hubMode == GearingCreationMode.UsingNativeCommand && nativeHub != null && nativeHub.HasOperation())
+                nativeHub.DeleteOperation(document, hubFragment);
+
+            if (toDelete == null)
+                return;
+            foreach (var native in toDelete.Where(native => native != null && native.HasOperation()))
+                native.DeleteOperation(document, null);
+            toDelete.Clear();
         }
 
         #endregion
@@ -655,6 +1242,42 @@ namespace TFlex.Gears.Plugin.Machinery
         {
             return type == TypeOfGearOnRim.Cylindrical && operation?.ConstObject is GearPair gearPair &&
                    gearPair.Parameters.Type == GeneralUtils.Type.External;
+        }
+
+        /// <summary>
+        /// The icon of a kind of gearing or joint (its TFProxyObjectsId) in the lists of the shaft
+        /// and wheel dialogs; the "no element" icon for anything else.
+        /// </summary>
+        internal static TFlex.Dialogs.Icon IconForList(int objectType)
+        {
+            switch ((TFProxyObjectsId)objectType)
+            {
+                case TFProxyObjectsId.Gearing: return ShaftCommandIcons.GearIcon;
+                case TFProxyObjectsId.BevelGearing: return ShaftCommandIcons.BevelIcon;
+                case TFProxyObjectsId.WormGearing: return ShaftCommandIcons.WormIcon;
+                case TFProxyObjectsId.SplineJoint: return ShaftCommandIcons.SplineIcon;
+                case TFProxyObjectsId.KeyJoint: return ShaftCommandIcons.KeyIcon;
+                case TFProxyObjectsId.FitJoint: return ShaftCommandIcons.FitIcon;
+                default: return ShaftCommandIcons.NoneStepModIcon;
+            }
+        }
+
+        /// <summary>
+        /// Name of an entity of a gearing or joint of the given kind: pinion or gear for a
+        /// gearing, shaft or hub for a joint.
+        /// </summary>
+        internal static string GetEntityName(int objectType, int entityNumber)
+        {
+            bool first = entityNumber == 0;
+            switch ((TFProxyObjectsId)objectType)
+            {
+                case TFProxyObjectsId.SplineJoint:
+                case TFProxyObjectsId.KeyJoint:
+                case TFProxyObjectsId.FitJoint:
+                    return first ? Properties.Resources.IDS_FitJoint_ListOfConnectedPart_Shaft : Properties.Resources.IDS_FitJoint_ListOfConnectedPart_Hub;
+                default:
+                    return first ? Properties.Resources.IDS_PinionLabel : Properties.Resources.IDS_GearLabel;
+            }
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Model;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TFlex.Gears.Plugin.Editors;
 using TFlex.Gears.Plugin.FitJoints;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Properties;

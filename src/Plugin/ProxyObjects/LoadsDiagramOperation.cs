@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using TFlex.Gears.Plugin.SecondaryParameters;
-using TFlex.Gears.Plugin.KeyAssemblyGenerator;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 

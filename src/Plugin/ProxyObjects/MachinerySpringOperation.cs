@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using TFlex.Gears.Plugin.KeyAssemblyGenerator;
-using TFlex.Gears.Plugin.SecondaryParameters;
 using TFlex.Gears.Plugin.Spring;
 using TFlex.Model;
 using TFlex.Model.Model3D;

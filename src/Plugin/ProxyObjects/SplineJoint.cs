@@ -291,9 +291,9 @@ namespace TFlex.Gears.Plugin.ProxyObjects
         {
             var parentInformationFirstParent = GearingAndJointHelper.GetParentInformationToBuild(Input);
             var parentInformationSecondParent =
-                GearingAndJointHelper.GetParentInformationToBuild(Input, ConnectionPart.Hub);
+                GearingAndJointHelper.GetParentInformationToBuild(Input, JointPart.Hub);
             // The shaft parent is resolved from the default connection part and the hub parent
-            // from ConnectionPart.Hub.
+            // from JointPart.Hub.
             var firstParent = doc.GetObjectById(parentInformationFirstParent.ParentFragmentObjectId);
             var secondParent = doc.GetObjectById(parentInformationSecondParent.ParentFragmentObjectId);
 

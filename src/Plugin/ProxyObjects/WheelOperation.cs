@@ -671,6 +671,16 @@ namespace TFlex.Gears.Plugin.ProxyObjects
             holder.SetReference(pointsLCS, hubIndex, stepIndex);
         }
 
+        /// <summary>
+        /// Refreshes the data taken from the parts that position the hub step, at its start and
+        /// at its end; an unconnected end has nothing to refresh.
+        /// </summary>
+        internal void UpdatePositioningMasterConnectionData(Document document, int hubIndex, int stepIndex)
+        {
+            Input.Hub.ConnectedToStartPositioningMasters.Get(hubIndex, stepIndex, null)?.SetData(document, this, hubIndex, stepIndex);
+            Input.Hub.ConnectedToEndPositioningMasters.Get(hubIndex, stepIndex, null)?.SetData(document, this, hubIndex, stepIndex);
+        }
+
         internal bool HasHub(int index)
         {
             return GeneralUtils.Utils.IsValidIndex(Input.Hub.Lengths.Parameters, index);

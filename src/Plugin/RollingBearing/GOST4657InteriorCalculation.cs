@@ -137,7 +137,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
 
 			double[] needleDiameterDwTable = new double[] { 1, 1.5, 2, 2.5, 3, 3.5, 4, 5 };		//Диаметр роликов Dw, для которых составлена таблица
 			for (int i = 0; i < needleDiameterDwTable.Length; i++)
-				if (Wheel.Utilities.DoublesAreEqual(needleDiameterDw, needleDiameterDwTable[i], double.Epsilon))
+				if (Connector.Wheel.Utilities.DoublesAreEqual(needleDiameterDw, needleDiameterDwTable[i], double.Epsilon))
 					needleDiameterIndex = i;
 
 			if (needleDiameterIndex == -1)

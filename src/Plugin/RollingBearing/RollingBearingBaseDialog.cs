@@ -117,13 +117,13 @@ namespace TFlex.Gears.Plugin.RollingBearing
                 if (frame == InnerRingBindingGroup)
                 {
                     entity = input.Model.Positioning.PluginEntityLinkedToInnerRing;
-                    TFlex.Model.Model3D.Part part = entity?.ShaftParent;
+                    var part = entity?.ShaftParent;
                 }
 
                 if (frame == OuterRingBindingGroup)
                 {
                     entity = input.Model.Positioning.PluginEntityLinkedToOuterRing;
-                    TFlex.Model.Model3D.Part part = entity?.WheelParent;
+                    var part = entity?.WheelParent;
                 }
             }
 

@@ -242,11 +242,11 @@ namespace TFlex.Gears.Plugin.RollingBearing
             // only external operations are offered.
             if (InputState == InputState.ModelChoicing)
             {
-                this.SetVisibleFilters(Enumerable.Empty<ObjectType>());
+                this.SetVisibleFilters(this, Enumerable.Empty<ObjectType>());
             }
             else
             {
-                this.SetVisibleFilters(new[] { ObjectType.ExternalOperation });
+                this.SetVisibleFilters(this, ObjectType.ExternalOperation);
             }
         }
 

@@ -49,7 +49,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 // projection it falls back to the step edge on the owner's side. Y is never set,
                 // so the dot stays on the axis.
                 var y1 = edgeInfo.OwnerStepSide
-                 == Machinery.GearingAndJointHelper.SideOfConnected.Start
+                 == EdgeOfShaftStep.Start
                     ? this._sourceStep.Body.StartCoordinate : this._sourceStep.Body.EndCoordinate;
                 elps1.X = edgeInfo.GetProjectionOnShaftBaseLCS() ?? y1;
                 elps1.Height = _radius;

@@ -332,27 +332,27 @@ namespace TFlex.Gears.Plugin.Shaft
         {
             if (IsReversed)
             {
-                yield return new ConeSection(sourceHole: FindConeDiameter(),
-                    sourceShaft: Diameter,
-                    startCoordinates: StartCoordinate,
-                    endCoordinates: StartCoordinate+ConeHeight.In_mm(),
+                yield return new ConeSection(leftDiameter: FindConeDiameter(),
+                    rightDiameter: Diameter,
+                    startCoordinate: StartCoordinate,
+                    endCoordinate: StartCoordinate+ConeHeight.In_mm(),
                     this.StepLocation);
                 yield return new CylinderSection(diameter: Diameter,
-                    startCoordinates: StartCoordinate+ConeHeight.In_mm(),
-                    endCoordinates: EndCoordinate,
-                    stepLocation: this.StepLocation);
+                    startCoord: StartCoordinate+ConeHeight.In_mm(),
+                    endCoord: EndCoordinate,
+                    location: this.StepLocation);
             }
             else
             {
                 yield return new CylinderSection(diameter: Diameter,
-                    startCoordinates: StartCoordinate,
-                    endCoordinates: EndCoordinate - ConeHeight.In_mm(),
-                    stepLocation: this.StepLocation);
-                yield return new ConeSection(sourceHole: Diameter,
-                    sourceShaft: FindConeDiameter(),
-                    startCoordinates:EndCoordinate-ConeHeight.In_mm(),
-                    endCoordinates: EndCoordinate,
-                    stepLocation: this.StepLocation);
+                    startCoord: StartCoordinate,
+                    endCoord: EndCoordinate - ConeHeight.In_mm(),
+                    location: this.StepLocation);
+                yield return new ConeSection(leftDiameter: Diameter,
+                    rightDiameter: FindConeDiameter(),
+                    startCoordinate:EndCoordinate-ConeHeight.In_mm(),
+                    endCoordinate: EndCoordinate,
+                    location: this.StepLocation);
             }
         }
 

@@ -43,14 +43,14 @@ namespace TFlex.Gears.Plugin.Shaft
         /// </summary>
         public ContiniousLoadDialog(DialogEvents dialogEvents, bool isGearingDisplayMode = false) : base(dialogEvents, isGearingDisplayMode)
         {
-            LoadTypeLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_LoadType, isVisible: true);
-            LoadStartEndLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_ContiniousLoadStartEnd, isVisible: true);
-            LoadCenterLengthLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_ContiniousLoadCenterLength, isVisible: true);
-            LoadPlaneLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_AngleInput, isVisible: true);
-            FullLoadValueLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_FullLoadValue, isVisible: true);
-            SpecificLoadLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_SpecificLoadValue, isVisible: true);
-            StartCoordinateLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_StartCoordinate, isVisible: true);
-            RelativeCoordinateLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_RelativeCoordinate, isVisible: true);
+            LoadTypeLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_LoadType, true);
+            LoadStartEndLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_ContiniousLoadStartEnd, true);
+            LoadCenterLengthLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_ContiniousLoadCenterLength, true);
+            LoadPlaneLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_AngleInput, true);
+            FullLoadValueLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_FullLoadValue, true);
+            SpecificLoadLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_SpecificLoadValue, true);
+            StartCoordinateLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_StartCoordinate, true);
+            RelativeCoordinateLabel = ShaftUtils.AddStaticTextControl(Resources.IDS_Shaft_Strength_RelativeCoordinate, true);
             AbsoluteCoordinateNumeric = new NumericInputControl();
             AbsoluteCoordinateNumeric.IsEnabled = false;
             LengthNumeric = new NumericInputControl();

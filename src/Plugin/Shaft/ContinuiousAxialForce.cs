@@ -18,7 +18,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// </summary>
         public ContinuiousAxialForce(double specificLoad, double endCoord, double startCoord, Support support)
         {
-            if (support.Type == Support.SupportType.fixedSupport)
+            if (support.Type == SupportType.Fixed)
                 FixedSupportCoord = support.Coordinate;
             SpecificValue = specificLoad;
             SetEndStartCoord(startCoord, endCoord);

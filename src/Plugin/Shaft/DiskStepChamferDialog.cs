@@ -83,7 +83,7 @@ namespace TFlex.Gears.Plugin.Shaft
         /// </summary>
         protected override void SetEnable()
         {
-            if (ChamferOptionSelect.SelectedEnum == ChamferOptions.Length)
+            if (ChamferOptionSelect.SelectedEnum == ChamferOptions.ByLenghtAndAngle)
             {
                 // Длина и угол
                 FirstOffsetLabel.IsVisible = false;

@@ -42,6 +42,68 @@ namespace TFlex.Gears.Plugin.Shaft
 		internal abstract List<PipePathPoint> PointsForPrototype(ShaftGeometryChecker.StepDimensionsResult previousAndNextStep, PipePathPoint basePoint, bool notGenerateForMult = true);
 
 		/// <summary>
+		/// Points of this edge at the bottom corner of a groove of a disk step: the right groove
+		/// lies beyond the end face, the left one before the start face, each as deep as its
+		/// Depth. The outline runs outer to inner on the right and inner to outer on the left, so
+		/// a chamfer gives its wall point first where the outline comes down the wall. The radial
+		/// leg of a chamfer is First and the leg along the wall is Second, as on step edges.
+		/// Empty when the edge does not belong to a groove of a disk step.
+		/// </summary>
+		internal List<PipePathPoint> PointsForPrototype()
+		{
+			var points = new List<PipePathPoint>();
+			if (!(OwnerStepBody is DiskStepInput disk))
+				return points;
+
+			bool isRight = disk.RightSlot != null && (disk.RightSlot.OuterDiameterEdge == this || disk.RightSlot.InnerDiameterEdge == this);
+			var slot = isRight ? disk.RightSlot : disk.LeftSlot;
+			if (slot == null || (slot.OuterDiameterEdge != this && slot.InnerDiameterEdge != this))
+				return points;
+			bool isOuter = slot.OuterDiameterEdge == this;
+
+			double depth = slot.Depth.In_mm();
+			double widening = Math.Tan(slot.Angle.In_Rad()) * depth;
+			double faceX = isRight ? disk.EndCoordinate : disk.StartCoordinate;
+			double bottomX = isRight ? faceX + depth : faceX - depth;
+			double outerY = slot.OuterDiameter.In_mm() / 2;
+			double innerY = slot.InnerDiameter.In_mm() / 2;
+			double cornerY = isOuter ? outerY : innerY;
+			// At the face the groove is wider by the widening on each side.
+			double faceY = isOuter ? outerY + widening : innerY - widening;
+
+			switch (this)
+			{
+				case DiskStepRoundingInput rounding:
+					points.Add(new PipePathPoint(bottomX, cornerY, 0, rounding.Rounding.In_mm()));
+					break;
+				case DiskStepChamferInput chamfer:
+				{
+					double wallX = faceX - bottomX, wallY = faceY - cornerY;
+					double wallLength = Math.Sqrt(wallX * wallX + wallY * wallY);
+					double along = wallLength > 0 ? chamfer.Second.In_mm() / wallLength : 0;
+					var wallPoint = new PipePathPoint(bottomX + wallX * along, cornerY + wallY * along, 0);
+					double bottomSign = isOuter ? -1 : 1;
+					var bottomPoint = new PipePathPoint(bottomX, cornerY + bottomSign * chamfer.First.In_mm(), 0);
+					if (isRight == isOuter)
+					{
+						points.Add(wallPoint);
+						points.Add(bottomPoint);
+					}
+					else
+					{
+						points.Add(bottomPoint);
+						points.Add(wallPoint);
+					}
+					break;
+				}
+				default:
+					points.Add(new PipePathPoint(bottomX, cornerY, 0));
+					break;
+			}
+			return points;
+		}
+
+		/// <summary>
 		/// Владелец ступени
 		/// </summary>
 		[System.Xml.Serialization.XmlIgnore]
@@ -362,7 +424,7 @@ namespace TFlex.Gears.Plugin.Shaft
 		{
 			// The stored angle is in degrees and must be converted to radians for the geometry
 			// helper.
-			double angle = DegreeToRadians(Angle.Value);
+			double angle = Angle.Value.DegreeToRadians();
 			var recalc = new Spline.ChamferGeometry();
 			recalc.OffsetRecalc(Lenght.Value, angle, IsReversed);
 			this.First.Value = recalc.Offset1;

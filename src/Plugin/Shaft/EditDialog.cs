@@ -82,7 +82,7 @@ namespace TFlex.Gears.Plugin.Shaft
 		{
 			// Length and angle mode shows only length and angle. Every other option shows the two
 			// offsets. Hidden fields keep their values and are still saved in UpdateData.
-			if( ChamferOptionSelect.SelectedEnum == ChamferOptions.Length_and_Angle )
+			if( ChamferOptionSelect.SelectedEnum == ChamferOptions.ByLenghtAndAngle )
 			{
 				FirstOffsetLabel.IsVisible = false;
 				SecondOffsetLabel.IsVisible = false;

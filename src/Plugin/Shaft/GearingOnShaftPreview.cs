@@ -7,7 +7,6 @@ using TFlex.Model;
 
 namespace TFlex.Gears.Plugin.Shaft
 {
-    using static GearingUtils;
 
     /// <summary>
     /// Sketches the gearing bound to one shaft step: tooth strokes, pitch lines and edge projection

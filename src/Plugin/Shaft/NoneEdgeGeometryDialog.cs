@@ -20,11 +20,11 @@ namespace TFlex.Gears.Plugin.Shaft
             parentGrid.SetControlsToGridRow(0, EdgeTypeLabel, EdgeTypeSelect);
             parentGrid.SetAutoWidth(0);
 
-            // Entity, Chamfers and Contour are hidden here, so this select offers only the
-            // remaining edge types.
-            EdgeTypeSelect.Items[(int)EdgeElements.Entity].IsVisible = false;
-            EdgeTypeSelect.Items[(int)EdgeElements.Chamfers].IsVisible = false;
-            EdgeTypeSelect.Items[(int)EdgeElements.Contour].IsVisible = false;
+            // The edge types of disk-step grooves are hidden here, so this select offers only the
+            // edge types of a step edge.
+            EdgeTypeSelect.Items[(int)EdgeElements.DiskStepNoEdge].IsVisible = false;
+            EdgeTypeSelect.Items[(int)EdgeElements.DiskStepChamfer].IsVisible = false;
+            EdgeTypeSelect.Items[(int)EdgeElements.DiskStepRounding].IsVisible = false;
 
             Parent.Add(parentGrid);
         }

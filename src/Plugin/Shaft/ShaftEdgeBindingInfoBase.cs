@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.ProxyObjects;
-using TFlex.Gears.Plugin.Utils;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
@@ -268,7 +267,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
                         ShaftEdgeBindingInfoBase near = informationToBind?.NearInfo;
 
-                        if (near != null && near.Type != EdgeBindType.DefaultEmpty)
+                        if (near != null && near.Type != EdgeBindType.Empty)
                         {
                             var shaftStepNear = near.GetOwnerStep();
                             var shaftStepSide = ShaftStepEdgeBindingManager.GetOtherSide(owneSide);

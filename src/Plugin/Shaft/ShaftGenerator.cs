@@ -292,7 +292,7 @@ namespace TFlex.Gears.Plugin.Shaft
                                  step.Body.StartBindingInfo, step.Body.EndBindingInfo
                              })
                     {
-                        if (edgeBindingInfo.DisplayedObjectId == 0 || edgeBindingInfo.Type == ShaftBindingObjectType.None)
+                        if (edgeBindingInfo.DisplayedObjectId == 0 || edgeBindingInfo.Type == EdgeBindType.Empty)
                             continue;
 
                         switch (edgeBindingInfo)

@@ -233,7 +233,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				// The new cone enters from the edge it was split off from; only that outer edge
 				// keeps the "equal to near diameter" flag, and the flag on the cut side is
 				// cleared.
-				resultCone.ConeEnter = edge == EdgeOfShaftStep.Start ? ConeEnter.Left : ConeEnter.Right;
+				resultCone.ConeEnter = edge == EdgeOfShaftStep.Start ? ConeEnter.Diamter1HeightAngle : ConeEnter.Diamter2HeightAngle;
 
 				switch( edge )
 				{

@@ -38,7 +38,7 @@ namespace TFlex.Gears.Plugin.Shaft
             ObjectsToSubtract.Clear();
             // Step coordinates must be updated before the geometry check and key collection read
             // them.
-            _shaftOperation.UpdateStepCoodinates(_assembly);
+            _shaftOperation.UpdateStepCoodinates(_assembly, false);
             ShaftGeometryInput geometry = _shaftOperation.Input.Geometry;
             geometry.CheckGeometry();
             var checker = geometry.GeometryChecker;

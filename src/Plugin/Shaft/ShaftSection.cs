@@ -22,11 +22,11 @@ namespace TFlex.Gears.Plugin.Shaft
         internal abstract double GetDiameterByCoord(double coord);
 
         /// <summary>
-        /// The sign depends on whether the step lies on the left (+1) or otherwise (-1). The
-        /// properties below are therefore signed so that contributions from opposite sides can be
-        /// added together.
+        /// The sign depends on whether the step is an outer step (+1) or a bore step (-1). The
+        /// properties below are therefore signed so that the bore is subtracted when the
+        /// contributions are added together.
         /// </summary>
-        protected int LocationFactor => Location == StepLocation.Left ? 1 : -1;
+        protected int LocationFactor => Location == StepLocation.External ? 1 : -1;
 
         protected double RoundInertiaMoment(double diam)
         {

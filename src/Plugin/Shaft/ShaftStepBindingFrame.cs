@@ -768,7 +768,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 return;
             // The Start frame asks for the start offset limits and the End frame for the end
             // offset limits.
-            var state = _state == EdgeOfShaftStep.Start ? ShaftGeometryParameters.ShaftStepStartBindingOffset : ShaftGeometryParameters.ShaftStepEndBindingOffset;
+            var state = _state == EdgeOfShaftStep.Start ? ShaftGeometryParameters.StartBindingOffset : ShaftGeometryParameters.EndBindingOffset;
 
             var result = calculator.GetCalculation(state, step.Id, step.StepLocationValue);
             OffsetControl.Numeric.Range = result.Range;

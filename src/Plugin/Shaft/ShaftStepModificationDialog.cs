@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
-using TFlex.Gears.Plugin.Utils;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Model.Model3D;
 

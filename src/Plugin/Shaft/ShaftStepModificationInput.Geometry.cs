@@ -138,7 +138,7 @@ namespace TFlex.Gears.Plugin.Shaft
 							num += num2;
 							// The offset change is the negative of the binding offset just moved
 							// into the begin offset, so the part position stays the same.
-							ownerStep.Body.StartBindingInfo.SetOffsetChange(new RealParameter(0.0 - num2, StandardUnits.Length.Millimeter));
+							ownerStep.Body.StartBindingInfo.SetOffsetChange(new RealParameter(0.0 - num2, StandardUnits.Length.Millimeter), false);
 							RealParameter parameter = new RealParameter(num, StandardUnits.Length.Millimeter);
 							GeometryBeginOffset.Assign(parameter, true);
 							// Left edge returns here and skips the node projection pass below;
@@ -154,7 +154,7 @@ namespace TFlex.Gears.Plugin.Shaft
 							}
 							double num2 = ownerStep.Body.StartBindingInfo.BindingOffset.In_mm();
 							num += num2;
-							ownerStep.Body.StartBindingInfo.SetOffsetChange(new RealParameter(0.0 - num2, StandardUnits.Length.Millimeter));
+							ownerStep.Body.StartBindingInfo.SetOffsetChange(new RealParameter(0.0 - num2, StandardUnits.Length.Millimeter), false);
 							RealParameter parameter = new RealParameter(num, StandardUnits.Length.Millimeter);
 							GeometryBeginOffset.Assign(parameter, true);
 							break;
@@ -168,7 +168,7 @@ namespace TFlex.Gears.Plugin.Shaft
 							}
 							double num2 = ownerStep.Body.EndBindingInfo.BindingOffset.In_mm();
 							num += num2;
-							ownerStep.Body.EndBindingInfo.SetOffsetChange(new RealParameter(0.0 - num2, StandardUnits.Length.Millimeter));
+							ownerStep.Body.EndBindingInfo.SetOffsetChange(new RealParameter(0.0 - num2, StandardUnits.Length.Millimeter), false);
 							RealParameter parameter = new RealParameter(num, StandardUnits.Length.Millimeter);
 							GeometryBeginOffset.Assign(parameter, true);
 							break;

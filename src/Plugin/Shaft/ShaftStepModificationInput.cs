@@ -840,9 +840,9 @@ namespace TFlex.Gears.Plugin.Shaft
 				// The begin offset is taken from the keyway before the body type may change, so it
 				// does not depend on the body cast below.
 				GeometryBeginOffset.Assign(keyJoint.Input.GetShaftKeywayOffset(EntityNumber));
-				// Parallel bores get a cylinder; any other bore type gets a cone body sized from
+				// Cylindrical bores get a cylinder; any other bore type gets a cone body sized from
 				// the key cone parameters.
-				if (boreType == TFlex.Gears.Plugin.Connector.Wheel.HubBoreType.Parallel)
+				if (boreType == TFlex.Gears.Plugin.Connector.Wheel.HubBoreType.Cylinder)
 				{
 					_ownerStep.CastStepBodyInput(ShaftStepTypes.Cylinder);
 				}

@@ -216,6 +216,8 @@ namespace TFlex.Gears.Plugin.Shaft
 		public double Depth_t { get; set; }
 		[XmlAttribute("Depth_a")]
 		public double Depth_a { get; set; }
+
+		internal override RealParameter GetParameter(int code) => null;
 	}
 
 	public class CenterHoleGOST14034FormABTRow : StandardTableRow
@@ -336,6 +338,8 @@ namespace TFlex.Gears.Plugin.Shaft
 		public double Length_l3 { get; set; }
 		[XmlAttribute("Alfa")]
 		public double Alfa { get; set; }
+
+		internal override RealParameter GetParameter(int code) => null;
 	}
 
 	/// <summary>
@@ -363,6 +367,8 @@ namespace TFlex.Gears.Plugin.Shaft
 		public double Length_l3 { get; set; }
 		[XmlAttribute("Alfa")]
 		public double Alfa { get; set; }
+
+		internal override RealParameter GetParameter(int code) => null;
 	}
 
 	/// <summary>
@@ -382,5 +388,7 @@ namespace TFlex.Gears.Plugin.Shaft
 		public double Rounding_rmin { get; set; }
 		[XmlAttribute("Rounding_rmax")]
 		public double Rounding_rmax { get; set; }
+
+		internal override RealParameter GetParameter(int code) => null;
 	}
 }

@@ -331,7 +331,7 @@ namespace TFlex.Gears.Plugin.Shaft
                         SupportInput sup = it as SupportInput;
                         // Only fixed supports take axial force, so only those are marked on the
                         // axial diagram.
-                        if (sup != null && sup.Type == SupportTypes.Fixed)
+                        if (sup != null && sup.Type == SupportType.Fixed)
                         {
                             temp.Add (it);
                         }
@@ -344,7 +344,7 @@ namespace TFlex.Gears.Plugin.Shaft
                     {
                         PointLoadInput load = it as PointLoadInput; 
                         // Zero-valued loads are skipped, so no arrow appears where nothing acts.
-                        if (load != null && load.Type == LoadTypes.Force 
+                        if (load != null && load.Type == LoadTypes.RadialForce 
                             && load.NominalLoadValue.Value != 0)
                         {
                             temp.Add(it);
@@ -465,8 +465,8 @@ namespace TFlex.Gears.Plugin.Shaft
             // line.
             switch (strengthPlane)
             {
-                case StrengthResultPlane.Horizontal:
-                case StrengthResultPlane.Vertical:
+                case StrengthResultPlane.XZ:
+                case StrengthResultPlane.XY:
                     StressLimitAnnotation positive = new StressLimitAnnotation (value, text, unit);
                     StressLimitAnnotation negative = new StressLimitAnnotation (-value, text, unit);
                     temp.Add (positive);

@@ -716,7 +716,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 {
                     switch (type)
                     {
-                        case GOST10549ToolOutType.Wide:
+                        case GOST10549ToolOutType.Normal:
                             indexOfA1 = 1;
                             indexOfR = 2;
                             indexOfC = 3;

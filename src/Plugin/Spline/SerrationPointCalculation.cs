@@ -253,13 +253,13 @@ namespace TFlex.Gears.Plugin.Spline
         public PipePathPoint HubRootDiamChamf(SerrationSplineGeometryObjects geomObjects, double chamfLength)
         {
             // The flank is shifted down by chamfLength. Where it crosses a diameter, that is where
-            // the entry chamfer starts. upOrDown is false for the hub root and shaft tip, and true
+            // the entry chamfer starts. directionUp is false for the hub root and shaft tip, and true
             // for the hub tip and shaft root.
             StraightLine line1 = TypicalGeometricTasks.StraightLineOffset
                 (
-                lineStart: geomObjects.GrooveSide,
-                deviation: chamfLength,
-                upOrDown: false
+                initialLine: geomObjects.GrooveSide,
+                distance: chamfLength,
+                directionUp: false
                 );
             return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_df1, line1, true);
         }
@@ -271,9 +271,9 @@ namespace TFlex.Gears.Plugin.Spline
         {
             StraightLine line1 = TypicalGeometricTasks.StraightLineOffset
                 (
-                lineStart: geomObjects.GrooveSide,
-                deviation: chamfLength,
-                upOrDown: false
+                initialLine: geomObjects.GrooveSide,
+                distance: chamfLength,
+                directionUp: false
                 );
             return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_da, line1, true);
         }
@@ -312,9 +312,9 @@ namespace TFlex.Gears.Plugin.Spline
         {
             StraightLine line1 = TypicalGeometricTasks.StraightLineOffset
                 (
-                lineStart: geomObjects.GrooveSide,
-                deviation: chamfLength,
-                upOrDown: true
+                initialLine: geomObjects.GrooveSide,
+                distance: chamfLength,
+                directionUp: true
                 );
             return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_da1, line1, true);
         }
@@ -326,9 +326,9 @@ namespace TFlex.Gears.Plugin.Spline
         {
             StraightLine line1 = TypicalGeometricTasks.StraightLineOffset
                 (
-                lineStart: geomObjects.GrooveSide,
-                deviation: chamfLength,
-                upOrDown: true
+                initialLine: geomObjects.GrooveSide,
+                distance: chamfLength,
+                directionUp: true
                 );
             return TypicalGeometricTasks.CircleAndLineIntersection(geomObjects.Diam_df, line1, true);
         }
@@ -387,7 +387,7 @@ namespace TFlex.Gears.Plugin.Spline
             point1.Y = 0;
             // Y = 0 picks the top of the Df circle on the symmetry plane. This is the radial depth
             // that the groove bottom is built from.
-            point1.Z = geomObjects.Diam_df.Ordinat_z(point1.Y, isUpSemicircle: true);
+            point1.Z = geomObjects.Diam_df.Ordinat_z(point1.Y, positiveRoot: true);
             return point1;
         }
 
@@ -465,8 +465,8 @@ namespace TFlex.Gears.Plugin.Spline
             PipePathPoint endPoint = TypicalGeometricTasks.CircleAndLineIntersection
                 (
                  circle: HubArcCircle1,
-                 line: geomObjects.AxisLine,
-                 isIntersects: true
+                 straightLine: geomObjects.AxisLine,
+                 positiveRoot: true
                  );
 
             StraightLine line2 = TypicalGeometricTasks.LineNormalToLineThrPoint(geomObjects.AxisLine, endPoint);
@@ -499,14 +499,14 @@ namespace TFlex.Gears.Plugin.Spline
             PipePathPoint startPoint = PointMirror(TypicalGeometricTasks.CircleAndLineIntersection
                 (
                  circle: HubArcCircle1,
-                 line: geomObjects.AxisLine,
-                 isIntersects: true
+                 straightLine: geomObjects.AxisLine,
+                 positiveRoot: true
                  ));
             PipePathPoint point1 = TypicalGeometricTasks.CircleAndLineIntersection
                 (
                  circle: HubArcCircle1,
-                 line: geomObjects.AxisLine,
-                 isIntersects: true
+                 straightLine: geomObjects.AxisLine,
+                 positiveRoot: true
                  );
             StraightLine line2 = TypicalGeometricTasks.LineNormalToLineThrPoint(geomObjects.AxisLine, point1);
             StraightLine line3 = TypicalGeometricTasks.LineByTwoPoints(grooveSidePointRight, geomObjects.HubHCircleInGroove.Center);

@@ -150,7 +150,7 @@ namespace TFlex.Gears.Plugin.Spline
                 HubRootRound = FullHubRoundInGroove(Diam_df1, AxisLine);
                 ShaftRootRound = FullShaftRoundInGroove(Diam_df, GrooveSide);
             }
-            else if (input.Versions == SerrationVersions.FlatBottom)
+            else if (input.Versions == SerrationVersions.DiameterBottom)
             {
                 HubRootRound = HubGrooveCircle(Diam_df1, GrooveSide, HubRootRounding);
                 ShaftRootRound = ShaftRootCircle(Diam_df, GrooveSide, ShaftRootRounding);

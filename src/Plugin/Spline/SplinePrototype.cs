@@ -236,7 +236,7 @@ namespace TFlex.Gears.Plugin.Spline
             {
                 if (involute.Standard == InvoluteSplineStandard.DIN5480)
                     res = SplineNominalSizeSourceType.DIN5480;
-                else if (involute.Standard == InvoluteSplineStandard.Gost6033)
+                else if (involute.Standard == InvoluteSplineStandard.GOST6033)
                     res = SplineNominalSizeSourceType.GOST6033;
                 else if (involute.Standard == InvoluteSplineStandard.ISO4156)
                     res = SplineNominalSizeSourceType.ISO4156;
@@ -337,7 +337,7 @@ namespace TFlex.Gears.Plugin.Spline
 
             HubSplineSection = serrationCalcs.output.HubSplineSection;
 
-            if (input.Section == SerrationSection.Straight)
+            if (input.Section == SerratShaftSection.Serration)
             {
                 ShaftSplineSection = serrationCalcs.output.ShaftSplineSection;
             }

@@ -454,7 +454,7 @@ namespace TFlex.Gears.Plugin.Spline
         {
             // The flank is offset by the chamfer length to the inner side (true). The chamfer end
             // is where that line cuts circle d.
-            StraightLine straightLine = TypicalGeometricTasks.StraightLineOffset(straightSpline.SplineToothSideLine, chamferLength, roundUp: true);
+            StraightLine straightLine = TypicalGeometricTasks.StraightLineOffset(straightSpline.SplineToothSideLine, chamferLength, directionUp: true);
             return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d, straightLine, positiveRoot: true);
         }
         /// <summary>
@@ -463,7 +463,7 @@ namespace TFlex.Gears.Plugin.Spline
         public PipePathPoint InnerDiamChamfer_d1(StraightSplineGeometryObjects straightSpline, double chamferLength)
         {
             StraightLine straightLine = TypicalGeometricTasks.StraightLineOffset(
-                straightSpline.SplineToothSideLine, chamferLength, roundUp: true);
+                straightSpline.SplineToothSideLine, chamferLength, directionUp: true);
             return TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d1, straightLine, positiveRoot: true);
         }
 
@@ -673,7 +673,7 @@ namespace TFlex.Gears.Plugin.Spline
 
             PipePathPoint pipePathPoint = TypicalGeometricTasks.CircleAndLineIntersection(circle, straightLine1, positiveRoot: true);
             StraightLine straightLine2 = TypicalGeometricTasks.LineNormalToLineThrPoint(straightLine1, pipePathPoint);
-            // roundUp: false takes the other intersection of the flat-surface line with circle d,
+            // positiveRoot: false takes the other intersection of the flat-surface line with circle d,
             // and the corner gets no rounding.
             PipePathPoint result = TypicalGeometricTasks.CircleAndLineIntersection(straightSpline.SplineCircle_d, straightLine2, positiveRoot: false);
             result.Rounding = 0;
@@ -697,7 +697,7 @@ namespace TFlex.Gears.Plugin.Spline
             StraightLine straightLine2 = TypicalGeometricTasks.LineNormalToLineThrPoint(straightLine1, pipePathPoint);
 
             return TypicalGeometricTasks.TwoStraightLinesIntersection(
-                TypicalGeometricTasks.StraightLineOffset(straightSpline.SplineToothSideLine, shaftRootChamfer, roundUp: true),
+                TypicalGeometricTasks.StraightLineOffset(straightSpline.SplineToothSideLine, shaftRootChamfer, directionUp: true),
                 straightLine2);
         }
 
@@ -717,7 +717,7 @@ namespace TFlex.Gears.Plugin.Spline
 
             return TypicalGeometricTasks.TwoStraightLinesIntersection(
                 TypicalGeometricTasks.StraightLineOffset(
-                    TypicalGeometricTasks.LineNormalToLineThrPoint(straightLine1, pipePathPoint), shaftRootChamfer, roundUp: true),
+                    TypicalGeometricTasks.LineNormalToLineThrPoint(straightLine1, pipePathPoint), shaftRootChamfer, directionUp: true),
                 straightSpline.SplineToothSideLine);
         }
 

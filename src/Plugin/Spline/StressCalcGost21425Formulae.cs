@@ -250,7 +250,7 @@ namespace TFlex.Gears.Plugin.Spline
                     double torsionalRigidityGeomParam_Ik, SplineSerieGOST1139ISO14 serie)
                 {
                     double kkp;
-                    if (straightSplineStandard == StrSplineStandard.GOST21425)
+                    if (straightSplineStandard == StrSplineStandard.GOST1139)
                     {
                         kkp = TablesOrCurves_GOST21425.GetTable_3Att_GOST21425_Kkr(hubLength_l, splineOuterDiam_D, serie, wearingIn);
                     }

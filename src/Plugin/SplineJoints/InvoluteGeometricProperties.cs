@@ -1085,7 +1085,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 					// The hub tolerances start at rows 0, 3 and 6, and the module band adds 0, 3
 					// or 6. The three rows read are ES, EIe and EI, and the table passed in is
 					// used as given.
-					if (tolerance == ToleranceHubGost6033.P9)
+					if (tolerance == ToleranceHubGost6033.H7)
 						StrokaId = 0;
 					if (tolerance == ToleranceHubGost6033.H9)
 						StrokaId = 3;

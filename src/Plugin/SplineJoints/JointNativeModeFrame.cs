@@ -4,7 +4,6 @@ using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Gears.Plugin.Utility;
 
 namespace TFlex.Gears.Plugin.SplineJoints
 

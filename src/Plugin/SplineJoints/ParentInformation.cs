@@ -377,7 +377,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 var stepList = LocationTag == MachineryLocationTagValues.OuterShaftStep ?
                                 shaftOperation.Input.Geometry.OuterShaftSteps : shaftOperation.Input.Geometry.InternalShaftSteps;
 
-                GearingAndJointHelper.UpdateParentLocation(this, shaftOperation.Input, (int)ShaftGearingTypes.Shaft);
+                GearingAndJointHelper.UpdateParentLocation(this, shaftOperation.Input, (int)TFProxyObjectsId.Shaft);
 
                 var steps = stepList.List;
 
@@ -404,7 +404,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 var wheel = parent as WheelOperation;
                 if (wheel != null)
                 {
-                    GearingAndJointHelper.UpdateParentLocation(this, wheel.Input, (int)ShaftGearingTypes.Wheel);
+                    GearingAndJointHelper.UpdateParentLocation(this, wheel.Input, (int)TFProxyObjectsId.Wheel);
 
                     var list = GetDataList();
 
@@ -812,19 +812,19 @@ namespace TFlex.Gears.Plugin.SplineJoints
             // through the step modification linked to this connection.
             switch (ParentObjectType)
             {
-                case (int)ShaftGearingTypes.Wheel:
+                case (int)TFProxyObjectsId.Wheel:
                     var opWheel = assembly.GetObjectById(ParentProxyId) as ExternalOperation;
                     if (opWheel != null)
                     {
                         if (opWheel?.ConstObject is WheelOperation)
                         {
                             SetInputAndOutputDirectionOrLoad(isLoad,
-                                                             assembly.GetWheelRelatedParentInformation(this));
+                                                             GetWheelRelatedParentInformation(assembly));
                         }
                     }
                     break;
 
-                case (int)ShaftGearingTypes.Shaft:
+                case (int)TFProxyObjectsId.Shaft:
                     var opShaft = assembly.GetObjectById(ParentProxyId) as ExternalOperation;
                     if (opShaft != null)
                     {
@@ -837,6 +837,39 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     break;
             }
             
+        }
+
+        /// <summary>
+        /// The step modification of the parent shaft that holds this connection, outer steps
+        /// first; null when the shaft or such a step is not found.
+        /// </summary>
+        internal ShaftStepModificationInput GetModificationByConnectionId(Document assembly)
+        {
+            var shaft = (assembly?.GetObjectById(ParentProxyId) as ExternalOperation)?.ConstObject as ShaftOperation;
+            var geometry = shaft?.Input?.Geometry;
+            if (geometry == null || JointProxyId == 0)
+                return null;
+
+            return geometry.OuterShaftSteps.List.Concat(geometry.InternalShaftSteps.List)
+                .Select(step => step.Modification)
+                .FirstOrDefault(modification => modification != null && modification.ConnectedProxyObjectId == JointProxyId);
+        }
+
+        /// <summary>
+        /// The information the parent wheel keeps about this connection on one of its hub steps,
+        /// start side first; null when the wheel or such a hub step is not found.
+        /// </summary>
+        internal ParentInformation GetWheelRelatedParentInformation(Document assembly)
+        {
+            var wheel = (assembly?.GetObjectById(ParentProxyId) as ExternalOperation)?.ConstObject as WheelOperation;
+            var hub = wheel?.Input?.Hub;
+            if (hub == null || JointProxyId == 0)
+                return null;
+
+            return hub.HubStartCreationInfos.Values.Concat(hub.HubEndCreationInfos.Values)
+                .SelectMany(steps => steps)
+                .Select(info => info?.JointParent)
+                .FirstOrDefault(parent => parent != null && parent.JointProxyId == JointProxyId);
         }
 
         internal void SetInputAndOutputDirectionOrLoad(bool isLoad, ParentInformation firstParent, ParentInformation secondParent)

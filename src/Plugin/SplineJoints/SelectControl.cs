@@ -1,52 +1,37 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using TFlex.Dialogs;
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Properties;
 
 namespace TFlex.Gears.Plugin.SplineJoints
 {
 	/// <summary>
-	/// Performs selection of radio button values
+	/// Performs selection of radio button values: the common enum select control shown as radio
+	/// buttons.
 	/// </summary>
 	/// <typeparam name="T"></typeparam>
-	class EnumSelectControl<T> : SelectControl where T : struct
+	class EnumSelectControl<T> : Plugin.EnumSelectControl<T> where T : Enum
 	{
-		private readonly Func<T, string> _getDescription;
-		private readonly T[] _items;
+		/// <summary>
+		/// An empty control, for subclasses that add their own (icon) items.
+		/// </summary>
+		public EnumSelectControl()
+		{
+		}
 
-		public EnumSelectControl(Func<T, string> getDescription, T[] items) : base()
+		public EnumSelectControl(Func<T, string> getDescription, IEnumerable<T> items) : base(getDescription, items)
 		{
 			Mode = SelectControlMode.RadioButtons;
 			Padding = new Padding(5, 0, 5, 0);
-			_getDescription = getDescription;
-			_items = items;
-			this.AddItems(items);
 		}
 
 		/// <summary>
 		/// Lists every value of the enum in declaration order.
 		/// </summary>
-		public EnumSelectControl(Func<T, string> getDescription) : this(getDescription, (T[])Enum.GetValues(typeof(T)))
+		public EnumSelectControl(Func<T, string> getDescription) : this(getDescription, Enum.GetValues(typeof(T)).Cast<T>())
 		{
-		}
-
-		/// <summary>
-		/// When saving, returns the selected value, or default(T) if nothing is selected, and
-		/// ignores data. When loading, selects data and returns it unchanged.
-		/// </summary>
-		public T UpdateData(T data, bool isSaved)
-		{
-			if (isSaved)
-			{
-				var item = ((T?)Value).GetValueOrDefault();
-				return item;
-			}
-			else
-			{
-				Load(data);
-				return data;
-			}
 		}
 	}
 

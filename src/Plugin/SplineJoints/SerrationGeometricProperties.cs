@@ -1060,7 +1060,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     // rederived from them.
                     if (!value.IsUserUpperLowerValues)
                     {
-                        if (grade == ShaftToleranceGradeDIN5481.Level9)
+                        if (grade == ShaftToleranceGradeDIN5481.Fine)
                         {
                             if (toothThick == ToothThick.Effective)
                             {

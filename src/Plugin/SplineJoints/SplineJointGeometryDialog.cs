@@ -62,12 +62,12 @@ namespace TFlex.Gears.Plugin.SplineJoints
         internal override void SetupPropertiesWindow(PropertiesWindow window)
         {
             base.SetupPropertiesWindow(window);
-            window.AppendTab(MainParametersGroupId, ParametersGroup.Parent, Plugin.Properties.Resources.IDS_GeomParamsDlg, hasLockButton: false, hasToleranceButton: false);
-            window.AppendTab(FaceSelectionGroupId, FaceSelection.Parent, Plugin.Properties.Resources.IDS_Shaft_Geometry_BindingTabLabel, hasLockButton: false, hasToleranceButton: false);
-            window.AppendTab(GeomParamsGroupId, GeomParams.Parent, Plugin.Properties.Resources.IDS_StandartizedParameters, hasLockButton: false, hasToleranceButton: false);
-            window.AppendTab(ResultGeomeryDimensionsId, _resultGeomParams.Parent, Plugin.Properties.Resources.IDS_NominalGeneralParams, hasLockButton: false, hasToleranceButton: false);
-            window.AppendTab(ToolParamsGroupId, _toolGroup.Parent, Plugin.Properties.Resources.IDS_SplineJoint_Tool_Title, hasLockButton: false, hasToleranceButton: false);
-            window.AppendTab(ChamferGroupId, _chamferGroup.Parent, Plugin.Properties.Resources.IDS_SplineJoint_Chamfer_Title, hasLockButton: false, hasToleranceButton: false);
+            window.AppendTab(MainParametersGroupId, ParametersGroup.Parent, Plugin.Properties.Resources.IDS_GeomParamsDlg);
+            window.AppendTab(FaceSelectionGroupId, FaceSelection.Parent, Plugin.Properties.Resources.IDS_Shaft_Geometry_BindingTabLabel);
+            window.AppendTab(GeomParamsGroupId, GeomParams.Parent, Plugin.Properties.Resources.IDS_StandartizedParameters);
+            window.AppendTab(ResultGeomeryDimensionsId, _resultGeomParams.Parent, Plugin.Properties.Resources.IDS_NominalGeneralParams);
+            window.AppendTab(ToolParamsGroupId, _toolGroup.Parent, Plugin.Properties.Resources.IDS_SplineJoint_Tool_Title);
+            window.AppendTab(ChamferGroupId, _chamferGroup.Parent, Plugin.Properties.Resources.IDS_SplineJoint_Chamfer_Title);
         }
 
         /// <summary>

@@ -1057,7 +1057,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
 				switch(calcMode)
 				{
-					case CalculationMode.Strength:
+					case CalculationMode.Check:
 						// ShaftMessage and HubMessage are never assigned in this class, so these
 						// null checks keep the update from throwing.
 						if (ShaftMessage != null)

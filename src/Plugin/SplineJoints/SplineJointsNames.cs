@@ -821,7 +821,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
         {
 	        switch (value)
 	        {
-		        case ToleranceOutput.AsDeviation:
+		        case ToleranceOutput.AsDeviations:
 			        return Resources.IDS_SplineJoint_AccuracyModalWindow_DisplayDeviations;
 		        case ToleranceOutput.AsLimits:
 			        return Resources.IDS_SplineJoint_AccuracyModalWindow_DisplayLimits;
@@ -1071,9 +1071,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
         {
 	        switch (value)
 	        {
-		        // The Brittle member reads its text from a resource whose name ends in Sprode, so
-		        // looking it up by the member name will not find it.
-		        case MaterialProp.Brittle:
+		        // The brittle member (Sprode) reads its text from the resource of the same ending.
+		        case MaterialProp.Sprode:
 			        return Resources.IDS_SplineJoint_Strength_Niemann_Material_Sprode;
 		        case MaterialProp.Ductile:
 			        return Resources.IDS_SplineJoint_Strength_Niemann_Material_Ductile;

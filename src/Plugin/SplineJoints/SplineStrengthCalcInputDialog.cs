@@ -57,10 +57,10 @@ namespace TFlex.Gears.Plugin.SplineJoints
 			{
 				CalculationStandardsSelect.Items[0].IsEnabled = isPrimitiveSpline;
 			}
-			// For other spline types an unset standard is replaced by Anuriev, and the input is
+			// For other spline types the GOST standard, which only primitive splines can use, is replaced by Anuriev, and the input is
 			// recalculated before the list is synchronised, so the list never shows a standard the
 			// spline type cannot use.
-			if(input.CalculationStandard == CalculationStandards.None && !isPrimitiveSpline)
+			if(input.CalculationStandard == CalculationStandards.GOST21425 && !isPrimitiveSpline)
 			{
 				input.CalculationStandard = CalculationStandards.Anuriev;
 				input.Run(dialogHandler.Input);

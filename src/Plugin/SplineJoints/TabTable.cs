@@ -82,7 +82,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
         /// </summary>
         public void UpdateNumerics(int id, GridControl grid, ToleranceRow row)
         {
-            if (row.output == ToleranceOutput.InDeviations)
+            if (row.output == ToleranceOutput.AsDeviations)
             {
                 grid.SetControl(id, 2, row.LowerDevNumeric);
                 grid.SetControl(id, 4, row.UpperDevNumeric);

@@ -149,7 +149,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 			// deviations. For example, deviations -0.02/+0.01 give limits -0.02/+0.01.
 			var nominal = new DoubleUnitParameter(0, unit);
 
-			NominalNumeric.UpdateData(nominal);
+			NominalNumeric.UpdateData(nominal, false);
 			// Events are suppressed so that filling the four fields does not fire change handlers
 			// one after another.
 			using (LowerDevNumeric.SuppressEvents())
@@ -366,8 +366,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
 			var upper = new DoubleDefaultUnitParameter();
 			var lower = new DoubleDefaultUnitParameter();
 
-			UpperDevNumeric.UpdateData(upper);
-			LowerDevNumeric.UpdateData(lower);
+			UpperDevNumeric.UpdateData(upper, true);
+			LowerDevNumeric.UpdateData(lower, true);
 
 			// The values are swapped only when upper is less than or equal to lower. Equal values
 			// are swapped too, with no visible change.

@@ -227,8 +227,8 @@ namespace TFlex.Gears.Plugin.Spring
 			if (operation == null || doc.IsChanging() == false)
 				return;
 
-			// End distance is used only for progressive springs.
-			operation.UseEndDistance = FormType == CompressSpringType.Progressive;
+			// End distance is used only for conical (progressive) springs.
+			operation.UseEndDistance = FormType == CompressSpringType.Conical;
 
 			var mSpringLength = MaintanceSpringLength;
 
@@ -246,7 +246,7 @@ namespace TFlex.Gears.Plugin.Spring
 
 			// The native operation stores winding as an integer: 1 for left-hand, 0 for everything
 			// else.
-			operation.Winding = Directon == CompressionSpringThreadDirecton.LeftHand
+			operation.Winding = Directon == CompressionSpringThreadDirecton.Left
 				? 1
 				: 0;
 			operation.Turns = new Parameter(TurnsNumber.Value);

@@ -54,7 +54,8 @@ namespace TFlex.Gears.Plugin.Spring
     {
         Extension,
         Compression,
-        ThreeRope
+        ThreeRope,
+        Cantilever
     }
     public enum WireMaterialStandard
     {

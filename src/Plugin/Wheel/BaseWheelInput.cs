@@ -84,17 +84,16 @@ namespace TFlex.Gears.Plugin.Wheel
             switch (toDelete.WheelPart)
             {
                 case WheelPart.Hub:
-                    // Only SimpleEdit, Delete and NotConnectedToPart hub commands are queued.
-                    // Other command types are ignored. Duplicates are not checked, so the same
-                    // input can be queued twice.
-                    if (toDelete.TypeOfCommandOnHub == TypeOfCommandOnHub.SimpleEdit
-                        || toDelete.TypeOfCommandOnHub == TypeOfCommandOnHub.Delete
-                        || toDelete.TypeOfCommandOnHub == TypeOfCommandOnHub.NotConnectedToPart)
+                    // Only key, spline and fit joints on the hub are queued, as on a shaft step.
+                    // Duplicates are not checked, so the same input can be queued twice.
+                    if (toDelete.TypeOfCommandOnHub == TypeOfCommandOnHub.Key
+                        || toDelete.TypeOfCommandOnHub == TypeOfCommandOnHub.Spline
+                        || toDelete.TypeOfCommandOnHub == TypeOfCommandOnHub.Fit)
                         ProxiesOnHubsToDelete.Add(toDelete);
                     break;
                 case WheelPart.Rim:
-                    if (toDelete.TypeOfGearOnRim == TypeOfGearOnRim.SimpleEdit || toDelete.TypeOfGearOnRim == TypeOfGearOnRim.Delete
-                        || toDelete.TypeOfGearOnRim == TypeOfGearOnRim.NotConnectedToPart)
+                    if (toDelete.TypeOfGearOnRim == TypeOfGearOnRim.Cylindrical || toDelete.TypeOfGearOnRim == TypeOfGearOnRim.Bevel
+                        || toDelete.TypeOfGearOnRim == TypeOfGearOnRim.Worm)
                         ProxiesOnRimsToDelete.Add(toDelete);
                     break;
                 // Parts other than Hub and Rim are never queued.

@@ -5,7 +5,6 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Bevel;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.ProxyObjects;
-using TFlex.Gears.Plugin.Utils;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 

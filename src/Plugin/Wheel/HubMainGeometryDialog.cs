@@ -550,7 +550,7 @@ namespace TFlex.Gears.Plugin.Wheel
                         {
                             // From angle: difference = 2 * tan(angle) * length. Example: 5.71
                             // degrees and length 50 give about 10, and a slope of 5.
-                            diameterDifference = 2 * Math.Tan(this.AngleNumeric.Value.ToRadians()) * this.LengthNumeric.Value;
+                            diameterDifference = 2 * Math.Tan(this.AngleNumeric.Value.DegreeToRadians()) * this.LengthNumeric.Value;
                             this.BoreSlopeNumeric.Set(this.LengthNumeric.Value / diameterDifference);
                         }
 
@@ -585,7 +585,7 @@ namespace TFlex.Gears.Plugin.Wheel
                         }
                         else
                         {
-                            diameterDifference = 2 * Math.Tan(this.AngleNumeric.Value.ToRadians()) * this.LengthNumeric.Value;
+                            diameterDifference = 2 * Math.Tan(this.AngleNumeric.Value.DegreeToRadians()) * this.LengthNumeric.Value;
                             this.BoreSlopeNumeric.Set(this.LengthNumeric.Value / diameterDifference);
                         }
 

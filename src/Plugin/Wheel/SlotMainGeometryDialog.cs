@@ -311,9 +311,9 @@ namespace TFlex.Gears.Plugin.Wheel
             TangentialSlotDirectionSelect.IsVisible = indexIsCorrect && SlotTypeSelect.SelectedEnum == TypeOfSlots.Tangential;
             StartAngleNumeric.IsVisible = indexIsCorrect;
             NumberOfSlotsNumeric.IsVisible = indexIsCorrect;
-            // Depth is hidden for centred slots. A side offset is hidden on the side opposite the
+            // Depth is hidden for through slots. A side offset is hidden on the side opposite the
             // slot's position.
-            SlotDepthNumeric.IsVisible = SlotPositionSelect.SelectedEnum != SlotPosition.Center;
+            SlotDepthNumeric.IsVisible = SlotPositionSelect.SelectedEnum != SlotPosition.Through;
             SlotLeftOffsetToggle.IsVisible = SlotPositionSelect.SelectedEnum != SlotPosition.RightSide;
             SlotRightOffsetToggle.IsVisible = SlotPositionSelect.SelectedEnum != SlotPosition.LeftSide;
             // An offset value is shown only while its toggle is on and the offset applies to the

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.Plugin.Commands.EditEntity;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Model.Units;

@@ -168,7 +168,7 @@ namespace TFlex.Gears.Plugin.Wheel
             {
                 // Only a rim entry carries a gear element index. For anything else -1 is returned,
                 // and this never equals a fragment index of 0 or 1.
-                if (_dialogHandler.SelectionData.ActiveElementType != WheelConnectType.Rim)
+                if (_dialogHandler.SelectionData.ActiveElementType != ActiveElementType.Rim)
                 {
                     return -1;
                 }

@@ -113,7 +113,7 @@ namespace TFlex.Gears.Plugin.Wheel
         /// After resizing, any empty part is given one value, so every part holds at least one
         /// entry.
         /// </summary>
-        internal void Resize(int newSize, T value)
+        internal void Resize(int newSize, T value = default)
         {
             Utils.Resize(Values, newSize);
 

@@ -17,7 +17,7 @@ namespace TFlex.Gears.Plugin.Wheel
 
         }
 
-        public WheelEntityStepParameterHandler(List<int> numberOfSteps, T defaultValue)
+        public WheelEntityStepParameterHandler(List<int> numberOfSteps, T defaultValue = default)
         {
             this.NumberOfSteps = numberOfSteps;
             this.DefaultValue = defaultValue;

@@ -121,7 +121,7 @@ namespace TFlex.Gears.Plugin.Wheel
             }
         }
 
-        public void RefreshFragments(TFlex.Gears.GUI.DocumentEditor.MainProgress progress)
+        public void RefreshFragments(MainProgress progress)
         {
             if (!PrepareWheelPath())
             {
@@ -141,7 +141,7 @@ namespace TFlex.Gears.Plugin.Wheel
             Utils.MoveFragmentsToMachineryFolder(Utils.GetMachineryGroup(Document), Wheel.WheelFragment.Value);
         }
 
-        public void RefreshExternalOperation(TFlex.Gears.GUI.DocumentEditor.MainProgress progress)
+        public void RefreshExternalOperation(MainProgress progress)
         {
             if (!InsertInAssembly())
             {
@@ -999,7 +999,7 @@ namespace TFlex.Gears.Plugin.Wheel
             WheelFragmentEditor wheelFragmentEditor = null;
 
             // The preview editor is used only when preview calculation is enabled in the settings.
-            if (_options.Preview && CommonSettings.UsePreviewCalculation)
+            if (_options.Preview && Connector.Wheel.CommonSettings.UsePreviewCalculation)
             {
                 wheelFragmentEditor = new WheelPreviewFragmentEditor(_wheelPath, Wheel, _calculation, _options, masterDocument);
             }
@@ -1482,7 +1482,7 @@ namespace TFlex.Gears.Plugin.Wheel
 
             // The permanent LCS is visible only in debug mode. It is non-auxiliary only when the
             // settings also ask to show it.
-            permanentBindingLCS.Auxiliary = !_isDebugMode || !CommonSettings.ShowPermanentBindingLCS;
+            permanentBindingLCS.Auxiliary = !_isDebugMode || !Connector.Wheel.CommonSettings.ShowPermanentBindingLCS;
             permanentBindingLCS.VisibleInScene = _isDebugMode;
 
             PermanentOriginBinding permanentBindingParent = wheel.Input.Model.BindingMaster.PermanentOriginBinding;
@@ -1662,7 +1662,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     MoveLCSAlongBaseLCS(bindingLCS, GetPermanentBindingLCS(document), bindingOffset, leadingAxis, true);
                     switch (Wheel.Input.Rim.TypeOfGearOnRims.Get(rimIndex, indexOfType))
                     {
-                        case TypeOfGearOnRim.SpurOrHelical:
+                        case TypeOfGearOnRim.None:
                             break;
                         case TypeOfGearOnRim.Cylindrical:
                             tGroup.AddRotateTransf(TransformationCoordinate.Z, -90);

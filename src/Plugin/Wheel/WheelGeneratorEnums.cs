@@ -59,7 +59,8 @@ namespace TFlex.Gears.Plugin.Wheel
         Main,
         LeftRibs,
         RightRibs,
-        ConnectionEdge
+        ConnectionEdge,
+        Spokes
     }
 
     internal enum WheelGeneratorProblemType

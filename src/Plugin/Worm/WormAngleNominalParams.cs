@@ -23,7 +23,7 @@ namespace TFlex.Gears.Plugin.Worm
 			ReferenceLeadAngle = AddNumeric(Constants.WormNominal.ReferenceLeadAngle, ColumnPosition.First, "");
 			GloboidWormHalfGirthAngle = AddNumeric(Constants.WormNominal.GloboidWormHalfGirthAngle, ColumnPosition.First, "");
 			ReferenceHelixAngle = AddNumeric(Constants.WormNominal.ReferenceHelixAngle, ColumnPosition.First, "");
-			BaseLeadAngleForIProfile = AddNumericWithStaticText(Constants.WormNominal.BaseLeadAngleForIProfile, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.First);
+			BaseLeadAngleForIProfile = AddNumericWithStaticText(Constants.WormNominal.BaseLeadAngleForIProfile, isReadonly: true, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.First);
 		}
 
 		/// <summary>

@@ -45,7 +45,7 @@ namespace TFlex.Gears.Plugin.Worm
                 LockMode = ToolVisibility.Expanded,
                 LockBehavior = ControlLockBehavior.Extended
             });
-            dialogEvents.SubscribeToChanges(WormOutsideDiameter, disposeOnClose: false);
+            dialogEvents.SubscribeToChanges(WormOutsideDiameter);
 
             ThroatFormRadius = Parent.Add(new NumericInputControl
             {
@@ -55,7 +55,7 @@ namespace TFlex.Gears.Plugin.Worm
                 LockMode = ToolVisibility.Expanded,
                 LockBehavior = ControlLockBehavior.Extended
             });
-            dialogEvents.SubscribeToChanges(ThroatFormRadius, disposeOnClose: false);
+            dialogEvents.SubscribeToChanges(ThroatFormRadius);
 
             ChamferEnabledSelect = new ChamferEnabledSelectControl();
             Parent.Add(ChamferEnabledSelect);

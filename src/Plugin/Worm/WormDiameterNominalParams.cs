@@ -26,7 +26,7 @@ namespace TFlex.Gears.Plugin.Worm
 			RootDiameter = AddPairReadonly(Constants.WormNominal.RootDiameter);
 			PitchDiameter = AddPairReadonly(Constants.WormNominal.PitchDiameter);
 			OutsideDiameter = AddPairReadonly(Constants.WormNominal.OutsideDiameter);
-			BaseDiameterForIProfile = AddNumericWithStaticText(Constants.WormNominal.BaseDiameterForIProfile, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
+			BaseDiameterForIProfile = AddNumericWithStaticText(Constants.WormNominal.BaseDiameterForIProfile, isReadonly: true, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
 			ThroatFormRadius = AddPairReadonly(Constants.WormNominal.ThroatFormRadius);
 		}
 

@@ -23,8 +23,8 @@ namespace TFlex.Gears.Plugin.Worm
 
         protected NumericInputControl AddNumeric(Constants.ParameterNameInfo info, ColumnPosition columnPosition = ColumnPosition.BothColumns, string customUnits = "")
         {
-            // canShrink is false so the read-only column keeps its width.
-            var control = AddSingleParameter(info, isReadOnly: true, canShrink: false, customUnits, columnPosition);
+            // A read-only field takes no variable.
+            var control = AddSingleParameter(info, isReadonly: true, allowVariable: false, customUnits, columnPosition);
             control.LockMode = ToolVisibility.NotVisible;
             return control;
         }

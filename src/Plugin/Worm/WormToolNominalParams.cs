@@ -29,12 +29,12 @@ namespace TFlex.Gears.Plugin.Worm
 			ContourGroup = new WormToolContourGroup(isReadonly: true);
 			AddBaseControl(ContourGroup.ParentFrame, true);
 
-			ToolNormalPressureAngle = AddNumericWithStaticText(Constants.WormNominalTool.ToolNormalPressureAngle, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
-			ToolTransversePressureAngle = AddNumericWithStaticText(Constants.WormNominalTool.ToolTransversePressureAngle, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
-			TipDiameter = AddNumericWithStaticText(Constants.WormNominalTool.TipDiameter, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
-			CurvatureRadius = AddNumericWithStaticText(Constants.WormNominalTool.CurvatureRadius, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
-			GrindingWheelCentreDistance = AddNumericWithStaticText(Constants.WormNominalTool.GrindingWheelCentreDistance, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
-			GrindingWheelNominalRadius = AddNumericWithStaticText(Constants.WormNominalTool.GrindingWheelNominalRadius, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
+			ToolNormalPressureAngle = AddNumericWithStaticText(Constants.WormNominalTool.ToolNormalPressureAngle, isReadonly: true, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
+			ToolTransversePressureAngle = AddNumericWithStaticText(Constants.WormNominalTool.ToolTransversePressureAngle, isReadonly: true, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
+			TipDiameter = AddNumericWithStaticText(Constants.WormNominalTool.TipDiameter, isReadonly: true, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
+			CurvatureRadius = AddNumericWithStaticText(Constants.WormNominalTool.CurvatureRadius, isReadonly: true, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
+			GrindingWheelCentreDistance = AddNumericWithStaticText(Constants.WormNominalTool.GrindingWheelCentreDistance, isReadonly: true, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
+			GrindingWheelNominalRadius = AddNumericWithStaticText(Constants.WormNominalTool.GrindingWheelNominalRadius, isReadonly: true, labelFirst: true, breakLine: false, columnPosition: ColumnPosition.BothColumns);
 		}
 
 		/// <summary>

@@ -45,7 +45,7 @@ namespace TFlex.Gears.Plugin.Connector.RollingBearing
 			Point2D.LinesIntersection(V2G, upper, out intersectOther);
 			Parameters = new RotationEntityOutParameters();
 			// Sections 0 to 7 are indexed below, so RingPartsNumber must be at least 8.
-			for (int i = 0; i < this.RollingBearingConstants.RingPartsNumber; i++)
+			for (int i = 0; i < RollingBearingConstants.RingPartsNumber; i++)
 			{
 				Parameters.RotationEntitySections.Add(new RouteSection());
 			}

@@ -72,7 +72,7 @@ namespace TFlex.Gears.Plugin.Connector.RollingBearing
 			Parameters = new RotationEntityOutParameters();
 			// RingPartsNumber must be at least 8, because sections 0 to 7 are addressed below and
 			// ElementAt throws otherwise.
-			for (int i = 0; i < this.RollingBearingConstants.RingPartsNumber; i++)
+			for (int i = 0; i < RollingBearingConstants.RingPartsNumber; i++)
 			{
 				Parameters.RotationEntitySections.Add(new RouteSection());
 			}

@@ -1245,11 +1245,11 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         {
             // Rib-type spokes get lines defined by a point and an angle. All other spoke types get
             // lines defined by two points.
-            if (TypeOfSpokes == TypeOfSpokes.SpokeRib)
+            if (TypeOfSpokes == TypeOfSpokes.Planar)
             {
                 // Both branches build the same lines, so GeometryPositionType has no effect on the
                 // result here.
-                if (GeometryPositionType == GeometryPositionType.LocalStart)
+                if (GeometryPositionType == GeometryPositionType.Original)
                 {
                     // The left line is vertical (90°) and passes through the spoke origin at
                     // height SpokeOriginZValue.

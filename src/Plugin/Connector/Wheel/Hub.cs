@@ -336,9 +336,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
             if (wheelFacetEdge.EdgeType == FacetEdgeType.Chamfered)
             {
-                // Binded parameters recompute both chamfer values before use, so any values set
+                // Length-and-angle parameters recompute both chamfer values before use, so any values set
                 // earlier by hand are replaced.
-                if (wheelFacetEdge.ParametersType == ParametersType.Binded)
+                if (wheelFacetEdge.ParametersType == FacetParametersType.LengthAngle)
                 {
                     wheelFacetEdge.SetFacet1EdgeValue();
                     wheelFacetEdge.SetFacet2EdgeValue();

@@ -103,10 +103,10 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             double P = 0.0;
             double Q = 0.0;
 
-            // With Both, each side is offset by its own slot offset. With one side, the opposite
+            // With Through, each side is offset by its own slot offset. With one side, the opposite
             // line moves inward by DiskWidth - Depth, so a band Depth wide is left next to the
             // slotted side. For example, DiskWidth 30 and Depth 10 give an offset of 20.
-            if (SlotPosition == SlotPosition.Both)
+            if (SlotPosition == SlotPosition.Through)
             {
                 P = SlotLeftOffset;
                 Q = SlotRightOffset;
@@ -718,7 +718,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 // coordinate.
                 double directionSign = 1;
 
-                if (this.TangentialSlotsDirection == TangentialSlotsDirection.Counterclockwise)
+                if (this.TangentialSlotsDirection == TangentialSlotsDirection.AntiClockWise)
                     directionSign = -1.0;
 
                 Parameters.ExtrusionEntitySections.ElementAt(0).Section
@@ -782,7 +782,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
                 double directionSign = 1;
 
-                if (this.TangentialSlotsDirection == TangentialSlotsDirection.Counterclockwise)
+                if (this.TangentialSlotsDirection == TangentialSlotsDirection.AntiClockWise)
                     directionSign = -1.0;
 
                 //CrossSectionView
@@ -918,9 +918,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             Parameters.YAxisRotation = 0.0;
             Parameters.ZAxisRotation = 0.0;
 
-            // A facet is applied only for one-sided slots. With Both, it is forced off whatever
+            // A facet is applied only for one-sided slots. With Through, it is forced off whatever
             // FacetEdgeType holds.
-            if (SlotPosition == SlotPosition.Both)
+            if (SlotPosition == SlotPosition.Through)
             {
                 Parameters.FacetEdgeType = FacetEdgeType.None;
                 Parameters.FacetValue = 0.0;

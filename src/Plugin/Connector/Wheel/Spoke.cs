@@ -930,7 +930,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     SpokeParameters.XAxisRotation = SpokeXRotationValue_sXRV;
                     SpokeParameters.YAxisRotation = 0;
                     // Planar spokes are turned half a turn for the left position.
-                    if (GeometryPositionType == GeometryPositionType.Right)
+                    if (GeometryPositionType == GeometryPositionType.Original)
                     {
                         SpokeParameters.ZAxisRotation = 0;
                     }
@@ -947,7 +947,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     SpokeParameters.ZAxisTranslation = 0;
                     SpokeParameters.XAxisRotation = SpokeXRotationValue_sXRV;
                     SpokeParameters.YAxisRotation = 0;
-                    if (GeometryPositionType == GeometryPositionType.Right)
+                    if (GeometryPositionType == GeometryPositionType.Original)
                     {
                         SpokeParameters.ZAxisRotation = 90;
                     }

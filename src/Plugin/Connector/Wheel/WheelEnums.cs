@@ -377,7 +377,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel {
     public enum LeadingAxis {
         X,
         Y,
-        Z
+        Z,
+        None
     }
 
     public enum InternalGearSide {

@@ -83,7 +83,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         }
                         else
                         {
-                            if (wheelTypeModelData.RimModelDatas[rimIndex].TypeOfBindingWithGear == TypeOfBindingWithGear.MoveRimToGear)
+                            if (wheelTypeModelData.RimModelDatas[rimIndex].TypeOfBindingWithGear == TypeOfBindingWithGear.MoveWheelToGear)
                             {
                                 // For a reversed bevel rim moved to the gear, the origin first
                                 // drops by the rim length and then takes the gear origin X. The

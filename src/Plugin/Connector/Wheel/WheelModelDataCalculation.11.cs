@@ -64,7 +64,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 {
                     // The spoke type of the whole wheel is read from row 0, so all rows are taken
                     // to share one type.
-                    if (WheelAssembly_wA.Spokes[0].TypeOfSpokes == TypeOfSpokes.Plane)
+                    if (WheelAssembly_wA.Spokes[0].TypeOfSpokes == TypeOfSpokes.Planar)
                     {
                         SpokeOutParameters[spokeRowIndex] = new LoftEntityOutParameters
                         {

@@ -375,7 +375,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 // gear the profile is left as is.
                 default:
                     {
-                        var isGearExternal = _input.Rim.IsCylindricalGearExternal[rimIndex, stepIndex];
+                        var isGearExternal = _input.Rim.IsCylindricalGearExternal.Get(rimIndex, stepIndex);
                         if (isGearExternal)
                         {
                             xLastX = WheelAssembly_wA.Rims[rimIndex].Parameters.RotationEntitySections.ElementAt(1).Section.ElementAt(WheelAssembly_wA.Rims[rimIndex].Parameters.RotationEntitySections.ElementAt(1).Section.Count - 1).X;

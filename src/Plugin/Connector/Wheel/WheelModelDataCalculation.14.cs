@@ -41,7 +41,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     // A middle slot takes both edges from the disk section; a side slot takes one
                     // edge from the section and gets the other by offsetting it by the slot depth
                     // toward the open side.
-                    if (typeModelData.SlotModelDatas[numberOfDisk].Position == SlotPosition.Middle)
+                    if (typeModelData.SlotModelDatas[numberOfDisk].Position == SlotPosition.Through)
                     {
                         slotConstructionLine = new ConstructionLine(new Point2D(diskRouteSection[1].X, diskRouteSection[1].Z), new Point2D(diskRouteSection[2].X, diskRouteSection[3].Z));
                         slotInnerConstructionLine = new ConstructionLine(new Point2D(diskRouteSection[3].X, diskRouteSection[3].Z), new Point2D(diskRouteSection[0].X, diskRouteSection[0].Z));

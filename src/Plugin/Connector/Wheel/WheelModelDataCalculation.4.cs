@@ -246,7 +246,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 typeModelData.HubModelDatas[currentHub].HubInnerDiameter_hID = (double)_input.Hub.InnerDiameters.GetParameter(currentHub);
                 // A plain bore has one diameter, so both ends take hID. Other bore types read
                 // separate left and right diameters.
-                if (typeModelData.HubModelDatas[currentHub].HubBoreType == HubBoreTypes.Plain)
+                if (typeModelData.HubModelDatas[currentHub].HubBoreType == HubBoreType.Cylinder)
                 {
                     typeModelData.HubModelDatas[currentHub].HubLeftInnerDiameter_hLID = (double)_input.Hub.InnerDiameters.GetParameter(currentHub);
                     typeModelData.HubModelDatas[currentHub].HubRightInnerDiameter_hRID = (double)_input.Hub.InnerDiameters.GetParameter(currentHub);

@@ -338,7 +338,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 typeModelData.RimModelDatas[currentRim].ConnectedSpokesIds = new List<int>();
 
                 //Внешний ободок
-                typeModelData.RimModelDatas[currentRim].TypeOfRim = _input.Rim.IsCompoundRim.Get(currentRim, stepIndex) ? TypeOfRim.Compound : TypeOfRim.Simple;
+                typeModelData.RimModelDatas[currentRim].TypeOfRim = _input.Rim.IsCompoundRim.Get(currentRim, stepIndex) ? TypeOfRim.Compound : TypeOfRim.Single;
                 typeModelData.RimModelDatas[currentRim].TypeOfGearOnRim = _input.Rim.TypeOfGearOnRims.Get(currentRim, stepIndex);
                 typeModelData.RimModelDatas[currentRim].EntityIndex = _input.Rim.EntityIndexes.Get(currentRim, stepIndex);
                 typeModelData.RimModelDatas[currentRim].InternalGearSide = _input.Rim.InternalGearSides.Get(currentRim, stepIndex);

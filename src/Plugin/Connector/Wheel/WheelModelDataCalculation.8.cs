@@ -317,10 +317,10 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             // directly.
             constrainOriginX = typeModelData.HubModelDatas[hubIndex].GetHubXOriginValue() - 0.001;
             constrainEndX = typeModelData.HubModelDatas[hubIndex].GetHubXOriginValue() + typeModelData.HubModelDatas[hubIndex].HubLength_hL + 0.001;
-            // Beam spokes are tested by X range alone. Both the spoke origin and the origin minus
+            // Ellipsoidal (beam) spokes are tested by X range alone. Both the spoke origin and the origin minus
             // the inner length must lie within the hub's length. The line test below applies only
             // to the other spoke types.
-            if (typeModelData.SpokeModelDatas[spokeIndex].TypeOfSpokes == TypeOfSpokes.Beam)
+            if (typeModelData.SpokeModelDatas[spokeIndex].TypeOfSpokes == TypeOfSpokes.Ellipsoidal)
             {
                 return Utilities.IsWithinBounds(typeModelData.SpokeModelDatas[spokeIndex].SpokeOriginXValue, typeModelData.HubModelDatas[hubIndex].HubOriginXValue, typeModelData.HubModelDatas[hubIndex].HubOriginXValue + typeModelData.HubModelDatas[hubIndex].HubLength_hL)
                     && Utilities.IsWithinBounds(typeModelData.SpokeModelDatas[spokeIndex].SpokeOriginXValue - typeModelData.SpokeModelDatas[spokeIndex].SpokeInnerLength_sIL, typeModelData.HubModelDatas[hubIndex].HubOriginXValue, typeModelData.HubModelDatas[hubIndex].HubOriginXValue + typeModelData.HubModelDatas[hubIndex].HubLength_hL);

@@ -561,9 +561,9 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 if ((lsAxes != null) && (this.OriginPoint != null) & showOriginalPoint)
                 {
                     lsAxes.Points.Add(new DataPoint(this.OriginPoint.Point.X, this.OriginPoint.Point.Y));
-                    // The origin marker is visible only in FrontAndLeftViews and FrontViewOnly
+                    // The origin marker is visible only in TwoViews and FrontViewOnly
                     // modes.
-                    lsAxes.IsVisible = this.PreviewDrawingMode == PreviewDrawingMode.FrontAndLeftViews || this.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                    lsAxes.IsVisible = this.PreviewDrawingMode == PreviewDrawingMode.TwoViews || this.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                 }
             }
 
@@ -580,7 +580,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                         lsHint.Points.Add(new DataPoint(this.Hint.Points.ElementAt(i).X, this.Hint.Points.ElementAt(i).Y));
                         // The hint also needs Hint.IsShown. Visibility is assigned inside the
                         // loop, so it is set only when the hint has points.
-                        lsHint.IsVisible = (this.PreviewDrawingMode == PreviewDrawingMode.FrontAndLeftViews || this.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly) && Hint.IsShown;
+                        lsHint.IsVisible = (this.PreviewDrawingMode == PreviewDrawingMode.TwoViews || this.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly) && Hint.IsShown;
                     }
                 }
             }

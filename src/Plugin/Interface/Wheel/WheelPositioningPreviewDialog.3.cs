@@ -585,7 +585,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
 
 				// The arc here is built from throatPoint1 to throatPoint2 in scan order, without
 				// the X ordering used in GetWormWheelTooth.
-				List<Point2D> throatPoints = GetPointsOnCircle(throatPoint1, throatPoint2, throatCircle, false);
+				List<Point2D> throatPoints = GetPointsOnCircle2(throatPoint1, throatPoint2, throatCircle, false);
 
 				for (int i = 0; i < throat1SegmentIndex; i++)
 				{
@@ -754,21 +754,21 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
 				// consistent direction.
 				if (throatPoint1.X > throatPoint2.X)
 				{
-					throatPoints = GetPointsOnCircle(throatPoint1, throatPoint2, throatCircle, false);
+					throatPoints = GetPointsOnCircle2(throatPoint1, throatPoint2, throatCircle, false);
 				}
 				else
 				{
-					throatPoints = GetPointsOnCircle(throatPoint2, throatPoint1, throatCircle, false);
+					throatPoints = GetPointsOnCircle2(throatPoint2, throatPoint1, throatCircle, false);
 				}
 
 				List<Point2D> throatBottomPoints;
 				if (throatBottomPoint1.X > throatBottomPoint2.X)
 				{
-					throatBottomPoints = GetPointsOnCircle(throatBottomPoint1, throatBottomPoint2, throatBottomCircle, false);
+					throatBottomPoints = GetPointsOnCircle2(throatBottomPoint1, throatBottomPoint2, throatBottomCircle, false);
 				}
 				else
 				{
-					throatBottomPoints = GetPointsOnCircle(throatBottomPoint2, throatBottomPoint1, throatBottomCircle, false);
+					throatBottomPoints = GetPointsOnCircle2(throatBottomPoint2, throatBottomPoint1, throatBottomCircle, false);
 				}
 
 				int segmentIndex = throatBottom1SegmentIndex;
@@ -881,7 +881,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
 					startPoint = GetOffsetPoint(throatPitchPoint2, throatPitchCircle, Circle.RotationOnCircle.Clockwise);
 					endPoint = GetOffsetPoint(throatPitchPoint1, throatPitchCircle, Circle.RotationOnCircle.CounterClockwise);
 				}
-				List<Point2D> throatPitchPoints = GetPointsOnCircle(startPoint, endPoint, throatPitchCircle, false);
+				List<Point2D> throatPitchPoints = GetPointsOnCircle2(startPoint, endPoint, throatPitchCircle, false);
 				for (int i = 0; i < throatPitchPoints.Count; i++)
 				{
 					points.Add(throatPitchPoints[i]);

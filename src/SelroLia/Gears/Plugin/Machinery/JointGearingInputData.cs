@@ -98,8 +98,8 @@ namespace TFlex.Gears.Plugin.Machinery
             IsDependent = input.IsDependent;
             LCSObjectId = input.GearBindingObjectId;
             LocationTag = input.Location == StepLocation.Internal
-                ? MachineryLocationTagValues.InternalSubCommand
-                : MachineryLocationTagValues.ExternalSubCommand;
+                ? MachineryLocationTagValues.InternalShaftStep
+                : MachineryLocationTagValues.OuterShaftStep;
             Options = input.BindingOption;
             OwnerType = exOper.TypeID;
 
@@ -123,7 +123,7 @@ namespace TFlex.Gears.Plugin.Machinery
             // Wheel parts are always recorded as dependent, unlike shaft steps, where the input
             // decides.
             IsDependent = true;
-            LocationTag = ((input.WheelPart == Wheel.SubCommandUsage.Gear) ? MachineryLocationTagValues.GearSubCommand : MachineryLocationTagValues.CoupleSubCommand);
+            LocationTag = ((input.WheelPart == Wheel.WheelPart.Rim) ? MachineryLocationTagValues.Rim : MachineryLocationTagValues.Hub);
             OwnerType = exOper.TypeID;
             CreationMode = SetectCreationOption(Action);
         }

@@ -1,3 +1,4 @@
+using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model.Model3D;

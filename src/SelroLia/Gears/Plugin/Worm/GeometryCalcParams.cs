@@ -162,7 +162,7 @@ namespace TFlex.Gears.Plugin.Worm
 			group.Add(Numeric);
 			group.Add(EnumerableSelect);
 			Parent.SetControl(0, 0, group);
-			dialogEvents.SubscribeToChanges(Numeric, saveOnly: false);
+			dialogEvents.SubscribeToChanges(Numeric, valueChanged: true);
 			dialogEvents.SubscribeToChanges(EnumerableSelect);
 			Parent.LockedChanged += OnParentLockedChanged;
 			dialogEvents.SubscribeToLockChanges(Parent);
@@ -304,7 +304,7 @@ namespace TFlex.Gears.Plugin.Worm
 
 			Parent.Children.Add(Numeric);
 			Parent.Children.Add(EnumerableSelect);
-			dialogEvents.SubscribeToChanges(Numeric, saveOnly: false);
+			dialogEvents.SubscribeToChanges(Numeric, valueChanged: true);
 			dialogEvents.SubscribeToChanges(EnumerableSelect);
 			dialogEvents.SubscribeToLockChanges(Parent);
 			Parent.LockedChanged += OnParentLockedChanged;

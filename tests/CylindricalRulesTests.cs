@@ -1,0 +1,46 @@
+using System;
+using TFlex.Gears.Cylindrical.Calculation;
+using TFlex.Gears.Plugin;
+using Xunit;
+
+namespace TFlex.Gears.Tests
+{
+    public class CylindricalRulesTests
+    {
+        [Fact]
+        public void CentreDistanceOfUncorrectedSpurPairIsHalfTheTeethSumTimesModule()
+        {
+            double alpha = 20 * Math.PI / 180;
+            Assert.Equal(60, CalculateCenetrDistance.Distance(2, alpha, 0, 60, alpha), 9);
+            Assert.Equal(Math.Tan(0.349) - 0.349, Inv.CalculateInv(0.349), 12);
+        }
+
+        [Theory]
+        [InlineData(18, 0)]
+        [InlineData(100, 4)]
+        [InlineData(120, 4)]
+        [InlineData(120.1, 5)]
+        [InlineData(2600, 17)]
+        public void CentreDistanceBandsOfDin3964HaveInclusiveUpperLimits(double centreDistance, int row)
+        {
+            Assert.Equal(row, Din3964.RowTable1(centreDistance));
+        }
+
+        [Theory]
+        [InlineData(50, 1)]
+        [InlineData(50.1, 2)]
+        [InlineData(7000, 10)]
+        public void PitchDiameterBandsOfDin3967HaveInclusiveUpperLimits(double diameter, int row)
+        {
+            Assert.Equal(row, Din3967.RowTable(diameter));
+        }
+
+        [Fact]
+        public void MaximumBacklashAddsTheRootOfANegativeRadicand()
+        {
+            // radicand -deltaJae² = -4: the root 2 is added; a radicand of 9 subtracts 3
+            Assert.Equal(2, Din3967.CalculateJtMax(0, 2, 0, 0, 0, 0, 0, 0, 0), 9);
+            Assert.Equal(-3, Din3967.CalculateJtMax(0, 0, 3, 0, 0, 0, 0, 0, 0), 9);
+        }
+    }
+}
