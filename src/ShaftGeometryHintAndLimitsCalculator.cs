@@ -4,9 +4,6 @@ using System . Drawing ;
 using System . Linq ;
 using System . Text ;
 using System . Threading . Tasks ;
-using TFlex . Gears . Plugin . Shaft . Edge ;
-using TFlex . Gears . Plugin . Shaft . Edge . EdgeParameterCode ;
-using TFlex . Gears . Plugin . Shaft . Edge . EdgeParameterCode . Face ;
 using TFlex . Gears . Plugin . Properties ;
 using Math = System . Math ;
 

@@ -98,6 +98,15 @@ namespace TFlex.Gears.GeneralUtils
         }
 
         /// <summary>
+        /// Runs the action on the object; nothing happens for null.
+        /// </summary>
+        public static void With<T>(this T value, Action<T> action) where T : class
+        {
+            if (value != null)
+                action?.Invoke(value);
+        }
+
+        /// <summary>
         /// A finite number: neither NaN nor an infinity.
         /// </summary>
         public static bool IsValid(this double value)
@@ -491,14 +500,18 @@ namespace TFlex.Gears.GeneralUtils
 
         /// <summary>
         /// Saves a document the plug-in changed; when it cannot be saved the user is told which
-        /// file was left unsaved.
+        /// file was left unsaved. True when the document was saved.
         /// </summary>
-        public static void NotSaveDocumentMsg(Document document, string path)
+        public static bool NotSaveDocumentMsg(this Document document, string path)
         {
             if (document == null)
-                return;
+                return false;
             if (!document.Save())
+            {
                 AlertUtils.ShowError(Plugin.Properties.Resources.IDS_NotSaveDocumentMsg + ": " + path);
+                return false;
+            }
+            return true;
         }
 
         /// <summary>

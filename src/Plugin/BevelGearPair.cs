@@ -88,21 +88,21 @@ namespace TFlex.Gears.Plugin
 		private void Init()
 		{
 			PinionFragment = new ReferenceHolder<Fragment3D>((int)References.PinionFragment,
-				this, default(ReferencingMethod2), default(ReferencingType));
+				this);
 			WheelFragment = new ReferenceHolder<Fragment3D>((int)References.WheelFragment,
-				this, default(ReferencingMethod2), default(ReferencingType));
+				this);
 			PinionBindingObject = new ReferenceHolder<Object3D>((int)References.PinionBindingObject,
-				this, default(ReferencingMethod2), default(ReferencingType));
+				this);
 			PinionBindingLCS = new ReferenceHolder<LCS>((int)References.PinionBindingLCS,
-				this, default(ReferencingMethod2), default(ReferencingType));
+				this);
 			WheelBindingObject = new ReferenceHolder<Object3D>((int)References.WheelBindingObject,
-				this, default(ReferencingMethod2), default(ReferencingType));
+				this);
 			WheelBindingLCS = new ReferenceHolder<LCS>((int)References.WheelBindingLCS,
-				this, default(ReferencingMethod2), default(ReferencingType));
+				this);
 			PinionPitchConeTipLSC = new ReferenceHolder<PointsLCS>((int)References.PinionPitchConeTipLSC,
-				this, default(ReferencingMethod2), default(ReferencingType));
+				this);
 			WheelPitchConeTipLSC = new ReferenceHolder<PointsLCS>((int)References.WheelPitchConeTipLSC,
-				this, default(ReferencingMethod2), default(ReferencingType));
+				this);
 
 			Parameters = new GearingInput(this);
 			// The parameters are checked against Version, which must change whenever the stored

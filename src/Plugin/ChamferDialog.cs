@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TFlex.Dialogs;
+using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Mechanism;
 using TFlex.Gears.Plugin.Properties;
 

@@ -103,7 +103,8 @@ namespace TFlex.Gears.Plugin {
 		CenterDistance,
 		NumberGearTeeth,
 		GearingCoefficient,
-		ModuleCenterDistance
+		ModuleCenterDistance,
+		BevelGearElement
 	}
 
 	public enum ModuleStandard {

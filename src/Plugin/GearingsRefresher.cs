@@ -393,9 +393,8 @@ namespace TFlex.Gears.Plugin
 
             public void RefreshFragments(MainProgress progress)
             {
-                // Fragments are rebuilt without a separate regeneration, and the original is not
-                // unhidden.
-                _builder.Run(needRegenerate:false, unHideOriginal:false);
+                // Fragments are rebuilt outside subcommand mode and without a full recalculation.
+                _builder.Run(false, false);
             }
 
             public void MoveFragmentsToFolder()
@@ -1065,15 +1064,15 @@ namespace TFlex.Gears.Plugin
                                     // Only branch 0 is read for each hub.
                                     for (var branchIndex = 0; branchIndex < 1; branchIndex++)
                                     {
-                                        if (wheelProxy.Input.Hub.HubStartCreationInfos[hubIndex, branchIndex].JointParent.JointProxyId != 0)
-                                            recObj.ExternalID_To.Add(wheelProxy.Input.Hub.HubStartCreationInfos[hubIndex, branchIndex].JointParent.JointProxyId);
-                                        if (wheelProxy.Input.Hub.HubEndCreationInfos[hubIndex, branchIndex].JointParent.JointProxyId != 0)
-                                            recObj.ExternalID_To.Add(wheelProxy.Input.Hub.HubEndCreationInfos[hubIndex, branchIndex].JointParent.JointProxyId);
+                                        if (wheelProxy.Input.Hub.HubStartCreationInfos.Get(hubIndex, branchIndex).JointParent.JointProxyId != 0)
+                                            recObj.ExternalID_To.Add(wheelProxy.Input.Hub.HubStartCreationInfos.Get(hubIndex, branchIndex).JointParent.JointProxyId);
+                                        if (wheelProxy.Input.Hub.HubEndCreationInfos.Get(hubIndex, branchIndex).JointParent.JointProxyId != 0)
+                                            recObj.ExternalID_To.Add(wheelProxy.Input.Hub.HubEndCreationInfos.Get(hubIndex, branchIndex).JointParent.JointProxyId);
                                         // The positioning master of a hub start is an incoming
                                         // link, so the wheel comes after the object it is
                                         // positioned from.
-                                        if (wheelProxy.Input.Hub.HubStartCreationInfos[hubIndex, branchIndex].PositioningMasterParent.ParentProxyId != 0)
-                                            recObj.ExternalID_From.Add(wheelProxy.Input.Hub.HubStartCreationInfos[hubIndex, branchIndex].PositioningMasterParent.ParentProxyId);
+                                        if (wheelProxy.Input.Hub.HubStartCreationInfos.Get(hubIndex, branchIndex).PositioningMasterParent.ParentProxyId != 0)
+                                            recObj.ExternalID_From.Add(wheelProxy.Input.Hub.HubStartCreationInfos.Get(hubIndex, branchIndex).PositioningMasterParent.ParentProxyId);
                                     }
                                 }
 
@@ -1085,14 +1084,14 @@ namespace TFlex.Gears.Plugin
                                     {
                                         // A rim's gear counts as a dependency only when the
                                         // binding moves the gear to the wheel.
-                                        if (wheelProxy.Input.Rim.RimStartCreationInfos[rimIndex, branchIndex].GearParent.JointProxyId != 0 &&
-                                            wheelProxy.Input.Rim.TypeOfBindingWithGears[rimIndex, branchIndex] ==
+                                        if (wheelProxy.Input.Rim.RimStartCreationInfos.Get(rimIndex, branchIndex).GearParent.JointProxyId != 0 &&
+                                            wheelProxy.Input.Rim.TypeOfBindingWithGears.Get(rimIndex, branchIndex) ==
                                             Connector.Wheel.TypeOfBindingWithGear.MoveGearToWheel)
-                                            recObj.ExternalID_To.Add(wheelProxy.Input.Rim.RimStartCreationInfos[rimIndex, branchIndex].GearParent.JointProxyId);
-                                        if (wheelProxy.Input.Rim.RimEndCreationInfos[rimIndex, branchIndex].GearParent.JointProxyId != 0 &&
-                                            wheelProxy.Input.Rim.TypeOfBindingWithGears[rimIndex, branchIndex] ==
+                                            recObj.ExternalID_To.Add(wheelProxy.Input.Rim.RimStartCreationInfos.Get(rimIndex, branchIndex).GearParent.JointProxyId);
+                                        if (wheelProxy.Input.Rim.RimEndCreationInfos.Get(rimIndex, branchIndex).GearParent.JointProxyId != 0 &&
+                                            wheelProxy.Input.Rim.TypeOfBindingWithGears.Get(rimIndex, branchIndex) ==
                                             Connector.Wheel.TypeOfBindingWithGear.MoveGearToWheel)
-                                            recObj.ExternalID_To.Add(wheelProxy.Input.Rim.RimEndCreationInfos[rimIndex, branchIndex].GearParent.JointProxyId);
+                                            recObj.ExternalID_To.Add(wheelProxy.Input.Rim.RimEndCreationInfos.Get(rimIndex, branchIndex).GearParent.JointProxyId);
                                     }
                                 }
                             }

@@ -2,7 +2,6 @@ using TFlex.Model.Model3D;
 using System;
 using System.Windows;
 
-using static TFlex.Gears.Plugin.StandardOperationalСharacteristicsCalc;
 using static TFlex.Gears.Plugin.BevelStandardOperationalСharacteristicsIso;
 
 namespace TFlex.Gears.Plugin

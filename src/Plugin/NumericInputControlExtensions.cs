@@ -67,7 +67,10 @@ namespace TFlex.Gears.Plugin
 		/// </summary>
 		/// <param name="control">Элемент управления.</param>
 		/// <param name="parameter">Параметр.</param>
-		public static void UpdateData(this NumericInputControl control, RealParameter parameter, bool save, bool updateLock = true)
+		/// <param name="valueToDll">The saved value is kept in the parameter's own unit, so values handed on
+		/// to the calculation stay in one unit.</param>
+		/// <param name="allowLimitOrHint">When false, loading leaves the control's lock as the dialog set it.</param>
+		public static void UpdateData(this NumericInputControl control, RealParameter parameter, bool save, bool updateLock = true, bool valueToDll = false, bool allowLimitOrHint = true)
 		{
 			if (parameter == null)
 			{
@@ -83,7 +86,10 @@ namespace TFlex.Gears.Plugin
 					parameter.UseValue = control.LockState == CheckState.Unchecked;
 				}
 
-				parameter.Set(control.Value, control.Variable, control.Unit);
+				if (valueToDll && control.Unit != null && parameter.Unit != null)
+					parameter.Set(control.Unit.ConvertTo(parameter.Unit, control.Value), control.Variable);
+				else
+					parameter.Set(control.Value, control.Variable, control.Unit);
 				TFlexUtils.CheckUpDownButtons(control);
 			}
 			else
@@ -96,7 +102,7 @@ namespace TFlex.Gears.Plugin
 
 					// The lock is shown only when the parameter carries a UseValue flag, and
 					// InvertLock maps Checked to "use default".
-					if (parameter.UseValue.HasValue)
+					if (allowLimitOrHint && parameter.UseValue.HasValue)
 					{
 						control.LockState = parameter.UseValue.Value ? CheckState.Unchecked : CheckState.Checked;
 
@@ -132,15 +138,20 @@ namespace TFlex.Gears.Plugin
 			TFlexUtils.CheckUpDownButtons(control);
 		}
 
-		internal static void UpdateData(this NumericInputControl control, DoubleDefaultVarParameter parameter, bool save, bool isByGeneralPrecision = false)
+		internal static void UpdateData(this NumericInputControl control, DoubleDefaultVarParameter parameter, bool save, bool isByGeneralPrecision = false, bool allowLimitOrHint = true)
 		{
 			if (save)
 			{
 				control.Save(parameter);
 			}
-			else
+			else if (allowLimitOrHint)
 			{
 				control.Load(parameter, isByGeneralPrecision);
+			}
+			else
+			{
+				// The lock state set by the dialog is kept; only the value is shown.
+				control.Set((DoubleParameter)parameter, isByGeneralPrecision);
 			}
 			TFlexUtils.CheckUpDownButtons(control);
 		}

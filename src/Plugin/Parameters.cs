@@ -39,20 +39,27 @@ namespace TFlex.Gears.Plugin
         /// Присвоено другое значение. Только для параметров значений, описанных в этом файле.
         /// </summary>
         /// <param name="withReferences">Присваивать со ссылками на переменные.</param>
-        public virtual void Assign(IInputParameter other, bool withReferences = false)
+        /// <param name="copyObject">Copy the whole parameter, its variable reference included.</param>
+        /// <param name="assignUseValue">When false, the own UseValue mode is kept.</param>
+        public virtual void Assign(IInputParameter other, bool withReferences = false, bool copyObject = false, bool assignUseValue = true)
         {
             // Values are always copied. References are copied only when requested and when both
             // sides already have holders; otherwise the existing link is kept as it is.
             switch (other)
             {
                 case InputParameter param:
+                    bool? ownUseValue = (this as RealParameter)?.UseValue;
                     Set(param);
-                    if (withReferences && VariableHolder != null && param.VariableHolder != null)
+                    if (!assignUseValue && this is RealParameter real)
+                        real.UseValue = ownUseValue;
+                    if ((withReferences || copyObject) && VariableHolder != null && param.VariableHolder != null)
                         VariableHolder.Assign(param.VariableHolder);
 
                     break;
             }
         }
+
+        void IInputParameter.Assign(IInputParameter other, bool withReferences) => Assign(other, withReferences);
 
         public void CreateHolder(int id, ProxyOperation owner)
         {

@@ -683,7 +683,7 @@ namespace TFlex.Gears.Plugin
         /// Deletes through the document and then refreshes stale file links. If no options are
         /// given, a default DeleteOptions(true) is used.
         /// </summary>
-        public static void DeleteFromDocument(Document doc, ModelObject obj, DeleteOptions options = null)
+        public static void DeleteFromDocument(this Document doc, ModelObject obj, DeleteOptions options = null)
         {
             if (obj == null)
                 return;
@@ -695,7 +695,7 @@ namespace TFlex.Gears.Plugin
             doc.FileLinks.RefreshNonActual();
         }
 
-        public static void DeleteFromDocument(Document doc, IEnumerable<IntAttribute> attributes, DeleteOptions options = null)
+        public static void DeleteFromDocument(this Document doc, IEnumerable<IntAttribute> attributes, DeleteOptions options = null)
         {
             if (attributes == null ||
                 (attributes != null && attributes.Count() == 0))
@@ -708,7 +708,7 @@ namespace TFlex.Gears.Plugin
             DeleteFromDocument(doc, objects, options);
         }
 
-        public static void DeleteFromDocument(Document doc, IEnumerable<string> attributes, DeleteOptions options = null)
+        public static void DeleteFromDocument(this Document doc, IEnumerable<string> attributes, DeleteOptions options = null)
         {
             if (attributes == null ||
                 (attributes != null && attributes.Count() == 0))
@@ -722,7 +722,7 @@ namespace TFlex.Gears.Plugin
         /// <summary>
         /// Null or empty input does nothing. Null entries are skipped before one batched delete.
         /// </summary>
-        public static void DeleteFromDocument(Document doc, IEnumerable<ModelObject> objects, DeleteOptions options = null)
+        public static void DeleteFromDocument(this Document doc, IEnumerable<ModelObject> objects, DeleteOptions options = null)
         {
             if (objects == null ||
                  (objects != null && objects.Count() == 0))
@@ -737,12 +737,12 @@ namespace TFlex.Gears.Plugin
             doc.FileLinks.RefreshNonActual();
         }
 
-        public static void DeleteFromDocument(Document doc, DeleteOptions options = null, params ModelObject[] objects)
+        public static void DeleteFromDocument(this Document doc, DeleteOptions options = null, params ModelObject[] objects)
         {
             DeleteFromDocument(doc, objects as IEnumerable<ModelObject>, options);
         }
 
-        public static void DeleteFromDocument(Document doc, IEnumerable<ulong> objectIds, DeleteOptions options = null)
+        public static void DeleteFromDocument(this Document doc, IEnumerable<ulong> objectIds, DeleteOptions options = null)
         {
             if (objectIds == null ||
                 (objectIds != null && objectIds.Count() == 0))
@@ -753,7 +753,7 @@ namespace TFlex.Gears.Plugin
             DeleteFromDocument(doc, objects, options);
         }
 
-        public static void DeleteFromDocument(Document doc, DeleteOptions options = null, params ulong[] objectIds)
+        public static void DeleteFromDocument(this Document doc, DeleteOptions options = null, params ulong[] objectIds)
         {
             if (objectIds == null ||
                 (objectIds != null && objectIds.Count() == 0))
@@ -799,7 +799,7 @@ namespace TFlex.Gears.Plugin
                 foreach (ModelAttribute attribute in obj.GetAttributes())
                 {
                     string name = attribute.Name;
-                    string val = attribute.Value;
+                    string val = attribute.Value?.ToString();
                     if (name.Split(splitterByBaseName).ToList().Exists(it => it == nameBase))
                     {
                         resultList.Add(attribute);

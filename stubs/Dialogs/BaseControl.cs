@@ -33,10 +33,10 @@ namespace TFlex.Dialogs
         public bool IsFocused { get; set; }
         public HorizontalAlignment HorizontalAlignment { get; set; }
         public Padding Padding { get; set; }
-        public int MinWidth { get; set; }
-        public int MaxWidth { get; set; }
-        public int MinHeight { get; set; }
-        public int MaxHeight { get; set; }
+        public double MinWidth { get; set; }
+        public double MaxWidth { get; set; }
+        public double MinHeight { get; set; }
+        public double MaxHeight { get; set; }
 
         public bool IsEnabled
         {

@@ -337,12 +337,26 @@ namespace TFlex.Model
         public ModelObject Object { get; set; }
     }
 
+    /// <summary>The handle of a message added to the diagnostics of a document.</summary>
+    public class DiagnosticsMessageId
+    {
+        internal DiagnosticsMessageId(DiagnosticsMessage message) { Message = message; }
+
+        internal DiagnosticsMessage Message { get; }
+    }
+
     /// <summary>The diagnostics list of a document.</summary>
     public class Diagnostics : IEnumerable<DiagnosticsMessage>
     {
         private readonly List<DiagnosticsMessage> _messages = new List<DiagnosticsMessage>();
 
-        public void Add(DiagnosticsMessage message) => _messages.Add(message);
+        public DiagnosticsMessageId Add(DiagnosticsMessage message)
+        {
+            _messages.Add(message);
+            return new DiagnosticsMessageId(message);
+        }
+
+        public bool Remove(DiagnosticsMessageId id) => id != null && _messages.Remove(id.Message);
         public void Add(DiagnosticsMessageType type, string text, ModelObject obj = null) => _messages.Add(new DiagnosticsMessage(type, text, obj));
         public bool Remove(DiagnosticsMessage message) => _messages.Remove(message);
         public void ClearMessages() => _messages.Clear();
@@ -710,6 +724,8 @@ namespace TFlex.Model
         public string Group { get; set; }
 
         public int CompareTo(double other) => RealValue.CompareTo(other);
+
+        public int CompareTo(object other) => RealValue.CompareTo(Convert.ToDouble(other, System.Globalization.CultureInfo.InvariantCulture));
     }
 
     /// <summary>A page of a document.</summary>
@@ -721,7 +737,7 @@ namespace TFlex.Model
 
         public PageProperties Properties { get; } = new PageProperties();
 
-        public int Rank { get; set; }
+        public uint Rank { get; set; }
 
         public TFlex.Drawing.Rectangle Rectangle { get; set; }
     }

@@ -382,7 +382,7 @@ namespace TFlex.Model.Model2D
         public Page FragmentDocumentPage { get; set; }
         public double StartX { get; set; }
         public double StartY { get; set; }
-        public double Angle { get; set; }
+        public Parameter Angle { get; set; } = new Parameter(0);
         public Node StartNode { get; set; }
         public Node EndNode { get; set; }
         public Parameter Scale { get; set; } = new Parameter(1);

@@ -120,9 +120,9 @@ namespace TFlex.Model.Model3D
         public Operation TopOperation => Operation;
 
         /// <summary>The operations that made the body, from the first to the top one.</summary>
-        public int CountOperationChain => Operation == null ? 0 : 1;
+        public uint CountOperationChain => Operation == null ? 0u : 1u;
 
-        public Operation GetOperationChain(int index) => index == 0 ? Operation : null;
+        public Operation GetOperationChain(uint index) => index == 0 ? Operation : null;
 
         /// <summary>Creates a new document holding a copy of the body; the document gets a placeholder path.</summary>
         public Document CreatePart(CreatePartOptions options)
@@ -771,9 +771,8 @@ namespace TFlex.Model.Model3D
 
             public Geometry.Geometry GetElement(int index) => _elements[index];
 
-            public bool IsReversed { get; private set; }
-
-            public void Reverse() => IsReversed = !IsReversed;
+            /// <summary>Whether the section's direction is turned the other way.</summary>
+            public bool Reverse { get; set; }
         }
         public void RemoveMatch(int index) => _matches.RemoveAt(index);
 
@@ -1111,9 +1110,9 @@ namespace TFlex.Model.Model3D
 
         public static IEnumerable<LCS> GetLCSs(Document document) => document?.GetObjects().OfType<LCS>().ToList() ?? new List<LCS>();
 
-        public static IEnumerable<BooleanOperation> GetBooleans(Document document) => document?.GetObjects().OfType<BooleanOperation>().ToList() ?? new List<BooleanOperation>();
+        public static ICollection<BooleanOperation> GetBooleans(Document document) => document?.GetObjects().OfType<BooleanOperation>().ToList() ?? new List<BooleanOperation>();
 
-        public static IEnumerable<Fragment3D> GetFragments3D(Document document) => document?.GetObjects().OfType<Fragment3D>().ToList() ?? new List<Fragment3D>();
+        public static ICollection<Fragment3D> GetFragments3D(Document document) => document?.GetObjects().OfType<Fragment3D>().ToList() ?? new List<Fragment3D>();
 
         public static IEnumerable<Node3D> GetNodes3D(Document document) => document?.GetObjects().OfType<Node3D>().ToList() ?? new List<Node3D>();
 

@@ -63,7 +63,30 @@ namespace TFlex.Model
 
         protected virtual bool MakeGeometry() => true;
 
-        internal bool RunMakeGeometry() => MakeGeometry();
+        private bool _inMakeGeometry;
+
+        internal bool RunMakeGeometry()
+        {
+            _inMakeGeometry = true;
+            try
+            {
+                return MakeGeometry();
+            }
+            finally
+            {
+                _inMakeGeometry = false;
+            }
+        }
+
+        /// <summary>True while the object builds its geometry in a document: only then may it report diagnostics.</summary>
+        protected bool CanAddDiagnosticsMessage() => _inMakeGeometry && Owner?.Document != null;
+
+        /// <summary>Adds a message about the object's build to the document's diagnostics.</summary>
+        protected void AddDiagnosticsMessage(DiagnosticsMessage message)
+        {
+            if (message != null && CanAddDiagnosticsMessage())
+                Owner.Document.Diagnostics.Add(message);
+        }
 
         protected virtual bool GetContextMenu(Menu menu) => true;
 

@@ -183,7 +183,11 @@ namespace TFlex.Model.Model3D
             }
         }
 
-        /// <summary>The matrix of the group: each step applied after the ones before it.</summary>
+        /// <summary>
+        /// The matrix of the group. A move, turn or map works in the frame the steps before it
+        /// have made (a move after a map goes along the mapped system's axes); a move to a node
+        /// takes the origin to the node's point in the model.
+        /// </summary>
         public TransformationMatrix Compose()
         {
             var m = new TransformationMatrix();
@@ -193,13 +197,14 @@ namespace TFlex.Model.Model3D
                 {
                     case "Move":
                         var d = Unit(s.Coordinate) * (s.Value?.Value ?? 0);
-                        m = TransformationMatrix.Translation(d.X, d.Y, d.Z) * m;
+                        m = m * TransformationMatrix.Translation(d.X, d.Y, d.Z);
                         break;
                     case "Rotate":
-                        m = TransformationMatrix.Rotation(Unit(s.Coordinate), (s.Value?.Value ?? 0) * Math.PI / 180) * m;
+                        m = m * TransformationMatrix.Rotation(Unit(s.Coordinate), (s.Value?.Value ?? 0) * Math.PI / 180);
                         break;
                     case "Map":
-                        m = s.Map * m;
+                        if (s.Map != null)
+                            m = m * s.Map;
                         break;
                     case "MoveToNode":
                         if (s.Point != null)

@@ -90,7 +90,7 @@ namespace TFlex.Model.Units
             _ = Area.SquareMeter; _ = Velocity.MeterPerSecond; _ = Mass.Kilogram; _ = Density.KilogramPerCubicMeter;
             _ = Energy.Joule; _ = Volume.CubicMeter; _ = KinematicViscosity.SquareMeterPerSecond;
             _ = FlowRate.CubicMeterPerSecond; _ = BreakingStrength.Pascal; _ = TorsionalStrength.NewtonPerMeter;
-            _ = MomentOfInertia.KilogramSquareMeter; _ = ThermalExpansionCoefficient._1PerDegree;
+            _ = MomentOfInertia.KilogramSquareMeter; _ = MomentOfInertiaForCrossSection.MeterToTheFourthPower; _ = ThermalExpansionCoefficient._1PerDegree;
         }
 
         /// <summary>Base unit: metre.</summary>
@@ -241,6 +241,13 @@ namespace TFlex.Model.Units
         public static class MomentOfInertia
         {
             public static readonly Unit KilogramSquareMeter = new Unit(nameof(MomentOfInertia), "kg·m²", "kilogram square meter", 1);
+        }
+
+        /// <summary>Base unit: metre to the fourth power (second moment of area of a cross-section).</summary>
+        public static class MomentOfInertiaForCrossSection
+        {
+            public static readonly Unit MeterToTheFourthPower = new Unit(nameof(MomentOfInertiaForCrossSection), "m⁴", "meter to the fourth power", 1);
+            public static readonly Unit MillimeterToTheFourthPower = new Unit(nameof(MomentOfInertiaForCrossSection), "mm⁴", "millimeter to the fourth power", 1e-12);
         }
 
         /// <summary>Base unit: 1/K.</summary>

@@ -92,7 +92,7 @@ namespace TFlex.Gears.Plugin.Bevel
 			bool result = false;
 			bool isSkip = false;
 
-			ExternalOperation extOperation = TFlex.Gears.Plugin.Machinery.GearingAndJointHelper.FindParentExternalOperation(e.Object, Document, EntityFilterStates.ValidationFilterType.Any);
+			ExternalOperation extOperation = TFlex.Gears.Plugin.Machinery.GearingAndJointHelper.FindParentExternalOperation(e.Object, Document);
 			if (extOperation != null && isApplyAllowed)
 			{
 				BevelGearEntity gearEntity = BevelGearEntity.Pinion;
@@ -243,20 +243,20 @@ namespace TFlex.Gears.Plugin.Bevel
 				IntermediateRecalculation = this
 			};
 
-			// Tabs appear in append order. Only the nominal-parameters tab is created instantly.
+			// Tabs appear in append order. Only the nominal-parameters tab can float in its own window.
 			PropertiesWindow propwnd = new PropertiesWindow();
-			propwnd.AppendTab(GeometricParametersGroupId, _controls.GeomCalcParametersGroup, TFlex.Gears.Plugin.Properties.Resources.IDS_GeomParamsDlg, instantly: false, order: false);
-			propwnd.AppendTab(MainGearingGroupId, _controls.MainGearingParametersGroup, TFlex.Gears.Plugin.Properties.Resources.IDS_MainParamsGridLbl, instantly: false, order: false);
-			propwnd.AppendTab(NominalParametersGroupId, _controls.NominalParametersParent, TFlex.Gears.Plugin.Properties.Resources.IDS_NominalGeneralParams, instantly: true, order: false);
-			propwnd.AppendTab(StandardizedParametersGroupId, _controls.StandardizedParametersGroup, TFlex.Gears.Plugin.Properties.Resources.IDS_StandartizedParameters, instantly: false, order: false);
-			propwnd.AppendTab(BindingParametersGroupId, _controls.BindingParamsParent, TFlex.Gears.Plugin.Properties.Resources.IDS_Binding_Title, instantly: false, order: false);
-			propwnd.AppendTab(CorrectionParametersGroupId, _controls.CorrectionParametersParent, TFlex.Gears.Plugin.Properties.Resources.IDS_BevelGearing_Correction, instantly: false, order: false);
-			propwnd.AppendTab(ToolParametersGroupId, _controls.ToolParametersGroup, TFlex.Gears.Plugin.Properties.Resources.IDS_ToolTabName, instantly: false, order: false);
-			propwnd.AppendTab(AccuracyParamsGroupId, _controls.AccuracyParamsParent, TFlex.Gears.Plugin.Properties.Resources.IDS_BevelAccuracy_Title, instantly: false, order: false);
-			propwnd.AppendTab(GeometryAnalysisGroupId, _controls.GeometricAnalysisParent, TFlex.Gears.Plugin.Properties.Resources.IDS_BevelGearing_GeometryAnalysis, instantly: false, order: false);
-			propwnd.AppendTab(OperatingParamsGroupId, _controls.OperatingParamsParent, TFlex.Gears.Plugin.Properties.Resources.IDS_BevelOperating_Title, instantly: false, order: false);
-			propwnd.AppendTab(StrengthParamsGroupId, _controls.StrengthParamsParent, TFlex.Gears.Plugin.Properties.Resources.IDS_BevelStrength_Title, instantly: false, order: false);
-			propwnd.AppendTab(PrecisionParametersGroupId, _controls.PrecisionParametersParent, TFlex.Gears.Plugin.Properties.Resources.IDS_BevelPrecision_Title, instantly: false, order: false);
+			propwnd.AppendTab(GeometricParametersGroupId, _controls.GeomCalcParametersGroup, TFlex.Gears.Plugin.Properties.Resources.IDS_GeomParamsDlg, false);
+			propwnd.AppendTab(MainGearingGroupId, _controls.MainGearingParametersGroup, TFlex.Gears.Plugin.Properties.Resources.IDS_MainParamsGridLbl, false);
+			propwnd.AppendTab(NominalParametersGroupId, _controls.NominalParametersParent, TFlex.Gears.Plugin.Properties.Resources.IDS_NominalGeneralParams, true);
+			propwnd.AppendTab(StandardizedParametersGroupId, _controls.StandardizedParametersGroup, TFlex.Gears.Plugin.Properties.Resources.IDS_StandartizedParameters, false);
+			propwnd.AppendTab(BindingParametersGroupId, _controls.BindingParamsParent, TFlex.Gears.Plugin.Properties.Resources.IDS_Binding_Title, false);
+			propwnd.AppendTab(CorrectionParametersGroupId, _controls.CorrectionParametersParent, TFlex.Gears.Plugin.Properties.Resources.IDS_BevelGearing_Correction, false);
+			propwnd.AppendTab(ToolParametersGroupId, _controls.ToolParametersGroup, TFlex.Gears.Plugin.Properties.Resources.IDS_ToolTabName, false);
+			propwnd.AppendTab(AccuracyParamsGroupId, _controls.AccuracyParamsParent, TFlex.Gears.Plugin.Properties.Resources.IDS_BevelAccuracy_Title, false);
+			propwnd.AppendTab(GeometryAnalysisGroupId, _controls.GeometricAnalysisParent, TFlex.Gears.Plugin.Properties.Resources.IDS_BevelGearing_GeometryAnalysis, false);
+			propwnd.AppendTab(OperatingParamsGroupId, _controls.OperatingParamsParent, TFlex.Gears.Plugin.Properties.Resources.IDS_BevelOperating_Title, false);
+			propwnd.AppendTab(StrengthParamsGroupId, _controls.StrengthParamsParent, TFlex.Gears.Plugin.Properties.Resources.IDS_BevelStrength_Title, false);
+			propwnd.AppendTab(PrecisionParametersGroupId, _controls.PrecisionParametersParent, TFlex.Gears.Plugin.Properties.Resources.IDS_BevelPrecision_Title, false);
 			BevelGear.Parameters.IsInSubcommandMode = Plugin.IsSubcommand;
 			return propwnd;
 		}
@@ -446,7 +446,7 @@ namespace TFlex.Gears.Plugin.Bevel
 									}
 									else
 									{
-										ExternalOperation parentExOp = Machinery.GearingAndJointHelper.FindParentExternalOperation(selectedObject, _document, EntityFilterStates.ValidationFilterType.Any);
+										ExternalOperation parentExOp = Machinery.GearingAndJointHelper.FindParentExternalOperation(selectedObject, _document);
 										SetWheelPluginBinding(parentExOp, CheckExternalOperationSelector());
 									}
 								}

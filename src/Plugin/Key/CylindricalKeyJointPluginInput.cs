@@ -1,7 +1,6 @@
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Model.Units;
 using System.Collections.Generic;
-using Parameter = TFlex.Gears.Parameters.Parameter;
 using TFlex.Model;
 using System.Xml.Serialization;
 

@@ -8,12 +8,12 @@ namespace TFlex.Gears.Plugin.Key
     {
         /// <summary>
         /// Fills KeyOutParameters for a tangential key. Outlines and blend settings are produced
-        /// only for OrdinaryFormV; every form still gets the neutral height, X offset and joint
+        /// only for the Type1 form; every form still gets the neutral height, X offset and joint
         /// flag below.
         /// </summary>
         private void CalculationTangentialKeyOutParameters(KeyOutParameters KeyOutParameters)
         {
-            if (this.KeyFormType == KeyFormType.OrdinaryFormV)
+            if (this.KeyFormType == KeyFormType.Type1)
             {
                 #region Построения плоскости выдавливания по горизонтальной оси (под высоту Е)
 
@@ -200,9 +200,9 @@ namespace TFlex.Gears.Plugin.Key
                 #region Добавление условной грани
 
                 // The conventional facet edge runs the full length along the bottom (Z = 0). The
-                // Before modification puts it on the -Y side; any other modification puts it on
+                // Left modification puts it on the -Y side; any other modification puts it on
                 // the +Y side.
-                if (this.KeyModification == KeyModification.Before)
+                if (this.KeyModification == KeyModification.Left)
                 {
                     KeyOutParameters.KeyFacetRouteLowerLeftSide.Add(
                         new FacetEdge(

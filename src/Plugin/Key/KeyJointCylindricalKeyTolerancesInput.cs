@@ -136,7 +136,7 @@ namespace TFlex.Gears.Plugin.Key
                 return availableTolerances;
             }
 
-            if (data.GeneralModelData.StandardForCylindricalKey == StandardForCylindricalKey.GOST3128Version2 &&
+            if (data.GeneralModelData.StandardForCylindricalKey == StandardForCylindricalKey.GOST3128 &&
                 data.KeyModelData.KeyFormType == KeyFormType.Type2)
             {
                 switch (data.GeneralModelData.TypeOfFitForCylindricalGOST3128Version2)

@@ -19,15 +19,15 @@ namespace TFlex.Gears.Plugin.Key
         {
             double hubKeywayHeightOffsetHt2 = 0;
 
-            if (keyTypeModelData.AssemblyModelData.KeyBinding == KeyBinding.FromKeyHeight)
+            if (keyTypeModelData.AssemblyModelData.KeyBinding == KeyBinding.ToShaft)
             {
                 hubKeywayHeightOffsetHt2 = 0;
             }
             else
             {
-                // When the key is not bound by its height, the key is raised by whatever shaft and
+                // When the key is bound to the hub, the key is raised by whatever shaft and
                 // hub depths exceed the key height. For example, sht1 = 5, ht2 = 3.3 and kH = 8
-                // give an offset of 0.3; with FromKeyHeight it stays 0.
+                // give an offset of 0.3; with ToShaft it stays 0.
                 hubKeywayHeightOffsetHt2 = keyTypeModelData.ShaftKeywayModelData.ShaftKeywayHeight_sht1 + keyTypeModelData.HubKeywayModelData.HubKeywayHeight_ht2 - keyAssembly.Keys[index].KeyHeight_kH;
             }
 

@@ -1,6 +1,5 @@
 using TFlex.Gears.Plugin.Connector.Wheel;
 
-using ShaftKeyGenerator = TFlex.Gears.Plugin.Connector.Shaft.ShaftKeyGenerator;
 
 
 namespace TFlex.Gears.Plugin.Key
@@ -171,7 +170,7 @@ namespace TFlex.Gears.Plugin.Key
                     keyJointInput.ParallelKey.Model.StandardForParallelKey ==
                     StandardForParallelKey.DIN6885_2 &&
                     keyJointInput.ParallelKey.Key.Din6885_2Version ==
-                    KeyJoints.Parallel.KeyFormTypeForDIN6885_2.E)
+                    KeyFormTypeForDIN6885_2.E)
                 {
                     return keyJointInput.ParallelKey.Key.IsJackingScrewUsed;
                 }

@@ -1,6 +1,5 @@
 using System.Linq;
 using TFlex.Gears.Plugin.KeyJoints;
-using Config = TFlex.Gears.Plugin.KeyJoints.Plugin.Keys.Config;
 
 namespace TFlex.Gears.Plugin.Key
 {
@@ -14,9 +13,9 @@ namespace TFlex.Gears.Plugin.Key
             typeModelData.AssemblyModelData.DIN6888KeyRow = keyJointInput.Woodruff.Assembly.DIN6888KeyRow;
             typeModelData.HubKeywayModelData.IsNativeHubSelected = keyJointInput.Woodruff.HubKeyway.IsNativeHubSelected;
             typeModelData.GeneralModelData.TypeOfFitForWoodRuffISO3912DIN6888 = keyJointInput.Woodruff.Tolerances.TypeOfFitForWoodruffISO3912DIN6888;
-            // For KPS248 the Woodruff fit is not mapped, so TypeOfFit keeps whatever value it
+            // For GOST24071 the Woodruff fit is not mapped, so TypeOfFit keeps whatever value it
             // already had. Fit values other than Normal and Close are not mapped either.
-            if (typeModelData.GeneralModelData.StandardForWoodruffKey != StandardForWoodruffKey.KPS248)
+            if (typeModelData.GeneralModelData.StandardForWoodruffKey != StandardForWoodruffKey.GOST24071)
             {
                 switch (typeModelData.GeneralModelData.TypeOfFitForWoodRuffISO3912DIN6888)
                 {
@@ -421,8 +420,8 @@ namespace TFlex.Gears.Plugin.Key
             // The constraint runs after width, length and shaft diameter are copied and may
             // replace them.
             CommonCommands.TangentialKeyShaftDiameterConstrain(typeModelData);
-            // MinimumValue gives 120 degrees between the key pairs; any other choice gives 180.
-            typeModelData.AssemblyModelData.AngleBetweenTangentialKeys_aTk = keyJointInput.Tangential.Assembly.AngleBetweenTangentialKeys == TFlex.Gears.Plugin.KeyJoints.Parameters.AngleBetweenTangentialKeys.MinimumValue ? 120 : 180;
+            // Angle120 gives 120 degrees between the key pairs; any other choice gives 180.
+            typeModelData.AssemblyModelData.AngleBetweenTangentialKeys_aTk = keyJointInput.Tangential.Assembly.AngleBetweenTangentialKeys == AngleBetweenTangentialkeys.Angle120 ? 120 : 180;
             typeModelData.AssemblyModelData.AngleOfKeyRotation_aKR = keyJointInput.Tangential.Assembly.AngleOfKeyRotation;
             typeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB = keyJointInput.Tangential.Assembly.KeyOffsetAgainstBase;
             typeModelData.AssemblyModelData.AreConditionsSevere = keyJointInput.Tangential.Assembly.AreConditionsSevere;

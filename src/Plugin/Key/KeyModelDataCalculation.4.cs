@@ -452,9 +452,9 @@ namespace TFlex.Gears.Plugin.Key
             keyTypeModelData.StressCalculationModelData.HubKeywayEdgeChamfer_sKWEC =
                 keyJointInput.Strength.HubKeywayEdgeFacet_S2;
             keyTypeModelData.StressCalculationModelData.FrequencyOfChangeOfDirection_fchD
-                = keyJointInput.Strength.FrequencyOfReverses.Value;
+                = (long)keyJointInput.Strength.FrequencyOfReverses.Value;
             keyTypeModelData.StressCalculationModelData.FrequencyOfMaximumLoads_fML
-                = keyJointInput.Strength.FrequencyOfTorquePeaks.Value;
+                = (long)keyJointInput.Strength.FrequencyOfTorquePeaks.Value;
             keyTypeModelData.StressCalculationModelData.FrictionTorque_FT
                 = keyJointInput.Strength.FrictionTorque.Value;
 

@@ -244,9 +244,9 @@ namespace TFlex.Gears.Plugin.Key
                 // set to 100 on either path, and length, foot radius and keyway heights are left
                 // as they were.
                 default:
-                    // Table data is read only when the key creation type is Parallel, and
+                    // Table data is read only when the key creation type is Standard, and
                     // txtTableData is used here without a null check.
-                    if (modelData.GeneralModelData.KeyCreationType == KeyType.Parallel)
+                    if (modelData.GeneralModelData.KeyCreationType == KeyCreationType.Standard)
                     {
                         modelData.AssemblyModelData.KeyAssemblyWidth_kAW = txtTableData.KeyWidthTableData;
                         modelData.AssemblyModelData.KeyHeight_kH = txtTableData.KeyHeightTableData;

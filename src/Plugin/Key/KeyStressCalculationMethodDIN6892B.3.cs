@@ -161,10 +161,10 @@ namespace TFlex.Gears.Plugin.Key
 
             if (!this.IsApplicationfactorInputManually)
             {
-                this.ApplicationFactor_KA = this.ApplicationFactorCalculation(this.TypeOfLoadOfDrivingMachine, this.TypeOfLoadOfDrivenMachine);
+                this.ApplicationFactor_KA = ApplicationFactorCalculation(this.TypeOfLoadOfDrivingMachine, this.TypeOfLoadOfDrivenMachine);
             }
 
-            this.KeySupportingLength_ltr = this.KeyLengthSupportingCalculation(KeyGeometryType.Parallel, this.KeyFormType, this.KeyMaxLength, this.KeyWidth_b);
+            this.KeySupportingLength_ltr = KeyLengthSupportingCalculation(KeyGeometryType.Parallel, this.KeyFormType, this.KeyMaxLength, this.KeyWidth_b);
 
             // Supporting lengths outside 0.5·d to 2·d are reported as invalid. Lengths above 1.3·d
             // are only reported as not recommended.
@@ -185,7 +185,7 @@ namespace TFlex.Gears.Plugin.Key
 
             if (this.IsManualActiveHubLengthInputOn)
             {
-                this.ActiveHubWidth_c = this.CalculateActiveHubWidth(this.HubWidth_c0, 50, this.LoadOffsetDistance_a0, this.KeySupportingLength_ltr);
+                this.ActiveHubWidth_c = CalculateActiveHubWidth(this.HubWidth_c0, 50, this.LoadOffsetDistance_a0, this.KeySupportingLength_ltr);
             }
 
             // The backward torque is capped at the forward maximum torque.

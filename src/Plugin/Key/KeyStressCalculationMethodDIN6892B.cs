@@ -473,13 +473,13 @@ namespace TFlex.Gears.Plugin.Key
 		{
 			CalculationVersion = VersionOfStandard.DIN6892_2012;
 			CalculationTarget = keyTypeModelData.StressCalculationModelData.CalculationTarget;
-			// Only parallel keys map to Parallel. For segment keys, a cylindrical form maps to
+			// Only parallel keys map to Parallel. For segment keys, the normal form (Type1) maps to
 			// Woodruff and every other form maps to Whitney.
 			if (keyTypeModelData.GeneralModelData.KeyType == KeyType.Parallel)
 			{
 				KeyGeometryType = KeyGeometryType.Parallel;
 			}
-			else if (keyTypeModelData.KeyModelData.KeyFormType == KeyFormType.Cylindrical)
+			else if (keyTypeModelData.KeyModelData.KeyFormType == KeyFormType.Type1)
 			{
 				KeyGeometryType = KeyGeometryType.Woodruff;
 			}

@@ -158,17 +158,17 @@ namespace TFlex.Gears.Plugin.KeyJoints
             var input = dialogHandler.Input.CommonParameters;
             SplineJoints.ParentInformation parent = null;
 
-            // For 102 this is true when the hub parent is an internal hub. For 103 it is true
-            // unless the shaft parent is an internal hub, and then the selection is applied to the
+            // For 102 this is true when the hub parent is a wheel. For 103 it is true
+            // unless the shaft parent is a wheel, and then the selection is applied to the
             // hub instead.
             var isHubIsInternalPartOfHubInternal = true;
             switch (PluginEntityTypeId)
             {
                 case 102:
-                    isHubIsInternalPartOfHubInternal = input.KeyCreationInfo.HubParent.ParentObjectType == InternalPart.InternalHub;
+                    isHubIsInternalPartOfHubInternal = input.KeyCreationInfo.HubParent.ParentObjectType == (int)TFProxyObjectsId.Wheel;
                     break;
                 case 103:
-                    isHubIsInternalPartOfHubInternal = input.KeyCreationInfo.ShaftParent.ParentObjectType != InternalPart.InternalHub;
+                    isHubIsInternalPartOfHubInternal = input.KeyCreationInfo.ShaftParent.ParentObjectType != (int)TFProxyObjectsId.Wheel;
                     break;
             }
 

@@ -191,8 +191,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 // 50 and key height 8 give 42.
                 if (taperInput.HubKeyway.IsNativeHubSelected && taperInput.ShaftKeyway.IsNativeShaftSelected)
                 {
-                    if (taperInput.Model.Standard == StandardForTaperKey.DIN6888 &&
-                        taperInput.Key.GOST24068Version == KeyFormTypeForGOST24068.A ||
+                    if (taperInput.Model.Standard == StandardForTaperKey.GOST24068 &&
+                        taperInput.Key.GOST24068Version == KeyFormTypeForGOST24068.Version_1 ||
 
                         taperInput.Model.Standard == StandardForTaperKey.GOSTR50536 &&
                         taperInput.Key.GOSTR50536ISOR774Version == KeyFormTypeForGOSTR50536ISOR774.D ||

@@ -619,7 +619,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             EntityPositionAccordingToTolerances.IsVisible = handler.Input.ParallelKey.Tolerances.GeometryCalculationWithTolerances == GeometryCalculationWithTolerances.ByMiddleOfToleranceRange;
             // This visibility is set for the named standards only, but the isStandart branch below
             // overrides it in every case.
-            IsAssemblyCrucialToggle.IsVisible = parallelHandler.Model.Standard == StandardForTaperKey.Standard1756_1 || parallelHandler.Model.Standard == StandardForTaperKey.GOSTR50536;
+            IsAssemblyCrucialToggle.IsVisible = parallelHandler.Model.Standard == StandardForTaperKey.GOST24068 || parallelHandler.Model.Standard == StandardForTaperKey.GOSTR50536;
 
             if (isStandart) // DIALOGS-10245
             {

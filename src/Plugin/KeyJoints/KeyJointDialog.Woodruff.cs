@@ -66,7 +66,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             window.AppendTab(GeometryGroupId, GeometryDialog.Parent, Properties.Resources.IDS_KeyJoint_Geometry_Title);
             AppendStrengthTabs(window);
             window.AppendTab(StrengthGroupId, StrengthDialog.Parent, Properties.Resources.IDS_KeyJoint_Strength_Title);
-            window.AppendTab(StrengthResultsGroupId, StrengthResultsDialog.Parent, Properties.Resources.IDS_KeyJoint_Strength_TitleResults, isResulsTab: true);
+            window.AppendTab(StrengthResultsGroupId, StrengthResultsDialog.Parent, Properties.Resources.IDS_KeyJoint_Strength_TitleResults);
         }
 
         /// <summary>

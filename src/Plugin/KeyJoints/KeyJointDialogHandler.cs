@@ -617,7 +617,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
                         commonParams.SelectedShaftPartIndex = index;
                         commonParams.ConnectedHubPluginEntity.SelectedId = GetShaftStepIdByIndex(shaftOperation, index, StepLocation.Internal);
-                        KeyJoint.Input.CommonParameters.ConnectedHubPluginEntity.SetNewSelectedIndexById(KeyJoint.Input.CommonParameters.ConnectedHubPluginEntity.SelectedId, masterOperation, JointPart.Hub);
+                        KeyJoint.Input.CommonParameters.ConnectedHubPluginEntity.SetNewSelectedIndexById(KeyJoint.Input.CommonParameters.ConnectedHubPluginEntity.SelectedId, masterOperation, (int)JointPart.Hub);
                         creationInfo.ShaftParent.SelectedId = GetShaftStepIdByIndex(shaftOperation, index, StepLocation.Internal);
                         commonParams.SelectedShaftPartId = KeyJoint.Input.CommonParameters.KeyCreationInfo.ShaftParent.SelectedId;
                     }
@@ -707,7 +707,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                     KeyJoint.Input.SetShaftData(shaftOperation, StepLocation.External, index);
 
                     // The keyway is positioned by the shaft operation's base LCS.
-                    KeyJoint.SetKeyBindingLCS(JointPart.Shaft, shaftOperation.BaseLCS.Value as PointsLCS);
+                    KeyJoint.SetKeyBindingLCS((int)JointPart.Shaft, shaftOperation.BaseLCS.Value as PointsLCS);
 
                     KeyJoint.Input.CommonParameters.IsHubKeywayCreatedOnPluginEntity = true;
                     KeyJoint.Input.CommonParameters.ShaftKeywayCreationMode = KeywayCreationMode.OnPluginDetail;
@@ -738,7 +738,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                     shaftOperation.UpdateReferences(Context.Document);
 
                     KeyJoint.Input.SetShaftData(shaftOperation, StepLocation.Internal, index);
-                    KeyJoint.SetKeyBindingLCS(JointPart.Hub, shaftOperation.BaseLCS.Value as PointsLCS);
+                    KeyJoint.SetKeyBindingLCS((int)JointPart.Hub, shaftOperation.BaseLCS.Value as PointsLCS);
 
                     KeyJoint.Input.CommonParameters.IsHubKeywayCreatedOnPluginEntity = true;
                     KeyJoint.Input.CommonParameters.HubKeywayCreationMode = KeywayCreationMode.OnPluginDetail;
@@ -1694,8 +1694,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             if (!AreLCSsCorrect(KeyJoint, Context.Document) && !modelData.GeneralModelData.IsFullRecalculation)
             {
                 string errorMessage = String.Format(Resources.IDS_Keyjoint_Key_Input_LCSsPositioningError);
-                _data.KeyTypeModelData.ErrorMessagesContainer.AddMessage(errorMessage, blocking
-                    : true, linkToCatalog: true);
+                _data.KeyTypeModelData.ErrorMessagesContainer.AddMessage(errorMessage, lockCalculation: true, isWarning: true);
             }
 
             // The values are stored in Input and copied into the info data, so the calculation and
@@ -2051,7 +2050,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                                                 CustomShaftRightDiameter = new DoubleUnitParameter(Context.BindingInfo.ShaftLocal.ConeDiameter2, StandardUnits.Length.Millimeter),
                                                 CustomShaftLength = new DoubleUnitParameter(Input.CommonParameters.ShaftLength, StandardUnits.Length.Millimeter)
                                             };
-                                            Input.SetConeParameters(coneShaftParameters, JointPart.Shaft);
+                                            Input.SetConeParameters(coneShaftParameters, (int)JointPart.Shaft);
                                         }
                                     }
                                 }
@@ -2108,7 +2107,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                                                 CustomShaftRightDiameter = new DoubleUnitParameter(Context.BindingInfo.ShaftLocal.ConeDiameter2, StandardUnits.Length.Millimeter),
                                                 CustomShaftLength = new DoubleUnitParameter(Input.CommonParameters.ShaftLength, StandardUnits.Length.Millimeter)
                                             };
-                                            Input.SetConeParameters(coneShaftParameters, JointPart.Shaft);
+                                            Input.SetConeParameters(coneShaftParameters, (int)JointPart.Shaft);
                                         }
                                     }
                                 }
@@ -2176,7 +2175,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                                                 CustomShaftRightDiameter = new DoubleUnitParameter(Context.BindingInfo.HubLocal.ConeDiameter2, StandardUnits.Length.Millimeter),
                                                 CustomShaftLength = new DoubleUnitParameter(Input.CommonParameters.HubLength, StandardUnits.Length.Millimeter)
                                             };
-                                            Input.SetConeParameters(coneShaftParameters, JointPart.Hub);
+                                            Input.SetConeParameters(coneShaftParameters, (int)JointPart.Hub);
                                         }
                                     }
                                 }
@@ -2242,7 +2241,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                                                 CustomShaftRightDiameter = new DoubleUnitParameter(Context.BindingInfo.HubLocal.ConeDiameter2, StandardUnits.Length.Millimeter),
                                                 CustomShaftLength = new DoubleUnitParameter(Input.CommonParameters.HubLength, StandardUnits.Length.Millimeter)
                                             };
-                                            Input.SetConeParameters(coneShaftParameters, JointPart.Hub);
+                                            Input.SetConeParameters(coneShaftParameters, (int)JointPart.Hub);
                                         }
                                     }
                                 }

@@ -6,6 +6,7 @@ using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.SplineJoints;
 using TFlex.Model;
 using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
 
 namespace TFlex.Gears.Plugin.KeyJoints
 {

@@ -13,7 +13,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
         /// Конструктор
         /// </summary>
         /// <param name="dialogEvents"></param>
-        internal KeyJointStrengthDialog(DialogEvents dialogEvents) : base(dialogEvents)
+        internal KeyJointStrengthDialog(DialogEvents dialogEvents)
         {
         }
         #endregion

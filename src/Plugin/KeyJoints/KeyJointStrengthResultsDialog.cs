@@ -595,11 +595,11 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 case KeyType.Woodruff:
                     CalculationMethodForWoodruffKey calculationMethodForWoodruffKey = handler.Input.Strength.CalculationMethodForWoodruffKey;
 
-                    // For a Woodruff key with DIN6888 or GOST24071, the key stress is shown for
+                    // For a Woodruff key with Niemann4 or Niemann5, the key stress is shown for
                     // the maximum-stress target. Any other target shows both the nominal and
                     // maximum torques.
-                    if (calculationMethodForWoodruffKey == CalculationMethodForWoodruffKey.DIN6888 ||
-                        calculationMethodForWoodruffKey == CalculationMethodForWoodruffKey.GOST24071)
+                    if (calculationMethodForWoodruffKey == CalculationMethodForWoodruffKey.Niemann4 ||
+                        calculationMethodForWoodruffKey == CalculationMethodForWoodruffKey.Niemann5)
                     {
                         CalculationTargetForWoodruffKey calculationTargetForWoodruffKey = handler.Input.Strength.CalculationTargetForWoodruffKey;
 
@@ -707,10 +707,10 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 #region Клиновая шпонка
                 case KeyType.Taper:
                     CalculationMethodForTaperKey calculationMethodForTaperKey = handler.Input.Strength.CalculationMethodForTaperKey;
-                    // Only DIN6888 and GOST24068 change the controls for a taper key. With any
+                    // Both taper methods, Acherkan and Avdonchenkova, change the controls. With any
                     // other method, visibility stays as it was after the previous update.
-                    if (calculationMethodForTaperKey == CalculationMethodForTaperKey.DIN6888 ||
-                        calculationMethodForTaperKey == CalculationMethodForTaperKey.GOST24068)
+                    if (calculationMethodForTaperKey == CalculationMethodForTaperKey.Acherkan ||
+                        calculationMethodForTaperKey == CalculationMethodForTaperKey.Avdonchenkova)
                     {
                         switch (handler.Input.Strength.CalculationTarget)
                         {
@@ -781,10 +781,10 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 #region Тангенциальная шпонка
                 case KeyType.Tangential:
                     CalculationMethodForTangentialKey calculationMethodForTangentialKey = handler.Input.Strength.CalculationMethodForTangentialKey;
-                    // Only DIN6888 and GOST24068 change the controls for a tangential key. The
+                    // Both tangential methods, Acherkan and Kulick, change the controls. The
                     // hub-width target is the only case that shows the minimum hub width.
-                    if (calculationMethodForTangentialKey == CalculationMethodForTangentialKey.DIN6888 ||
-                        calculationMethodForTangentialKey == CalculationMethodForTangentialKey.GOST24068)
+                    if (calculationMethodForTangentialKey == CalculationMethodForTangentialKey.Acherkan ||
+                        calculationMethodForTangentialKey == CalculationMethodForTangentialKey.Kulick)
                     {
                         switch (handler.Input.Strength.CalculationTargetForTangentialKey)
                         {

@@ -83,14 +83,13 @@ namespace TFlex.Gears.Plugin.KeyJoints
             base.SetupPropertiesWindow(window);
             // Tabs appear in the order they are appended: main parameters, tool, tolerances,
             // geometry, the base strength tabs, strength, then results.
-            window.AppendTab(AssemblyGroupId, AssemblyBlockDialog.Parent, Resources.IDS_KeyJoint_MainParameters_Title, isNotMainTab: false, init: false);
-            window.AppendTab(ToolGroupId, ToolDialog.Parent, Resources.IDS_KeyJoint_Tool_Title, isNotMainTab: false, init: false);
+            window.AppendTab(AssemblyGroupId, AssemblyBlockDialog.Parent, Resources.IDS_KeyJoint_MainParameters_Title);
+            window.AppendTab(ToolGroupId, ToolDialog.Parent, Resources.IDS_KeyJoint_Tool_Title);
             AppendToleranceTab(window);
-            window.AppendTab(GeometryGroupId, GeometryDialog.Parent, Resources.IDS_KeyJoint_Geometry_Title, isNotMainTab: false, init: false);
+            window.AppendTab(GeometryGroupId, GeometryDialog.Parent, Resources.IDS_KeyJoint_Geometry_Title);
             AppendStrengthTabs(window);
-            window.AppendTab(StrengthGroupId, StrengthDialog.Parent, Resources.IDS_KeyJoint_Strength_Title, isNotMainTab: false, init: false);
-            // The results tab is the only one appended as not main.
-            window.AppendTab(StrengthResultsGroupId, StrengthResultsDialog.Parent, Resources.IDS_KeyJoint_Strength_TitleResults, isNotMainTab: true, init: false);
+            window.AppendTab(StrengthGroupId, StrengthDialog.Parent, Resources.IDS_KeyJoint_Strength_Title);
+            window.AppendTab(StrengthResultsGroupId, StrengthResultsDialog.Parent, Resources.IDS_KeyJoint_Strength_TitleResults);
         }
 
         /// <inheritdoc />

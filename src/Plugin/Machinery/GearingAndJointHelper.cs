@@ -813,11 +813,11 @@ namespace TFlex.Gears.Plugin.Machinery
             double coordinate = input.Modification?.GearingBindingCoordinate ?? 0.0;
             lcs.Transformations.DeleteAllBaseTransfGroups();
             TransformationGroup group = lcs.Transformations.AddBaseTransfGroup();
-            // Within the shaft system: turn Z onto X (or onto -X), move along X, then take the
-            // whole onto the shaft's base system.
-            group.AddRotateTransf(TransformationCoordinate.Y, new Parameter(input.Reversed ? -90.0 : 90.0));
-            group.AddMoveTransf(TransformationCoordinate.X, new Parameter(coordinate));
+            // Onto the shaft's base system, along its axis (X) to the coordinate, then Z turned
+            // onto that axis (or onto -X).
             group.AddMap(shaftBaseLCS.GetAffineTransformation());
+            group.AddMoveTransf(TransformationCoordinate.X, new Parameter(coordinate));
+            group.AddRotateTransf(TransformationCoordinate.Y, new Parameter(input.Reversed ? -90.0 : 90.0));
 
             input.LCSObjectId = TFlexUtils.GetObjectId(lcs);
             return lcs;
@@ -908,7 +908,8 @@ namespace TFlex.Gears.Plugin.Machinery
         /// <summary>
         /// Where the fragment of a gearing or joint entity lies in the shaft's own document: its
         /// axis (Z) turned onto the shaft's axis (X), or onto -X when reversed, and its base system
-        /// moved to the coordinate the step gives it.
+        /// moved to the coordinate the step gives it. The rotations come first, so the move is
+        /// along the fragment's own axis: the coordinate, negated when reversed.
         /// </summary>
         internal static System.Collections.Generic.List<Transformations> TransformFragmentWithinOwner(TransformInput input, ExternalOperation operation)
         {
@@ -916,8 +917,9 @@ namespace TFlex.Gears.Plugin.Machinery
             var step = input?.Modification?.GetOwnerStep();
             if (step != null)
             {
+                double coordinate = ShaftStepModificationInput.DistanceFromGearingBaseLCSToShaftStart(operation, step);
                 transformations.YAxisRotation = input.Reversed ? -90.0 : 90.0;
-                transformations.XAxisTranslation = ShaftStepModificationInput.DistanceFromGearingBaseLCSToShaftStart(operation, step);
+                transformations.ZAxisTranslation = input.Reversed ? -coordinate : coordinate;
             }
             return new System.Collections.Generic.List<Transformations> { transformations };
         }
@@ -1122,9 +1124,10 @@ namespace TFlex.Gears.Plugin.Machinery
                 information.FragmentGuid = Guid.NewGuid().ToString();
             fragment.GetAttributes().SetTextAttribute(information.FragmentGuid, TFlexUtils.GetObjectId(owner).ToString());
 
+            // The path is kept relative to the assembly's path, as the other fragments of the
+            // plug-in are.
             Document assembly = owner?.Document ?? changeHandler?.Document ?? fragment.Document;
-            string folder = System.IO.Path.GetDirectoryName(assembly?.FilePath ?? string.Empty);
-            information.FragmentRelativePath = GeneralUtils.Utils.MakeRelativePath(folder, fragment.FullFilePath);
+            information.FragmentRelativePath = GeneralUtils.Utils.MakeRelativePath(assembly?.FilePath, fragment.FullFilePath);
 
             holder.SetReference(fragment);
             return true;

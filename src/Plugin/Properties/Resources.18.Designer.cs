@@ -111,8 +111,6 @@ namespace TFlex.Gears.Plugin.Properties
 		public static string IDS_TeethNumberLabel => ResourceManager.GetString( "IDS_TeethNumberLabel", resourceCulture );
 		public static string IDS_TeethNumberSymbol => ResourceManager.GetString( "IDS_TeethNumberSymbol", resourceCulture );
 		public static string IDS_ThreePinionChainBindingPoint => ResourceManager.GetString( "IDS_ThreePinionChainBindingPoint", resourceCulture );
-		public static string IDS_ThreePinionChainCalculationFirst => ResourceManager.GetString( "IDS_ThreePinionChainCalculationFirst", resourceCulture );
-		public static string IDS_ThreePinionChainCalculationSecond => ResourceManager.GetString( "IDS_ThreePinionChainCalculationSecond", resourceCulture );
 		public static string IDS_ThreePinionChainObject => ResourceManager.GetString( "IDS_ThreePinionChainObject", resourceCulture );
 		public static string IDS_TimeLabel => ResourceManager.GetString( "IDS_TimeLabel", resourceCulture );
 		public static string IDS_TipDepthCoeff => ResourceManager.GetString( "IDS_TipDepthCoeff", resourceCulture );

@@ -1,5 +1,3 @@
-using TFlex.Gears.Plugin.KeyAssemblyGenerator;
-
 namespace TFlex.Gears.Plugin.ProxyObjects
 {
     /// <summary>

@@ -198,7 +198,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
             {
                 // The key fragment array is copied only with references, and only after all
                 // parameters have been assigned.
-                this.KeyFragmentArray.Assign(keyJointOper.KeyFragmentArray);
+                ReferenceHolderUtils.Assign(this.KeyFragmentArray, keyJointOper.KeyFragmentArray);
             }
         }
 
@@ -217,8 +217,8 @@ namespace TFlex.Gears.Plugin.ProxyObjects
         {
             // The parent fragments recorded in Input are resolved by object id. Ids that do not
             // resolve give null, and the final filter drops them along with any empty reference.
-            var shaftParent = GearingAndJointHelper.GetParentInformationToBuild(Input, (int)ShaftControllers.ForKeyJoint.Shaft);
-            var hubParent = GearingAndJointHelper.GetParentInformationToBuild(Input, (int)ShaftControllers.ForKeyJoint.Hub);
+            var shaftParent = GearingAndJointHelper.GetParentInformationToBuild(Input, (int)JointPart.Shaft);
+            var hubParent = GearingAndJointHelper.GetParentInformationToBuild(Input, (int)JointPart.Hub);
             var shaftFragment = doc.GetObjectById(shaftParent.ParentFragmentObjectId);
             var hubFragment = doc.GetObjectById(hubParent.ParentFragmentObjectId);
 
@@ -296,7 +296,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 
         internal override IProxyOperEditor CreateEditor(EditorOptions options)
         {
-            return new Refreshers.Gearings.GearingsRefresher.KeyJointOperEditor(Operation, options.Document);
+            return new GearingsRefresher.KeyJointOperEditor(Operation, options.Document);
         }
 
         /// <summary>
@@ -318,7 +318,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
             // are copied as well.
             if (Input.GetBoreDataFromWheel())
             {
-               if (wheel.Input.Hub.HubBoreTypes.Get(0,hubIndex) == HubInput.HubBoreType.Cylinder)
+               if (wheel.Input.Hub.HubBoreTypes.Get(0,hubIndex) == HubBoreType.Cylinder)
                 {
                     Input.ParallelKey.Model.TypeOfConnectedHubSurface = Key.TypeOfConnectedSurface.Cylinder;
                     Input.SetTypeOfConnectedHubSurface(Key.TypeOfConnectedSurface.Cylinder);
@@ -423,7 +423,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 
                     // The binding LCS is stored only when the plugin shaft is the leading entity
                     // (see SetKeyBindingLCS). The id, however, is always recorded.
-                    keyJoint.SetKeyBindingLCS((int)ShaftControllers.ForKeyJoint.Shaft,
+                    keyJoint.SetKeyBindingLCS((int)JointPart.Shaft,
                         shaft.BaseLCS.Value as PointsLCS);
 
                     keyJoint.Input.CommonParameters.ConnectedShaftPluginEntity.BindingLCSId = (ulong)shaft.BaseLCS.Value.ObjectId;
@@ -495,7 +495,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
                     keyJoint.Input.CommonParameters.ConnectedHubPluginEntity.NumberOfPartsToConnect =
                         keyJoint.Input.CommonParameters.AvailableShaftInnerParts.Count;
 
-                    keyJoint.SetKeyBindingLCS((int)ShaftControllers.ForKeyJoint.Hub,
+                    keyJoint.SetKeyBindingLCS((int)JointPart.Hub,
                         shaft.BaseLCS.Value as PointsLCS);
 
                     keyJoint.Input.CommonParameters.ConnectedHubPluginEntity.BindingLCSId = (ulong)shaft.BaseLCS.Value.ObjectId;
@@ -694,7 +694,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
                 keyJoint.Input.CommonParameters.HubKeywayBindingOptions =
                     wheel.Input.Hub.BindingOptions.Get(wheelPartIndex, hubIndex);
 
-                if (wheel.Input.Hub.HubBoreTypes.Get(wheelPartIndex, hubIndex) == HubInput.HubBoreType.Cylinder)
+                if (wheel.Input.Hub.HubBoreTypes.Get(wheelPartIndex, hubIndex) == HubBoreType.Cylinder)
                 {
                     keyJoint.Input.ParallelKey.Model.TypeOfConnectedHubSurface = Key.TypeOfConnectedSurface.Cylinder;
                     keyJoint.Input.SetTypeOfConnectedHubSurface(Key.TypeOfConnectedSurface.Cylinder);
@@ -936,7 +936,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
                         // given index.
                         if (operShaft.ConstObject is ShaftOperation shaft)
                         {
-                            keyJoint.SetKeyBindingLCS((int)ShaftControllers.ForKeyJoint.Shaft, shaft.BaseLCS.Value as PointsLCS);
+                            keyJoint.SetKeyBindingLCS((int)JointPart.Shaft, shaft.BaseLCS.Value as PointsLCS);
                             keyJoint.Input.CommonParameters.AdditionalAxialKeyOffset = shaft.Input.Geometry.
                                 OuterShaftSteps.List.ElementAt(index).Body.StartCoordinate;
                             keyJoint.Input.CommonParameters.LeadingAxis = Connector.Wheel.LeadingAxis.X;
@@ -956,14 +956,14 @@ namespace TFlex.Gears.Plugin.ProxyObjects
                     {
                         if (operHub.ConstObject is ShaftOperation shaft)
                         {
-                            keyJoint.SetKeyBindingLCS((int)ShaftControllers.ForKeyJoint.Hub, shaft.BaseLCS.Value as PointsLCS);
+                            keyJoint.SetKeyBindingLCS((int)JointPart.Hub, shaft.BaseLCS.Value as PointsLCS);
                             keyJoint.Input.CommonParameters.AdditionalAxialKeyOffset = shaft.Input.Geometry.
                                 InternalShaftSteps.List.ElementAt(index).Body.StartCoordinate;
                             keyJoint.Input.CommonParameters.LeadingAxis = Connector.Wheel.LeadingAxis.X;
                         }
                         else if (operHub.ConstObject is WheelOperation wheel)
                         {
-                            keyJoint.SetKeyBindingLCS((int)ShaftControllers.ForKeyJoint.Hub, wheel.BaseLCS.Value);
+                            keyJoint.SetKeyBindingLCS((int)JointPart.Hub, wheel.BaseLCS.Value);
                             keyJoint.Input.CommonParameters.AdditionalAxialKeyOffset = wheel.Input.Hub.OffsetsX.Parameters[index];
                             keyJoint.Input.CommonParameters.LeadingAxis = wheel.Input.Model.LeadingAxis;
                         }
@@ -1103,12 +1103,12 @@ namespace TFlex.Gears.Plugin.ProxyObjects
         public void SetKeyBindingLCS(int entity, PointsLCS pointsLCS)
         {
             Key.KeyLeadingEntity keyLeadingEntity = GetKeyLeadingEntity();
-            if (entity == (int)ShaftControllers.ForKeyJoint.Shaft && keyLeadingEntity == Key.KeyLeadingEntity.PluginShaft)
+            if (entity == (int)JointPart.Shaft && keyLeadingEntity == Key.KeyLeadingEntity.PluginShaft)
             {
                 KeyBindingLCS.SetReference(pointsLCS);
             }
             else
-                if (entity == (int)ShaftControllers.ForKeyJoint.Hub && keyLeadingEntity == Key.KeyLeadingEntity.PluginHub)
+                if (entity == (int)JointPart.Hub && keyLeadingEntity == Key.KeyLeadingEntity.PluginHub)
             {
                 KeyBindingLCS.SetReference(pointsLCS);
             }

@@ -26,9 +26,9 @@ namespace TFlex.Gears.Plugin.ProxyObjects {
 
         public override bool IsAvailable(ProxyObject proxyObject) {
             KeyJoint section = proxyObject as KeyJoint;
-            // Both conditions must hold; a non-key proxy, a non-standard key type or another
+            // Both conditions must hold; a non-key proxy, a non-parallel key type or another
             // creation type hides the length.
-            return section != null && section.Input.CommonParameters.KeyType == Key.KeyType.Standard && section.Input.ParallelKey.Model.KeyCreationType == Key.KeyCreationType.Standard;
+            return section != null && section.Input.CommonParameters.KeyType == Key.KeyType.Parallel && section.Input.ParallelKey.Model.KeyCreationType == Key.KeyCreationType.Standard;
         }
 
     }

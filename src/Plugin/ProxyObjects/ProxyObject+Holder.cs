@@ -29,7 +29,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
         /// the loop counts from n down to 0, so index n, one past the last non-null element, is
         /// also cleared.
         /// </summary>
-        internal static void Assign(IReferenceArrayHolderBase first, IReferenceArrayHolderBase second)
+        internal static void Assign(this IReferenceArrayHolderBase first, IReferenceArrayHolderBase second)
         {
             // The count stops at the first null, so elements stored after a gap are neither
             // counted nor cleared here.
@@ -49,7 +49,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
         /// Unlike Assign, copies only the listed indices, so gaps in second survive; indices absent
         /// from the list are not cleared in first when it is live.
         /// </summary>
-        internal static void AssignWithGaps(IReferenceArrayHolderBase first, IReferenceArrayHolderBase second, List<int> indices)
+        internal static void AssignWithGaps(this IReferenceArrayHolderBase first, IReferenceArrayHolderBase second, List<int> indices)
         {
             first.ReleaseReferences();
             foreach (var index in indices)

@@ -5,15 +5,10 @@ using System.Linq;
 using System.Windows;
 
 using TFlex.Gears.GeneralUtils;
-using TFlex.Gears.GeneralUtils.Parameters;
-using TFlex.Gears.Plugin.Common.Connector;
-using TFlex.Gears.Plugin.Common.GearingAndTransmissions.Threads;
 using TFlex.Gears.Plugin.Connector;
 using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Shaft;
-using TFlex.Gears.Plugin.Tooth.Bevel;
-using TFlex.Gears.Plugin.Tooth.Cylinder;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Model;
 using TFlex.Model.Model3D;
@@ -22,7 +17,6 @@ using TFlex.Gears.Plugin.Connector.Wheel;
 
 using PointsLCS = TFlex.Model.Model3D.PointsLCS;
 using Utilities = TFlex.Gears.Plugin.Connector.Wheel.Utilities;
-using Utils = TFlex.Gears.Plugin.Common.Connector.Utils;
 
 namespace TFlex.Gears.Plugin.ProxyObjects
 {
@@ -380,7 +374,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
                 // packed with step 0.
                 for (int currentIndex = 0; currentIndex < Input.Rim.Count; currentIndex++)
                 {
-                    if (Input.Rim.TypeOfGearOnRims.Get(currentIndex, hubConnectedObjectStep) != GearOnRimType.NONE)
+                    if (Input.Rim.TypeOfGearOnRims.Get(currentIndex, hubConnectedObjectStep) != TypeOfGearOnRim.None)
                         gearOnRimRimIndexes.Add(Input.Rim.IDs[currentIndex].PackIndexes(hubConnectedObjectStep));
                 }
 
@@ -412,7 +406,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 
                 for (int currentIndex = 0; currentIndex < Input.Hub.Count; currentIndex++)
                 {
-                    if (Input.Hub.TypeOfCommandOnHubs.Get(currentIndex, hubConnectedObjectStep) != CommandOnHubType.NONE)
+                    if (Input.Hub.TypeOfCommandOnHubs.Get(currentIndex, hubConnectedObjectStep) != TypeOfCommandOnHub.None)
                         commandHubIndexes.Add(Input.Hub.IDs[currentIndex].PackIndexes(hubConnectedObjectStep));
                 }
 

@@ -6,6 +6,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
 		BindingToShaftByStart,
 		BindingToShaftByEnd,
 		BindingToHubByStart,
-		BindingToHubByEnd
+		BindingToHubByEnd,
+		ModelChoicing
 	}
 }

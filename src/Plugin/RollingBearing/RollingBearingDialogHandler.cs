@@ -595,7 +595,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
 				{
 					Input.Model.Positioning.PluginEntityLinkedToOuterRing.SelectedId = WheelDialogHandler.GetWheelHubIdByIndex(
 							Input.Model.Positioning.PluginEntityLinkedToOuterRing.ShaftParent,
-							Input.Model.Positioning.PluginEntityLinkedToOuterRing.SelectedIndex);
+							Input.Model.Positioning.PluginEntityLinkedToOuterRing.SelectedIndex, 0);
 
 					Input.Model.Positioning.PluginEntityLinkedToOuterRing.WheelParent.SetSelectedId(
 							Input.Model.Positioning.PluginEntityLinkedToOuterRing.SelectedId);

@@ -544,7 +544,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
             var rowElement =
                 productStructure.GetAllRowElements().Where(it => it.ParentRowElement == null).FirstOrDefault();
 
-            const string parentName = SpecificationNames.FragmentVariableSpecifications + "\\" +
+            string parentName = SpecificationNames.FragmentVariableSpecifications + "\\" +
                                       SpecificationNames.FragmentVariableSpecificationSectionStandardItems;
 
             var sectionCell = rowElement.GetCell(new Guid(SpecificationGUIDs.sectionCellGUID));

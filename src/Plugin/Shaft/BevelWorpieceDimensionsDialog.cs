@@ -33,7 +33,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
         public BevelWorpieceDimensionsDialog(DialogEvents dialogEvents) : base(dialogEvents)
         {
-            TypeSelect.UpdateData(ShaftStepTypes.BevelWorpieceStepInput);
+            TypeSelect.UpdateData(ShaftStepTypes.BevelWorpieceStepInput, false);
             // Three columns let the label or value in rows 0 to 6 span columns 1 and 2.
             var bevelWorpieceDimensions = new GridControl(
                "BevelWorpieceDimensions", 8, 3);

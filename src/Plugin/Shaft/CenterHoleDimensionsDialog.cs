@@ -52,7 +52,7 @@ namespace TFlex.Gears.Plugin.Shaft
             var mainParamsGrid = new GridControl("BlindHoleDimensionsGrid", 3, 2);
 
             // The step-type select is fixed to the centre-hole type for this page.
-            TypeSelect.UpdateData(ShaftStepTypes.CenterHoleStepInput);
+            TypeSelect.UpdateData(ShaftStepTypes.CenterHoleStepInput, false);
             SelectLabel = new StaticTextControl() { Label = Resources.IDS_Shaft_Geometry_StepType };
             DiameterNumeric = dialogEvents.AddNumeric(Resources.IDS_ShaftGeometry_CylinderDiameter, false);
             LengthNumeric = dialogEvents.AddNumeric(Resources.IDS_SplineJoint_MainParams_ShaftEnd, false);

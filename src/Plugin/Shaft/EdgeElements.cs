@@ -445,9 +445,9 @@ namespace TFlex.Gears.Plugin.Shaft
 			if (!IsAllowedToAddPoints)
 				return null;
 
-			// The left step of a multi-angular body gets no chamfer outline and is drawn as a
+			// An external multi-angular step gets no chamfer outline and is drawn as a
 			// plain corner.
-			if (notGenerateForMult && this._owner.Body is MultAngularStepInput && this._owner.StepLocationValue == DiskStepAlignable.Left)
+			if (notGenerateForMult && this._owner.Body is MultAngularStepInput && this._owner.StepLocationValue == StepLocation.External)
 				return new NoEdgeInput(this).PointsForPrototype(previousAndNextStep, basePoint);
 
 			bool isLeft = EdgeSide == EditedEdge.Left;
@@ -542,7 +542,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
 			List<PipePathPoint> points = new List<PipePathPoint>();
 
-			if (notGenerateForMult && this._owner.Body is MultAngularStepInput && this._owner.StepLocationValue == DiskStepAlignable.Left)
+			if (notGenerateForMult && this._owner.Body is MultAngularStepInput && this._owner.StepLocationValue == StepLocation.External)
 				return new NoEdgeInput(this).PointsForPrototype(previousAndNextStep, basePoint);
 
 			// The rounding is written onto the caller's base point itself, so that point instance

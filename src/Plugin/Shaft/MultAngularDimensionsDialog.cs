@@ -36,7 +36,7 @@ namespace TFlex.Gears.Plugin.Shaft
             LCSCreation = new PointLCSDialog(dialogEvents);
 
             // Preselects this step type so the type selector shows it when the panel opens.
-            TypeSelect.UpdateData(ShaftStepTypes.Mult);
+            TypeSelect.UpdateData(ShaftStepTypes.Mult, false);
             SelectLabel = new StaticTextControl()
             {
                 Label = Resources.IDS_Shaft_Geometry_StepType

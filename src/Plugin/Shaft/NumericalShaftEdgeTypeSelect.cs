@@ -25,7 +25,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 if (std == EdgeToolOutStandard.DIN509)
                 {
                     foreach (DINConstructionType type in (DINConstructionType[])Enum.GetValues(typeof(DINConstructionType)))
-                        Items.Add(new SelectControlItem { Text = GetDescription(type) ?? "" });
+                        Items.Add(new SelectControlItem { Text = ShaftNames.GetDescription(type) ?? "" });
 
                     return;
                 }

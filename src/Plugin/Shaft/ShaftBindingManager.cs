@@ -31,7 +31,7 @@ namespace TFlex.Gears.Plugin.Shaft
                     var hubIndex = toWheel.SelectedHubIndex;
                     // Wheel edge binding nodes are created only when the recalculated nodes lack a
                     // coordinate node, so an existing coordinate node is not duplicated.
-                    if (!toWheel.RecalculateBindingNodes().HasAttributeByBaseName(CoordinateNodeCreatorBase.BaseName))
+                    if (!MachineryFragmentManager.HasAttributeByBaseName(toWheel.RecalculateBindingNodes(), CoordinateNodeCreatorBase.BaseName))
                         ShaftStepEdgeBindingManager.InitWheelEdgeBind(operation, currentStep, EdgeOfShaftStep.Start);
 
                     currentStep.Body.StartBindingInfo.IsMainBindingSource =
@@ -43,7 +43,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 if (endEdgeInfo is ShaftEdgeBindingInfo_ToWheelHub toWheel)
                 {
                     var hubIndex = toWheel.SelectedHubIndex;
-                    if (!toWheel.RecalculateBindingNodes().HasAttributeByBaseName(CoordinateNodeCreatorBase.BaseName))
+                    if (!MachineryFragmentManager.HasAttributeByBaseName(toWheel.RecalculateBindingNodes(), CoordinateNodeCreatorBase.BaseName))
                         ShaftStepEdgeBindingManager.InitWheelEdgeBind(operation, currentStep, EdgeOfShaftStep.End);
                     currentStep.Body.EndBindingInfo.IsMainBindingSource =
                         isLocationFromFirstStepBindToWheel;

@@ -85,11 +85,11 @@ namespace TFlex.Gears.Plugin.Shaft
             _dialogHandler = new ShaftDialogHandler(this, ProxyOperation, _shaftDialog, Document);
 
             PropertiesWindow window = new PropertiesWindow();
-            window.AppendTab(mainTab, _shaftDialog.MainDialog.Parent, Properties.Resources.IDS_Shaft_Main_Title, defaultMode: false, buttonMode: false);
-            window.AppendTab(shaftStepEditTab, _shaftDialog.ShaftStepEdit.Parent, Properties.Resources.IDS_ShaftGeometry_StepTypeTitle, defaultMode: true, buttonMode: false);
-            window.AppendTab(shaftPreviewTab, _shaftDialog.Preview.Parent, Properties.Resources.IDS_Shaft_Geometry_Preview, defaultMode: true, buttonMode: true);
-            window.AppendTab(shaftBindingTab, _shaftDialog.BindingTab.Parent, Properties.Resources.IDS_Shaft_Geometry_BindingTabLabel, defaultMode: false, buttonMode: false);
-            window.AppendTab(shaftMainStrengthTab, _shaftDialog.StrengthMainSettings.Parent, Properties.Resources.IDS_Shaft_Strength_CalculationTab, defaultMode: false, buttonMode: false);
+            window.AppendTab(mainTab, _shaftDialog.MainDialog.Parent, Properties.Resources.IDS_Shaft_Main_Title, false, false);
+            window.AppendTab(shaftStepEditTab, _shaftDialog.ShaftStepEdit.Parent, Properties.Resources.IDS_ShaftGeometry_StepTypeTitle, true, false);
+            window.AppendTab(shaftPreviewTab, _shaftDialog.Preview.Parent, Properties.Resources.IDS_Shaft_Geometry_Preview, true, true);
+            window.AppendTab(shaftBindingTab, _shaftDialog.BindingTab.Parent, Properties.Resources.IDS_Shaft_Geometry_BindingTabLabel, false, false);
+            window.AppendTab(shaftMainStrengthTab, _shaftDialog.StrengthMainSettings.Parent, Properties.Resources.IDS_Shaft_Strength_CalculationTab, false, false);
 
             return window;
         }

@@ -615,9 +615,9 @@ namespace TFlex.Gears.Plugin.Shaft
                         {
                             var connectedShaft = Document.GetObjectById(info.ShaftExternalOperationId);
                             // The edge of the connected step used by the shaft binding follows the
-                            // edge the info is bound to: start maps to the left edge, anything
+                            // edge the info is bound to: the left edge maps to the left edge, anything
                             // else to the right.
-                            toShaftBinding.EdgeSideOfConnectedShaftStep = info.BindingEdge == EdgeOfShaftStep.Start ? EditedEdge.Left : EditedEdge.Right;
+                            toShaftBinding.EdgeSideOfConnectedShaftStep = info.BindingEdge == Machinery.BindingOptions.ToLeftEdge ? EditedEdge.Left : EditedEdge.Right;
                             toShaftBinding.ConnectedLocation = info.SelectedStepLocation;
                             toShaftBinding.ShaftStepId = step.Id;
                             // After a location change the shaft binding picks its own item and
@@ -678,7 +678,7 @@ namespace TFlex.Gears.Plugin.Shaft
                         else if (bindingData is ShaftBindingToShaft toShaftBinding && isBindingType && info != null)
                         {
                             toShaftBinding.SelectedItem = info.SelectedStepId;
-                            toShaftBinding.EdgeSideOfConnectedShaftStep = info.BindingEdge == EdgeOfShaftStep.Start ? EditedEdge.Left : EditedEdge.Right;
+                            toShaftBinding.EdgeSideOfConnectedShaftStep = info.BindingEdge == Machinery.BindingOptions.ToLeftEdge ? EditedEdge.Left : EditedEdge.Right;
                             toShaftBinding.ConnectedLocation = info.SelectedStepLocation;
                             toShaftBinding.ShaftStepId = step.Id;
                             if (sender == stepDimensions.EndBindingGroup.StepLocationSelect)
@@ -994,7 +994,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
             var connectedProxyOperation = modification.ConnectedProxyOperation;
             if (step.Modification.ConnectedProxyOperation == null
-                && !(connectedProxyOperation?.ConstObject is TFlex.Gears.Plugin.GearPair and TFlex.Gears.Plugin.BevelGearPair and TFlex.Gears.Plugin.Worm.WormGearPair))
+                && !(connectedProxyOperation?.ConstObject is TFlex.Gears.Plugin.GearPair or TFlex.Gears.Plugin.BevelGearPair or TFlex.Gears.Plugin.Worm.WormGearPair))
                 return;
 
             // releaseOther is true by default, so other main sources are cleared before this one
@@ -1463,7 +1463,7 @@ namespace TFlex.Gears.Plugin.Shaft
             }
 
             var edge = EdgeOfShaftStep.Start;
-            var (leftStep, rightStep) = Shaft.Input.Geometry.DivideStepInTwoParts(step, edge);
+            var (leftStep, rightStep) = Shaft.Input.Geometry.DivideStepInTwoParts(step, edge, 0.5, splitInTwo: true);
 
             leftStep.UpdateReferences(geometry, geometry.HandledList);
             rightStep.UpdateReferences(geometry, geometry.HandledList);

@@ -235,8 +235,8 @@ namespace TFlex.Gears.Plugin.Shaft
 						GearingAndJointHelper.BindLCSToShaft(modification.TransformInput(), _shaftOperation, _assembly);
 					}
 					// With a null handler this condition is true, so the external fragment is
-					// moved to its owner unless the handler's option is exactly Default.
-					if (!(handler?.Option == DocumentChangeOptionEnum.Default))
+					// moved to its owner unless the handler runs a full recalculation.
+					if (!(handler?.Option == DocumentChangesHandler.Options.FullRecalculation))
 					{
 						GearingAndJointHelper.ExternalFragmentToOwner(proxy, modification, _externalOperation,
 							_assembly, handler, _shaftOperation.IsBodyPrototypeMode);

@@ -159,7 +159,7 @@ namespace TFlex.Gears.Plugin.Shaft
 			// other step gets a random id from SelectID.
 			int finalId = isFirstInternal ? 0 : SelectID( location );
 
-			var newStep = new ShaftStepInput( this, handledList, finalId );
+			var newStep = new ShaftStepInput( this, handledList, finalId, false );
 
 			switch( type )
 			{

@@ -101,7 +101,7 @@ namespace TFlex.Gears.Plugin.Shaft
             // LCS still resolves, it overrides whatever UpdateSelectControl put in the selector,
             // and the selector is locked so the base anchor can't be swapped from here. It unlocks
             // only when the id no longer resolves to an object.
-            if (_state == EdgeOfShaftStep.Start && bindingInfo.Type == BindType.ToLCS
+            if (_state == EdgeOfShaftStep.Start && bindingInfo.Type == ShaftBindingTypes.ToLcsAsMain
                                                 && step.Index == 0)
             {
                 var objById = handler.Document.GetObjectById(bindingInfo.LCSObjectId);

@@ -122,9 +122,9 @@ namespace TFlex.Gears.Plugin.Shaft
 
 			ShaftEdgeBindingInfoBase startBindingInfo = currentStep.Body.StartBindingInfo;
 			ShaftEdgeBindingInfoBase endBidningInfo = currentStep.Body.EndBindingInfo;
-			// Length starts out editable when the end edge is bound AtSide or the start edge has
+			// Length starts out editable when the end edge is dependent or the start edge has
 			// no binding. Subclasses only clear this flag further with &=.
-			LengthNumeric.IsEnabled = endBidningInfo.Type == EdgeBindType.AtSide
+			LengthNumeric.IsEnabled = endBidningInfo.Type == EdgeBindType.Dependent
 				   || startBindingInfo.Type == EdgeBindType.Empty;
 		}
 
@@ -182,7 +182,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
 			LCSCreation = new PointLCSDialog(dialogEvents);
 
-			TypeSelect.UpdateData(ShaftStepTypes.Cylinder);
+			TypeSelect.UpdateData(ShaftStepTypes.Cylinder, false);
 			SelectLabel = new StaticTextControl()
 			{
 				Label = Resources.IDS_Shaft_Geometry_StepType,
@@ -348,7 +348,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
 			LCSCreation = new PointLCSDialog(dialogEvents);
 
-			TypeSelect.UpdateData(ShaftStepTypes.Cone);
+			TypeSelect.UpdateData(ShaftStepTypes.Cone, false);
 
 			ConeTaperControl = new ConeTaperControl(dialogEvents);
 

@@ -93,10 +93,10 @@ namespace TFlex.Gears.Plugin.Shaft
             return newShaftBind;
         }
 
-        public static ShaftEdgeBindingInfo_ToShaftStep InitShaftEdgeBind(ulong shaftOperId, int connectedStepId, ShaftStepInput step, EdgeOfShaftStep edge, BindingOptions bindingEdge, StepLocation location)
+        public static ShaftEdgeBindingInfo_ToShaftStep InitShaftEdgeBind(ulong shaftExOperId, int shaftStepId, ShaftStepInput towingStep, EdgeOfShaftStep edge, BindingOptions bindingEdge, StepLocation location)
         {
-            var newShaftBind = new ShaftEdgeBindingInfo_ToShaftStep(shaftOperId, connectedStepId, step, edge, bindingEdge, location);
-            step.ChangeEdgeBinding(newShaftBind, edge);
+            var newShaftBind = new ShaftEdgeBindingInfo_ToShaftStep(shaftExOperId, shaftStepId, towingStep, edge, bindingEdge, location);
+            towingStep.ChangeEdgeBinding(newShaftBind, edge);
 
             SetDependentEdgeBindingInfoBase(newShaftBind);
 
@@ -244,7 +244,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 return;
             }
 
-            if (binding.Type == EdgeBindType.Empty)
+            if (binding == null)
             {
                 return;
             }

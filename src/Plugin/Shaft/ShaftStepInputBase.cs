@@ -246,11 +246,18 @@ namespace TFlex.Gears.Plugin.Shaft
 		/// The body is copied first, because a matching typed Assign may rely on the current
 		/// owner's parameters before the owner is replaced.
 		/// </summary>
-		internal void Assign(ShaftStepInputBase other, bool assignOwner = true, bool copyParameters = true)
+		internal void Assign(ShaftStepInputBase other, bool assignOwner = true, bool copyParameters = true, bool isCopyLengthOnly = false)
 		{
 			// This does nothing when the source and target are different step types; bindings and
-			// coordinates are still copied in that case.
-			AssignStepBodyWithCast(other, assignOwner, copyParameters);
+			// coordinates are still copied in that case. With isCopyLengthOnly only the length is
+			// taken from the body.
+			if (isCopyLengthOnly)
+			{
+				if (copyParameters && !ReferenceEquals(Length, other.Length))
+					Length.Assign(other.Length, copyObject: true);
+			}
+			else
+				AssignStepBodyWithCast(other, assignOwner, copyParameters);
 
 			if (assignOwner)
 				_ownerStep = other._ownerStep;

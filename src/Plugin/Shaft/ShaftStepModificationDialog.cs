@@ -342,11 +342,11 @@ namespace TFlex.Gears.Plugin.Shaft
                 stepModification.SelectedProxyType == ShaftStepModification.Spline ||
                 stepModification.SelectedProxyType == ShaftStepModification.Key ||
                 stepModification.SelectedProxyType == ShaftStepModification.Fit;
-            // Rules for each type: bevel gear needs a cylinder or disk, workpiece needs an
+            // Rules for each type: bevel gear needs a cylinder or disk, worm gear needs an
             // external bevel workpiece step, fit needs an external cylinder or disk, key needs a
             // cylinder or cone, and spline and cylinder gear need a cylinder.
             ModificationTypeSelect.Items[(int)ShaftStepModification.BevelGear].IsEnabled = isCylinder || isDisk;
-            ModificationTypeSelect.Items[(int)ShaftStepModification.Workpiece].IsEnabled =  isShaftSource && isWorkpiece;
+            ModificationTypeSelect.Items[(int)ShaftStepModification.WormGear].IsEnabled =  isShaftSource && isWorkpiece;
             ModificationTypeSelect.Items[(int)ShaftStepModification.Fit].IsEnabled = isShaftSource && (isCylinder || isDisk);
             ModificationTypeSelect.Items[(int)ShaftStepModification.Key].IsEnabled = isCylinder || isCone;
             ModificationTypeSelect.Items[(int)ShaftStepModification.Spline].IsEnabled = isCylinder;

@@ -55,7 +55,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
 		private bool _keyJointRecalculated;
 
-		private TFlex.Gears.Plugin.Machinery.ShaftCalculation.GearData _cylindricalGearCalculator;
+		private TFlex.Gears.Plugin.GearData _cylindricalGearCalculator;
 
 		/// <summary>
 		/// Backing store for OwnerLoad; the getter of OwnerLoad refreshes it from this modification
@@ -313,7 +313,7 @@ namespace TFlex.Gears.Plugin.Shaft
 			}
 		}
 
-		internal TFlex.Gears.Plugin.Machinery.ShaftCalculation.GearData CylidricalGearCalculator
+		internal TFlex.Gears.Plugin.GearData CylidricalGearCalculator
 		{
 			get
 			{
@@ -735,7 +735,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				{
 					_ownerStep.CastStepBodyInput(ShaftStepTypes.Cylinder);
 				}
-				TFlex.Gears.Plugin.Machinery.ShaftCalculation.GearData cylidricalGearCalculator = CylidricalGearCalculator;
+				TFlex.Gears.Plugin.GearData cylidricalGearCalculator = CylidricalGearCalculator;
 				if (cylidricalGearCalculator == null)
 				{
 					// Without gear geometry the method returns before the binding LCS id is
@@ -988,7 +988,7 @@ namespace TFlex.Gears.Plugin.Shaft
 						GeometryBeginOffset.Set(0.0);
 					}
 					break;
-				case ShaftGearRelations.BindGearToShaft:
+				case ShaftGearRelations.BindShaftToGear:
 					switch (side)
 					{
 						case EdgeOfShaftStep.Start:

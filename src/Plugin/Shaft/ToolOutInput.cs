@@ -665,7 +665,7 @@ namespace TFlex.Gears.Plugin.Shaft
             protected void GOST8820_1aStd(int index)
             {
                 var table = StandardTables.Instance.GOST8820_1a;
-                if (!Utils.IsValidIndex(table, index))
+                if (table == null || index < 0 || index >= table.GetLength(0))
                 {
                     return;
                 }

@@ -253,7 +253,7 @@ namespace TFlex.Gears.Plugin.Spline
 					}
 					this.ShaftTipFacet.Set((DoubleUnitParameter)chamfers.ShaftToothTip.Length);
 					this.HubTipFacet.Set((DoubleUnitParameter)chamfers.HubToothTip.Length);
-					this.SplineLength.Set((DoubleUnitParameter)geometry.ShaftSplineLength);
+					this.SplineLength.Set(geometry.ShaftSplineLength);
 					Type = spline.GeometricProperties.SplineType;
 				}
 

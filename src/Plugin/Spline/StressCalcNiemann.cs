@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model.Units;
 using TFlex.Dialogs;
-using Coordinate = TFlex.Gears.Plugin.Spline.StressCalcDIN5466.Coordinate;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.GeneralUtils;
 using static TFlex.Gears.Plugin.Spline.StressCalcNiemann.OutputData;

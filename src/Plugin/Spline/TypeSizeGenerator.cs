@@ -80,7 +80,7 @@ namespace TFlex.Gears.Plugin.Spline
 
         private TypeSizeData PrepareTypeSizeData(SplineJointBindingInfo binding)
         {
-            var sizeTable = SplineNameTable.GenerateStandardSizeList(_input);
+            var sizeTable = SplineNameTable.GenerateStandardSizeList(_input, false);
 
             var sizeTableExact = SplineNameTable.GenerateStandardSizeList(_input, true);
 

@@ -90,7 +90,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             var deletedNatives = SplineJoint.Input.SplineCreationInfo.NativesToDelete;
             // The list is cleared after deletion so a repeated Run does not delete the same
             // operations again.
-            deletedNatives.ForEach(it => { it.DeleteOperation(Document); });
+            deletedNatives.ForEach(it => { it.DeleteOperation(Document, null); });
             deletedNatives.Clear();
 
             DoCalculation();

@@ -2955,14 +2955,14 @@ namespace TFlex.Gears.Plugin.SplineJoints
 							break;
 					}
 
-					// js gives half the total tolerance and g the whole total tolerance, with no
+					// js gives half the total tolerance and k the whole total tolerance, with no
 					// table lookup. d, e, f and h read columns 2 to 5 of the row found above and
 					// convert the table's micrometres to millimetres. Any other option returns 0.
 					if (toleranceOption == ShaftToleranceISO4156.js)
 					{
 						calcSum = totalTolerance / 2;
 					}
-					else if (toleranceOption is ShaftToleranceISO4156.g)
+					else if (toleranceOption == ShaftToleranceISO4156.k)
 					{
 						calcSum = totalTolerance;
 					}

@@ -578,8 +578,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
                 // Lengths are loaded after the lock states are set, and the auto-length helpers
                 // run after that, because they check LockState.
-                ShaftSplineLengthNumeric.UpdateData(gprops.ShaftSplineLength, isSaved, allowLimitOrHint: false);
-                HubSplineLengthNumeric.UpdateData(gprops.HubSplineLength, isSaved, allowLimitOrHint: false);
+                ShaftSplineLengthNumeric.UpdateData(gprops.ShaftSplineLength, isSaved);
+                HubSplineLengthNumeric.UpdateData(gprops.HubSplineLength, isSaved);
                 SetHubAutoLength(dialogHandler.SplineJoint, dialogHandler.Context, dialogHandler.Document);
                 SetShaftAutoLength(dialogHandler.SplineJoint, dialogHandler.Context, dialogHandler.Document);
 
@@ -1380,7 +1380,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     ShaftRootDiameter.UpdateData(straight.ShaftToothRootDiameter, isSaved);
                     // The teeth number gets no limit or hint from UpdateData. Its range and hint
                     // come from SetRanges.
-                    TeethNumber.UpdateData(straight.TeethNumber, isSaved, allowLimitOrHint: false);
+                    TeethNumber.UpdateData(straight.TeethNumber, isSaved);
                     GrooveBottomDiameter.UpdateData(straight.GrooveBottomDiameter, isSaved);
                     // The lock of the groove bottom diameter is hidden when the geometry does not
                     // allow a user value for it.
@@ -1649,10 +1649,10 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     HubTipDiameter.UpdateData(involute.HubTipDiameter, isSaved);
                     HubRootDiameter.UpdateData(involute.HubRootDiameter, isSaved);
                     PressureAngle.UpdateData(involute.PressureAngle, isSaved);
-                    TeethNumber.UpdateData(involute.TeethNumber, isSaved, allowLimitOrHint: false);
+                    TeethNumber.UpdateData(involute.TeethNumber, isSaved);
                     ShaftToothThickness.UpdateData(involute.RangePitchToothThick, isSaved);
                     HubGrooveWidth.UpdateData(involute.RangePitchGrooveWidth, isSaved);
-                    InvoluteModule.UpdateData(involute.Module, isSaved, allowLimitOrHint: false);
+                    InvoluteModule.UpdateData(involute.Module, isSaved);
                     ProfilShift.UpdateData(involute.ProfileShift_xm, isSaved);
 
                     if (!isSaved)
@@ -1790,8 +1790,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     if (!isSaved)
                         Parent.IsVisible = dialogHandler.Input.GeometricProperties.SplineType == SplineType.Serration;
 
-                    Module.UpdateData(serration.Module, isSaved, allowLimitOrHint: false);
-                    TeethNumber.UpdateData(serration.TeethNumber, isSaved, allowLimitOrHint: false);
+                    Module.UpdateData(serration.Module, isSaved);
+                    TeethNumber.UpdateData(serration.TeethNumber, isSaved);
                     bool shaftApplicable = dialogHandler.Input.FaceSelectionInput.HasShaft;
                     bool hubApplicable = dialogHandler.Input.FaceSelectionInput.HasHub;
                     HubTeethAngle.UpdateData(serration.HubTeethAngle, isSaved);
@@ -1811,7 +1811,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     // The involute-profile block appears only for DIN 5481 and is read-only here.
                     bool din5481Version = serration.Standard == SerrSplineStandard.DIN5481;
                     InvoluteProfileText.IsVisible = din5481Version;
-                    InvoluteModule.UpdateData(serration.InvoluteModule, isSaved, allowLimitOrHint: false);
+                    InvoluteModule.UpdateData(serration.InvoluteModule, isSaved);
                     InvoluteModule.IsVisible = din5481Version;
                     InvoluteModule.IsEnabled = false;
                     InvoluteToothWidth.UpdateData(serration.InvoluteToothWidth, isSaved);
@@ -2044,7 +2044,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
                     ShaftTipDiameter.UpdateData(straight.Toleranced.ShaftTipDiam, isSaved);
                     ShaftRootDiameter.UpdateData(straight.Toleranced.ShaftRootDiam, isSaved);
-                    TeethNumber.UpdateData(straight.TeethNumber, isSaved, allowLimitOrHint: false);
+                    TeethNumber.UpdateData(straight.TeethNumber, isSaved);
                     GrooveBottomDiameter.UpdateData(straight.GrooveBottomDiameter, isSaved);
                     HubTipDiameter.UpdateData(straight.Toleranced.HubTipDiam, isSaved);
                     HubRootDiameter.UpdateData(straight.Toleranced.HubRootDiam, isSaved);
@@ -2202,8 +2202,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     HubTipDiameter.UpdateData(involute.Toleranced.HubTipDiam, isSaved);
                     HubRootDiameter.UpdateData(involute.Toleranced.HubRootDiam, isSaved);
                     PressureAngle.UpdateData(involute.PressureAngle, isSaved);
-                    TeethNumber.UpdateData(involute.TeethNumber, isSaved, allowLimitOrHint: false);
-                    InvoluteModule.UpdateData(involute.Module, isSaved, allowLimitOrHint: false);
+                    TeethNumber.UpdateData(involute.TeethNumber, isSaved);
+                    InvoluteModule.UpdateData(involute.Module, isSaved);
                     CircularPitch.UpdateData(involute.CircularPitch, isSaved);
                     PitchDiameter.UpdateData(involute.PitchDiameter, isSaved);
                     BaseCircleDiameter.UpdateData(involute.BaseCircleDiameter, isSaved);
@@ -2346,8 +2346,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     Parent.IsVisible = dialogHandler.Input.GeometricProperties.SplineType == SplineType.Serration;
                     bool modern = serration.ShaftSection == SerratShaftSection.Involute;
 
-                    Module.UpdateData(serration.Module, isSaved, allowLimitOrHint: false);
-                    TeethNumber.UpdateData(serration.TeethNumber, isSaved, allowLimitOrHint: false);
+                    Module.UpdateData(serration.Module, isSaved);
+                    TeethNumber.UpdateData(serration.TeethNumber, isSaved);
                     ToothThickness.UpdateData(serration.Toleranced.ShaftToothThick, isSaved);
                     GrooveWidth.UpdateData(serration.Toleranced.HubToothWidth, isSaved);
                     ReferenceDiameter.UpdateData(serration.PitchDiameter, isSaved);
@@ -2364,7 +2364,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     var din5481Version = serration.Standard == SerrSplineStandard.DIN5481;
                     HubRoundStartDiameter.UpdateData(serration.HubRoundStartDiameter, isSaved);
                     ShaftRoundStartDiameter.UpdateData(serration.ShaftRoundStartDiameter, isSaved);
-                    InvoluteModule.UpdateData(serration.InvoluteModule, isSaved, allowLimitOrHint: false);
+                    InvoluteModule.UpdateData(serration.InvoluteModule, isSaved);
 
                     // The involute module is shown only for an involute shaft section. The rest of
                     // the involute block stays hidden in the results.
@@ -2377,7 +2377,6 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     PressureAngle.UpdateData(serration.PressureAngle, isSaved);
                     BaseDiameter.UpdateData(serration.InvoluteBaseDiameter, isSaved);
 
-                    var din5482Version = serration.Standard == SerrSplineStandard.DIN5482;
                     HubIntersectDiameter.UpdateData(serration.HubIntersectDiameter, isSaved);
                     ShaftIntersectDiameter.UpdateData(serration.ShaftIntersectDiameter, isSaved);
 
@@ -2760,7 +2759,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             {
                 var precision = dialogHandler.Input.Precision;
                 var isSaved = dialogHandler.IsSaved;
-                SplineDegree.UpdateData(precision.SplineDegree, isSaved, allowLimitOrHint: false);
+                SplineDegree.UpdateData(precision.SplineDegree, isSaved);
                 if (isSaved)
                 {
                     // The slider holds a double, so it is rounded to the nearest whole point

@@ -211,7 +211,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                             innerDiamHub.UpdateData((x.ToleranceDIN.HubTipDiam), isSaved);
                             toothWidthHub.UpdateData((x.ToleranceDIN.HubToothWidth), isSaved);
                             break;
-                        case TFlex.Gears.Plugin.Spline.SerrSplineStandard.OST34_04_412_86:
+                        case TFlex.Gears.Plugin.Spline.SerrSplineStandard.OST100092:
                             UpdateDisplayChanges(x.ToleranceOST.ToleranceDisplay);
                             outerDiamHub.UpdateData((x.ToleranceOST.HubRootDiam), isSaved);
                             innerDiamHub.UpdateData((x.ToleranceOST.HubTipDiam), isSaved);

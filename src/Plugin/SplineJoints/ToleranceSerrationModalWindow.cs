@@ -143,9 +143,9 @@ namespace TFlex.Gears.Plugin.SplineJoints
             MainTab.HubTab.UpdateData(handler);
 
             // Defaults are applied here on every update, whether the data is saved or not, unlike
-            // the involute window. Only GOST 6033 and DIN 5481 fill the row; any other standard
+            // the involute window. Only OST 100092 and DIN 5481 fill the row; any other standard
             // leaves it unchanged.
-            if (serration.Standard == SerrSplineStandard.ГОСТ6033)
+            if (serration.Standard == SerrSplineStandard.OST100092)
             {
                 serration.ToleranceOST.SetDefaultValues(serration);
 
@@ -166,7 +166,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
         }
 
         /// <summary>
-        /// Only the DIN tolerance set receives the display mode; the GOST 6033 set does not.
+        /// Only the DIN tolerance set receives the display mode; the OST set does not.
         /// </summary>
         private void UpdateToleranceDisplaySelectInput(SerrationGeometricProperties serration, bool isSaved)
         {

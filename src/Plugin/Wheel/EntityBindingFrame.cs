@@ -166,7 +166,7 @@ namespace TFlex.Gears.Plugin.Wheel
             LeadingAxisSelect = Parent.Add(new LeadingAxisSelect());
             LeadingAxisSelect.SelectedItemChanged += LeadingAxisSelect_SelectedItemChanged;
             dialogEvents.SubscribeToChanges(LeadingAxisSelect);
-            ShaftStepSideSelect = Parent.Add(new TFlex.Gears.Plugin.Shaft.ShaftStepLocationSelect(isReverse: false));
+            ShaftStepSideSelect = Parent.Add(new TFlex.Gears.Plugin.Shaft.ShaftStepLocationSelect());
             dialogEvents.SubscribeToChanges(ShaftStepSideSelect);
             HubSideSelect = Parent.Add(new EntitySideSelect(Properties.Resources.IDS_Wheel_ShaftStepSide));
             dialogEvents.SubscribeToChanges(HubSideSelect);

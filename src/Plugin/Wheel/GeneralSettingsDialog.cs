@@ -44,7 +44,7 @@ namespace TFlex.Gears.Plugin.Wheel
       WeldingDialog = new WeldingDialog(dialogEvents);
       UniversalSettingsTabControl.Tabs.Add(new Tab { Control = WeldingDialog.Parent, Tag = UniversalSettingsTab.Weilding });
 
-      WheelBindingGroup = new EntityBindingFrame(Parent, dialogEvents, shouldDivideBindingByEntity : false)
+      WheelBindingGroup = new EntityBindingFrame(Parent, dialogEvents, false)
       {
         Parent = { HeaderText = Resources.IDS_Wheel_Model_Wheel_Binding_Position }
       };

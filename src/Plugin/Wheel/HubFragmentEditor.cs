@@ -346,13 +346,13 @@ namespace TFlex.Gears.Plugin.Wheel
             ParentInformation parentInformation = keyJoint.Input.CommonParameters.KeyCreationInfo.HubParent;
 
             // A key built only as a key part would give no keyway in the hub, so key-only mode is
-            // turned off and missing keyways are set to both.
+            // turned off and a shaft-only keyway is set to both.
             if (keyJoint.Input.ParallelKey.Model.CreateOnlyKey)
             {
                 keyJoint.Input.ParallelKey.Model.CreateOnlyKey = false;
             }
 
-            if (keyJoint.Input.ParallelKey.Model.KeywaysToCreate == Key.KeywaysToCreate.None)
+            if (keyJoint.Input.ParallelKey.Model.KeywaysToCreate == Key.KeywaysToCreate.ShaftKeyway)
             {
                 keyJoint.Input.ParallelKey.Model.KeywaysToCreate = Key.KeywaysToCreate.Both;
             }
@@ -390,9 +390,9 @@ namespace TFlex.Gears.Plugin.Wheel
             ExternalOperation connectorExternalOperation = _editorOptions.ExternalOperation;
             ParentInformation parentInformation = (splineJoint).Input.SplineCreationInfo.HubParent;
 
-            // A spline joint with no chosen part is widened to shaft and hub so that the hub side
-            // is built.
-            if (splineJoint.Input.FaceSelectionInput.JointPart == PartOfConnection.None)
+            // A spline joint chosen for the shaft only is widened to shaft and hub so that the hub
+            // side is built.
+            if (splineJoint.Input.FaceSelectionInput.JointPart == PartOfConnection.Shaft)
             {
                 splineJoint.Input.FaceSelectionInput.JointPart = PartOfConnection.ShaftAndHub;
             }

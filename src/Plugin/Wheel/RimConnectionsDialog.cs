@@ -241,13 +241,14 @@ internal class RimConnectionsDialog : WheelEntityAbstractDialog
             input.RimStartCreationInfos.Get(index, stepIndex).Gear = 
                 GearingCreationMode.OnPluginDetail;
 
-            // The offsets are shown for an external cylindrical gear or one with no entity chosen,
-            // and for a non-globoid worm with no entity chosen. Every other case hides them.
+            // The offsets are shown for an external cylindrical gear or a pinion (also what the
+            // select gives with no entity chosen), and for a non-globoid worm. Every other case
+            // hides them.
             if (this.TypeOfGearOnRimSelect.SelectedEnum == TypeOfGearOnRim.Cylindrical &&
                 (input.IsCylindricalGearExternal.Get(index, stepIndex) ||
-                this.CylindricalGearEntitySelect.SelectedEnum == CylindricalGearEntity.None) ||
+                this.CylindricalGearEntitySelect.SelectedEnum == CylindricalGearEntity.Pinion) ||
                 this.TypeOfGearOnRimSelect.SelectedEnum == TypeOfGearOnRim.Worm &&
-                this.WormGearEntitySelect.SelectedEnum == WormGearEntity.None &&
+                this.WormGearEntitySelect.SelectedEnum == WormGearEntity.Worm &&
                 !input.IsWormGearGloboid.Get(index, stepIndex))
             {
                 this.StartOffsetXNumeric.IsVisible = true;

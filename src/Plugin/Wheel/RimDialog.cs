@@ -5,7 +5,6 @@ using TFlex.Gears.Cylindrical;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Bevel;
-using TFlex.Gears.Plugin.Bevel.Calculation;
 using TFlex.Gears.Plugin.Connector.Wheel;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Worm;

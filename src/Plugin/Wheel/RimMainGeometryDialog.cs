@@ -637,10 +637,10 @@ namespace TFlex.Gears.Plugin.Wheel
 
             if (handler.WheelModelData != null)
             {
-                // An inner diameter is shown only when disks or spokes are attached. Outer rims
-                // check their own connections, while other rim types check the first connected
+                // An inner diameter is shown only when disks or spokes are attached. Single rims
+                // check their own connections, while compound rims check the first connected
                 // inner rim.
-                if (handler.WheelModelData.RimModelDatas[index].TypeOfRim == TypeOfRim.Outer)
+                if (handler.WheelModelData.RimModelDatas[index].TypeOfRim == TypeOfRim.Single)
                 {
                     InnerDiameterNumeric.IsVisible = inRange && ((handler.WheelModelData.RimModelDatas[index].ConnectedDisks.Count != 0)
                         || (handler.WheelModelData.RimModelDatas[index].ConnectedSpokes.Count != 0));
@@ -805,15 +805,15 @@ namespace TFlex.Gears.Plugin.Wheel
             }
 
             // The same call serves both directions, selected by isSaved.
-            LengthNumeric.UpdateData(rim.Lengths.GetParameter(index), isSaved, valueToDll: true);
-            OuterDiameterNumeric.UpdateData(rim.OuterDiameters.GetParameter(index), isSaved, valueToDll: true);
-            MiddleDiameterNumeric.UpdateData(rim.MiddleDiameters.GetParameter(index), isSaved, valueToDll: true);
-            InnerDiameterNumeric.UpdateData(rim.InnerDiameters.GetParameter(index), isSaved, valueToDll: true);
-            InnerToothTipDiameterNumeric.UpdateData(rim.InnerToothTipDiameters.GetParameter(index), isSaved, valueToDll: true);
-            ToothFaceLengthNumeric.UpdateData(rim.ToothFaceLengths.GetParameter(index), isSaved, valueToDll: true);
-            ToolGapNumeric.UpdateData(rim.ToolGaps.GetParameter(index), isSaved, valueToDll: true);
-            OffsetXNumeric.UpdateData(rim.OffsetsX.GetParameter(index), isSaved, valueToDll: true);
-            OffsetGearXNumeric.UpdateData(rim.OffsetGearsX.GetParameter(index), isSaved, valueToDll: true);
+            LengthNumeric.UpdateData(rim.Lengths.GetParameter(index), isSaved, true);
+            OuterDiameterNumeric.UpdateData(rim.OuterDiameters.GetParameter(index), isSaved, true);
+            MiddleDiameterNumeric.UpdateData(rim.MiddleDiameters.GetParameter(index), isSaved, true);
+            InnerDiameterNumeric.UpdateData(rim.InnerDiameters.GetParameter(index), isSaved, true);
+            InnerToothTipDiameterNumeric.UpdateData(rim.InnerToothTipDiameters.GetParameter(index), isSaved, true);
+            ToothFaceLengthNumeric.UpdateData(rim.ToothFaceLengths.GetParameter(index), isSaved, true);
+            ToolGapNumeric.UpdateData(rim.ToolGaps.GetParameter(index), isSaved, true);
+            OffsetXNumeric.UpdateData(rim.OffsetsX.GetParameter(index), isSaved, true);
+            OffsetGearXNumeric.UpdateData(rim.OffsetGearsX.GetParameter(index), isSaved, true);
 
             // The start and end points are derived from the offset and length. An offset of 10 and
             // a length of 50 give a start at 10 and an end at 60.
@@ -821,16 +821,16 @@ namespace TFlex.Gears.Plugin.Wheel
 
             rim.EndPoint.Parameters.ElementAt(index).Value = rim.OffsetsX.GetParameter(index).Value + rim.Lengths.GetParameter(index).Value;
 
-            ConeAngle.UpdateData(rim.ConeTipAngles.GetParameter(index), isSaved, valueToDll: true);
+            ConeAngle.UpdateData(rim.ConeTipAngles.GetParameter(index), isSaved, true);
 
-            InnerInsideConeDiameter.UpdateData(rim.InnerInsideConeDiameters.GetParameter(index), isSaved, valueToDll: true);
-            InnerOutsideConeDiameter.UpdateData(rim.InnerOutsideConeDiameters.GetParameter(index), isSaved, valueToDll: true);
-            OuterInsideConeDiameter.UpdateData(rim.OuterInsideConeDiameters.GetParameter(index), isSaved, valueToDll: true);
+            InnerInsideConeDiameter.UpdateData(rim.InnerInsideConeDiameters.GetParameter(index), isSaved, true);
+            InnerOutsideConeDiameter.UpdateData(rim.InnerOutsideConeDiameters.GetParameter(index), isSaved, true);
+            OuterInsideConeDiameter.UpdateData(rim.OuterInsideConeDiameters.GetParameter(index), isSaved, true);
 
-            CrownOffset.UpdateData(rim.CrownOffsets.GetParameter(index), isSaved, valueToDll: true);
-            CrownWidth.UpdateData(rim.CrownWidths.GetParameter(index), isSaved, valueToDll: true);
+            CrownOffset.UpdateData(rim.CrownOffsets.GetParameter(index), isSaved, true);
+            CrownWidth.UpdateData(rim.CrownWidths.GetParameter(index), isSaved, true);
 
-            PitchConeTopDistance.UpdateData(rim.PitchConeTopDistances.GetParameter(index), isSaved, valueToDll: true);
+            PitchConeTopDistance.UpdateData(rim.PitchConeTopDistances.GetParameter(index), isSaved, true);
 
             EntityStartBindingGroup.EditInContextButton.IsVisible = false;
             EntityEndBindingGroup.EditInContextButton.IsVisible = false;

@@ -1487,9 +1487,9 @@ namespace TFlex.Gears.Plugin.Wheel
             var index = 0;
             var currentPointsLCS = default(PointsLCS);
             var bindingObject = default(Object3D);
+            var shaft = masterOperation?.ConstObject as ShaftOperation;
 
-            // Called only after the pattern below has assigned shaft, so the captured variable is
-            // set.
+            // Called only after the check below has found shaft set.
             void BindingRoutine()
             {
                 var hubStart = shaft.BaseLCS.Value;
@@ -1524,7 +1524,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 RunIntermediateRecalculation(save: false);
             }
 
-            if (masterOperation is not { ConstObject: ShaftOperation shaft })
+            if (shaft == null)
             {
                 return;
             }

@@ -229,8 +229,8 @@ namespace TFlex.Gears.Plugin.Wheel
             var handler = Wheel.DocumentChangeHandler;
             Wheel.Input.Model.IsInEditMode = false;
             // With no change handler, connected proxies are always recalculated. With a handler,
-            // they are recalculated only when some change option is set.
-            Wheel.Input.HasToRecalculateConnectedProxies = handler != null ? handler.Option != TFlex.Gears.Plugin.Connector.DocumentChangeOption.None : true;
+            // they are recalculated unless it runs a full recalculation.
+            Wheel.Input.HasToRecalculateConnectedProxies = handler != null ? handler.Option != DocumentChangesHandler.Options.FullRecalculation : true;
             if (isFullRecalculation)
             {
                 UpdateConnectedGears(Document, Wheel);
@@ -1697,7 +1697,7 @@ namespace TFlex.Gears.Plugin.Wheel
                             }
                             break;
                         case TypeOfGearOnRim.Worm:
-                            if (Wheel.Input.Rim.WormGearEntities.Get(rimIndex, indexOfType) == WormGearPairEntities.Worm)
+                            if (Wheel.Input.Rim.WormGearEntities.Get(rimIndex, indexOfType) == WormGearEntity.Worm)
                             {
                                 if (Wheel.Input.Rim.TypeOfBindingWithGears.Get(rimIndex, indexOfType) == TypeOfBindingWithGear.MoveGearToWheel)
                                 {

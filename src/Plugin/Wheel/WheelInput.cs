@@ -1262,7 +1262,7 @@ namespace TFlex.Gears.Plugin.Wheel
         }
 
         /// <summary>
-        /// A hub provides facets only for the left step side and a rim only for the outer side; any
+        /// A hub provides facets only for the inner step side and a rim only for the outer side; any
         /// other side gives null. The start end maps to the Left facet parameters and the end to
         /// the Right ones.
         /// </summary>
@@ -1272,7 +1272,7 @@ namespace TFlex.Gears.Plugin.Wheel
 
             if (wheelEntity == WheelEntity.Hub)
             {
-                if (stepSide != StepSide.Left)
+                if (stepSide != StepSide.Inner)
                     return null;
 
                 if (bindingPosition == BindingPosition.Start)

@@ -15,7 +15,6 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Gears.Worm.Calculation;
 using TFlex.Gears.Plugin.Bevel;
-using GearData = TFlex.Gears.Cylindrical.Calculation.GearData;
 
 namespace TFlex.Gears.Plugin.Wheel
 {

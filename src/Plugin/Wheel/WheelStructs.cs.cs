@@ -417,6 +417,11 @@ namespace TFlex.Gears.Plugin.Wheel
             _parameters = parameters;
         }
 
+        internal RealParametersArrays(params RealParameterArray[] parameters)
+            : this((IEnumerable<RealParameterArray>)parameters)
+        {
+        }
+
         internal void Insert(int index)
         {
             foreach (var parameter in _parameters)

@@ -437,13 +437,13 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 return RimOriginXValue - RimLength_rL;
             else if (TypeOfGearOnRim == TypeOfGearOnRim.Bevel)
             {
-                // For a reversed bevel gear bound to a cylindrical gear, the far end (origin +
+                // For a reversed bevel gear moved to the wheel, the far end (origin +
                 // length) is passed with ConeTopOriginXValue to
                 // Utilities.MirrorDoubleAroundOffset. This result depends on ConeTopOriginXValue,
                 // so that value must be current before this call.
-                if (TypeOfBindingWithGear == TypeOfBindingWithGear.WithCylindricalGear)
+                if (TypeOfBindingWithGear == TypeOfBindingWithGear.MoveGearToWheel)
                     return Utilities.MirrorDoubleAroundOffset(RimOriginXValue + RimLength_rL, ConeTopOriginXValue);
-                // A reversed bevel gear without a cylindrical binding keeps its stored origin
+                // A reversed bevel gear with the wheel moved to it keeps its stored origin
                 // unchanged.
                 return RimOriginXValue;
             }

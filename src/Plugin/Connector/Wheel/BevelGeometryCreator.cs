@@ -105,10 +105,10 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 Output.OuterInsideConeDiameter = ((-2 * num2 * num1) / num3) + Output.OuterOutsideConeDiameter;
             }
 
-            // The Unknown mode derives PitchConeTopDistance from CrownOffset, and the PitchConeTop
+            // The CrownOffset mode derives PitchConeTopDistance from CrownOffset, and the PitchConeTop
             // mode does the reverse. Both write back into Input, so a later run in the other mode
             // reads the value produced here.
-            if(Input.BevelGearPositioningType == BevelGearPositioningType.Unknown)
+            if(Input.BevelGearPositioningType == BevelGearPositioningType.CrownOffset)
             {
                 SharedCalculations();
 

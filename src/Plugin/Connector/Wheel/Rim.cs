@@ -258,7 +258,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 					// starts at RimGearFaceLenght_rGFL + RimInnerGearToolGap and runs RimLength_rL
 					// in positive X. The stepped tool cut-out diameter sits between X = rGFL and
 					// that start.
-					if(this.InternalGearSide == InternalGearSide.SameSide)
+					if(this.InternalGearSide == InternalGearSide.OriginSide)
 					{
 						// первый обод рисуется с отрицательным х-поворотом от точки начала ОСК - для внутреннего
 						Parameters.RotationEntitySections.ElementAt(0).Section.Add(new PipePathPoint(RimGearFaceLenght_rGFL + RimInnerGearToolGap, 0, RimInnerDiameter_rID / 2));

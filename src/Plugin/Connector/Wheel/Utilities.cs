@@ -386,7 +386,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         /// <summary>
         /// Упаковать индексы в один
         /// </summary>
-        public static int PackIndexes(int index1, int index2)
+        public static int PackIndexes(this int index1, int index2)
         {
             // index1 goes into the high 16 bits and index2 into the low 16 bits, and only the low
             // 16 bits of each are kept. For example, PackIndexes(3, 5) = (3 << 16) | 5 = 196613.

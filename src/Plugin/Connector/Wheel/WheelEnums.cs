@@ -377,8 +377,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel {
     public enum LeadingAxis {
         X,
         Y,
-        Z,
-        None
+        Z
     }
 
     public enum InternalGearSide {

@@ -411,7 +411,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     wheelAssembly.Slots[slotIndex].MasterEntity = new MasterEntity {WheelEntity = WheelEntity.Disk, Index = diskIndex};
                     // Under Boolean generation a slot depends on the copied values. Otherwise it
                     // follows its master disk.
-                    wheelAssembly.Slots[slotIndex].Behaviour = wheelTypeModelData.TypeOfWheelCreation == TypeOfWheelCreation.BooleanGeneration ? DependableEntityBehaviour.DependsOnValue : DependableEntityBehaviour.DependsOnMaster;
+                    wheelAssembly.Slots[slotIndex].Behaviour = wheelTypeModelData.TypeOfWheelCreation == TypeOfWheelCreation.BooleanGeneration ? DependableEntityBehaviour.StayInAssembly : DependableEntityBehaviour.FollowMaster;
                     // Records the source row, so every entry made for one row points back to the
                     // same input.
                     wheelAssembly.Slots[slotIndex].MasterInputIndex = slotRowIndex;

@@ -623,7 +623,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             typeModelData.Preview2DSpokes.Clear();
             for (int i = 0; i < wheelAssembly.numberOfSpokeRows; i++)
             {
-                if (typeModelData.SpokeModelDatas[i].TypeOfSpokes != TypeOfSpoke.Absent)
+                if (typeModelData.SpokeModelDatas[i].NumberOfSpokesInOneRow > 0)
                 {
                     Preview2DEntity spokePreviewEntity = new Preview2DEntity();
                     // A spoke row with no connected rim or inner rim still gets an outer end at a

@@ -124,10 +124,10 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     {
                         double xValueStart = 0;
                         double xValueEnd = 0;
-                        // Top side: the span starts after the face length and the gap. For
+                        // Origin side: the span starts after the face length and the gap. For
                         // example, origin 0, face 20, gap 5 and length 30 give a span from 25 to
                         // 55. The other side ends one gap before the origin: -35 to -5.
-                        if (typeModelData.RimModelDatas[currentRim].InternalGearSide == InternalGearSide.Top)
+                        if (typeModelData.RimModelDatas[currentRim].InternalGearSide == InternalGearSide.OriginSide)
                         {
                             xValueStart = rimOriginX + typeModelData.RimModelDatas[currentRim].RimGearFaceLenght_rGFL + typeModelData.RimModelDatas[currentRim].RimInnerGearToolGap;
                             xValueEnd = rimOriginX + typeModelData.RimModelDatas[currentRim].RimGearFaceLenght_rGFL +

@@ -482,8 +482,9 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
             // Отображение спиц
             for (int i = 0; i < typeModelData.NumberOfSpokeRows; i++)
             {
-                // Disabled spoke rows add no series and do not advance the offset.
-                if (typeModelData.SpokeModelDatas[i].TypeOfSpokes != SpokesType.disabled)
+                // Rows without spokes have no outline; they add no series and do not advance the
+                // offset.
+                if (typeModelData.SpokeModelDatas[i].NumberOfSpokesInOneRow > 0)
                 {
                     // Both views are always drawn. Either one reporting a too-short cutter makes
                     // the whole result false.
@@ -526,7 +527,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
         /// </summary>
         private double FindTheLeftmostPointX()
         {
-            // Only front-view contours from the Central and Background image parts are considered.
+            // Only front-view contours from the Solid and Background image parts are considered.
             // If the series list is not empty but no contour qualifies, double.MaxValue is
             // returned.
             double minX = double.MaxValue;
@@ -542,7 +543,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                     int seriesIndex = entityDataElement.EntityContourIndex;
                     if (entityDataElement.View != WheelEntityView.Left)
                     {
-                        if (entityDataElement.PreviewImagePart == PreviewImagePart.Central 
+                        if (entityDataElement.PreviewImagePart == PreviewImagePart.Solid 
                             || entityDataElement.PreviewImagePart == PreviewImagePart.Background)
                         {
                             for (int k = 0; k < this.PlotGraphicsControlFrontView.Series[seriesIndex].Points.Count; k++)

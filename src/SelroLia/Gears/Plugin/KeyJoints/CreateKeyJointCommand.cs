@@ -34,7 +34,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             // Linked proxies are recalculated only when the change handler recorded some change
             // option.
             dialogKeyJoint.Input.CommonParameters.HasToRecalculateConnectedProxies = (uint)documentChangesHandler.Option !=
-                                                                      (uint)DocumentChangesHandler.ChangesOption.Empty;
+                                                                      (uint)DocumentChangesHandler.Options.FullRecalculation;
             
             base.OnOk();
 

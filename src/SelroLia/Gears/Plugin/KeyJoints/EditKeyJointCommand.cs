@@ -65,7 +65,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
             var dialogKeyJoint = _dialogHandler.KeyJoint;
             dialogKeyJoint.Input.CommonParameters.HasToRecalculateConnectedProxies = (uint)documentChangesHandler.Option !=
-                                                                      (uint)DocumentChangesHandler.ChangesOption.Empty;
+                                                                      (uint)DocumentChangesHandler.Options.FullRecalculation;
 
             base.OnOk();
 

@@ -36,7 +36,7 @@ namespace TFlex.Gears.Plugin.Machinery
 
         public PointsLCS BindingLCS { get; set; } = null;
 
-        public LeadingAxis LeadingAxis { get; set; } = LeadingAxis.None;
+        public LeadingAxis LeadingAxis { get; set; } = LeadingAxis.X;
 
         public HubBoreType HubBoreType { get; set; } = HubBoreType.Cylinder;
 
