@@ -31,13 +31,21 @@ namespace ExampleHost
                 if (Enum.TryParse(job, out Commands command))
                     Console.WriteLine("host runs command {0}: {1}", job, session.RunCommand(command) ? "handled" : "disabled");
 
-                var running = session.Start(job);
-                if (running != null)
+                try
                 {
-                    foreach (var name in Session.Apply(running, inputs))
-                        Console.WriteLine("no control named {0}", name);
-                    Session.PressOk(running);
-                    Console.WriteLine("command {0}", running.IsRunning ? "still running" : "finished");
+                    var running = session.Start(job);
+                    if (running != null)
+                    {
+                        foreach (var name in Session.Apply(running, inputs))
+                            Console.WriteLine("no control named {0}", name);
+                        Session.PressOk(running);
+                        Console.WriteLine("command {0}", running.IsRunning ? "still running" : "finished");
+                    }
+                }
+                catch (Exception e) when (Session.NeedsWpf(e))
+                {
+                    // The panel of this job holds WPF controls, and WPF does not run under Mono.
+                    Console.WriteLine("job stopped: its panel needs WPF, which this machine does not run ({0})", e.GetBaseException().Message);
                 }
 
                 Console.Write(session.Describe());
