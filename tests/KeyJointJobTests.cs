@@ -1,5 +1,9 @@
 using System.Linq;
+using TFlex.Dialogs;
 using TFlex.Gears.Plugin;
+using TFlex.Gears.Plugin.ProxyObjects;
+using TFlex.Gears.Plugin.KeyJoints;
+using TFlex.Model.Model3D;
 using Xunit;
 
 namespace TFlex.Gears.Tests
@@ -10,6 +14,41 @@ namespace TFlex.Gears.Tests
         public void HostFindsTheCommandDisabledWithoutALicence()
         {
             Assert.False(Session.RunCommand(Commands.KeyJoint));
+        }
+
+        [Fact]
+        public void WithoutShaftAndHubOkStaysDisabledAndNothingIsMade()
+        {
+            var command = Session.Start("KeyJoint");
+
+            ExampleHost.Session.PressOk(command);
+
+            Assert.True(command.IsRunning);
+            Assert.Empty(Session.Document.GetObjects().OfType<ExternalOperation>());
+        }
+
+        [Fact]
+        public void OnlyTheKeyIsMadeWithoutShaftAndHubAndCanBeEdited()
+        {
+            var command = Session.Start("KeyJoint");
+            // The standard is picked, as the last one used is kept in the settings; the lock of
+            // "keyways to create" asks for the key alone.
+            ExampleHost.Session.Controls(command).OfType<ParallelKeyStandardSelect>().Single().UserSelect("Key joint parallel model standard GOST 23360");
+            ExampleHost.Session.Controls(command).OfType<KeywaysToCreateSelect>().Single().LockState = CheckState.Checked;
+
+            ExampleHost.Session.PressOk(command);
+
+            Assert.False(command.IsRunning);
+            var operation = Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
+            var joint = Assert.IsType<KeyJoint>(operation.ConstObject);
+            Assert.True(joint.Input.ParallelKey.Model.CreateOnlyKey);
+            Assert.NotEmpty(Session.Document.GetObjects().OfType<Fragment3D>());
+
+            var edit = Session.Start("KeyJoint", operation);
+            ExampleHost.Session.PressOk(edit);
+
+            Assert.False(edit.IsRunning);
+            Assert.IsType<KeyJoint>(Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>()).ConstObject);
         }
     }
 }

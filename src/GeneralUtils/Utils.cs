@@ -300,6 +300,24 @@ namespace TFlex.Gears.GeneralUtils
                 list.Add(fillValue);
         }
 
+        /// <summary>
+        /// Sets a list of lists to newCount items: extra lists are cut from the end, each new one is
+        /// an empty list of its own.
+        /// </summary>
+        public static void Resize<T>(this List<List<T>> list, int newCount)
+        {
+            if (list == null)
+                return;
+
+            if (newCount < 0)
+                newCount = 0;
+
+            if (list.Count > newCount)
+                list.RemoveRange(newCount, list.Count - newCount);
+            while (list.Count < newCount)
+                list.Add(new List<T>());
+        }
+
         public static bool IsValidIndex<T>(this IReadOnlyCollection<T> collection, int index)
         {
             return collection != null && index >= 0 && index < collection.Count;

@@ -85,7 +85,7 @@ namespace TFlex.Gears.Plugin
 
                 //вставляем фрагмент на основе данных по созданию прототипа
                 Fragment3D = InsertFragment(fullPath, _assembly, ref _fragmentData);
-                _fragmentData.FragmentId = Fragment3D.GetObjectId();  
+                _fragmentData.FragmentId = TFlexUtils.GetObjectId(Fragment3D);
             }
 
             // Recomputed because either branch above may have changed the relative path.

@@ -35,6 +35,9 @@ namespace TFlex.Dialogs
         public SimpleListControl()
         {
             Buttons = new ListControlButtonCollection(this);
+            // A new list comes with its standard Insert and Delete buttons; callers add the others.
+            Buttons.Add(ListControlStandardButton.Insert);
+            Buttons.Add(ListControlStandardButton.Delete);
         }
 
         public SimpleListControl(string name, int rowCount, int columnCount) : this()

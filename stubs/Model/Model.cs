@@ -45,7 +45,8 @@ namespace TFlex.Model
         FaceRefMesh, File, Gears3DRack, GeometricalObject, Item, LCS, LCS_3D, Lcs, LineArc, LineLCS, LineOrArc,
         LocalCoordinateSystem2D, Node3D, NodeRefMesh, Parameter, Part, PartFragment, PlanarFace, Point, PointsLCS,
         Reference, Shaft3D, SketchEllipse, SketchFace, SolidBody3D, Surface, SurfacePlane, TopolEntityReference,
-        TopolReference, TypedNode, View, Workplane,
+        // The plug-in names the group of topology references by its number as well.
+        TopolReference = 174, TypedNode, View, Workplane,
     }
 
     public enum ModelObjectName
@@ -441,14 +442,16 @@ namespace TFlex.Model
             FileLinks = new FileLinks(this);
         }
 
-        public Document(string filePath) : this()
+        public Document(string fileName) : this()
         {
-            FilePath = filePath;
+            FileName = fileName;
         }
 
-        public string FilePath { get; set; }
+        /// <summary>The folder of the document's file: the plug-in takes fragment paths relative to it.</summary>
+        public string FilePath => string.IsNullOrEmpty(FileName) ? null : System.IO.Path.GetDirectoryName(FileName);
 
-        public string FileName => string.IsNullOrEmpty(FilePath) ? null : System.IO.Path.GetFileName(FilePath);
+        /// <summary>The full path of the document's file.</summary>
+        public string FileName { get; private set; }
 
         public bool IsDisposed { get; private set; }
 
@@ -619,21 +622,23 @@ namespace TFlex.Model
 
         public bool Save()
         {
-            if (string.IsNullOrEmpty(FilePath))
-                FilePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Document" + GetHashCode() + ".grb");
-            return SaveAs(FilePath);
+            if (string.IsNullOrEmpty(FileName))
+                FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Document" + GetHashCode() + ".grb");
+            return SaveAs(FileName);
         }
 
         /// <summary>Gives the document the path and writes a placeholder file listing its objects.</summary>
         public bool SaveAs(string path)
         {
-            FilePath = path;
+            FileName = path;
             try
             {
                 var dir = System.IO.Path.GetDirectoryName(path);
                 if (!string.IsNullOrEmpty(dir))
                     System.IO.Directory.CreateDirectory(dir);
-                System.IO.File.WriteAllLines(path, GetObjects().Select(o => $"{(ulong)o.ObjectId}\t{o.GetType().Name}\t{o.Name}"));
+                System.IO.File.WriteAllLines(path, GetObjects().Select(o => $"{(ulong)o.ObjectId}\t{o.GetType().Name}\t{o.Name}\t"
+                    + string.Join(";", o.GetAttributes().Select(a => a.Name + "=" + a.Value)) + "\t"
+                    + (o is PipePath3D path ? string.Join(",", Enumerable.Range(0, path.CountSegments).Select(i => path.GetSegment(i).Type)) : "")));
                 return true;
             }
             catch (System.IO.IOException)
@@ -646,6 +651,47 @@ namespace TFlex.Model
             }
         }
 
+        /// <summary>
+        /// Reads back the listing that SaveAs writes: each line "id, type, name, attributes, path
+        /// segments" (tab separated; attributes as name=value;..., segment types as a,b,...) becomes
+        /// an object of that type with that name. Other lines (a placeholder text) are skipped.
+        /// </summary>
+        public void Load()
+        {
+            if (string.IsNullOrEmpty(FileName) || !System.IO.File.Exists(FileName))
+                return;
+            foreach (var line in System.IO.File.ReadAllLines(FileName))
+            {
+                var fields = line.Split('\t');
+                var type = fields.Length < 3 ? null : typeof(Document).Assembly.GetTypes().FirstOrDefault(t => t.Name == fields[1]
+                    && typeof(ModelObject).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
+                if (type == null)
+                    continue;
+                var obj = (ModelObject)Activator.CreateInstance(type);
+                AddObject(obj);
+                obj.Name = fields[2];
+                foreach (var attribute in fields.Length > 3 ? fields[3].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries) : new string[0])
+                {
+                    var pair = attribute.Split(new[] { '=' }, 2);
+                    obj.GetAttributes().SetTextAttribute(pair[0], pair.Length > 1 ? pair[1] : "");
+                }
+
+                var path = obj as PipePath3D;
+                foreach (var segment in fields.Length > 4 && path != null ? fields[4].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries) : new string[0])
+                {
+                    var segmentType = (SegmentPipePathType)Enum.Parse(typeof(SegmentPipePathType), segment);
+                    switch (segmentType)
+                    {
+                        case SegmentPipePathType.Polyline: path.AddBackSegment<PipePath3D.SegmentPolyline>(segmentType); break;
+                        case SegmentPipePathType.SplineToPolyline: path.AddBackSegment<PipePath3D.SegmentSplineToPolyline>(segmentType); break;
+                        case SegmentPipePathType.OnSurface: path.AddBackSegment<PipePath3D.SegmentOnSurface>(segmentType); break;
+                        case SegmentPipePathType.OnPath: path.AddBackSegment<PipePath3D.SegmentOnPath>(segmentType); break;
+                        default: path.AddBackSegment<PipePath3D.SegmentSplineToPoint>(segmentType); break;
+                    }
+                }
+            }
+        }
+
         public void Close()
         {
             IsDisposed = true;
@@ -653,7 +699,7 @@ namespace TFlex.Model
 
         public void Dispose() => Close();
 
-        public override string ToString() => FileName ?? "Document";
+        public override string ToString() => System.IO.Path.GetFileName(FileName) ?? "Document";
     }
 
     public class DocumentProperties

@@ -131,6 +131,9 @@ namespace TFlex.Model.Model3D
             if (options?.Mode == CreatePartMode.Save && !string.IsNullOrEmpty(options.DocumentPath))
                 doc.SaveAs(options.DocumentPath);
             new ExternalBody(doc) { Name = Operation?.Name };
+            // A saved part takes the body's place in the body's own document, as a fragment of it.
+            if (options?.Mode == CreatePartMode.Save && Operation?.Document != null && !string.IsNullOrEmpty(doc.FileName))
+                new Fragment3D(doc.FileName, Operation.Document);
             return doc;
         }
 
@@ -179,12 +182,16 @@ namespace TFlex.Model.Model3D
 
         public ExternalOperation(Document document) : base(document) { }
 
+        /// <summary>
+        /// The operation stores a copy of the given object; the plug-in's object stays its own
+        /// (without an owner) and is copied into the stored one through VolatileObject.
+        /// </summary>
         public ExternalOperation(ProxyObject proxyObject, Document document, TFlex.Plugin plugin) : base(document)
         {
             Plugin = plugin;
-            _object = proxyObject;
-            if (proxyObject != null)
-                proxyObject.Owner = this;
+            _object = proxyObject?.MakeClone();
+            if (_object != null)
+                _object.Owner = this;
         }
 
         public TFlex.Plugin Plugin { get; }
@@ -1168,6 +1175,9 @@ namespace TFlex.Model.Model3D
 
         public Projection(Document document) : base(document) { }
 
+        /// <summary>A projection is picked as a view of the drawing.</summary>
+        public override ObjectType GroupType => ObjectType.View;
+
         public Page Page { get; set; }
 
         /// <summary>The map from model space to the projection plane.</summary>
@@ -1274,12 +1284,10 @@ namespace TFlex.Model.Model3D
     public enum SegmentPipePathType
     {
         Default,
-        Line,
         Straight,
         Arc,
         FullCircle,
         Spline,
-        OpenedSpline,
         PipeSpline,
         SplineHyperbolaAxis3,
         SplineToPolyline,
@@ -1288,6 +1296,9 @@ namespace TFlex.Model.Model3D
         Locksmith,
         OnPath,
         OnSurface,
+        // Other names of the same kinds: a path of lines is a polyline, an opened spline a spline.
+        Line = Polyline,
+        OpenedSpline = Spline,
     }
 
     /// <summary>A 3D path made of segments (polylines, splines, segments on a path or surface).</summary>

@@ -102,16 +102,10 @@ namespace TFlex.Model
 
         protected virtual IEnumerable<ModelObject> GetMarkObjects() => Array.Empty<ModelObject>();
 
-        /// <summary>Copies the object: stream it out and back in, as the host does for undo.</summary>
+        /// <summary>A new object of the same type for the same operation; the plug-in copies its data into it.</summary>
         protected virtual ProxyObject Clone(IntPtr ownerHandle)
         {
             var copy = (ProxyObject)Activator.CreateInstance(GetType(), true);
-            using (var stream = new MemoryStream())
-            {
-                Write(stream);
-                stream.Position = 0;
-                copy.Read(stream, Version);
-            }
             copy.Owner = Owner;
             return copy;
         }

@@ -379,11 +379,10 @@ namespace TFlex.Gears.Cylindrical.Calculation
             Evolventa.Coordinates(ped, gearingType, AnalysisType.Pinion, TypeRotation.Left, 0, externalInternalDiameters.Da1 / 2);
             Evolventa.Coordinates(ped, gearingType, AnalysisType.Pinion, TypeRotation.Right, 0, externalInternalDiameters.Da1 / 2);
             Evolventa.Coordinates(ped, gearingType, AnalysisType.Pinion, TypeRotation.Right, 0, externalInternalDiameters.Da1 / 2);
-            // The tip thickness is computed as a module-relative value and then multiplied by the
-            // module to give a length; the pinion is always passed as external, while the gear
-            // uses the actual gearing type.
-            outParameters.PinionTopThicknessCoefficient = AdjustedToothThickness.TangentThickness(estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle, diameters.PinionPitchDiameter, typeModelData.PinionTeethNumber, typeModelData.OffsetFirstObj, externalInternalDiameters.Da1, Type.External, AnalysisType.Pinion, Data.GeometricCalculationStandard) * estimatedParameters.Module;
-            outParameters.GearTopThicknessCoefficient = AdjustedToothThickness.TangentThickness(estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle, diameters.GearPitchDiameter, typeModelData.GearTeethNumber, typeModelData.OffsetSecondObj, externalInternalDiameters.Da2, gearingType, AnalysisType.Gear, Data.GeometricCalculationStandard) * estimatedParameters.Module;
+            // The tip thickness (a length) is divided by the module to give its coefficient; the
+            // pinion is always passed as external, while the gear uses the actual gearing type.
+            outParameters.PinionTopThicknessCoefficient = AdjustedToothThickness.TangentThickness(estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle, diameters.PinionPitchDiameter, typeModelData.PinionTeethNumber, typeModelData.OffsetFirstObj, externalInternalDiameters.Da1, Type.External, AnalysisType.Pinion, Data.GeometricCalculationStandard) / estimatedParameters.Module;
+            outParameters.GearTopThicknessCoefficient = AdjustedToothThickness.TangentThickness(estimatedParameters.TanPressureAngle, estimatedParameters.RadPressureAngle, diameters.GearPitchDiameter, typeModelData.GearTeethNumber, typeModelData.OffsetSecondObj, externalInternalDiameters.Da2, gearingType, AnalysisType.Gear, Data.GeometricCalculationStandard) / estimatedParameters.Module;
             return outParameters;
             
         }

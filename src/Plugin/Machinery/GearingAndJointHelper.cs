@@ -1097,18 +1097,22 @@ namespace TFlex.Gears.Plugin.Machinery
         /// When the shaft or hub side of a key or spline joint is the user's own body, exports that
         /// body (the one the selected faces belong to) into a part file beside the assembly, so the
         /// joint can cut it: the fragment goes to the holder, and the record keeps the fragment's
-        /// mark, its path and the faces. False when the side is not such a body or nothing could be
-        /// exported.
+        /// mark, its path and the faces. True with nothing done when the side is no such body; false
+        /// when the body could not be exported.
         /// </summary>
         internal static bool NativeJointUnloader(ShaftBindingTopolIdentifiers topolIdentifiers, ShaftBindingTopolRefs topolRefs,
             DocumentChangesHandler changeHandler, ref NativeJointCommandInformation information, int entityNumber,
             ref GearingCreationMode creationMode, ref ReferenceHolder<Fragment3D> holder, ExternalOperation owner, BaseProxyOperation joint)
         {
-            if (creationMode != GearingCreationMode.UsingNativeCommand || topolRefs == null || holder == null)
+            if (topolRefs == null || holder == null)
                 return false;
 
+            // A side that is no body of the user's (a plug-in part, or nothing picked when only the
+            // key is made) has nothing to export.
             var face = topolRefs.End ?? topolRefs.Cylinder ?? topolRefs.Cone;
-            Operation body = face?.Owner as Operation;
+            if (creationMode != GearingCreationMode.UsingNativeCommand || face == null)
+                return true;
+            Operation body = face.Owner as Operation;
             if (body == null)
                 return false;
 

@@ -553,7 +553,7 @@ namespace TFlex.Gears.Plugin.Shaft
             EndCoordinate.Value = Unit.Convert(StandardUnits.Length.Millimeter, EndCoordinate.Unit, tempCoordinate_2);
             StartCoordinate.Value = Unit.Convert(StandardUnits.Length.Millimeter, StartCoordinate.Unit, tempCoordinate_1);
 			NominalLoadValue.Value = Unit.Convert(ShaftUnitsConverter.PointForce, NominalLoadValue.Unit, tempNominalLoadValue);
-			RelativeCoordinate.Value = Unit.Convert(ShaftUnitsConverter.PointForce, RelativeCoordinate.Unit, tempRelCoordinate);
+			RelativeCoordinate.Value = Unit.Convert(StandardUnits.Length.Millimeter, RelativeCoordinate.Unit, tempRelCoordinate);
 			SpecificLoadValue.Value = Unit.Convert(ShaftUnitsConverter.ContiniousForce, SpecificLoadValue.Unit, tempSpecificLoadValue);
 		}
 

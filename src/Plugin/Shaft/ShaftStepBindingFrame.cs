@@ -349,7 +349,7 @@ namespace TFlex.Gears.Plugin.Shaft
             OffsetControl.CutButton.IsEnabled = bindingInfo_DisplayedInstance.IsCutAllowed;
             
             var bodyOperation = modelObject as ExternalOperation;
-            var bodyOpId = bodyOperation.GetObjectId();
+            var bodyOpId = bodyOperation?.GetObjectId() ?? 0;
 
             // TypeID 4 forces the offset of this edge to zero millimetres and locks both offset
             // controls. This runs on every refresh, so any offset typed for such a body is reset

@@ -116,10 +116,7 @@ namespace TFlex.Gears.Plugin.Spring
             var springGenerator = new MachinerySpringGenerator(options);
             springGenerator.Run();
 
-            // The command is terminated only in edit mode. Otherwise it keeps running after the
-            // spring is built.
-            if (IsEditMode)
-                Terminate();
+            Terminate();
         }
 
         protected override void UpdateSelection(TFlex.Model.Document doc)

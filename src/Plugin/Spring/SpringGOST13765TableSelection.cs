@@ -57,11 +57,11 @@ namespace TFlex.Gears.Plugin.Spring
         /// <summary>
         /// All the row-backed values read 0 when nothing is selected, in the unit given here.
         /// </summary>
-        internal DoubleDefaultUnitParameter MaxDeformationForce_F3 => new DoubleDefaultUnitParameter(SelectedByUser?.Row.MaxDeformationForce ?? 0, _millimeter);
+        internal DoubleDefaultUnitParameter MaxDeformationForce_F3 => new DoubleDefaultUnitParameter(SelectedByUser?.Row.MaxDeformationForce ?? 0, _newton);
         internal DoubleDefaultUnitParameter RodDiameter_d => new DoubleDefaultUnitParameter(SelectedByUser?.Row.RodDiameter ?? 0, _millimeter);
         internal DoubleDefaultUnitParameter OuterDiameter_D1 => new DoubleDefaultUnitParameter(SelectedByUser?.Row.OuterDiameter ?? 0, _millimeter);
-        internal DoubleDefaultUnitParameter SingleTurnRigidity_c1 => new DoubleDefaultUnitParameter(SelectedByUser?.Row.MaxDeformationForce ?? 0, _rigidity);
-        internal DoubleDefaultUnitParameter MaxDeflectionOfSingleTurn_s3tick => new DoubleDefaultUnitParameter(SelectedByUser?.Row.MaxDeformationForce ?? 0, _millimeter);
+        internal DoubleDefaultUnitParameter SingleTurnRigidity_c1 => new DoubleDefaultUnitParameter(SelectedByUser?.Row.SingleTurnRigidity ?? 0, _rigidity);
+        internal DoubleDefaultUnitParameter MaxDeflectionOfSingleTurn_s3tick => new DoubleDefaultUnitParameter(SelectedByUser?.Row.MaxDeflectionOfSingleTurn ?? 0, _millimeter);
         internal DoubleDefaultUnitParameter RopeDiameter_d1 => new DoubleDefaultUnitParameter(SelectedByUser?.Row.RopeDiameter ?? 0, _millimeter);
         /// <summary>
         /// F0 is recomputed from PreStressFactor and F3 on every read. Nothing here is cached.

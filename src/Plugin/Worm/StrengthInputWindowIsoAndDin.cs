@@ -237,7 +237,7 @@ namespace TFlex.Gears.Plugin.Worm
         {
             // Before any strength calculation has produced coefficients, this tab is null. The
             // early return leaves the constructor defaults or previously loaded values in place.
-            var efficiencyTab = computedWormData.StrengthIsoDin.OutputWindows.Coefficient.EfficiencyTab;
+            var efficiencyTab = computedWormData.StrengthIsoDin?.OutputWindows.Coefficient.EfficiencyTab;
             if (efficiencyTab == null) return;
 
             MeanLubricantFilmThickness_hstar.Load(efficiencyTab.MeanLubricantFilmThickness_hstar);
@@ -272,7 +272,7 @@ namespace TFlex.Gears.Plugin.Worm
         internal void LoadIntermediate(ComputedWormData computedWormData)
         {
             // A null output tab leaves every wear parameter unchanged.
-            var wearLoadCapacityTab = computedWormData.StrengthIsoDin.OutputWindows.Coefficient.WearLoadCapacityTab;
+            var wearLoadCapacityTab = computedWormData.StrengthIsoDin?.OutputWindows.Coefficient.WearLoadCapacityTab;
             if (wearLoadCapacityTab == null) return;
 
             ReferenceWearIntensity_JOT.Load(wearLoadCapacityTab.ReferenceWearIntensity_JOT);
@@ -317,7 +317,7 @@ namespace TFlex.Gears.Plugin.Worm
         internal void LoadIntermediate(ComputedWormData computedWormData)
         {
             // A null output tab leaves every pitting parameter unchanged.
-            var pittingResistanceTab = computedWormData.StrengthIsoDin.OutputWindows.Coefficient.PittingResistanceTab;
+            var pittingResistanceTab = computedWormData.StrengthIsoDin?.OutputWindows.Coefficient.PittingResistanceTab;
             if (pittingResistanceTab == null) return;
 
             WheelElasticityModulus_E2.Load(pittingResistanceTab.WheelElasticityModulus_E2);
@@ -343,7 +343,7 @@ namespace TFlex.Gears.Plugin.Worm
         internal void LoadIntermediate(ComputedWormData computedWormData)
         {
             // A null output tab leaves the deflection limit unchanged.
-            var deflectionTab = computedWormData.StrengthIsoDin.OutputWindows.Coefficient.DeflectionTab;
+            var deflectionTab = computedWormData.StrengthIsoDin?.OutputWindows.Coefficient.DeflectionTab;
             if (deflectionTab == null) return;
 
             DeflectionLimitingValue_deltalim.Load(deflectionTab.DeflectionLimitingValue_deltalim);
@@ -367,7 +367,7 @@ namespace TFlex.Gears.Plugin.Worm
         internal void LoadIntermediate(ComputedWormData computedWormData)
         {
             // A null output tab leaves every tooth-root parameter unchanged.
-            var toothRootStrengthTab = computedWormData.StrengthIsoDin.OutputWindows.Coefficient.ToothRootStrengthTab;
+            var toothRootStrengthTab = computedWormData.StrengthIsoDin?.OutputWindows.Coefficient.ToothRootStrengthTab;
             if (toothRootStrengthTab == null)
                 return;
 
@@ -399,7 +399,7 @@ namespace TFlex.Gears.Plugin.Worm
         internal void LoadIntermediate(ComputedWormData computedWormData)
         {
             // A null output tab leaves both temperature values unchanged.
-            var temperatureTab = computedWormData.StrengthIsoDin.OutputWindows.Coefficient.TemperatureTab;
+            var temperatureTab = computedWormData.StrengthIsoDin?.OutputWindows.Coefficient.TemperatureTab;
             if (temperatureTab == null) return;
 
             OilSumpTemperatureLimilt_ThetaSlim.Load(temperatureTab.OilSumpTemperatureLimilt_ThetaSlim);

@@ -79,6 +79,9 @@ namespace TFlex.Command
         {
             if (!IsRunning)
                 return false;
+            // The key of a disabled automenu button does nothing, as clicking that button does nothing.
+            if (Automenu != null && System.Linq.Enumerable.Any(Automenu.Buttons, b => b.Code == code && b.ButtonStyle == Button.Style.Disabled))
+                return false;
             var args = new KeyEventArgs(code, selectedObject);
             KeyPressed?.Invoke(this, args);
             return args.Handled;

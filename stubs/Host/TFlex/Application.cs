@@ -101,7 +101,7 @@ namespace TFlex
         public static Document OpenDocument(FileLink link, bool visible = true, bool readOnly = false)
         {
             var path = link?.FilePath;
-            var owner = link?.Document?.FilePath;
+            var owner = link?.Document?.FileName;
             if (!string.IsNullOrEmpty(path) && link.Relative && !Path.IsPathRooted(path) && !string.IsNullOrEmpty(owner))
                 path = Path.Combine(Path.GetDirectoryName(owner) ?? "", path);
             return OpenDocument(path, visible, readOnly);
@@ -113,13 +113,14 @@ namespace TFlex
             if (string.IsNullOrEmpty(path))
                 return Fail(options, "No path given");
             var full = Path.GetFullPath(path);
-            var open = Documents.FirstOrDefault(d => !string.IsNullOrEmpty(d.FilePath) &&
-                string.Equals(Path.GetFullPath(d.FilePath), full, StringComparison.OrdinalIgnoreCase));
+            var open = Documents.FirstOrDefault(d => !string.IsNullOrEmpty(d.FileName) &&
+                string.Equals(Path.GetFullPath(d.FileName), full, StringComparison.OrdinalIgnoreCase));
             if (open != null)
                 return open;
             if (!File.Exists(full))
                 return Fail(options, "File not found: " + full);
             var document = new Document(full);
+            document.Load();
             _documents.Add(document);
             foreach (var plugin in _plugins.ToList())
                 plugin.DocumentOpened(new DocumentEventArgs(document));
@@ -151,8 +152,13 @@ namespace TFlex
             }
         }
 
+        /// <summary>The help the host opened last: the file and topic the plug-ins pointed it at.</summary>
+        public static HelpWindowOpeningEventArgs ShownHelp { get; private set; }
+
+        /// <summary>Opens the help window with no command selected; the plug-ins may point it at their file.</summary>
         public static void ShowHelp()
         {
+            ShownHelp = OpenHelp(Guid.Empty, 0);
         }
 
         /// <summary>Lets the host finish pending work; nothing is pending in the stand-in.</summary>

@@ -1,0 +1,245 @@
+using System;
+using System.Linq;
+using TFlex.Gears.Cylindrical.Calculation;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin;
+using Xunit;
+
+namespace TFlex.Gears.Tests
+{
+    /// <summary>
+    /// The calculations the cylindrical gearing jobs run on OK, fed with the plug-in's own default
+    /// input and checked against textbook values.
+    /// </summary>
+    public class GearingCalculationTests
+    {
+        // The pair a command starts from: a new GearPair with the settings' standards applied
+        // (GearPairDocumentDefault.Load without the document round trip).
+        private static GearPair DefaultPair()
+        {
+            var pair = new GearPair();
+            pair.Parameters.SetFromSettings(Settings.Instance);
+            return pair;
+        }
+
+        // GeometryCalculation.Calculate: the geometry every cylindrical job builds from on OK
+        private sealed class Geometry
+        {
+            private readonly GearData data;
+
+            public Geometry(GearPair pair)
+            {
+                data = GeometryCalculation.Calculate(pair, new CalculationOptions(), new OffsetOptimisation());
+                Assert.Same(ResultMessage.OK, data.ResultMessage);
+            }
+
+            public TypeModelData Model => data.TypeModelData;
+            public Diameters Diameters => data.Diameters;
+            public ExternalInternalDiameters Tips => data.ExternalInternalDiameters;
+            public GearingParameters Gearing => data.GearingParameters;
+            public GearingCoefficients Coefficients => data.GearingCoefficients;
+        }
+
+        private static void SpurPair(DialogData data, int z1, int z2, double module)
+        {
+            data.Model = Plugin.Model.NumberGearTeeth;
+            data.ShiftModel = ShiftModel.Defined;
+            data.PinionTeethNumber.Set(z1);
+            data.GearTeethNumber.Set(z2);
+            data.Module.Set(module);
+            data.ToothLeaningAngle.Value = 0;
+            data.OffsetFirstObj.Set(0);
+            data.OffsetSecondObj.Set(0);
+        }
+
+        private static double Rad(double degrees) => degrees * Math.PI / 180;
+
+        [Fact]
+        public void Gearing_ExternalSpurPairHasTextbookGeometry()
+        {
+            var pair = DefaultPair();
+            Assert.Equal(GeneralUtils.Type.External, pair.Parameters.Type);
+            SpurPair(pair.Parameters, 20, 40, 2);
+
+            var g = new Geometry(pair);
+
+            Assert.Equal(40, g.Diameters.PinionPitchDiameter, 9);
+            Assert.Equal(80, g.Diameters.GearPitchDiameter, 9);
+            Assert.Equal(40 * Math.Cos(Rad(20)), g.Diameters.PinionBasicDiameter, 9);
+            Assert.Equal(60, g.Model.CenterDistance, 9);
+            Assert.Equal(44, g.Tips.Da1, 9);
+            Assert.Equal(84, g.Tips.Da2, 9);
+            Assert.Equal(35, g.Tips.Df1, 9);          // d1 - 2(ha* + c*)m = 40 - 2.5·2
+            Assert.Equal(2, g.Gearing.Ratio, 9);
+            // εα = (√(ra1² − rb1²) + √(ra2² − rb2²) − a sin α) / (π m cos α)
+            double alpha = Rad(20), rb1 = 20 * Math.Cos(alpha), rb2 = 40 * Math.Cos(alpha);
+            Assert.Equal((Math.Sqrt(22 * 22 - rb1 * rb1) + Math.Sqrt(42 * 42 - rb2 * rb2) - 60 * Math.Sin(alpha)) / (Math.PI * 2 * Math.Cos(alpha)),
+                g.Coefficients.TransverseGearingCoefficient, 6);
+            // tip thickness coefficient sa/m, sa = da (π/2z + inv α − inv αa)
+            double alphaA1 = Math.Acos(rb1 / 22);
+            Assert.Equal(44 * (Math.PI / 40 + Inv.CalculateInv(alpha) - Inv.CalculateInv(alphaA1)) / 2,
+                g.Coefficients.PinionTopThicknessCoefficient, 6);
+        }
+
+        [Fact]
+        public void Gearing_DefaultCentreDistanceIsReachedByShifting()
+        {
+            // the command's own start, unchanged: a = 20, m = 1, β = 15°, teeth and shifts found from a
+            var pair = DefaultPair();
+            Assert.Equal(Plugin.Model.CenterDistance, pair.Parameters.Model);
+
+            var g = new Geometry(pair);
+
+            double z1 = g.Model.PinionTeethNumber, z2 = g.Model.GearTeethNumber;
+            double alphaT = Math.Atan(Math.Tan(Rad(20)) / Math.Cos(Rad(15)));
+            double alphaTw = Math.Acos((z1 + z2) / (2 * Math.Cos(Rad(15))) * Math.Cos(alphaT) / 20);
+            Assert.Equal(20, g.Model.CenterDistance, 9);
+            Assert.Equal(alphaTw, g.Model.GearingAngle, 6);
+            Assert.Equal((z1 + z2) * (Inv.CalculateInv(alphaTw) - Inv.CalculateInv(alphaT)) / (2 * Math.Tan(Rad(20))),
+                g.Model.OffsetFirstObj + g.Model.OffsetSecondObj, 6);
+            Assert.Equal(40 * z1 / (z1 + z2), g.Gearing.PinionWorkingDiameter, 6);   // dw1 = 2a/(u+1)
+        }
+
+        [Fact]
+        public void InnerGearing_CentreDistanceIsHalfTheTeethDifferenceTimesModule()
+        {
+            // CreateInnerGearingCommand.SetParameters, with m = 2 and straight teeth
+            var pair = DefaultPair();
+            SpurPair(pair.Parameters, 20, 40, 2);
+            pair.Parameters.Type = GeneralUtils.Type.Internal;
+            pair.Parameters.GearManufacturingTypeGear = GearManufacturingType.GearCutter;
+            pair.Parameters.TypeTipRadiusFactor = TypeTipRadiusFactor.NonZero;
+            pair.Parameters.TipRadiusFactorGear = -0.5;
+
+            var g = new Geometry(pair);
+
+            Assert.Equal(20, g.Model.CenterDistance, 9);   // (z2 - z1)m/2
+            Assert.Equal(80, g.Diameters.GearPitchDiameter, 9);
+            Assert.Equal(44, g.Tips.Da1, 9);
+            Assert.Equal(85, g.Tips.Df2, 9);               // internal root: d2 + 2(ha* + c*)m
+            Assert.True(g.Tips.Da2 < 80);                  // internal tip lies inside the pitch circle
+        }
+
+        [Fact]
+        public void RackGearing_PitchLineLiesAtThePinionPitchRadius()
+        {
+            // CreateRackGearingCommand.SetParameters: the pinion follows from the centre distance
+            var pair = DefaultPair();
+            SpurPair(pair.Parameters, 25, 40, 2);
+            pair.Parameters.Type = GeneralUtils.Type.Rack;
+            pair.Parameters.Model = Plugin.Model.CenterDistance;
+
+            var g = new Geometry(pair);
+
+            Assert.Equal(20, g.Model.PinionTeethNumber, 9);   // z1 = 2a/m, a = 20
+            Assert.Equal(20, g.Model.RackCenterDistance, 9);  // r1 + x1·m
+            Assert.Equal(40, g.Diameters.PinionPitchDiameter, 9);
+            Assert.Equal(44, g.Tips.Da1, 9);
+        }
+
+        // CreatePinionCommand.GetDefaultInput: z = 25/35, m = 1, β = 15°, x = 0
+        private static GearPair PinionPair(GeneralUtils.Type type)
+        {
+            var pair = DefaultPair();
+            pair.Parameters.Type = type;
+            pair.Parameters.GearEditMode = GearEditMode.SingleGear;
+            pair.Parameters.Model = Plugin.Model.NumberGearTeeth;
+            pair.Parameters.ShiftModel = ShiftModel.Defined;
+            return pair;
+        }
+
+        [Fact]
+        public void PinionExternal_HelicalDefaultPairHasTextbookGeometry()
+        {
+            var g = new Geometry(PinionPair(GeneralUtils.Type.External));
+
+            double cosBeta = Math.Cos(Rad(15));
+            Assert.Equal(25 / cosBeta, g.Diameters.PinionPitchDiameter, 9);
+            Assert.Equal(35 / cosBeta, g.Diameters.GearPitchDiameter, 9);
+            Assert.Equal(60 / (2 * cosBeta), g.Model.CenterDistance, 6);
+            Assert.Equal(25 / cosBeta + 2, g.Tips.Da1, 6);
+        }
+
+        [Fact]
+        public void PinionInternal_DefaultPairNeedsAShaperCutterForTheInternalGear()
+        {
+            // The default keeps the settings' milling cutter for the internal gear: the plug-in
+            // answers with its own message. Cut by a shaper (as InnerGearing sets), it is sound.
+            var pair = PinionPair(GeneralUtils.Type.Internal);
+            Assert.Same(ResultMessage.InvalidMainInputParameters,
+                GeometryCalculation.Calculate(pair, new CalculationOptions(), new OffsetOptimisation()).ResultMessage);
+
+            pair.Parameters.GearManufacturingTypeGear = GearManufacturingType.GearCutter;
+            var g = new Geometry(pair);
+
+            double cosBeta = Math.Cos(Rad(15));
+            Assert.Equal(10 / (2 * cosBeta), g.Model.CenterDistance, 6);   // (z2 - z1)m / 2cos β
+            Assert.Equal(35 / cosBeta, g.Diameters.GearPitchDiameter, 9);
+            Assert.Equal(25 / cosBeta + 2, g.Tips.Da1, 6);
+            Assert.True(g.Tips.Da2 < 35 / cosBeta && g.Tips.Df2 > 35 / cosBeta);
+        }
+
+        // αw of a spur pair from the shift sum: inv αw = inv α + 2 tan α (x1 ± x2)/(z2 ± z1)
+        private static double WorkingAngle(double xSum, double zSum)
+        {
+            double alpha = Rad(20), target = Inv.CalculateInv(alpha) + 2 * Math.Tan(alpha) * xSum / zSum, a = alpha;
+            for (int i = 0; i < 50; i++)
+                a -= (Inv.CalculateInv(a) - target) / (Math.Tan(a) * Math.Tan(a));
+            return a;
+        }
+
+        // a = m (z2 ± z1)/2 · cos α / cos αw
+        private static double CentreDistance(double m, double zSum, double xSum) =>
+            m * zSum / 2 * Math.Cos(Rad(20)) / Math.Cos(WorkingAngle(xSum, zSum));
+
+        [Fact]
+        public void SingleRowPlanetary_EveryVariantIsCoaxialAndAssemblable()
+        {
+            // CreateSingleRowMechanismCommand.GetDefaultInput: a = 100, three planets, ring/sun = 2
+            var gear = new SingleRowPlanetaryGear();
+            var defaults = DefaultPair().Parameters;
+            gear.Parameters.ContourStandard = defaults.ContourStandard;
+            gear.Parameters.ModuleStandard = defaults.ModuleStandard;
+            gear.Parameters.GeometricCalculationStandard = defaults.GeometricCalculationStandard;
+
+            var variants = new SingleRowPlanetaryGearCalculation(StandardValuesLoader.Instance).CalculateParam(gear, gear.BuildVersion);
+
+            Assert.NotEmpty(variants);
+            foreach (var p in variants.Select(v => v.Parameters))
+            {
+                double zs = p.SunPinionTeethNumber, zp = p.SatellitGearTeethNumber, zr = p.CrownInternalGearTeethNumber;
+                Assert.Equal(2, zr / zs, 1);
+                Assert.Equal(0, (zs + zr) % 3);    // equally spaced planets
+                Assert.Equal(100, CentreDistance(p.Module, zs + zp, p.SunPinionOffset + p.SatellitGearOffset), 4);
+                Assert.Equal(100, CentreDistance(p.Module, zr - zp, p.CrownInternalGearOffset - p.SatellitGearOffset), 4);
+                if (Math.Abs(p.SunPinionOffset + p.SatellitGearOffset - (p.CrownInternalGearOffset - p.SatellitGearOffset)) < 1e-9)
+                    Assert.Equal(zs + 2 * zp, zr);
+            }
+        }
+
+        [Fact]
+        public void ThreePinionChain_EveryVariantMeetsBothCentreDistances()
+        {
+            // CreateThreePinionChainCommand.GetDefaultInput: a1 = 100, a2 = 150, overall ratio 2
+            var chain = new ThreePinionChain();
+            var defaults = DefaultPair().Parameters;
+            chain.Parameters.ContourStandard = defaults.ContourStandard;
+            chain.Parameters.ModuleStandard = defaults.ModuleStandard;
+            chain.Parameters.GeometricCalculationStandard = defaults.GeometricCalculationStandard;
+
+            var variants = new ThreePinionChainCalculation(StandardValuesLoader.Instance).CalculateParam(chain, chain.BuildVersion).ToList();
+
+            Assert.NotEmpty(variants);
+            foreach (var p in variants.Select(v => v.Parameters))
+            {
+                double z1 = p.PinionTeethNumber, z2 = p.FirstGearTeethNumber, z3 = p.SecondGearTeethNumber;
+                Assert.Equal(2, z3 / z1, 1);                      // the idler does not change the ratio
+                Assert.Equal(z2 / z1, p.FirstRatio, 9);
+                Assert.Equal(z3 / z2, p.SecondRatio, 9);
+                Assert.Equal(100, CentreDistance(p.Module, z1 + z2, p.PinionOffset + p.FirstGearOffset), 4);
+                Assert.Equal(150, CentreDistance(p.Module, z2 + z3, p.FirstGearOffset + p.SecondGearOffset), 4);
+                Assert.Equal(250, p.GeneralCenterDistance, 6);   // in line: skew angle 0
+            }
+        }
+    }
+}
