@@ -10,24 +10,46 @@ namespace TFlex.Gears.Tests
 {
     public class ShaftJobTests : JobTest
     {
+        private const string Diameter = "Shaft geometry cylinder diameter";
+        private const string Length = "Shaft geometry cylinder length";
+
+        private ExternalOperation RunShaft(Dictionary<string, string> inputs, ExternalOperation editObject = null)
+        {
+            var command = Session.Start("Shaft", editObject);
+            Assert.Empty(Session.Apply(command, inputs));
+            Session.PressOk(command);
+            Assert.False(command.IsRunning);
+            return Session.Document.GetObjects().OfType<ExternalOperation>().Single();
+        }
+
+        private static CylinderStepInput OnlyStep(ExternalOperation operation)
+        {
+            var shaft = Assert.IsType<ShaftOperation>(operation.ConstObject);
+            return Assert.IsType<CylinderStepInput>(shaft.Input.Geometry.OuterShaftSteps.List.Single().Body);
+        }
+
         [Fact]
         public void OkLeavesAShaftOperationWithTheTypedStep()
         {
-            var command = Session.Start("Shaft");
-            Assert.Empty(Session.Apply(command, new Dictionary<string, string>
-            {
-                ["Shaft geometry cylinder diameter"] = "60",
-                ["Shaft geometry cylinder length"] = "200",
-            }));
-            Session.PressOk(command);
+            var operation = RunShaft(new Dictionary<string, string> { [Diameter] = "60", [Length] = "200" });
 
-            Assert.False(command.IsRunning);
-            var operation = Session.Document.GetObjects().OfType<ExternalOperation>().Single();
-            var shaft = Assert.IsType<ShaftOperation>(operation.ConstObject);
-            var step = Assert.IsType<CylinderStepInput>(shaft.Input.Geometry.OuterShaftSteps.List.Single().Body);
+            var step = OnlyStep(operation);
             Assert.Equal(60, step.Diameter.Value, 6);
             Assert.Equal(200, step.Length.Value, 6);
-            Assert.NotNull(shaft.ShaftFragment.Value);
+            Assert.NotNull(((ShaftOperation)operation.ConstObject).ShaftFragment.Value);
+        }
+
+        [Fact]
+        public void EditingTheShaftChangesTheSameOperation()
+        {
+            var created = RunShaft(new Dictionary<string, string> { [Diameter] = "60" });
+            var fragment = ((ShaftOperation)created.ConstObject).ShaftFragment.Value;
+
+            var edited = RunShaft(new Dictionary<string, string> { [Diameter] = "70" }, created);
+
+            Assert.Same(created, edited);
+            Assert.Equal(70, OnlyStep(edited).Diameter.Value, 6);
+            Assert.Same(fragment, ((ShaftOperation)edited.ConstObject).ShaftFragment.Value);
         }
     }
 }

@@ -1,0 +1,131 @@
+using System;
+using System.Linq;
+using TFlex.Command;
+using TFlex.Dialogs;
+using TFlex.Gears.Plugin.ProxyObjects;
+using TFlex.Gears.Plugin.SplineJoints;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+using SplineType = TFlex.Gears.Plugin.Spline.SplineType;
+using StrSplineStandard = TFlex.Gears.Plugin.Spline.StrSplineStandard;
+
+namespace TFlex.Gears.Tests
+{
+    public class SplineJointJobTests : JobTest
+    {
+        [Fact]
+        public void JointOnAShaftAndAHubIsLeftInTheDocumentAndCanBeEdited()
+        {
+            var shaftEnd = AddBodyOfRevolution("Shaft", 0, 0.013, 0, 0.1);
+            var hubEnd = AddBodyOfRevolution("Hub", 0.013, 0.03, 0.06, 0.1);
+
+            var command = StartCreate();
+            Pick(command, 0, shaftEnd);
+            Pick(command, 1, hubEnd);
+            ExampleHost.Session.PressOk(command);
+
+            Assert.False(command.IsRunning);
+            var operation = Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
+            var joint = Assert.IsType<SplineJoint>(operation.ConstObject);
+            Assert.True(joint.ShaftFragment.HasValue());
+            Assert.True(joint.HubFragment.HasValue());
+            // The size is the one of the table that fits the picked 26 mm shaft: 6 x 23 x 26.
+            var straight = Assert.IsType<StraightGeometricProperties>(joint.Input.GeometricProperties.Geometry);
+            Assert.Equal(26, straight.ShaftToothTipDiameter.Value, 6);
+            Assert.Equal(23, straight.ShaftToothRootDiameter.Value, 6);
+
+            var edit = Session.Start("SplineJoint", operation);
+            Assert.True(edit.IsRunning);
+            ExampleHost.Session.PressOk(edit);
+
+            Assert.False(edit.IsRunning);
+            Assert.Same(operation, Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>()));
+            Assert.Equal(26, Assert.IsType<StraightGeometricProperties>(((SplineJoint)operation.ConstObject).Input.GeometricProperties.Geometry).ShaftToothTipDiameter.Value, 6);
+        }
+
+        [Fact]
+        public void OkDoesNothingUntilTheHubIsPickedToo()
+        {
+            var shaftEnd = AddBodyOfRevolution("Shaft", 0, 0.013, 0, 0.1);
+
+            var command = StartCreate();
+            Pick(command, 0, shaftEnd);
+            ExampleHost.Session.PressOk(command);
+
+            Assert.True(command.IsRunning);
+            Assert.Empty(Session.Document.GetObjects().OfType<ExternalOperation>());
+        }
+
+        private PluginCommand StartCreate()
+        {
+            // The spline settings that the host last wrote give a new joint its kind: here a
+            // straight spline to GOST 1139, light series.
+            Settings.Instance.SplineSettings.SplineType = SplineType.Straight;
+            Settings.Instance.SplineSettings.StrSplineStandard = StrSplineStandard.GOST1139;
+            return Session.Start("SplineJoint");
+        }
+
+        /// <summary>The user clicks the end selector of the shaft (0) or hub (1) side, then the end face in the model.</summary>
+        private static void Pick(PluginCommand command, int side, ModelFace face)
+        {
+            var select = ExampleHost.Session.Controls(command).OfType<ObjectSelectControl>()
+                .Where(c => c.Label == "Spline joint face selection end").ElementAt(side);
+            select.BeginUserInsert();
+            var reference = face.CreateReference();
+            Assert.True(command.OfferObject(new SelectEventArgs(SelectEventArgs.SelectMode.Select, reference.GroupType, reference)));
+            select.UserPick(reference);
+            command.PressKey(KeyCode.Enter, reference);
+        }
+
+        /// <summary>
+        /// A body of revolution about Z (model units: metres) from z0 to z1 between two radii (inner
+        /// 0: a solid shaft); gives its end face at z1.
+        /// </summary>
+        private ModelFace AddBodyOfRevolution(string name, double inner, double outer, double z0, double z1)
+        {
+            var operation = new Cylinder(Session.Document) { Name = name };
+            var body = new ModelBody { Owner = operation, TopOperation = operation };
+            operation.Geometry.Solid.Bodies.Add(body);
+            ModelFace Plane(double z, double sign) => new ModelFace
+            {
+                Owner = operation, Body = body,
+                Surface = new PlaneSurface { Plane = new Plane(new Point3D(0, 0, z), new Direction(0, 0, sign)) },
+                Geometry = { Direction = new ModelDirection(0, 0, sign) },
+                Box = new Box(new Point3D(-outer, -outer, z), new Point3D(outer, outer, z)),
+            };
+            ModelFace Side(double r, bool sense) => new ModelFace
+            {
+                Owner = operation, Body = body, Sense = sense,
+                Surface = new CylinderSurface { Axis = new Axis(new Point3D(0, 0, 0), new Direction(0, 0, 1)), Radius = r },
+                UVBox = new BaseUVBox { LowU = 0, HighU = 2 * Math.PI, LowV = z0, HighV = z1 },
+                Box = new Box(new Point3D(-r, -r, z0), new Point3D(r, r, z1)),
+            };
+            void Join(ModelFace a, ModelFace b, double r, double z)
+            {
+                var edge = new ModelEdge { Owner = operation, Curve = new CircleCurve { Center = new ModelPoint3D(0, 0, z), Radius = r }, Interval = { Start = 0, End = 2 * Math.PI } };
+                edge.Geometry.CurvePoint = new ModelPoint3D(0, 0, z);
+                edge.Faces.AddRange(new[] { a, b });
+                a.Edges.Add(edge);
+                b.Edges.Add(edge);
+                body.Edges.Add(edge);
+            }
+
+            var end = Plane(z1, 1);
+            var start = Plane(z0, -1);
+            var outside = Side(outer, true);
+            body.Faces.AddRange(new[] { end, start, outside });
+            Join(end, outside, outer, z1);
+            Join(start, outside, outer, z0);
+            if (inner > 0)
+            {
+                var bore = Side(inner, false);
+                body.Faces.Add(bore);
+                Join(end, bore, inner, z1);
+                Join(start, bore, inner, z0);
+            }
+
+            return end;
+        }
+    }
+}
