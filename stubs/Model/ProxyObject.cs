@@ -92,6 +92,9 @@ namespace TFlex.Model
 
         protected virtual bool OnCommand(int commandId, View view) => false;
 
+        /// <summary>Host side: the user picked an object command (an entry of the object's context menu).</summary>
+        public bool RunObjectCommand(int commandId, View view = null) => OnCommand(commandId, view);
+
         protected virtual void OnUndoAction(UndoActionType type) { }
 
         internal void RaiseUndoAction(UndoActionType type) => OnUndoAction(type);

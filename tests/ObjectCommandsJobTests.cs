@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Linq;
+using TFlex.Command;
+using TFlex.Gears.Plugin;
+using TFlex.Gears.Plugin.ProxyObjects;
+using TFlex.Gears.Plugin.Worm;
+using TFlex.Model.Model3D;
+using Xunit;
+
+namespace TFlex.Gears.Tests
+{
+    /// <summary>Job 25: the object commands of the context menu, and the automenu buttons of a running command.</summary>
+    public class ObjectCommandsJobTests : JobTest
+    {
+        private ExternalOperation CreateWormPair()
+        {
+            var command = Session.Start("WormGearing");
+            ExampleHost.Session.PressOk(command);
+            return Session.Document.GetObjects().OfType<ExternalOperation>().Single(operation => operation.ConstObject is WormGearPair);
+        }
+
+        [Fact]
+        public void FreezeAndPrototypeModeToggleAndRefreshIsHandled()
+        {
+            var operation = CreateWormPair();
+            var pair = (WormGearPair)operation.ConstObject;
+
+            Assert.True(pair.RunObjectCommand((int)ObjectCommands.FreezeGeometry));
+            Assert.True(((WormGearPair)operation.ConstObject).IsGeometryFrozen);
+            Assert.True(operation.ConstObject.RunObjectCommand((int)ObjectCommands.FreezeGeometry));
+            Assert.False(((WormGearPair)operation.ConstObject).IsGeometryFrozen);
+
+            var bodyOnly = pair.IsBodyPrototypeMode;
+            Assert.True(operation.ConstObject.RunObjectCommand((int)ObjectCommands.ChangePrototypeMode));
+            Assert.NotEqual(bodyOnly, ((WormGearPair)operation.ConstObject).IsBodyPrototypeMode);
+
+            Assert.True(operation.ConstObject.RunObjectCommand((int)ObjectCommands.ForceRefresh));
+            Assert.False(operation.ConstObject.RunObjectCommand(0));
+        }
+
+        [Fact]
+        public void PreviewAndRecalculateButtonsAreHandledAndOkStillBuilds()
+        {
+            var shaft = Session.Start("Shaft");
+            Assert.True(shaft.PressKey(KeyCode.F));
+            ExampleHost.Session.PressOk(shaft);
+            Assert.IsType<ShaftOperation>(Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>()).ConstObject);
+
+            var fit = Session.Start("FitJoint");
+            fit.PressKey(KeyCode.R);
+            Assert.True(fit.IsRunning);
+            ExampleHost.Session.PressOk(fit);
+            Assert.Contains(Session.Document.GetObjects().OfType<ExternalOperation>(), operation => operation.ConstObject is FitJointOperation);
+        }
+    }
+}
