@@ -357,10 +357,10 @@ namespace TFlex.Gears.Plugin
             }
             else bevelStandardAccuracyParameters.Kinematics.kParameterWheel = (int)Math.Floor((toothNumberWheel / 6));
             // Arc over k pitches on the mean pitch diameter, used as the length argument for Fpk.
-            // For example, d = 100, k = 4 and z = 25 give 16. The division is done in double
-            // because the tooth count is a double.
-            double stepZacpachenijaGreaterDiametrPinion = meanPitchDiameterPinion * (bevelStandardAccuracyParameters.Kinematics.kParameterPinion / toothNumberPinion);
-            double stepZacpachenijaGreaterDiametrWheel = meanPitchDiameterWheel * (bevelStandardAccuracyParameters.Kinematics.kParameterWheel / toothNumberWheel);
+            // For example, d = 100, k = 4 and z = 25 give π·16 ≈ 50.3. The division is done in
+            // double because the tooth count is a double.
+            double stepZacpachenijaGreaterDiametrPinion = meanPitchDiameterPinion * Math.PI * (bevelStandardAccuracyParameters.Kinematics.kParameterPinion / toothNumberPinion);
+            double stepZacpachenijaGreaterDiametrWheel = meanPitchDiameterWheel * Math.PI * (bevelStandardAccuracyParameters.Kinematics.kParameterWheel / toothNumberWheel);
 
             //Предельная кинематическая погрешность зубчатого колеса в пределах одного оборота, мкм
             //sT.Gost1758Table6 - искать по диаметру ДЕЛИТЕЛЬНОГО КОНУСА

@@ -1922,11 +1922,7 @@ namespace TFlex.Gears.Plugin.Key
 						width = Math.Round(0.1 * shaftDiameter,0);
 					else if (shaftDiameter <= 630)
 					{
-						// The loop bound is Length - 1, and Length counts every cell of the 2-D
-						// array, not the rows. Once i passes the last row, tangentialTable[i + 1,
-						// 0] throws IndexOutOfRangeException. The loop stops safely only if a
-						// bracketing row is found first.
-						for (int i = 0; i < tangentialTable.Length - 1; i++)
+						for (int i = 0; i < tangentialTable.GetLength(0) - 1; i++)
 						{
 							if (tangentialTable[i, 0] <= shaftDiameter && tangentialTable[i + 1, 0] > shaftDiameter)
 							{
@@ -1948,9 +1944,10 @@ namespace TFlex.Gears.Plugin.Key
 					break;
 
 				case StandardForTangentialKey.DIN268:
+				case StandardForTangentialKey.GOST24070:
 					if (shaftDiameter <= 630)
 					{
-						for (int i = 0; i < tangentialTable.Length - 1; i++)
+						for (int i = 0; i < tangentialTable.GetLength(0) - 1; i++)
 						{
 							if (tangentialTable[i, 0] <= shaftDiameter && tangentialTable[i + 1, 0] > shaftDiameter)
 							{
@@ -1962,7 +1959,7 @@ namespace TFlex.Gears.Plugin.Key
 						if (Utilities.DoublesAreEqual(shaftDiameter, tangentialTable[indexRow, 0]))
 							width = tangentialTable[indexRow, 1];
 						else
-							width = tangentialTable[indexRow - 1, 1];
+							width = tangentialTable[indexRow + 1, 1];
 					}
 					else
 						width = Math.Round(0.1 * shaftDiameter, 1);
@@ -1970,7 +1967,7 @@ namespace TFlex.Gears.Plugin.Key
 				case StandardForTangentialKey.DIN271:
 					if (shaftDiameter <= 630)
 					{
-						for (int i = 0; i < tangentialTable.Length - 1; i++)
+						for (int i = 0; i < tangentialTable.GetLength(0) - 1; i++)
 						{
 							if (tangentialTable[i, 0] <= shaftDiameter && tangentialTable[i + 1, 0] > shaftDiameter)
 							{

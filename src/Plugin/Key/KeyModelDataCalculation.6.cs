@@ -521,7 +521,7 @@ namespace TFlex.Gears.Plugin.Key
                 else
                 {
                     //Ширина шпонки
-                    txtTableData.KeyWidthTableData = dataMatrixFromStandard[i - 1, 1];
+                    txtTableData.KeyWidthTableData = dataMatrixFromStandard[i + 1, 1];
                     //Высота шпонки в сборе
                     typeModelData.KeyModelData.TangentialKeyAssemblyHeight = Math.Sqrt(txtTableData.KeyWidthTableData *
                         (shaftDiameter - txtTableData.KeyWidthTableData));
@@ -532,17 +532,17 @@ namespace TFlex.Gears.Plugin.Key
                         typeModelData.AssemblyModelData.KeySlope_KS);
 
                     //Размер фаски на ребре шпонки: верхняя граница и нижняя
-                    txtTableData.KeyEdgeFacetUpperValueTableData = dataMatrixFromStandard[i - 1, 4];
-                    txtTableData.KeyEdgeFacetLowerValueTableData = dataMatrixFromStandard[i - 1, 3];
+                    txtTableData.KeyEdgeFacetUpperValueTableData = dataMatrixFromStandard[i + 1, 4];
+                    txtTableData.KeyEdgeFacetLowerValueTableData = dataMatrixFromStandard[i + 1, 3];
                     //Длина шпонки самая длинная и самая короткая
                     txtTableData.KeyLongestLengthTableData = typeModelData.AssemblyModelData.KeyLength_kL;
                     txtTableData.KeyShortestLengthTableData = typeModelData.AssemblyModelData.KeyLength_kL;
 
                     //Ширина шпонки, ширина и высота пазов
-                    txtTableData.ShaftKeywayHeightTableData_t2 = dataMatrixFromStandard[i - 1, 5];
+                    txtTableData.ShaftKeywayHeightTableData_t2 = dataMatrixFromStandard[i + 1, 5];
                     //Размер фаски на ребре паза под шпонку: верхняя граница и нижняя
-                    txtTableData.KeywayEdgeFacetUpperValueTableData = dataMatrixFromStandard[i - 1, 8];
-                    txtTableData.KeywayEdgeFacetLowerValueTableData = dataMatrixFromStandard[i - 1, 7];
+                    txtTableData.KeywayEdgeFacetUpperValueTableData = dataMatrixFromStandard[i + 1, 8];
+                    txtTableData.KeywayEdgeFacetLowerValueTableData = dataMatrixFromStandard[i + 1, 7];
                 }
             }
             else

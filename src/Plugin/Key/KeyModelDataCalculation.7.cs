@@ -108,9 +108,9 @@ namespace TFlex.Gears.Plugin.Key
                     break;
 
                 case KeyType.Woodruff:
-                    txtTableData.KeyWidthTableData = dataMatrixFromStandard[numOfEntry, 6];
+                    txtTableData.KeyWidthTableData = dataMatrixFromStandard[numOfEntry, 4];
                     txtTableData.KeyHeightTableData = dataMatrixFromStandard[numOfEntry, 5];
-                    txtTableData.KeyDiameterTableData = dataMatrixFromStandard[numOfEntry, 4];
+                    txtTableData.KeyDiameterTableData = dataMatrixFromStandard[numOfEntry, 6];
                     txtTableData.KeyEdgeFacetUpperValueTableData = dataMatrixFromStandard[numOfEntry, 8];
                     txtTableData.KeyEdgeFacetLowerValueTableData = dataMatrixFromStandard[numOfEntry, 7];
                     // The longest length is fixed at 160 instead of being read from the table.

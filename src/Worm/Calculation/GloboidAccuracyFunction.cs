@@ -92,7 +92,7 @@ namespace TFlex.Gears.Worm.Calculation
         public static double Parameter_fPx(int accuracyGradeSmoothOperationWorm, double moduleGearing)
         {
             double[] coefficientA = new double[4] { 0.76, 1.2, 1.9, 3.0 };
-            double[] coefficientB = new double[4] { 57.0, 9.0, 14.2, 22.4 };
+            double[] coefficientB = new double[4] { 5.7, 9.0, 14.2, 22.4 };
             double parameter_fPx = coefficientA[accuracyGradeSmoothOperationWorm - 6] * moduleGearing + coefficientB[accuracyGradeSmoothOperationWorm - 6];
             return parameter_fPx;
         }

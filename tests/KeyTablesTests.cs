@@ -1,0 +1,62 @@
+using System.Linq;
+using TFlex.Gears.Plugin.Key;
+using TFlex.Gears.Plugin.KeyJoints;
+using Xunit;
+
+namespace TFlex.Gears.Tests
+{
+    /// <summary>
+    /// The key joint's choice of key size rests on the standard tables: these go through the joint's
+    /// own inputs, as the dialog does, for a given shaft diameter.
+    /// </summary>
+    public class KeyTablesTests
+    {
+        [Fact]
+        public void ParallelKeyJointPicks8x7WithItsKeywaysAndLengthsForA25mmShaft()
+        {
+            var input = new KeyJointParallelKeyInput();
+            input.Model.StandardForParallelKey = StandardForParallelKey.GOST23360;
+            input.Assembly.ShaftDiameter.Set(25.0);
+            input.Assembly.IgnoreKeyLengthCalculation = true;
+
+            input.Assembly.AvailableGauges = input.CollectGauges(false);
+            input.Assembly.GaugeNumber = 0;
+
+            var gauge = Assert.Single(input.Assembly.AvailableGauges);
+            Assert.Equal("8x7", gauge.KeyName);
+            Assert.Equal(4.0, input.GetCurrentParallelShaftKeywayHeight(gauge.OrdinalNumber));
+            Assert.Equal(3.3, input.GetCurrentParallelHubKeywayHeight(gauge.OrdinalNumber));
+            var lengths = input.CollectLengths();
+            Assert.Equal(18.0, lengths.First());
+            Assert.Equal(90.0, lengths.Last());
+        }
+
+        [Fact]
+        public void WoodruffKeyJointPicksTheKeyOfTheChosenSeriesForA15mmShaft()
+        {
+            var input = new KeyJointWoodruffKeyInput();
+            input.Model.Standard = StandardForWoodruffKey.GOST24071;
+            input.Assembly.ShaftDiameter.Set(15.0);
+
+            input.Assembly.WoodruffKeyTypeSeries = WoodruffKeyTypeSeries.Series1;
+            var torque = Assert.Single(input.CollectGauges(false));
+            input.Assembly.WoodruffKeyTypeSeries = WoodruffKeyTypeSeries.Series2;
+            var fixing = Assert.Single(input.CollectGauges(false));
+
+            Assert.Equal("4x7.5x19", torque.KeyName);
+            Assert.Equal(6.0, input.GetCurrentWoodruffShaftKeywayHeight(torque.OrdinalNumber));
+            Assert.Equal("3x5x13", fixing.KeyName);
+        }
+
+        [Fact]
+        public void TangentialKeyIsAsThickAsTheStandardSaysForTheShaft()
+        {
+            Assert.Equal(9.0, CommonCommands.GetTangentialKeyWidth(StandardForTangentialKey.GOST24069, false, 100));
+            Assert.Equal(20.0, CommonCommands.GetTangentialKeyWidth(StandardForTangentialKey.DIN271, false, 300));
+            Assert.Equal(30.0, CommonCommands.GetTangentialKeyWidth(StandardForTangentialKey.DIN268, false, 300));
+            Assert.Equal(30.0, CommonCommands.GetTangentialKeyWidth(StandardForTangentialKey.GOST24070, false, 300));
+            // Between two rows, the heavy series takes the larger key, as the normal series does.
+            Assert.Equal(11.0, CommonCommands.GetTangentialKeyWidth(StandardForTangentialKey.DIN268, false, 105));
+        }
+    }
+}
