@@ -173,7 +173,7 @@ namespace TFlex.Gears.Worm.Calculation
             // is computed.
             if (double.IsNaN(module_mx) || double.IsInfinity(module_mx)) module_mx = 0;
 
-            if (!sameAsWorm)
+            if (sameAsWorm)
             {
                 pinion = worm;
                 wheel = worm;
