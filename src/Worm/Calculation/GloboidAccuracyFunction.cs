@@ -60,7 +60,7 @@ namespace TFlex.Gears.Worm.Calculation
         public static double Parameter_Fc(int accuracyGradeKinematicsWheel, double pitchDiameterWheel)
         {
             double[] coefficientA = new double[4] { 3.25, 4.55, 5.68, 7.1 };
-            double[] coefficientB = new double[4] { 0.31, 0.044, 0.055, 0.068 };
+            double[] coefficientB = new double[4] { 0.031, 0.044, 0.055, 0.068 };
             double parameter_fc = Math.Pow(coefficientA[accuracyGradeKinematicsWheel - 6], coefficientB[accuracyGradeKinematicsWheel - 6]) * Math.Sqrt(pitchDiameterWheel) +
                 coefficientB[accuracyGradeKinematicsWheel - 6] * pitchDiameterWheel;
             return parameter_fc;
