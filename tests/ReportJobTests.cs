@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin;
 using Xunit;
 
@@ -19,6 +21,32 @@ namespace TFlex.Gears.Tests
 
             Assert.Contains(operation.TypeID, new[] { 1, 4, 5 });
             Assert.IsType<GearPair>(operation.ConstObject);
+        }
+
+        /// <summary>
+        /// A value with only an upper deviation, or with a symmetric one, prints that deviation
+        /// beside the nominal, not in the cell the nominal's two rows cover.
+        /// </summary>
+        [Fact]
+        public void ReportTableShowsTheUpperAndTheSymmetricDeviation()
+        {
+            var table = new FourColumnTable();
+            table.AddRow(new FourColumnTableRow("Parameter", "Pinion", "Gearing", "Gear"));
+            table.AddRow(new FourColumnTableRow("a_w", new GostDevietionsForTableValues(100, 0.054, 0)));
+            table.AddRow(new FourColumnTableRow("f_a", new GostDevietionsForTableValues(100, 0.03, -0.03)));
+            var builder = ReportTemplateBuilder.NewInstance();
+            builder.AddTable(table);
+
+            string html;
+            using (var export = new FastReport.Export.Html.HTMLExport { SinglePage = true })
+            using (var stream = new MemoryStream())
+            {
+                builder.Build().Export(export, stream);
+                html = System.Text.Encoding.UTF8.GetString(stream.ToArray());
+            }
+
+            Assert.Contains(Utils.ToString(0.054, 3, true), html);
+            Assert.Contains("±" + Utils.ToString(0.03, 3, true), html);
         }
     }
 }

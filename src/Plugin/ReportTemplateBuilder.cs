@@ -390,7 +390,7 @@ namespace TFlex.Gears.Plugin
             subTable.ColumnCount = 2;
 
             // The nominal value spans both rows of column 0; deviations sit in column 1. Indexing
-            // here is [column, row], so [0,1] is the upper-right slot and [1,1] is the lower-right
+            // here is [column, row], so [1,0] is the upper-right slot and [1,1] is the lower-right
             // slot.
             switch (toleranceType)
             {
@@ -401,7 +401,7 @@ namespace TFlex.Gears.Plugin
                     break;
                 case ReportToleranceParameterType.OnlyUpper:
                     subTable[0, 0] = CreateCell(nominalValue, _rowHeight, columnWidth);
-                    subTable[0, 1] = CreateCell(upperLimitValue, _rowHeight, columnWidth, true);
+                    subTable[1, 0] = CreateCell(upperLimitValue, _rowHeight, columnWidth, true);
                     subTable[0, 0].RowSpan = 2;
                     break;
                 case ReportToleranceParameterType.OnlyBottom:
@@ -413,9 +413,9 @@ namespace TFlex.Gears.Plugin
                     subTable[0, 0] = CreateCell(nominalValue, _rowHeight, columnWidth);
                     // A symmetric tolerance is printed once with a ± prefix at the main font size,
                     // spanning both rows.
-                    subTable[0, 1] = CreateCell("±" + upperLimitValue, _rowHeight, columnWidth);
+                    subTable[1, 0] = CreateCell("±" + upperLimitValue, _rowHeight, columnWidth);
                     subTable[0, 0].RowSpan = 2;
-                    subTable[0, 1].RowSpan = 2;
+                    subTable[1, 0].RowSpan = 2;
                     break;
                 case ReportToleranceParameterType.Both:
                     subTable[0, 0] = CreateCell(nominalValue, _rowHeight, columnWidth);
