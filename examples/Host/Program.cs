@@ -9,7 +9,8 @@ namespace ExampleHost
     /// Starts the plug-in under the example host and runs one job of jobs.md:
     ///   mono ExampleHost.exe JOB [name=value ...]
     /// Each name=value sets the panel control of that name or label; then OK is pressed, and what
-    /// the job left in the document, the files it wrote and its messages are printed.
+    /// the job left in the document, the files it wrote, its messages and diagnostics, and the
+    /// panel's labels and values as the user last saw them are printed.
     /// </summary>
     public static class Program
     {
@@ -36,10 +37,16 @@ namespace ExampleHost
                     var running = session.Start(job);
                     if (running != null)
                     {
-                        foreach (var name in Session.Apply(running, inputs))
-                            Console.WriteLine("no control named {0}", name);
+                        foreach (var problem in Session.Apply(running, inputs))
+                            Console.WriteLine(problem);
+                        // The panel as the user last saw it: before OK closed it, or after OK if it stays open.
+                        var panel = Session.DescribePanel(running);
                         Session.PressOk(running);
                         Console.WriteLine("command {0}", running.IsRunning ? "still running" : "finished");
+                        if (running.IsRunning)
+                            panel = Session.DescribePanel(running);
+                        foreach (var line in panel)
+                            Console.WriteLine("panel {0}", line);
                     }
                 }
                 catch (Exception e) when (Session.NeedsWpf(e))
