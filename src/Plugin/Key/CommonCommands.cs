@@ -1930,10 +1930,13 @@ namespace TFlex.Gears.Plugin.Key
 								break;
 							}
 						}
+						// No pair brackets a diameter equal to the last row, so that row is taken here.
+						if (Utilities.DoublesAreEqual(shaftDiameter, tangentialTable[tangentialTable.GetLength(0) - 1, 0])) indexRow = tangentialTable.GetLength(0) - 1;
 
 						// An exact row match takes that row's width. Otherwise the next row up is
 						// taken, which rounds up to the larger tabulated diameter. If no row
-						// brackets the diameter, indexRow stays 0 and row 1 is used.
+						// brackets the diameter and it is not the last row, indexRow stays 0 and
+						// row 1 is used.
 						if (Utilities.DoublesAreEqual(shaftDiameter, tangentialTable[indexRow, 0]))
 							width = tangentialTable[indexRow, 1];
 						else
@@ -1955,6 +1958,8 @@ namespace TFlex.Gears.Plugin.Key
 								break;
 							}
 						}
+						// No pair brackets a diameter equal to the last row, so that row is taken here.
+						if (Utilities.DoublesAreEqual(shaftDiameter, tangentialTable[tangentialTable.GetLength(0) - 1, 0])) indexRow = tangentialTable.GetLength(0) - 1;
 
 						if (Utilities.DoublesAreEqual(shaftDiameter, tangentialTable[indexRow, 0]))
 							width = tangentialTable[indexRow, 1];
@@ -1975,6 +1980,8 @@ namespace TFlex.Gears.Plugin.Key
 								break;
 							}
 						}
+						// No pair brackets a diameter equal to the last row, so that row is taken here.
+						if (Utilities.DoublesAreEqual(shaftDiameter, tangentialTable[tangentialTable.GetLength(0) - 1, 0])) indexRow = tangentialTable.GetLength(0) - 1;
 
 						if (Utilities.DoublesAreEqual(shaftDiameter, tangentialTable[indexRow, 0]))
 							width = tangentialTable[indexRow, 1];

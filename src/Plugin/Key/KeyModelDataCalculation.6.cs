@@ -138,10 +138,12 @@ namespace TFlex.Gears.Plugin.Key
                         break;
                     }
                 }
+                // No pair brackets a diameter equal to the last row, so that row is taken here.
+                if (Utilities.DoublesAreEqual(shaftDiameter, dataMatrixFromStandard[dataMatrixFromStandard.GetLength(0) - 1, 0])) i = dataMatrixFromStandard.GetLength(0) - 1;
 
-                // The search below leaves i at 0 when no pair of neighbouring rows brackets the
-                // diameter, that is, when the diameter is below the first row or at or above the
-                // last one. So this comparison against row 0 also decides those cases.
+                // The search above leaves i at 0 when no pair of neighbouring rows brackets the
+                // diameter and it is not the last row, that is, when the diameter is below the
+                // first row. So this comparison against row 0 also decides that case.
                 if (Utilities.DoublesAreEqual(shaftDiameter, dataMatrixFromStandard[i, 0]))
                 {
                     //Ширина шпонки
@@ -362,6 +364,8 @@ namespace TFlex.Gears.Plugin.Key
                     break;
                 }
             }
+            // No pair brackets a diameter equal to the last row, so that row is taken here.
+            if (Utilities.DoublesAreEqual(shaftDiameter, dataMatrixFromStandard[dataMatrixFromStandard.GetLength(0) - 1, 0])) i = dataMatrixFromStandard.GetLength(0) - 1;
 
             // A diameter below the first row or beyond the last row also reaches here with i = 0.
             // Unless it equals row 0 within tolerance, row 1 is used.
@@ -487,6 +491,8 @@ namespace TFlex.Gears.Plugin.Key
                         break;
                     }
                 }
+                // No pair brackets a diameter equal to the last row, so that row is taken here.
+                if (Utilities.DoublesAreEqual(shaftDiameter, dataMatrixFromStandard[dataMatrixFromStandard.GetLength(0) - 1, 0])) i = dataMatrixFromStandard.GetLength(0) - 1;
 
                 // For an exact match, all values come from that row, including the tabulated
                 // assembly height.
@@ -665,6 +671,8 @@ namespace TFlex.Gears.Plugin.Key
                         break;
                     }
                 }
+                // No pair brackets a diameter equal to the last row, so that row is taken here.
+                if (Utilities.DoublesAreEqual(shaftDiameter, dataMatrixFromStandard[dataMatrixFromStandard.GetLength(0) - 1, 0])) i = dataMatrixFromStandard.GetLength(0) - 1;
 
                 // For an exact match, all values come from that row, including the tabulated
                 // assembly height.

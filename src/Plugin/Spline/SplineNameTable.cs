@@ -432,7 +432,6 @@ namespace TFlex.Gears.Plugin.Spline
                     item.HubTipDiam = InvoluteGeometricProperties.DimensionsGOST6033.HubAddendumDiameter_Da(table[i, 2], table[i, 3]);
 
                     nominal.DialogSizeItems.Add(item);
-                    ++i;
                 }
             }
 

@@ -3535,7 +3535,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 								Nominal = row2.MeasureTeethNumberk,
 								Unit = string.Empty
 							};
-                            double measureRow3_Ma_Mi = drb(row2.ShaftMeasureMa, row2.HubMeasureMi, entityNumber);
+                            double measureRow3_Ma_Mi = row2.MeasureW;
 
                             MeasureOnToothChord = new TolerancedReportValue()
 							{
@@ -3819,7 +3819,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 								Unit = unit.ShortName
 							};
 
-                            double measureRow2_Ma_Mi = drb(din5480Inspection_row2.BallDmShaft, din5480Inspection_row2.BallDmHub, entityNumber);
+                            double measureRow2_Ma_Mi = drb(din5480Inspection_row2.ShaftMeasureM1, din5480Inspection_row2.HubMeasureM2, entityNumber);
                             dra(
 								SplineReportDesignations.Ma,
 								SplineReportDesignations.Mi,
