@@ -64,7 +64,11 @@ namespace TFlex.Model.Model3D
 
         public string Name { get; set; }
 
-        public static Material GetFromLibrary(Document document, string name) => string.IsNullOrEmpty(name) ? null : new Material(name);
+        /// <summary>
+        /// The host's material library is not here: the stand-in's library holds no material, so
+        /// it answers null for every name, as the host does for a name its library does not hold.
+        /// </summary>
+        public static Material GetFromLibrary(Document document, string name) => null;
     }
 
     /// <summary>Base of every 3D object.</summary>
