@@ -26,7 +26,7 @@ namespace TFlex.Gears.Plugin
         /// </summary>
         public ReportChapterBase(ExternalOperation exOper)
         {
-            OperationName = exOper?.Name ?? string.Empty;
+            OperationName = exOper?.DisplayName ?? string.Empty;
         }
 
         /// <summary>

@@ -49,6 +49,7 @@ namespace TFlex.Gears.Plugin
                 .Concat(gearOperations.GetWormGears())
                 .Concat(gearOperations.GetCylGearingInShaft())
                 .Concat(gearOperations.GetCylGearingInWheel())
+                .Concat(gearOperations.GetWheel())
                 .Concat(gearOperations.GetRollingBearing())
                 .Concat(gearOperations.GetSplines())
                 .Concat(gearOperations.GetKeyJoint());
@@ -99,8 +100,8 @@ namespace TFlex.Gears.Plugin
             string path;
             var exporter = GetFileExporter(type);
             var generator = NewReportGenerator(proxyOperation);
-            // Wheels, bearings and unrecognized proxies have no generator, so nothing is exported
-            // for them and no dialog is shown.
+            // Unrecognized proxies have no generator, so nothing is exported for them and no
+            // dialog is shown.
             if (generator == null)
                 return;
 
@@ -136,6 +137,12 @@ namespace TFlex.Gears.Plugin
 
             if (proxy is ProxyObjects.SplineJoint)
                 return new SplineJointreportGenerator(_document, (ProxyObjects.SplineJoint)proxy);
+
+            if (proxy is WheelOperation)
+                return new WheelReportGenerator(_document, (WheelOperation)proxy);
+
+            if (proxy is RollingBearingOperation)
+                return new RollingBearingReportGenerator(_document, (RollingBearingOperation)proxy);
 
             return null;
         }

@@ -508,7 +508,13 @@ namespace TFlex.Model
             => GetObjects().OfType<T>().FirstOrDefault(o => o.GetAttributes().HaveAttribute(attributeName));
 
         public IEnumerable<Variable> GetVariables() => GetObjects().OfType<Variable>().ToList();
-        public IEnumerable<Page> GetPages() => GetObjects().OfType<Page>().ToList();
+        /// <summary>A document always has a page, as a real one does: an A4 page of rank 0 is made when none is there yet.</summary>
+        public IEnumerable<Page> GetPages()
+        {
+            if (!GetObjects().OfType<Page>().Any())
+                new Page(this) { Rectangle = new TFlex.Drawing.Rectangle(0, 297, 210, 0) };
+            return GetObjects().OfType<Page>().ToList();
+        }
         public IEnumerable<Layer> GetLayers() => GetObjects().OfType<Layer>().ToList();
         public IEnumerable<Construction> GetConstructions() => GetObjects().OfType<Construction>().ToList();
         public IEnumerable<Area> GetAreas() => GetObjects().OfType<Area>().ToList();
@@ -878,16 +884,71 @@ namespace TFlex.Model
         /// <summary>The reports asked for (a record for runs).</summary>
         public List<Guid> GeneratedReports { get; } = new List<Guid>();
 
+        /// <summary>The reports of the scheme: the attributes of each report's template, by report id.</summary>
+        public Dictionary<Guid, string[]> ReportTemplates { get; } = new Dictionary<Guid, string[]>();
+
+        /// <summary>The reports made, in order: each with the generator that ran and the rows it wrote.</summary>
+        public List<TFlex.ReportGenerationContext> Reports { get; } = new List<TFlex.ReportGenerationContext>();
+
+        /// <summary>
+        /// Runs a report of the scheme: a generator for its template is set up by the subscribers
+        /// of the generator's events (the plug-ins), then writes the structure's rows (the
+        /// template's filters are not evaluated). False when the scheme has no such report.
+        /// </summary>
         public bool RunReportGeneration(Guid reportId, ProductStructureReportOptions options)
         {
             GeneratedReports.Add(reportId);
+            if (!ReportTemplates.TryGetValue(reportId, out var attributes))
+                return false;
+            var context = new TFlex.CadReportGenerator.CadReportGenerator(reportId, attributes).Run(Document);
+            context.Rows.AddRange(GetAllRowElements());
+            Reports.Add(context);
             return true;
         }
 
+        /// <summary>
+        /// A structure made from a scheme document (the host stand-in's format), whose product
+        /// structure names the scheme's id ("SchemeId=guid") and its reports ("Report guid=attribute,...").
+        /// </summary>
         public static ProductStructure CreateProductStructure(Document document, FileLink scheme)
-            => new ProductStructure(document) { SchemePath = scheme?.FilePath };
+        {
+            var structure = new ProductStructure(document) { SchemePath = scheme?.FilePath };
+            var schemeDocument = new Document(scheme?.FullFilePath);
+            schemeDocument.Load();
+            foreach (var attribute in schemeDocument.GetProductStructures().SelectMany(described => described.GetAttributes()))
+            {
+                if (attribute.Name == "SchemeId")
+                    structure.SchemeId = Guid.Parse((string)attribute.Value);
+                else if (attribute.Name.StartsWith("Report "))
+                    structure.ReportTemplates[Guid.Parse(attribute.Name.Substring(7))] = ((string)attribute.Value).Split(',');
+            }
+            return structure;
+        }
 
-        public void UpdateStructure() => UpdateCount++;
+        private readonly List<ProductStructureRowElement> _addedRows = new List<ProductStructureRowElement>();
+
+        /// <summary>
+        /// Rebuilds the structure: the document's plug-ins hear the host's structure-updating event,
+        /// and the elements they add (their values by parameter id, their objects and marks)
+        /// replace the rows they added at the last update.
+        /// </summary>
+        public void UpdateStructure()
+        {
+            UpdateCount++;
+            var args = TFlex.Application.UpdateProductStructure(Document, this);
+            _rows.RemoveAll(row => _addedRows.Contains(row));
+            _addedRows.Clear();
+            foreach (var element in args.AppAddedElements)
+            {
+                var row = AddElement();
+                row.Object = element.ConnectedModelObjects.Select(id => Document.GetObjectById(id)).FirstOrDefault(obj => obj != null);
+                foreach (var value in element.Values)
+                    row.GetCell(value.Key).Value = value.Value?.Value;
+                foreach (var mark in element.Attributes)
+                    row[mark.Key] = mark.Value;
+                _addedRows.Add(row);
+            }
+        }
 
         public void ShowInProductStructureWindow() => IsShown = true;
     }

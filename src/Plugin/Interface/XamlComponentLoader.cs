@@ -31,7 +31,6 @@ namespace TFlex.Gears.Plugin.Interface
 
             var root = document.Root;
             root.Attribute(xamlNs + "Class")?.Remove();
-            string rootName = (string)root.Attribute(xamlNs + "Name");
 
             // Handlers named in the markup: taken out before parsing and hooked afterwards by name.
             var handlers = new List<Tuple<string, string, MethodInfo>>();
@@ -68,6 +67,9 @@ namespace TFlex.Gears.Plugin.Interface
                 }
             }
 
+            // Read after the handlers are taken out: a root that names a handler has been named
+            // by then, and the name must lead to the window, not to the loaded copy.
+            string rootName = (string)root.Attribute(xamlNs + "Name");
             var loaded = (Window)XamlReader.Parse(document.ToString());
             var scope = (NameScope)NameScope.GetNameScope(loaded);
 

@@ -152,7 +152,8 @@ namespace TFlex.Gears.Plugin.Worm
         /// <summary>
         /// The geometry the control dimensions are taken from: the pair itself, and for DIN the
         /// nominal pair with the DIN control data and the pairs at the upper and lower thickness
-        /// deviations (for the maximum and minimum dimensions).
+        /// deviations (for the maximum and minimum dimensions). The DIN control data are among the
+        /// output parameters, which the geometry computes only with the working profile.
         /// </summary>
         private List<GearData> GetStandardControllData(ComputedWormData result, WormBindingGeometry.Info bindingInfo)
         {
@@ -165,9 +166,9 @@ namespace TFlex.Gears.Plugin.Worm
 
             return new List<GearData>
             {
-                CalculateGeometry(bindingInfo, deviations, ToleranceCalcType.Nominal, AdditionalCalculation.DinStandardControll, false),
-                CalculateGeometry(bindingInfo, deviations, ToleranceCalcType.Upper, AdditionalCalculation.DinStandardControll, false),
-                CalculateGeometry(bindingInfo, deviations, ToleranceCalcType.Lower, AdditionalCalculation.DinStandardControll, false),
+                CalculateGeometry(bindingInfo, deviations, ToleranceCalcType.Nominal, AdditionalCalculation.DinStandardControll, true),
+                CalculateGeometry(bindingInfo, deviations, ToleranceCalcType.Upper, AdditionalCalculation.DinStandardControll, true),
+                CalculateGeometry(bindingInfo, deviations, ToleranceCalcType.Lower, AdditionalCalculation.DinStandardControll, true),
             };
         }
 

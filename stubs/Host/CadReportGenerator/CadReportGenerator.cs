@@ -33,7 +33,7 @@ namespace TFlex.CadReportGenerator
         {
             var context = new GenerContext { ReportDocumentOverride = null };
             OnInitializeContext?.Invoke(this, context);
-            var generation = new ReportGenerationContext { ReportDocument = context.ReportDocumentOverride ?? document };
+            var generation = new ReportGenerationContext { Generator = this, ReportDocument = context.ReportDocumentOverride ?? document };
             OnBeforeGeneration?.Invoke(this, generation);
             return generation;
         }
@@ -100,5 +100,11 @@ namespace TFlex
         public string ReportResultPath { get; set; }
 
         public bool RewriteExistingDoc { get; set; }
+
+        /// <summary>The generator that ran.</summary>
+        public CadReportGenerator.CadReportGenerator Generator { get; set; }
+
+        /// <summary>The rows the report wrote.</summary>
+        public List<Model.ProductStructureRowElement> Rows { get; } = new List<Model.ProductStructureRowElement>();
     }
 }

@@ -166,12 +166,18 @@ namespace TFlex
         {
         }
 
-        /// <summary>Host side: loads a plug-in; it initialises and creates its tools.</summary>
+        /// <summary>
+        /// Host side: loads a plug-in; it initialises and creates its tools. The plug-in's folder
+        /// joins the library paths, so the files it ships (its product structure schemes) are found.
+        /// </summary>
         public static Plugin LoadPlugin(PluginFactory factory)
         {
             var plugin = factory.CreateInstance();
             if (plugin == null)
                 return null;
+            var folder = Path.GetDirectoryName(factory.GetType().Assembly.Location);
+            if (!string.IsNullOrEmpty(folder) && !LibraryPaths.Contains(folder))
+                LibraryPaths.Add(folder);
             _plugins.Add(plugin);
             plugin.Start();
             return plugin;
@@ -306,7 +312,8 @@ namespace TFlex
 
         public class SpecificationSettings
         {
-            public string PSSchemeFolder { get; set; } = "Product structure schemes";
+            /// <summary>The folder of the product structure schemes, found through the library paths.</summary>
+            public string PSSchemeFolder { get; set; } = "PSSchemes";
         }
     }
 }
