@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model.Model3D;
 using Xunit;
@@ -19,6 +21,8 @@ namespace TFlex.Gears.Tests
                 .Select(operation => operation.ConstObject).OfType<RollingBearingOperation>().Single();
             Assert.Equal("307 ГОСТ 520-2011", bearing.Input.Model.DatabaseInput.SelectedName);
             Assert.Single(Session.Document.GetObjects().OfType<Fragment3D>());
+            // The dummy editor wrote the bearing's section into its part: B = 21 wide, D/2 = 40 high.
+            Assert.Contains(PartFile.PathPoints(Path.Combine(Session.WorkDirectory, Resources.IDS_RollingBearing_FragmentPrefix_Dummy + "1.grb")), p => p.X == 21 && p.Z == 40);
         }
 
         [Fact]

@@ -37,6 +37,10 @@ namespace TFlex.Gears.Tests
             Assert.Equal(60, step.Diameter.Value, 6);
             Assert.Equal(200, step.Length.Value, 6);
             Assert.NotNull(((ShaftOperation)operation.ConstObject).ShaftFragment.Value);
+            // The rotation editor wrote the step's profile into the shaft body's part: length 200, radius 30.
+            var geometry = ((ShaftOperation)operation.ConstObject).Input.Geometry;
+            var body = geometry.BooleanFragments.GetByKey(geometry.GetEntireRotationKey()).PrototypeSource.Path;
+            Assert.Contains(PartFile.PathPoints(body), p => p.X == 200 && p.Y == 30);
         }
 
         [Fact]

@@ -63,6 +63,8 @@ namespace TFlex.Gears.Tests
             Assert.Same(page, fragment.Page);
             Assert.NotNull(fragment.StartNode);
             Assert.NotNull(fragment.EndNode);
+            // The editor took the item, so the insertion was kept as an undo step.
+            Assert.Contains(Resources.IDS_SymbolDrawing_Undo, Session.Document.UndoSteps);
         }
     }
 }

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
 using TFlex.Model.Model3D;
@@ -25,6 +27,8 @@ namespace TFlex.Gears.Tests
                 .Select(operation => operation.ConstObject).OfType<WheelOperation>().Single();
             Assert.Equal(120, wheel.Input.Hub.Lengths[0].Value);
             Assert.Equal(150, wheel.Input.Hub.OuterDiameters[0].Value);
+            // The hub editor wrote the hub's profile into its part: its outer corner at length 120, radius 75.
+            Assert.Contains(PartFile.PathPoints(Path.Combine(Session.WorkDirectory, Resources.IDS_Wheel_FragmentPrefix_Hub + "1.grb")), p => p.X == 120 && p.Z == 75);
         }
 
         [Fact]

@@ -638,7 +638,7 @@ namespace TFlex.Model
                     System.IO.Directory.CreateDirectory(dir);
                 System.IO.File.WriteAllLines(path, GetObjects().Select(o => $"{(ulong)o.ObjectId}\t{o.GetType().Name}\t{o.Name}\t"
                     + string.Join(";", o.GetAttributes().Select(a => a.Name + "=" + a.Value)) + "\t"
-                    + (o is PipePath3D path ? string.Join(",", Enumerable.Range(0, path.CountSegments).Select(i => path.GetSegment(i).Type)) : "")));
+                    + (o is PipePath3D path ? string.Join(",", Enumerable.Range(0, path.CountSegments).Select(i => SegmentText(path.GetSegment(i)))) : "")));
                 return true;
             }
             catch (System.IO.IOException)
@@ -653,8 +653,9 @@ namespace TFlex.Model
 
         /// <summary>
         /// Reads back the listing that SaveAs writes: each line "id, type, name, attributes, path
-        /// segments" (tab separated; attributes as name=value;..., segment types as a,b,...) becomes
-        /// an object of that type with that name. Other lines (a placeholder text) are skipped.
+        /// segments" (tab separated; attributes as name=value;..., segment types as a,b,..., a segment
+        /// with points as type:x y z;x y z...) becomes an object of that type with that name, and a
+        /// path gets its segments and points. Other lines (a placeholder text) are skipped.
         /// </summary>
         public void Load()
         {
@@ -679,7 +680,8 @@ namespace TFlex.Model
                 var path = obj as PipePath3D;
                 foreach (var segment in fields.Length > 4 && path != null ? fields[4].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries) : new string[0])
                 {
-                    var segmentType = (SegmentPipePathType)Enum.Parse(typeof(SegmentPipePathType), segment);
+                    var typeAndPoints = segment.Split(':');
+                    var segmentType = (SegmentPipePathType)Enum.Parse(typeof(SegmentPipePathType), typeAndPoints[0]);
                     switch (segmentType)
                     {
                         case SegmentPipePathType.Polyline: path.AddBackSegment<PipePath3D.SegmentPolyline>(segmentType); break;
@@ -688,8 +690,22 @@ namespace TFlex.Model
                         case SegmentPipePathType.OnPath: path.AddBackSegment<PipePath3D.SegmentOnPath>(segmentType); break;
                         default: path.AddBackSegment<PipePath3D.SegmentSplineToPoint>(segmentType); break;
                     }
+
+                    foreach (var point in typeAndPoints.Length > 1 ? typeAndPoints[1].Split(';') : new string[0])
+                    {
+                        var xyz = point.Split(' ').Select(c => double.Parse(c, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                        path.GetSegment(path.CountSegments - 1).AddPoint().Position = new Model3D.Geometry.Point3D(xyz[0], xyz[1], xyz[2]);
+                    }
                 }
             }
+        }
+
+        /// <summary>A path segment in the file: its type, and ":x y z;x y z..." when it has points.</summary>
+        private static string SegmentText(PipePath3D.Segment segment)
+        {
+            var points = segment.Points.Select(p => string.Join(" ", new[] { p.Position.X, p.Position.Y, p.Position.Z }
+                .Select(c => c.ToString("R", System.Globalization.CultureInfo.InvariantCulture))));
+            return segment.CountPoints == 0 ? segment.Type.ToString() : segment.Type + ":" + string.Join(";", points);
         }
 
         public void Close()

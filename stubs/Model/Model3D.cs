@@ -1346,6 +1346,11 @@ namespace TFlex.Model.Model3D
             public abstract int CountPoints { get; }
 
             public abstract void RemovePoint(int index);
+
+            /// <summary>The points in order, and a point added at the end (for the document file).</summary>
+            internal abstract IEnumerable<SegmentPoint> Points { get; }
+
+            internal abstract SegmentPoint AddPoint();
         }
 
         public abstract class Segment<TPoint> : Segment where TPoint : SegmentPoint, new()
@@ -1364,6 +1369,10 @@ namespace TFlex.Model.Model3D
             }
 
             public TPoint GetPoint(int index) => _points[index];
+
+            internal override IEnumerable<SegmentPoint> Points => _points;
+
+            internal override SegmentPoint AddPoint() => AddEndPoint();
         }
 
         public class SegmentPolyline : Segment<PointPolyline>

@@ -36,7 +36,7 @@ namespace TFlex.Gears.Plugin.Wheel
             WheelAssembly assembly = _calculation.WheelAssembly_wA;
             WheelOperationIds ids = _wheelOperation.Input.WheelOperationIds;
 
-            _input.Hubs = assembly.Hubs.Select((it, index) => Prepare(document, new GeneratorInput.Hub
+            _input.Hubs = assembly.Hubs.Select((it, index) => new GeneratorInput.Hub
             {
                 WheelEntity = WheelEntity.Hub,
                 EntityIndex = index,
@@ -45,9 +45,9 @@ namespace TFlex.Gears.Plugin.Wheel
                 HubSubAssemblyIndex = it.IndexOfMasterHubSubAssembly,
                 FragmentId = GetSafeId(ids.Hubs, index),
                 AssemblyFragmentId = GetSafeId(ids.HubAssemblies, index),
-            }, Properties.Resources.IDS_Wheel_FragmentPrefix_Hub, Properties.Resources.IDS_Constants_Wheel_HubPrototypePath)).ToList();
+            }).ToList();
 
-            _input.Rims = assembly.Rims.Select((it, index) => Prepare(document, new GeneratorInput.Hub
+            _input.Rims = assembly.Rims.Select((it, index) => new GeneratorInput.Hub
             {
                 WheelEntity = WheelEntity.Rim,
                 EntityIndex = index,
@@ -56,7 +56,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 HubSubAssemblyIndex = it.IndexOfMasterHubSubAssembly,
                 FragmentId = GetSafeId(ids.Rims, index),
                 AssemblyFragmentId = GetSafeId(ids.RimAssemblies, index),
-            }, Properties.Resources.IDS_Wheel_FragmentPrefix_Rim, Properties.Resources.IDS_Constants_Wheel_HubPrototypePath)).ToList();
+            }).ToList();
 
             _input.InnerRims = assembly.InnerRims.Select((it, index) => Prepare(document, new GeneratorInput.Hub
             {
@@ -68,7 +68,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 FragmentId = GetSafeId(ids.InnerRims, index),
             }, Properties.Resources.IDS_Wheel_FragmentPrefix_Rim, Properties.Resources.IDS_Constants_Wheel_HubPrototypePath)).ToList();
 
-            _input.Disks = assembly.Disks.Select((it, index) => Prepare(document, new GeneratorInput.Hub
+            _input.Disks = assembly.Disks.Select((it, index) => new GeneratorInput.Hub
             {
                 WheelEntity = WheelEntity.Disk,
                 EntityIndex = index,
@@ -78,7 +78,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 FragmentId = GetSafeId(ids.Disks, index),
                 AssemblyFragmentId = GetSafeId(ids.DiskAssemblies, index),
                 DependableItems = new List<GeneratorInput.WheelItem>(),
-            }, Properties.Resources.IDS_Wheel_FragmentPrefix_Disk, Properties.Resources.IDS_Constants_Wheel_HubPrototypePath)).ToList();
+            }).ToList();
 
             _input.DiskRibs = assembly.DiskRibs.Select((it, index) =>
             {
@@ -419,18 +419,19 @@ namespace TFlex.Gears.Plugin.Wheel
         }
 
         /// <summary>
-        /// The file of the existing assembly fragment while it still opens; otherwise a fresh copy
-        /// of the sample prototype next to the document.
+        /// The file of the existing assembly fragment while it still opens; otherwise a new empty
+        /// document saved next to the document (the part editors insert their parts into it).
         /// </summary>
         private PrototypePath GetAssemblyPath(Document document, Fragment3D fragment, string prefix)
         {
             if (fragment != null && DoesDocumentExist(fragment.FullFilePath))
                 return new PrototypePath(fragment.FileLink);
 
-            string samplePath = System.IO.Path.Combine(Utils.GetApplicationDirectoryPath(Constants.SourcePrototypesRelativePath),
-                Properties.Resources.IDS_Constants_Wheel_HubPrototypePath);
-            string path = FileCopyUtils.Copy(document.FilePath, prefix, samplePath);
-            return string.IsNullOrEmpty(path) ? null : new PrototypePath(path);
+            string path = FileCopyUtils.GeneratePath(document.FilePath, prefix);
+            Document assemblyDocument = Application.NewDocument(true, false);
+            bool saved = assemblyDocument.SaveAs(path);
+            assemblyDocument.Close();
+            return saved ? new PrototypePath(path) : null;
         }
 
         /// <summary>
