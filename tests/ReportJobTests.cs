@@ -15,7 +15,7 @@ namespace TFlex.Gears.Tests
         [Fact]
         public void ReportOffersTheGearPairOfTheDocument()
         {
-            Record.Exception(() => Session.Start("Gearing"));
+            CylindricalGearingJobTests.PressOk(Session.Document, new CreateGearCommand(Session.Plugin, Session.Document).GearPair);
 
             var operation = new GearOperations(Session.Plugin, Session.Document).GetGearPairsExceptMechanisms().Single();
 

@@ -1,13 +1,14 @@
 namespace TFlex.Gears.Plugin
 {
     /// <summary>
-    /// Which bodies of the pair are built in 3D. The default is the pinion alone, so an unset
-    /// value never counts as the whole pair.
+    /// Which bodies of the pair are built in 3D. None, the default of a new pair, builds both, as
+    /// PinionAndGear does.
     /// </summary>
     public enum BuildType3D
     {
+        None,
+        PinionAndGear = None,
         Pinion,
         Gear,
-        PinionAndGear,
     }
 }

@@ -174,8 +174,11 @@ namespace TFlex.Gears.Plugin
             _materialLoader.ReloadMaterialParameters(_input);
             _preview.Rebuild(_input);
             // After the preview, the input is reset to defaults, so intermediate values assigned
-            // for the preview do not stay in the edited input.
+            // for the preview do not stay in the edited input; the fresh input keeps the document
+            // change handler, so OK still builds the assembly in the command's change block.
+            var changeHandler = _input.DocumentChangeHandler;
             _input = GetDefaultInput();
+            _input.UpdateChangeHandler(changeHandler);
             UpdateSelection();
         }
 

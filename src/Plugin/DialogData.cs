@@ -663,12 +663,12 @@ namespace TFlex.Gears.Plugin
 		/// <summary>
 		/// Наличие вида 3D тела на шестерню
 		/// </summary>
-		public bool HasPinion3DBuildType() => BuildType3D == BuildType3D.PinionAndGear || BuildType3D == BuildType3D.Pinion;
+		public bool HasPinion3DBuildType() => BuildType3D == BuildType3D.None || BuildType3D == BuildType3D.Pinion;
 
 		/// <summary>
 		/// Наличие вида 3D тела на колесо
 		/// </summary>
-		public bool HasGear3DBuildType() => BuildType3D == BuildType3D.PinionAndGear || BuildType3D == BuildType3D.Gear;
+		public bool HasGear3DBuildType() => BuildType3D == BuildType3D.None || BuildType3D == BuildType3D.Gear;
 
 		#endregion
 

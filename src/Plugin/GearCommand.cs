@@ -820,8 +820,8 @@ namespace TFlex.Gears.Plugin
                         RemovePreviewGearing();
                     }
 
-                    // Terminate runs before the cancel call; the exit handler also cancels changes
-                    // because ClosedUsingHeaderButtons is still false then.
+                    // The host ends the command once this handler returns: by then the changes are
+                    // cancelled here and ClosedUsingHeaderButtons is set for the exit handler.
                     Terminate();
                     ClosedUsingHeaderButtons = true;
                     handler?.CancelChanges();

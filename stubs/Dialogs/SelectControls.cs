@@ -27,14 +27,17 @@ namespace TFlex.Dialogs
         public bool AllowWrapRadioButtonMode { get; set; } = true;
         public bool AllowWrapToolBarMode { get; set; } = true;
 
-        /// <summary>The selected item, or null; a change raises <see cref="SelectedItemChanged"/>.</summary>
+        /// <summary>
+        /// The selected item, or null; a change raises <see cref="SelectedItemChanged"/>. An item
+        /// that is not in the list leaves the selection as it is.
+        /// </summary>
         public SelectControlItem SelectedItem
         {
             get => _selectedItem;
             set
             {
                 if (value != null && !Items.Contains(value))
-                    throw new ArgumentException("The item does not belong to this control.", nameof(value));
+                    return;
                 if (ReferenceEquals(_selectedItem, value))
                     return;
                 var old = _selectedItem;
@@ -60,8 +63,13 @@ namespace TFlex.Dialogs
             SelectedItem = item;
         }
 
-        /// <summary>Acts as a user choosing the item shown with <paramref name="text"/>.</summary>
-        public void UserSelect(string text) => UserSelect(Items.First(i => i.Text == text));
+        /// <summary>Acts as a user choosing the item shown with <paramref name="text"/>; a text the list does not show changes nothing.</summary>
+        public void UserSelect(string text)
+        {
+            var item = Items.FirstOrDefault(i => i.Text == text);
+            if (item != null)
+                UserSelect(item);
+        }
 
         internal void OnItemRemoved(SelectControlItem item)
         {

@@ -436,6 +436,8 @@ namespace TFlex.Model
         private readonly List<string> _undoStack = new List<string>();
         private readonly ModelAttributes _attributes = new ModelAttributes();
         private int _changesDepth;
+        // How many objects the document held when each open change block began.
+        private readonly Stack<int> _changesMarks = new Stack<int>();
 
         public Document()
         {
@@ -546,6 +548,7 @@ namespace TFlex.Model
         public void BeginChanges(string name = null)
         {
             _changesDepth++;
+            _changesMarks.Push(_objects.Count);
             _changesLog.Add("Begin: " + (name ?? ""));
         }
 
@@ -559,7 +562,10 @@ namespace TFlex.Model
         public ChangesResult EndChanges(EndChangesOptions options)
         {
             if (_changesDepth > 0)
+            {
                 _changesDepth--;
+                _changesMarks.Pop();
+            }
             _changesLog.Add(options?.Merge == true ? "End (merged)" : "End");
             if (_changesDepth == 0)
             {
@@ -574,10 +580,17 @@ namespace TFlex.Model
             return new ChangesResult(Diagnostics.Where(m => m.Type == DiagnosticsMessageType.Error).ToList());
         }
 
+        /// <summary>Undoes the innermost open block: the objects created since its BeginChanges leave the document.</summary>
         public void CancelChanges()
         {
             if (_changesDepth > 0)
+            {
                 _changesDepth--;
+                int mark = _changesMarks.Pop();
+                foreach (var obj in _objects.Skip(mark))
+                    obj.IsDisposed = true;
+                _objects.RemoveRange(mark, _objects.Count - mark);
+            }
             _changesLog.Add("Cancel");
         }
 
@@ -638,7 +651,9 @@ namespace TFlex.Model
                     System.IO.Directory.CreateDirectory(dir);
                 System.IO.File.WriteAllLines(path, GetObjects().Select(o => $"{(ulong)o.ObjectId}\t{o.GetType().Name}\t{o.Name}\t"
                     + string.Join(";", o.GetAttributes().Select(a => a.Name + "=" + a.Value)) + "\t"
-                    + (o is PipePath3D path ? string.Join(",", Enumerable.Range(0, path.CountSegments).Select(i => path.GetSegment(i).Type)) : "")));
+                    + (o is PipePath3D path ? string.Join(",", Enumerable.Range(0, path.CountSegments).Select(i => path.GetSegment(i).Type)) : "") + "\t"
+                    + (o is LCS lcs ? string.Join(";", lcs.ConnectorParameters.Items.Select(p => p.Key + "=" + (p.Value is double d
+                        ? d.ToString("R", System.Globalization.CultureInfo.InvariantCulture) : "\"" + p.Value + "\""))) : "")));
                 return true;
             }
             catch (System.IO.IOException)
@@ -653,7 +668,8 @@ namespace TFlex.Model
 
         /// <summary>
         /// Reads back the listing that SaveAs writes: each line "id, type, name, attributes, path
-        /// segments" (tab separated; attributes as name=value;..., segment types as a,b,...) becomes
+        /// segments, connector parameters" (tab separated; attributes as name=value;..., segment
+        /// types as a,b,..., an LCS's connector parameters as name="text";name=number;...) becomes
         /// an object of that type with that name. Other lines (a placeholder text) are skipped.
         /// </summary>
         public void Load()
@@ -674,6 +690,16 @@ namespace TFlex.Model
                 {
                     var pair = attribute.Split(new[] { '=' }, 2);
                     obj.GetAttributes().SetTextAttribute(pair[0], pair.Length > 1 ? pair[1] : "");
+                }
+
+                foreach (var parameter in fields.Length > 5 && obj is LCS ? fields[5].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries) : new string[0])
+                {
+                    var pair = parameter.Split(new[] { '=' }, 2);
+                    var value = pair.Length > 1 ? pair[1] : "";
+                    if (value.Length > 1 && value.StartsWith("\"") && value.EndsWith("\""))
+                        ((LCS)obj).ConnectorParameters.SetTextValue(pair[0], value.Substring(1, value.Length - 2));
+                    else
+                        ((LCS)obj).ConnectorParameters.SetRealValue(pair[0], double.Parse(value, System.Globalization.CultureInfo.InvariantCulture));
                 }
 
                 var path = obj as PipePath3D;
@@ -964,6 +990,8 @@ namespace TFlex.Model
         public void Add(string name, string value) => Set(name, value);
 
         public int Count => _items.Count;
+
+        internal IEnumerable<KeyValuePair<string, object>> Items => _items;
     }
 
     /// <summary>A real value of the host: a number, its unit, or a variable that drives it.</summary>

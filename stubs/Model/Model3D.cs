@@ -848,7 +848,7 @@ namespace TFlex.Model.Model3D
         public ArrayDirectionType RotateType { get; set; }
     }
 
-    public class ThickenExtrusion : Operation
+    public class ThickenExtrusion : Extrusion
     {
         public enum LengthValue
         {

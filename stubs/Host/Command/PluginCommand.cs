@@ -1,6 +1,7 @@
 // Stand-in for the CAD host: the base of an interactive command. It shows nothing: Run raises
 // Initialize, the run's own code then acts as the user would (PressKey, OfferObject, the panel's
-// header buttons), and Terminate raises Exit.
+// header buttons), and Terminate raises Exit: at once, or, when the command is terminated from
+// inside one of these events, once the event's handlers have returned.
 using TFlex.Model;
 using TFlex.Model.Model3D;
 
@@ -17,6 +18,30 @@ namespace TFlex.Command
     public class PluginCommand : FilterOwner
     {
         private static readonly System.Collections.Generic.List<PluginCommand> _running = new System.Collections.Generic.List<PluginCommand>();
+        private static readonly System.Collections.Generic.List<PluginCommand> _exiting = new System.Collections.Generic.List<PluginCommand>();
+        private static int _dispatching;
+
+        /// <summary>Host side: raises one event of a command; commands terminated in it get their Exit when it has been handled.</summary>
+        internal static void Dispatch(System.Action raise)
+        {
+            _dispatching++;
+            try
+            {
+                raise();
+            }
+            finally
+            {
+                if (--_dispatching == 0)
+                {
+                    while (_exiting.Count > 0)
+                    {
+                        var command = _exiting[0];
+                        _exiting.RemoveAt(0);
+                        command.Exit?.Invoke(command, new ExitEventArgs());
+                    }
+                }
+            }
+        }
 
         public PluginCommand(Plugin owner)
         {
@@ -52,7 +77,7 @@ namespace TFlex.Command
             IsRunning = true;
             _running.Add(this);
             var args = new InitializeEventArgs(view);
-            Initialize?.Invoke(this, args);
+            Dispatch(() => Initialize?.Invoke(this, args));
             return IsRunning;
         }
 
@@ -62,7 +87,10 @@ namespace TFlex.Command
                 return;
             IsRunning = false;
             _running.Remove(this);
-            Exit?.Invoke(this, new ExitEventArgs());
+            if (_dispatching > 0)
+                _exiting.Add(this);
+            else
+                Exit?.Invoke(this, new ExitEventArgs());
         }
 
         internal static void TerminateRunning()
@@ -83,7 +111,7 @@ namespace TFlex.Command
             if (Automenu != null && System.Linq.Enumerable.Any(Automenu.Buttons, b => b.Code == code && b.ButtonStyle == Button.Style.Disabled))
                 return false;
             var args = new KeyEventArgs(code, selectedObject);
-            KeyPressed?.Invoke(this, args);
+            Dispatch(() => KeyPressed?.Invoke(this, args));
             return args.Handled;
         }
 
@@ -92,7 +120,7 @@ namespace TFlex.Command
         {
             if (!IsRunning || Select == null)
                 return false;
-            Select(this, args);
+            Dispatch(() => Select(this, args));
             return args.Result;
         }
     }

@@ -130,7 +130,7 @@ namespace TFlex.Command
         {
             if (!IsHeaderButtonEnabled(button))
                 return false;
-            HeaderButtonPressed?.Invoke(this, new PropetiesWindowHeaderButtonPressedEventArgs(button));
+            PluginCommand.Dispatch(() => HeaderButtonPressed?.Invoke(this, new PropetiesWindowHeaderButtonPressedEventArgs(button)));
             return true;
         }
     }

@@ -1,0 +1,193 @@
+using System.Collections.Generic;
+using System.Linq;
+using TFlex.Gears.Plugin;
+using TFlex.Gears.Plugin.Cylindrical;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using Xunit;
+
+namespace TFlex.Gears.Tests
+{
+    /// <summary>
+    /// Jobs 1-7: the panels are WPF, so each test starts where the panel's OK goes on, on the pair
+    /// that the command (or the mechanism's calculation) made, and runs the plug-in's generator
+    /// as OK runs it.
+    /// </summary>
+    public class CylindricalGearingJobTests : JobTest
+    {
+        private Document Document => Session.Document;
+
+        /// <summary>
+        /// OK of a gearing panel or of a pinion command: in the change block of the pair's handler
+        /// (made by the controls handler), the generator builds the pair, and the block is closed
+        /// with the new operation.
+        /// </summary>
+        internal static ExternalOperation PressOk(Document document, GearPair pair)
+        {
+            pair.InitChangeHandler(document, false);
+            var handler = pair.DocumentChangeHandler;
+            handler.BeginChanges();
+            var generator = new CylindricalGearGenerator(pair, document, null);
+            Assert.True(generator.Run());
+            handler.EndChanges(generator.ExternalOperation);
+            return generator.ExternalOperation;
+        }
+
+        /// <summary>The tip radius that the part file's drawing connector holds.</summary>
+        private static double PartHalfDa(Fragment3D fragment)
+        {
+            var part = new Document(fragment.FilePath);
+            part.Load();
+            var connector = part.GetLCSs().Single(GostDrawingConnector.IsValid).ConnectorParameters;
+            return connector.GetRealValue(connector.Find(Constants.HalfDa));
+        }
+
+        /// <summary>
+        /// The operation is in the document; each side the pair builds has its fragment in the
+        /// Machinery group, its base LCS, and a part file holding the tip radius the pair's own
+        /// calculation gives; a side it does not build has neither.
+        /// </summary>
+        private GearPair AssertBuilt(ExternalOperation operation, bool pinion, bool gear)
+        {
+            Assert.Contains(operation, Document.GetObjects());
+            var pair = Assert.IsType<GearPair>(operation.ConstObject);
+            var data = new CalculatedGearData(pair, new MaterialLoader(Document));
+            data.Recalculate(new CalculationOptions());
+            var group = Document.GetObjects().OfType<Model3DObjectGroup>().Single();
+            foreach (var (built, fragment, baseLcs, halfDa) in new[]
+            {
+                (pinion, pair.Pinion.Value, pair.PinionBaseLSC.Value, data.GearData.GostSymbolDrawing.HalfDa.Pinion),
+                (gear, pair.Gear.Value, pair.GearBaseLSC.Value, data.GearData.GostSymbolDrawing.HalfDa.Gear),
+            })
+            {
+                Assert.Equal(built, fragment != null && baseLcs != null);
+                if (!built)
+                    continue;
+                Assert.Contains(fragment, group.Items);
+                Assert.Contains(baseLcs, Document.GetObjects());
+                Assert.Equal(halfDa, PartHalfDa(fragment), 9);
+            }
+
+            return pair;
+        }
+
+        [Fact]
+        public void GearingOkBuildsBothGearsOfTheEnteredSizes()
+        {
+            var pair = new CreateGearCommand(Session.Plugin, Document).GearPair;
+            var data = pair.Parameters;
+            data.Model = Plugin.Model.NumberGearTeeth;
+            data.ShiftModel = ShiftModel.Defined;
+            data.PinionTeethNumber.Set(20);
+            data.GearTeethNumber.Set(40);
+            data.Module.Set(2);
+            data.ToothLeaningAngle.Value = 0;
+
+            pair = AssertBuilt(PressOk(Document, pair), true, true);
+
+            // da = m (z + 2): the parts hold 44 and 84 mm tips.
+            Assert.Equal(22, PartHalfDa(pair.Pinion.Value), 9);
+            Assert.Equal(42, PartHalfDa(pair.Gear.Value), 9);
+            Assert.Single(Document.GetObjects().OfType<ExternalOperation>());
+        }
+
+        [Fact]
+        public void InnerGearingOkBuildsThePinionAndTheInternalGear()
+        {
+            var pair = AssertBuilt(PressOk(Document, new CreateInnerGearingCommand(Session.Plugin, Document).GearPair), true, true);
+            Assert.Equal(GeneralUtils.Type.Internal, pair.Parameters.Type);
+        }
+
+        [Fact]
+        public void RackGearingOkBuildsThePinionAndTheRackFromTheRackPrototype()
+        {
+            var pair = AssertBuilt(PressOk(Document, new CreateRackGearingCommand(Session.Plugin, Document).GearPair), true, true);
+            var rack = new Document(pair.Gear.Value.FilePath);
+            rack.Load();
+            Assert.Single(rack.GetObjects().OfType<LinearArrayOperation>());
+        }
+
+        /// <summary>
+        /// The pair a pinion command starts from (CreatePinionCommand.GetDefaultInput): a single
+        /// gear of the type, with its tooth count entered; OK then builds it (CreateGearPair).
+        /// </summary>
+        private ExternalOperation PressPinionOk(GeneralUtils.Type type, BuildType3D side, int teeth)
+        {
+            var pair = new GearPairDocumentDefault(Document).Load();
+            pair.Parameters.Type = type;
+            pair.Parameters.GearEditMode = GearEditMode.SingleGear;
+            pair.Parameters.BuildType3D = side;
+            pair.Parameters.Model = Plugin.Model.NumberGearTeeth;
+            pair.Parameters.ShiftModel = ShiftModel.Defined;
+            // The panel's tooth count goes to both sides of an external pinion, to the gear of an
+            // internal one (CreatePinionCommandInterface.SaveFromControls).
+            if (type == GeneralUtils.Type.External)
+                pair.Parameters.PinionTeethNumber.Set(teeth);
+            pair.Parameters.GearTeethNumber.Set(teeth);
+            return PressOk(Document, pair);
+        }
+
+        [Fact]
+        public void PinionExternalOkBuildsThePinionOnly()
+        {
+            AssertBuilt(PressPinionOk(GeneralUtils.Type.External, BuildType3D.Pinion, 25), true, false);
+        }
+
+        [Fact]
+        public void PinionInternalOkBuildsTheInternalGearOnly()
+        {
+            AssertBuilt(PressPinionOk(GeneralUtils.Type.Internal, BuildType3D.Gear, 60), false, true);
+        }
+
+        /// <summary>
+        /// CreatePairs of a mechanism command on the first variant that the mechanism's calculation
+        /// offers: the pairs are built in one batch, whose change block the command closes.
+        /// </summary>
+        private List<ExternalOperation> BuildPairs(string undoName, params GearPair[] pairs)
+        {
+            var builder = new GearingBatchBuilder(Document, Session.Plugin, undoName);
+            foreach (var pair in pairs)
+            {
+                pair.Parameters.BuildVersion = CylindricalBuildVersion.Version1;
+                builder.AddPair(pair, undoName);
+            }
+
+            var operations = builder.BuildPairsForNewVersion();
+            Document.EndChanges(new EndChangesOptions { Merge = builder.UndoBlockCreated });
+            return operations;
+        }
+
+        [Fact]
+        public void SingleRowPlanetaryBuildsTheSunEverySatelliteAndTheCrown()
+        {
+            var calculation = new SingleRowPlanetaryGearCalculation(StandardValuesLoader.Instance);
+            var input = new SingleRowPlanetaryGear();
+            var planetary = calculation.CalculateParam(input, input.BuildVersion).First();
+            var pairs = new SingleRowGearPairs();
+            calculation.FillGearPairs(planetary, pairs, planetary.BuildVersion);
+
+            var operations = BuildPairs("planetary", new[] { pairs.Sun, pairs.Crown }.Concat(pairs.Satellites).ToArray());
+
+            AssertBuilt(operations[0], true, true);
+            AssertBuilt(operations[1], false, true);
+            foreach (var satellite in operations.Skip(2))
+                AssertBuilt(satellite, false, true);
+            Assert.Equal(2 + planetary.Parameters.SatelliteGearCount, Document.GetObjects().OfType<Fragment3D>().Count());
+        }
+
+        [Fact]
+        public void ThreePinionChainBuildsThePinionAndBothGears()
+        {
+            var calculation = new ThreePinionChainCalculation(StandardValuesLoader.Instance);
+            var input = new ThreePinionChain();
+            var chain = calculation.CalculateParam(input, input.BuildVersion).First();
+            var pairs = new ThreePinionChainPairs();
+            calculation.FillGearPairs(chain, pairs, chain.BuildVersion);
+
+            var operations = BuildPairs("chain", pairs.First, pairs.Second);
+
+            AssertBuilt(operations[0], true, true);
+            AssertBuilt(operations[1], false, true);
+        }
+    }
+}
