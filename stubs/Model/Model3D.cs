@@ -852,7 +852,7 @@ namespace TFlex.Model.Model3D
         public ArrayDirectionType RotateType { get; set; }
     }
 
-    public class ThickenExtrusion : Operation
+    public class ThickenExtrusion : Extrusion
     {
         public enum LengthValue
         {
