@@ -2,7 +2,8 @@ namespace TFlex.Gears.Plugin
 {
     /// <summary>
     /// Tool that cuts a cylindrical gear: a hob (milling cutter), a rack with rounded tips, a gear
-    /// shaper cutter, or the profile given by the standard without a tool.
+    /// shaper cutter, or the profile given by the standard without a tool. Reference is named by
+    /// the tool-control switches, which leave the shown controls as they are for it.
     /// </summary>
     public enum GearManufacturingType
     {
@@ -10,5 +11,6 @@ namespace TFlex.Gears.Plugin
         RoundedRack,
         GearCutter,
         AtStandard,
+        Reference,
     }
 }

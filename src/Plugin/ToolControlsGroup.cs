@@ -181,6 +181,11 @@ namespace TFlex.Gears.Plugin
 
                 switch (ToolTypeSelectControlPinion.SelectedEnum)
                 {
+                    // Reference leaves visibility as it was from the previous state, so the shown
+                    // controls depend on the last tool type handled.
+                    case GearManufacturingType.Reference:
+                        break;
+
                     case GearManufacturingType.MillingCutter:
                         PinionCutterTeethNumberControl.IsVisible = false;
                         PinionCutterShiftControl.IsVisible = false;
@@ -236,6 +241,10 @@ namespace TFlex.Gears.Plugin
         {
             switch (ToolTypeSelectControlGear.SelectedEnum)
             {
+                // Reference leaves the gear controls untouched, as in the pinion method.
+                case GearManufacturingType.Reference:
+                    break;
+
                 case GearManufacturingType.MillingCutter:
                     GearCutterTeethNumberControl.IsVisible = false;
                     GearCutterShiftControl.IsVisible = false;

@@ -5,6 +5,8 @@ namespace TFlex.Gears.Plugin.Key
 		RawSteel,
 		BrightSteel,
 		QuenchedSteel,
-		CarburizedSteel
+		CarburizedSteel,
+		DuctileIron,
+		CastSteel
 	}
 }

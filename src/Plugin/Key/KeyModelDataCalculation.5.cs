@@ -48,6 +48,8 @@ namespace TFlex.Gears.Plugin.Key
 			keyTypeModelData.StressCalculationModelData.ShaftTensileStrength_sTS = (double)keyJointInput.Strength.ShaftMaterialStressLimit;
 			keyTypeModelData.StressCalculationModelData.HubTensileStrength_hTS = (double)keyJointInput.Strength.HubMaterialStressLimit;
 			keyTypeModelData.StressCalculationModelData.KeyTensileStrength_kTS = (double)keyJointInput.Strength.KeyMaterialStressLimit;
+			// The key material chosen in the dialog gives the DIN 6892 support factor of the key.
+			keyTypeModelData.StressCalculationModelData.KeyMaterialType = keyJointInput.Strength.KeyMaterialType;
 
 			KeyStressCalculationMethodDIN6892B methodDIN6892B = new KeyStressCalculationMethodDIN6892B();
 			methodDIN6892B.CalculateNiemannMethod(keyTypeModelData);

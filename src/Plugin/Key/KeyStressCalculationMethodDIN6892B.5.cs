@@ -653,7 +653,9 @@ namespace TFlex.Gears.Plugin.Key
                         case
                             KeyMaterialType.CarburizedSteel:
                         case
-                            KeyMaterialType.BrightSteel:
+                            KeyMaterialType.CastSteel:
+                        case
+                            KeyMaterialType.DuctileIron:
                             return 1;
                     }
                     // QuenchedSteel is not in the 1998 key list and returns 0 here. The 2012 lists
@@ -670,7 +672,9 @@ namespace TFlex.Gears.Plugin.Key
                                 case
                                     KeyMaterialType.CarburizedSteel:
                                 case
-                                    KeyMaterialType.BrightSteel:
+                                    KeyMaterialType.CastSteel:
+                                case
+                                    KeyMaterialType.DuctileIron:
                                     return 1.1;
                             }
                             break;
@@ -682,7 +686,9 @@ namespace TFlex.Gears.Plugin.Key
                                 case
                                     KeyMaterialType.CarburizedSteel:
                                 case
-                                    KeyMaterialType.BrightSteel:
+                                    KeyMaterialType.CastSteel:
+                                case
+                                    KeyMaterialType.DuctileIron:
                                     return 1.4;
                             }
                             break;
@@ -701,7 +707,8 @@ namespace TFlex.Gears.Plugin.Key
                     return 1;
                 case KeyMaterialType.CarburizedSteel:
                     return 1.15;
-                case KeyMaterialType.BrightSteel:
+                case KeyMaterialType.DuctileIron:
+                case KeyMaterialType.CastSteel:
                     return 1;
                 default:
                     return 1;

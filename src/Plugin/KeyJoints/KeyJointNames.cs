@@ -1044,6 +1044,12 @@ namespace TFlex.Gears.Plugin.KeyJoints
 				case KeyMaterialType.CarburizedSteel:
 					return Properties.Resources.IDS_KeyJoint_Strength_Material_CarburizedSteel;
 
+				case KeyMaterialType.DuctileIron:
+					return Properties.Resources.IDS_KeyJoint_Strength_Material_DuctileIron;
+
+				case KeyMaterialType.CastSteel:
+					return Properties.Resources.IDS_KeyJoint_Strength_Material_CastSteel;
+
 				default:
 					throw new ArgumentOutOfRangeException( nameof( value ), value, null );
 			}

@@ -216,7 +216,7 @@ namespace TFlex.Gears.Plugin.Shaft
 					GeometryBeginOffset.Assign(parameter3, true);
 				}
 			}
-			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
+			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 			{
 				RealParameter parameter4 = new RealParameter(0.0, StandardUnits.Length.Millimeter);
 				GeometryBeginOffset.Assign(parameter4, true);
@@ -364,7 +364,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
 		/// <summary>
 		/// Axial coordinate of the gearing binding LCS, in mm. Bound parts use their edge rule;
-		/// ByValue parts use the step start plus the binding offsets; any other relation gives 0.
+		/// BindShaftToGear parts use the step start plus the binding offsets; any other relation gives 0.
 		/// </summary>
 		internal double BindingLCSCoordinate()
 		{
@@ -384,7 +384,7 @@ namespace TFlex.Gears.Plugin.Shaft
 						break;
 				}
 			}
-			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
+			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 			{
 				double startCoordinate = _ownerStep.Body.StartCoordinate;
 				double calculateOffsetValue = _ownerStep.Body.StartBindingInfo.CalculateOffsetValue;
@@ -599,7 +599,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				}
 				result += GeometryBeginOffset.In_mm();
 			}
-			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
+			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 			{
 				double num3 = _ownerStep.Body.StartBindingInfo.BindingOffset.In_mm();
 				switch (num)
@@ -665,9 +665,9 @@ namespace TFlex.Gears.Plugin.Shaft
 				}
 				result -= GeometryBeginOffset.In_mm();
 			}
-			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
+			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 			{
-				// ByValue right-edge fragments come from the end node projection alone; without it
+				// BindShaftToGear right-edge fragments come from the end node projection alone; without it
 				// the result stays 0.
 				double? endNodeCoodinateFromShaftBase = EndNodeCoodinateFromShaftBase;
 				if (endNodeCoodinateFromShaftBase.HasValue)
@@ -710,13 +710,13 @@ namespace TFlex.Gears.Plugin.Shaft
 				}
 				result += GeometryBeginOffset.In_mm() + OwnerStepBody.StartCoordinate + num / 2.0;
 			}
-			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
+			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 			{
 				double? startNodeCoodinateFromShaftBase = StartNodeCoodinateFromShaftBase;
 				if (startNodeCoodinateFromShaftBase.HasValue)
 				{
 					result = startNodeCoodinateFromShaftBase.Value;
-					// ByValue center fragments are the start node position plus half the length.
+					// BindShaftToGear center fragments are the start node position plus half the length.
 					result += EntityLength.In_mm() / 2.0;
 				}
 			}

@@ -197,7 +197,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				ShaftStepModificationInput ownerModification = _ownerModification;
 				bool flag = ownerModification.Reversed;
 				ShaftStepInput ownerStep = _ownerModification.GetOwnerStep();
-				if (ownerModification.RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
+				if (ownerModification.RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 				{
 					if (flag)
 					{
@@ -307,7 +307,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				ShaftStepInput ownerStep = _ownerModification.GetOwnerStep();
 				double num = ownerStep?.Body.Length.In_mm() ?? 0.0;
 				double num2 = 0.0;
-				if (relationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
+				if (relationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 				{
 					ShaftStepModificationInput ownerModification = _ownerModification;
 					num2 = ownerModification?.GetOwnerStep()?.Body.StartBindingInfo.BindingOffset.In_mm() ?? 0.0;
@@ -340,9 +340,9 @@ namespace TFlex.Gears.Plugin.Shaft
 				BindingOptions bindingOption = _ownerModification.BindingOption;
 				double num = _ownerModification.EntityLength.In_mm();
 				double num2 = 0.0;
-				if (relationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
+				if (relationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 				{
-					// The ByValue end uses the calculated offset, while FindStartCoord uses the
+					// The BindShaftToGear end uses the calculated offset, while FindStartCoord uses the
 					// raw binding offset.
 					double? calculateOffsetValue = _ownerModification?.GetOwnerStep()?.Body.StartBindingInfo.CalculateOffsetValue;
 					num2 = calculateOffsetValue.GetValueOrDefault();
@@ -437,7 +437,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				ShaftStepInput ownerStep = _ownerModification.GetOwnerStep();
 				double num = ownerStep?.Body.Length.In_mm() ?? 0.0;
 				double num2 = 0.0;
-				if (relationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
+				if (relationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 				{
 					ShaftStepModificationInput ownerModification = _ownerModification;
 					num2 = ownerModification?.GetOwnerStep()?.Body.StartBindingInfo.BindingOffset.In_mm() ?? 0.0;

@@ -328,7 +328,7 @@ namespace TFlex.Gears.Plugin.Shaft
 		}
 
 		/// <summary>
-		/// True only for BindGearToShaft; ByValue or any other relation counts as independent.
+		/// True only for BindGearToShaft; BindShaftToGear or any other relation counts as independent.
 		/// </summary>
 		internal bool IsDependent => RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft;
 

@@ -388,6 +388,10 @@ namespace TFlex.Gears.Plugin.Wheel
 					return Resources.IDS_Wheel_SpokeContactWithDiscSideRight;
 				case Connector.Wheel.SpokeContactWithDiscSide.Both:
 					return Resources.IDS_Wheel_SpokeContactWithDiscSideBoth;
+				case Connector.Wheel.SpokeContactWithDiscSide.Up:
+					return Resources.IDS_Wheel_SpokeContactWithDiscSideUp;
+				case Connector.Wheel.SpokeContactWithDiscSide.Down:
+					return Resources.IDS_Wheel_SpokeContactWithDiscSideDown;
 				default:
 					throw new System.ArgumentOutOfRangeException(nameof(value), value, null);
 			}

@@ -345,8 +345,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 					Parameters.LoftEntityUpperSections.ElementAt(0).Section.ElementAt(2).Rounding = FacetEdgeValue;
 					Parameters.LoftEntityUpperSections.ElementAt(0).Section.ElementAt(3).Rounding = FacetEdgeValue;
 				}
-				else if(RibContactWithDiscSide == SpokeContactWithDiscSide.Left ||
-						RibContactWithDiscSide == SpokeContactWithDiscSide.Right)
+				else if(RibContactWithDiscSide == SpokeContactWithDiscSide.Up ||
+						RibContactWithDiscSide == SpokeContactWithDiscSide.Down)
 				{
 					Parameters.LoftEntityLowerSections.ElementAt(0).Section.ElementAt(1).Rounding = FacetEdgeValue;
 					Parameters.LoftEntityLowerSections.ElementAt(0).Section.ElementAt(4).Rounding = FacetEdgeValue;

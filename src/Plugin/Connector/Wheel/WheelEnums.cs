@@ -126,7 +126,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel {
         None,
         Left,
         Right,
-        Both
+        Both,
+        Up,
+        Down
     }
 
     public enum SpokeSectionPart {

@@ -133,6 +133,12 @@ namespace TFlex.Gears.Plugin.Properties {
             }
         }
         
+        public static string IDS_Wheel_SpokeContactWithDiscSideDown {
+            get {
+                return ResourceManager.GetString("IDS_Wheel_SpokeContactWithDiscSideDown", resourceCulture);
+            }
+        }
+        
         public static string IDS_Wheel_SpokeContactWithDiscSideLeft {
             get {
                 return ResourceManager.GetString("IDS_Wheel_SpokeContactWithDiscSideLeft", resourceCulture);
@@ -154,6 +160,12 @@ namespace TFlex.Gears.Plugin.Properties {
         public static string IDS_Wheel_SpokeContactWithDiscSideSelect {
             get {
                 return ResourceManager.GetString("IDS_Wheel_SpokeContactWithDiscSideSelect", resourceCulture);
+            }
+        }
+        
+        public static string IDS_Wheel_SpokeContactWithDiscSideUp {
+            get {
+                return ResourceManager.GetString("IDS_Wheel_SpokeContactWithDiscSideUp", resourceCulture);
             }
         }
         
