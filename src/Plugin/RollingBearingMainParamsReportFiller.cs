@@ -27,7 +27,7 @@ namespace TFlex.Gears.Plugin
             RollingBearingTypeInput type = rollingBearingInput.Model.TypeInput;
             builder.AddSubtitle(Resources.IDS_RollingBearing_MainTypeParameters_Title);
             var typeTable = new TwoColumnTable();
-            typeTable.AddRow(Resources.IDS_RollingBearing_MainParameters_Name, type.Name ?? string.Empty);
+            typeTable.AddRow(Resources.IDS_RollingBearing_MainParameters_Name, rollingBearingInput.Model.DatabaseInput.SelectedName);
             typeTable.AddRow(Resources.IDS_RollingBearing_MainParameters_StaticLoad, type.StaticLoad);
             typeTable.AddRow(Resources.IDS_RollingBearing_MainParameters_DynamicLoad, type.DynamicLoad);
             builder.AddTable(typeTable);
