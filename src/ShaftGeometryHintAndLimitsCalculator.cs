@@ -128,13 +128,13 @@ namespace TFlex . Gears . Plugin . Shaft
             {
                 var hintFunction = keyPair.Value;
 
-                // A message counts as an error when the parameter's value lies outside its allowed
-                // range.
+                // A message counts as an error, shown as a warning, when the parameter's value lies
+                // outside its allowed range.
                 foreach ( var message in hintFunction.Messages )
                 {
                     var result = new ResultMessage ( message ,
                                          ! hintFunction . IsInRange ,
-                                         false ) ;
+                                         ! hintFunction . IsInRange ) ;
                     Messages . Add ( result ) ;
 
                 }

@@ -17,8 +17,8 @@ namespace TFlex.Gears.Tests
         [Fact]
         public void JointOnAShaftAndAHubIsLeftInTheDocumentAndCanBeEdited()
         {
-            var shaftEnd = AddBodyOfRevolution("Shaft", 0, 0.013, 0, 0.1);
-            var hubEnd = AddBodyOfRevolution("Hub", 0.013, 0.03, 0.06, 0.1);
+            var shaftEnd = AddBodyOfRevolution(Session.Document, "Shaft", 0, 0.013, 0, 0.1);
+            var hubEnd = AddBodyOfRevolution(Session.Document, "Hub", 0.013, 0.03, 0.06, 0.1);
 
             var command = StartCreate();
             Pick(command, 0, shaftEnd);
@@ -34,6 +34,11 @@ namespace TFlex.Gears.Tests
             var straight = Assert.IsType<StraightGeometricProperties>(joint.Input.GeometricProperties.Geometry);
             Assert.Equal(26, straight.ShaftToothTipDiameter.Value, 6);
             Assert.Equal(23, straight.ShaftToothRootDiameter.Value, 6);
+            // Each part cuts its spline with a copy of its spline prototype, edited for the 6
+            // splines of that size.
+            var info = joint.Input.SplineCreationInfo;
+            Assert.Equal(60, TeethArray(joint.ShaftFragment.Value, info.NativeShaft.OperationGuid).RotateStep.Value, 6);
+            Assert.Equal(60, TeethArray(joint.HubFragment.Value, info.NativeHub.OperationGuid).RotateStep.Value, 6);
 
             var edit = Session.Start("SplineJoint", operation);
             Assert.True(edit.IsRunning);
@@ -47,7 +52,7 @@ namespace TFlex.Gears.Tests
         [Fact]
         public void OkDoesNothingUntilTheHubIsPickedToo()
         {
-            var shaftEnd = AddBodyOfRevolution("Shaft", 0, 0.013, 0, 0.1);
+            var shaftEnd = AddBodyOfRevolution(Session.Document, "Shaft", 0, 0.013, 0, 0.1);
 
             var command = StartCreate();
             Pick(command, 0, shaftEnd);
@@ -55,6 +60,13 @@ namespace TFlex.Gears.Tests
 
             Assert.True(command.IsRunning);
             Assert.Empty(Session.Document.GetObjects().OfType<ExternalOperation>());
+        }
+
+        /// <summary>The teeth array of the spline fragment that the spline operation of a part cuts with.</summary>
+        private static CircularArrayOperation TeethArray(Fragment3D part, string operationGuid)
+        {
+            var detail = TFlex.Application.OpenDocument(part.FullFilePath, false).GetObjectByAttribute<SplinedDetail>(operationGuid);
+            return TFlex.Application.OpenDocument(detail.SplineFragmentPath, false).GetObjects().OfType<CircularArrayOperation>().Single();
         }
 
         private PluginCommand StartCreate()
@@ -67,7 +79,7 @@ namespace TFlex.Gears.Tests
         }
 
         /// <summary>The user clicks the end selector of the shaft (0) or hub (1) side, then the end face in the model.</summary>
-        private static void Pick(PluginCommand command, int side, ModelFace face)
+        internal static void Pick(PluginCommand command, int side, ModelFace face)
         {
             var select = ExampleHost.Session.Controls(command).OfType<ObjectSelectControl>()
                 .Where(c => c.Label == "Spline joint face selection end").ElementAt(side);
@@ -82,21 +94,22 @@ namespace TFlex.Gears.Tests
         /// A body of revolution about Z (model units: metres) from z0 to z1 between two radii (inner
         /// 0: a solid shaft); gives its end face at z1.
         /// </summary>
-        private ModelFace AddBodyOfRevolution(string name, double inner, double outer, double z0, double z1)
+        internal static ModelFace AddBodyOfRevolution(TFlex.Model.Document document, string name, double inner, double outer, double z0, double z1)
         {
-            var operation = new Cylinder(Session.Document) { Name = name };
+            var operation = new Cylinder(document) { Name = name };
             var body = new ModelBody { Owner = operation, TopOperation = operation };
             operation.Geometry.Solid.Bodies.Add(body);
+            // The host gives each face an identifier within its body.
             ModelFace Plane(double z, double sign) => new ModelFace
             {
-                Owner = operation, Body = body,
+                Owner = operation, Body = body, Identify = name + (sign > 0 ? "/end" : "/start"),
                 Surface = new PlaneSurface { Plane = new Plane(new Point3D(0, 0, z), new Direction(0, 0, sign)) },
                 Geometry = { Direction = new ModelDirection(0, 0, sign) },
                 Box = new Box(new Point3D(-outer, -outer, z), new Point3D(outer, outer, z)),
             };
             ModelFace Side(double r, bool sense) => new ModelFace
             {
-                Owner = operation, Body = body, Sense = sense,
+                Owner = operation, Body = body, Sense = sense, Identify = name + (sense ? "/outside" : "/bore"),
                 Surface = new CylinderSurface { Axis = new Axis(new Point3D(0, 0, 0), new Direction(0, 0, 1)), Radius = r },
                 UVBox = new BaseUVBox { LowU = 0, HighU = 2 * Math.PI, LowV = z0, HighV = z1 },
                 Box = new Box(new Point3D(-r, -r, z0), new Point3D(r, r, z1)),

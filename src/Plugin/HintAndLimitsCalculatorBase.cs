@@ -90,11 +90,11 @@ namespace TFlex.Gears.Plugin
 		protected abstract void LoadParameterMessages();
 		public List<ResultMessage> Messages = new List<ResultMessage>();
 		/// <summary>
-		/// The default is unlocked. Derived calculators override this to block recalculation.
+		/// Locked while any of the calculator's own messages locks the calculation.
 		/// </summary>
 		internal virtual bool IsCalculationLocked()
 		{
-			return false;
+			return Messages.Exists(message => message.LockCalculation);
 		}
 	}
 }

@@ -44,8 +44,9 @@ namespace TFlex.Model
         CoordSystem3D, Cylinder3D, CylindricalFace, Edge, Element, ExternalOperation, ExternalOperationTopol, Face,
         FaceRefMesh, File, Gears3DRack, GeometricalObject, Item, LCS, LCS_3D, Lcs, LineArc, LineLCS, LineOrArc,
         LocalCoordinateSystem2D, Node3D, NodeRefMesh, Parameter, Part, PartFragment, PlanarFace, Point, PointsLCS,
-        Reference, Shaft3D, SketchEllipse, SketchFace, SolidBody3D, Surface, SurfacePlane, TopolEntityReference,
-        // The plug-in names the group of topology references by its number as well.
+        Reference, Shaft3D, SketchEllipse, SketchFace, SolidBody3D, Surface, SurfacePlane,
+        // The plug-in names the group of topology references by its number as well, and by both names.
+        TopolEntityReference = TopolReference,
         TopolReference = 174, TypedNode, View, Workplane,
     }
 
@@ -627,6 +628,17 @@ namespace TFlex.Model
             return SaveAs(FileName);
         }
 
+        /// <summary>
+        /// The listing that SaveAs writes holds no geometry and no properties: for the session the
+        /// objects that a document saved are kept here (by file, with the time of writing), and
+        /// Load takes them back, with their bodies and properties, once that document is closed
+        /// and while the file is as SaveAs left it.
+        /// </summary>
+        private static readonly Dictionary<string, (Document Document, DateTime Written, List<ModelObject> Objects)> SavedObjects
+            = new Dictionary<string, (Document, DateTime, List<ModelObject>)>();
+
+        private static string SavedKey(string path) => System.IO.Path.GetFullPath(path).ToUpperInvariant();
+
         /// <summary>Gives the document the path and writes a placeholder file listing its objects.</summary>
         public bool SaveAs(string path)
         {
@@ -638,7 +650,8 @@ namespace TFlex.Model
                     System.IO.Directory.CreateDirectory(dir);
                 System.IO.File.WriteAllLines(path, GetObjects().Select(o => $"{(ulong)o.ObjectId}\t{o.GetType().Name}\t{o.Name}\t"
                     + string.Join(";", o.GetAttributes().Select(a => a.Name + "=" + a.Value)) + "\t"
-                    + (o is PipePath3D path ? string.Join(",", Enumerable.Range(0, path.CountSegments).Select(i => path.GetSegment(i).Type)) : "")));
+                    + (o is PipePath3D path ? string.Join(",", Enumerable.Range(0, path.CountSegments).Select(i => path.GetSegment(i).Type)) : o is Variable variable ? variable.Expression : (o as Operation)?.TopOperation?.Name)));
+                SavedObjects[SavedKey(path)] = (this, System.IO.File.GetLastWriteTimeUtc(path), GetObjects().ToList());
                 return true;
             }
             catch (System.IO.IOException)
@@ -654,12 +667,26 @@ namespace TFlex.Model
         /// <summary>
         /// Reads back the listing that SaveAs writes: each line "id, type, name, attributes, path
         /// segments" (tab separated; attributes as name=value;..., segment types as a,b,...) becomes
-        /// an object of that type with that name. Other lines (a placeholder text) are skipped.
+        /// an object of that type with that name. The last field holds a variable's expression (a
+        /// text in quotes), and names the operation at the top of an operation's body, if another
+        /// one is. Other lines (a placeholder text) are skipped.
         /// </summary>
         public void Load()
         {
             if (string.IsNullOrEmpty(FileName) || !System.IO.File.Exists(FileName))
                 return;
+            if (SavedObjects.TryGetValue(SavedKey(FileName), out var saved) && saved.Document != this && saved.Document.IsDisposed
+                && saved.Written == System.IO.File.GetLastWriteTimeUtc(FileName))
+            {
+                foreach (var savedObject in saved.Objects)
+                {
+                    AddObject(savedObject);
+                    _nextId = Math.Max(_nextId, (ulong)savedObject.ObjectId + 1);
+                }
+                return;
+            }
+
+            var tops = new List<KeyValuePair<Operation, string>>();
             foreach (var line in System.IO.File.ReadAllLines(FileName))
             {
                 var fields = line.Split('\t');
@@ -670,6 +697,16 @@ namespace TFlex.Model
                 var obj = (ModelObject)Activator.CreateInstance(type);
                 AddObject(obj);
                 obj.Name = fields[2];
+                if (obj is Variable variable && fields.Length > 4)
+                {
+                    if (fields[4].StartsWith("\""))
+                        variable.TextValue = fields[4].Trim('"');
+                    else
+                        variable.Expression = fields[4];
+                }
+
+                if (obj is Operation operation && fields.Length > 4 && fields[4].Length > 0)
+                    tops.Add(new KeyValuePair<Operation, string>(operation, fields[4]));
                 foreach (var attribute in fields.Length > 3 ? fields[3].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries) : new string[0])
                 {
                     var pair = attribute.Split(new[] { '=' }, 2);
@@ -690,6 +727,9 @@ namespace TFlex.Model
                     }
                 }
             }
+
+            foreach (var top in tops)
+                top.Key.TopOperation = GetObjects().OfType<Operation>().FirstOrDefault(o => o.Name == top.Value);
         }
 
         public void Close()

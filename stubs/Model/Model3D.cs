@@ -119,18 +119,27 @@ namespace TFlex.Model.Model3D
 
         public Operation TopOperation => Operation;
 
-        /// <summary>The operations that made the body, from the first to the top one.</summary>
-        public uint CountOperationChain => Operation == null ? 0u : 1u;
+        /// <summary>
+        /// The operations that made the body, from the first to the top one: those of the document
+        /// whose top operation is this one, in the order of the document, then this one.
+        /// </summary>
+        private List<Operation> Chain => Operation == null ? new List<Operation>()
+            : (Operation.Document?.GetObjects().OfType<Operation>().Where(o => o.TopOperation == Operation) ?? Enumerable.Empty<Operation>())
+                .Concat(new[] { Operation }).ToList();
 
-        public Operation GetOperationChain(uint index) => index == 0 ? Operation : null;
+        public uint CountOperationChain => (uint)Chain.Count;
+
+        public Operation GetOperationChain(uint index) => index < Chain.Count ? Chain[(int)index] : null;
 
         /// <summary>Creates a new document holding a copy of the body; the document gets a placeholder path.</summary>
         public Document CreatePart(CreatePartOptions options)
         {
             var doc = new Document(options?.DocumentPath);
+            var body = new ExternalBody(doc) { Name = Operation?.Name };
+            if (Operation != null)
+                body.Geometry.Solid = CopySolid(Operation.Geometry.Solid, body);
             if (options?.Mode == CreatePartMode.Save && !string.IsNullOrEmpty(options.DocumentPath))
                 doc.SaveAs(options.DocumentPath);
-            new ExternalBody(doc) { Name = Operation?.Name };
             // A saved part takes the body's place in the body's own document, as a fragment of it.
             if (options?.Mode == CreatePartMode.Save && Operation?.Document != null && !string.IsNullOrEmpty(doc.FileName))
                 new Fragment3D(doc.FileName, Operation.Document);
@@ -138,6 +147,36 @@ namespace TFlex.Model.Model3D
         }
 
         public void Dispose() { }
+
+        /// <summary>
+        /// A copy of the bodies of a solid for another operation: its faces and edges, with their
+        /// identifiers and geometry, belong to that operation.
+        /// </summary>
+        private static ModelSolid CopySolid(ModelSolid solid, Operation owner)
+        {
+            var copy = new ModelSolid { Owner = owner };
+            foreach (var body in solid)
+            {
+                var newBody = new ModelBody { Owner = owner, Identify = body.Identify, TopOperation = owner };
+                var faces = body.Faces.ToDictionary(face => face, face => new ModelFace
+                {
+                    Owner = owner, Body = newBody, Identify = face.Identify, Surface = face.Surface,
+                    Geometry = face.Geometry, UVBox = face.UVBox, Sense = face.Sense, Box = face.Box,
+                });
+                var edges = body.Edges.ToDictionary(edge => edge, edge => new ModelEdge
+                {
+                    Owner = owner, Identify = edge.Identify, Geometry = edge.Geometry, Interval = edge.Interval,
+                    Faces = edge.Faces.Where(faces.ContainsKey).Select(face => faces[face]).ToList(),
+                });
+                foreach (var face in body.Faces)
+                    faces[face].Edges = face.Edges.Where(edges.ContainsKey).Select(edge => edges[edge]).ToList();
+                newBody.Faces = body.Faces.Select(face => faces[face]).ToList();
+                newBody.Edges = body.Edges.Select(edge => edges[edge]).ToList();
+                copy.Bodies.Add(newBody);
+            }
+
+            return copy;
+        }
 
         private sealed class ExternalBody : Operation
         {

@@ -446,8 +446,10 @@ namespace TFlex.Gears.Plugin.Machinery
         }
 
         /// <summary>
-        /// The base coordinate system of an object: of the shaft or wheel itself, or of the pinion
-        /// (entity 0) or gear (entity 1) of a gearing.
+        /// The base coordinate system of an object: of the shaft itself, of the wheel's hub of the
+        /// given index (of the wheel itself for another index), of the shaft (entity 0) or hub
+        /// (entity 1) keyway of a key joint, or of the pinion (entity 0) or gear (entity 1) of a
+        /// gearing.
         /// </summary>
         internal static LCS GetBaseLCS(int entityNumber, ExternalOperation operation)
         {
@@ -456,7 +458,10 @@ namespace TFlex.Gears.Plugin.Machinery
                 case ShaftOperation shaft:
                     return shaft.BaseLCS?.Value;
                 case WheelOperation wheel:
-                    return wheel.BaseLCS?.Value;
+                    return (entityNumber >= 0 && entityNumber < wheel.Input.Hub.Count ? wheel.HubFragmentLCSArray.GetValue(entityNumber, 0) : null)
+                        ?? wheel.BaseLCS?.Value;
+                case KeyJoint keyJoint:
+                    return entityNumber == 0 ? keyJoint.ShaftKeywayBindingLCS?.Value : keyJoint.HubKeywayBindingLCS?.Value;
                 case GearPair gearPair:
                     return entityNumber == 0 ? gearPair.PinionBaseLSC?.Value : gearPair.GearBaseLSC?.Value;
                 case BevelGearPair bevelGearPair:
@@ -979,7 +984,7 @@ namespace TFlex.Gears.Plugin.Machinery
                 case WormGearPair wormGearPair:
                     return first ? wormGearPair.Input.MainParamsInput.WormDepth : wormGearPair.Input.MainParamsInput.WheelDepth;
                 case SplineJoint splineJoint:
-                    return splineJoint.Input.GeometricProperties.ShaftSplineLength;
+                    return first ? splineJoint.Input.GeometricProperties.ShaftSplineLength : splineJoint.Input.GeometricProperties.HubSplineLength;
                 case KeyJoint keyJoint:
                     return new RealParameter(keyJoint.Input.GetShaftKeywayFakePrototypeLength(entityNumber), TFlex.Model.Units.StandardUnits.Length.Millimeter);
                 case FitJointOperation fitJoint:
@@ -1116,6 +1121,9 @@ namespace TFlex.Gears.Plugin.Machinery
             if (body == null)
                 return false;
 
+            // The faces' identifiers are kept before the unload drops the references: the keyway or
+            // spline operation finds the faces in the part by them.
+            topolIdentifiers?.Assign(topolRefs.GetIds());
             var unload = new TopolRefsFragmentUnload(topolRefs);
             if (!unload.TryUnload(out Fragment3D fragment, entityNumber, body) || fragment == null)
                 return false;

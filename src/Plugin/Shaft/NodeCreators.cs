@@ -49,7 +49,7 @@ namespace TFlex.Gears.Plugin.Shaft
 			{
 				case 1:
 				case 100:
-				case 110:
+				case 101:
 					switch (_side)
 					{
 						case SideOfConnected.Start: return 0;
@@ -221,7 +221,7 @@ namespace TFlex.Gears.Plugin.Shaft
 			{
 				case 1:
 				case 100:
-				case 110:
+				case 101:
 					switch (side)
 					{
 						case SideOfConnected.Start: return 0;

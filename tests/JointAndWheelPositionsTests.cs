@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using System.Linq;
+using TFlex.Command;
+using TFlex.Dialogs;
+using TFlex.Gears.Plugin.ProxyObjects;
+using TFlex.Gears.Plugin.Shaft;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+using SideOfConnected = TFlex.Gears.Plugin.Machinery.GearingAndJointHelper.SideOfConnected;
+
+namespace TFlex.Gears.Tests
+{
+    public class JointAndWheelPositionsTests : JobTest
+    {
+        [Fact]
+        public void AShaftBoundToAWheelHubOffTheWheelsOriginIsFixedToTheHubsSystem()
+        {
+            var wheelCommand = Session.Start("Wheel");
+            Assert.Empty(ExampleHost.Session.Apply(wheelCommand, new Dictionary<string, string> { ["Wheel hub offset x"] = "100" }));
+            ExampleHost.Session.PressOk(wheelCommand);
+            var wheelOperation = Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
+            var wheel = (WheelOperation)wheelOperation.ConstObject;
+            var hubLcs = wheel.HubFragmentLCSArray.GetValue(0, 0);
+            Assert.NotEqual(wheel.BaseLCS.Value.Geometry.Origin.X, hubLcs.Geometry.Origin.X);
+
+            // The user binds the end of the shaft's step: starts the end binding and clicks a
+            // face of the wheel, which the host offers under the face group.
+            var command = Session.Start("Shaft");
+            ExampleHost.Session.Controls(command).OfType<ObjectSelectControl>()
+                .Where(c => c.Label == "Shaft geometry binding object" && c.IsVisible).ElementAt(1).BeginUserInsert();
+            var face = new ModelFace { Owner = wheel.WheelFragment.Value, Surface = new PlaneSurface() }.CreateReference();
+            Assert.True(command.OfferObject(new SelectEventArgs(SelectEventArgs.SelectMode.Select, TFlex.Model.ObjectType.Face, face)));
+            command.PressKey(KeyCode.Enter, face);
+            ExampleHost.Session.PressOk(command);
+
+            Assert.False(command.IsRunning);
+            var shaft = Session.Document.GetObjects().OfType<ExternalOperation>().Select(o => o.ConstObject).OfType<ShaftOperation>().Single();
+            Assert.Same(hubLcs, shaft.Binding.Value);
+            Assert.Same(hubLcs, shaft.ShaftFragment.Value.TargetLCS);
+        }
+
+        [Fact]
+        public void TheHubSideOfASplineJointEndsTheHubSplineLengthFromItsStart()
+        {
+            var shaftEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Shaft", 0, 0.013, 0, 0.1);
+            var hubEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Hub", 0.013, 0.03, 0.06, 0.1);
+            Settings.Instance.SplineSettings.SplineType = TFlex.Gears.Plugin.Spline.SplineType.Straight;
+            Settings.Instance.SplineSettings.StrSplineStandard = TFlex.Gears.Plugin.Spline.StrSplineStandard.GOST1139;
+            var command = Session.Start("SplineJoint");
+            SplineJointJobTests.Pick(command, 0, shaftEnd);
+            SplineJointJobTests.Pick(command, 1, hubEnd);
+            ExampleHost.Session.PressOk(command);
+            var operation = Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
+            // The spline runs 50 mm on the shaft and 40 mm in the hub (the hub's length): the end
+            // node of a step on either side lies that far from the side's start.
+            Assert.Equal(50, new MainCoordinateFromShaftStep(null, operation, SideOfConnected.End, 0).GetOffsetFromBaseLCS(), 6);
+            Assert.Equal(40, new MainCoordinateFromShaftStep(null, operation, SideOfConnected.End, 1).GetOffsetFromBaseLCS(), 6);
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.Linq;
+using TFlex.Command;
+using TFlex.Dialogs;
+using TFlex.Gears.Plugin.KeyJoints;
+using TFlex.Gears.Plugin.ProxyObjects;
+using TFlex.Model;
+using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
+using Xunit;
+
+namespace TFlex.Gears.Tests
+{
+    public class KeyJointPickedPartsTests : JobTest
+    {
+        [Fact]
+        public void JointOnAPickedShaftAndHubCutsBothKeywaysAndMakesTheKeyAndCanBeEdited()
+        {
+            var shaftEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Shaft", 0, 0.0175, 0, 0.1);
+            var hubEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Hub", 0.0175, 0.04, 0.04, 0.1);
+
+            var command = Session.Start("KeyJoint");
+            ExampleHost.Session.Controls(command).OfType<ParallelKeyStandardSelect>().Single().UserSelect("Key joint parallel model standard GOST 23360");
+            Pick(command, 0, shaftEnd);
+            Pick(command, 1, hubEnd);
+            ExampleHost.Session.PressOk(command);
+
+            Assert.False(command.IsRunning);
+            var operation = Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
+            var joint = Assert.IsType<KeyJoint>(operation.ConstObject);
+            // Each picked body went to a part of its own, which takes the keyway (a copy of the key
+            // prototype) away from the body of the picked faces.
+            var info = joint.Input.CommonParameters.KeyCreationInfo;
+            Assert.NotNull(Part(joint.ShaftFragment.Value).GetObjectByAttribute<BooleanOperation>(info.NativeShaft.OperationGuid));
+            Assert.NotNull(Part(joint.HubFragment.Value).GetObjectByAttribute<BooleanOperation>(info.NativeHub.OperationGuid));
+            // The key for the 35 mm shaft is 10 x 8 (GOST 23360), as long as the hub allows.
+            Assert.Contains("10x8x36", KeyName(joint));
+
+            var edit = Session.Start("KeyJoint", operation);
+            Assert.Empty(ExampleHost.Session.Apply(edit, new Dictionary<string, string> { ["Key joint parallel assembly length"] = "32" }));
+            ExampleHost.Session.PressOk(edit);
+
+            Assert.False(edit.IsRunning);
+            Assert.Same(operation, Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>()));
+            Assert.Contains("10x8x32", KeyName((KeyJoint)operation.ConstObject));
+        }
+
+        private static Document Part(Fragment3D fragment) => Application.OpenDocument(fragment.FullFilePath, false);
+
+        /// <summary>The specification name that the key editor wrote into the key's part.</summary>
+        private static string KeyName(KeyJoint joint)
+            => Part(Assert.Single(joint.KeyFragmentArray)).GetVariables().Single(v => v.Name == "$spFull").TextValue;
+
+        /// <summary>The user clicks the end selector of the shaft (0) or hub (1) side, then the end face in the model.</summary>
+        private static void Pick(PluginCommand command, int side, ModelFace face)
+        {
+            var select = ExampleHost.Session.Controls(command).OfType<ObjectSelectControl>()
+                .Where(c => c.Label == "Spline joint face selection end").ElementAt(side);
+            select.BeginUserInsert();
+            var reference = face.CreateReference();
+            Assert.True(command.OfferObject(new SelectEventArgs(SelectEventArgs.SelectMode.UserSelect, reference.GroupType, reference)));
+            select.UserPick(reference);
+            command.PressKey(KeyCode.Enter, reference);
+        }
+    }
+}
