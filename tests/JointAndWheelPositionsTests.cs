@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TFlex.Command;
 using TFlex.Dialogs;
+using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model.Model3D;
@@ -14,30 +15,50 @@ namespace TFlex.Gears.Tests
     public class JointAndWheelPositionsTests : JobTest
     {
         [Fact]
-        public void AShaftBoundToAWheelHubOffTheWheelsOriginIsFixedToTheHubsSystem()
+        public void AShaftBoundToTheRightFaceOfAWheelsSecondHubTakesThatHubsSystemAndLength()
         {
+            // The user adds a second hub to the wheel's hub list, selects it and places it 150 mm
+            // along the wheel, 60 mm long.
             var wheelCommand = Session.Start("Wheel");
-            Assert.Empty(ExampleHost.Session.Apply(wheelCommand, new Dictionary<string, string> { ["Wheel hub offset x"] = "100" }));
+            var hubList = ExampleHost.Session.Controls(wheelCommand).OfType<SimpleListControl>()
+                .Single(c => c.Parent?.Label == Resources.IDS_Wheel_Model_Hub);
+            hubList.UserPressButton(hubList.Buttons[ListControlStandardButton.Insert]);
+            hubList.UserSelectRow(1);
+            Assert.Empty(ExampleHost.Session.Apply(wheelCommand, new Dictionary<string, string> { ["Wheel hub offset x"] = "150", ["Wheel hub length"] = "60" }));
             ExampleHost.Session.PressOk(wheelCommand);
             var wheelOperation = Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
             var wheel = (WheelOperation)wheelOperation.ConstObject;
-            var hubLcs = wheel.HubFragmentLCSArray.GetValue(0, 0);
-            Assert.NotEqual(wheel.BaseLCS.Value.Geometry.Origin.X, hubLcs.Geometry.Origin.X);
+            Assert.Equal(2, wheel.Input.Hub.Count);
+            var hubLcs = wheel.HubFragmentLCSArray.GetValue(1, 0);
+            Assert.Equal(0.15, hubLcs.Geometry.Origin.X, 6);
 
-            // The user binds the end of the shaft's step: starts the end binding and clicks a
-            // face of the wheel, which the host offers under the face group.
+            // The user binds the end of the shaft's step: starts the end binding, clicks a face of
+            // the wheel, which the host offers under the face group, then picks the second hub and
+            // its right face.
             var command = Session.Start("Shaft");
             ExampleHost.Session.Controls(command).OfType<ObjectSelectControl>()
                 .Where(c => c.Label == "Shaft geometry binding object" && c.IsVisible).ElementAt(1).BeginUserInsert();
             var face = new ModelFace { Owner = wheel.WheelFragment.Value, Surface = new PlaneSurface() }.CreateReference();
             Assert.True(command.OfferObject(new SelectEventArgs(SelectEventArgs.SelectMode.Select, TFlex.Model.ObjectType.Face, face)));
             command.PressKey(KeyCode.Enter, face);
+            Choose(command, Resources.IDS_Shaft_Geometry_SplineJointShaftStep, Resources.IDS_Wheel_Model_Hub + " 2");
+            Choose(command, Resources.IDS_Shaft_Geometry_EdgeBindingLabel, Resources.IDS_Shaft_Geometry_RigthEdgeBinding);
             ExampleHost.Session.PressOk(command);
 
             Assert.False(command.IsRunning);
             var shaft = Session.Document.GetObjects().OfType<ExternalOperation>().Select(o => o.ConstObject).OfType<ShaftOperation>().Single();
             Assert.Same(hubLcs, shaft.Binding.Value);
             Assert.Same(hubLcs, shaft.ShaftFragment.Value.TargetLCS);
+            // The 100 mm step ends at the second hub's right face, 150 + 60 mm along the wheel, so
+            // the shaft starts 110 mm along it.
+            Assert.Equal(-40, shaft.Input.BindingInformation.ShaftFragmentShift.Value, 6);
+            Assert.Equal(0.11, shaft.BaseLCS.Value.Geometry.Origin.X, 6);
+        }
+
+        private static void Choose(PluginCommand command, string label, string item)
+        {
+            var select = ExampleHost.Session.Controls(command).OfType<SelectControl>().Single(c => c.Label == label && c.IsVisible);
+            select.UserSelect(select.Items.Single(i => i.Text == item));
         }
 
         [Fact]

@@ -87,7 +87,7 @@ namespace TFlex.Model.Model3D
         public Suppression Suppression { get; set; } = false;
 
         /// <summary>The placement of the object: its transformation groups composed.</summary>
-        public TransformationMatrix GetTransformationMatrix() => Transformations.Compose();
+        public virtual TransformationMatrix GetTransformationMatrix() => Transformations.Compose();
 
         /// <summary>The object the host selects for this one (the object itself).</summary>
         public ModelObject GetSelectObject() => this;
@@ -306,6 +306,18 @@ namespace TFlex.Model.Model3D
             FragmentLCSName = fragmentLcsName;
             TargetLCS = target;
             return true;
+        }
+
+        /// <summary>
+        /// The placement of the fragment: fixed to its target system, then moved by its groups in
+        /// that system.
+        /// </summary>
+        public override TransformationMatrix GetTransformationMatrix()
+        {
+            if (TargetLCS == null)
+                return base.GetTransformationMatrix();
+            var g = TargetLCS.Geometry;
+            return AffineTransformation.MoveToLCS(g.Origin, g.DirectionZ, g.DirectionX) * base.GetTransformationMatrix();
         }
 
         public ExternalOperation FindDescendantExternalOperation(Document document)

@@ -1,5 +1,6 @@
 // Stand-in for the CAD host's model API (TFlex.Model.Model3D): transformation groups of 3D objects
-// and the 4x4 matrices they compose to (real arithmetic; lengths in model units, angles in degrees).
+// and the 4x4 matrices they compose to (real arithmetic; the model's lengths in metres, a move's
+// value in the document's length unit, millimetres; angles in degrees).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -186,7 +187,8 @@ namespace TFlex.Model.Model3D
         /// <summary>
         /// The matrix of the group. A move, turn or map works in the frame the steps before it
         /// have made (a move after a map goes along the mapped system's axes); a move to a node
-        /// takes the origin to the node's point in the model.
+        /// takes the origin to the node's point in the model. A move's value is in millimetres, the
+        /// model's lengths in metres.
         /// </summary>
         public TransformationMatrix Compose()
         {
@@ -196,7 +198,7 @@ namespace TFlex.Model.Model3D
                 switch (s.Kind)
                 {
                     case "Move":
-                        var d = Unit(s.Coordinate) * (s.Value?.Value ?? 0);
+                        var d = Unit(s.Coordinate) * ((s.Value?.Value ?? 0) / 1000);
                         m = m * TransformationMatrix.Translation(d.X, d.Y, d.Z);
                         break;
                     case "Rotate":

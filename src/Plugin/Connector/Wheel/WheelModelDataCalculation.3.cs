@@ -535,14 +535,14 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             {
                 for (int i = 0; i <  _input.Hub.Count; i++)
                 {
-                    for (int j = 0; j < _input.Hub.AreUniversalLeftFacetSettingsUsed.Values.Count; j++)
+                    for (int j = 0; j < _input.Hub.AreUniversalLeftFacetSettingsUsed.Values[i].Count; j++)
                     {
                         if (_input.Hub.AreUniversalLeftFacetSettingsUsed.Get(i, j))
                         {
                             return true;
                         }
                     }
-                    for (int j = 0; j < _input.Hub.AreUniversalRightFacetSettingsUsed.Values.Count; j++)
+                    for (int j = 0; j < _input.Hub.AreUniversalRightFacetSettingsUsed.Values[i].Count; j++)
                     {
                         if (_input.Hub.AreUniversalRightFacetSettingsUsed.Get(i, j))
                         {
@@ -552,14 +552,14 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 }
                 for (int i = 0; i < _input.Rim.Count; i++)
                 {
-                    for (int j = 0; j < _input.Rim.AreUniversalLeftFacetSettingsUsed.Values.Count; j++)
+                    for (int j = 0; j < _input.Rim.AreUniversalLeftFacetSettingsUsed.Values[i].Count; j++)
                     {
                         if (_input.Rim.AreUniversalLeftFacetSettingsUsed.Get(i, j))
                         {
                             return true;
                         }
                     }
-                    for (int j = 0; j < _input.Rim.AreUniversalRightFacetSettingsUsed.Values.Count; j++)
+                    for (int j = 0; j < _input.Rim.AreUniversalRightFacetSettingsUsed.Values[i].Count; j++)
                     {
                         if (_input.Rim.AreUniversalRightFacetSettingsUsed.Get(i, j))
                         {
@@ -581,7 +581,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             {
                 for (int i = 0; i < _input.Rim.Count; i++)
                 {
-                    for (int j = 0; j < _input.Rim.AreUniversalFacetSettingsUsed.Values.Count; j++)
+                    for (int j = 0; j < _input.Rim.AreUniversalFacetSettingsUsed.Values[i].Count; j++)
                     {
                         if (_input.Rim.AreUniversalFacetSettingsUsed.Get(i, j))
                         {
