@@ -491,9 +491,9 @@ namespace TFlex.Gears.Plugin.KeyJoints
                     input.CommonParameters.HubKeywayCreationMode = KeywayCreationMode.None;
                 }
 
-                // Both stored flags are true when their toggle is in the Off state.
-                input.CommonParameters.CreateBore = NativeHubFrame.CreateBoreToggle.CheckState == CheckState.Off;
-                input.CommonParameters.AutoCylinderConeSearch = AutoCylinderConeSearchToggle.CheckState == CheckState.Off;
+                // Both stored flags are true when their toggle is checked.
+                input.CommonParameters.CreateBore = NativeHubFrame.CreateBoreToggle.CheckState == CheckState.On;
+                input.CommonParameters.AutoCylinderConeSearch = AutoCylinderConeSearchToggle.CheckState == CheckState.On;
             }
             else
             {
