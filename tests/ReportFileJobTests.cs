@@ -76,6 +76,9 @@ namespace TFlex.Gears.Tests
             var rows = ReportRows(filler, builder => filler.FillReport(builder, bearing.Input));
 
             AssertRow(rows, Resources.IDS_RollingBearing_MainParameters_Name, "307 ГОСТ 520-2011");
+            // The load ratings of the 307 row (GOST 8338: C0 18 kN, C 33.2 kN), in N.
+            AssertRow(rows, Resources.IDS_RollingBearing_MainParameters_StaticLoad, "18000");
+            AssertRow(rows, Resources.IDS_RollingBearing_MainParameters_DynamicLoad, "33200");
             AssertRow(rows, Resources.IDS_RollingBearing_OperatingDialog_RadialForce, "1000");
         }
 

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using TFlex.Dialogs;
+using TFlex.Gears.Plugin.Connector.RollingBearing;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model.Model3D;
@@ -39,6 +41,32 @@ namespace TFlex.Gears.Tests
             var bearing = Session.Document.GetObjects().OfType<ExternalOperation>()
                 .Select(operation => operation.ConstObject).OfType<RollingBearingOperation>().Single();
             Assert.Equal("309 ГОСТ 520-2011", bearing.Input.Model.DatabaseInput.SelectedName);
+        }
+
+        /// <summary>
+        /// A thrust bearing (8107, GOST 7872) takes its row's load ratings and type, so its static
+        /// check runs the axial branch (whose rating and load are both 0 here: S0 is NaN).
+        /// </summary>
+        [Fact]
+        public void ThrustBearingTakesTheLoadRatingsAndTypeOfItsRow()
+        {
+            var command = Session.Start("RollingBearing");
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string>
+            {
+                ["Rolling bearing main type parameters standard name"] = "Gost7872",
+            }));
+            ExampleHost.Session.Controls(command).OfType<ButtonControl>()
+                .Single(b => b.Text == Resources.IDS_RollingBearing_CalculationDialog_Calculate).PerformClick();
+            ExampleHost.Session.PressOk(command);
+
+            var bearing = Session.Document.GetObjects().OfType<ExternalOperation>()
+                .Select(operation => operation.ConstObject).OfType<RollingBearingOperation>().Single();
+            Assert.Equal("8107 ГОСТ 7872-89", bearing.Input.Model.DatabaseInput.SelectedName);
+            var type = bearing.Input.Model.TypeInput;
+            Assert.Equal(RollingBearingType.BallThrustOrThrustRadial, type.Type);
+            Assert.Equal(45600, type.StaticLoad.Value, 6);
+            Assert.Equal(20400, type.DynamicLoad.Value, 6);
+            Assert.True(double.IsNaN(bearing.Input.PerformanceCalculationInput.GOST18854_2013Input.StaticSafetyFactor_S0.Value));
         }
     }
 }

@@ -37,8 +37,11 @@ namespace TFlex.Gears.Tests
             Assert.Single(Session.Document.GetObjects().OfType<SimpleDrawingProjection>());
         }
 
-        [Fact]
-        public void GearMarkerOnTheProjectionGetsItsSymbolFragment()
+        /// <summary>A marker with a centre distance is an internal gear's, and gets the internal gear's symbol.</summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void GearMarkerOnTheProjectionGetsItsSymbolFragment(bool isInternal)
         {
             var page = new Page(Session.Document);
             var projection = new SimpleDrawingProjection(Session.Document) { Page = page };
@@ -47,6 +50,8 @@ namespace TFlex.Gears.Tests
             marker.ConnectorParameters.SetTextValue("$name", "LorroRexSymbolDrawing");
             marker.ConnectorParameters.SetRealValue(Constants.HalfDa, 22);
             marker.ConnectorParameters.SetRealValue(Constants.HalfDf, 17.5);
+            if (isInternal)
+                marker.ConnectorParameters.SetRealValue(Constants.CenterDistanceVarName, 30);
             new ProjectionOutline(Session.Document, projection)
             {
                 Geometry = new LineGeometry { X1 = 0, Y1 = 0, X2 = 0, Y2 = 10 },
@@ -59,7 +64,7 @@ namespace TFlex.Gears.Tests
 
             Assert.Empty(Session.Messages);
             var fragment = Session.Document.GetObjects().OfType<Fragment>().Single();
-            Assert.EndsWith(Constants.SymbolDrawingGearFileName, fragment.FileLink.FullFilePath);
+            Assert.EndsWith(isInternal ? Constants.SymbolDrawingGearInternalFileName : Constants.SymbolDrawingGearFileName, fragment.FileLink.FullFilePath);
             Assert.Same(page, fragment.Page);
             Assert.NotNull(fragment.StartNode);
             Assert.NotNull(fragment.EndNode);

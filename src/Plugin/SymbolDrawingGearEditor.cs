@@ -28,7 +28,7 @@ namespace TFlex.Gears.Plugin
             if (!(item is SymbolDrawingGearItem gearItem) || gearItem.FragmentBindingLine == null || gearItem.DrawingData == null)
                 return false;
 
-            string fileName = gearItem.IsInternal ? SymbolDrawingGearFile.InternalGear : SymbolDrawingGearFile.Gear;
+            string fileName = gearItem.IsInternal || gearItem.DrawingData is SymbolDrawingInternalGearParameters ? SymbolDrawingGearFile.InternalGear : SymbolDrawingGearFile.Gear;
             Fragment fragment = InsertFragment(gearItem.FragmentBindingLine, fileName);
             if (gearItem.HighPriority)
                 fragment.Priority = HighPriorityFragment;

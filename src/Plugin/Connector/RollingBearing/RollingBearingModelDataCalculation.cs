@@ -60,6 +60,10 @@ namespace TFlex.Gears.Plugin.Connector.RollingBearing
                 DatasetType = databaseHandler.DatasetType;
                 InteriorType = databaseHandler.InteriorType;
                 RollingBearingType = databaseHandler.RollingBearingType;
+                // The chosen row's load ratings (kN in the tables, N in the input) and type.
+                input.Model.TypeInput.StaticLoad.Value = Dataset.StaticLoad_C0.Value * 1000;
+                input.Model.TypeInput.DynamicLoad.Value = Dataset.DynamicLoad_C.Value * 1000;
+                input.Model.TypeInput.Type = RollingBearingType;
 
 
                 //Необходимые размеры
