@@ -52,8 +52,6 @@ namespace TFlex.Gears.Plugin.RollingBearing
             {
                 BasicStaticAxialLoad_C0a = Calculate_C0a();
                 StaticEquivalentAxialLoad_P0a = Calculate_P0a();
-                // The axial rating and load helpers both return 0, so this division gives NaN, and
-                // NaN >= x is false.
                 StaticSafetyFactor_S0 = BasicStaticAxialLoad_C0a / StaticEquivalentAxialLoad_P0a;
             }
             else
@@ -161,6 +159,16 @@ namespace TFlex.Gears.Plugin.RollingBearing
 
         public double Calculate_C0a()
         {
+            double alpha = Utilities.ToRadians(ContactAngle_alpha);
+            if (Type == RollingBearingType.BallThrustOrThrustRadial)
+            {
+                return Calculate_f0() * NumberOfRollingElementsInRow_Z * Math.Pow(BallDiameter_Dw, 2) * Math.Sin(alpha);
+            }
+            else if (Type == RollingBearingType.RollerThrustOrThrustRadial)
+            {
+                return 220 * (1 - (RollerDiameter_Dwe * Math.Cos(alpha)) / PitchDiameter_Dpw) * NumberOfRollingElementsInRow_Z *
+                    EffectiveRolerLength_Lwe * RollerDiameter_Dwe * Math.Sin(alpha);
+            }
             return 0;
         }
 
@@ -218,7 +226,12 @@ namespace TFlex.Gears.Plugin.RollingBearing
 
         public double Calculate_P0a()
         {
-            return 0;
+            // A purely thrust bearing (alpha = 90) takes the axial load alone.
+            if (Utilities.DoublesAreEqual(ContactAngle_alpha, 90, 1e-9))
+            {
+                return AxialLoad_Fa;
+            }
+            return 2.3 * RadialLoad_Fr * Math.Tan(Utilities.ToRadians(ContactAngle_alpha)) + AxialLoad_Fa;
         }
 
         /// <summary>

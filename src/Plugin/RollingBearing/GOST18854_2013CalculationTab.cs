@@ -63,7 +63,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
             if (isSaved)
                 input.InputDataOriginType = InputDataOriginType.SelectedEnum;
             else
-                InputDataOriginType.SelectedEnum = input.InputDataOriginType;
+                InputDataOriginType.Load(input.InputDataOriginType);
 
             BasicStaticAxialLoad.UpdateData(input.BasicStaticAxialLoad_C0a, isSaved);
             BasicStaticRadialLoad.UpdateData(input.BasicStaticRadialLoad_C0r, isSaved);
