@@ -24,9 +24,9 @@ namespace TFlex.Gears.Bevel
 
 		public override bool SetTo(ProxyObject proxyObject, PropertyValue objectProperty)
 		{
-			// _isActive is set by IsAvailable, so reads and writes are refused until availability
-			// has been checked for this object.
-			if (proxyObject is Gears.Plugin.BevelGearPair pair && _isActive)
+			// Availability is checked for this object, so reads and writes are refused while its
+			// shaft angle is computed automatically.
+			if (proxyObject is Gears.Plugin.BevelGearPair pair && IsAvailable(proxyObject))
 			{
                 Parameter value = objectProperty.GetRealValue();
 				if (value != null)
@@ -40,7 +40,7 @@ namespace TFlex.Gears.Bevel
 
 		public override bool GetFrom(ProxyObject proxyObject, PropertyValue objectProperty)
 		{
-            if (proxyObject is Gears.Plugin.BevelGearPair pair && _isActive)
+            if (proxyObject is Gears.Plugin.BevelGearPair pair && IsAvailable(proxyObject))
 			{
                 var param = pair.Parameters.MainGearingInput.ShaftAngle;
                 objectProperty.SetRealValue(new Parameter(param.Value, param.Unit) { Variable = param.VariableHolder?.Value });

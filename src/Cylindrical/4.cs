@@ -24,7 +24,7 @@ namespace TFlex.Gears.Cylindrical
 
 		public override bool SetTo(ProxyObject proxyObject, PropertyValue objectProperty)
 		{
-			if (proxyObject is Gears.Plugin.GearPair pair && _isActive)
+			if (proxyObject is Gears.Plugin.GearPair pair && (pair.PinionObject.Value == null || pair.GearObject.Value == null))
 			{
 				// In the teeth-count model the centre distance follows from the teeth, so it is
 				// not set directly.
@@ -44,7 +44,7 @@ namespace TFlex.Gears.Cylindrical
 
 		public override bool GetFrom(ProxyObject proxyObject, PropertyValue objectProperty)
 		{
-            if (proxyObject is Gears.Plugin.GearPair pair && _isActive)
+            if (proxyObject is Gears.Plugin.GearPair pair && (pair.PinionObject.Value == null || pair.GearObject.Value == null))
 			{
                 var param = pair.Parameters.CenterDistance;
                 objectProperty.SetRealValue(new Parameter(param.Value, param.Unit) { Variable = param.VariableHolder?.Value });
