@@ -8,7 +8,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
     class BisectorLinePoint
     {
         /// <summary>
-        /// Both points are taken to lie on the circle of the given diameter. Acos of a ratio above
+        /// Both points are taken to lie on the circle of the given diameter. Asin of a ratio above
         /// 1 gives NaN.
         /// </summary>
         public static double[,] CalculateCoordinates(double[,] point1, double[,] point2, double diameter)
@@ -23,19 +23,19 @@ namespace TFlex.Gears.Cylindrical.Calculation
             // averaged.
             if (point1[0, 0] >= 0 && point1[0, 1] >= 0)
             {
-                arcAngle1 = Math.Acos(point1[0, 0] / radius);
+                arcAngle1 = Math.Asin(point1[0, 0] / radius);
             }
             else if (point1[0, 0] >= 0 && point1[0, 1] < 0)
             {
-                arcAngle1 = Math.PI - Math.Acos(point1[0, 0] / radius);
+                arcAngle1 = Math.PI - Math.Asin(point1[0, 0] / radius);
             }
             else if (point1[0, 0] < 0 && point1[0, 1] >= 0)
             {
-                arcAngle1 = (2 * Math.PI) - Math.Acos(-point1[0, 0] / radius);
+                arcAngle1 = (2 * Math.PI) - Math.Asin(-point1[0, 0] / radius);
             }
             else
             {
-                arcAngle1 = Math.PI + Math.Acos(-point1[0, 0] / radius);
+                arcAngle1 = Math.PI + Math.Asin(-point1[0, 0] / radius);
             }
 
 
@@ -44,19 +44,19 @@ namespace TFlex.Gears.Cylindrical.Calculation
             double arcAngle2;
             if (point2[0, 0] >= 0 && point2[0, 1] >= 0)
             {
-                arcAngle2 = Math.Acos(point2[0, 0] / radius);
+                arcAngle2 = Math.Asin(point2[0, 0] / radius);
             }
             else if (point2[0, 0] >= 0 && point2[0, 1] < 0)
             {
-                arcAngle2 = Math.PI - Math.Acos(point2[0, 0] / radius);
+                arcAngle2 = Math.PI - Math.Asin(point2[0, 0] / radius);
             }
             else if (point2[0, 0] < 0 && point2[0, 1] >= 0)
             {
-                arcAngle2 = (2 * Math.PI) - Math.Acos(-point2[0, 0] / radius);
+                arcAngle2 = (2 * Math.PI) - Math.Asin(-point2[0, 0] / radius);
             }
             else
             {
-                arcAngle2 = Math.PI + Math.Acos(-point2[0, 0] / radius);
+                arcAngle2 = Math.PI + Math.Asin(-point2[0, 0] / radius);
             }
 
             //Angle bisector
@@ -69,7 +69,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
             } 
             else
             {
-                bisectorAngle = (arcAngle1 + arcAngle2 + Math.PI) / 2;
+                bisectorAngle = (arcAngle1 + arcAngle2) / 2 + Math.PI;
             }
 
             var calculateArc = Arc.CalculateArc(diameter, bisectorAngle);
