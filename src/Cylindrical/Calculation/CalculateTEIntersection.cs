@@ -169,6 +169,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                     AngleBetweenETRv.CalculateDifference(type, gearingType, ptd, ped, typeObject, typeRotation, m[count - 2])));
 
                 d = System.Math.Abs(AngleBetweenETRv.CalculateDifference(type, gearingType, ptd, ped, typeObject, typeRotation, m[count]));
+                I = m[count];
 
                 if (iCount < 30)
                 {
