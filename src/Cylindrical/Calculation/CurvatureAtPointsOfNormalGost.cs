@@ -12,8 +12,8 @@ namespace TFlex.Gears.Cylindrical.Calculation
     class CurvatureAtPointsOfNormalGost
     {
         /// <summary>
-        /// Half of the common normal length, converted through the base helix angle. An internal
-        /// gear multiplies by cos βb, while the other gears divide by it.
+        /// Half of the common normal length, converted through the base helix angle. Every gear
+        /// type divides by cos βb.
         /// </summary>
         public static double Calculate(DialogData data, EstimatedParameters estimatedParameters, double numberTeeth, double offset, bool userMeasuringTeethNumber, int userTeethNumber)
         {
@@ -24,7 +24,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
             }
             else
             {
-                result = 0.5 * GeneralNormalLengthGost.Calculate(estimatedParameters, numberTeeth, offset, userMeasuringTeethNumber, userTeethNumber) * Math.Cos(ChordCurvatureGost.CalculateBetaB(estimatedParameters));
+                result = 0.5 * GeneralNormalLengthGost.Calculate(estimatedParameters, numberTeeth, offset, userMeasuringTeethNumber, userTeethNumber) / Math.Cos(ChordCurvatureGost.CalculateBetaB(estimatedParameters));
             }
 
             return result;
