@@ -289,16 +289,16 @@ namespace TFlex.Gears.Cylindrical.Calculation
                                 x13 = Math.Sqrt(Math.Pow(v11, 2) + Math.Pow(v21, 2));
                                 y13 = Math.Sqrt(Math.Pow(v11, 2) + Math.Pow(v21 - gearingBorders.CentralDistance, 2));
 
-                                geringPointXTo[i, l, k] = v11;
-                                geringPointYTo[i, l, k] = v21;
+                                geringPointXTo[i, l + (int)z - 1, k] = v11;
+                                geringPointYTo[i, l + (int)z - 1, k] = v21;
                             }
                             else
                             {
                                 x13 = 0;
                                 y13 = 0;
 
-                                geringPointXTo[i, l, k] = 0;
-                                geringPointYTo[i, l, k] = 0;
+                                geringPointXTo[i, l + (int)z - 1, k] = 0;
+                                geringPointYTo[i, l + (int)z - 1, k] = 0;
                             }
                             resultCalculation.PinionGeringRadius[i, l + (int)z - 1, k] = x13;
                             resultCalculation.GearGeringRadius[i, l + (int)z - 1, k] = y13;
@@ -352,6 +352,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                     for (int j = 0; j < maxElementCount; j++)
                     {
                         double[] armX = new double[divisionZ];
+                        armX[0] = conatctLineLengthStart[g3, j, 0];
                         for (int k = 1; k <= divisionZ - 1; k++)
                         {
                             // armX holds a running sum over the strips. Its last element is the
@@ -596,13 +597,13 @@ namespace TFlex.Gears.Cylindrical.Calculation
                 {
                     for (int k = 0; k < conatctLineLength.GetLength(2); k++)
                     {
-                        normal_velocity_pinion[i, 0, 0] = NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, TFlex.Gears.Plugin.AnalysisType.Pinion, (double)Data.OperatingCharacteristics.Revolutions, forceContactDiameterMore[i, 0, 0], conatctLineLength[i, 0, 0]);
-                        normal_velocity_gear[i, 0, 0] = NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, TFlex.Gears.Plugin.AnalysisType.Gear, (double)Data.OperatingCharacteristics.Revolutions, forceContactDiameterMore[i, 0, 0], geringPointY[i, 0, 0]);
+                        normal_velocity_pinion[i, 0, 0] = NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, TFlex.Gears.Plugin.AnalysisType.Pinion, powerCharacteristics.Revolution, forceContactDiameterMore[i, 0, 0], conatctLineLength[i, 0, 0]);
+                        normal_velocity_gear[i, 0, 0] = NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, TFlex.Gears.Plugin.AnalysisType.Gear, powerCharacteristics.Revolution, forceContactDiameterMore[i, 0, 0], geringPointY[i, 0, 0]);
 
                         // Sliding velocity is the absolute difference of the pinion and gear
                         // normal velocities at the same contact point.
-                        resultCalculation.SlippingVelocity[i, 1, k] = Math.Abs(NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, TFlex.Gears.Plugin.AnalysisType.Pinion, (double)Data.OperatingCharacteristics.Revolutions, forceContactDiameterMore[i, 0, k], conatctLineLength[i, 0, k])
-                            - NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, TFlex.Gears.Plugin.AnalysisType.Gear, (double)Data.OperatingCharacteristics.Revolutions, forceContactDiameterMore[i, 0, k], geringPointY[i, 0, k]));
+                        resultCalculation.SlippingVelocity[i, 1, k] = Math.Abs(NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, TFlex.Gears.Plugin.AnalysisType.Pinion, powerCharacteristics.Revolution, forceContactDiameterMore[i, 0, k], conatctLineLength[i, 0, k])
+                            - NormalVelocity.CalculateNV(estimatedParameters, gearingBorders, TFlex.Gears.Plugin.AnalysisType.Gear, powerCharacteristics.Revolution, forceContactDiameterMore[i, 0, k], geringPointY[i, 0, k]));
 
                         resultCalculation.SlippingVelocity[i, 0, k] = resultCalculation.ХDataArray[i, 1, k];
 
