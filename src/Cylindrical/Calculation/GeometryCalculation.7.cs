@@ -130,7 +130,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
 
             // Tip thickness is flagged when a left flank coordinate exceeds the matching right one
             // at the tip. In that case the flanks have crossed before reaching the tip.
-            if (pinionLinesBegin > pinionLinesEnd || gearLinesBegin > gearLinesEnd)
+            if (parametersDiagnostic.LimitTopThickness || pinionLinesBegin > pinionLinesEnd || gearLinesBegin > gearLinesEnd)
             {
                 parametersDiagnostic.LimitTopThickness = true;
             }
@@ -144,7 +144,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                 // Root thickness is flagged when the order of the two fillet coordinates is
                 // reversed, meaning the fillets of neighbouring teeth overlap at the root.
                 // Internal gearing uses the same test, with the sign handled by rad above.
-                if (cleanUpPathPinionLinesBegin < cleanUpPathPinionLinesEnd || cleanUpPathGearLinesBegin < cleanUpPathGearLinesEnd)
+                if (parametersDiagnostic.LimitBotoomThickness || cleanUpPathPinionLinesBegin < cleanUpPathPinionLinesEnd || cleanUpPathGearLinesBegin < cleanUpPathGearLinesEnd)
                 {
                     parametersDiagnostic.LimitBotoomThickness = true;
                 }
@@ -155,7 +155,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
             }
             else if (gearingType == GeneralUtils.Type.Internal)
             {
-                if (cleanUpPathPinionLinesBegin < cleanUpPathPinionLinesEnd || cleanUpPathGearLinesBegin < cleanUpPathGearLinesEnd)
+                if (parametersDiagnostic.LimitBotoomThickness || cleanUpPathPinionLinesBegin < cleanUpPathPinionLinesEnd || cleanUpPathGearLinesBegin < cleanUpPathGearLinesEnd)
                 {
                     parametersDiagnostic.LimitBotoomThickness = true;
                 }
