@@ -363,14 +363,17 @@ namespace TFlex.Gears.Cylindrical.Calculation
                         checkPoint11[0, 0] = Evolventa.Coordinates(ped, gearingType, AnalysisType.Pinion, TypeRotation.Right, anglepinion1, externalInternalDiameters.Da1 / 2)[0, 0];
                         checkPoint11[0, 1] = Evolventa.Coordinates(ped, gearingType, AnalysisType.Pinion, TypeRotation.Right, anglepinion1, externalInternalDiameters.Da1 / 2)[0, 1];
 
-                        // No radius conversion for a rounded rack is applied anywhere in this
-                        // branch. The raw distance goes straight into Throhoid.Coordinates.
+                        // For a rounded-rack wheel, the trochoid lookup takes a converted radius.
+                        // The radius split is still made with the raw distance.
                         double radiusAxisPinion1 = Math.Sqrt(Math.Pow(checkPoint11[0, 0], 2) + Math.Pow(checkPoint11[0, 1] - gearingBorders.CentralDistance, 2));
+                        double checkRadius1 = radiusAxisPinion1;
+                        if (manufacturingTypeGear == GearManufacturingType.RoundedRack)
+                            checkRadius1 = Throhoid.EvolRadiusToThrohoidRackRadius(ptd, AnalysisType.Gear, radiusAxisPinion1);
 
                         if (radiusAxisPinion1 > domainDefinition.RadiusIntersectionETGear.Evol && radiusAxisPinion1 < externalInternalDiameters.Df2 / 2) // проверка на ротогенном / трохоидном участке
                         {
-                            double checkCoordinatesX1 = Throhoid.Coordinates(manufacturingTypeGear, ptd, gearingType, AnalysisType.Gear, TypeRotation.Left, gearingBorders.AngleToGearing + stepgear1, domainDefinition.AdditionalEllipseAngleGear, radiusAxisPinion1)[0, 0];
-                            double checkCoordinatesY1 = Throhoid.Coordinates(manufacturingTypeGear, ptd, gearingType, AnalysisType.Gear, TypeRotation.Left, gearingBorders.AngleToGearing + stepgear1, domainDefinition.AdditionalEllipseAngleGear, radiusAxisPinion1)[0, 0] + gearingBorders.CentralDistance;
+                            double checkCoordinatesX1 = Throhoid.Coordinates(manufacturingTypeGear, ptd, gearingType, AnalysisType.Gear, TypeRotation.Left, gearingBorders.AngleToGearing + stepgear1, domainDefinition.AdditionalEllipseAngleGear, checkRadius1)[0, 0];
+                            double checkCoordinatesY1 = Throhoid.Coordinates(manufacturingTypeGear, ptd, gearingType, AnalysisType.Gear, TypeRotation.Left, gearingBorders.AngleToGearing + stepgear1, domainDefinition.AdditionalEllipseAngleGear, checkRadius1)[0, 0] + gearingBorders.CentralDistance;
 
                             if (checkCoordinatesX1 < checkPoint11[0, 0] - e)
                             {
@@ -425,11 +428,14 @@ namespace TFlex.Gears.Cylindrical.Calculation
                         checkPoint12[0, 1] = Evolventa.Coordinates(ped, gearingType, AnalysisType.Gear, TypeRotation.Right, gearingBorders.AngleToGearing + stepgear2, externalInternalDiameters.Da2 / 2)[0, 1] + gearingBorders.CentralDistance;
 
                         double radiusAxisPinion2 = Math.Sqrt(Math.Pow(checkPoint12[0, 0], 2) + Math.Pow(checkPoint12[0, 1], 2));
+                        double checkRadius2 = radiusAxisPinion2;
+                        if (manufacturingTypePinion == GearManufacturingType.RoundedRack)
+                            checkRadius2 = Throhoid.EvolRadiusToThrohoidRackRadius(ptd, AnalysisType.Pinion, radiusAxisPinion2);
 
                         if (radiusAxisPinion2 < domainDefinition.RadiusIntersectionETPinion.Evol && radiusAxisPinion2 > externalInternalDiameters.Df1 / 2) // проверка на ротогенном / трохоидном участке
                         {
-                            double checkCoordinatesX2 = Throhoid.Coordinates(manufacturingTypePinion, ptd, gearingType, AnalysisType.Pinion, TypeRotation.Left, gearingParameter.StepAnglePinion + anglepinion2, domainDefinition.AdditionalEllipseAnglePinion, radiusAxisPinion2)[0, 0];
-                            double checkCoordinatesY2 = Throhoid.Coordinates(manufacturingTypePinion, ptd, gearingType, AnalysisType.Pinion, TypeRotation.Left, gearingParameter.StepAnglePinion + anglepinion2, domainDefinition.AdditionalEllipseAnglePinion, radiusAxisPinion2)[0, 1];
+                            double checkCoordinatesX2 = Throhoid.Coordinates(manufacturingTypePinion, ptd, gearingType, AnalysisType.Pinion, TypeRotation.Left, gearingParameter.StepAnglePinion + anglepinion2, domainDefinition.AdditionalEllipseAnglePinion, checkRadius2)[0, 0];
+                            double checkCoordinatesY2 = Throhoid.Coordinates(manufacturingTypePinion, ptd, gearingType, AnalysisType.Pinion, TypeRotation.Left, gearingParameter.StepAnglePinion + anglepinion2, domainDefinition.AdditionalEllipseAnglePinion, checkRadius2)[0, 1];
 
                             if (checkCoordinatesX2 < checkPoint12[0, 0] - e)
                             {
@@ -484,11 +490,14 @@ namespace TFlex.Gears.Cylindrical.Calculation
                         checkPoint21[0, 1] = Evolventa.Coordinates(ped, gearingType, AnalysisType.Pinion, TypeRotation.Left, gearingParameter.StepAnglePinion + anglepinion3, externalInternalDiameters.Da1 / 2)[0, 1];
 
                         double radiusAxisPinion3 = Math.Sqrt(Math.Pow(checkPoint21[0, 0], 2) + Math.Pow(checkPoint21[0, 1] - gearingBorders.CentralDistance, 2));
+                        double checkRadius3 = radiusAxisPinion3;
+                        if (manufacturingTypeGear == GearManufacturingType.RoundedRack)
+                            checkRadius3 = Throhoid.EvolRadiusToThrohoidRackRadius(ptd, AnalysisType.Gear, radiusAxisPinion3);
 
                         if (radiusAxisPinion3 > domainDefinition.RadiusIntersectionETGear.Evol && radiusAxisPinion3 < externalInternalDiameters.Df2 / 2) // проверка на ротогенном / трохоидном участке
                         {
-                            double checkCoordinatesX3 = Throhoid.Coordinates(manufacturingTypeGear, ptd, gearingType, AnalysisType.Gear, TypeRotation.Right, gearingBorders.AngleToGearing + stepgear3, domainDefinition.AdditionalEllipseAngleGear, radiusAxisPinion3)[0, 0];
-                            double checkCoordinatesY3 = Throhoid.Coordinates(manufacturingTypeGear, ptd, gearingType, AnalysisType.Gear, TypeRotation.Right, gearingBorders.AngleToGearing + stepgear3, domainDefinition.AdditionalEllipseAngleGear, radiusAxisPinion3)[0, 1] + gearingBorders.CentralDistance;
+                            double checkCoordinatesX3 = Throhoid.Coordinates(manufacturingTypeGear, ptd, gearingType, AnalysisType.Gear, TypeRotation.Right, gearingBorders.AngleToGearing + stepgear3, domainDefinition.AdditionalEllipseAngleGear, checkRadius3)[0, 0];
+                            double checkCoordinatesY3 = Throhoid.Coordinates(manufacturingTypeGear, ptd, gearingType, AnalysisType.Gear, TypeRotation.Right, gearingBorders.AngleToGearing + stepgear3, domainDefinition.AdditionalEllipseAngleGear, checkRadius3)[0, 1] + gearingBorders.CentralDistance;
 
                             if (checkCoordinatesX3 > checkPoint21[0, 0] + e)
                             {
@@ -544,11 +553,14 @@ namespace TFlex.Gears.Cylindrical.Calculation
                         checkPoint22[0, 1] = Evolventa.Coordinates(ped, gearingType, AnalysisType.Gear, TypeRotation.Left, gearingBorders.AngleToGearing + stepgear4, externalInternalDiameters.Da2 / 2)[0, 1] + gearingBorders.CentralDistance;
 
                         double radiusAxisPinion4 = Math.Sqrt(Math.Pow(checkPoint22[0, 0], 2) + Math.Pow(checkPoint22[0, 1], 2));
+                        double checkRadius4 = radiusAxisPinion4;
+                        if (manufacturingTypePinion == GearManufacturingType.RoundedRack)
+                            checkRadius4 = Throhoid.EvolRadiusToThrohoidRackRadius(ptd, AnalysisType.Pinion, radiusAxisPinion4);
 
                         if (radiusAxisPinion4 < domainDefinition.RadiusIntersectionETPinion.Evol && radiusAxisPinion4 > externalInternalDiameters.Df1 / 2) // проверка на ротогенном / трохоидном участке
                         {
-                            double checkCoordinatesX4 = Throhoid.Coordinates(manufacturingTypePinion, ptd, gearingType, AnalysisType.Pinion, TypeRotation.Right, anglepinion4, domainDefinition.AdditionalEllipseAnglePinion, radiusAxisPinion4)[0, 0];
-                            double checkCoordinatesY4 = Throhoid.Coordinates(manufacturingTypePinion, ptd, gearingType, AnalysisType.Pinion, TypeRotation.Right, anglepinion4, domainDefinition.AdditionalEllipseAnglePinion, radiusAxisPinion4)[0, 1];
+                            double checkCoordinatesX4 = Throhoid.Coordinates(manufacturingTypePinion, ptd, gearingType, AnalysisType.Pinion, TypeRotation.Right, anglepinion4, domainDefinition.AdditionalEllipseAnglePinion, checkRadius4)[0, 0];
+                            double checkCoordinatesY4 = Throhoid.Coordinates(manufacturingTypePinion, ptd, gearingType, AnalysisType.Pinion, TypeRotation.Right, anglepinion4, domainDefinition.AdditionalEllipseAnglePinion, checkRadius4)[0, 1];
 
                             if (checkCoordinatesX4 > checkPoint22[0, 0] + e)
                             {
