@@ -44,11 +44,11 @@ namespace TFlex.Gears.Cylindrical.Calculation
                 }
             }
 
-            powerCharacteristics.RevolutionSec = (double)Data.OperatingCharacteristics.Revolutions / 60;
+            powerCharacteristics.RevolutionSec = (double)powerCharacteristics.Revolution / 60;
             var driverCharacteristicsRevolutionSec = powerCharacteristics.RevolutionSec;
             if (Data.OperatingCharacteristics.LoadObject == LoadObjectType.ByGear)
             {
-                 // When the load is taken on the gear, the entered speed is scaled by the ratio to
+                 // When the load is taken on the gear, the speed is scaled by the ratio to
                  // get the pinion's speed.
                  driverCharacteristicsRevolutionSec = powerCharacteristics.RevolutionSec * typeModelData.Ratio;
             }
