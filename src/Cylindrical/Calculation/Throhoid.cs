@@ -387,9 +387,9 @@ namespace TFlex.Gears.Cylindrical.Calculation
             if (typeRotation == TypeRotation.Left) { n = 1; } else { n = -1; }
             double[,] a = new double[1, 2];
             // In the transverse section the rounding circle becomes an ellipse. Its semi-axis is
-            // shortened by the cosine of the helix angle, while the other semi-axis stays
-            // roundedRadius.
-            double a_t = Cos(radToothLeaningAngle) * roundedRadius;
+            // lengthened by dividing by the cosine of the helix angle, while the other semi-axis
+            // stays roundedRadius.
+            double a_t = roundedRadius / Cos(radToothLeaningAngle);
             double b_t = roundedRadius;
             double f0_t;
 
