@@ -46,7 +46,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
         /// <summary>
         /// The DoublePair properties are assigned by reference, so the clone shares them with its
         /// source, and a change to a pair's value shows up in both objects. WorkDiameterCutter is
-        /// not copied, so it keeps the default the new object makes.
+        /// copied the same way.
         /// </summary>
         public object Clone()
         {
@@ -59,6 +59,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                 AngleThicknessPitch = AngleThicknessPitch,
                 RoundedRadius = RoundedRadius,
                 WorkDiameterObj = WorkDiameterObj,
+                WorkDiameterCutter = WorkDiameterCutter,
                 DaCutter = DaCutter,
                 CutterCenerDistance = CutterCenerDistance,
                 AngleThicknessWork = AngleThicknessWork,
