@@ -915,7 +915,7 @@ namespace TFlex.Gears
             // This is the upper bound on load line numbers used by the collection loop below. For
             // example, with 2 branchings, 1 user merge and 3 start lines the bound is 2*2+1+3 = 8,
             // and lines 1..8 are scanned.
-            AllBranchNumber = 2 * BranchingNumber + UserMergerObj.Count + loadLineNumber;
+            AllBranchNumber = 2 * BranchingNumber + UserMergerObj.Count + RandomMergerObj.Count + loadLineNumber;
             ColumnCount = BranchingNumber + loadLineNumber;
 
             var currentLines = startLines;
@@ -1001,7 +1001,7 @@ namespace TFlex.Gears
                                 int fromIndex = 0;
                                 foreach (var machineryID_From in nextItem.ConnectingMachineryID_From)
                                 {
-                                    var mergeLines = IntermediateMachineryList.Where(it => it.IsMergeLoadLine && it.MachineryID_To == nextItem.ConnectingMachineryID_To[0]).ToList();
+                                    var mergeLines = IntermediateMachineryList.Concat(nextLines).Where(it => it.IsMergeLoadLine && it.MachineryID_To == nextItem.ConnectingMachineryID_To[0]).ToList();
                                     if (mergeLines.Count == 0)
                                     {
                                         loadLineNumber++;
