@@ -38,6 +38,8 @@ namespace TFlex.Gears.Plugin
 
             accuracyAnalysisControl.GostControls.ViewResults.Clicked += (sender, args) =>
             {
+                UpdateParametersFromControls();
+
                 // This recalculation runs before the dialog is built; StartAnalysis recalculates
                 // again after pulling the control values into the parameters.
                 _calculatedGearData.Recalculate(new CalculationOptions
@@ -63,6 +65,8 @@ namespace TFlex.Gears.Plugin
 
             accuracyAnalysisControl.GostControls9178.ViewResults.Clicked += (sender, args) =>
             {
+                UpdateParametersFromControls();
+
                 _calculatedGearData.Recalculate(new CalculationOptions
                 {
                     Current = CalculationOption.ComputeAccuracyWithNorms,
@@ -82,6 +86,8 @@ namespace TFlex.Gears.Plugin
 
             accuracyAnalysisControl.GostControls10242.ViewResults.Clicked += (sender, args) =>
             {
+                UpdateParametersFromControls();
+
                 _calculatedGearData.Recalculate(new CalculationOptions
                 {
                     Current = CalculationOption.ComputeAccuracyWithNorms,
@@ -175,6 +181,18 @@ namespace TFlex.Gears.Plugin
             else
             {
                 _controlsHandler.UpdateControlsFromModel();
+            }
+        }
+
+        private void UpdateParametersFromControls()
+        {
+            if (_isMadalDialog)
+            {
+                _accuracyAnalysisControl.LoadDataFromControls(_gearPair.Parameters);
+            }
+            else
+            {
+                _controlsHandler.UpdateGearPairFromControls();
             }
         }
 
