@@ -54,6 +54,8 @@ namespace TFlex.Gears.Plugin {
             var din3967 = din.Din3967Data;
             ParameterAsneTheSameEsns.Load(din3967.ParameterAsneTheSameEsns);
             ParameterTsn.Load(din3967.ParameterTsn);
+            ParameterAdae.Load(din3967.ParameterAdae);
+            ParameterAdai.Load(din3967.ParameterAdai);
 
             var din3964 = din.Din3964Data;
             ParameterAae.Load(din3964.ParameterAae);
