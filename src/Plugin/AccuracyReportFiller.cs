@@ -132,9 +132,9 @@ namespace TFlex.Gears.Plugin
                 // the description goes in the value column.
                 table2.AddRow(Constants.AccuracyAnalysis.BearingsBase, "", din.Din3964BearingsBase.GetDescription());
                 table2.AddRow(Constants.AccuracyAnalysis.TemperatureG_hint, Constants.AccuracyAnalysis.TemperatureG, din.TemperatureG);
-                table2.AddRow(Constants.AccuracyAnalysis.TemperatureG_hint, Constants.AccuracyAnalysis.TemperatureR, din.TemperatureR);
-                table2.AddRow(Constants.AccuracyAnalysis.AlfaG_hint, Constants.AccuracyAnalysis.AlfaG, din.TemperatureR);
-                table2.AddRow(Constants.AccuracyAnalysis.AlfaR_hint, Constants.AccuracyAnalysis.AlfaR, din.TemperatureR);
+                table2.AddRow(Constants.AccuracyAnalysis.TemperatureR_hint, Constants.AccuracyAnalysis.TemperatureR, din.TemperatureR);
+                table2.AddRow(Constants.AccuracyAnalysis.AlfaG_hint, Constants.AccuracyAnalysis.AlfaG, din.AlfaG);
+                table2.AddRow(Constants.AccuracyAnalysis.AlfaR_hint, Constants.AccuracyAnalysis.AlfaR, din.AlfaR);
                 table2.AddRow(Constants.AccuracyAnalysis.Wasseraufnahme_hint, Constants.AccuracyAnalysis.Wasseraufnahme, din.RelWasseraufnahme);
                 table2.AddRow(Constants.AccuracyAnalysis.DeltaJB_hint, Constants.AccuracyAnalysis.DeltaJB, din.DeltaJB);
                 table2.AddRow(Constants.AccuracyAnalysis.DeltaJE_hint, Constants.AccuracyAnalysis.DeltaJE, din.DeltaJE);
