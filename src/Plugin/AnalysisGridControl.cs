@@ -222,8 +222,7 @@ namespace TFlex.Gears.Plugin
         {
             // In the single-gear modes, the columns for the part not being built are collapsed to
             // zero width, which leaves pinion columns 1 and 2 or gear columns 3 and 4. In Pair
-            // mode the width ratios are not touched, so widths set by an earlier single-gear call
-            // are kept.
+            // mode all four value and limit columns are given their width back.
             if (gearEditMode != GearEditMode.Full)
             {
                 bool isPinion = buildType3D == BuildType3D.Pinion;
@@ -232,6 +231,13 @@ namespace TFlex.Gears.Plugin
                 WidthRatios[2] = isPinion ? 1 : 0;
                 WidthRatios[3] = isPinion ? 0 : 1;
                 WidthRatios[4] = isPinion ? 0 : 1;
+            }
+            else
+            {
+                WidthRatios[1] = 1;
+                WidthRatios[2] = 1;
+                WidthRatios[3] = 1;
+                WidthRatios[4] = 1;
             }
 
             foreach (var item in TableRowElements)
@@ -436,8 +442,8 @@ namespace TFlex.Gears.Plugin
         }
         /// <summary>
         /// The default is always updated. The value, the lock and the unit are applied only when
-        /// UseValue is set; otherwise the existing lock state is left as it was rather than being
-        /// unchecked.
+        /// UseValue is set; otherwise the lock is unchecked and the value is cleared, so the
+        /// control shows its default.
         /// </summary>
         protected void Set(NumericInputControl control, DoubleDefaultUnitParameter parameter, double defaultValue, Unit defUnits)
         {
@@ -449,6 +455,11 @@ namespace TFlex.Gears.Plugin
                     control.SetValue(parameter.Value);
                     control.LockState = CheckState.Checked;
                     control.Unit = parameter.Unit;
+                }
+                else
+                {
+                    control.LockState = CheckState.Unchecked;
+                    control.ClearValue();
                 }
             }
         }
