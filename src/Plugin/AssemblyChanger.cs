@@ -120,11 +120,11 @@ namespace TFlex.Gears.Plugin
             List<GearModelData> gearModelDatas = gearData.GearModelDatas;
             // Index 0 of GearModelDatas is always the pinion and index 1 the gear; this method
             // assumes both entries exist. A fragment whose insertion failed is null here.
-            if(CanBuildPinion2D())
+            if(CanBuildPinion2D() && fragmentPinion != null)
             {
                 Move2DFragment(fragmentPinion, gearModelDatas[0].gearData2D.ContourCenterPoint);
             }
-            if(CanBuildGear2D())
+            if(CanBuildGear2D() && fragmentGear != null)
             {
                 Move2DFragment(fragmentGear, gearModelDatas[1].gearData2D.ContourCenterPoint);
             }
