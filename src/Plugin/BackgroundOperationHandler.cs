@@ -54,8 +54,9 @@ namespace TFlex.Gears.Plugin
             if (_uiHandler != null)
             {
                 // The callback is cleared after use so a later completion never calls it again.
-                _uiHandler(sender, e);
+                var uiHandler = _uiHandler;
                 _uiHandler = null;
+                uiHandler(sender, e);
             }
         }
 
