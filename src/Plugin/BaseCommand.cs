@@ -50,7 +50,7 @@ namespace TFlex.Gears.Plugin
 			{
 				case KeyCode.Enter:
 				case KeyCode.DoubleClick:
-					ClosedUsingHeaderButtons = true;
+					ClosedUsingHeaderButtons = false;
 					var obj = e.SelectedObject;
 					OnObjectSelected(obj);
 					ReinitAutomenuAndButtons();
