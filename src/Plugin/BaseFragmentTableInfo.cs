@@ -129,10 +129,11 @@ namespace TFlex.Gears.Plugin
 			}
 			return listInfoResult;
 
-			// Leaves info unchanged when the operation is null, skipped, or of an unknown kind, so
-			// the following AddInfoToListInfos can add the previous gearing again.
+			// Sets info to null when the operation is null, skipped, or of an unknown kind, so
+			// the following AddInfoToListInfos adds nothing.
 			void GetFragmentInfo(ExternalOperation operation, bool shaftOrWheel = false, ulong ownerId = 0)
 			{
+				info = null;
 				if (operation == null)
 					return;
 				// Operations bound to both plugins are reported only through their shaft or wheel,
