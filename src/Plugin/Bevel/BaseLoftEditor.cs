@@ -156,8 +156,22 @@ namespace TFlex.Gears.Plugin.Bevel
 			var loftSectionElements = PrepareLoftElements(loft);
 
 			var countExistSections = loft.CountSections();
-			// Only sections the loft lacks are appended; existing ones were edited in place by
-			// PrepareLoftElements.
+			for (var i = 0; i < countExistSections; i++)
+			{
+				var section = loft.GetSection(i);
+				if (section.CountElements() != 1 ||
+					!ReferenceEquals(((TFlex.Model.Model3D.Geometry.Geometry)section.GetElement(0)).Owner, loftSectionElements[i].Profile))
+				{
+					for (var k = countExistSections - 1; k >= i; k--)
+					{
+						loft.RemoveSection(k);
+					}
+					countExistSections = i;
+					break;
+				}
+			}
+			// Only sections the loft lacks are appended; existing ones up to the first section
+			// that could not be reused were edited in place by PrepareLoftElements.
 			for (var i = countExistSections; i < Sections.Count; i++)
 			{
 				loft.AddSection(((Profile)loftSectionElements[i].Profile).Geometry.Sheet);
