@@ -409,12 +409,12 @@ namespace TFlex.Gears.Plugin.Bevel {
             /// Обновить доступность параметров
             /// </summary>
             public void UpdateLock() {
-                // The wheel fields are enabled only when "same as pinion" is checked. When it is
-                // unchecked, they are disabled. Every child except the toggle itself and
+                // The wheel fields are enabled only when "same as pinion" is unchecked. When it is
+                // checked, they are disabled. Every child except the toggle itself and
                 // PitchError follows this state. The toggle has to stay enabled so it can be
                 // switched back. PitchError is left alone because its availability comes from its
                 // own lock.
-                bool isEnabled = SameAsPinionControl.CheckState == CheckState.Checked;
+                bool isEnabled = SameAsPinionControl.CheckState != CheckState.Checked;
                 foreach (var childControl in Parent.Children) {
                     if (childControl != SameAsPinionControl && childControl != PitchError) {
                         childControl.IsEnabled = isEnabled;
