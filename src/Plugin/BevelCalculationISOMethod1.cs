@@ -95,7 +95,7 @@ namespace TFlex.Gears.Plugin
                                             cutterRadius_rc0,
                                             numberOfBladeGroups,
                                             initial + delta_x)
-                                            ) / delta_x;
+                                            ) / -delta_x;
                
             double[] x = new double[3];
             x[0] = initial;
@@ -156,6 +156,7 @@ namespace TFlex.Gears.Plugin
                 // 0.10, and the next 20 run 0.31 … 0.50.
                 if (double.IsNaN(x[2]) || double.IsInfinity(x[2]))
                 {
+                    F = 1;
                     if (countErr <= 20)
                     {
                         x[2] = initial - initial / 30 * countErr;
@@ -441,10 +442,10 @@ namespace TFlex.Gears.Plugin
                         param.MeanConeDistance_Rm.Wheel *
                         Math.Cos(param.MeanSpiraleAngle_betam.Wheel) *
                         (Math.Tan(param.MeanSpiraleAngle_betam.Wheel) +
-                        Math.Tan(tool.SecondAuxiliaryAngle_eta1) /
+                        Math.Tan(tool.SecondAuxiliaryAngle_eta1)) /
                         (1 + Math.Tan(tool.LeadAngleCutter_nu) *
                         (Math.Tan(param.MeanSpiraleAngle_betam.Wheel) +
-                        Math.Tan(tool.SecondAuxiliaryAngle_eta1))));
+                        Math.Tan(tool.SecondAuxiliaryAngle_eta1)));
                 }
                 else
                 {
