@@ -168,13 +168,13 @@ namespace TFlex.Gears.Plugin
             public BevelDoublePair MeanDedendum { get; set; } = new BevelDoublePair();
 
             /// <summary>
-            /// This is the teeth number divided by the cosine of the pitch angle. For example, 20
-            /// teeth at 60° give 40. The result goes to infinity as the pitch angle approaches 90°.
+            /// This is the teeth number divided by the sine of the pitch angle. For example, 20
+            /// teeth at 30° give 40. The result goes to infinity as the pitch angle approaches 0°.
             /// </summary>
             public static double ConePlanardTeethNumberCalcDin(double coneTeethNumber, double pithAngle)
             {
                 // Число зубьев исходного производящего плоского колеса
-                return coneTeethNumber / Math.Cos(pithAngle);
+                return coneTeethNumber / Math.Sin(pithAngle);
             }
 
         }
@@ -301,7 +301,7 @@ namespace TFlex.Gears.Plugin
             }
 
             /// <summary>
-            /// This is half a normal pitch on the planar gear, plus a 2·m·(x + k·tanα) correction.
+            /// This is half a normal pitch on the planar gear, plus a m·(2·x·tanα + k) correction.
             /// When isByDeviationCalc is true, the deviation is rescaled from the mean cone to the
             /// current one and then added. deviationPrarm is read only in that case, so it may be
             /// null otherwise.
@@ -326,7 +326,7 @@ namespace TFlex.Gears.Plugin
                 }
 
                 return AdjustedNormalPlanardModuleValue * Math.PI / 2 +
-                    2 * AdjustedNormalPlanardModuleValue * (offsetCoef + thicknessCorrectionCoef * Math.Tan(normalPressureAngleRad)) + deviationValue;
+                    AdjustedNormalPlanardModuleValue * (2 * offsetCoef * Math.Tan(normalPressureAngleRad) + thicknessCorrectionCoef) + deviationValue;
             }
 
             /// <summary>
