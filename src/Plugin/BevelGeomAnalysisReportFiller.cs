@@ -61,12 +61,16 @@ namespace TFlex.Gears.Plugin
             switch (gearingInput.AccuracyInput.AccuracyStandard)
             {
                 case BevelAccuracyStandard.Gost1758:
-                    // When the accuracy standard is not GOST these fields are not rebuilt, so they
-                    // keep whatever value they already hold, either their starting objects or the
-                    // results of an earlier GOST run.
+                    // When the accuracy standard is not GOST these fields are reset to empty
+                    // objects, so no values of an earlier GOST run are printed.
                     _meanDeviations = BevelGostDrawingTable.MeanDeviations(calculatedGearData.BevelStandardParameters, calculatedGearData.AccuracyAnalysisGost);
                     _outerDeviations = BevelGostDrawingTable.OuterDeviations(calculatedGearData.BevelStandardParameters, calculatedGearData.AccuracyAnalysisGost);
                     _measuredDeviations = BevelGostDrawingTable.MeasuredDeviations(calculatedGearData.BevelStandardParameters, calculatedGearData.AccuracyAnalysisGost);
+                    break;
+                default:
+                    _meanDeviations = new GostDevietionsForTableObject();
+                    _outerDeviations = new GostDevietionsForTableObject();
+                    _measuredDeviations = new GostDevietionsForTableObject();
                     break;
             }
             AddStandard(builder, gearingInput);
@@ -186,8 +190,8 @@ namespace TFlex.Gears.Plugin
         }
 
         /// <summary>
-        /// These fields are static, so their values are shared by every instance and carry over
-        /// from one report to the next.
+        /// These fields are static, so their values are shared by every instance; FillReport
+        /// sets them anew for each report.
         /// </summary>
         private static GostDevietionsForTableObject _meanDeviations = new GostDevietionsForTableObject();
         private static GostDevietionsForTableObject _outerDeviations = new GostDevietionsForTableObject();
