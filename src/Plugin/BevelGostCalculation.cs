@@ -741,7 +741,7 @@ namespace TFlex.Gears.Plugin
                 else if (typeCutter == BevelWheelCutterTypeGost.TwoSided)
                 {
                     double bufValue = outerConeDistance - currentConeDistance;
-                    adjustedTransverseToothThickness.Pinion = wheelCutterWParameter + 2 * (outerDedendumWheel - bufValue * Math.Tan(dedendumAngleWheel)) * Math.Tan(normalPressureAngleRad) / Math.Cos(currentSpiraleAngle);
+                    adjustedTransverseToothThickness.Pinion = (wheelCutterWParameter + 2 * (outerDedendumWheel - bufValue * Math.Tan(dedendumAngleWheel)) * Math.Tan(normalPressureAngleRad)) / Math.Cos(currentSpiraleAngle);
                     adjustedTransverseToothThickness.Wheel = Math.PI * meanNormalModule / Math.Cos(meanSpiraleAngle) *
                         (currentConeDistance / meanConeDistance) - adjustedTransverseToothThickness.Pinion;
                 }
