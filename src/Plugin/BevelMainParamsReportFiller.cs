@@ -462,10 +462,10 @@ namespace TFlex.Gears.Plugin
             {
                 if (tool.IsWheelCutterCalcTypeGostUsed(gearingInput))
                 {
-                    table.AddRow(Properties.Resources.IDS_BevelGearing_Tool_GostWheelCutterWParameter_Hint, tool.WheelCutterCalcTypeGost.GetDescription());
+                    table.AddRow(Properties.Resources.IDS_BevelGearing_Tool_WheelCutterCalcTypeGost, tool.WheelCutterCalcTypeGost.GetDescription());
 
                 }
-                table.AddRow(Properties.Resources.IDS_BevelGearing_Tool_WheelCutterCalcTypeGost, tool.GostWheelCutterWParameter);
+                table.AddRow(Properties.Resources.IDS_BevelGearing_Tool_GostWheelCutterWParameter_Hint, tool.GostWheelCutterWParameter);
 
             }
             builder.AddTable(table);
