@@ -222,7 +222,7 @@ namespace TFlex.Gears.Plugin
 					double deltaFACalc = fptSinglePitchDeviation - yaRunningInAllowance;
 
 					return bveffEffectiveFaceWidthVirtual * deltaFACalc * cdashSingleStiffness * influenceFactor.Cv56
-										/ (fvmtNominalTangentialForceVirtual * kADynamicFactor) + influenceFactor.Cv7 + 1;
+										/ (fvmtNominalTangentialForceVirtual * kADynamicFactor) + influenceFactor.Cv7;
 				}
 
 				///<summary>
