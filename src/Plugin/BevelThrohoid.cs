@@ -79,7 +79,7 @@ namespace TFlex.Gears.Plugin
             param.ActiveDiameter = bottomDiameter + 2 * param.Radius;
             param.PointsNumber = pointsNumber;
             param.TopLineAngle = Math.Atan(topNormalLineAndPointParam.CoefficientK);
-            param.BottomLineAngle = Math.PI/2.0 + Math.Atan(param.CeneterPointCoordinateX / param.CeneterPointCoordinateZ);
+            param.BottomLineAngle = Math.PI/2.0 - Math.Atan(param.CeneterPointCoordinateX / param.CeneterPointCoordinateZ);
             // pointsNumber must be above 1; a value of 1 divides by zero and the infinity check
             // below marks the arc as failed.
             param.StepAngle = (param.BottomLineAngle - param.TopLineAngle)/ (param.PointsNumber - 1d);
@@ -107,15 +107,16 @@ namespace TFlex.Gears.Plugin
                 double phi;
                 // Acos is taken only when the point lies outside the base circle; otherwise phi
                 // stays 0 and the bottom point lies on the ray through the top point.
-                if (distBetweenEvlAndPoint1 > basicDiameter)
+                if (distBetweenEvlAndPoint1 > 0.5 * basicDiameter)
                 { phi = Math.Acos(basicDiameter / (2 * distBetweenEvlAndPoint1)); }
                 else { phi = 0; }
                 double h1;
                 if (phi > 0)
                 {
                     // Sine rule in the triangle formed by the centre, the top point and the root
-                    // circle; the Asin returns NaN when its argument exceeds 1.
-                    double psi_f1 = Math.Asin(distBetweenEvlAndPoint1 * Math.Sin(Math.Abs(phi)) / (0.5 * bottomDiameter));
+                    // circle; the Asin returns NaN when its argument exceeds 1. The line meets the
+                    // near side of the root circle, where that angle is obtuse: hence π − Asin.
+                    double psi_f1 = Math.PI - Math.Asin(distBetweenEvlAndPoint1 * Math.Sin(Math.Abs(phi)) / (0.5 * bottomDiameter));
                     double h1_Angle_ = Math.PI - Math.Abs(phi) - Math.Abs(psi_f1);
                     h1 = Math.Atan(Math.Abs(param.UnSuccessful.TopPointCoordinateX) / param.UnSuccessful.TopPointCoordinateZ) - h1_Angle_;
                 }
