@@ -33,7 +33,7 @@ namespace TFlex.Gears.Plugin
         /// </summary>
         public void MoveObjectsToFolder()
         {
-            // Operations are cleared but not moved; only fragments go into the machinery group.
+            // Both fragments and operations go into the machinery group.
             // Both lists are emptied so a second call adds nothing twice.
             if (Fragments.Count > 0 || Operations.Count > 0)
             {
@@ -42,6 +42,10 @@ namespace TFlex.Gears.Plugin
                 foreach (var fragment in Fragments)
                 {
                     machineryGroup.Add(fragment);
+                }
+                foreach (var operation in Operations)
+                {
+                    machineryGroup.Add(operation);
                 }
                 Fragments.Clear();
                 Operations.Clear();
