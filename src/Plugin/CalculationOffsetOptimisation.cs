@@ -312,7 +312,7 @@ namespace TFlex.Gears.Plugin
             /// shift, [0,1] its stress, [0,2] the step counter so far. The counter starts at
             /// accruedStep, so chained calls share one budget of maxNumberStep evaluations. If the
             /// loop ends by reaching that budget or by cancellation instead of a stopping
-            /// condition, the row stays all zeros.
+            /// condition, the row holds the last point that passed, or the start point.
             /// </summary>
             public static double[,] FindMinimum(GearPair gearPair, CalculationOptions options, OptimisationContext context, double offsetPinion0, double offsetGear0, double extremumSterss0, int maxNumberStep, double step, int accruedStep, AnalysisType objectOptimisation)
             {
@@ -344,7 +344,7 @@ namespace TFlex.Gears.Plugin
                 // Выполнять перебор до тех пор, пока не будет достигнуто заданное количестов шагов            
                 while (currentStep < maxNumberStep)
                 {
-                    // A cancelled search leaves the row unset, and the caller reads it as zeros.
+                    // A cancelled search returns the last point that passed.
                     if (context.IsCancelled()) break;
 
                     if (objectOptimisation == AnalysisType.Pinion)
@@ -401,6 +401,9 @@ namespace TFlex.Gears.Plugin
                     }
                     k++;
                 }
+                extremumMaterial[0, 0] = offset[k - 1];
+                extremumMaterial[0, 1] = extremumMaterial0[k - 1];
+                extremumMaterial[0, 2] = currentStep;
                 return extremumMaterial;
             }
 
