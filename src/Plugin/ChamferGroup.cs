@@ -58,12 +58,9 @@ namespace TFlex.Gears.Plugin
 
 			this._pinionGroup.ChevronDiameter.SetDefault(gearData.ChevronParameters.ChannelDiameter.Pinion, TFlex.Model.Units.StandardUnits.Length.Millimeter);
 
-			// When the gear is not set to match the pinion, the pinion's channel diameter is used
-			// as the gear default; otherwise the gear's own value is used.
-			var value = this._gearGroup.SameAsPinionControl.CheckState == CheckState.Unchecked
-				? gearData.ChevronParameters.ChannelDiameter.Pinion
-				: gearData.ChevronParameters.ChannelDiameter.Gear;
-			this._gearGroup.ChevronDiameter.SetDefault(value, TFlex.Model.Units.StandardUnits.Length.Millimeter);
+			// The groove is not copied by the same-as-pinion switch: the gear keeps its own
+			// channel diameter, as ChevronInput.AssignIntermediateParameters stores it.
+			this._gearGroup.ChevronDiameter.SetDefault(gearData.ChevronParameters.ChannelDiameter.Gear, TFlex.Model.Units.StandardUnits.Length.Millimeter);
 		}
 
         internal void UpdateAvailability(bool isRack)
