@@ -28,8 +28,8 @@ namespace TFlex.Gears.Plugin
 					return Rows.Any(row => !string.IsNullOrEmpty(row.GearingValue));
 			}
 		}
-		public bool HasPinionValues => Rows.Skip(1).Any(row => !string.IsNullOrEmpty(row.PinionValue));
-		public bool HasGearValues => Rows.Skip(1).Any(row => !string.IsNullOrEmpty(row.GearValue));
+		public bool HasPinionValues => Rows.Skip(AddHeader ? 1 : 0).Any(row => !string.IsNullOrEmpty(row.PinionValue));
+		public bool HasGearValues => Rows.Skip(AddHeader ? 1 : 0).Any(row => !string.IsNullOrEmpty(row.GearValue));
 
 		public bool AddHeader { get; set; } = true;
 
