@@ -280,9 +280,9 @@ namespace TFlex.Gears.Plugin.Connector.RollingBearing
             HideSubtractExtrusionBody = false;
             base.CalculateOutParamenters();
 
-            // Extruded by -Length_B, the opposite way to the X direction, so the slot covers the
+            // Extruded by Length_B along the X direction, so the slot covers the
             // full ring width.
-            Parameters.ExtrusionEntitySectionExtrusionValue = -Length_B;
+            Parameters.ExtrusionEntitySectionExtrusionValue = Length_B;
             Parameters.ExtrusionEntitySectionXOffsetValue = 0.0;
 
             Parameters.IsExtrusionSubtractEntityHidden = false;
