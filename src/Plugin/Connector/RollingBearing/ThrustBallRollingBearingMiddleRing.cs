@@ -103,7 +103,7 @@ namespace TFlex.Gears.Plugin.Connector.RollingBearing
             Parameters.RotationEntitySections.ElementAt(6).Section.Add(new PipePathPoint(point_2.X, 0.0, point_2.Y));
             Parameters.RotationEntitySections.ElementAt(6).Section.ElementAt(2).Rounding = TrackRadius_R;
             Parameters.RotationEntitySections.ElementAt(6).Section.Add(new PipePathPoint(0.0, 0.0, TrackDiameter_D1 - point_1.Y));
-            Parameters.RotationEntitySections.ElementAt(6).Section.Add(new PipePathPoint(0.0, 0.0, InnerDiameter_d / 2.0));
+            Parameters.RotationEntitySections.ElementAt(6).Section.Add(new PipePathPoint(0.0, 0.0, OuterDiameter_D / 2.0));
 
             Parameters.RotationEntitySections.ElementAt(7).Section.Add(new PipePathPoint(0.0, 0.0, OuterDiameter_D / 2.0));
             Parameters.RotationEntitySections.ElementAt(7).Section.Add(new PipePathPoint(0.0, 0.0, OuterDiameter_D / 2.0));
