@@ -74,7 +74,7 @@ namespace TFlex.Gears.Plugin.Connector.RollingBearing
             Parameters.RotationEntitySections.ElementAt(5).Section.Add(new PipePathPoint(0,0,InnerDiameter_d / 2));
 
             Parameters.RotationEntitySections.ElementAt(6).Section.Add(new PipePathPoint(0,0,InnerDiameter_d / 2));
-            Parameters.RotationEntitySections.ElementAt(6).Section.Add(new PipePathPoint(0,0,InnerDiameter_d / 2));
+            Parameters.RotationEntitySections.ElementAt(6).Section.Add(new PipePathPoint(0,0,OuterDiameter_D / 2));
 
             Parameters.RotationEntitySections.ElementAt(7).Section.Add(new PipePathPoint(0,0,OuterDiameter_D / 2));
             Parameters.RotationEntitySections.ElementAt(7).Section.Add(new PipePathPoint(0,0,OuterDiameter_D / 2));
