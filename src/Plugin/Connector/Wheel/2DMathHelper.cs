@@ -209,9 +209,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         outputPoint.Y = -line1.AFactor * outputPoint.X / line1.BFactor - line1.CFactor / line1.BFactor;
                         return Utilities.IsWithinBounds(outputPoint.X, minX, maxX);
                     }
-                    // Unlike LinesIntersection, this parallel test compares the absolute values of
-                    // the ratios with exact equality.
-                    if (Math.Abs(line1.AFactor / line2.AFactor) == Math.Abs(line1.BFactor / line2.BFactor))
+                    // Unlike LinesIntersection, this parallel test compares the signed ratios with
+                    // exact equality.
+                    if (line1.AFactor / line2.AFactor == line1.BFactor / line2.BFactor)
                     {
                         return false;
                     }
@@ -379,8 +379,12 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             if (point1 != null)
             {
                 angle = GetAngle(centerPoint, point1);
-                // Crossing angles are not shifted by 360. A crossing at -175 is therefore compared
-                // as -175, not 185.
+                // Crossing angles below the start angle are shifted by 360. A crossing at -175 is
+                // therefore compared as 185.
+                if (angle < angle1)
+                {
+                    angle += 360;
+                }
                 if(!(angle >= angle1 && angle <= angle2))
                 {
                     point1 = null;
@@ -389,6 +393,10 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             if(point2 != null)
             {
                 angle = GetAngle(centerPoint, point2);
+                if (angle < angle1)
+                {
+                    angle += 360;
+                }
                 if (!(angle >= angle1 && angle <= angle2))
                 {
                     point2 = null;
@@ -454,12 +462,18 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             double xDistanceBetween = circle2.centerX - circle1.centerX;
             double yDistanceBetween = circle2.centerY - circle1.centerY;
             LineCircleIntersection(new ConstructionLine(xDistanceBetween * (-2), yDistanceBetween * (-2), Math.Pow(xDistanceBetween, 2) + Math.Pow(yDistanceBetween, 2) + Math.Pow(circle1.radius, 2) - Math.Pow(circle2.radius, 2)), new Circle(circle1.radius, 0, 0), out outputPoint1, out outputPoint2);
-            // Both out points are dereferenced here. Any case where LineCircleIntersection leaves
-            // a point null, such as a tangent or no crossing, throws NullReferenceException.
-            outputPoint1.X += circle1.centerX;
-            outputPoint1.Y += circle1.centerY;
-            outputPoint2.X += circle1.centerX;
-            outputPoint2.Y += circle1.centerY;
+            // Only the out points that LineCircleIntersection set are shifted back. A point left
+            // null, such as for a tangent or no crossing, stays null.
+            if (outputPoint1 != null)
+            {
+                outputPoint1.X += circle1.centerX;
+                outputPoint1.Y += circle1.centerY;
+            }
+            if (outputPoint2 != null)
+            {
+                outputPoint2.X += circle1.centerX;
+                outputPoint2.Y += circle1.centerY;
+            }
         }
 
         /// <summary>
@@ -524,9 +538,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             Point2D point1 = new Point2D();
             Point2D point2 = new Point2D();
             LineEllipseIntersection(lineFromCenter, ellipse, out point1, out point2);
-            // The angle is compared exactly with the Atan2 angle of point1. Any rounding
-            // difference, or an input outside (-180, 180], makes the method return point2.
-            if(angle == Utilities.ToDegrees(Math.Atan2(point1.Y, point1.X)))
+            // Point1 is returned when it lies on the side of the center the angle points to.
+            // Otherwise the method returns point2.
+            if(point1.X * Math.Cos(Utilities.ToRadians(angle)) + point1.Y * Math.Sin(Utilities.ToRadians(angle)) >= 0)
             {
                 return point1;
             }
@@ -1022,6 +1036,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             // where Tan is huge but finite.
             if(Math.Abs(Angle) == 90)
             {
+                this.AFactor = 1;
                 this.BFactor = 0;
             }
             else
@@ -1033,8 +1048,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 this.CFactor = -this.AFactor * startPoint.X + startPoint.Y;
             }
             
-            // Runs in both branches, so C is always -A*x0 + y0 computed from the Tan value in A.
-            this.CFactor = -this.AFactor * startPoint.X + startPoint.Y;
+            // Runs in both branches, so C is always -A*x0 - B*y0 and the start point satisfies the
+            // equation.
+            this.CFactor = -this.AFactor * startPoint.X - this.BFactor * startPoint.Y;
             CalculateIntersectionsWithAxes();
 
         }
