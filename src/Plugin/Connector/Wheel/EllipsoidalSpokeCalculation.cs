@@ -218,7 +218,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 double pointp13lengthOp13 = Utilities.Hypot(OutputForConstruction.point13.X, OutputForConstruction.point13.Y);
                 double pointp9lengthOp9 = Utilities.Hypot(OutputForConstruction.point9.X, OutputForConstruction.point9.Y);
                 double pointp21lengthOp21 = Utilities.Hypot(OutputForConstruction.point21.X, OutputForConstruction.point21.Y);
-                OutputForConstruction.point13Offset = OutputForConstruction.point23Offset * (pointp13lengthOp13 - pointp22lengthOp22) / (pointp23lengthOp23 - pointp22lengthOp22);
+                OutputForConstruction.point13Offset = OutputForConstruction.point23Offset * (pointp13lengthOp13 - pointp21lengthOp21) / (pointp23lengthOp23 - pointp21lengthOp21);
                 OutputForConstruction.point9Offset = OutputForConstruction.point23Offset * (pointp9lengthOp9 - pointp21lengthOp21) / (pointp23lengthOp23 - pointp21lengthOp21);
                 // Profile angle of the spoke edge, measured from the Y axis.
                 OutputForConstruction.angleOfProfule2 = 90 - Utilities.ToDegrees(Math.Atan2(OutputForConstruction.point11.Y - OutputForConstruction.point9.Y, OutputForConstruction.point9.X - OutputForConstruction.point11.X));
