@@ -352,10 +352,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 						Parameters.RotationEntitySections.ElementAt(11).Section.Add(new PipePathPoint(RimGearFaceLenght_rGFL, 0, RimOuterDiameter_rOD / 2));
 
 						Parameters.RotationEntitySections.ElementAt(12).Section.Add(new PipePathPoint(RimGearFaceLenght_rGFL, 0, RimOuterDiameter_rOD / 2));
-						// Both points of this section are identical, so section 12 has zero
-						// length. The X jump from rGFL back to -L - gap is made by the step from
-						// section 12 to section 13, not by a section of its own.
-						Parameters.RotationEntitySections.ElementAt(12).Section.Add(new PipePathPoint(RimGearFaceLenght_rGFL, 0, RimOuterDiameter_rOD / 2));
+						// Section 12 runs along the outer radius from rGFL back to -L - gap,
+						// forming the outer edge of the rim.
+						Parameters.RotationEntitySections.ElementAt(12).Section.Add(new PipePathPoint(-RimLength_rL - RimInnerGearToolGap, 0, RimOuterDiameter_rOD / 2));
 
 						Parameters.RotationEntitySections.ElementAt(13).Section.Add(new PipePathPoint(-RimLength_rL - RimInnerGearToolGap, 0, RimOuterDiameter_rOD / 2));
 						Parameters.RotationEntitySections.ElementAt(13).Section.Add(new PipePathPoint(-RimLength_rL - RimInnerGearToolGap, 0, RimOuterDiameter_rOD / 2));
