@@ -35,15 +35,15 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 					Area = length * width;
 					break;
 				case SpokeSection.Ellipse:
-					// With length 2 and width 1 this gives 2π, so length and width act as
-					// semi-axes here, while the ellipse moduli below use them as full diameters.
-					Area = (Math.PI * length * width);
+					// With length 2 and width 1 this gives π/2, so length and width act as
+					// full diameters here, as in the ellipse moduli below.
+					Area = (Math.PI * length * width / 4);
 					break;
 				case SpokeSection.TSection:
-					// Flange plus web, with the web height reduced by the flange thickness so the
-					// overlap is not counted twice; e.g. 10x2 flange and 8x2 web give 20 + 2*6 =
-					// 32.
-					Area = ((length * width) + (perpendicularWidth * (perpendicularLength - width)));
+					// Flange plus web, with the web lying fully below the flange as in the centroid
+					// and inertia formulas; e.g. 10x2 flange and 8x2 web give 20 + 2*8 =
+					// 36.
+					Area = ((length * width) + (perpendicularWidth * perpendicularLength));
 					break;
 				case SpokeSection.XSection:
 					Area = ((length * width) + (perpendicularWidth * (perpendicularLength - width)));
