@@ -260,8 +260,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 wheelAssembly.Spokes[spokeIndex].EllipseSpokeInnerRadiusType = wheelTypeModelData.SpokeModelDatas[spokeIndex].EllipseSpokeInnerRadiusType;
 
                 
-                // The type of the first spoke row decides the branch for every row.
-                if (wheelAssembly.Spokes[0].TypeOfSpokes == TypeOfSpokes.Planar)
+                // The type of each spoke row decides the branch for that row.
+                if (wheelAssembly.Spokes[spokeIndex].TypeOfSpokes == TypeOfSpokes.Planar)
                 {
                     // Planar spokes keep their entered geometry position and get no X rotation.
                     // Other types are forced to the original position and use the entered rotation
