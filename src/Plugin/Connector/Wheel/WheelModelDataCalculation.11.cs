@@ -62,9 +62,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             { 
                 for (int spokeRowIndex = 0; spokeRowIndex < WheelAssembly_wA.numberOfSpokeRows; spokeRowIndex++)
                 {
-                    // The spoke type of the whole wheel is read from row 0, so all rows are taken
-                    // to share one type.
-                    if (WheelAssembly_wA.Spokes[0].TypeOfSpokes == TypeOfSpokes.Planar)
+                    // Each row is built here only when its own type is planar.
+                    if (WheelAssembly_wA.Spokes[spokeRowIndex].TypeOfSpokes == TypeOfSpokes.Planar)
                     {
                         SpokeOutParameters[spokeRowIndex] = new LoftEntityOutParameters
                         {
@@ -86,15 +85,20 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 for (int spokeRowIndex = 0; spokeRowIndex < WheelAssembly_wA.numberOfSpokeRows; spokeRowIndex++)
                 {
                     // SpokeOutParameters must already be allocated by CteatePlanarSpokesGeometry.
-                    if (WheelAssembly_wA.Spokes[0].TypeOfSpokes == TypeOfSpokes.Ellipsoidal)
+                    if (WheelAssembly_wA.Spokes[spokeRowIndex].TypeOfSpokes == TypeOfSpokes.Ellipsoidal)
                     {
                         SpokeOutParameters[spokeRowIndex] = new LoftEntityOutParameters
                         {
                             MergeIntoOneEntity = ModelData.TypeOfWheelCreation == TypeOfWheelCreation.BooleanGeneration
                         };
-                        // Only the result of the last ellipsoidal row is returned. An earlier
-                        // failure is overwritten by a later row's result.
-                        ellipsoidalConstructionResult = WheelAssembly_wA.Spokes[spokeRowIndex].CalculationSpokeOutParameters();
+                        // The first non-Ok result among the ellipsoidal rows is returned; a later
+                        // failure still replaces the non-locking TooShort.
+                        EllipsoidalSpokesConstructionResult rowResult = WheelAssembly_wA.Spokes[spokeRowIndex].CalculationSpokeOutParameters();
+                        if (rowResult != EllipsoidalSpokesConstructionResult.Ok && (ellipsoidalConstructionResult == EllipsoidalSpokesConstructionResult.Ok
+                            || ellipsoidalConstructionResult == EllipsoidalSpokesConstructionResult.TooShort))
+                        {
+                            ellipsoidalConstructionResult = rowResult;
+                        }
                         WheelAssembly_wA.Spokes[spokeRowIndex].CalculationSpokeOrientationParameters();
                     }
                 }
@@ -276,7 +280,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                             if (AreHubAndSpokeConnected(typeModelData, currentHubIndex, sortedSpokeRowIndex))
                             {
                                 if (Point2D.LinesIntersectionWithConstrain(typeModelData.HubModelDatas[currentHubIndex].ConnectionOuterConstructionLine[constructionLineIndex],
-                                    typeModelData.SpokeModelDatas[typeModelData.HubModelDatas[currentHubIndex].ConnectedSpokes.ElementAt(sortedSpokeRowIndex)].ConnectionLeftConstructionLine,
+                                    typeModelData.SpokeModelDatas[sortedSpokeRowIndex].ConnectionLeftConstructionLine,
                                     out computedIntersectionPoint, minXBound, maxXBound))
                                 {
                                     WheelAssembly_wA.Hubs[currentHubIndex].Parameters.RotationEntitySections.ElementAt(0).Section.Insert(pointIndex,
@@ -284,7 +288,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                                     pointIndex++;
                                 }
                                 if (Point2D.LinesIntersectionWithConstrain(typeModelData.HubModelDatas[currentHubIndex].ConnectionOuterConstructionLine[constructionLineIndex],
-                                    typeModelData.SpokeModelDatas[typeModelData.HubModelDatas[currentHubIndex].ConnectedSpokes.ElementAt(sortedSpokeRowIndex)].ConnectionRightConstructionLine,
+                                    typeModelData.SpokeModelDatas[sortedSpokeRowIndex].ConnectionRightConstructionLine,
                                     out computedIntersectionPoint, minXBound, maxXBound))
                                 {
                                     WheelAssembly_wA.Hubs[currentHubIndex].Parameters.RotationEntitySections.ElementAt(0).Section.Insert(pointIndex,
@@ -341,9 +345,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             for (int hubIndex = 0; hubIndex < WheelAssembly_wA.numberOfHubs; hubIndex++)
             {
                 int currentHubIndex = typeModelData.SortedHubsIndexes[hubIndex];
-                // This takes the hub at hubIndex, while the sections are taken at currentHubIndex
-                // (the sorted order). The two differ unless SortedHubsIndexes is the identity.
-                List<int> connectedSpokeRows = typeModelData.HubModelDatas[hubIndex].ConnectedSpokes;
+                // This takes the same hub (sorted order) as the sections, at currentHubIndex.
+                List<int> connectedSpokeRows = typeModelData.HubModelDatas[currentHubIndex].ConnectedSpokes;
 
                 int spokeRowsCount = GetNumberOfSuitableConnectedToHubSpokeRows(typeModelData, currentHubIndex);
                 // One starting section point plus a left and a right connection point for each
@@ -354,11 +357,11 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 int firstSuitableConnectedSpokeRow = GetFirstSuitableConnectedSpokeRowToHub(typeModelData, currentHubIndex);
                 int lastSuitableConnectedSpokeRow = GetLastSuitableConnectedSpokeRowToHub(typeModelData, currentHubIndex);
 
-                // With no ellipsoidal spoke row on this hub, the loop stops and later hubs are not
-                // visited either, since break leaves the loop.
+                // With no ellipsoidal spoke row on this hub, this hub is skipped and the next hub
+                // is visited.
                 if (spokeRowsCount == 0)
                 {
-                    break;
+                    continue;
                 }
 
                 // Bottom edge of the slope: a line through the first hub section point, shifted
@@ -384,8 +387,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     {
                         // The larger of the two hub inner diameters is used, so both bore ends are
                         // covered.
-                        double originalInnerDiameter = WheelAssembly_wA.Hubs[hubIndex].HubLeftInnerDiameter_hLID > WheelAssembly_wA.Hubs[hubIndex].HubRightInnerDiameter_hRID
-                            ? WheelAssembly_wA.Hubs[hubIndex].HubLeftInnerDiameter_hLID : WheelAssembly_wA.Hubs[hubIndex].HubRightInnerDiameter_hRID;
+                        double originalInnerDiameter = WheelAssembly_wA.Hubs[currentHubIndex].HubLeftInnerDiameter_hLID > WheelAssembly_wA.Hubs[currentHubIndex].HubRightInnerDiameter_hRID
+                            ? WheelAssembly_wA.Hubs[currentHubIndex].HubLeftInnerDiameter_hLID : WheelAssembly_wA.Hubs[currentHubIndex].HubRightInnerDiameter_hRID;
 
                         // The spoke inner diameter is the mean of the slope point's diameter (Y *
                         // 2) and the larger hub inner diameter. Example: Y = 40 and a bore of 30
