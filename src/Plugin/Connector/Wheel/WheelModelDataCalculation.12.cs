@@ -54,6 +54,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
                 for (int rimIndex = 0; rimIndex < WheelAssembly_wA.numberOfRims; rimIndex++)
                 {
+                    rimIsConnectedToHub = false;
                     for (int i = 0; i < typeModelData.HubModelDatas[hubIndex].ConnectedRims.Count; i++)
                     {
                         if (typeModelData.HubModelDatas[hubIndex].ConnectedRims[i] == rimIndex)
@@ -259,7 +260,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
             for (int rimIndex = 0; rimIndex < WheelAssembly_wA.numberOfRims; rimIndex++)
             {
-                if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single)
+                if (typeModelData.RimModelDatas[typeModelData.SortedRimsIndexes[rimIndex]].TypeOfRim == TypeOfRim.Single)
                 {
                     Point2D intersectionPoint = new Point2D();
                     int sortedRimIndex = typeModelData.SortedRimsIndexes[rimIndex];
@@ -336,7 +337,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             {
                 // Spoke points are inserted only for a classic rim, when spoke rows exist and the
                 // first row is ellipsoidal. The type of the first row stands for all rows.
-                if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single &&
+                if (typeModelData.RimModelDatas[typeModelData.SortedRimsIndexes[rimIndex]].TypeOfRim == TypeOfRim.Single &&
                     typeModelData.NumberOfSpokeRows != 0 &&
                     typeModelData.SpokeModelDatas[0].TypeOfSpokes == TypeOfSpokes.Ellipsoidal)
                 {
@@ -354,29 +355,25 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         {
                             // Вставка задней опоры шпильки
                             Point2D.LinesIntersection(
-                                typeModelData.RimModelDatas[rimIndex].ConnectionInnerConstructionLine,
-                                typeModelData.SpokeModelDatas[
-                                        typeModelData.RimModelDatas[rimIndex].ConnectedSpokes.ElementAt(
-                                            spokeRowIndex)]
+                                typeModelData.RimModelDatas[sortedRimIndex].ConnectionInnerConstructionLine,
+                                typeModelData.SpokeModelDatas[spokeRowIndex]
                                     .ConnectionLeftConstructionLine, out intersectionPoint);
                             // The two points for each connected spoke row are inserted after point
                             // 0, in the same way as the disk points.
-                            WheelAssembly_wA.Rims[rimIndex].Parameters.RotationEntitySections.ElementAt(0).Section
+                            WheelAssembly_wA.Rims[sortedRimIndex].Parameters.RotationEntitySections.ElementAt(0).Section
                                 .Insert(connectionPointCounter, new PipePathPoint(
-                                    intersectionPoint.X - typeModelData.RimModelDatas[rimIndex].RimOriginXValue, 0,
+                                    intersectionPoint.X - typeModelData.RimModelDatas[sortedRimIndex].RimOriginXValue, 0,
                                     intersectionPoint.Y));
                             connectionPointCounter++;
 
                             // Вставка углубления со стороны шпильки
                             Point2D.LinesIntersection(
-                                typeModelData.RimModelDatas[rimIndex].ConnectionInnerConstructionLine,
-                                typeModelData.SpokeModelDatas[
-                                        typeModelData.RimModelDatas[rimIndex].ConnectedSpokes.ElementAt(
-                                            spokeRowIndex)]
+                                typeModelData.RimModelDatas[sortedRimIndex].ConnectionInnerConstructionLine,
+                                typeModelData.SpokeModelDatas[spokeRowIndex]
                                     .ConnectionRightConstructionLine, out intersectionPoint);
-                            WheelAssembly_wA.Rims[rimIndex].Parameters.RotationEntitySections.ElementAt(0).Section
+                            WheelAssembly_wA.Rims[sortedRimIndex].Parameters.RotationEntitySections.ElementAt(0).Section
                                 .Insert(connectionPointCounter, new PipePathPoint(
-                                    intersectionPoint.X - typeModelData.RimModelDatas[rimIndex].RimOriginXValue, 0,
+                                    intersectionPoint.X - typeModelData.RimModelDatas[sortedRimIndex].RimOriginXValue, 0,
                                     intersectionPoint.Y));
                             connectionPointCounter++;
                         }
@@ -448,11 +445,11 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
             for (int rimIndex = 0; rimIndex < WheelAssembly_wA.numberOfRims; rimIndex++)
             {
-                if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single)
+                if (typeModelData.RimModelDatas[typeModelData.SortedRimsIndexes[rimIndex]].TypeOfRim == TypeOfRim.Single)
                 {
                     Point2D intersectionPoint = new Point2D();
                     int sortedRimIndex = typeModelData.SortedRimsIndexes[rimIndex];
-                    List<int> connectedSpokes = typeModelData.RimModelDatas[rimIndex].ConnectedSpokes;
+                    List<int> connectedSpokes = typeModelData.RimModelDatas[sortedRimIndex].ConnectedSpokes;
                     int numbersOfSuitableConnectedToRimSpokesWithoutBack =
                         GetNumberOfSuitableConnectedToRimSpokeRows(typeModelData, sortedRimIndex);
                     // The section holds a start point, two inserted points per connected spoke
@@ -466,10 +463,10 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     double innerSurfaceRadiusRight = 0;
                     double actualInnerSurfaceRadius = 0;
                     // The first and last row indexes are not used when no suitable spoke row is
-                    // connected, so the loop stops before they are read.
+                    // connected, so this rim is skipped before they are read.
                     if (numbersOfSuitableConnectedToRimSpokesWithoutBack == 0)
                     {
-                        break;
+                        continue;
                     }
 
                     // A line runs from the rim's first section point, in assembly coordinates, at
@@ -588,7 +585,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
             for (int rimIndex = 0; rimIndex < WheelAssembly_wA.numberOfRims; rimIndex++)
             {
-                if (typeModelData.RimModelDatas[rimIndex].TypeOfRim == TypeOfRim.Single)
+                if (typeModelData.RimModelDatas[typeModelData.SortedRimsIndexes[rimIndex]].TypeOfRim == TypeOfRim.Single)
                 {
                     Point2D intersectionPoint = new Point2D();
                     int sortedRimIndex = typeModelData.SortedRimsIndexes[rimIndex];
@@ -601,10 +598,10 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     int lastConnectedDiskIndex = GetLastConnectedDiskToRim(typeModelData, sortedRimIndex);
 
                     // When the rim has no connected disks, the first and last disk indexes are -1.
-                    // The loop stops before they would be used as indexes.
+                    // This rim is skipped before they would be used as indexes.
                     if (numbersOfConnectedDisks == 0)
                     {
-                        break;
+                        continue;
                     }
 
                     // The left slope is built the same way as for spokes, but the X offset comes
