@@ -290,7 +290,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                                 // those facets are built on the collapsed profile.
                                 if (WheelAssembly_wA.Rims[i].HasGroove)
                                 {
-                                    WheelAssembly_wA.Rims[i].AddChamfer(7, Math.Abs(typeModelData.RimModelDatas[i].LeftOuterSideFacetValue2), Math.Abs(typeModelData.RimModelDatas[i].LeftOuterSideFacetValue1));
+                                    WheelAssembly_wA.Rims[i].AddChamfer(7, Math.Abs(typeModelData.RimModelDatas[i].RightOuterSideFacetValue2), Math.Abs(typeModelData.RimModelDatas[i].RightOuterSideFacetValue1));
                                     CollapseUnusedRimPoints(typeModelData, i, stepIndex);
                                     WheelAssembly_wA.Rims[i].Parameters.RotationEntitySections.ElementAt(8).MakeFacet(1, Math.Abs(typeModelData.RimModelDatas[i].RightOuterSideFacetValue1), Math.Abs(typeModelData.RimModelDatas[i].RightOuterSideFacetValue2));
                                     WheelAssembly_wA.Rims[i].Parameters.RotationEntitySections.ElementAt(8).MakeFacet(5, Math.Abs(typeModelData.RimModelDatas[i].RightOuterSideFacetValue2), Math.Abs(typeModelData.RimModelDatas[i].RightOuterSideFacetValue1));
