@@ -682,6 +682,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             int diskCounter = 0;
             for (int i = 0; i < wheelAssembly.numberOfSlots; i++)
             {
+                int firstSlotOfGroup = typeModelData.Preview2DSlots.Count();
                 for (int j = 0; j < typeModelData.SlotModelDatas[diskCounter].NumberOfSlots; j++)
                 {
                     Preview2DEntity slotPreviewEntity = new Preview2DEntity();
@@ -703,12 +704,11 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
                 // Consecutive slot entries that share one SlotModelDatas entry are skipped: the
                 // index jumps by ConnectedDiskIds.Count - 1, so with 3 connected disks and i = 0
-                // the next pass starts at i = 3. The intersection check below then reads
-                // Preview2DSlots at the advanced index, which counts slot entities, not slot
-                // groups.
+                // the next pass starts at i = 3. The intersection check below then reads every
+                // slot entity added for this group.
                 i += typeModelData.SlotModelDatas[diskCounter].ConnectedDiskIds.Count - 1;
                 diskCounter++;
-                if (typeModelData.Preview2DSlots.ElementAt(i).HasInternalIntersection())
+                if (typeModelData.Preview2DSlots.Skip(firstSlotOfGroup).Any(slot => slot.HasInternalIntersection()))
                 {
                     modelIsCorrect = false;
                 }
