@@ -447,7 +447,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     wheelTypeModelData.DiskModelDatas[i].DrawDiskGraphics = true;
                     break;
                 }
-                var connectedRimIndex = wheelTypeModelData.DiskModelDatas[i].ConnectedRims.Count > 0 ? wheelTypeModelData.DiskModelDatas[i].ConnectedRims.First() : wheelTypeModelData.DiskModelDatas[i].ConnectedInnerRims.First();
+                var connectedRimIndex = wheelTypeModelData.DiskModelDatas[i].ConnectedRims.Count > 0 ? wheelTypeModelData.DiskModelDatas[i].ConnectedRims.First() : wheelTypeModelData.InnerRimModelDatas[wheelTypeModelData.DiskModelDatas[i].ConnectedInnerRims.First()].ConnectedRims.FirstOrDefault();
                 double rim = _input.Rim.InnerDiameters.GetParameter(connectedRimIndex).Value;
                 var conHubIndex = wheelTypeModelData.DiskModelDatas[i].ConnectedHubs.First().EntityIndex;
                 RealParameter hub = _input.Hub.OuterDiameters.GetParameter(conHubIndex);
