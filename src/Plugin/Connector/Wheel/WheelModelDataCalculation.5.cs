@@ -189,9 +189,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                             {
                                 int innerRimId = typeModelData.RimModelDatas[currentRim].ConnectedInnerRims.FirstOrDefault();
                                 if (typeModelData.InnerRimModelDatas != null)
-                                    typeModelData.InnerRimModelDatas[innerRimId].ConnectionInnerConstructionLine = new ConstructionLine(typeModelData.RimModelDatas[innerRimId].RimOriginXValue,
-                                        typeModelData.RimModelDatas[innerRimId].RimInnerDiameter_rID / 2, typeModelData.RimModelDatas[innerRimId].RimOriginXValue +
-                                        typeModelData.RimModelDatas[currentRim].RimLength_rL, typeModelData.RimModelDatas[innerRimId].RimInnerDiameter_rID / 2);
+                                    typeModelData.InnerRimModelDatas[innerRimId].ConnectionInnerConstructionLine = new ConstructionLine(typeModelData.RimModelDatas[currentRim].RimOriginXValue,
+                                        (double)_input.Rim.InnerDiameters.GetParameter(currentRim) / 2, typeModelData.RimModelDatas[currentRim].RimOriginXValue +
+                                        typeModelData.RimModelDatas[currentRim].RimLength_rL, (double)_input.Rim.InnerDiameters.GetParameter(currentRim) / 2);
                             }
                             break;
                         case TypeOfGearOnRim.Bevel:
