@@ -33,12 +33,12 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 typeModelData.InnerRimModelDatas[currentIndex].ConnectedDiskIds = new List<int>();
                 typeModelData.InnerRimModelDatas[currentIndex].ConnectedSpokesIds = new List<int>();
                 // A rim belongs to this inner rim when the first entry of its ConnectedInnerRims
-                // is this index. The scan stops at the first rim that has no connected inner rims,
-                // so rims after it are not checked.
+                // is this index. Rims that have no connected inner rims are skipped, and the scan
+                // goes on to the rims after them.
                 for (int j = 0; j < typeModelData.NumberOfRims; j++)
                 {
                     if (typeModelData.RimModelDatas[j].ConnectedInnerRims.Count == 0)
-                        break;
+                        continue;
                     if (typeModelData.RimModelDatas[j].ConnectedInnerRims[0] == currentIndex)
                     {
                         typeModelData.InnerRimModelDatas[currentIndex].ConnectedRims.Add(j);
