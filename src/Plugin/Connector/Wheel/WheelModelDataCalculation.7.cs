@@ -656,10 +656,13 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
         internal void ConnectHubsToRims(WheelTypeModelData typeModelData)
         {
-            // Connection type 0 is the geometric one. The flag is written for every hub–rim pair,
-            // so a later hub can overwrite the result from an earlier one.
+            // Connection type 0 is the geometric one. The flag is cleared for every rim first and
+            // then set for each rim that any hub connects to.
             int connectionGeometryType = 0; // Тип соединения - геометрическое
             bool connectionIsSetted;
+
+            for (int rimItr = 0; rimItr < typeModelData.NumberOfRims; rimItr++)
+                _input.Rim.IsRimConnectedToHub.Set(rimItr, connectionGeometryType, false);
 
             for (int hubItr = 0; hubItr < typeModelData.NumberOfHubs; hubItr++)
             {
@@ -687,7 +690,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
                     }
 
-                    _input.Rim.IsRimConnectedToHub.Set(rimItr, connectionGeometryType, connectionIsSetted);
+                    if (connectionIsSetted)
+                        _input.Rim.IsRimConnectedToHub.Set(rimItr, connectionGeometryType, connectionIsSetted);
                 }
 
             }
