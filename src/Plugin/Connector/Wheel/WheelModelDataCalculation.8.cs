@@ -657,9 +657,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 {
                     if (typeModelData.InnerRimModelDatas[typeModelData.RimModelDatas[i].ConnectedInnerRims[0]].ConnectedHubs.Count == 0)
                     {
-                        // This stops the whole loop, not just the current rim. Rims after this one
-                        // keep their previous flag value.
-                        break;
+                        // This skips only the current rim, which keeps the flag set to true.
+                        // Rims after this one are still processed.
+                        continue;
                     }
                 }
                 if (typeModelData.RimModelDatas[i].ConnectedHubs.Count != 0)
