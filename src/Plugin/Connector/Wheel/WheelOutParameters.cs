@@ -325,8 +325,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
 		/// <summary>
 		/// Consecutive duplicates are found by exact double equality, so points that differ only by
-		/// rounding error are kept. The first point's rounding is not carried over. The result is
-		/// built locally and never returned or assigned, so the input section stays unchanged.
+		/// rounding error are kept. Each kept point keeps its rounding. The cleaned points then
+		/// replace the contents of the input section.
 		/// </summary>
 		public void DeleteDuplicatePoints(RouteSection section)
 		{
@@ -336,6 +336,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 			PipePathPoint newPipePathPoint1 = section.Section.ElementAt(0);
 			PipePathPoint newPipePathPoint2 = section.Section.ElementAt(0);
 			result.Section.Add(new PipePathPoint(newPipePathPoint1.X, newPipePathPoint1.Y, newPipePathPoint1.Z));
+			result.Section.ElementAt(0).Rounding = newPipePathPoint1.Rounding;
 			int num = 1;
 			for (int i = 1; i < section.Section.Count; i++)
 			{
@@ -347,6 +348,11 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 					result.Section.ElementAt(num).Rounding = section.Section.ElementAt(i).Rounding;
 					num++;
 				}
+			}
+			section.Section.Clear();
+			foreach (PipePathPoint point in result.Section)
+			{
+				section.Section.Add(point);
 			}
 		}
 	}
