@@ -226,7 +226,7 @@ namespace TFlex.Gears.Plugin
 				YHeightChordHcy_hint, "hcᵧ", Length.Millimeter);
 
 			internal static readonly ParameterNameInfo LimitNumberTeethInGeneralNormal = new ParameterNameInfo(
-				Resources.IDS_NumberTeethInGeneralNormal, Resources.IDS_DinIsoNumberTeethInGeneralNormalLabel, Length.Millimeter);
+				Resources.IDS_NumberTeethInGeneralNormal, Resources.IDS_DinIsoNumberTeethInGeneralNormalLabel);
 
 			/// <summary>
 			/// DIN/ISO counterpart of DimensionM with a millimetre unit.
