@@ -207,8 +207,8 @@ namespace TFlex.Gears.Plugin
            /// </summary>
            internal static ParameterNameInfo Module                        = new ParameterNameInfo(RU.IDS_SplineJoint_GeomParams_Serration_Module, "", StandardUnits.Length.Millimeter);
            internal static ParameterNameInfo ReferenceDiameter             = new ParameterNameInfo(RU.IDS_SplineJoint_GeomParams_Serration_ReferenceDiameter, "", StandardUnits.Length.Millimeter);
-           internal static ParameterNameInfo ShaftTeethAngle               = new ParameterNameInfo(RU.IDS_SplineJoint_GeomParams_Serration_ShaftTeethAngle, "", StandardUnits.Length.Millimeter);
-           internal static ParameterNameInfo HubTeethAngle                 = new ParameterNameInfo(RU.IDS_SplineJoint_GeomParams_Serration_HubTeethAngle, "", StandardUnits.Length.Millimeter);
+           internal static ParameterNameInfo ShaftTeethAngle               = new ParameterNameInfo(RU.IDS_SplineJoint_GeomParams_Serration_ShaftTeethAngle, "", StandardUnits.Angle.Degree);
+           internal static ParameterNameInfo HubTeethAngle                 = new ParameterNameInfo(RU.IDS_SplineJoint_GeomParams_Serration_HubTeethAngle, "", StandardUnits.Angle.Degree);
            internal static ParameterNameInfo ShaftRoundStartDiameter       = new ParameterNameInfo(RU.IDS_SplineJoint_GeomParams_Serration_ShaftRoundStartDiameter, "", StandardUnits.Length.Millimeter);
            internal static ParameterNameInfo ShaftGrooveRoundDiameter      = new ParameterNameInfo(RU.IDS_SplineJoint_GeomParams_Serration_ShaftGrooveRoundDiameter, "", StandardUnits.Length.Millimeter);
            internal static ParameterNameInfo ShaftIntersectDiameter        = new ParameterNameInfo(RU.IDS_SplineJoint_GeomParams_Serration_ShaftIntersectDiameter, "", StandardUnits.Length.Millimeter);
