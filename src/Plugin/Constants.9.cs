@@ -19,10 +19,10 @@ namespace TFlex.Gears.Plugin
             internal static ParameterNameInfo TorqueWearTkAllow = new ParameterNameInfo(Resources.IDS_SplineJoint_Strength_Stress_TorqueWearTkAllow, "", StandardUnits.Torque.NewtonMeter);
             internal static ParameterNameInfo TorqueBearingAllowMax = new ParameterNameInfo(Resources.IDS_SplineJoint_Strength_Stress_TorqueBearingAllowMax, "", StandardUnits.Torque.NewtonMeter);
             /// <summary>
-            /// This entry sits among the stresses but carries a torque unit (newton-metre), so its
-            /// value is converted and shown in N·m.
+            /// This entry sits among the stresses and carries a pressure unit (megapascal), so its
+            /// value is converted and shown in MPa.
             /// </summary>
-            internal static ParameterNameInfo StressAllowedSigmaUsl = new ParameterNameInfo(Resources.IDS_SplineJoint_Strength_Stress_StressAllowedSigmaUsl, "", StandardUnits.Torque.NewtonMeter);
+            internal static ParameterNameInfo StressAllowedSigmaUsl = new ParameterNameInfo(Resources.IDS_SplineJoint_Strength_Stress_StressAllowedSigmaUsl, "", StandardUnits.Pressure.Megapascal);
         }
         #endregion
 
