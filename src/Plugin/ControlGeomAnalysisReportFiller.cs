@@ -244,7 +244,7 @@ internal class ControlGeomAnalysisReportFiller : IGearPairReportFiller, IReportF
             }
             else
             {
-                var table = new CoefficientsTable( "", false );
+                var table = new CoefficientsTable( "", true );
                 table.AddRow( Constants.GeometricalAnalysis.LengthChord.Name,
                               Constants.GeometricalAnalysis.LengthChord.Symbol,
                               new GostDevietionsForTableValues( calculatedValues.LengthChord.Pinion,
