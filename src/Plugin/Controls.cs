@@ -597,14 +597,17 @@ internal class Controls : IControlsData
         DialogData dialogData = gearPair.Parameters;
         GeometricParametersGroup.LoadData(gearPair);
         MainParametersGroup.LoadData(gearPair);
-        switch (dialogData.TypeCalculationPlot)
+        using (PlotPrecisionControl.SuppressEvents())
         {
-            case TypeCalculationPlot.Normal:
-                PlotPrecisionControl.SelectedItem = _normalPrecisionSelectItem;
-                break;
-            case TypeCalculationPlot.Specified:
-                PlotPrecisionControl.SelectedItem = _increasedPrecisionSelectItem;
-                break;
+            switch (dialogData.TypeCalculationPlot)
+            {
+                case TypeCalculationPlot.Normal:
+                    PlotPrecisionControl.SelectedItem = _normalPrecisionSelectItem;
+                    break;
+                case TypeCalculationPlot.Specified:
+                    PlotPrecisionControl.SelectedItem = _increasedPrecisionSelectItem;
+                    break;
+            }
         }
 
         ToolGroup.LoadInput(gearPair);
