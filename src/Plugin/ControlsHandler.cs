@@ -107,11 +107,9 @@ namespace TFlex.Gears.Plugin
 
             _controls.BindingGridControl.PinionParentBindingsFrame.PluginEntityPartSelect.SelectedItemChanged += PluginEntityLocationSelectChangedPinion;
             _controls.BindingGridControl.GearParentBindingsFrame.PluginEntityPartSelect.SelectedItemChanged += PluginEntityLocationSelectChangedGear;
-            // The gear binding option re-runs default handling, while the pinion option goes to
-            // the gear location handler, which returns early unless the sender is the gear part
-            // combo box.
+            // Both the gear and the pinion binding options re-run default handling.
             _controls.BindingGridControl.GearParentBindingsFrame.BingindOption.SelectedItemChanged += _defaultParamHandler.OnInputChanged;
-            _controls.BindingGridControl.PinionParentBindingsFrame.BingindOption.SelectedItemChanged += PluginEntityLocationSelectChangedGear;
+            _controls.BindingGridControl.PinionParentBindingsFrame.BingindOption.SelectedItemChanged += _defaultParamHandler.OnInputChanged;
 
             LabelGenerator.Clicked += LabelGenerator_Clicked;
             _controls.InputChanged += _defaultParamHandler.OnInputChanged;
