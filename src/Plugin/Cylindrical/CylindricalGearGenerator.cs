@@ -124,9 +124,13 @@ namespace TFlex.Gears.Plugin.Cylindrical
         /// </summary>
         public void RefreshFragments(MainProgress progress)
         {
-            // A false result from PreparePaths leaves _hasError unset, so Run goes on to
-            // EditAssembly, and EditOperation then stops on its own check of _paths.
-            if (!PreparePaths()) return;
+            // A false result from PreparePaths sets _hasError, so Run stops before
+            // EditAssembly.
+            if (!PreparePaths())
+            {
+                _hasError = true;
+                return;
+            }
 
             if (_paths == null)
             {
