@@ -93,6 +93,9 @@ namespace TFlex.Gears.Plugin.Cylindrical
         {
             // The axis path is always edited, while the body and tooth contours depend on the
             // prototype mode.
+            if (bodyElements == null)
+                return false;
+
             var axisAndPath = new List<PipePathSegment> { bodyElements.AxisAndPath };
             var bodyContour = new List<PipePathSegment> { bodyElements.BodyContour };
 
@@ -188,6 +191,7 @@ namespace TFlex.Gears.Plugin.Cylindrical
                 int toothArrayValue = bodyElements.ToothArrayValue;
 
                 circularArray.RotateType = ArrayDirectionType.StepAndNumber;
+                circularArray.RotateNumber = new Parameter(toothArrayValue);
                 circularArray.RotateStep = new Parameter(360.0 / toothArrayValue);
             }
 
