@@ -159,10 +159,12 @@ namespace TFlex.Gears.Plugin
                 Sender = sender;
                 Button = button;
                 ClickArgs = clickArgs;
-                // Finds which standard button, if any, maps to the clicked one; the default of the
-                // enum is returned when none matches.
+                // Finds which standard button, if any, maps to the clicked one; null is returned
+                // when none matches.
                 StandardButton = ((ListControlStandardButton[])Enum.GetValues(typeof(ListControlStandardButton)))
-                    .FirstOrDefault(it => Sender.Buttons.Contains(it) && Sender.Buttons[it] == Button);
+                    .Where(it => Sender.Buttons.Contains(it) && Sender.Buttons[it] == Button)
+                    .Select(it => (ListControlStandardButton?)it)
+                    .FirstOrDefault();
             }
         }
     }
