@@ -89,9 +89,9 @@ namespace TFlex.Gears.Plugin
                 if (isValidSecond)
                 {
                     double distance = threePinionChain.Parameters.SecondCenterDistance;
-                    // The pinion flag is false because the shared gear was already handled by the
-                    // first meshing call.
-                    AddGearingItems(items, firstPair.Parameters.Type, distance, firstGearConnectorInfo, intermediateConnectorInfo, false, true);
+                    // The pinion flag is set because the first meshing call leaves the shared gear
+                    // to this call.
+                    AddGearingItems(items, firstPair.Parameters.Type, distance, firstGearConnectorInfo, intermediateConnectorInfo, true, true);
                 }
             }
         }
