@@ -62,16 +62,16 @@ namespace TFlex.Gears.Plugin
 
         private bool DefineChevron(Document fragmentDocument, ChevronParameters chevronParameters)
         {
-            // With no herringbone this returns at once, so the later branch for removing
-            // herringbone objects is never reached.
-            if (!HasChevron())
+            // With no herringbone and no herringbone objects in the model there is nothing to do.
+            if (!HasChevron() &&
+                !(fragmentDocument.GetObjectByName(Constants.ChevronBooleanOperationName) is BooleanOperation))
             {
                 return true;
             }
 
             var topBooleanOperation =
                 fragmentDocument.GetObjectByName(Constants.ChevronTopBooleanOperation) as BooleanOperation;
-            if (topBooleanOperation == null)
+            if (topBooleanOperation == null && HasChevron())
             {
                 return false;
             }
