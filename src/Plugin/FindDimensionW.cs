@@ -231,7 +231,7 @@ namespace TFlex.Gears.Plugin
                                             // The axial offset is measured from the coarse point's
                                             // offset, so the refined B stays consistent with the
                                             // value at i-1.
-                                            tempLengthBasedOnRadiusAxisWidthSum.Add(Math.Abs(angleSum / (Math.Tan(estimatedParameters.RadToothLeaningAngle) / (diameterProfileIntersectionWithPitchesWorkingGear / 2)) +
+                                            tempLengthBasedOnRadiusAxisWidthSum.Add(Math.Abs(angleSum / (Math.Abs(Math.Tan(estimatedParameters.RadToothLeaningAngle)) / (diameterProfileIntersectionWithPitchesWorkingGear / 2)) +
                                                                               tempHeightBasedOnRadiusAxis[i - 1]));
                                             Evolventa.Coordinates(ped, gearingType, analysisType, TypeRotation.Left, -(tempAngularCoordinatesMeasurementAxis + stepOfSpaceToRelativeRotationAngle - checkWidthStepStep) * orientation - stepOfSpaceToRelativeRotationAngleMidlleStep, currentDiameterEvol1);
                                             tempLeftAngularCoordinatesMeasurementAxis.Add(Evolventa.Coordinates(ped, gearingType, analysisType, TypeRotation.Left, -(tempAngularCoordinatesMeasurementAxis + stepOfSpaceToRelativeRotationAngle) * orientation - stepOfSpaceToRelativeRotationAngleMidlleStep, currentDiameterEvol2)[0, 0]);                                            
