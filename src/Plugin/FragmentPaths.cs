@@ -128,9 +128,8 @@ namespace TFlex.Gears.Plugin
         //Создает наименование детали
         internal string GetNextFragmentFilename(string fragmentPrefix)
         {
-            // Scans the folder that contains the target path, so the target path is expected to be
-            // a file path, not a folder.
-            string[] files = Directory.GetFiles(Path.GetDirectoryName(_fragmentTargetPath));
+            // Scans the target folder itself, the same folder the part files are created in.
+            string[] files = Directory.GetFiles(_fragmentTargetPath);
 
             // Numbering starts at 1 and ends one past the highest index found, so gaps are never
             // filled: with Gear1.grb and Gear4.grb present the result is Gear5.grb.
