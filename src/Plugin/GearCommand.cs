@@ -277,8 +277,8 @@ namespace TFlex.Gears.Plugin
                                                 // built it, looked up by the pinion entity number.
                                                 ExternalOperation extOper = GearingAndJointHelper.FindParentExternalOperation(selectedObject, _document, (int)CylindricalGearEntity.Pinion); // все-таки для шестерни по id слепка не шестерни не находит
                                                 // Binding only happens when the selector button is
-                                                // checked; this line assumes that button exists.
-                                                SetPinionPluginBinding(extOper, _selectionFilterState.ExternalOperationSelectorButton.Checked);
+                                                // checked; without that button the filter counts as on.
+                                                SetPinionPluginBinding(extOper, _selectionFilterState.ExternalOperationSelectorButton?.Checked ?? true);
                                             }
                                         }
                                         PreselectBindingObjectPinion(selected3D);
@@ -305,7 +305,7 @@ namespace TFlex.Gears.Plugin
                                             else
                                             {
                                                 ExternalOperation extOper = GearingAndJointHelper.FindParentExternalOperation(selectedObject, _document, (int)CylindricalGearEntity.Wheel); // все-таки для шестерни по id слепка не шестерни не находит
-                                                SetGearPluginBinding(extOper, _selectionFilterState.ExternalOperationSelectorButton.Checked);
+                                                SetGearPluginBinding(extOper, _selectionFilterState.ExternalOperationSelectorButton?.Checked ?? true);
                                             }
                                         }
                                         PreselectBindingObjectGear(selected3D);
