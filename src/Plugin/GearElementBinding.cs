@@ -31,9 +31,9 @@ namespace TFlex.Gears.Plugin
 		{
 			get
 			{
-				// An LCS is only built for a face reference that is not yet the source of the
-				// bound LCS; an existing LCS is used as is.
-				return _topolReference != null && !(_object3DHolder.Value is LCS) && _isNewTopolReference;
+				// An LCS is only built for a plane or cylinder face reference that is not yet the
+				// source of the bound LCS; an existing LCS is used as is.
+				return _topolReference != null && GetFace() != null && !(_object3DHolder.Value is LCS) && _isNewTopolReference;
 			}
 		}
 
