@@ -46,7 +46,7 @@ namespace TFlex.Gears.Plugin
                 // Reuses the Mate stored under JointUid if it still resolves, otherwise creates
                 // one. Either way its id is written back.
                 var joint = GetJoint() ?? new Mate(_document);
-                joint.Type = Mate.MateType.UniversalCoupling;
+                joint.Type = Mate.MateType.Gear;
                 joint.Element1 = pinionElement;
                 joint.Element2 = gearElement;
                 // Ratio index 0 goes with Element1 (pinion) and index 1 with Element2 (gear). Keep
