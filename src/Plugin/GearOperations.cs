@@ -113,7 +113,7 @@ namespace TFlex.Gears.Plugin
 		internal IEnumerable<ExternalOperation> GetCylGearingInShaft()
 		{
 			return GetShaft().OfType<ShaftOperation>()
-				.Where(shaftChild => shaftChild.GetAllConnectedExternalOperatons().Where(gearingOp => gearingOp.TypeID == 1) is GearPair)
+				.Where(shaftChild => shaftChild.GetAllConnectedExternalOperatons().Any(gearingOp => gearingOp.TypeID == 1))
 				.Select(shaftOp => shaftOp.Operation)
 				.ToList();
 		}
@@ -121,7 +121,7 @@ namespace TFlex.Gears.Plugin
 		internal IEnumerable<ExternalOperation> GetCylGearingInWheel()
 		{
 			return GetWheel().OfType<WheelOperation>()
-				.Where(wheelChild => wheelChild.GetConnectedGearArray(_document).Where(gearingOp => gearingOp.TypeID == 1) is GearPair)
+				.Where(wheelChild => wheelChild.GetConnectedGearArray(_document).Any(gearingOp => gearingOp.TypeID == 1))
 				.Select(wheelOp => wheelOp.Operation)
 				.ToList();
 		}
