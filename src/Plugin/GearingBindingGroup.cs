@@ -487,7 +487,8 @@ namespace TFlex.Gears.Plugin
                     GearingAndJointHelper.TransformInput transformInput = step.Modification.TransformInput();
                     transformInput.Entity = information.EntityNumber;
                     var lcs = GearingAndJointHelper.GetGearingBindLCS(information.EntityNumber, gearPair);
-                    transformInput.LCSObjectId = lcs.GetObjectId();
+                    if (lcs != null)
+                        transformInput.LCSObjectId = lcs.GetObjectId();
 
                     // An existing gearing coordinate system is reused; a new one is bound to the
                     // shaft only when none exists.

@@ -595,7 +595,8 @@ namespace TFlex.Gears.Plugin.Bevel
 						var transformInput = shaftStepNumber.Modification.TransformInput();
 						transformInput.Entity = information.EntityNumber;
 						var lcs = GearingAndJointHelper.GetGearingBindLCS(information.EntityNumber, bevel);
-						transformInput.LCSObjectId = lcs.GetObjectId();
+						if (lcs != null)
+							transformInput.LCSObjectId = lcs.GetObjectId();
 
 						// The LCS found for the entity takes precedence; a new LCS is bound to the
 						// shaft only when none exists for that entity number.

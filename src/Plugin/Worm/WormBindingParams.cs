@@ -299,7 +299,8 @@ namespace TFlex.Gears.Plugin.Worm
                     var input = stepInput.Modification.TransformInput();
                     input.Entity = information.EntityNumber;
                     var lcs = GearingAndJointHelper.GetGearingBindLCS(information.EntityNumber, worm);
-                    input.LCSObjectId = lcs.GetObjectId();
+                    if (lcs != null)
+                        input.LCSObjectId = lcs.GetObjectId();
 
                     // The LCS is bound to the shaft only when no gearing LCS already exists for
                     // this entity.
