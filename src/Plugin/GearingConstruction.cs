@@ -278,6 +278,11 @@ namespace TFlex.Gears.Plugin
                     // and honours ReloadMaterialInRecalculation.
                     calculatedGearData.Recalculate(new CalculationOptions());
                     GearData gearData = calculatedGearData.GearData;
+                    if (gearData.GearModelDatas == null || gearData.GearModelDatas.Count != Constants.gearCount)
+                    {
+                        AlertUtils.ShowWarning(Properties.Resources.IDS_CheckInputDataMsg);
+                        return null;
+                    }
                     // No operation exists yet, so null is passed; CreateAssembly creates it.
                     GearingConstruction gearingConstruction = new GearingConstruction(document, fragmentPaths, gearPair1, owner, null);
                     mp.Step(Properties.Resources.IDS_PinionBuildMessage);
