@@ -15,7 +15,7 @@ namespace TFlex.Gears.Plugin
 
         /// <summary>
         /// The constructor reads document operations twice, once here and again in
-        /// FillSelectControlForShaft. Both reads append to OperationsToDisplay.
+        /// FillSelectControlForShaft, which clears OperationsToDisplay before it appends again.
         /// </summary>
         internal ProxyInDocumentSelect(ShaftDialogHandler dialogHandler, params TFProxyObjectsId[] desiredOperatonTypes)
         {
@@ -88,8 +88,7 @@ namespace TFlex.Gears.Plugin
             {
                 foreach (ExternalOperation operation in operations)
                 {
-                    // Ids are appended and never cleared, so each call grows the list in the order
-                    // the operations come back.
+                    // Ids are appended in the order the operations come back.
                     OperationsToDisplay.Add((ulong)operation.ObjectId);
                 }
                 return true;
@@ -101,8 +100,8 @@ namespace TFlex.Gears.Plugin
         internal void LoadData(ShaftDialogHandler dialogHandler)
         {
             ShaftStepInput sti = dialogHandler.Shaft.Input.Geometry.SelectedStep;
-            // Refills only when there is no selected step or its modification is empty.
-            if (sti != null && !sti.Modification.IsEmpty())
+            // Refills only when there is a selected step with a non-empty modification.
+            if (sti == null || sti.Modification.IsEmpty())
             {
                 return;
             }
@@ -131,6 +130,7 @@ namespace TFlex.Gears.Plugin
                 ShaftStepInput selectedInput = shaftDialogHandler.Shaft.Input.Geometry.SelectedStep;
 
                 Items.Clear();
+                OperationsToDisplay.Clear();
                 List<ExternalOperation> operations = shaftDialogHandler.GetExternalOperationsFromDocument(DesiredOperatonTypes);
                 GetIds(operations);
                 // Throws if the document returns null operations; GetIds tolerates null but this
@@ -152,15 +152,14 @@ namespace TFlex.Gears.Plugin
                     IsEnabled = false;
                 }
 
-                // This also runs after the placeholder branch, so the prompt goes in at index 0
-                // and the control is enabled again.
-                if (Items.Count > 0 && SelectedIndex < 1)
+                // Otherwise the prompt goes in at index 0 and the control is enabled.
+                else if (Items.Count > 0 && SelectedIndex < 1)
                 {
                     Items.Insert(0, new SelectControlItem { Text = Properties.Resources.IDS_Shaft_SelectAvailable });
                     SelectedIndex = 0;
                     IsEnabled = true;
                 }
-                if (Items.Count != 0)
+                else if (Items.Count != 0)
                 {
                     IsEnabled = true;
                 }
