@@ -694,7 +694,7 @@ namespace TFlex.Gears.Plugin
                 tempAge++;
             }
             // The links are set up before any distance is measured, because the distance passes
-            // only follow ExternalID_To.
+            // follow ExternalID_To and ExternalID_From.
             foreach (var item in recObjList)
             {
                 SetCommunications(item, ref recObjList);
@@ -1177,8 +1177,9 @@ namespace TFlex.Gears.Plugin
         }
 
         /// <summary>
-        /// Gives the item its distance if it has none yet, and returns its ExternalID_To for the
-        /// next step. isStop is set when the item already had a distance, which stops cycles, or
+        /// Gives the item its distance if it has none yet, and returns its ExternalID_To, or its
+        /// ExternalID_From for the opposite pass, for the next step. isStop is set when the item
+        /// already had a distance, which stops cycles, or
         /// when the ID does not appear exactly once in the list.
         /// </summary>
         private List<ulong> FoundListTo(bool isOpposit, 
@@ -1195,9 +1196,9 @@ namespace TFlex.Gears.Plugin
                 if(isOpposit)
                 {
                     var recObj = recObjsTo.First();
-                    // The opposite pass also walks ExternalID_To. The two passes differ only in
-                    // which field they write and which item they start from.
-                    connectedObjIDs = recObj.ExternalID_To;
+                    // The opposite pass walks ExternalID_From, back from the last element, and
+                    // writes Distance_To_Opposit.
+                    connectedObjIDs = recObj.ExternalID_From;
                     if (recObj.Distance_To_Opposit == 0)
                         recObj.Distance_To_Opposit = distance;
                     else
