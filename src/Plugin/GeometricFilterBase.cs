@@ -42,6 +42,7 @@ namespace TFlex.Gears.Plugin
                     switch (objectType)
                     {
                         case ObjectType.PlanarFace:
+                        case ObjectType.CylindricalFace:
                             TopolReference face = e.Object as TopolReference;
                             // For a planar face type, a flat face passes only if one of its edges
                             // is a circle, while a cylindrical face always passes.
