@@ -309,7 +309,7 @@ namespace TFlex.Gears.Plugin
             }
             else
             {
-                coefficientYFS = 3.47 + 13.2 / equivalentTeethNumber - 29.7 * offset / equivalentTeethNumber + 0.092 * Math.Pow(offset, 2);
+                coefficientYFS = 3.47 + 13.2 / equivalentTeethNumber - 27.9 * offset / equivalentTeethNumber + 0.092 * Math.Pow(offset, 2);
             }
             return coefficientYFS;
         }
