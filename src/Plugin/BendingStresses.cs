@@ -22,11 +22,11 @@ namespace TFlex.Gears.Plugin
 
         /// <summary>
         /// Only the safety-factor pair and the two calculation types are taken from other. SFmin is
-        /// shared by reference, not copied.
+        /// copied member by member.
         /// </summary>
         internal void Assign( BendingStresses other )
         {
-            SFmin = other.SFmin;
+            SFmin.Assign( other.SFmin );
             PinionSigmaFSTCalculationType = other.PinionSigmaFSTCalculationType;
             GearSigmaFSTCalculationType = other.GearSigmaFSTCalculationType;
         }

@@ -16,11 +16,11 @@ namespace TFlex.Gears.Plugin
         public DoubleDefaultPair SHminPair { get; set; } = new DoubleDefaultPair();
 
         /// <summary>
-        /// Only the SHmin pair is taken from other, and it is shared by reference.
+        /// Only the SHmin pair is taken from other, and it is copied member by member.
         /// </summary>
         internal void Assign( ContactStresses other )
         {
-            SHminPair = other.SHminPair;
+            SHminPair.Assign( other.SHminPair );
         }
 
         /// <summary>

@@ -62,24 +62,23 @@ namespace TFlex.Gears.Plugin
         public BendingStresses BendingStresses { get; set; } = new BendingStresses();
 
         /// <summary>
-        /// Copies the user's choices from other. The tooth data and the stress objects are copied
-        /// member by member. The coefficient objects are taken by reference, so afterwards both
-        /// instances share them and an edit through either shows in both.
+        /// Copies the user's choices from other. The tooth data, the coefficient objects and the
+        /// stress objects are copied member by member, so each instance keeps its own objects.
         /// </summary>
         public void Assign( GostOperatingParameters other )
         {
             Pinion.Assign( other.Pinion );
             Gear.Assign( other.Gear );
 
-            // Reference assignment: from here on, this and other hold the same ContactCoefficients
-            // instance.
-            ContactCoefficients = other.ContactCoefficients;
+            // Member-by-member copy: this and other keep separate ContactCoefficients
+            // instances.
+            ContactCoefficients.Assign( other.ContactCoefficients );
 
             ContactStresses.Assign( other.ContactStresses );
 
-            // Reference assignment: from here on, this and other share one BendingCoefficients
-            // instance.
-            BendingCoeffs = other.BendingCoeffs;
+            // Member-by-member copy: this and other keep separate BendingCoefficients
+            // instances.
+            BendingCoeffs.Assign( other.BendingCoeffs );
 
             BendingStresses.Assign( other.BendingStresses );
 

@@ -33,6 +33,30 @@ namespace TFlex.Gears.Plugin
         public TypeHardnessUnit TypeHardnessUnitPinion { get; set; }
         public TypeHardnessUnit TypeHardnessUnitGear { get; set; }
 
+        internal void Assign( IsoBendingCoefficients other )
+        {
+            FactorKABending.Assign( other.FactorKABending );
+            FactorKVBending.Assign( other.FactorKVBending );
+            FactorKBetaBending.Assign( other.FactorKBetaBending );
+            FactorKAlfaBending.Assign( other.FactorKAlfaBending );
+            FactorYF.Assign( other.FactorYF );
+            FactorYEpsilon.Assign( other.FactorYEpsilon );
+            FactorYS.Assign( other.FactorYS );
+            FactorYST.Assign( other.FactorYST );
+            FactorYBeta.Assign( other.FactorYBeta );
+            FactorYB.Assign( other.FactorYB );
+            FactorYDT.Assign( other.FactorYDT );
+            FactorYNT.Assign( other.FactorYNT );
+            FactorYNTStatic.Assign( other.FactorYNTStatic );
+            FactorYDeltaRelT.Assign( other.FactorYDeltaRelT );
+            FactorYDeltaRelTStatic.Assign( other.FactorYDeltaRelTStatic );
+            FactorYRRelT.Assign( other.FactorYRRelT );
+            FactorYX.Assign( other.FactorYX );
+            ToothFlanksHardness.Assign( other.ToothFlanksHardness );
+            TypeHardnessUnitPinion = other.TypeHardnessUnitPinion;
+            TypeHardnessUnitGear = other.TypeHardnessUnitGear;
+        }
+
         /// <summary>
         /// Loads the bending factors from the ISO results, keeping any user overrides.
         /// </summary>

@@ -12,6 +12,13 @@ namespace TFlex.Gears.Plugin
         public DoubleDefaultPair SigmaFG { get; set; } = new DoubleDefaultPair();
         public DoubleDefaultPair SigmaFGStatic { get; set; } = new DoubleDefaultPair();
 
+        internal void Assign( IsoBendingStress other )
+        {
+            SigmaFlim.Assign( other.SigmaFlim );
+            SigmaFG.Assign( other.SigmaFG );
+            SigmaFGStatic.Assign( other.SigmaFGStatic );
+        }
+
         /// <summary>
         /// Refreshes all three pairs from the ISO results, keeping user overrides.
         /// </summary>

@@ -39,6 +39,33 @@ namespace TFlex.Gears.Plugin
 
         public DoubleDefaultPair ToothFlanksHardness { get; set; } = new DoubleDefaultPair();
 
+        internal void Assign( IsoContactCoefficients other )
+        {
+            FactorKAContact.Assign( other.FactorKAContact );
+            FactorKVContact.Assign( other.FactorKVContact );
+            FactorKBetaContact.Assign( other.FactorKBetaContact );
+            FactorKAlfaContact.Assign( other.FactorKAlfaContact );
+            FactorZH.Assign( other.FactorZH );
+            FactorZBPinion.Assign( other.FactorZBPinion );
+            FactorZDGear.Assign( other.FactorZDGear );
+            FactorZE.Assign( other.FactorZE );
+            TypeHardnessUnitPinion = other.TypeHardnessUnitPinion;
+            TypeHardnessUnitGear = other.TypeHardnessUnitGear;
+            PoissonRatio.Assign( other.PoissonRatio );
+            ElasticityModulus.Assign( other.ElasticityModulus );
+            FactorZEpsilon.Assign( other.FactorZEpsilon );
+            FactorZBeta.Assign( other.FactorZBeta );
+            FactorZNT.Assign( other.FactorZNT );
+            FactorZNTStatic.Assign( other.FactorZNTStatic );
+            FactorZL.Assign( other.FactorZL );
+            FactorZv.Assign( other.FactorZv );
+            FactorZR.Assign( other.FactorZR );
+            FactorZW.Assign( other.FactorZW );
+            FactorZWStatic.Assign( other.FactorZWStatic );
+            FactorZX.Assign( other.FactorZX );
+            ToothFlanksHardness.Assign( other.ToothFlanksHardness );
+        }
+
         /// <summary>
         /// Loads every contact factor from one ISO analysis result. Parameters with UseValue set
         /// keep the user's value.

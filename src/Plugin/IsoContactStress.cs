@@ -19,6 +19,15 @@ namespace TFlex.Gears.Plugin
 
         public IsoPitsPermissible GearPitsPermissible { get; set; } = IsoPitsPermissible.NonPermissible;
 
+        internal void Assign( IsoContactStress other )
+        {
+            SigmaHlim.Assign( other.SigmaHlim );
+            SigmaHG.Assign( other.SigmaHG );
+            SigmaHGStatic.Assign( other.SigmaHGStatic );
+            PinionPitsPermissible = other.PinionPitsPermissible;
+            GearPitsPermissible = other.GearPitsPermissible;
+        }
+
         /// <summary>
         /// Only the stress pairs are refreshed. The pitting choices stay as set.
         /// </summary>

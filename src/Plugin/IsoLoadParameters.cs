@@ -14,6 +14,14 @@ namespace TFlex.Gears.Plugin
         public DoubleDefaultPair ShaftOffset { get; set; } = new DoubleDefaultPair();
         public DoubleDefaultPair ThicknessSR { get; set; } = new DoubleDefaultPair();
 
+        internal void Assign( IsoLoadParameters other )
+        {
+            ShaftDiameter.Assign( other.ShaftDiameter );
+            ShaftLength.Assign( other.ShaftLength );
+            ShaftOffset.Assign( other.ShaftOffset );
+            ThicknessSR.Assign( other.ThicknessSR );
+        }
+
         /// <summary>
         /// Reads the ISO strength geometry of gearData. The shaft values come in as one object per
         /// pair, while thickness is given as separate pinion and gear numbers.

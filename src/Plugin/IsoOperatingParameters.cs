@@ -31,16 +31,16 @@ namespace TFlex.Gears.Plugin
         public bool SameAsPinionGearParameters { get; set; }
 
         /// <summary>
-        /// The coefficient, stress and load objects are shared with other by reference. The tooth
-        /// and gearing data are copied member by member.
+        /// The coefficient, stress and load objects, the tooth and the gearing data are copied
+        /// member by member, so each instance keeps its own objects.
         /// </summary>
         public void Assign( IsoOperatingParameters other )
         {
-            ContactCoefficients = other.ContactCoefficients;
-            BendingCoefficients = other.BendingCoefficients;
-            IsoContactStresses = other.IsoContactStresses;
-            IsoBendingStresses = other.IsoBendingStresses;
-            IsoLoadParameters = other.IsoLoadParameters;
+            ContactCoefficients.Assign( other.ContactCoefficients );
+            BendingCoefficients.Assign( other.BendingCoefficients );
+            IsoContactStresses.Assign( other.IsoContactStresses );
+            IsoBendingStresses.Assign( other.IsoBendingStresses );
+            IsoLoadParameters.Assign( other.IsoLoadParameters );
             Pinion.Assign( other.Pinion );
             Gear.Assign( other.Gear );
             Gearing.Assign( other.Gearing );

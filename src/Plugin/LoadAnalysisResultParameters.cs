@@ -88,6 +88,29 @@ namespace TFlex.Gears.Plugin {
 		public DoubleDefaultParameter CoefficientZXGear { get; set; } = new DoubleDefaultParameter(1);
 
 
+		internal void Assign(ContactCoefficients other) {
+			CoefficientKH.Assign(other.CoefficientKH);
+			CoefficientKA.Assign(other.CoefficientKA);
+			CoefficientKHupsilon.Assign(other.CoefficientKHupsilon);
+			CoefficientKHbeta.Assign(other.CoefficientKHbeta);
+			CoefficientKHalfa.Assign(other.CoefficientKHalfa);
+			CoefficientZE.Assign(other.CoefficientZE);
+			CoefficientZH.Assign(other.CoefficientZH);
+			CoefficientZepsilon.Assign(other.CoefficientZepsilon);
+			CoefficientZbeta.Assign(other.CoefficientZbeta);
+			CoefficientZNPinion.Assign(other.CoefficientZNPinion);
+			CoefficientZNGear.Assign(other.CoefficientZNGear);
+			CoefficientZLPinion.Assign(other.CoefficientZLPinion);
+			CoefficientZLGear.Assign(other.CoefficientZLGear);
+			CoefficientZR.Assign(other.CoefficientZR);
+			CoefficientZupsilonPinion.Assign(other.CoefficientZupsilonPinion);
+			CoefficientZupsilonGear.Assign(other.CoefficientZupsilonGear);
+			CoefficientZomegaPinion.Assign(other.CoefficientZomegaPinion);
+			CoefficientZomegaGear.Assign(other.CoefficientZomegaGear);
+			CoefficientZXPinion.Assign(other.CoefficientZXPinion);
+			CoefficientZXGear.Assign(other.CoefficientZXGear);
+		}
+
 		/// <summary>
 		/// The loads are only as complete as the source: the single factors are shared by both
 		/// members, and the Pinion and Gear split is used only where the data gives one.
@@ -138,6 +161,29 @@ namespace TFlex.Gears.Plugin {
 		public DoubleDefaultPair CoefficientYgSt { get; set; } = new DoubleDefaultPair();
 		public DoubleDefaultPair CoefficientYdSt { get; set; } = new DoubleDefaultPair();
 		public DoubleDefaultPair CoefficientYNmax { get; set; } = new DoubleDefaultPair();
+
+		internal void Assign(BendingCoefficients other) {
+			CoefficientKF.Assign(other.CoefficientKF);
+			CoefficientKFupsilon.Assign(other.CoefficientKFupsilon);
+			CoefficientKFbeta.Assign(other.CoefficientKFbeta);
+			CoefficientKFalpha.Assign(other.CoefficientKFalpha);
+			CoefficientKStPair.Assign(other.CoefficientKStPair);
+			CoefficientYFS.Assign(other.CoefficientYFS);
+			CoefficientYbeta.Assign(other.CoefficientYbeta);
+			CoefficientYepsilon.Assign(other.CoefficientYepsilon);
+			CoefficientYN.Assign(other.CoefficientYN);
+			CoefficientYR.Assign(other.CoefficientYR);
+			CoefficientYX.Assign(other.CoefficientYX);
+			CoefficientYdelta.Assign(other.CoefficientYdelta);
+			CoefficientYT.Assign(other.CoefficientYT);
+			CoefficientYZ.Assign(other.CoefficientYZ);
+			CoefficientYg.Assign(other.CoefficientYg);
+			CoefficientYd.Assign(other.CoefficientYd);
+			CoefficientYA.Assign(other.CoefficientYA);
+			CoefficientYgSt.Assign(other.CoefficientYgSt);
+			CoefficientYdSt.Assign(other.CoefficientYdSt);
+			CoefficientYNmax.Assign(other.CoefficientYNmax);
+		}
 
 		/// <summary>
 		/// The source spells the alpha factor as KFalfa, and it maps onto CoefficientKFalpha here.
