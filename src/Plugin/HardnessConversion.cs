@@ -8,7 +8,7 @@ namespace TFlex.Gears.Plugin
         /// <summary>
         /// Converts hardness between HB, HRC and HV using a shared table. The table must be ordered
         /// by decreasing hardness, because the scan stops at the first row not above the input. The
-        /// matched row and the one after it bracket the value.
+        /// matched row and the one before it bracket the value.
         /// </summary>
         public static double Calculate(double userHardness, TypeHardnessUnit userUnit, TypeHardnessUnit requiredUnit, StandardValuesLoader standardValuesLoader)
         {
@@ -53,7 +53,7 @@ namespace TFlex.Gears.Plugin
                 if (requiredUnit == TypeHardnessUnit.HRC)
                 {
                     // The first and last rows return the table value directly without
-                    // interpolation, since the row after them may not exist. So an input above the
+                    // interpolation, since a bracketing row may not exist. So an input above the
                     // top row gets the top row's value.
                     if (i == 0 || i == hardnessValues.Count - 1)
                     {
@@ -61,8 +61,8 @@ namespace TFlex.Gears.Plugin
                     }
                     else
                     {
-                        hardness = LinearInterpolation(hardnessValues[i].HB, hardnessValues[i + 1].HB, hardnessValues[i].HRC,
-                        hardnessValues[i + 1].HRC, userHardness);
+                        hardness = LinearInterpolation(hardnessValues[i].HB, hardnessValues[i - 1].HB, hardnessValues[i].HRC,
+                        hardnessValues[i - 1].HRC, userHardness);
                     }
                 }
                 else if (requiredUnit == TypeHardnessUnit.HV)
@@ -73,8 +73,8 @@ namespace TFlex.Gears.Plugin
                     }
                     else
                     {
-                        hardness = LinearInterpolation(hardnessValues[i].HB, hardnessValues[i + 1].HB, hardnessValues[i].HV,
-                        hardnessValues[i + 1].HV, userHardness);
+                        hardness = LinearInterpolation(hardnessValues[i].HB, hardnessValues[i - 1].HB, hardnessValues[i].HV,
+                        hardnessValues[i - 1].HV, userHardness);
                     }
                 }
             }
@@ -88,8 +88,8 @@ namespace TFlex.Gears.Plugin
                     }
                     else
                     {
-                        hardness = LinearInterpolation(hardnessValues[i].HRC, hardnessValues[i + 1].HRC, hardnessValues[i].HB,
-                        hardnessValues[i + 1].HB, userHardness);
+                        hardness = LinearInterpolation(hardnessValues[i].HRC, hardnessValues[i - 1].HRC, hardnessValues[i].HB,
+                        hardnessValues[i - 1].HB, userHardness);
                     }
                 }
                 else if (requiredUnit == TypeHardnessUnit.HV)
@@ -100,8 +100,8 @@ namespace TFlex.Gears.Plugin
                     }
                     else
                     {
-                        hardness = LinearInterpolation(hardnessValues[i].HRC, hardnessValues[i + 1].HRC, hardnessValues[i].HV,
-                        hardnessValues[i + 1].HV, userHardness);
+                        hardness = LinearInterpolation(hardnessValues[i].HRC, hardnessValues[i - 1].HRC, hardnessValues[i].HV,
+                        hardnessValues[i - 1].HV, userHardness);
                     }
                 }
             }
@@ -115,8 +115,8 @@ namespace TFlex.Gears.Plugin
                     }
                     else
                     {
-                        hardness = LinearInterpolation(hardnessValues[i].HV, hardnessValues[i + 1].HV, hardnessValues[i].HB,
-                        hardnessValues[i + 1].HB, userHardness);
+                        hardness = LinearInterpolation(hardnessValues[i].HV, hardnessValues[i - 1].HV, hardnessValues[i].HB,
+                        hardnessValues[i - 1].HB, userHardness);
                     }
                 }
                 else if (requiredUnit == TypeHardnessUnit.HRC)
@@ -127,8 +127,8 @@ namespace TFlex.Gears.Plugin
                     }
                     else
                     {
-                        hardness = LinearInterpolation(hardnessValues[i].HV, hardnessValues[i + 1].HV, hardnessValues[i].HRC,
-                        hardnessValues[i + 1].HRC, userHardness);
+                        hardness = LinearInterpolation(hardnessValues[i].HV, hardnessValues[i - 1].HV, hardnessValues[i].HRC,
+                        hardnessValues[i - 1].HRC, userHardness);
                     }
                 }
             }
