@@ -18,7 +18,7 @@ namespace TFlex.Gears.Plugin.Interface
         {
             // Parses with invariant culture regardless of the culture passed in; text that does
             // not parse throws.
-            return double.Parse((string)value, NumberStyles.Any, CultureInfo.InvariantCulture);
+            return double.Parse(((string)value).Replace(',', '.'), NumberStyles.Any, CultureInfo.InvariantCulture);
         }
     }
 }
