@@ -51,16 +51,19 @@ namespace TFlex.Gears.Plugin.Interface
                 switch (value)
                 {
                     case SelectedAnalysisParameters.PowerAndRevolutions:
+                        _lastSelectedDriveParameter = RevolutionsControl;
                         UnlockControl(DrivePowerControl);
                         UnlockControl(RevolutionsControl);
                         LockControl(TorqueControl);
                         break;
                     case SelectedAnalysisParameters.RevolutionsAndTorque:
+                        _lastSelectedDriveParameter = RevolutionsControl;
                         LockControl(DrivePowerControl);
                         UnlockControl(RevolutionsControl);
                         UnlockControl(TorqueControl);
                         break;
                     case SelectedAnalysisParameters.PowerAndTorque:
+                        _lastSelectedDriveParameter = DrivePowerControl;
                         UnlockControl(DrivePowerControl);
                         LockControl(RevolutionsControl);
                         UnlockControl(TorqueControl);
