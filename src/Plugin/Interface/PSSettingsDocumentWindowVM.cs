@@ -19,6 +19,7 @@ namespace TFlex.Gears.Plugin.Interface
         private SplineProductStructureSettingsVM _involuteHubSplineVm;
         private SplineProductStructureSettingsVM _serrationShaftSplineVm;
         private SplineProductStructureSettingsVM _serrationHubSplineVm;
+        private readonly DocumentPsSettings _settings;
 
         #region props
         public ProductStructureSettingsVM SpurVm
@@ -123,6 +124,7 @@ namespace TFlex.Gears.Plugin.Interface
         /// </summary>
         public PsSettingsDocumentWindowVM(DocumentPsSettings settings)
         {
+            _settings = settings;
             CreateVm(settings);
         }
 
@@ -148,14 +150,17 @@ namespace TFlex.Gears.Plugin.Interface
         }
 
         /// <summary>
-        /// Defaults are loaded into a new DocumentPsSettings, so after a reset, closing writes into
-        /// that new object and not into the one given to the constructor.
+        /// Defaults are loaded into the DocumentPsSettings given to the constructor, so after a
+        /// reset, closing still writes into that object. LoadDefaults fills only null blocks, so
+        /// every block is cleared first.
         /// </summary>
         internal void OnRefreshClicked()
         {
-            var psSettings = new DocumentPsSettings();
-            psSettings.LoadDefaults();
-            CreateVm(psSettings);
+            _settings.Spur = _settings.Bevel = _settings.Worm = _settings.WormWheel = null;
+            _settings.StraightShaftSpline = _settings.StraightHubSpline = _settings.InvoluteShaftSpline = null;
+            _settings.InvoluteHubSpline = _settings.SerrationShaftSpline = _settings.SerrationHubSpline = null;
+            _settings.LoadDefaults();
+            CreateVm(_settings);
         }
 
         /// <summary>
