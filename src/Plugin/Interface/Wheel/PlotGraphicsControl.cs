@@ -557,7 +557,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 // in contour order, then the origin series. That puts the origin at model index
                 // Series.Count. If Restart ran with showOriginalPoint false, this slot holds the
                 // hint series (or nothing), and the code behaves differently.
-                LineSeries lsAxes = Model.Series[this.Series.Count] as LineSeries;
+                LineSeries lsAxes = Model.Series.ElementAtOrDefault(this.Series.Count) as LineSeries;
                 if ((lsAxes != null) && (this.OriginPoint != null) & showOriginalPoint)
                 {
                     lsAxes.Points.Add(new DataPoint(this.OriginPoint.Point.X, this.OriginPoint.Point.Y));
@@ -572,7 +572,7 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 // The hint series is expected right after the origin series, at model index
                 // Series.Count + 1. This holds only when Restart ran with both showOriginalPoint
                 // and showHint true.
-                LineSeries lsHint = Model.Series[this.Series.Count + 1] as LineSeries;
+                LineSeries lsHint = Model.Series.ElementAtOrDefault(this.Series.Count + 1) as LineSeries;
                 if ((lsHint != null) && (this.Hint.Points.Count > 0) & showHint)
                 {
                     for (int i = 0; i < this.Hint.Points.Count; i++)
