@@ -65,15 +65,16 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
             for (int i = 0; i <= numberOfSteps; i++)
             {
                 Point2D point = throatCircle.GetPointOnCircle(startAngle + directionCoef * angleStep * i);
+                Point2D previousPoint = throatCircle.GetPointOnCircle(startAngle + directionCoef * angleStep * (i - 1));
 
                 // A crossing point goes in before the current sample when it lies closer to that
-                // sample than the previous sample does.
+                // sample, and to the previous sample, than the two samples are to each other.
                 if (i > 0 && secantPoint1 != null)
                 {
-                    double distance = Point2D.GetDistance(result.ElementAt(i - 1), point);
+                    double distance = Point2D.GetDistance(previousPoint, point);
                     double segment1Length = Point2D.GetDistance(point, secantPoint1);
 
-                    if (segment1Length < distance)
+                    if (segment1Length < distance && Point2D.GetDistance(previousPoint, secantPoint1) <= distance)
                     {
                         result.Add(new Point2D(secantPoint1.X, secantPoint1.Y));
                     }
@@ -81,10 +82,10 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
 
                 if (i > 0 && secantPoint2 != null)
                 {
-                    double distance = Point2D.GetDistance(result.ElementAt(i - 1), point);
+                    double distance = Point2D.GetDistance(previousPoint, point);
                     double segment2Length = Point2D.GetDistance(point, secantPoint2);
 
-                    if (segment2Length < distance)
+                    if (segment2Length < distance && Point2D.GetDistance(previousPoint, secantPoint2) <= distance)
                     {
                         result.Add(new Point2D(secantPoint2.X, secantPoint2.Y));
                     }
@@ -146,13 +147,14 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
             for (int i = 0; i <= numberOfSteps; i++)
             {
                 Point2D point = throatCircle.GetPointOnCircle(startAngle + angleStep * i);
+                Point2D previousPoint = throatCircle.GetPointOnCircle(startAngle + angleStep * (i - 1));
 
                 if (i > 0 && secantPoint1 != null)
                 {
-                    double distance = Point2D.GetDistance(result.ElementAt(i - 1), point);
+                    double distance = Point2D.GetDistance(previousPoint, point);
                     double segment1Length = Point2D.GetDistance(point, secantPoint1);
 
-                    if (segment1Length < distance)
+                    if (segment1Length < distance && Point2D.GetDistance(previousPoint, secantPoint1) <= distance)
                     {
                         result.Add(new Point2D(secantPoint1.X, secantPoint1.Y));
                     }
@@ -160,10 +162,10 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
 
                 if (i > 0 && secantPoint2 != null)
                 {
-                    double distance = Point2D.GetDistance(result.ElementAt(i - 1), point);
+                    double distance = Point2D.GetDistance(previousPoint, point);
                     double segment2Length = Point2D.GetDistance(point, secantPoint2);
 
-                    if (segment2Length < distance)
+                    if (segment2Length < distance && Point2D.GetDistance(previousPoint, secantPoint2) <= distance)
                     {
                         result.Add(new Point2D(secantPoint2.X, secantPoint2.Y));
                     }
