@@ -74,8 +74,9 @@ namespace TFlex.Gears.Plugin
             FactorYB.Load( defaults.FactorYB );
             FactorYDT.Load( defaults.FactorYDT );
             FactorYNT.Load( defaults.FactorYNT );
-            FactorYNTStatic.Load( defaults.FactorYNT );
+            FactorYNTStatic.Load( defaults.FactorYNTStatic );
             FactorYDeltaRelT.Load( defaults.FactorYDeltaRelT );
+            FactorYDeltaRelTStatic.Load( defaults.FactorYDeltaRelTStatic );
             FactorYRRelT.Load( defaults.FactorYRRelT );
             FactorYX.Load( defaults.FactorYX );
             // The flank hardness comes from the bending-specific hardness of the results.

@@ -96,8 +96,7 @@ namespace TFlex.Gears.Plugin
             Set(FactorYBControl, bending.FactorYB, defaults.FactorYB);
             Set(FactorYDTControl, bending.FactorYDT, defaults.FactorYDT);
             Set(FactorYNTControl, bending.FactorYNT, defaults.FactorYNT);
-            // The static YNT control uses the default for the non-static YNT as its fallback.
-            Set(FactorYNTStaticControl, bending.FactorYNTStatic, defaults.FactorYNT);
+            Set(FactorYNTStaticControl, bending.FactorYNTStatic, defaults.FactorYNTStatic);
             Set(FactorYDeltaRelTControl, bending.FactorYDeltaRelT, defaults.FactorYDeltaRelT);
 
             Set(FactorYRRelTControl, bending.FactorYRRelT, defaults.FactorYRRelT);
