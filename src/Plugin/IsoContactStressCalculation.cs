@@ -614,13 +614,13 @@ namespace TFlex.Gears.Plugin
                     {
                         if (isoPitsPermissible == IsoPitsPermissible.Permissible)
                         {
-                            if (loadCyclesNumber <= 100000)
+                            if (loadCyclesNumber <= 600000)
                             {
                                 factorZNT = 1.6;
                             }
-                            else if (loadCyclesNumber > 100000 && loadCyclesNumber < 10000000)
+                            else if (loadCyclesNumber > 600000 && loadCyclesNumber < 10000000)
                             {
-                                factorZNT = HardnessConversion.LinearInterpolation(Math.Log10(100000), Math.Log10(10000000),
+                                factorZNT = HardnessConversion.LinearInterpolation(Math.Log10(600000), Math.Log10(10000000),
                                                                             1.6, 1.3, Math.Log10(loadCyclesNumber));
                             }
                             else if (loadCyclesNumber >= 10000000 && loadCyclesNumber <= 1000000000)
