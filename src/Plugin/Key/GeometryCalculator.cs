@@ -102,8 +102,8 @@ namespace TFlex.Gears.Plugin.Key
             break;
           case Orientation.Bottom:
             this.XCenterOfGravity =                                           radius + xOffset;
-            // Bottom mirrors Top about the offset line.
-            this.YCenterOfGravity = -4 * radius / (3 * (Math.PI)) + yOffset;
+            // Bottom mirrors Top within the bounding box, so the flat side is at the top.
+            this.YCenterOfGravity = radius - 4 * radius / (3 * (Math.PI)) + yOffset;
             break;
         }
       }
@@ -142,9 +142,9 @@ namespace TFlex.Gears.Plugin.Key
         // Chord = 2√(h(2r − h)), so height must lie in [0, 2r] or the square root gives NaN.
         // Example: r = 5, h = 2 gives 8.
         this.Chord = Math.Sqrt(8 * radius * height - 4 * (Math.Pow(height, 2)));
-        // Central angle in degrees from the half-chord. Example: 2·asin(8/10) ≈ 106.26°. Asin tops
-        // out at 90°, so heights above r give the same angle as the mirror height 2r − h.
-        this.Alpha = 2 * Utilities.ToDegrees(Math.Asin((Chord / (2 * radius))));
+        // Central angle in degrees from the chord's distance to the centre. Example: 2·acos(3/5) ≈
+        // 106.26°. Heights above r give angles above 180°.
+        this.Alpha = 2 * Utilities.ToDegrees(Math.Acos((radius - height) / radius));
         // Sector area minus the triangle under the chord. Example: r = 5, h = 2 gives (1.8546·25 −
         // 8·3)/2 ≈ 11.18.
         this.Area = (Utilities.ToRadians(Alpha) * Math.Pow(radius, 2) - (this.Chord * (radius - height))) / 2;
