@@ -235,6 +235,9 @@ namespace TFlex.Gears.Plugin.Key
                 verticalPlaneDiameter = HubKeywayHeight_hKWH;
             }
 
+            var originalWidth = HubKeywayWidth_hKWW;
+            var originalHeight = HubKeywayHeight_hKWH;
+
             //Создание фантома шпонки.
             switch (KeyType)
             {
@@ -265,6 +268,8 @@ namespace TFlex.Gears.Plugin.Key
             // is false; otherwise it is replaced by the bore surface profile.
             SetHiddenRotationBodyForHubBorePlane(parameters);
             CalculationHubBore(parameters);                     //Создание поверхности для отверстия ступицы.
+            HubKeywayWidth_hKWW = originalWidth;
+            HubKeywayHeight_hKWH = originalHeight;
 
             // The end-face offset is taken from the X translation, not from
             // HubKeywayOffsetFromEndFace_hKOfEF. The minimum gap is always passed as zero.
@@ -626,7 +631,7 @@ namespace TFlex.Gears.Plugin.Key
             // becomes twice the old width, and width becomes the old height. For example, width 10
             // and height 7 become height 20 and width 7. The swap persists, so
             // SetHiddenRotationBodyForHubBorePlane and CalculationHubBore later in the same call
-            // see the swapped values, and so does any later call on this instance.
+            // see the swapped values; the original values are put back when that call ends.
             var tmp = HubKeywayHeight_hKWH;
             HubKeywayHeight_hKWH = HubKeywayWidth_hKWW*2;
             HubKeywayWidth_hKWW = tmp;
