@@ -779,7 +779,7 @@ namespace TFlex.Gears.Plugin.Key
 
 
                         // Задаем первый нижний контур забега кромки
-                        FacetEdge KeyLowerFacetEdgeULS1 = new FacetEdge(new Point(-KeyLength_kL / 2, -KeyAssemblyWidth_kAW / 2, KeyFootFacetHeight_kFFH), new Point(-KeyLength_kL / 2 + KeyFootFacetHeight_kFFH / Math.Tan(Utilities.ToRadians(15)), -KeyAssemblyWidth_kAW / 2, 0), TypeOfEdge.Line);
+                        FacetEdge KeyLowerFacetEdgeULS1 = new FacetEdge(new Point(-KeyLength_kL / 2, -KeyAssemblyWidth_kAW / 2, KeyFootFacetHeight_kFFH), new Point(-KeyLength_kL / 2 + KeyFootFacetHeight_kFFH / Math.Tan(Utilities.ToRadians(KeyFootFacetAngle_kFFA)), -KeyAssemblyWidth_kAW / 2, 0), TypeOfEdge.Line);
                         KeyOutParameters.KeyFacetRouteLowerLeftSide.Add(KeyLowerFacetEdgeULS1);
 
                         // Задаем второй нижний контур забега кромки
@@ -793,7 +793,7 @@ namespace TFlex.Gears.Plugin.Key
                         KeyOutParameters.KeyFacetRouteLowerLeftSide.Add(KeyLowerFacetEdgeULS3);
 
                         // Задаем четвертый нижний контур забега кромки
-                        FacetEdge KeyLowerFacetEdgeULS4 = new FacetEdge(new Point(KeyLength_kL / 2, KeyAssemblyWidth_kAW / 2, 0), new Point(-KeyLength_kL / 2 + KeyFootFacetHeight_kFFH / Math.Tan(Utilities.ToRadians(15)), KeyAssemblyWidth_kAW / 2, 0), TypeOfEdge.Line);
+                        FacetEdge KeyLowerFacetEdgeULS4 = new FacetEdge(new Point(KeyLength_kL / 2, KeyAssemblyWidth_kAW / 2, 0), new Point(-KeyLength_kL / 2 + KeyFootFacetHeight_kFFH / Math.Tan(Utilities.ToRadians(KeyFootFacetAngle_kFFA)), KeyAssemblyWidth_kAW / 2, 0), TypeOfEdge.Line);
                         KeyOutParameters.KeyFacetRouteLowerLeftSide.Add(KeyLowerFacetEdgeULS4);
 
                         // Задаем пятый нижний контур забега кромки
