@@ -250,11 +250,11 @@ namespace TFlex.Gears.Plugin.Key
 
                             // Координаты двадцать первого профиля шпонки
                             KeyOutParameters.VerticalAdditionalPlaneLeftPoints.Add(new PipePathPoint(-KeyLength_kL / 2, 0, KeyHeight_kH / 2));
-                            // This chamfer point goes to the left list but the following chamfer
-                            // foot goes to the bottom list, so the left profile here has only two
-                            // points and the bottom profile gets the same point twice.
+                            // This chamfer point and the following chamfer foot both go to the
+                            // left list, so the left profile here has three points and meets the
+                            // bottom profile at the chamfer foot.
                             KeyOutParameters.VerticalAdditionalPlaneLeftPoints.Add(new PipePathPoint(-KeyLength_kL / 2 , 0, KeyFacetValue * Math.Tan(Utilities.ToRadians(15.0))));
-                            KeyOutParameters.VerticalAdditionalPlaneBottomPoints.Add(new PipePathPoint(-KeyLength_kL / 2 + KeyFacetValue, 0, 0));
+                            KeyOutParameters.VerticalAdditionalPlaneLeftPoints.Add(new PipePathPoint(-KeyLength_kL / 2 + KeyFacetValue, 0, 0));
                             // Скругление профиля шпонки
                             KeyOutParameters.VerticalAdditionalPlaneLeftRadius = 0;
 
@@ -320,10 +320,10 @@ namespace TFlex.Gears.Plugin.Key
 
                             // Координаты двадцать седьмого профиля шпонки
                             KeyOutParameters.VerticalAdditionalPlaneLeftPoints.Add(new PipePathPoint(-KeyLength_kL / 2, 0, KeyHeight_kH / 2));
-                            // Type6 repeats the Type4 left end: the chamfer foot is added straight
-                            // to the bottom list.
+                            // Type6 repeats the Type4 left end: the chamfer foot closes the
+                            // left list.
                             KeyOutParameters.VerticalAdditionalPlaneLeftPoints.Add(new PipePathPoint(-KeyLength_kL / 2, 0, KeyFacetValue * Math.Tan(Utilities.ToRadians(15.0))));
-                            KeyOutParameters.VerticalAdditionalPlaneBottomPoints.Add(new PipePathPoint(-KeyLength_kL / 2 + KeyFacetValue, 0, 0));
+                            KeyOutParameters.VerticalAdditionalPlaneLeftPoints.Add(new PipePathPoint(-KeyLength_kL / 2 + KeyFacetValue, 0, 0));
                             // Скругление профиля шпонки
                             KeyOutParameters.VerticalAdditionalPlaneLeftRadius = 0;
 
