@@ -107,8 +107,8 @@ namespace TFlex.Gears.Plugin.Key
             // When the hub cylinder differs from both the shaft diameter and the shaft cylinder,
             // the outcome depends on the bore. Without a bore the shaft diameter is set from
             // ShaftLocal. With a bore the hub cylinder is taken as the hub outer diameter.
-            // ShaftLocal is dereferenced here without a null check.
-            if ((pluginBindings.HubLocal != null) && (data.KeyTypeModelData.HubKeywayModelData.HubKeywayCreationMode == KeywayCreationMode.UsingNativeCommand) && !Utils.DoublesAreEqual(pluginBindings.HubLocal.CylinderDiameter, 0.0) && !Utils.DoublesAreEqual(Assembly.ShaftDiameter.Value, pluginBindings.HubLocal.CylinderDiameter) && pluginBindings.HubLocal.CylinderDiameter != pluginBindings.ShaftLocal.CylinderDiameter)
+            // This applies only when ShaftLocal is bound as well.
+            if ((pluginBindings.HubLocal != null) && (pluginBindings.ShaftLocal != null) && (data.KeyTypeModelData.HubKeywayModelData.HubKeywayCreationMode == KeywayCreationMode.UsingNativeCommand) && !Utils.DoublesAreEqual(pluginBindings.HubLocal.CylinderDiameter, 0.0) && !Utils.DoublesAreEqual(Assembly.ShaftDiameter.Value, pluginBindings.HubLocal.CylinderDiameter) && pluginBindings.HubLocal.CylinderDiameter != pluginBindings.ShaftLocal.CylinderDiameter)
                 if (!data.KeyTypeModelData.AssemblyModelData.IsBoreCreated)
                     Assembly.ShaftDiameter.Value = pluginBindings.ShaftLocal.CylinderDiameter.ApproxTo(5);
                 else
@@ -151,8 +151,8 @@ namespace TFlex.Gears.Plugin.Key
                 BoreLengthConstrain();
             }
             // Outside a subcommand, and when the hub keyway is not on a plugin entity, the hub
-            // length is taken from the bound hub. HubLocal is not null-checked on this path.
-            if (!data.KeyTypeModelData.GeneralModelData.IsSubcommand && !data.KeyTypeModelData.HubKeywayModelData.IsHubKeywayCreatedOnPluginEntity)
+            // length is taken from the bound hub, when one is bound.
+            if (!data.KeyTypeModelData.GeneralModelData.IsSubcommand && !data.KeyTypeModelData.HubKeywayModelData.IsHubKeywayCreatedOnPluginEntity && (pluginBindings.HubLocal != null))
                 HubKeyway.HubLength = pluginBindings.HubLocal.EndToEndDistance;
 
             // Keyway lengths must exist before the tolerance window is filled, since that window
@@ -312,9 +312,10 @@ namespace TFlex.Gears.Plugin.Key
                 if (!Assembly.GaugeNumber.InRange(0, Assembly.AvailableGauges.Count))
                     Assembly.GaugeNumber = 0;
 
-                // Unlike RecalculateStandardItems, an empty length list does not stop here.
-                // BoreLengthConstrain then indexes into the empty list.
+                // As in RecalculateStandardItems, an empty length list stops here.
                 Assembly.AvailableLengths = CollectLengths();
+                if (Assembly.AvailableLengths.Count < 1)
+                    return;
                 Assembly.IsLengthsActual = true;
                 if (!Assembly.LengthIndex.InRange(0, Assembly.AvailableLengths.Count))
                     Assembly.LengthIndex = 0;
