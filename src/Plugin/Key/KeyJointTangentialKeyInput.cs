@@ -136,12 +136,13 @@ namespace TFlex.Gears.Plugin.Key
                 !Utils.DoublesAreEqual(Assembly.ShaftDiameter.Value, binding.ShaftLocal.CylinderDiameter))
                 Assembly.ShaftDiameter.Value = binding.ShaftLocal.CylinderDiameter.ApproxTo(5);
 
-            // Reads binding.ShaftLocal without a null check, so this branch expects a bound shaft
-            // whenever a native hub with a different diameter is bound.
+            // Runs only when a shaft is bound as well, since this branch reads binding.ShaftLocal
+            // when a native hub with a different diameter is bound.
             if (binding.HubLocal != null &&
                 data.KeyTypeModelData.HubKeywayModelData.HubKeywayCreationMode == KeywayCreationMode.UsingNativeCommand &&
                 !Utils.DoublesAreEqual(binding.HubLocal.CylinderDiameter, 0) &&
                 !Utils.DoublesAreEqual(Assembly.ShaftDiameter.Value, binding.HubLocal.CylinderDiameter) && 
+                binding.ShaftLocal != null &&
                 binding.HubLocal.CylinderDiameter != binding.ShaftLocal.CylinderDiameter)
             {
                 // Before the bore exists, the hub mismatch is resolved by taking the shaft
