@@ -253,9 +253,8 @@ namespace TFlex.Gears.Plugin.Key
             }
 
             // The hub length comes from the bound hub body only when neither a subcommand nor a
-            // plugin hub supplies it. This path reads binding.HubLocal without a null check, so it
-            // relies on a hub binding being present whenever it runs.
-            if (!data.KeyTypeModelData.GeneralModelData.IsSubcommand && !data.KeyTypeModelData.HubKeywayModelData.IsHubKeywayCreatedOnPluginEntity)
+            // plugin hub supplies it, and a hub body is bound.
+            if (!data.KeyTypeModelData.GeneralModelData.IsSubcommand && !data.KeyTypeModelData.HubKeywayModelData.IsHubKeywayCreatedOnPluginEntity && binding.HubLocal != null)
                 HubKeyway.HubLength = binding.HubLocal.EndToEndDistance;
         
             HubKeyway.HubOffsetAgainstShaft = binding.ShaftHubDistanceByX;
@@ -1887,12 +1886,12 @@ namespace TFlex.Gears.Plugin.Key
         {
             SetValuesInToleranceWindow(data.KeyTypeModelData);
             // A zero or missing cylinder falls back to the nominal diameter from the model. The
-            // hub side does not check HubLocal for null.
+            // hub side does the same.
             if (data.Binding.ShaftLocal == null || data.Binding.ShaftLocal.CylinderDiameter == 0 )
                 Tolerances.Parameters.ShaftDiameter.NominalValue.Set(data.KeyTypeModelData.AssemblyModelData.ShaftDiameter_shD);
             else 
                 Tolerances.Parameters.ShaftDiameter.NominalValue.Set(data.Binding.ShaftLocal.CylinderDiameter);
-            if (data.Binding.HubLocal.InnerCylinderDiameter == 0)
+            if (data.Binding.HubLocal == null || data.Binding.HubLocal.InnerCylinderDiameter == 0)
                 Tolerances.Parameters.HubDiameter.NominalValue.Set(data.KeyTypeModelData.AssemblyModelData.ShaftDiameter_shD);
             else
                 Tolerances.Parameters.HubDiameter.NominalValue.Set(data.Binding.HubLocal.InnerCylinderDiameter);
