@@ -166,7 +166,7 @@ namespace TFlex.Gears.Plugin.Key
                     // created, the hub diameter drives the shaft diameter; with one, it sets only
                     // the hub outer diameter.
                     if (!Utils.DoublesAreEqual(Assembly.ShaftDiameter.Value, binding.HubLocal.CylinderDiameter) &&
-                        binding.HubLocal.CylinderDiameter != binding.ShaftLocal.CylinderDiameter)
+                        (binding.ShaftLocal == null || binding.HubLocal.CylinderDiameter != binding.ShaftLocal.CylinderDiameter))
                     {
                         if (!data.KeyTypeModelData.AssemblyModelData.IsBoreCreated)
                         {
@@ -257,9 +257,9 @@ namespace TFlex.Gears.Plugin.Key
                 }
             }
 
-            // HubLocal is dereferenced without a null check whenever the keyway is neither a
-            // subcommand nor created on a plugin entity, and again unconditionally further down.
-            if (!(data.KeyTypeModelData.GeneralModelData.IsSubcommand || data.KeyTypeModelData.HubKeywayModelData.IsHubKeywayCreatedOnPluginEntity))
+            // The hub length is taken from the bound hub when the keyway is neither a subcommand
+            // nor created on a plugin entity, and a hub is bound.
+            if (!(data.KeyTypeModelData.GeneralModelData.IsSubcommand || data.KeyTypeModelData.HubKeywayModelData.IsHubKeywayCreatedOnPluginEntity) && binding.HubLocal != null)
             {
                 HubKeyway.HubLength = binding.HubLocal.EndToEndDistance;
             }
@@ -286,14 +286,18 @@ namespace TFlex.Gears.Plugin.Key
 
             // Hub wall thickness is half the difference of the outer and inner cylinder diameters,
             // e.g. (40 - 20) / 2 = 10.
-            HubKeyway.HubThickenss = (binding.HubLocal.CylinderDiameter - binding.HubLocal.InnerCylinderDiameter) / 2;
-            HubKeyway.HubOuterDiameter = binding.HubLocal.CylinderDiameter;
+            if (binding.HubLocal != null)
+            {
+                HubKeyway.HubThickenss = (binding.HubLocal.CylinderDiameter - binding.HubLocal.InnerCylinderDiameter) / 2;
+                HubKeyway.HubOuterDiameter = binding.HubLocal.CylinderDiameter;
+            }
 
             // For a cone bore the offset is recomputed after the tolerances, because
             // GetCurrentDiameter depends on the limit values; e.g. a step length of 30 and a
             // current diameter of 22 give an offset of 4.
             if (data.KeyTypeModelData.InfoModelData.HubBoreType == HubBoreType.Cone)
             {
+                SetLimits();
                 ShaftKeyway.ShaftKeywayOffsetAgaistBase.Set((data.KeyTypeModelData.InfoModelData.ShaftStepLength - GetCurrentDiameter()) / 2);
             }
 
