@@ -176,7 +176,7 @@ namespace TFlex.Gears.Plugin.Key
 
             // Builds the shaft-side contact outline: an optional rounded end plus a partial end
             // segment on each side, and a central rectangle. It writes the area and centre of
-            // gravity into Keys[0]. If there are no keys or no shaft keyways, it returns with the
+            // gravity into Keys[index]. If there are no keys or no shaft keyways, it returns with the
             // figure list cleared and the key values untouched.
             void CalculateShaftXGravityCoordinate(double contactAreaStartOffsetFromKeyStart, double contactAreaEndOffsetFromKeyEnd)
             {
@@ -188,7 +188,7 @@ namespace TFlex.Gears.Plugin.Key
                     return;
                 }
 
-                var key = keyAssembly.Keys[0];
+                var key = keyAssembly.Keys[index];
 
                 double rectangleFacetValue = key.KeyFacetValue;
                 double rectangleHeight = key.KeyLength_kL;
@@ -374,7 +374,7 @@ namespace TFlex.Gears.Plugin.Key
             }
 
             // Builds the hub-side contact outline the same way as the shaft side and writes the
-            // hub area and centre of gravity into Keys[0]. It returns early, leaving the values
+            // hub area and centre of gravity into Keys[index]. It returns early, leaving the values
             // untouched, when there are no keys or no hub keyways.
             void CalculateHubXGravityCoordinate(double contactAreaStartOffsetFromKeyStart, double contactAreaEndOffsetFromKeyEnd)
             {
@@ -386,7 +386,7 @@ namespace TFlex.Gears.Plugin.Key
                     return;
                 }
 
-                var key = keyAssembly.Keys[0];
+                var key = keyAssembly.Keys[index];
 
                 double rectangleFacetValue = key.KeyFacetValue;
                 double rectangleHeight = key.KeyLength_kL;
@@ -611,11 +611,11 @@ namespace TFlex.Gears.Plugin.Key
             }
             else if (keyTypeModelData.GeneralModelData.IsShaftKeywayToBeCreated)
             {
-                // With no hub keyway, the key offset is measured from the shaft step. A positive
-                // offset only shifts the key, and this branch records it as the start offset.
-                if (keyTypeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB > 0)
+                // With no hub keyway, the key offset is measured from the shaft step. A negative
+                // offset means the key starts before the step, and the overhang is the start offset.
+                if (keyTypeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB < 0)
                 {
-                    shaftContactAreaStartOffset = keyTypeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB;
+                    shaftContactAreaStartOffset = -keyTypeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB;
                 }
                 // For example, step 40, key length 30, offset 15: 30 > 25, so the end offset is 30
                 // - 40 + 15 = 5.
