@@ -305,7 +305,7 @@ namespace TFlex.Gears.Plugin.Key
 					return;
 				}
 
-				Key firstKey = keyAssembly.Keys[0];
+				Key firstKey = keyAssembly.Keys[index];
 
 				double keyFacetValue = 0;
 				double keyOppositeFacetValue = 0;
@@ -364,7 +364,7 @@ namespace TFlex.Gears.Plugin.Key
 					return;
 				}
 
-				var firstKey = keyAssembly.Keys[0];
+				var firstKey = keyAssembly.Keys[index];
 				// The hub uses the same centre as the shaft. It must run after the shaft
 				// calculation, because it copies that result.
 				firstKey.KeyXGravityCoordinateForHub = firstKey.KeyXGravityCoordinateForShaft;
@@ -419,7 +419,7 @@ namespace TFlex.Gears.Plugin.Key
 			keyAssembly.ShaftKeyways[index].KeyType = keyTypeModelData.GeneralModelData.KeyType;
 			keyAssembly.ShaftKeyways[index].KeywayToolType = keyTypeModelData.ShaftKeywayModelData.KeywayToolType;
 			keyAssembly.ShaftKeyways[index].ShaftKeywayZAxisRotation_shZAR = 0;
-			keyAssembly.ShaftKeyways[0].ShaftDiameter_shD = keyTypeModelData.AssemblyModelData.ShaftDiameter_shD;
+			keyAssembly.ShaftKeyways[index].ShaftDiameter_shD = keyTypeModelData.AssemblyModelData.ShaftDiameter_shD;
 			keyAssembly.ShaftKeyways[index].CutterToolDiameter = keyTypeModelData.ShaftKeywayModelData.CutterToolDiameter_cTD;
 			keyAssembly.ShaftKeyways[index].CutterToolHeight = keyTypeModelData.ShaftKeywayModelData.CutterToolHeight_cTH;
 			
