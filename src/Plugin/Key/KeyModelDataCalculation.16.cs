@@ -126,10 +126,9 @@ namespace TFlex.Gears.Plugin.Key
             // entries. It holds only the signed angle between the tangential keys.
             keyAssembly.HubKeyways[index].RotationAngles.Add(keyTypeModelData.HubKeywayModelData.SignOfHubKeyway * keyTypeModelData.AssemblyModelData.AngleBetweenTangentialKeys_aTk);
 
-            // This reads the X rotation from HubKeyways[index], but the rotation above was written
-            // to HubKeyways[index / 2]. For index 0 both are the same element. For any other index
-            // the value read is whatever that element already held.
-            keyAssembly.HubKeyways[index].HubKeywayAngleOfRotation_hKAR = keyAssembly.HubKeyways[index].HubKeywayXAxisRotation_hXAR;
+            // This reads the X rotation from HubKeyways[index / 2], the element the rotation above
+            // was written to, so the value is the one just calculated.
+            keyAssembly.HubKeyways[index].HubKeywayAngleOfRotation_hKAR = keyAssembly.HubKeyways[index / 2].HubKeywayXAxisRotation_hXAR;
         }
 
         /// <summary>
