@@ -233,12 +233,8 @@ namespace TFlex.Gears.Plugin.Key
                 keyTypeModelData.ErrorMessagesContainer.Messages.Clear();
                 return;
             }
-            // Messages from a run that ended with errors are kept, so they are shown again
-            // together with any new ones.
-            if (!keyTypeModelData.InfoModelData.IsThereErrors)
-            {
-                keyTypeModelData.ErrorMessagesContainer.Messages.Clear();
-            }
+            // Messages from the previous run are cleared, so only the messages of this run remain.
+            keyTypeModelData.ErrorMessagesContainer.Messages.Clear();
 
             // Copies the shared strength settings first, because every method below reads them
             // from the model data.
@@ -400,10 +396,12 @@ namespace TFlex.Gears.Plugin.Key
             keyTypeModelData.StressCalculationModelData.IsTherePreload
                 = keyJointInput.Strength.IsPreloadEnabled;
 
-            // The hub keyway length is taken from the tangential key input whatever the key type
-            // is.
-            keyTypeModelData.HubKeywayModelData.HubKeywayLength_hKL =
-                keyJointInput.Tangential.HubKeyway.HubLength;
+            // The hub keyway length is taken from the tangential key input for a tangential key.
+            if (keyTypeModelData.GeneralModelData.KeyType == KeyType.Tangential)
+            {
+                keyTypeModelData.HubKeywayModelData.HubKeywayLength_hKL =
+                    keyJointInput.Tangential.HubKeyway.HubLength;
+            }
             keyTypeModelData.KeyModelData.KeyActiveLengthOnShaft =
                 keyJointInput.Strength.ActiveKeyLengthOnShaft;
             keyTypeModelData.KeyModelData.KeyActiveLengthOnHub
