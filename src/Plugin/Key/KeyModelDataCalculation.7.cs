@@ -129,21 +129,21 @@ namespace TFlex.Gears.Plugin.Key
                             txtTableData.ShaftKeywayWidthUpperToleranceTableData = 0.043;
                             txtTableData.ShaftKeywayWidthLowerToleranceTableData = 0;
                             txtTableData.HubKeywayWidthUpperToleranceTableData = 0.12;
-                            txtTableData.HubKeywayWidthUpperToleranceTableData = 0.05;
+                            txtTableData.HubKeywayWidthLowerToleranceTableData = 0.05;
                             break;
 
                         case TypeOfFit.Normal:
                             txtTableData.ShaftKeywayWidthUpperToleranceTableData = 0;
                             txtTableData.ShaftKeywayWidthLowerToleranceTableData = -0.043;
                             txtTableData.HubKeywayWidthUpperToleranceTableData = 0.021;
-                            txtTableData.HubKeywayWidthUpperToleranceTableData = 0.021;
+                            txtTableData.HubKeywayWidthLowerToleranceTableData = -0.021;
                             break;
 
                         case TypeOfFit.Close:
                             txtTableData.ShaftKeywayWidthUpperToleranceTableData = -0.018;
                             txtTableData.ShaftKeywayWidthLowerToleranceTableData = -0.061;
                             txtTableData.HubKeywayWidthUpperToleranceTableData = -0.018;
-                            txtTableData.HubKeywayWidthUpperToleranceTableData = -0.061;
+                            txtTableData.HubKeywayWidthLowerToleranceTableData = -0.061;
                             break;
                     }
 
