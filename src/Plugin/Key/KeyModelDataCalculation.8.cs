@@ -83,10 +83,9 @@ namespace TFlex.Gears.Plugin.Key
                     keyJointInput.CommonParameters.KeyJointShaftConnectionData.OffsetLateral = 0;
                     keyJointInput.CommonParameters.KeyJointShaftConnectionData.OffsetTangential = 0;
 
-                    // This adds 90 rather than assigning it, so the result depends on the value
-                    // already held. Repeated calls keep turning the shaft by another 90 degrees,
+                    // The shaft is set to a 90 degree rotation about its axis,
                     // while every other key type resets this rotation to 0.
-                    keyJointInput.CommonParameters.KeyJointShaftConnectionData.RotationAlongAxis += 90;
+                    keyJointInput.CommonParameters.KeyJointShaftConnectionData.RotationAlongAxis = 90;
                     keyJointInput.CommonParameters.KeyJointShaftConnectionData.RotationLateral = 0;
                     keyJointInput.CommonParameters.KeyJointShaftConnectionData.RotationTangential = 0;
 
