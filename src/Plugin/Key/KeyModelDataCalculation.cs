@@ -579,7 +579,7 @@ namespace TFlex.Gears.Plugin.Key
         private static void CalculateParallelKeyCoordinates(KeyJointInput keyJointInput, KeyTypeModelData typeModelData)
         {
             // Расчет координат ключа с учётом смещения
-            typeModelData.GeneralModelData.KeyPositioningMaster = GetKeyPositioningMaster(keyJointInput, typeModelData);
+            typeModelData.GeneralModelData.KeyPositioningMaster = GetParallelKeyPositioningMaster(keyJointInput, typeModelData);
             // Parallel keys only: resolves the key start and end along the shaft or hub from the
             // binding option, the offset from the base and the key length, then maps hub
             // coordinates onto the shaft.
