@@ -101,12 +101,12 @@ namespace TFlex.Gears.Plugin.Key
                                             / 1000;
 
                                     // Shear torque. The shear plane sits at the radius (d + c)/2,
-                                    // and its area is the key width times the full key length.
+                                    // and its area is the key width times the supporting length.
                                     keyTypeModelData.StressCalculationModelData.MaximumShearTorque_mST =
                                                 0.5
                                                 * (keyTypeModelData.AssemblyModelData.ShaftDiameter_shD + c)
                                                 * keyTypeModelData.AssemblyModelData.KeyAssemblyWidth_kAW
-                                                * keyTypeModelData.AssemblyModelData.KeyLength_kL
+                                                * supportingHeight
                                                 * keyTypeModelData.StressCalculationModelData.MaximumShearStress_mSS
                                                 / 1000;
                                     break;
@@ -125,8 +125,8 @@ namespace TFlex.Gears.Plugin.Key
                                                 * supportingHeight);
 
                                     // Shear working stress for the entered shear torque. Its area
-                                    // term uses the supporting length, whereas the MaximumTorque
-                                    // branch uses the full key length.
+                                    // term uses the supporting length, as the MaximumTorque
+                                    // branch does.
                                     keyTypeModelData.StressCalculationModelData.MaximumShearStress_mSS =
                                                 1000
                                                 * keyTypeModelData.StressCalculationModelData.MaximumShearTorque_mST
@@ -577,6 +577,10 @@ namespace TFlex.Gears.Plugin.Key
                                         * keyTypeModelData.AssemblyModelData.KeyLength_kL
                                         * keyTypeModelData.StressCalculationModelData.FrictionFactor
                                         * keyTypeModelData.AssemblyModelData.ShaftDiameter_shD);
+
+                            keyTypeModelData.StressCalculationModelData.CalculatedNormalStress_cNS =
+                                        keyTypeModelData.StressCalculationModelData.KeyMaterialStressLimit
+                                        / keyTypeModelData.StressCalculationModelData.MaximumNormalStress_mNS;
                             break;
                         }
                     case CalculationTarget.KeyLength:
