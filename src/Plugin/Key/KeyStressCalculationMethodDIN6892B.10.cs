@@ -464,7 +464,7 @@ namespace TFlex.Gears.Plugin.Key
 					{
 						UpdateValues(targerMaximumNominalTorque,
 								targerMaximumNominalTorque);
-						approxTargetSafetyValue = ExecuteMainAlgorithm(keyTypeModelData);
+						approxTargetSafetyValue = ExecuteNiemannAlgorithm(keyTypeModelData);
 						targerMaximumNominalTorque -= someMathDifference;
 					}
 				}
@@ -495,7 +495,7 @@ namespace TFlex.Gears.Plugin.Key
 				}
 				// Linear interpolation of torque against safety factor. Example: torques 100 and
 				// 200 with safety factors 2.5 and 1.5 and a target of 2 give 150.
-				targerMaximumNominalTorque = (higherTorque - lowerTorque) * (targetSafetyFactor - lowerSafetyValue) / (higherSafetyValue - lowerSafetyValue) + lowerTorque;
+				targerMaximumNominalTorque = (higherTorque - lowerTorque) * (targetSafetyFactor - higherSafetyValue) / (lowerSafetyValue - higherSafetyValue) + lowerTorque;
 				return targerMaximumNominalTorque;
 			}
 
