@@ -77,15 +77,22 @@ namespace TFlex.Gears.Plugin.Key
             }
 
             // FoundSafetyValue starts at 0, so the loop runs at least once whenever the desired
-            // safety is larger than the precision. It only ever moves the upper bound down to the
-            // new estimate. If the safety never comes within the precision, the loop does not end.
+            // safety is larger than the precision. It moves the upper bound down when the new
+            // estimate is safe enough, and the lower bound up when it is not.
             while (Math.Abs(keyTypeModelData.StressCalculationModelData.DesirableSafetyFactor - FoundSafetyValue) > keyTypeModelData.StressCalculationModelData.KeyLengthSearchPrecision_kLSP)
             {
                 calculateApproxKeyLength(lowerKeyLengthValue, higherKeyLengthValue);
                 SetValues(keyTypeModelData, targetKeyLengthCommon, targetKeyLengthCommon);
                 FoundSafetyValue = ExecuteNiemannAlgorithm(keyTypeModelData);
 
-                higherKeyLengthValue = targetKeyLengthCommon;
+                if (FoundSafetyValue < keyTypeModelData.StressCalculationModelData.DesirableSafetyFactor)
+                {
+                    lowerKeyLengthValue = targetKeyLengthCommon;
+                }
+                else
+                {
+                    higherKeyLengthValue = targetKeyLengthCommon;
+                }
             }
 
             // The bracket is reset for the shaft pass: the lower end goes back to 0.5·d and the
@@ -97,7 +104,8 @@ namespace TFlex.Gears.Plugin.Key
 
             // The shaft length is shortened while safety stays above the target, so the pass stops
             // at the first estimate at or below it. If the common length already gives a safety at
-            // or below the target, this loop is skipped and targetKeyLengthOnShaft stays 0.
+            // or below the target, this loop is skipped and targetKeyLengthOnShaft keeps the common length.
+            targetKeyLengthOnShaft = targetKeyLengthCommon;
             while (FoundSafetyValue > keyTypeModelData.StressCalculationModelData.DesirableSafetyFactor)
             {
                 calculateApproxKeyLengthOnShaft(lowerKeyLengthValue, higherKeyLengthValue);
@@ -115,7 +123,8 @@ namespace TFlex.Gears.Plugin.Key
             SetValues(keyTypeModelData, targetKeyLengthCommon, targetKeyLengthCommon);
             FoundSafetyValue = ExecuteNiemannAlgorithm(keyTypeModelData);
 
-            // If this loop is skipped, targetKeyLengthOnHub stays 0.
+            // If this loop is skipped, targetKeyLengthOnHub keeps the common length.
+            targetKeyLengthOnHub = targetKeyLengthCommon;
             while (FoundSafetyValue > keyTypeModelData.StressCalculationModelData.DesirableSafetyFactor)
             {
                 calculateApproxKeyLengthOnHub(lowerKeyLengthValue, higherKeyLengthValue);
@@ -183,7 +192,7 @@ namespace TFlex.Gears.Plugin.Key
                 keyTypeModelData.ErrorMessagesContainer.AddMessage(Properties.Resources.IDS_KeyJoint_Key_Input_InvalidKeyNumberForDIN6892, true, true);
             }
 
-            if (this.IsManualActiveHubLengthInputOn)
+            if (!this.IsManualActiveHubLengthInputOn)
             {
                 this.ActiveHubWidth_c = CalculateActiveHubWidth(this.HubWidth_c0, 50, this.LoadOffsetDistance_a0, this.KeySupportingLength_ltr);
             }
@@ -313,8 +322,8 @@ namespace TFlex.Gears.Plugin.Key
             this.ShaftPressureStressEq_p1eq = ShaftPressureStressEqCalculation(CalculationVersion, ContactCoefficient_KV, LoadDistributionCoefficient_klambda_shaft, FrictionFactor_KReq, EquivalentCircumferentialForce_Feq, this.ShaftSupportingKeyLength_l1tr, ShaftSupportingKeyHeight_t1tr, KeyFootHeight_a);
             this.HubPressureStressEq_p2eq = HubPressureStressEqCalculation(CalculationVersion, ContactCoefficient_KV, LoadDistributionCoefficient_klambda_hub, FrictionFactor_KReq, EquivalentCircumferentialForce_Feq, this.HubSupportingKeyLength_l2tr, HubSupportingKeyHeight_t2tr);
 
-            this.ShaftPressureStressMax_p1max = this.ShaftPressureStressMaxCalculation(CalculationVersion, ContactCoefficient_KV, LoadDistributionCoefficient_klambda_shaft, FrictionFactor_KR, MaximumCircumferentialForce_Fmax, this.ShaftSupportingKeyLength_l1tr, ShaftSupportingKeyHeight_t1tr, KeyFootHeight_a);
-            this.HubPressureStressMax_p2max = this.HubPressureStressMaxCalculation(CalculationVersion, ContactCoefficient_KV, LoadDistributionCoefficient_klambda_hub, FrictionFactor_KR, MaximumCircumferentialForce_Fmax, this.HubSupportingKeyLength_l2tr, HubSupportingKeyHeight_t2tr);
+            this.ShaftPressureStressMax_p1max = this.ShaftPressureStressMaxCalculation(CalculationVersion, ContactCoefficientForMaximumSurfacePressure_Knmax, LoadDistributionCoefficient_klambda_shaft, FrictionFactor_KR, MaximumCircumferentialForce_Fmax, this.ShaftSupportingKeyLength_l1tr, ShaftSupportingKeyHeight_t1tr, KeyFootHeight_a);
+            this.HubPressureStressMax_p2max = this.HubPressureStressMaxCalculation(CalculationVersion, ContactCoefficientForMaximumSurfacePressure_Knmax, LoadDistributionCoefficient_klambda_hub, FrictionFactor_KR, MaximumCircumferentialForce_Fmax, this.HubSupportingKeyLength_l2tr, HubSupportingKeyHeight_t2tr);
 
             // The maximum pressure is never allowed to fall below the equivalent pressure. Without
             // this, the maximum-based safety could come out higher than the equivalent-based one.
