@@ -36,7 +36,7 @@ namespace TFlex.Gears.Plugin.Key
 				keyTypeModelData.ErrorMessagesContainer.Messages.Add(new ResultMessage(ResourcesKeyJoint.IDS_KeyJoint_Key_Input_InvalidKeyNumberForDIN6892, true, true));
 			}
 
-			if (IsManualActiveHubLengthInputOn)
+			if (!IsManualActiveHubLengthInputOn)
 			{
 				// 50 is passed as a fixed argument to the active-width calculation.
 				ActiveHubWidth_c = CalculateActiveHubWidth(HubWidth_c0, 50, LoadOffsetDistance_a0, KeySupportingLength_ltr);
@@ -100,21 +100,22 @@ namespace TFlex.Gears.Plugin.Key
 			{
 				case VersionOfStandard.DIN6892_1998:
 					HelpCoefficient_klambdaE_shaft = HelpCoefficient1998Calculation(HubEquivalentDiameter_D_shaft, ShaftDiameter_d, ShaftSupportingKeyLength_l1tr, LoadOffsetDistance_a0);
-					// Both branches pass the shaft equivalent diameter, so the hub coefficient
-					// differs from the shaft one only in the supporting length.
-					HelpCoefficient_klambdaE_hub = HelpCoefficient1998Calculation(HubEquivalentDiameter_D_shaft, ShaftDiameter_d, HubSupportingKeyLength_l2tr, LoadOffsetDistance_a0);
+					// The hub coefficient uses the hub equivalent diameter and the hub supporting
+					// length.
+					HelpCoefficient_klambdaE_hub = HelpCoefficient1998Calculation(HubEquivalentDiameter_D_hub, ShaftDiameter_d, HubSupportingKeyLength_l2tr, LoadOffsetDistance_a0);
 
 						break;
 				case VersionOfStandard.DIN6892_2012:
 					HelpCoefficient_klambdaE_shaft = HelpCoefficient2012Calculation(HubEquivalentDiameter_D_shaft, ShaftDiameter_d, ShaftSupportingKeyLength_l1tr, LoadOffsetDistance_a0, InterpolationMethod.None);
-					HelpCoefficient_klambdaE_hub = HelpCoefficient2012Calculation(HubEquivalentDiameter_D_shaft, ShaftDiameter_d, HubSupportingKeyLength_l2tr, LoadOffsetDistance_a0, InterpolationMethod.None);
+					HelpCoefficient_klambdaE_hub = HelpCoefficient2012Calculation(HubEquivalentDiameter_D_hub, ShaftDiameter_d, HubSupportingKeyLength_l2tr, LoadOffsetDistance_a0, InterpolationMethod.None);
 					break;
 				default:
 					break;
 			}
-			// Only the shaft distribution coefficient is computed here; klambda_hub keeps whatever
-			// value it already holds and is used below for the hub pressures.
+			// The shaft and hub distribution coefficients are computed here and used below for the
+			// shaft and hub pressures.
 			LoadDistributionCoefficient_klambda_shaft = LoadDistributionCoefficientCalculation(NumberOfkeys, HelpCoefficient_klambdaE_shaft);
+			LoadDistributionCoefficient_klambda_hub = LoadDistributionCoefficientCalculation(NumberOfkeys, HelpCoefficient_klambdaE_hub);
 			// Fixed reduction coefficients: 0.8 for peak torque and 0.5 for equivalent torque.
 			// They feed the friction factors and the load-direction coefficient.
 			FrictionFactorReductionCoefficient_q = 0.8;
@@ -154,6 +155,9 @@ namespace TFlex.Gears.Plugin.Key
 			LoadPeakFrequencyCoefficientForHub_hfl = LoadPeakFrequencyCoefficient2012Calculation(NumberOfLoadPeaks_NL, HubMaterialPlasticityType);
 			LoadPeakFrequencyCoefficientForKey_kfl = LoadPeakFrequencyCoefficient2012Calculation(NumberOfLoadPeaks_NL, KeyMaterialPlasticityType);
 			LoadDirectionChangingCoefficient_fw = LoadDirectionChangingCoefficient2012Calculation(FrequencyOfChangeOfLoadDirection_Nw, MaximalBackwardsTorque_TmaxBack, MaximumTorque_Tmax, MinimumTorque_Trmin, FrictionFactorReductionCoefficient_qMax, FrictionFactorReductionCoefficient_qEq);
+			HubSupportFactor_hfs = HubSupportFactorCalculation(HubMaterialType);
+			HubHardnessInfluenceCoefficient_hfh = HubHardnessInfluenceCoefficientCalculation(HubMaterialType);
+			HubPermissibleSurfacePressure_hpzul = PermissibleSurfacePressureCalculation(HubMaterialPlasticityType, HubSupportFactor_hfs, HubHardnessInfluenceCoefficient_hfh, HubYeildPoint_hRe);
 			// Доп раздел: Добавочный номинальный вращающий момент
 			if (AdditionalNominalTorque_AddTnenn != 0)
 			{
@@ -168,14 +172,14 @@ namespace TFlex.Gears.Plugin.Key
 				double ShaftRequiredSafetyAgainstFlow_TheRightSideOfEquation = LoadDirectionChangingCoefficient_fw * ShaftPermissibleSurfacePressure_spzul / ShaftPressureStressEq_p1eq;
 				double ShaftRequiredSafetyAgainstFlow_LeftSideOfEquation = LoadDirectionChangingCoefficient_fw * ShaftPermissibleSurfacePressure_spzul / (ShaftPressureStressEq_p1eq + ke);
 				double kf = 1.0000000000000002 * HubPressureStressEq_p2eq - HubPressureStressEq_p2eq;
-				// Both hub end values here are built from shaft pressure and shaft allowable
-				// pressure; only kf and the additional hub pressure are hub values.
-				double HubRequiredSafetyAgainstFlow_TheRightSideOfEquation = LoadDirectionChangingCoefficient_fw * ShaftPermissibleSurfacePressure_spzul / ShaftPressureStressEq_p1eq;
-				double HubRequiredSafetyAgainstFlow_LeftSideOfEquation = LoadDirectionChangingCoefficient_fw * ShaftPermissibleSurfacePressure_spzul / (ShaftPressureStressEq_p1eq + ke);
+				// Both hub end values here are built from hub pressure and hub allowable
+				// pressure, spaced over kf.
+				double HubRequiredSafetyAgainstFlow_TheRightSideOfEquation = LoadDirectionChangingCoefficient_fw * HubPermissibleSurfacePressure_hpzul / HubPressureStressEq_p2eq;
+				double HubRequiredSafetyAgainstFlow_LeftSideOfEquation = LoadDirectionChangingCoefficient_fw * HubPermissibleSurfacePressure_hpzul / (HubPressureStressEq_p2eq + kf);
 				// Interpolates linearly between the two safety values at p1eq and p1eq + ke,
 				// taking the additional shaft pressure as the position inside that interval.
 				ShaftRequiredSafetyAgainstFlow_sSFeq = (ShaftRequiredSafetyAgainstFlow_TheRightSideOfEquation - ShaftRequiredSafetyAgainstFlow_LeftSideOfEquation) * AdditionalShaftPressureStressEq_Add_p1eq / ke + ShaftRequiredSafetyAgainstFlow_LeftSideOfEquation;
-				// The hub safety interpolates between the shaft-based end values above, spaced
+				// The hub safety interpolates between the hub end values above, spaced
 				// over kf, using the additional hub pressure as the position.
 				HubRequiredSafetyAgainstFlow_hSFeq = (HubRequiredSafetyAgainstFlow_TheRightSideOfEquation - HubRequiredSafetyAgainstFlow_LeftSideOfEquation) * AdditionalHubPressureStressEq_Add_p2eq / kf + HubRequiredSafetyAgainstFlow_LeftSideOfEquation;
 			}
@@ -189,9 +193,6 @@ namespace TFlex.Gears.Plugin.Key
 			ShaftRequiredSafetyAgainstFlow_sSFmax = LoadPeakFrequencyCoefficientForShaft_shfl * ShaftPermissibleSurfacePressure_spzul / ShaftPressureStressMax_p1max;
 			ShaftMinimalSafety_sSF = Math.Min(ShaftRequiredSafetyAgainstFlow_sSFeq, ShaftRequiredSafetyAgainstFlow_sSFmax);
 
-			HubSupportFactor_hfs = HubSupportFactorCalculation(HubMaterialType);
-			HubHardnessInfluenceCoefficient_hfh = HubHardnessInfluenceCoefficientCalculation(HubMaterialType);
-			HubPermissibleSurfacePressure_hpzul = PermissibleSurfacePressureCalculation(HubMaterialPlasticityType, HubSupportFactor_hfs, HubHardnessInfluenceCoefficient_hfh, HubYeildPoint_hRe);
 			// As for the shaft, this overwrites the interpolated hub value whenever the additional
 			// torque is within tolerance of zero.
 			if (Utilities.DoublesAreEqual(AdditionalNominalTorque_AddTnenn, 0))
@@ -237,13 +238,12 @@ namespace TFlex.Gears.Plugin.Key
 				KeyMaxLength = KeyDiameter_D;
 			}
 			KeySupportingLength_ltr = KeyLengthSupportingCalculation(KeyGeometryType, KeyFormType, KeyMaxLength, KeyWidth_b);
-			// Only the shaft length depends on the calculation target; the hub length is always
-			// reset to ltr.
+			// Both the shaft and hub lengths depend on the calculation target.
 			if (CalculationTarget != CalculationTarget.KeyLength)
 			{
 				ShaftSupportingKeyLength_l1tr = KeySupportingLength_ltr;
+				HubSupportingKeyLength_l2tr = KeySupportingLength_ltr;
 			}
-			HubSupportingKeyLength_l2tr = KeySupportingLength_ltr;
 
 			// Доп раздел - эквивалетные моменты и усилия для эквивалетных и максимальных
 			EquivalentTorque_Teq = ApplicationFactor_KA * NominalTorque_Tnenn;
