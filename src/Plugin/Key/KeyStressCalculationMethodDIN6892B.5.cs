@@ -826,7 +826,7 @@ namespace TFlex.Gears.Plugin.Key
                     }
                     else
                     {
-                        return d * Math.Pow(frequencyOfChangeOfLoadDirection_Nw, e) + f;
+                        return Math.Max(0.1, d * Math.Pow(frequencyOfChangeOfLoadDirection_Nw, e) + f);
                     }
                 default:
                     return 0;
