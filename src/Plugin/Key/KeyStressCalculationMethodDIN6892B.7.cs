@@ -342,7 +342,7 @@ namespace TFlex.Gears.Plugin.Key
             switch (keyGeometryType)
             {
                 case KeyGeometryType.Parallel:
-                    result = keySupportingLength_ltr * shaftGrooveDepth_st1;
+                    result = keySupportingLength_ltr * (keyHeight - shaftGrooveDepth_st1);
                     break;
                 case KeyGeometryType.Woodruff:
                 case KeyGeometryType.Whitney:
@@ -676,7 +676,7 @@ namespace TFlex.Gears.Plugin.Key
 
                 // Linear interpolation between the two ends on the safety factor, e.g. torques 100
                 // and 200 with factors 3 and 1 and a target of 2 give 150.
-                targerMaximumNominalTorque = ((higherTorque - lowerTorque) * (targetSafetyFactor - lowerSafetyValue) / (higherSafetyValue - lowerSafetyValue)) + lowerTorque;
+                targerMaximumNominalTorque = ((higherTorque - lowerTorque) * (targetSafetyFactor - higherSafetyValue) / (lowerSafetyValue - higherSafetyValue)) + lowerTorque;
 
                 return targerMaximumNominalTorque;
             }
