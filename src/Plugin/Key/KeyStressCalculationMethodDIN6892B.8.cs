@@ -366,6 +366,7 @@ namespace TFlex.Gears.Plugin.Key
 					{
 						UpdateValues((double)targetMaximumNominalTorque, (double)targetMaximumNominalTorque, frictionTorque, reverseTorque);
 						approxTargetKeySafetyValue = ExecuteMainAlgorithm(keyTypeModelData);
+						approxTargetKeySafetyValue = KeyMinimalSafety_kSF;
 						targetMaximumNominalTorque -= (decimal)step;
 					}
 
