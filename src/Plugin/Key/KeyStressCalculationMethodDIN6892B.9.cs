@@ -82,8 +82,8 @@ namespace TFlex.Gears.Plugin.Key
 
                     // Only the checks that are switched on keep the loop running; a check that is
                     // switched off counts as passing. The loop stops as soon as any active factor
-                    // reaches its target. If all three checks are off, the condition is always
-                    // true and the loop never ends.
+                    // reaches its target. All three checks are never off at once: the dialog keeps
+                    // one on, and ExecuteMainAlgorithm throws on an empty list of factors.
                     while ((keyTypeModelData.StressCalculationModelData.IsPressureOnKeyTakenIntoAccount ? _minKeySafetyFactor > _targetKeySafetyFactor : true) && (keyTypeModelData.StressCalculationModelData.IsPressureOnShaftTakenIntoAccount ? _minShaftSafetyFactor > _targetShaftSafetyFactor : true) &&
                                 (keyTypeModelData.StressCalculationModelData.IsPressureOnHubTakenIntoAccount ? _minHubSafetyFactor > _targetHubSafetyFactor : true))
                     {
@@ -422,16 +422,14 @@ namespace TFlex.Gears.Plugin.Key
                     if (_currentFrictionTorque < keyTypeModelData.StressCalculationModelData.FrictionTorque_FT &&
                         _currentFrictionTorque + _step > keyTypeModelData.StressCalculationModelData.FrictionTorque_FT)
                     {
-                        // The operating row is computed here without the slip re-check, unlike the
-                        // grid rows, and it uses whatever sliding state the grid point just left
-                        // behind.
+                        // The operating row is computed here with the same slip re-check as the
+                        // grid rows, starting without sliding.
                         keyTypeModelData.StressCalculationModelData.IsCurrentPoint = true;
 
-                        keyTypeModelData.StressCalculationModelData.NominalTorque_NT = FindNominalTorque2(keyTypeModelData,
-                            keyTypeModelData.StressCalculationModelData.FrictionTorque_FT, keyTypeModelData.StressCalculationModelData.MaximumReverseTorque_mRT);
-
-                        keyTypeModelData.StressCalculationModelData.MaximumTorque_MT = FindMaximumTorque(keyTypeModelData, keyTypeModelData.StressCalculationModelData.NominalTorque_NT,
-                            keyTypeModelData.StressCalculationModelData.FrictionTorque_FT, keyTypeModelData.StressCalculationModelData.MaximumReverseTorque_mRT);
+                        double[] _operatingTorque = CalculateTorquePointOneSafetyFactor(keyTypeModelData,
+                            keyTypeModelData.StressCalculationModelData.FrictionTorque_FT);
+                        keyTypeModelData.StressCalculationModelData.NominalTorque_NT = _operatingTorque[0];
+                        keyTypeModelData.StressCalculationModelData.MaximumTorque_MT = _operatingTorque[1];
 
                         keyTypeModelData.StressCalculationModelData.TorqueValues.Add(
                             new TorqueValues(
@@ -657,30 +655,27 @@ namespace TFlex.Gears.Plugin.Key
                         keyTypeModelData.StressCalculationModelData.MaximumTorque_MT = FindMaximumTorque(keyTypeModelData, keyTypeModelData.StressCalculationModelData.NominalTorque_NT,
                             keyTypeModelData.StressCalculationModelData.FrictionTorque_FT, keyTypeModelData.StressCalculationModelData.MaximumReverseTorque_mRT);
 
-                        // The slip condition compares against the grid friction torque, not the
-                        // operating one. The recalculation also runs at the grid friction torque,
-                        // while the row is labelled with the operating value.
+                        // The slip condition and the recalculation both use the operating
+                        // friction torque, matching the value the row is labelled with.
                         if (keyTypeModelData.StressCalculationModelData.MaximumTorque_MT >
-                            FrictionFactorReductionCoefficient_qMax * _currentFrictionTorque &&
+                            FrictionFactorReductionCoefficient_qMax * keyTypeModelData.StressCalculationModelData.FrictionTorque_FT &&
                             keyTypeModelData.StressCalculationModelData.MaximumReverseTorque_mRT >
-                            FrictionFactorReductionCoefficient_qMax * _currentFrictionTorque)
+                            FrictionFactorReductionCoefficient_qMax * keyTypeModelData.StressCalculationModelData.FrictionTorque_FT)
                         {
                             IsShaftHubSlidingEnabled = true;
                             keyTypeModelData.StressCalculationModelData.NominalTorque_NT = FindNominalTorque2(keyTypeModelData,
-                                _currentFrictionTorque, keyTypeModelData.StressCalculationModelData.MaximumReverseTorque_mRT);
+                                keyTypeModelData.StressCalculationModelData.FrictionTorque_FT, keyTypeModelData.StressCalculationModelData.MaximumReverseTorque_mRT);
 
                             keyTypeModelData.StressCalculationModelData.MaximumTorque_MT = FindMaximumTorque(keyTypeModelData, keyTypeModelData.StressCalculationModelData.NominalTorque_NT,
-                                _currentFrictionTorque, keyTypeModelData.StressCalculationModelData.MaximumReverseTorque_mRT);
-
-                            // The operating row is added only when slip applies. If there is no
-                            // slip, the model values are set but no row appears in the table.
-                            keyTypeModelData.StressCalculationModelData.TorqueValues.Add(
-                                new TorqueValues(
-                                    keyTypeModelData.StressCalculationModelData.FrictionTorque_FT,
-                                    keyTypeModelData.StressCalculationModelData.NominalTorque_NT,
-                                    keyTypeModelData.StressCalculationModelData.MaximumTorque_MT));
+                                keyTypeModelData.StressCalculationModelData.FrictionTorque_FT, keyTypeModelData.StressCalculationModelData.MaximumReverseTorque_mRT);
                         }
 
+                        // The operating row is added whether or not slip applies.
+                        keyTypeModelData.StressCalculationModelData.TorqueValues.Add(
+                            new TorqueValues(
+                                keyTypeModelData.StressCalculationModelData.FrictionTorque_FT,
+                                keyTypeModelData.StressCalculationModelData.NominalTorque_NT,
+                                keyTypeModelData.StressCalculationModelData.MaximumTorque_MT));
                     }
                     else if (Utilities.DoublesAreEqual(_currentFrictionTorque,
                         keyTypeModelData.StressCalculationModelData.FrictionTorque_FT))
