@@ -68,12 +68,12 @@ namespace TFlex.Gears.Plugin.Key
                             LowerValue.Set(deviationLower);
                             UpperValue.Set(deviationUpper);
 
-                            // The lower limit subtracts the lower deviation, so deviationLower
-                            // must be given as a positive amount below nominal.
-                            LowerLimitValue.Set(Nominal - deviationLower);
+                            // Both deviations are signed, as GetDeviation gives them, so each
+                            // limit is the nominal plus its deviation.
+                            LowerLimitValue.Set(Nominal + deviationLower);
                             UpperLimitValue.Set(Nominal + deviationUpper);
-                            // Example: nominal 10, lower 0.036, upper 0.000 gives limits 9.964 and
-                            // 10 and mean 10.018.
+                            // Example: nominal 10, lower -0.036, upper 0.000 gives limits 9.964 and
+                            // 10 and mean 9.982.
                             MeanValue.Set(Nominal + (deviationLower + deviationUpper) / 2.0);
                         }
                     }
@@ -101,7 +101,7 @@ namespace TFlex.Gears.Plugin.Key
                     LowerValue.Set(deviationLower);
                     UpperValue.Set(deviationUpper);
                     
-                    LowerLimitValue.Set(Nominal - deviationLower);
+                    LowerLimitValue.Set(Nominal + deviationLower);
                     UpperLimitValue.Set(Nominal + deviationUpper);
                     MeanValue.Set(Nominal + (deviationLower + deviationUpper) / 2.0);
                 }
