@@ -34,12 +34,11 @@ namespace TFlex.Gears.Plugin.Key
 		D11 = 104000 + 11,
 
 		/// <summary>
-		/// F7 and H7 both come out as 105007, so they are aliases of one value, and converting
-		/// 105007 back to a name does not tell which field was meant.
+		/// F7 and H7 use the bases of their own letters, so each converts back to a single name.
 		/// </summary>
-		F7 = 105000 + 7,
+		F7 = 106000 + 7,
 
-		H7 = 105000 + 7,
+		H7 = 108000 + 7,
 		H8 = 108000 + 8,
 		H9 = 108000 + 9,
 		H11 = 108000 + 11,
