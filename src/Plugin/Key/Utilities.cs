@@ -55,14 +55,14 @@ namespace TFlex.Gears.Plugin.Key
     /// <returns></returns>
     public static int GetDecimalDigitsCount(double number)
     {
-      // ToString uses the current culture. Digits are counted only where that culture writes a
-      // comma as the decimal separator. With a dot separator there is no comma to split on, so the
+      // ToString uses the invariant culture, so the decimal separator is always a dot whatever the
+      // current culture is. A number with no fractional part has no dot to split on, so the
       // result is 0.
-      string str = number.ToString();
-      string[] parts = str.Split(',');
+      string str = number.ToString(System.Globalization.CultureInfo.InvariantCulture);
+      string[] parts = str.Split('.');
       if (parts.Length < 2)
         return 0;
-      // Example: "2,125" splits into "2" and "125", giving 3.
+      // Example: "2.125" splits into "2" and "125", giving 3.
       return parts[1].Length;
     }
 
@@ -144,11 +144,12 @@ namespace TFlex.Gears.Plugin.Key
       // Each part is truncated toward zero, not rounded, so a fractional second is dropped. For a
       // negative value, all three parts carry the sign.
       AngleValue angle = new AngleValue();
-      angle.Grad = (int)value;
-      angle.Min = (int)((value - angle.Grad) * 60);
-      // Seconds come from the remainder after the whole degrees and minutes are removed. Rounding
-      // error in that remainder can truncate one unit low.
-      angle.Sec = (int)((value - angle.Grad - (double)angle.Min / 60)*3600);
+      decimal exact = (decimal)value;
+      angle.Grad = (int)exact;
+      angle.Min = (int)((exact - angle.Grad) * 60);
+      // Seconds come from the remainder after the whole degrees and minutes are removed. The
+      // arithmetic is done in decimal so that remainder is exact.
+      angle.Sec = (int)(((exact - angle.Grad) * 60 - angle.Min) * 60);
 
       return angle;
     }
