@@ -355,10 +355,10 @@ namespace TFlex.Gears.Plugin.KeyJoints
         /// </summary>
         public void Assign(IAssignedParameter other)
         {
-            if (other is ConnectedShaft shaft)
-                shaft.Assign(other as ConnectedShaft);
-            else if (other is ConnectedWheel wheel)
-                wheel.Assign(other as ConnectedWheel);
+            if (other is ConnectedShaft shaft && this is ConnectedShaft thisShaft)
+                thisShaft.Assign(shaft);
+            else if (other is ConnectedWheel wheel && this is ConnectedWheel thisWheel)
+                thisWheel.Assign(wheel);
             else
                 this.Assign(other as ConnectedPluginEntity);
         }
