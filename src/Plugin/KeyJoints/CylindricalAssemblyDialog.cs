@@ -136,7 +136,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
             if (NumberOfKeysNumeric.Value > 8)
             {
-                NumberOfKeysNumeric.Set(10, false);
+                NumberOfKeysNumeric.Set(8, false);
             }
 
             KeyLengthSelect.UpdateData(handler);
