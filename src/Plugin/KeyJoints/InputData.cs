@@ -343,6 +343,15 @@ namespace TFlex.Gears.Plugin.KeyJoints
 			HubKeywayBindingOptions = other.HubKeywayBindingOptions;
 
 			ConeAngle = other.ConeAngle;
+			ShaftSlopeAngle = other.ShaftSlopeAngle;
+			ShaftSlope = other.ShaftSlope;
+			ShaftSlopeNominal = other.ShaftSlopeNominal;
+			CustomShaftLeftDiameter = other.CustomShaftLeftDiameter;
+			CustomShaftRightDiameter = other.CustomShaftRightDiameter;
+			CustomShaftLength = other.CustomShaftLength;
+			CustomHubLeftDiameter = other.CustomHubLeftDiameter;
+			CustomHubRightDiameter = other.CustomHubRightDiameter;
+			CustomHubLength = other.CustomHubLength;
 
 			ShaftDiameter = other.ShaftDiameter;
 			ShaftLength = other.ShaftLength;
@@ -674,7 +683,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 		internal void UpdateReferences(TFlex.Model.Document assembly)
 		{
 			var sExOper = assembly?.GetObjectById((ObjectId)ShaftParent.ParentProxyId) as ExternalOperation;
-			var wExOper = assembly?.GetObjectById((ObjectId)ShaftParent.ParentProxyId) as ExternalOperation;
+			var wExOper = assembly?.GetObjectById((ObjectId)HubParent.ParentProxyId) as ExternalOperation;
 
 			var shaftPO = sExOper?.ConstObject as ShaftOperation;
 			if (shaftPO != null)

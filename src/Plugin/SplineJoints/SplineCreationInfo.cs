@@ -69,7 +69,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 		internal void UpdateReferences(Document assembly)
 		{
 			var geardParentId = ShaftParent.ParentProxyId;
-			var gearingParentId = ShaftParent.ParentProxyId;
+			var gearingParentId = HubParent.ParentProxyId;
 			var geardParent = assembly?.GetObjectById(geardParentId) as ExternalOperation;
 			var gearingParent = assembly?.GetObjectById(gearingParentId) as ExternalOperation;
 			(geardParent?.ConstObject as ShaftOperation)?.UpdateReferences(assembly);
