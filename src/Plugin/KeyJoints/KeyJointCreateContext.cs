@@ -12,7 +12,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             get
             {
                 var shaftBodyInfo = GetBindingInfo(ShaftTopolRefs, KeyJoint.ShaftFragment.Value);
-                var hubBodyInfo = GetBindingInfo(HubTopolRefs, KeyJoint.ShaftFragment.Value);
+                var hubBodyInfo = GetBindingInfo(HubTopolRefs, KeyJoint.HubFragment.Value);
 
                 return new ShaftHubAssemblyInfo(shaftBodyInfo, hubBodyInfo, KeyJoint.ShaftFragment.Value, KeyJoint.HubFragment.Value,
                     Document);
