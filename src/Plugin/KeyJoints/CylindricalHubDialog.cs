@@ -43,7 +43,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             var commonParameters = handler.Input.CommonParameters;
 
             //Длина канавки под шпонку на отверстии
-            if (IsAutoKeywayHubLengthToggle.CheckState == CheckState.Checked)
+            if (IsAutoKeywayHubLengthToggle.CheckState != CheckState.Checked)
             {
                 LengthNumeric.UpdateData(commonParameters.HubLength, handler.IsSaved);
             }
@@ -78,7 +78,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 IsAutoKeywayHubLengthToggle.IsEnabled = handler.Input.CommonParameters.CreateBore;
             }
 
-            LengthNumeric.IsEnabled = IsAutoKeywayHubLengthToggle.CheckState == CheckState.Checked;
+            LengthNumeric.IsEnabled = IsAutoKeywayHubLengthToggle.CheckState != CheckState.Checked;
 
             if (handler.IsSaved)
             {

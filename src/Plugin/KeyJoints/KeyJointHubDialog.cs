@@ -95,14 +95,14 @@ namespace TFlex.Gears.Plugin.KeyJoints
 			CustomHubLengthNumeric.IsEnabled = isShaftDiameterAvailableToEditing;
 			CustomHubLengthNumeric.UpdateData(parameters.CustomHubLength, handler.IsSaved);
 
-			// The checked toggle means the length is entered by hand from HubLength; when
-			// unchecked the field shows AutoHubLength and never saves it back (the false flag).
-			if (IsAutoKeywayHubLengthToggle.CheckState == CheckState.Checked)
+			// The unchecked toggle means the length is entered by hand from HubLength; when
+			// checked the field shows AutoHubLength and never saves it back (the false flag).
+			if (IsAutoKeywayHubLengthToggle.CheckState != CheckState.Checked)
 				LengthNumeric.UpdateData(parameters.HubLength, handler.IsSaved);
 			else
 				LengthNumeric.UpdateData(parameters.AutoHubLength, false);
 
-			LengthNumeric.IsEnabled = IsAutoKeywayHubLengthToggle.CheckState == CheckState.Checked;
+			LengthNumeric.IsEnabled = IsAutoKeywayHubLengthToggle.CheckState != CheckState.Checked;
 
 			// A hub keyway created on a plugin entity never allows the automatic hub length, so
 			// the toggle is forced off and locked here.

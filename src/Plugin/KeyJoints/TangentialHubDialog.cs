@@ -82,9 +82,9 @@ namespace TFlex.Gears.Plugin.KeyJoints
             }
 
             // The toggle is read before it is reloaded below, so on a load pass this branch
-            // follows its state from the previous pass. When checked, HubLength is edited;
+            // follows its state from the previous pass. When unchecked, HubLength is edited;
             // otherwise AutoHubLength is only shown.
-            if (IsAutoKeywayHubLengthToggle.CheckState == CheckState.Checked)
+            if (IsAutoKeywayHubLengthToggle.CheckState != CheckState.Checked)
             {
                 LengthNumeric.UpdateData(commonParameters.HubLength, handler.IsSaved);
             }
@@ -95,8 +95,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 LengthNumeric.UpdateData(commonParameters.AutoHubLength, false);
             }
 
-            // The field is editable only while the toggle is checked.
-            LengthNumeric.IsEnabled = IsAutoKeywayHubLengthToggle.CheckState == CheckState.Checked;
+            // The field is editable only while the toggle is unchecked.
+            LengthNumeric.IsEnabled = IsAutoKeywayHubLengthToggle.CheckState != CheckState.Checked;
 
             // When the keyway is built on a plugin entity, the toggle is forced unchecked and
             // disabled. Otherwise it is enabled only when a bore is created.

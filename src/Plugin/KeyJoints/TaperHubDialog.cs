@@ -41,7 +41,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 			KeywayHeightNumeric.UpdateData(taperKeyInput.HubKeyway.HubKeywayHeight_t2, handler.IsSaved);
 			// The toggle is read before it is reloaded below, so on load this branch reflects the
 			// previous toggle state.
-			if (IsAutoKeywayHubLengthToggle.CheckState == CheckState.On)
+			if (IsAutoKeywayHubLengthToggle.CheckState != CheckState.On)
 			{
 				LengthNumeric.UpdateData(commonInput.HubLength, handler.IsSaved);
 			}
@@ -51,9 +51,9 @@ namespace TFlex.Gears.Plugin.KeyJoints
 				// false.
 				LengthNumeric.UpdateData(commonInput.AutoHubLength, false);
 			}
-			LengthNumeric.IsEnabled = IsAutoKeywayHubLengthToggle.CheckState == CheckState.On;
-			// A keyway made on a plugin entity cannot use manual hub length, so the toggle is
-			// forced off and locked.
+			LengthNumeric.IsEnabled = IsAutoKeywayHubLengthToggle.CheckState != CheckState.On;
+			// A keyway made on a plugin entity cannot use the automatic hub length, so the toggle
+			// is forced off and locked.
 			if (handler.Input.CommonParameters.IsHubKeywayCreatedOnPluginEntity)
 			{
 				IsAutoKeywayHubLengthToggle.IsEnabled = false;

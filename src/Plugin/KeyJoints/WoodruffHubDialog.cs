@@ -108,9 +108,9 @@ namespace TFlex.Gears.Plugin.KeyJoints
             CustomHubLengthNumeric.IsEnabled = isShaftDiameterAvailableToEditing;
             CustomHubLengthNumeric.UpdateData(commonParametersInput.CustomHubLength, handler.IsSaved);
             
-            // When the toggle is checked, the length is editable and bound to HubLength; otherwise
+            // When the toggle is unchecked, the length is editable and bound to HubLength; otherwise
             // it shows AutoHubLength without the saved flag being passed.
-            if (IsAutoKeywayHubLengthToggle.CheckState == CheckState.Checked)
+            if (IsAutoKeywayHubLengthToggle.CheckState != CheckState.Checked)
             {
                 LengthNumeric.UpdateData(commonParametersInput.HubLength, handler.IsSaved);
             }
@@ -119,7 +119,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 LengthNumeric.UpdateData(commonParametersInput.AutoHubLength, false);
             }
 
-            LengthNumeric.IsEnabled =  IsAutoKeywayHubLengthToggle.CheckState == CheckState.Checked;
+            LengthNumeric.IsEnabled =  IsAutoKeywayHubLengthToggle.CheckState != CheckState.Checked;
 
             // A hub keyway made on the plugin's own entity always has the toggle off and locked;
             // otherwise the toggle is enabled only if a bore is created.
