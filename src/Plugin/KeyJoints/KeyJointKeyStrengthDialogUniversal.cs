@@ -506,6 +506,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 FrictionTorqueCalculationControl.IsEnabled = false;
                 FrictionTorqueCalculationControl.SelectedEnum =
                     MaxInterferenceFitCalculationPrinciple.UsingMaxPossibleFit;
+                input.MaxInterferenceFitCalculationPrinciple =
+                    MaxInterferenceFitCalculationPrinciple.UsingMaxPossibleFit;
             }
             else
             {

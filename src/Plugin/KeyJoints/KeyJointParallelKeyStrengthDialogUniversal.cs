@@ -497,12 +497,12 @@ namespace TFlex.Gears.Plugin.KeyJoints
             }
 
             // Without interference there is no fit to evaluate, so the principle is forced to the
-            // maximum possible fit and the control is disabled. This selection is read back from
-            // the control when the dialog is saved.
+            // maximum possible fit, in the control and in the input, and the control is disabled.
             if (interference <= 0)
             {
                 FrictionTorqueCalculationControl.IsEnabled = false;
                 FrictionTorqueCalculationControl.SelectedEnum = MaxInterferenceFitCalculationPrinciple.UsingMaxPossibleFit;
+                input.MaxInterferenceFitCalculationPrinciple = MaxInterferenceFitCalculationPrinciple.UsingMaxPossibleFit;
             }
             else
             {
