@@ -152,7 +152,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             // The hub cylinder is used only when it differs from both the current shaft diameter
             // and the shaft cylinder. If no bore exists yet, it sets the shaft diameter. Once a
             // bore exists, it gives the hub outer diameter instead.
-            if (binding.HubLocal != null && data.KeyTypeModelData.HubKeywayModelData.HubKeywayCreationMode == KeywayCreationMode.UsingNativeCommand && !GeneralUtils.Utils.DoublesAreEqual(binding.HubLocal.CylinderDiameter, 0) && !GeneralUtils.Utils.DoublesAreEqual(Assembly.ShaftDiameter.Value, binding.HubLocal.CylinderDiameter) && binding.HubLocal.CylinderDiameter != binding.ShaftLocal.CylinderDiameter)
+            if (binding.HubLocal != null && data.KeyTypeModelData.HubKeywayModelData.HubKeywayCreationMode == KeywayCreationMode.UsingNativeCommand && !GeneralUtils.Utils.DoublesAreEqual(binding.HubLocal.CylinderDiameter, 0) && !GeneralUtils.Utils.DoublesAreEqual(Assembly.ShaftDiameter.Value, binding.HubLocal.CylinderDiameter) && (binding.ShaftLocal == null || binding.HubLocal.CylinderDiameter != binding.ShaftLocal.CylinderDiameter))
             {
                 if (!data.KeyTypeModelData.AssemblyModelData.IsBoreCreated)
                 {
@@ -267,12 +267,12 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
             // Outside subcommand mode, and when the keyway is not on a plugin entity, the shaft
             // step and hub lengths are taken from the bound geometry's end-to-end distance.
-            if (!data.KeyTypeModelData.GeneralModelData.IsSubcommand && !data.KeyTypeModelData.ShaftKeywayModelData.IsShaftKeywayCreatedOnPluginEntity)
+            if (!data.KeyTypeModelData.GeneralModelData.IsSubcommand && !data.KeyTypeModelData.ShaftKeywayModelData.IsShaftKeywayCreatedOnPluginEntity && binding.ShaftLocal != null)
             {
                 Assembly.ShaftStepLength = binding.ShaftLocal.EndToEndDistance;
             }
 
-            if (!data.KeyTypeModelData.GeneralModelData.IsSubcommand && !data.KeyTypeModelData.HubKeywayModelData.IsHubKeywayCreatedOnPluginEntity)
+            if (!data.KeyTypeModelData.GeneralModelData.IsSubcommand && !data.KeyTypeModelData.HubKeywayModelData.IsHubKeywayCreatedOnPluginEntity && binding.HubLocal != null)
             {
                 Assembly.HubLength = binding.HubLocal.EndToEndDistance;
             }
@@ -282,7 +282,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             Key.ActiveKeyLength = KeyStressCalculationMethodDIN6892B.KeyLengthSupportingCalculation(KeyGeometryType.Parallel, Key.KeyFormType, Assembly.AvailableLengths.ElementAt(Assembly.LengthNumber), GetCurrentParallelKeyWidth(Assembly.AvailableGauges.ElementAt(Assembly.GaugeNumber).OrdinalNumber));
             // Hub wall thickness is half the difference of the diameters. For example, outer 80
             // and inner 50 give 15.
-            HubKeyway.HubThickness = (binding.HubLocal.OuterCylinderDiameter - binding.HubLocal.InnerCylinderDiameter) / 2;
+            HubKeyway.HubThickness = binding.HubLocal != null ? (binding.HubLocal.OuterCylinderDiameter - binding.HubLocal.InnerCylinderDiameter) / 2 : 0;
 
             if (binding.HubLocal != null)
             {
@@ -851,6 +851,11 @@ namespace TFlex.Gears.Plugin.KeyJoints
             }
 
             Assembly.AvailableLengths = CollectLengths();
+            if (Model.KeyCreationType == KeyCreationType.Standard && Assembly.AvailableLengths.Count < 1)
+            {
+                return;
+            }
+
             Assembly.IsLengthsActual = true;
 
             if (!Utils.InRange(Assembly.LengthNumber, 0, Assembly.AvailableLengths.Count))
