@@ -983,6 +983,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                                     CalculatedMinActiveKeyLengthOnHub.IsVisible = false;
                                     CalculatedMinHubWidth.IsVisible = false;
                                     CalculatedNominalTorque.IsVisible = true;
+                                    CalculatedNominalTorque.IsValid = IsCalculatedNominalTorqueValid || CalculatedNominalTorque.Value == 0.0;
                                     CalculatedMaximalTorque.IsVisible = false;
                                     break;
                             }
