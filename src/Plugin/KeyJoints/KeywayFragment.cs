@@ -34,9 +34,9 @@ namespace TFlex.Gears.Plugin.KeyJoints
         /// <returns>True в случае успеха, иначе - False</returns>
         public override bool EditFragmentDocument()
         {
-            // The base result is ignored here, so the steps below run even when the base edit
-            // fails; the native variant checks it instead.
-            base.EditFragmentDocument();
+            // The base result is checked here, so the steps below run only when the base edit
+            // succeeds, as in the native variant.
+            if (!base.EditFragmentDocument()) return false;
             if (Input == null) return false;
             if (!EditPipePaths()) return false;
             if (!EditHubBorePlanePath()) return false;
