@@ -78,6 +78,15 @@ namespace TFlex.Gears.Plugin.KeyJoints
         public Niemann4WoodruffKeyStrengthDialog(DialogEvents dialogEvents)
             : base(dialogEvents)
         {
+            WoodruffCalculationTargetSelect = Parent.Add(new WoodruffCalculationTargetSelectControl());
+            dialogEvents.SubscribeToChanges(WoodruffCalculationTargetSelect);
+
+            WoodruffCalculationMethodSelectControl = Parent.Add(new WoodruffCalculationMethodSelectControl());
+            dialogEvents.SubscribeToChanges(WoodruffCalculationMethodSelectControl);
+
+            SafetyFactor = AddNumeric(dialogEvents, Resources.IDS_KeyJoint_Strength_SafetyFactor);
+            SafetyFactor.SetRange(1, 5);
+
             UseOneSafetyFactorToggle = Parent.Add(new ToggleControl
             {
                 Text = Resources.IDS_KeyJoint_Strength_UseOneSafetyFactorToggle,
@@ -402,6 +411,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             {
                 FrictionTorqueCalculationControl.IsEnabled = false;
                 FrictionTorqueCalculationControl.SelectedEnum = MaxInterferenceFitCalculationPrinciple.UsingMaxPossibleFit;
+                data.MaxInterferenceFitCalculationPrinciple = MaxInterferenceFitCalculationPrinciple.UsingMaxPossibleFit;
             }
             else
             {
