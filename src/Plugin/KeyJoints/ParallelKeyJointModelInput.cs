@@ -55,6 +55,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             this.IsHubKeywayToBeCreated = other.IsHubKeywayToBeCreated;
             this.IsShaftKeywaySetupGotFromAnotherAssembly = other.IsShaftKeywaySetupGotFromAnotherAssembly;
             this.IsHubKeywaySetupGotFromAnotherAssembly = other.IsHubKeywaySetupGotFromAnotherAssembly;
+            this.IsKeyFreed = other.IsKeyFreed;
             // These four selection flags are not declared in this class, so they come from the
             // base class, yet the base Assign call above is not relied on to copy them.
             this.IsNativeShaftSelected = other.IsNativeShaftSelected;
