@@ -89,11 +89,11 @@ namespace TFlex.Gears.Plugin.KeyJoints
             }
 
             // All edits below happen inside one change block; EndChanges must follow even if the
-            // subclass edit returns false, so its result is ignored here.
+            // subclass edit returns false, so its result is kept and returned after close.
             FragmentDocument.BeginChanges(Resources.IDS_EditGearFragments);
-            // The return value is not checked: a failed edit still goes through EndChanges and
-            // close, and this method still reports true.
-            EditFragmentDocument();
+            // A failed edit still goes through EndChanges and close, and this method then
+            // reports false.
+            var isEdited = EditFragmentDocument();
             OnBeforeEndChanges(FragmentDocument);
             FragmentDocument.EndChanges();
             // The document is closed right after, so this only deals with the unsaved state before
@@ -102,7 +102,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             FragmentDocument.Close();
             // Cleared so a closed document is never reused through FragmentDocument.
             FragmentDocument = null;
-            return true;
+            return isEdited;
         }
         
         internal bool DoesFragmentExist()
@@ -722,8 +722,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
             // Throws if the boolean operation is missing, since Body is read without a null check.
             var body = GetObjectByAttribute<BooleanOperation>(BooleanOperation4Attrib).Body;
             var topOperation = body.TopOperation;
-            // Taken before the blend may be deleted, so this index points at the last chain entry
-            // as it was before removal.
+            // Retaken after the blend is deleted, so this index points at the last chain entry
+            // that remains.
             var prevOperationIndex = body.CountOperationChain - 1;
 
             if (topOperation == null)
@@ -737,6 +737,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 var deleteOptions = new DeleteOptions { Silent = true, Exclude = true };
                 FragmentDocument.DeleteObjects(new ObjectArray(blend), deleteOptions);
                 FragmentDocument.ApplyChanges(true);
+                prevOperationIndex = body.CountOperationChain - 1;
             }
 
             var prevOperation = body.GetOperationChain(prevOperationIndex);
