@@ -27,8 +27,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
         }
 
         /// <summary>
-        /// This overload keeps a linear slider range. The log value is derived only after the field
-        /// is refreshed.
+        /// This overload also uses a log slider range. The slider position is derived only after the
+        /// field is refreshed.
         /// </summary>
         public void UpdateData(bool isSaved, DoubleUnitParameter parameter, Range range)
         {
@@ -37,10 +37,10 @@ namespace TFlex.Gears.Plugin.KeyJoints
             {
                 using (ParameterValueSlider.SuppressEvents())
                 {
-                    double length = range.Max - range.Min;
-                    ParameterValueSlider.Step = length / 10;
-                    ParameterValueSlider.VisualStep = length / 5;
-                    ParameterValueSlider.Range = range;
+                    Range logRange = new Range(Math.Log10(range.Min), Math.Log10(range.Max));
+                    ParameterValueSlider.Step = 1;
+                    ParameterValueSlider.VisualStep = 2;
+                    ParameterValueSlider.Range = logRange;
                 }
                 using (ParameterValueNumeric.SuppressEvents())
                 {
@@ -48,7 +48,13 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 }
             }
             ParameterValueNumeric.UpdateData(parameter, isSaved);
-            ParameterValueLogNumeric.Value = Math.Log10(ParameterValueNumeric.Value);
+            if (!isSaved)
+            {
+                using (ParameterValueSlider.SuppressEvents())
+                {
+                    ParameterValueSlider.Value = Math.Log10(ParameterValueNumeric.Value);
+                }
+            }
         }
 
         public void UpdateData(bool isSaved, DoubleParameter parameter, Range range)
@@ -142,10 +148,10 @@ namespace TFlex.Gears.Plugin.KeyJoints
             {
                 using (ParameterValueSlider.SuppressEvents())
                 {
-                    double length = range.Max - range.Min;
-                    ParameterValueSlider.Step = length / 10;
-                    ParameterValueSlider.VisualStep = length / 5;
-                    ParameterValueSlider.Range = range;
+                    Range logRange = new Range(Math.Log10(range.Min), Math.Log10(range.Max));
+                    ParameterValueSlider.Step = 1;
+                    ParameterValueSlider.VisualStep = 2;
+                    ParameterValueSlider.Range = logRange;
                 }
                 using (ParameterValueNumeric.SuppressEvents())
                 {
@@ -153,7 +159,13 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 }
             }
             ParameterValueNumeric.UpdateData(parameter, isSaved);
-            ParameterValueLogNumeric.Value = Math.Log10(ParameterValueNumeric.Value);
+            if (!isSaved)
+            {
+                using (ParameterValueSlider.SuppressEvents())
+                {
+                    ParameterValueSlider.Value = Math.Log10(ParameterValueNumeric.Value);
+                }
+            }
         }
 
         public void UpdateData(bool isSaved, DoubleParameter parameter, Range range)
