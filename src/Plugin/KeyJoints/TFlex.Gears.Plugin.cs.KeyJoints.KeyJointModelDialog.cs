@@ -327,7 +327,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             KeyTypeSelect.Items[4].IsEnabled = false;
             CreateKeyToggle.CheckState = CheckState.Checked;
             CreateKeyToggle.IsEnabled = false;
-            KeyBindingSelect.LockState = CheckState.Checked;
+            KeyBindingSelect.LockState = CheckState.Unchecked;
             KeyBindingSelect.IsEnabled = false;
             // When connected on the inner side, only the hub keyway is cut. Otherwise only the
             // shaft keyway is cut.
