@@ -502,6 +502,11 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
         {
             #region Min and Max for axes
 
+            _horizontalAxisMin = 0;
+            _horizontalAxisMax = 0;
+            _verticalAxisMin = 0;
+            _verticalAxisMax = 0;
+
             //DetailContour
             foreach (var obj in ViewObjects)
             {
@@ -586,20 +591,20 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
 
             double currAnnotationFontSize;
             // Only when a drag is in progress and the caller also asks for it: the existing views
-            // are moved by their stored offsets and are not rebuilt. DetailViewObjects and
-            // ViewObjects are matched by index, so both lists must be in the same order with the
-            // same count.
+            // are moved by their stored offsets and are not rebuilt. DetailViewObjects are matched
+            // by index with the view objects that have a contour, in the order they were built.
             if (_isMovingObject && isMovingObject)
             {
                 //Double moving only
                 var it = 0;
+                var contourObjects = ViewObjects.Where(v => v.ViewContour.Count > 0).ToList();
                 foreach (var details in DetailViewObjects)
                 {                
                     // Offsets apply only when the user movements flag is on; otherwise
                     // FindMovement returns zero offsets.
                     var item = FindMovement(SchemObjectMovements, details.VisualDetailID, _input.UserMovements);
-                    details.SetBackgroundDetailArea(ViewObjects[it].DetailSquare, xAxis.ActualMaximum, item.Dx, item.Dy);
-                    details.SetDetailContour(ViewObjects[it].ViewContour, xAxis.ActualMaximum, item.Dx, item.Dy);
+                    details.SetBackgroundDetailArea(contourObjects[it].DetailSquare, xAxis.ActualMaximum, item.Dx, item.Dy);
+                    details.SetDetailContour(contourObjects[it].ViewContour, xAxis.ActualMaximum, item.Dx, item.Dy);
                     details.SetJointObj(xAxis.ActualMaximum, item.Dx, item.Dy);
 
                     it++;
@@ -608,6 +613,10 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
             else
             {
                 DetailViewObjects.Clear();
+                if (regenerateAnnotationProperty)
+                {
+                    _smallestLength = double.MaxValue;
+                }
                 //Формирование контуров для объектов
                 foreach (var obj in ViewObjects)
                 {
@@ -619,8 +628,8 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
                         detailView.SetBackgroundDetailArea(obj.DetailSquare, xAxis.ActualMaximum, item.Dx, item.Dy);
 
                         // The smallest part length and the longest name are gathered only on a
-                        // full regeneration. Both are compared against earlier values, because
-                        // nothing shown here resets them between calls.
+                        // full regeneration. The smallest length is reset before the loop; the
+                        // longest name is compared against earlier values.
                         if(regenerateAnnotationProperty)
                         {
                             _currentLength = Math.Abs(obj.HorizontalDimension);
@@ -633,6 +642,7 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
                             if (_biggestString < _currentNameLength)
                             {
                                 _biggestString = _currentNameLength;
+                                _biggestName = obj.SchemeDataObject.DetailProxyObjectName;
                             }
                         }
 
@@ -683,7 +693,7 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
             //Определяем оптимальный размер шрифта
             if (regenerateAnnotationProperty)
             {
-                // A throwaway annotation with the longest connection name. It is added only so
+                // A throwaway annotation with the longest name. It is added only so
                 // that PlotModel is set for measuring, and the Clear below removes it again.
                 var outAnnotation = new TextAnnotation
                 {
@@ -707,9 +717,8 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
 
             //Перезапишем надписи
             int iterator = 0;
-            // The iterator advances for objects without a contour too, but those objects have no
-            // entry in DetailViewObjects. Indexes match only while every object before them has a
-            // contour.
+            // The iterator advances only for objects with a contour, so it matches the entries
+            // in DetailViewObjects.
             foreach(var obj in ViewObjects)
             {
                 if (obj.ViewContour.Count > 0)
@@ -717,9 +726,8 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
                     var item = FindMovement(SchemObjectMovements, obj.SchemeDataObject.VisualDetailID, _input.UserMovements);
                     DetailViewObjects[iterator].SetDetailAnnotation(currAnnotationFontSize);
                     DetailViewObjects[iterator].SetJoinAnnotation(currAnnotationFontSize, xAxis.ActualMaximum, item.Dx, item.Dy);
+                    iterator++;
                 }
-
-                iterator++;
             }
 
             foreach (var detailView in DetailViewObjects)
@@ -898,6 +906,8 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
             Model.InvalidatePlot(true);
 
             //События зума
+            _horizontalAxis.AxisChanged -= AxisChanged;
+            _verticalAxis.AxisChanged -= AxisChanged;
             _horizontalAxis.AxisChanged += AxisChanged;
             _verticalAxis.AxisChanged += AxisChanged;
         }
