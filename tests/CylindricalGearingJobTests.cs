@@ -189,5 +189,48 @@ namespace TFlex.Gears.Tests
             AssertBuilt(operations[0], true, true);
             AssertBuilt(operations[1], false, true);
         }
+
+        /// <summary>Each gear's tooth array gets its own tooth count, beside the step of that count.</summary>
+        [Fact]
+        public void GearingOkGivesEachToothArrayItsToothCount()
+        {
+            var pair = new CreateGearCommand(Session.Plugin, Document).GearPair;
+            pair.Parameters.Model = Plugin.Model.NumberGearTeeth;
+            pair.Parameters.ShiftModel = ShiftModel.Defined;
+            pair.Parameters.PinionTeethNumber.Set(20);
+            pair.Parameters.GearTeethNumber.Set(40);
+
+            pair = AssertBuilt(PressOk(Document, pair), true, true);
+
+            foreach (var (fragment, teeth) in new[] { (pair.Pinion.Value, 20), (pair.Gear.Value, 40) })
+            {
+                var part = new Document(fragment.FilePath);
+                part.Load();
+                var array = part.GetObjects().OfType<CircularArrayOperation>().Single();
+                Assert.Equal(teeth, array.RotateNumber.Value, 9);
+                Assert.Equal(360.0 / teeth, array.RotateStep.Value, 9);
+            }
+        }
+
+        /// <summary>
+        /// A pair of the first build version copies its parts into the document's folder, numbered
+        /// past the parts already there, so a second pair gets parts of its own.
+        /// </summary>
+        [Fact]
+        public void SecondPairOfTheFirstBuildVersionGetsPartsOfItsOwn()
+        {
+            var fragments = new List<Fragment3D>();
+            for (int i = 0; i < 2; i++)
+            {
+                var pair = new CreateGearCommand(Session.Plugin, Document).GearPair;
+                pair.Parameters.BuildVersion = CylindricalBuildVersion.CleanObjects;
+                var operation = GearingConstruction.CreateNewGearing(Document, pair, Session.Plugin);
+                pair = Assert.IsType<GearPair>(Assert.IsType<ExternalOperation>(operation).ConstObject);
+                fragments.Add(pair.Pinion.Value);
+                fragments.Add(pair.Gear.Value);
+            }
+
+            Assert.Equal(4, fragments.Select(f => f.FileLink.FullFilePath).Distinct().Count());
+        }
     }
 }

@@ -49,5 +49,14 @@ namespace TFlex.Gears.Tests
             Assert.Equal(expected, IsoDynamicParametersCalculation.CalculateFactorKVE36(IsoDinSwitch.Iso,
                 IsoStrengthTypeGearing.SpurGears, Tables, 7, 1, 100, 1910, 50, 20, 2, 40), 6);
         }
+
+        [Fact]
+        public void HardnessBetweenTwoRowsIsInterpolatedBetweenThoseRows()
+        {
+            // 626 HB lies between the rows 618 HB = 57.8 HRC and 634 HB = 59 HRC: 57.8 + 8 * 1.2 / 16.
+            Assert.Equal(58.4, HardnessConversion.Calculate(626, TypeHardnessUnit.HB, TypeHardnessUnit.HRC, Tables), 6);
+            // And back: 58.4 HRC gives 626 HB.
+            Assert.Equal(626, HardnessConversion.Calculate(58.4, TypeHardnessUnit.HRC, TypeHardnessUnit.HB, Tables), 6);
+        }
     }
 }

@@ -241,5 +241,62 @@ namespace TFlex.Gears.Tests
                 Assert.Equal(250, p.GeneralCenterDistance, 6);   // in line: skew angle 0
             }
         }
+
+        [Fact]
+        public void Gearing_TipAndRootArcMiddlesLieMidwayOnTheirCircles()
+        {
+            // BisectorLinePoint: the middle point of each arc of the 2D profile
+            var pair = DefaultPair();
+            SpurPair(pair.Parameters, 20, 40, 2);
+            var data = GeometryCalculation.Calculate(pair, new CalculationOptions(), new OffsetOptimisation());
+            Assert.Same(ResultMessage.OK, data.ResultMessage);
+
+            var tips = data.ExternalInternalDiameters;
+            var geometries = data.GearModelDatas.Select(m => m.gearData2D.GeometryFirstMode).ToArray();
+            foreach (var (arc, diameter) in new[] { (geometries[0].TopArc, tips.Da1), (geometries[0].BottomArc, tips.Df1),
+                                                    (geometries[1].TopArc, tips.Da2), (geometries[1].BottomArc, tips.Df2) })
+            {
+                Assert.Equal(diameter / 2, arc.MiddlePoint.Distance(new TFlex.Drawing.Point(0, 0)), 6);
+                Assert.Equal(arc.StartPoint.Distance(arc.MiddlePoint), arc.EndPoint.Distance(arc.MiddlePoint), 6);
+                Assert.True(arc.StartPoint.Distance(arc.MiddlePoint) < arc.StartPoint.Distance(arc.EndPoint));
+            }
+        }
+
+        [Fact]
+        public void Gearing_PowerAndTorqueGiveTheSpeedPerSecond()
+        {
+            // CalculetaePC: the speed is worked out from the power and the torque, n = 9.549 P / T
+            var pair = DefaultPair();
+            SpurPair(pair.Parameters, 20, 40, 2);
+            var load = pair.Parameters.OperatingCharacteristics;
+            load.SelectedAnalysisParameters = SelectedAnalysisParameters.PowerAndTorque;
+            load.Power.Set(600);
+            load.Torque.Set(10);
+
+            var power = GeometryCalculation.Calculate(pair, new CalculationOptions(), new OffsetOptimisation()).PowerCharacteristics;
+
+            Assert.Equal(9.549 * 600 / 10, power.Revolution, 9);
+            Assert.Equal(power.Revolution / 60, power.RevolutionSec, 9);
+        }
+
+        [Fact]
+        public void EditingACopiedPairLeavesTheCoefficientsOfTheOriginal()
+        {
+            // The working copy an edit starts from (GearPair.Assign), with a GOST factor overridden.
+            var pair = DefaultPair();
+            var copy = new GearPair();
+            copy.Parameters.Assign(pair.Parameters);
+            var edited = copy.Parameters.OperatingCharacteristics.StandardizedOperatingParameters.Gost;
+            edited.ContactCoefficients.CoefficientKH.Value = 2;
+            edited.BendingCoeffs.CoefficientKF.Value = 3;
+            edited.ContactStresses.SHminPair.Pinion.Value = 4;
+            copy.Parameters.OperatingCharacteristics.StandardizedOperatingParameters.Iso.ContactCoefficients.FactorKAContact.Value = 5;
+
+            var original = pair.Parameters.OperatingCharacteristics.StandardizedOperatingParameters.Gost;
+            Assert.Equal(1, original.ContactCoefficients.CoefficientKH.Value);
+            Assert.Equal(1, original.BendingCoeffs.CoefficientKF.Value);
+            Assert.Equal(1, original.ContactStresses.SHminPair.Pinion.Value);
+            Assert.Equal(1, pair.Parameters.OperatingCharacteristics.StandardizedOperatingParameters.Iso.ContactCoefficients.FactorKAContact.Value);
+        }
     }
 }

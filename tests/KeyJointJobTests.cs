@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin;
@@ -49,6 +50,18 @@ namespace TFlex.Gears.Tests
 
             Assert.False(edit.IsRunning);
             Assert.IsType<KeyJoint>(Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>()).ConstObject);
+        }
+
+        [Fact]
+        public void MoreThanEightCylindricalKeysAreCappedAtEight()
+        {
+            var command = Session.Start("KeyJoint");
+            ExampleHost.Session.Controls(command).OfType<KeyTypeSelect>().Single().UserSelect("Key joint model key type cylindrical");
+
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string> { ["Key joint cylindrical assembly number of keys"] = "9" }));
+
+            var numberOfKeys = ExampleHost.Session.Controls(command).OfType<NumericInputControl>().Single(c => c.Label == "Key joint cylindrical assembly number of keys");
+            Assert.Equal(8, numberOfKeys.Value);
         }
     }
 }

@@ -45,6 +45,36 @@ namespace TFlex.Gears.Tests
             Assert.Contains("10x8x32", KeyName((KeyJoint)operation.ConstObject));
         }
 
+        [Fact]
+        public void WithTheAutoHubLengthOffTheTypedHubKeywayLengthIsKept()
+        {
+            var shaftEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Shaft", 0, 0.0175, 0, 0.1);
+            var hubEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Hub", 0.0175, 0.04, 0.04, 0.1);
+
+            var command = Session.Start("KeyJoint");
+            ExampleHost.Session.Controls(command).OfType<ParallelKeyStandardSelect>().Single().UserSelect("Key joint parallel model standard GOST 23360");
+            Pick(command, 0, shaftEnd);
+            Pick(command, 1, hubEnd);
+            var toggles = ExampleHost.Session.Controls(command).OfType<ToggleControl>().ToList();
+            toggles.Single(t => t.Text == "Key joint connection create bore").UserToggle();
+            var autoHubLength = toggles.Single(t => t.Text == "Key joint parallel hub auto hub length");
+            var hubLength = ExampleHost.Session.Controls(command).OfType<NumericInputControl>()
+                .Single(c => c.Parent == autoHubLength.Parent && c.Label == "Key joint parallel shaft length");
+            // While the length is automatic, the field shows the hub's own length (60) and is locked.
+            Assert.Equal(true, autoHubLength.IsChecked);
+            Assert.False(hubLength.IsEnabled);
+
+            autoHubLength.UserToggle();
+            Assert.True(hubLength.IsEnabled);
+            hubLength.UserInput(50);
+            ExampleHost.Session.PressOk(command);
+
+            Assert.False(command.IsRunning);
+            var joint = (KeyJoint)Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>()).ConstObject;
+            Assert.False(joint.Input.CommonParameters.IsBoreSameAsHubLength);
+            Assert.Equal(50, joint.Input.CommonParameters.HubLength.Value, 9);
+        }
+
         private static Document Part(Fragment3D fragment) => Application.OpenDocument(fragment.FullFilePath, false);
 
         /// <summary>The specification name that the key editor wrote into the key's part.</summary>

@@ -1,5 +1,6 @@
 using System.Linq;
 using TFlex.Dialogs;
+using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model.Model3D;
@@ -40,6 +41,30 @@ namespace TFlex.Gears.Tests
 
             var joint = (KeyJoint)Session.Document.GetObjects().OfType<ExternalOperation>().Last().ConstObject;
             return joint.Input.Strength.CalculatedMaxKeySafetyFactor;
+        }
+
+        /// <summary>
+        /// A friction taper key checked for a given torque reports the safety of that torque: 480
+        /// N·m on 16 · 50 · 0.15 · 40 needs 100 MPa, so a 200 MPa key holds twice over.
+        /// </summary>
+        [Fact]
+        public void AFrictionTaperKeyReportsTheSafetyOfTheGivenTorque()
+        {
+            var data = new KeyTypeModelData();
+            data.GeneralModelData.KeyType = KeyType.Taper;
+            data.KeyModelData.IsFrictionTaperKey = true;
+            data.StressCalculationModelData.CalculationTarget = CalculationTarget.MaximumStress;
+            data.AssemblyModelData.KeyAssemblyWidth_kAW = 16;
+            data.AssemblyModelData.KeyLength_kL = 50;
+            data.AssemblyModelData.ShaftDiameter_shD = 40;
+            data.StressCalculationModelData.FrictionFactor = 0.15;
+            data.StressCalculationModelData.KeyMaterialStressLimit = 200;
+            data.StressCalculationModelData.MaximumNormalTorque_mNT = 480;
+
+            new KeyStressCalculation().Calculate(data);
+
+            Assert.Equal(100, data.StressCalculationModelData.MaximumNormalStress_mNS, 9);
+            Assert.Equal(2, data.StressCalculationModelData.CalculatedNormalStress_cNS, 9);
         }
     }
 }

@@ -58,5 +58,27 @@ namespace TFlex.Gears.Tests
             // Between two rows, the heavy series takes the larger key, as the normal series does.
             Assert.Equal(11.0, CommonCommands.GetTangentialKeyWidth(StandardForTangentialKey.DIN268, false, 105));
         }
+
+        /// <summary>
+        /// A fit below nominal (h9 on 10 mm is 0/-0.036) puts the lower limit below the nominal and
+        /// the mean halfway between the limits, for a default fit and for a named one alike.
+        /// </summary>
+        [Fact]
+        public void AFitBelowNominalGivesLimitsAroundItsMean()
+        {
+            var byDefault = new ParameterTolerances { Nominal = 10.0 };
+            byDefault.NominalValue.Set(10.0);
+            byDefault.AvailableTolerances.Add("h9");
+            byDefault.ResetIfEmpty(true, true);
+            var byName = new ParameterTolerances { Nominal = 10.0, Name = "h9" };
+            byName.ResetIfEmpty(false, false);
+
+            foreach (var tolerance in new[] { byDefault, byName })
+            {
+                Assert.Equal(9.964, tolerance.LowerLimitValue.Value, 9);
+                Assert.Equal(10.0, tolerance.UpperLimitValue.Value, 9);
+                Assert.Equal(9.982, tolerance.MeanValue.Value, 9);
+            }
+        }
     }
 }

@@ -112,5 +112,22 @@ namespace TFlex.Gears.Tests
                 Assert.True(HasRow(report.Rows, "worm", Res.IDS_WormPsTableParameter_WheelTeethNumber, "42"));
             }
         }
+
+        [Fact]
+        public void DefaultsResetReachesTheEditedDocumentSettings()
+        {
+            var structure = UpdateProductStructure();
+            var settings = new DocumentPsSettings();
+            Assert.True(settings.Load(structure));
+            var edited = settings.Clone();
+            edited.Worm.ReportTableName = "Worm table";
+
+            // Defaults, then OK: the closing writes into the copy the window was given.
+            var window = new PsSettingsDocumentWindowVM(edited);
+            window.OnRefreshClicked();
+            window.OnClosing();
+
+            Assert.Equal(Settings.Instance.WormSettings.ProductStructure.ReportTableName, edited.Worm.ReportTableName);
+        }
     }
 }

@@ -48,5 +48,34 @@ namespace TFlex.Gears.Tests
             Assert.Contains(Utils.ToString(0.054, 3, true), html);
             Assert.Contains("±" + Utils.ToString(0.03, 3, true), html);
         }
+
+        /// <summary>
+        /// The DIN 3967 annex of a full pair's accuracy chapter prints the housing and wheel
+        /// thermal expansion coefficients in their own rows.
+        /// </summary>
+        [Fact]
+        public void DinAnnexShowsTheThermalExpansionCoefficients()
+        {
+            var data = new DialogData { GearEditMode = GearEditMode.Full };
+            data.AccuracyAnalysisParameters.Standard = PrecisionAnalysisStandard.Din3962;
+            var din = data.AccuracyAnalysisParameters.Din;
+            din.Include3967Annex = true;
+            din.TemperatureR.Value = 35;
+            din.AlfaG.Value = 11.5;
+            din.AlfaR.Value = 12.5;
+            var builder = ReportTemplateBuilder.NewInstance();
+            new AccuracyReportFiller().AddQualifiers(builder, data);
+
+            string html;
+            using (var export = new FastReport.Export.Html.HTMLExport { SinglePage = true })
+            using (var stream = new MemoryStream())
+            {
+                builder.Build().Export(export, stream);
+                html = System.Text.Encoding.UTF8.GetString(stream.ToArray());
+            }
+
+            Assert.Contains(Utils.ToString(11.5, 3), html);
+            Assert.Contains(Utils.ToString(12.5, 3), html);
+        }
     }
 }

@@ -43,5 +43,37 @@ namespace TFlex.Gears.Tests
             Assert.Contains(Session.Document.Diagnostics, message => message.Type == DiagnosticsMessageType.Warning
                 && message.Text == TFlex.Gears.Plugin.Properties.Resources.IDS_Wheel_Input_Hub_InnerDiameterIsTooBig);
         }
+
+        [Fact]
+        public void ABoundInternalGearRimOnTheOppositeSideHasAClosedProfile()
+        {
+            var rim = new TFlex.Gears.Plugin.Connector.Wheel.Rim
+            {
+                HasBinding = true, IsCylindricalGearExternal = false, EntityIndex = 1,
+                RimLength_rL = 20, RimInnerGearToolGap = 3, RimGearFaceLenght_rGFL = 10,
+                RimInnerDiameter_rID = 100, RimOuterDiameter_rOD = 200, RimInnerToothDiameter_rITD = 160, RimInnerGearToolCutoutDiameter = 180,
+            };
+            rim.CalculationRimOutParameters();
+
+            // Each section starts where the one before it ends, and the outer edge (section 12)
+            // runs from the tooth face back to the far face at -23.
+            var sections = rim.Parameters.RotationEntitySections;
+            for (int i = 1; i < sections.Count; i++)
+                Assert.Equal((sections[i - 1].Section.Last().X, sections[i - 1].Section.Last().Z), (sections[i].Section.First().X, sections[i].Section.First().Z));
+            Assert.Equal((10.0, 100.0), (sections[12].Section.First().X, sections[12].Section.First().Z));
+            Assert.Equal((-23.0, 100.0), (sections[12].Section.Last().X, sections[12].Section.Last().Z));
+        }
+
+        [Fact]
+        public void WheelConstructionLinesCrossWhereTheyShould()
+        {
+            // Lines at +45 and -45 degrees cross at (1, 1), inside the allowed X range.
+            var rising = new TFlex.Gears.Plugin.Connector.Wheel.ConstructionLine(1, -1, 0);
+            var falling = new TFlex.Gears.Plugin.Connector.Wheel.ConstructionLine(1, 1, -2);
+            Assert.True(TFlex.Gears.Plugin.Connector.Wheel.Point2D.LinesIntersectionWithConstrain(rising, falling, out var crossing, 0, 2));
+            Assert.Equal((1.0, 1.0), (crossing.X, crossing.Y));
+            // A vertical line built through a point lies on that point.
+            Assert.True(new TFlex.Gears.Plugin.Connector.Wheel.ConstructionLine(new TFlex.Gears.Plugin.Connector.Wheel.Point2D(0, 3), 90).IsPointOnLine(new TFlex.Gears.Plugin.Connector.Wheel.Point2D(0, 3)));
+        }
     }
 }
