@@ -186,11 +186,11 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
                 GetStratOrMergeExternalIDBySelectControl(_input.LoadParametersMerge, MergeObjects);
                 GetExternalIDBySelectControl(_input.LoadParametersEnd, OutputObjects);
                 SetInputLoadParameters(); ;
-                // The intermediate input is extended only when it differs from the calculated
-                // structure. MachineryToInputDataObject appends, so calling it unconditionally
-                // would keep growing the list.
+                // The intermediate input is rebuilt only when it differs from the calculated
+                // structure. MachineryToInputDataObject appends, so the list is cleared first.
                 if (!LoadDiagram.CompareListStruct(_input.LoadParametersIntermediate, _calculatedDiagram.IntermediateExternalStructList))
                 {
+                    _input.ParametersIntermediateClear();
                     MachineryToInputDataObject(_calculatedDiagram.IntermediateExternalStructList, _input.LoadParametersIntermediate);
                 }
                 return;
@@ -525,13 +525,13 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
 
                 if (selectRow >= 0)
                 {
-                    UpdateInputKeyParameters(selectRow, firstElement);
                     // SetInputLoadValue with a null load appends a new entry rather than writing
                     // values.
                     if (_input.LoadParametersStart.Count <= selectRow)
                     {
                         SetInputLoadValue(null, selectRow);
                     }
+                    UpdateInputKeyParameters(selectRow, firstElement);
                     OutputLoadsVisible(true);
                     var load = ParamToLoad();
                     SetOutputLoad(load, true);
@@ -558,11 +558,11 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
 
                 if (selectRow >= 0)
                 {
-                    UpdateMergeKeyParameters(selectRow, firstElement);
                     if (_input.LoadParametersMerge.Count <= selectRow)
                     {
                         SetMergeLoadValue(null, selectRow, firstElement);
                     }
+                    UpdateMergeKeyParameters(selectRow, firstElement);
                     OutputLoadsVisible(true);
                     var load = ParamToLoad();
                     SetOutputLoad(load, false, true);
