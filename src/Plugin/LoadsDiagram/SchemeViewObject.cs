@@ -1,6 +1,7 @@
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Gears.Plugin.Wheel;
 using System.Collections.Generic;
+using System.Linq;
 using OxyPlot;
 using TFlex.Model;
 using TFlex.Model.Model3D;
@@ -53,10 +54,9 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
                             foreach (var point in cont.Points)
                                 listPoints.Add(new DataPoint(point.X, point.Y));
                             
-                            // The mirrored points follow the originals in the same order, not
-                            // reversed, so the list is two passes over the profile rather than one
-                            // closed loop.
-                            foreach (var point in cont.Points)
+                            // The mirrored points follow the originals in reverse order, so the
+                            // list forms one closed loop around the profile.
+                            foreach (var point in Enumerable.Reverse(cont.Points))
                                 listPoints.Add(new DataPoint(point.X, -point.Y));
 
                             ViewContour.Add(new ShaftStepAreaPoints(SchemeViewCommonData.WheelColor, SchemeViewCommonData.LineColor, listPoints));
