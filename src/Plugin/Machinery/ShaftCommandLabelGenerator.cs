@@ -115,6 +115,9 @@ namespace TFlex.Gears.Plugin.Machinery
             if (!IsIllustrationLabelsOn)
                 return;
 
+            if (baseShaftLCS == null)
+                return;
+
             // An id of zero means the LCS has no object in the document, so no icon can be
             // anchored.
             var shaftOperId = baseShaftLCS.GetObjectId();
