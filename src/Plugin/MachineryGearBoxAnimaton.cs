@@ -121,11 +121,11 @@ namespace TFlex.Gears.Plugin
 				}
 				else if (item is AnimationTwoParts animationTwoParts)
 				{
-					// This filter tests each detail against its own fragment, so it matches every
-					// single detail that is still listed, whether or not it is linked to this
-					// connection.
+					// This filter keeps the single details whose fragment is one of the two
+					// fragments of this connection.
 					_commonTempList.Where(it => it is AnimationSingleDetail).ToList()
-						.FindAll(it => it.HasFragment(it.FirstFragment.FragmentId)).Where(it => it != null).ToList()
+						.FindAll(it => it.HasFragment(animationTwoParts.FirstFragment.FragmentId) ||
+									   it.HasFragment(animationTwoParts.SecondFragment.FragmentId)).Where(it => it != null).ToList()
 						.ForEach(it => MakeEach(it));
 					_commonTempList.Where(it => it is AnimationTwoParts).Cast<AnimationTwoParts>().ToList()
 						.FindAll(it => it.HasFragment(animationTwoParts.FirstFragment.FragmentId) || 
