@@ -525,6 +525,7 @@ namespace TFlex.Gears.Plugin
                     GearDepthControl.Label = Resources.IDS_GearLabel;
                     GearShiftControl.Label = Resources.IDS_GearLabel;
                     ChevronGrooveDepthControls.Gear.Label = Resources.IDS_GearLabel;
+                    PinionTeethNumberControl.IsEnabled = true;
                     GearTeethNumberControl.IsEnabled = true;
                     RackLengthControl.IsVisible = false;
                     RackLengthRightControl.IsVisible = false;
