@@ -77,7 +77,7 @@ namespace TFlex.Gears.Plugin
             _window.UpdateControlsIdle();
             // A cancelled run, or a run whose result is null, leaves the previous
             // OptimisationResult in place.
-            if (!e.Cancelled)
+            if (!e.Cancelled && e.Error == null)
             {
                 var data = e.Result as GearData;
                 if (data != null)
@@ -91,13 +91,13 @@ namespace TFlex.Gears.Plugin
         {
             // Controls are pushed into the pair before each run so the optimisation sees current
             // edits.
-            _controlsHandler.UpdateGearPairFromControls();
-            _tempPair.GearPair.Parameters.OptimisationInput = _window.GetInput();
             _window.UpdateControlsBusy();
             // A second click while a run is in progress does not start another run; only the
             // controls are marked busy.
             if (!_worker.IsBusy)
             {
+                _controlsHandler.UpdateGearPairFromControls();
+                _tempPair.GearPair.Parameters.OptimisationInput = _window.GetInput();
                 _worker.RunWorkerAsync();
             }
         }
