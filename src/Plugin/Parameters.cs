@@ -896,18 +896,14 @@ namespace TFlex.Gears.Plugin
         {
             bool retval = false;
 
-            // The result reflects only the last parameter, because each pass overwrites it. Every
-            // parameter is still regenerated, since the loop never stops early.
+            // The result is true when any parameter changed. Every parameter is still
+            // regenerated, since the loop never stops early.
             foreach (var parameter in Parameters)
             {
                 bool succed = parameter.Regenerate(shouldRewrite);
                 if (succed)
                 {
                     retval = true;
-                }
-                else
-                {
-                    retval = false;
                 }
 
             }
@@ -985,13 +981,15 @@ namespace TFlex.Gears.Plugin
             if (index >= prevSize) return;
             // Shift right from the end: the slot just added at Count-1 takes its left neighbour,
             // down to index, so nothing is overwritten before it is copied. For example, inserting
-            // at 1 into [a,b,c] yields [a,b,b,c] after the loop, and slot 1 still holds the old b
-            // values with its reference.
+            // at 1 into [a,b,c] yields [a,b,b,c] after the loop, and slot 1 is then reset to the
+            // defaults without a reference.
             for (int i = Parameters.Count - 2; i >= index; i--)
             {
                 SetRealParameter(Parameters[i + 1], Parameters[i]);
 
             }
+            Parameters[index].Assign(new RealParameter(_value, _unit, _defaultUseValue), false);
+            Parameters[index].SetDouble(_value);
 
 
         }

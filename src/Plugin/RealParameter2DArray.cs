@@ -63,8 +63,7 @@ namespace TFlex.Gears.Plugin
             }
         }
         /// <summary>
-        /// Result reflects only the last cell visited, not whether any cell changed; an empty table
-        /// returns false.
+        /// Result is true when any cell changed; an empty table returns false.
         /// </summary>
         public bool Regenerate(bool shouldRewrite)
         {
@@ -76,10 +75,6 @@ namespace TFlex.Gears.Plugin
                     if (parameter.Regenerate(shouldRewrite))
                     {
                         Result = true;
-                    }
-                    else
-                    {
-                        Result = false;
                     }
                 }
             }
@@ -174,8 +169,8 @@ namespace TFlex.Gears.Plugin
         }
         /// <summary>
         /// Negative indices are clamped to 0 and missing rows are created. The new default cell is
-        /// appended, then values are shifted one place toward the end from parameterIndex on, so
-        /// the cell at parameterIndex keeps its old value as a copy.
+        /// appended, then values are shifted one place toward the end from parameterIndex on, and
+        /// the cell at parameterIndex is reset to the defaults without a reference.
         /// </summary>
         public void InsertParameter(int listIndex, int parameterIndex)
         {
@@ -197,6 +192,8 @@ namespace TFlex.Gears.Plugin
             {
                 SetRealParameter(Parameters.ElementAt(listIndex).ElementAt(i + 1), Parameters.ElementAt(listIndex).ElementAt(i));
             }
+            Parameters[listIndex][parameterIndex].Assign(new RealParameter(_value, _unit, _defaultUseValue), false);
+            Parameters[listIndex][parameterIndex].SetDouble(_value);
         }
 
         /// <summary>
