@@ -491,7 +491,7 @@ namespace TFlex.Gears.Plugin
             int countSegments = _path.CountSegments;
             int count = segments.Count;
 
-            if (count == 0 || countSegments == 0)
+            if (count == 0)
             {
                 return false;
             }
