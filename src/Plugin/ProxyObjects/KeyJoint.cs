@@ -507,7 +507,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
                         GetShaftStepIdByIndexName(shaft, selectedPartName, stepLocation);
                     keyJoint.Input.CommonParameters.ConnectedHubPluginEntity.SelectedId =
                         GetShaftStepIdByIndexName(shaft, selectedPartName, stepLocation);
-                    keyJoint.Input.CommonParameters.SelectedShaftPartIndex =
+                    keyJoint.Input.CommonParameters.SelectedWheelPartIndex =
                         GetShaftStepIndexByIndexName(shaft, selectedPartName, stepLocation);
                     keyJoint.Input.CommonParameters.ConnectedHubPluginEntity.SelectedIndex =
                         GetShaftStepIndexByIndexName(shaft, selectedPartName, stepLocation);
@@ -812,8 +812,16 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 
             // Binding options are read at the selected index, even when the initialisation stage
             // is not active.
-            keyJoint.Input.CommonParameters.ShaftKeywayBindingOptions = shaft.Input.Geometry.
+            if (keywayEntity == Key.KeywayEntity.Hub)
+            {
+                keyJoint.Input.CommonParameters.HubKeywayBindingOptions = shaft.Input.Geometry.
+                        InternalShaftSteps.List.ElementAt(selectedShaftIndex).Modification.BindingOption;
+            }
+            else
+            {
+                keyJoint.Input.CommonParameters.ShaftKeywayBindingOptions = shaft.Input.Geometry.
                         OuterShaftSteps.List.ElementAt(selectedShaftIndex).Modification.BindingOption;
+            }
         }
 
         public static int GetWheelHubIndexConnectedToKeyJoint(WheelOperation wheel, KeyJoint keyJoint, Key.KeywayEntity keywayEntity)
