@@ -146,7 +146,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 			var lastStep = Input.Geometry.SelectedStep;
 
 			if (obj is LCS)
-				if (state == InputState.StepEndPoint && state == InputState.StepStartPoint && binding.LCSObjectId == id)
+				if ((state == InputState.StepEndPoint || state == InputState.StepStartPoint) && binding.LCSObjectId == id)
 					return true;
 
 			if (TFlexUtils.GetObjectId(BaseLCS.Value) == id)
@@ -162,7 +162,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 		{
 			int changed = 0;
 			var parameters = Input.Geometry.Parameters;
-			changed |= (base.CheckVariablesChanged(shouldRewrite) || parameters.GetInputParameters().Where(param => param != null).Aggregate(false,
+			changed |= (base.CheckVariablesChanged(shouldRewrite) | parameters.GetInputParameters().Where(param => param != null).Aggregate(false,
 				(current, param) => current | param.Regenerate(shouldRewrite))) ? 1 : 0;
 			return changed != 0;
 		}
@@ -187,7 +187,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 			if (CheckVariablesChanged(false))
 			{
 				var rewrittenVarOper = new ShaftOperation();
-				var wheelOper = options.ExternalOperation.ConstObject as WheelOperation;
+				var wheelOper = options.ExternalOperation.ConstObject as ShaftOperation;
 				rewrittenVarOper.DeepAssign(wheelOper);
 				rewrittenVarOper.CheckVariablesChanged(true);
 				rewrittenVarOper.ClearRegenerationFlags();
@@ -571,7 +571,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 				if (endBind != null)
 				{
 					var lenght = item.Body.EndCoordinate - item.Body.StartCoordinate;
-					item.Body.Length.Value = Unit.Convert(item.Body.Length.Unit, StandardUnits.Length.Millimeter, lenght);
+					item.Body.Length.Value = Unit.Convert(StandardUnits.Length.Millimeter, item.Body.Length.Unit, lenght);
 				}
 			}
 
@@ -643,7 +643,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 					// The stored length is rewritten so that it matches the coordinates just set,
 					// converted from mm into the unit of the length parameter.
 					var lenght = item.Body.EndCoordinate - item.Body.StartCoordinate;
-					item.Body.Length.Value = Unit.Convert(item.Body.Length.Unit, StandardUnits.Length.Millimeter, lenght);
+					item.Body.Length.Value = Unit.Convert(StandardUnits.Length.Millimeter, item.Body.Length.Unit, lenght);
 				}
 				else
 				{
@@ -683,7 +683,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 								: item.Body.StartCoordinate + UnitExtensions.In_mm(item.Body.Length);
 						}
 						var lenght = item.Body.EndCoordinate - item.Body.StartCoordinate;
-						// The conversion arguments here run in the opposite order from the other
+						// The conversion arguments here run in the same order as the other
 						// length updates, mm to the parameter unit.
 						item.Body.Length.Value = Unit.Convert(StandardUnits.Length.Millimeter, item.Body.Length.Unit, lenght);
 						currentId++;
