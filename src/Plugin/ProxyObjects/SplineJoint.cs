@@ -142,7 +142,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
             if (!hasShaft && !hasHub  || !hasHub) return false;
 
             if (hasShaft && hasHub) Input.FaceSelectionInput.JointPart = PartOfConnection.Shaft;
-            if (!hasShaft && hasHub) Input.FaceSelectionInput.JointPart = PartOfConnection.Shaft;
+            if (!hasShaft && hasHub) Input.FaceSelectionInput.JointPart = PartOfConnection.Hub;
 
             Input.SplineCreationInfo.Hub = GearingCreationMode.None;
 
