@@ -298,8 +298,7 @@ namespace TFlex.Gears.Plugin.ProxyObjects
 
         /// <summary>
         /// An ID of 0 is rejected. Only step 0 of hub start and end bindings is cleared, and true
-        /// is returned whether or not anything matched. GetValue is dereferenced directly, so every
-        /// slot must hold an object.
+        /// is returned whether or not anything matched. Empty slots are skipped.
         /// </summary>
         public bool DeleteReferenceByObjectId(ulong objectId)
         {
@@ -309,11 +308,11 @@ namespace TFlex.Gears.Plugin.ProxyObjects
             var rimIndex = 0;
 
             for (int i = 0; i < HubStartBindingArray.Count(); i++)
-                if (HubStartBindingArray.GetValue(i, rimIndex).ObjectId == (ObjectId)objectId)
+                if (HubStartBindingArray.GetValue(i, rimIndex)?.ObjectId == (ObjectId)objectId)
                     HubStartBindingArray.SetReference(null, i, rimIndex);
 
             for (int i = 0; i < HubEndBindingArray.Count(); i++)
-                if (HubEndBindingArray.GetValue(i, rimIndex).ObjectId == (ObjectId)objectId)
+                if (HubEndBindingArray.GetValue(i, rimIndex)?.ObjectId == (ObjectId)objectId)
                     HubEndBindingArray.SetReference(null, i, rimIndex);
 
             return true;
