@@ -89,7 +89,7 @@ namespace TFlex.Gears.Plugin
         };
 
         public static readonly PsTableParameter Parameter_fHAlfaT = new PsTableParameter(
-            "_fHAlfaT", Constants.AccuracyAnalysis.Parameter_fHAlfaT.Name, "ff<<^hαt>>", false)
+            "_fHAlfaT", Constants.AccuracyAnalysis.Parameter_fHAlfaT.Name, "f<<^hαt>>", false)
         {
             IsControlParameter = true
         };
