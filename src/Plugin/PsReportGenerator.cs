@@ -129,7 +129,7 @@ namespace TFlex.Gears.Plugin
                     left = _formatOffset;
                     if (pageVM.Item.DifferentGearingTypeInObject)
                     {
-                        left = (pageVM.Item.TableNumber * _formatOffset) + _maxTableWidth;
+                        left = pageVM.Item.TableNumber * (_formatOffset + _maxTableWidth);
                     }
                     top = _tableTopOffset + _formatOffset;
 
