@@ -318,10 +318,10 @@ namespace TFlex.Gears.Plugin
 					smoothRangeLimits.CurrentLimitsWheel.LowerLimit = smoothRangeLimits.GeneralNormLimits.LowerLimit;
 				}
 
-				// The pinion window's upper end comes from the rack kinematics grade, while its
+				// The pinion window's upper end comes from the pinion kinematics grade plus 1, while its
 				// lower end comes from the pinion kinematics grade minus 2. Both ends are clamped
 				// to 3..12.
-				smoothRangeLimits.CurrentLimitsPinion.UpperLimit = accuracyGradeKinematicsRack;
+				smoothRangeLimits.CurrentLimitsPinion.UpperLimit = accuracyGradeKinematicsPinion + 1;
 				smoothRangeLimits.CurrentLimitsPinion.LowerLimit = accuracyGradeKinematicsPinion - 2;
 
 
@@ -521,9 +521,8 @@ namespace TFlex.Gears.Plugin
 			}
 			#endregion
 			#region Нормы плавности рейки ГОСТ 10242-83 Норма f_f
-			// The rack f_f slot is filled from the "f_pt" column of the same table, so Param_ff
-			// ends up equal to Param_fpt whenever both lookups succeed.
-			if (standardValuesLoader.Gost10242Table9.TryGetValue(accuracyGradeSmoothOperationRack, "f_pt", 5, estimatedParameters.Module, out par, false, true))
+			// The rack f_f slot is filled from the "f_f" column of the same table.
+			if (standardValuesLoader.Gost10242Table9.TryGetValue(accuracyGradeSmoothOperationRack, "f_f", 5, estimatedParameters.Module, out par, false, true))
 			{
 				rackParameters.SmoothOperationRack.Param_ff.SetStandardValue(par);
 			}
@@ -639,7 +638,7 @@ namespace TFlex.Gears.Plugin
 			if (standardValuesLoader.Gost10242Table6.TryGetValue(accuracyGradeKinematicsRack, "F_p", estimatedParameters.Module, rackLength, out par, false, true))
 			{
 				rackParameters.KinematicsRack.Fp.SetStandardValue(par);
-				// The rack F'i is likewise F_p + f_f, where the rack f_f holds the f_pt value
+				// The rack F'i is likewise F_p + f_f, using the rack f_f value
 				// noted above. It is only updated when the F_p lookup succeeds.
 				rackParameters.KinematicsRack.Fdashi.Value = rackParameters.KinematicsRack.Fp.Value + rackParameters.SmoothOperationRack.Param_ff.Value;
 			}
