@@ -132,7 +132,7 @@ namespace TFlex.Gears.Plugin
 
 		public void FillReport(ReportTemplateBuilder builder, TFlex.Gears.Plugin.ProxyObjects.SplineJoint spline)
 		{
-			// A standard with no case here adds no table to the report.
+			// Any other standard is tried as DIN 5466; one whose method is not DIN 5466 adds no table.
 			switch (spline.Input.StrengthInput.CalculationStandard)
 			{
 				case CalculationStandards.GOST21425:
@@ -143,6 +143,9 @@ namespace TFlex.Gears.Plugin
 					break;
 				case CalculationStandards.Niemann:
 					StrengthCalcByNiemann(ref builder, spline);
+					break;
+				default:
+					StrengthCalcByDIN5466(ref builder, spline);
 					break;
 			}
 		}
