@@ -151,8 +151,8 @@ namespace TFlex.Gears.Plugin.RollingBearing
                     return 0;
                 case RollingBearingType.BallRadialSpherical:
                 case RollingBearingType.RollerCone:
-                    // A row count of 1 uses 0.22*tan(alpha); any other count uses 0.44*tan(alpha).
-                    return NumberOfRows_i == 1 ? 0.22 * Math.Tan(Utilities.ToRadians(ContactAngle_alpha)) : 0.44 * Math.Tan(Utilities.ToRadians(ContactAngle_alpha));
+                    // A row count of 1 uses 0.22*cot(alpha); any other count uses 0.44*cot(alpha).
+                    return NumberOfRows_i == 1 ? 0.22 / Math.Tan(Utilities.ToRadians(ContactAngle_alpha)) : 0.44 / Math.Tan(Utilities.ToRadians(ContactAngle_alpha));
             }
             return 0;
         }
@@ -235,12 +235,12 @@ namespace TFlex.Gears.Plugin.RollingBearing
         }
 
         /// <summary>
-        /// For types other than the ball types, the stored value is returned as it stands, which is
+        /// For types other than the radial types, the stored value is returned as it stands, which is
         /// the value set from input or from an earlier calculation.
         /// </summary>
         public double Calculate_P0r()
         {
-            if (Type == RollingBearingType.BallRadial || Type == RollingBearingType.BallRadialAxial || Type == RollingBearingType.BallRadialSpherical)
+            if (IsRadialLoadUsed())
             {
                 double P0r1 = Calculate_X0() * RadialLoad_Fr + Calculate_Y0() * AxialLoad_Fa;
                 double P0r2 = RadialLoad_Fr;
