@@ -197,7 +197,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
             if (Dw < 50)
             {zmax = 2.88d * (Math.Sin(Utilities.ToRadians(alpha)) / Math.Sin(Utilities.ToRadians(phi)) - Math.Cos(Utilities.ToRadians(beta)));}
             else
-            {zmax = Math.PI * Dw * (Math.Sin(Utilities.ToRadians(alpha)) / Math.Sin(Utilities.ToRadians(psi0)) - Math.Cos(Utilities.ToRadians(beta))) / (Dw + 4d);}
+            {zmax = Math.PI * Dw * (Math.Sin(Utilities.ToRadians(alpha)) / Math.Sin(Utilities.ToRadians(phi)) - Math.Cos(Utilities.ToRadians(beta))) / (Dw + 4d);}
 
             z = (int)Math.Floor(zmax);
 
