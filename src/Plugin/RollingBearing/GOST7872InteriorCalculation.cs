@@ -157,7 +157,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
             if (designVersion == 3)
             {
                 B1 = 0.5 * Href - 0.4 * Dw;
-                B = H - 2 * (B1 - g) - 2 * Dw;
+                B = H - 2 * (B1 - 2 * g) - 2 * Dw;
             }
             else
             {
