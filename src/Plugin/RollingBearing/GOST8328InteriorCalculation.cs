@@ -215,7 +215,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
                 // Only version 69 computes snap ring data. For other versions the snapRing fields
                 // stay 0 and are still passed to the outer ring in GetAssembly.
                 GOST2893SnapRing snapRing = new GOST2893SnapRing();
-                if (snapRing.CalculateData(this.D, this.B, this.series, 0))
+                if (!snapRing.CalculateData(this.D, this.B, this.series, 0))
                 { return false; }
 
                 // These are copied into fields because GetAssembly builds both the outer ring
