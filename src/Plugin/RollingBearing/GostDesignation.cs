@@ -93,7 +93,9 @@ namespace TFlex.Gears.Plugin.RollingBearing
 					double val1 = char.GetNumericValue(digit1);
 					double val2 = char.GetNumericValue(digit2);
 
-					break;
+					double code = val2 * 10 + val1;
+					if (code < 4) return new double[] { 10, 12, 15, 17 }[(int)code];
+					return code * 5;
 
 				case DesignVersionType.SmallDiameter:
 					digit1 = Designation.ElementAt(designationLenght - 1);
@@ -174,7 +176,11 @@ namespace TFlex.Gears.Plugin.RollingBearing
 
 				case DesignVersionType.SpecificDiameter:
 					string diamStr = Designation.Substring(0, pointIndex);
-					if (diamStr.Length == 4)
+					if (diamStr.Length < 4)
+					{
+						return 0;
+					}
+					else if (diamStr.Length == 4)
 					{
 						return (int)char.GetNumericValue(Designation.ElementAt(0));
 					}
