@@ -140,9 +140,8 @@ namespace TFlex.Gears.Plugin.RollingBearing
                         return;
                     }
 
-                    // binding is dereferenced here even when only exOper is set, so a null leading
-                    // binding with a linked operation throws.
-                    TFlex.Model.ModelObject objectSelected = document.GetObjectById(binding.ObjectId);
+                    // binding may be null here when only exOper is set; the object is then null.
+                    TFlex.Model.ModelObject objectSelected = binding == null ? null : document.GetObjectById(binding.ObjectId);
                     // A linked external operation wins over an LCS binding, so the frame switches
                     // to plugin entity mode even if the binding object is an LCS.
                     if (exOper != null)
@@ -169,7 +168,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
                         return;
                     }
 
-                    TFlex.Model.ModelObject objectSelected = document.GetObjectById(binding.ObjectId);
+                    TFlex.Model.ModelObject objectSelected = binding == null ? null : document.GetObjectById(binding.ObjectId);
                     if (exOper != null)
                     {
                         frame.SetPluginEntityMode();
@@ -190,7 +189,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
             // ring; otherwise the selector is hidden and disabled.
             void UpdateObjectSelected(TFlex.Model.Model3D.ExternalOperation exOper, RollingBearingBinding binding, RollingBearingBindingFrame frame, ObjectSelectControl control)
             {
-                if (binding == null && exOper == null)
+                if (binding == null)
                 {
                     control.IsEnabled = false;
                     control.IsVisible = false;
