@@ -170,8 +170,8 @@ namespace TFlex.Gears.Plugin.RollingBearing
         }
 
         /// <summary>
-        /// An object id of zero never matches. Only the leading binding is searched here, so
-        /// trailing bindings are never found by object id.
+        /// An object id of zero never matches. The leading binding is searched first, then the
+        /// trailing bindings.
         /// </summary>
         public override BindingAddress GetBindingAddressByObjectId (ulong objectId)
         {
@@ -186,6 +186,18 @@ namespace TFlex.Gears.Plugin.RollingBearing
                     DoesExist = true,
                     IsLeadingBinding = true,
                 };
+            }
+            for (int i = 0; i < TrailingBindings.Count; i++)
+            {
+                if (TrailingBindings[i].ObjectId == objectId)
+                {
+                    return new BindingAddress
+                    {
+                        DoesExist = true,
+                        IsLeadingBinding = false,
+                        TrailingBindingIndex = i,
+                    };
+                }
             }
             return new BindingAddress { DoesExist = false, IsLeadingBinding = false };
         }
@@ -258,8 +270,8 @@ namespace TFlex.Gears.Plugin.RollingBearing
         }
 
         /// <summary>
-        /// Only a leading address clears anything; for a trailing or non-existent address nothing
-        /// changes and true is still returned.
+        /// A leading address clears the leading binding and a trailing address removes that trailing
+        /// binding; for a non-existent address nothing changes and true is still returned.
         /// </summary>
         public override bool DeleteBinding (BindingAddress bindingAddress)
         {
@@ -270,6 +282,10 @@ namespace TFlex.Gears.Plugin.RollingBearing
             if (bindingAddress.IsLeadingBinding)
             {
                 LeadingBinding = null;
+            }
+            else if (bindingAddress.DoesExist)
+            {
+                TrailingBindings.RemoveAt ((int)bindingAddress.TrailingBindingIndex);
             }
             return true;
         }
