@@ -563,8 +563,8 @@ namespace TFlex.Gears.Plugin.RollingBearing
 			finally { _blockUpdates = false; }
 		}
 		/// <summary>
-		/// Only inner-side part changes are handled; an index of -1 means nothing is selected, and
-		/// no step id is looked up in that case.
+		/// Inner-side and outer-side part changes are handled; an index of -1 means nothing is
+		/// selected, and no step id is looked up in that case.
 		/// </summary>
 		public void OnConnectedPluginPartChanged(PluginPartSelect pluginPartSelect)
 		{
@@ -593,8 +593,48 @@ namespace TFlex.Gears.Plugin.RollingBearing
 				}
 				else if (Input.Model.Positioning.PluginEntityLinkedToInnerRing.PluginEntityConnectedToRollingBearing == Connector.RollingBearing.PluginEntityConnectedToRollingBearing.Wheel)
 				{
-					Input.Model.Positioning.PluginEntityLinkedToOuterRing.SelectedId = WheelDialogHandler.GetWheelHubIdByIndex(
+					Input.Model.Positioning.PluginEntityLinkedToInnerRing.SelectedId = WheelDialogHandler.GetWheelHubIdByIndex(
+							Input.Model.Positioning.PluginEntityLinkedToInnerRing.WheelParent,
+							Input.Model.Positioning.PluginEntityLinkedToInnerRing.SelectedIndex, 0);
+
+					Input.Model.Positioning.PluginEntityLinkedToInnerRing.WheelParent.SetSelectedId(
+							Input.Model.Positioning.PluginEntityLinkedToInnerRing.SelectedId);
+
+					pluginPartSelect.UpdateData(this);
+
+					RollingBearingGenerator.UpdateWheelConnectionData(
+							this.RollingBearing,
+							this.Document,
+							Input);
+				}
+			}
+			else if (pluginPartSelect.BindingSide == RollingBearingBindingSide.Outer)
+			{
+				Input.Model.Positioning.PluginEntityLinkedToOuterRing.SelectedIndex = pluginPartSelect.SelectedIndex;
+
+				if (Input.Model.Positioning.PluginEntityLinkedToOuterRing.SelectedIndex == -1)
+					return;
+
+				if (Input.Model.Positioning.PluginEntityLinkedToOuterRing.PluginEntityConnectedToRollingBearing == Connector.RollingBearing.PluginEntityConnectedToRollingBearing.Shaft)
+				{
+					Input.Model.Positioning.PluginEntityLinkedToOuterRing.SelectedId = WheelDialogHandler.GetShaftStepIdByIndex(
 							Input.Model.Positioning.PluginEntityLinkedToOuterRing.ShaftParent,
+							Input.Model.Positioning.PluginEntityLinkedToOuterRing.SelectedIndex);
+
+					Input.Model.Positioning.PluginEntityLinkedToOuterRing.ShaftParent.SetSelectedId(
+							Input.Model.Positioning.PluginEntityLinkedToOuterRing.SelectedId);
+
+					pluginPartSelect.UpdateData(this);
+
+					RollingBearingGenerator.UpdateShaftConnectionData(
+							this.RollingBearing,
+							this.Document,
+							Input);
+				}
+				else if (Input.Model.Positioning.PluginEntityLinkedToOuterRing.PluginEntityConnectedToRollingBearing == Connector.RollingBearing.PluginEntityConnectedToRollingBearing.Wheel)
+				{
+					Input.Model.Positioning.PluginEntityLinkedToOuterRing.SelectedId = WheelDialogHandler.GetWheelHubIdByIndex(
+							Input.Model.Positioning.PluginEntityLinkedToOuterRing.WheelParent,
 							Input.Model.Positioning.PluginEntityLinkedToOuterRing.SelectedIndex, 0);
 
 					Input.Model.Positioning.PluginEntityLinkedToOuterRing.WheelParent.SetSelectedId(
