@@ -241,23 +241,26 @@ namespace TFlex.Gears.Plugin.RollingBearing
   }
 
   /// <summary>
-  /// Does not call the base, so the pitch diameter and offset arrays are left unchanged. Only the
-  /// two lists gain an entry: a zero ball diameter and a count of 1.
+  /// Base arrays are changed first, then the lists. The two lists gain an entry: a zero ball
+  /// diameter and a count of 1.
   /// </summary>
   public override void Insert(int index)
   {
+   base.Insert(index);
    BallDiameters.Insert(index, 0.0);
    NumberOfBodiesInRows.Insert(index, 1);
   }
 
   public override void Remove(int index)
   {
+   base.Remove(index);
    BallDiameters.RemoveAt(index);
    NumberOfBodiesInRows.RemoveAt(index);
   }
 
   public override void Resize(int newCount)
   {
+   base.Resize(newCount);
    Utils.Resize(BallDiameters, newCount);
    Utils.Resize(NumberOfBodiesInRows, newCount);
   }
