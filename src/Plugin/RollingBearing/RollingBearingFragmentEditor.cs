@@ -296,9 +296,14 @@ namespace TFlex.Gears.Plugin.RollingBearing
                 return document.GetObjectById(id);
             }).Where(it => it != null));
 
-            // The previous dummy id is overwritten without being queued for deletion.
+            // The previous dummy id is queued for deletion when it differs from the new one.
             DetailID UpdateId(DetailID newId)
             {
+                if (ids.Dummy is DetailID oldId && !oldId.Equals(newId))
+                {
+                    toDeleteIds.Add(oldId);
+                }
+
                 return newId;
             }
             DetailID SelectId(RollingBearingGeneratorInput.RollingBearingItem item)
