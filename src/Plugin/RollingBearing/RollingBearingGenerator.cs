@@ -76,6 +76,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
                 _diagnosticsHandler.ClearMessages();
                 // ignored
             }
+            _calculation = null;
             return false;
         }
 
@@ -136,8 +137,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
         }
 
         /// <summary>
-        /// Returns false if RunInternal fails, throws, or any error was logged along the way; a
-        /// thrown exception leaves success true, so only logged errors catch that case.
+        /// Returns false if RunInternal fails, throws, or any error was logged along the way.
         /// </summary>
         internal bool Run()
         {
@@ -148,7 +148,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
             }
             catch (Exception)
             {
-                // ignored
+                success = false;
             }
 
             // Logged codes are shown through their GeneratorErrorCode descriptions.
@@ -499,6 +499,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
             RollingBearingInput input)
         {
             var outerRingParent = input.Model.Positioning.PluginEntityLinkedToOuterRing.WheelParent;
+            if (outerRingParent == null) return;
             var operation =
                 document.GetObjectById(outerRingParent.ParentProxyId) as
                     ExternalOperation;
