@@ -94,10 +94,9 @@ namespace TFlex.Gears.Plugin.RollingBearing
             var suitableLengths = new List<double>();
 
             var diameterIndex = 0;
-            // The diameter is matched exactly, within double.Epsilon. The loop stops one short of
-            // the last table entry, and when nothing matches diameterIndex stays 0, so the first
-            // row's length range is used.
-            for (int i = 0; i < RollingBearingInteriorCalculationConstants.NeedleDiametersAccordingToGOST6870.Length - 1; i++)
+            // The diameter is matched exactly, within double.Epsilon. When nothing matches,
+            // diameterIndex stays 0, so the first row's length range is used.
+            for (int i = 0; i < RollingBearingInteriorCalculationConstants.NeedleDiametersAccordingToGOST6870.Length; i++)
                 if (TFlex.Gears.Plugin.Connector.Wheel.Utilities.DoublesAreEqual(RollingBearingInteriorCalculationConstants.NeedleDiametersAccordingToGOST6870[i], diameter, double.Epsilon))
                 {
                     diameterIndex = i;
