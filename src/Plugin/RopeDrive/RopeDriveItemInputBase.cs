@@ -37,9 +37,9 @@ namespace TFlex.Gears.Plugin.RopeDrive
 
         public void AddAfter(int index, RopeDriveItemInputBase element)
         {
-            // Inserting after the last element (index Count - 1) appends; index Count is accepted
-            // too and then Insert gets Count + 1, which List.Insert rejects.
-            if (index < 0 || index > Holder.Count) { return; }
+            // Inserting after the last element (index Count - 1) appends; index Count has no
+            // element to follow and is ignored.
+            if (index < 0 || index >= Holder.Count) { return; }
 
             int insertIndex = index >= 0 ? index + 1 : 0;
             Holder.Insert(insertIndex, element);

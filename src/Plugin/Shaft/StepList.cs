@@ -123,9 +123,8 @@ namespace TFlex.Gears.Plugin.Shaft
 
     public void AddAfter(Int32 currentIndex, ShaftStepInput item)
     {
-      // Accepts currentIndex equal to Count, but the insert position is then Count + 1, which
-      // List.Insert rejects.
-      if (currentIndex < 0 || currentIndex > List.Count)
+      // currentIndex equal to Count has no element to follow and is ignored.
+      if (currentIndex < 0 || currentIndex >= List.Count)
       {
         return;
       }
