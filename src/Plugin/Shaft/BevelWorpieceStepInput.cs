@@ -202,7 +202,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
 			// Not reversed: the back part runs from the step start to the point that lies
 			// BackConeHeight before the end.
-			var backConeSection = new ConeSection(new RealParameter(0, StandardUnits.Length.Millimeter),
+			var backConeSection = new ConeSection(BackConeDiameter,
 				FrontConeGreaterDiameter, StartCoordinate, EndCoordinate - BackConeHeight.In_mm(), StepLocation);
 			if (backConeSection.Length > 0)
 			{
@@ -378,7 +378,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				if (BackConeHeight.In_mm() <= coordWithinStep && coordWithinStep <= BackConeHeight.In_mm() + FrontConeHeight.In_mm())
 				{
 					_coneCalculator.CalculateByDiameter1HeigthAndAngle(FrontConeGreaterDiameter.In_mm(),
-						coordWithinStep, FrontConeHeight.In_deg(), ConeSide.Right);
+						coordWithinStep, FrontConeAngle.In_deg(), ConeSide.Right);
 					return _coneCalculator.Diameter2;
 				}
 			}
@@ -387,7 +387,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				if (BackConeHeight.In_mm() >= coordWithinStep)
 				{
 					_coneCalculator.CalculateByDiameter2HeigthAndAngle(FrontConeGreaterDiameter.In_mm(),
-						coordWithinStep, FrontConeHeight.In_deg(), ConeSide.Left);
+						coordWithinStep, FrontConeAngle.In_deg(), ConeSide.Left);
 					return _coneCalculator.Diameter1;
 				}
 
@@ -519,6 +519,7 @@ namespace TFlex.Gears.Plugin.Shaft
 			BackConeAngle.Assign(bWork.BackConeAngle, copyParameters);
 			BackConeDiameter.Assign(bWork.BackConeDiameter, copyParameters);
 			BackConeHeight.Assign(bWork.BackConeHeight, copyParameters);
+			PitchConeAngle.Assign(bWork.PitchConeAngle, copyParameters);
 			IsExternalSet = bWork.IsExternalSet;
 		}
 
