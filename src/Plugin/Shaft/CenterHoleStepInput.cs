@@ -161,10 +161,11 @@ namespace TFlex.Gears.Plugin.Shaft
 			internal virtual double GetDiameterAtAnyLength(double coordWithinStep, bool isCoordinateFromLeft = true)
 			{
 				// Example: a step from 100 to 110 with coordWithinStep 2 gives 102 from the left
-				// and 108 from the right.
-				double coord = isCoordinateFromLeft ? coordWithinStep + StartCoordinate : EndCoordinate - coordWithinStep;
-				return GetSectionForStrengthCalculation().ToList()
-					.Find(it => it.StartCoordinate <= coord && it.EndCoordinate >= coord)?.GetDiameterByCoord(coordWithinStep) ?? 0.0;
+				// and 108 from the right. Sections work in ShaftUnitsConverter.Length and take the
+				// distance from their own start.
+				double coord = Unit.Convert(StandardUnits.Length.Millimeter, ShaftUnitsConverter.Length, isCoordinateFromLeft ? coordWithinStep + StartCoordinate : EndCoordinate - coordWithinStep);
+				var section = GetSectionForStrengthCalculation().ToList().Find(it => it.StartCoordinate <= coord && it.EndCoordinate >= coord);
+				return section == null ? 0.0 : Unit.Convert(ShaftUnitsConverter.Length, StandardUnits.Length.Millimeter, section.GetDiameterByCoord(coord - section.StartCoordinate));
 			}
 			/// <summary>
 			/// Метод, запускается во время пересчета модели до расчетов.
@@ -258,7 +259,7 @@ namespace TFlex.Gears.Plugin.Shaft
 			get => _dataType;
 			set
 			{
-				if (_dataType != value)
+				if (_dataType != value && _standardData?.Type != value)
 				{
 					_standardData = CenterHoleStandardBase.Instance(value, this);
 				}
@@ -762,6 +763,9 @@ namespace TFlex.Gears.Plugin.Shaft
 
 			public override CenterHoleStandardTypes Type => CenterHoleStandardTypes.GOST14034FormB;
 
+			public override RealParameter DiameterLeft => IsReversed ? ZeroDiameter : Diameter_d2;
+			public override RealParameter DiameterRight => IsReversed ? Diameter_d2 : ZeroDiameter;
+
 			public RealParameter Diameter_D => _owner.Diameter_D;
 			public RealParameter Diameter_d => _owner.Diameter_d;
 			public RealParameter Diameter_d1 => _owner.Diameter_d1;
@@ -956,6 +960,9 @@ namespace TFlex.Gears.Plugin.Shaft
 
 			public override CenterHoleStandardTypes Type => CenterHoleStandardTypes.GOST14034FormT;
 
+			public override RealParameter DiameterLeft => IsReversed ? ZeroDiameter : Diameter_d3;
+			public override RealParameter DiameterRight => IsReversed ? Diameter_d3 : ZeroDiameter;
+
 			public RealParameter Diameter_D => _owner.Diameter_D;
 			public RealParameter Diameter_d => _owner.Diameter_d;
 			public RealParameter Diameter_d1 => _owner.Diameter_d1;
@@ -1027,8 +1034,8 @@ namespace TFlex.Gears.Plugin.Shaft
 				}
 				else
 				{
-					var smallCylinder = new CylinderSection(Diameter_d3, StartCoordinate, Length_l3.In_mm(), _ownerStep.StepLocationValue);
-					var leftCone = new ConeSection(Diameter_d1, Diameter_d, Length_l3.In_mm(), StartCoordinate + Length_l2.In_mm(), _ownerStep.StepLocationValue);
+					var smallCylinder = new CylinderSection(Diameter_d3, StartCoordinate, StartCoordinate + Length_l3.In_mm(), _ownerStep.StepLocationValue);
+					var leftCone = new ConeSection(Diameter_d1, Diameter_d, StartCoordinate + Length_l3.In_mm(), StartCoordinate + Length_l2.In_mm(), _ownerStep.StepLocationValue);
 					CylinderSection cylinderInTheCone =
 						new CylinderSection(Diameter_d, StartCoordinate + Length_l1.In_mm(), EndCoordinate - curBottomDepth, _ownerStep.StepLocationValue);
 					ConeSection rightCone = new ConeSection(Diameter_d, zeroDiameter, EndCoordinate - curBottomDepth, EndCoordinate, _ownerStep.StepLocationValue);
@@ -1140,6 +1147,8 @@ namespace TFlex.Gears.Plugin.Shaft
 			private CenterHoleGOST14034FormCERow SelectedRow => Table[SelectedIndex];
 
 			public override CenterHoleStandardTypes Type => CenterHoleStandardTypes.GOST14034FormC;
+			public override RealParameter DiameterLeft => IsReversed ? ZeroDiameter : Diameter_d1;
+			public override RealParameter DiameterRight => IsReversed ? Diameter_d1 : ZeroDiameter;
 			public RealParameter Diameter_D => _owner.Diameter_D;
 			public RealParameter Diameter_d => _owner.Diameter_d;
 			public RealParameter Diameter_d1 => _owner.Diameter_d1;
@@ -1298,6 +1307,8 @@ namespace TFlex.Gears.Plugin.Shaft
 			private CenterHoleGOST14034FormCERow SelectedRow => Table[SelectedIndex];
 
 			public override CenterHoleStandardTypes Type => CenterHoleStandardTypes.GOST14034FormE;
+			public override RealParameter DiameterLeft => IsReversed ? ZeroDiameter : Diameter_d2;
+			public override RealParameter DiameterRight => IsReversed ? Diameter_d2 : ZeroDiameter;
 			public RealParameter Diameter_D => _owner.Diameter_D;
 			public RealParameter Diameter_d => _owner.Diameter_d;
 			public RealParameter Diameter_d1 => _owner.Diameter_d1;
@@ -1661,6 +1672,9 @@ namespace TFlex.Gears.Plugin.Shaft
 
 			public override CenterHoleStandardTypes Type => CenterHoleStandardTypes.Din322_1FormA;
 
+			public override RealParameter DiameterLeft => IsReversed ? ZeroDiameter : Diameter_d2;
+			public override RealParameter DiameterRight => IsReversed ? Diameter_d2 : ZeroDiameter;
+
 			public RealParameter Diameter_d1 => _owner.Diameter_d1;
 			public RealParameter Diameter_d2 => _owner.Diameter_d2;
 			public RealParameter Length_l => _owner.Length_l;
@@ -1823,6 +1837,9 @@ namespace TFlex.Gears.Plugin.Shaft
 			private CenterHoleDIN332FormBRow SelectedRow => Table[SelectedIndex];
 
 			public override CenterHoleStandardTypes Type => CenterHoleStandardTypes.Din322_1FormB;
+
+			public override RealParameter DiameterLeft => IsReversed ? ZeroDiameter : Diameter_d3;
+			public override RealParameter DiameterRight => IsReversed ? Diameter_d3 : ZeroDiameter;
 
 			public RealParameter Diameter_d1 => _owner.Diameter_d1;
 			public RealParameter Diameter_d2 => _owner.Diameter_d2;
@@ -2012,6 +2029,9 @@ namespace TFlex.Gears.Plugin.Shaft
 
 			public override CenterHoleStandardTypes Type => CenterHoleStandardTypes.Din322_1FormC;
 
+			public override RealParameter DiameterLeft => IsReversed ? ZeroDiameter : Diameter_d5;
+			public override RealParameter DiameterRight => IsReversed ? Diameter_d5 : ZeroDiameter;
+
 			public RealParameter Diameter_d1 => _owner.Diameter_d1;
 			public RealParameter Diameter_d2 => _owner.Diameter_d2;
 			public RealParameter Diameter_d3 => _owner.Diameter_d3;
@@ -2123,7 +2143,7 @@ namespace TFlex.Gears.Plugin.Shaft
 					double curBottomAngle = Alfa1.In_Rad();
 					double curBottomDepth = curInnerCylinderDiameter / 2 / Math.Tan(curBottomAngle / 2);
 					var point1 = new PipePathPoint(StartCoordinate + curBottomDepth, curInnerCylinderDiameter / 2, 0);
-					var point2 = new PipePathPoint(StartCoordinate + Length_l1.In_mm(), curInnerCylinderDiameter / 2, 0);
+					var point2 = new PipePathPoint(StartCoordinate + Length_l.In_mm(), curInnerCylinderDiameter / 2, 0);
 					var point3 = new PipePathPoint(EndCoordinate - (Length_l2.In_mm() - Length_l1.In_mm()), curDiameter2 / 2, 0);
 					var point4 = new PipePathPoint(EndCoordinate - (Length_l2.In_mm() - Length_l1.In_mm()), curDiameter4 / 2, 0);
 					points.Add(point1);
