@@ -129,6 +129,7 @@ namespace TFlex.Gears.Plugin.Shaft
             EndCoordinate = other.EndCoordinate;
             StartCoordinate = other.StartCoordinate;
             SpecificValue = other.SpecificValue;
+            Length = other.Length;
         }
     }
 }
