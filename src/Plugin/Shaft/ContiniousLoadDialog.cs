@@ -295,7 +295,7 @@ namespace TFlex.Gears.Plugin.Shaft
             else
             {
                 AngleNumeric.UpdateData(load.Angle, isSaved);
-                AngleNumeric.IsEnabled = true;
+                AngleNumeric.IsEnabled = !load.IsExternalyProvided;
             }
         }
         /// <summary>
@@ -329,8 +329,8 @@ namespace TFlex.Gears.Plugin.Shaft
             {
                 LoadPlaneLabel.IsVisible = false;
                 AngleNumeric.IsVisible = false;
-                load.NominalLoadValue.Load(0);
-                AngleNumeric.Load(load.NominalLoadValue, false);
+                load.Angle.Set(0, null, StandardUnits.Angle.Degree);
+                AngleNumeric.Load(load.Angle);
                 LoadPlaneSelect.IsVisible = false;
                 LoadPlaneSelect.Load(LoadPlane.XY);
                 load.Plane = this.LoadPlaneSelect.SelectedEnum;
