@@ -51,7 +51,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 if (StartCoordinate <= coord && coord <= EndCoordinate) 
                     result = (coord - StartCoordinate) * SpecificValue;
                 else if (EndCoordinate < coord && coord <= FixedSupportCoord) 
-                    result *= FullLoad;
+                    result = FullLoad;
             }
             //нагрузка приложена и слева от опоры и справа в одном случае
             else if (StartCoordinate < FixedSupportCoord && EndCoordinate > FixedSupportCoord)
@@ -59,15 +59,15 @@ namespace TFlex.Gears.Plugin.Shaft
                 if (StartCoordinate <= coord && coord <= FixedSupportCoord) 
                     result = (coord - StartCoordinate) * SpecificValue;
                 else if (FixedSupportCoord < coord && coord <= EndCoordinate) 
-                    result *= ((coord - StartCoordinate) * SpecificValue - FullLoad);
+                    result = ((coord - StartCoordinate) * SpecificValue - FullLoad);
             }
             //нагрузка приложена полностью справа от опоры
             else if (StartCoordinate >= FixedSupportCoord && EndCoordinate > FixedSupportCoord)
             {
                 if (FixedSupportCoord <= coord && coord <= StartCoordinate) 
-                    result *= - FullLoad;
+                    result = - FullLoad;
                 else if (StartCoordinate < coord && coord <= EndCoordinate) 
-                    result *= (FullLoad - (coord - StartCoordinate) * SpecificValue);
+                    result = ((coord - StartCoordinate) * SpecificValue - FullLoad);
             }
             return result;
         }
