@@ -45,7 +45,7 @@ namespace TFlex.Gears.Plugin.Shaft
             Assign(initialLoad);
             StartCoordinate = startCoord;
             SetStartCoord(startCoord, false);
-            SetEndCoord(endCoord, false);
+            SetEndCoord(endCoord, true);
         }
 
         /// <summary>
