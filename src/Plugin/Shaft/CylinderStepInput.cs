@@ -230,14 +230,13 @@ namespace TFlex.Gears.Plugin.Shaft
 
 		public override PipePathPoint GetLeftBasePoint()
 		{
-			// Raw Value is used here while the other methods use In_mm, so the point is in the
-			// parameter's own unit.
-			return new PipePathPoint(StartCoordinate, Diameter.Value / 2, 0);
+			// In_mm is used here as in the other methods, so the point is in millimetres.
+			return new PipePathPoint(StartCoordinate, Diameter.In_mm() / 2, 0);
 		}
 
 		public override PipePathPoint GetRightBasePoint()
 		{
-			return new PipePathPoint(EndCoordinate, Diameter.Value / 2, 0);
+			return new PipePathPoint(EndCoordinate, Diameter.In_mm() / 2, 0);
 		}
 
 		public override double GetDiameterAtAnyLength(double coordWithinStep, bool isCoorFromLeft = true)
