@@ -89,16 +89,15 @@ namespace TFlex.Gears.Plugin.Shaft
             }
             LeftSlotDimensions.UpdateData(data.LeftSlot, isSaved);
             LeftSlotDimensions.EdgeDialog.UpdateData(data.LeftSlot.OuterDiameterEdge, isSaved);
-            // The inner-diameter edge is passed the inverted flag, so it loads under the opposite
-            // saved state to the outer edge.
-            LeftSlotDimensions.EdgeDialog.UpdateData(data.LeftSlot.InnerDiameterEdge, !isSaved);
+            // The inner-diameter edge is passed the same saved state as the outer edge.
+            LeftSlotDimensions.EdgeDialog.UpdateData(data.LeftSlot.InnerDiameterEdge, isSaved);
             // If the step is saved and mirrored, the right tab keeps its current values instead of
             // reloading them.
             if (!isSaved || !data.Mirrored)
             {
                 RightSlotDimensions.UpdateData(data.RightSlot, isSaved);
                 RightSlotDimensions.EdgeDialog.UpdateData(data.RightSlot.OuterDiameterEdge, isSaved);
-                RightSlotDimensions.EdgeDialog.UpdateData(data.RightSlot.InnerDiameterEdge, !isSaved);
+                RightSlotDimensions.EdgeDialog.UpdateData(data.RightSlot.InnerDiameterEdge, isSaved);
             }
 
             // Mirroring leaves the right slot inputs visible but disabled.
