@@ -170,6 +170,10 @@ namespace TFlex.Gears.Plugin.Shaft
         public override void UpdateReferences(ShaftStepInput owner)
         {
             base.UpdateReferences(owner);
+            if (LeftSlot != null)
+                LeftSlot = new LeftAngledRectangle(this) { OuterDiameterEdge = LeftSlot.OuterDiameterEdge, InnerDiameterEdge = LeftSlot.InnerDiameterEdge };
+            if (_rightSlot != null)
+                _rightSlot = new RightAngledRectangle(this) { OuterDiameterEdge = _rightSlot.OuterDiameterEdge, InnerDiameterEdge = _rightSlot.InnerDiameterEdge };
             LeftSlot?.InnerDiameterEdge?.UpdateReferences(owner);
             LeftSlot?.OuterDiameterEdge?.UpdateReferences(owner);
             RightSlot?.InnerDiameterEdge?.UpdateReferences(owner);
