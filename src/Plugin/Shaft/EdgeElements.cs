@@ -501,6 +501,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
 		public RoundingInput(RoundingInput rounding) : base(rounding)
 		{
+			this.Assign(rounding);
 		}
 
 		public RoundingInput(NoEdgeInput noEdge) : base(noEdge)
