@@ -302,7 +302,7 @@ namespace TFlex.Gears.Plugin.Shaft
                                                 !isZeroStepNotChanged;
             buttons[AddAfterIndex].IsEnabled = ((isInternal || isExternal) && (!isLCS || nextIsAfterAnyLCSFirst) || isLastStep) &&
                                                !isZeroStepNotChanged;
-            buttons[MoveUpIndex].IsEnabled = !prevBindToModificationLeft && (isInternal && hasMoreThanOne || isExternal && hasMoreThanTwo) && (!isFirstStep && !isBetweenLCSSingle) && !isBetweenLCSLast;
+            buttons[MoveUpIndex].IsEnabled = !prevBindToModificationLeft && (isInternal && hasMoreThanOne || isExternal && hasMoreThanTwo) && (!isFirstStep && !isBetweenLCSSingle) && !isBetweenLCSFirst;
             buttons[MoveDownIndex].IsEnabled = !prevBindToModificationRight && (isInternal && hasMoreThanOne || isExternal && hasMoreThanTwo) && (!isLastStep && !isBetweenLCSSingle) && !isBetweenLCSLast;
 
 
