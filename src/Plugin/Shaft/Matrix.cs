@@ -68,12 +68,12 @@ namespace TFlex.Gears.Plugin.Shaft
             {
                 return;
             }
-            double[,] newMatrix = new double[Heigth, other.Width];
+            double[,] newMatrix = new double[Width, other.Heigth];
             // The inner sum runs over other.Width, which the guard above makes equal to Heigth.
             int k = other.Width;
-            for (int i = 0; i < Heigth; i++)
+            for (int i = 0; i < Width; i++)
             {
-                for (int j = 0; j < other.Width; j++)
+                for (int j = 0; j < other.Heigth; j++)
                 {
                     for (int m = 0; m < k; m++)
                     {
@@ -129,7 +129,7 @@ namespace TFlex.Gears.Plugin.Shaft
             private void Calculate()
             {
                 // For order 1 Value is left at its default of 0, not the single element.
-                if (Range == 1)
+                if (Range <= 1)
                 {
                     return;
                 }
