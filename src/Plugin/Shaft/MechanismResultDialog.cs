@@ -99,7 +99,7 @@ namespace TFlex.Gears.Plugin.Shaft
             if (UseSublines)
                 all.Add(_load);
             if (_allLoads != null)
-                all.AddRange(_allLoads);
+                all.AddRange(_allLoads.FindAll(it => it.IsVisibleInList));
 
             if (!all.IsValidIndex(index))
                 return null;
@@ -225,8 +225,9 @@ namespace TFlex.Gears.Plugin.Shaft
             // The toggle is hidden when nothing is selected or the complex load is a mechanism
             // input load.
             IsLoadTransferredToggle.IsVisible = localSelectedElement != null && !(_load?.IsUsedAsMechanismInputLoad ?? false);
-            // Runs before the null checks below, so _load must be set when this is called.
-            _load.LoadDirection = LoadDirection.UpdateData(_load.LoadDirection, isSaved);
+            // Skipped when no complex load is linked.
+            if (_load != null)
+                _load.LoadDirection = LoadDirection.UpdateData(_load.LoadDirection, isSaved);
 
             if (localSelectedElement is PointLoadInput pointLoad)
             {
@@ -261,7 +262,7 @@ namespace TFlex.Gears.Plugin.Shaft
             if (!isSaved)
             {
                 IsLoadTransferredToggle.Load(localSelectedElement?.IsTransferedFurther ?? false);
-                NameControl.Load(_load.SourceName);
+                NameControl.Load(_load?.SourceName);
             }
         }
 
@@ -288,14 +289,13 @@ namespace TFlex.Gears.Plugin.Shaft
         private void DialogInputChanged(object sender, EventArgs args)
         {
             // Each pair of toggles is mutually exclusive, so whichever one raised the event
-            // decides the mode. The centre/length branch reads StartEndToggle, not the toggle that
-            // changed.
+            // decides the mode.
             if (_selectedSingleLoad is ContinuiousLoadInput continuousLoad)
             {
                 if (sender == ContinuiousLoadDialog.StartEndToggle)
                     continuousLoad.CenterCoordAndLengthDefined = !(ContinuiousLoadDialog.StartEndToggle.IsChecked ?? false);
                 else if (sender == ContinuiousLoadDialog.CenterLengthToggle)
-                    continuousLoad.CenterCoordAndLengthDefined = ContinuiousLoadDialog.StartEndToggle.IsChecked ?? false;
+                    continuousLoad.CenterCoordAndLengthDefined = ContinuiousLoadDialog.CenterLengthToggle.IsChecked ?? false;
 
                 else if (sender == ContinuiousLoadDialog.SpecificLoadToggle)
                     continuousLoad.SpecificLoadDefined = ContinuiousLoadDialog.SpecificLoadToggle.IsChecked ?? false;
