@@ -144,8 +144,8 @@ namespace TFlex.Gears.Plugin.Shaft
 					break;
 			}
 			RecalculateInput();
-			// Unlike the cylinder path, Assign runs before the cone parameters are removed, and it
-			// reads DiameterLeft regardless of ConeSide.
+			// Unlike the cylinder path, Assign runs before the cone parameters are removed. Between
+			// different step types it copies no body data, so the diameter set above stays.
 			Assign(cone, true, true);
 			cone.RemoveParameters();
 		}
@@ -300,7 +300,9 @@ namespace TFlex.Gears.Plugin.Shaft
 		{
 			if (copyParameters)
 			{
-				InternalDiameter.Assign(other.DiameterLeft, true);
+				InternalDiameter.Assign(other.ConeSide == ConeSide.Left
+					? other.DiameterLeft
+					: other.DiameterRight, true);
 			}
 
 			MultAngleEnter = MultAngle.InnerDiameter;
