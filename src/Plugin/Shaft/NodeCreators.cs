@@ -124,7 +124,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
 			LocateNode(node);
 
-			node.Auxiliary = Settings.Instance.SystemLCSIsNonVisible;
+			if (node != null) node.Auxiliary = Settings.Instance.SystemLCSIsNonVisible;
 			return node;
 		}
 		public virtual void LocateNode(Node3D node)
