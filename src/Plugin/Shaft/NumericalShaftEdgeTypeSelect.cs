@@ -73,9 +73,10 @@ namespace TFlex.Gears.Plugin.Shaft
                     IsVisible = false;
                 }
 
-                // The stored index always overrides the defaults set above, and the selector ends
+                // A stored index within the list overrides the defaults set above, and the selector ends
                 // up visible.
-                SelectedIndex = input.EdgeConstructionTypeIndex;
+                if (input.EdgeConstructionTypeIndex >= 0 && input.EdgeConstructionTypeIndex < Items.Count)
+                    SelectedIndex = input.EdgeConstructionTypeIndex;
                 IsVisible = true;
             }
         }
