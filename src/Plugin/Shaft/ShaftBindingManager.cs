@@ -349,6 +349,7 @@ namespace TFlex.Gears.Plugin.Shaft
             if (!(docHandler?.IsChanging ?? false)) return;
             var leadingLCS = shaft.Binding.GetValue() as LCS;
             var previewFragment = shaft.ShaftPreview.Value;
+            if (previewFragment == null) return;
             // Fixing to the LCS and clearing old groups happens only when both the leading LCS and
             // the preview exist.
             if (leadingLCS != null && previewFragment != null)
