@@ -308,11 +308,11 @@ namespace TFlex.Gears.Plugin.Shaft
 
                     if (anotherExternalOperation.TypeID == WheelTypeId)
                     {
-                        e.Result = SelectWheel(anotherExternalOperation);
+                        result = SelectWheel(anotherExternalOperation);
                     }
                     else if (anotherExternalOperation.TypeID == ShaftTypeId)
                     {
-                        e.Result = SelectShaft(anotherExternalOperation);
+                        result = SelectShaft(anotherExternalOperation);
                     }
 
                     needUpdateSelectionState = false;
