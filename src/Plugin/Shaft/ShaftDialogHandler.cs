@@ -1855,7 +1855,7 @@ namespace TFlex.Gears.Plugin.Shaft
         {
             var docHandler = Shaft.DocumentChangeHandler;
 
-            if (docHandler?.IsChanging == false)
+            if (docHandler?.IsChanging != true)
                 return;
 
             var selectedStep = Shaft.CurrentStep;
