@@ -259,7 +259,7 @@ namespace TFlex.Gears.Plugin.Shaft
             {
                 // A binding to a step modification falls back to that modification's coordinate
                 // node, so the position is kept. The neighbour across this edge is then made
-                // dependent on this step, unless it was empty.
+                // dependent on this step, if it was empty.
                 case ShaftEdgeBindingInfo_ToStepModification info:
                     {
                         var informationToBind = new ShaftEdgeBindingInfo_ToCoordinateNode3D(info.BindingNode, ownerStep, owneSide);
@@ -267,12 +267,12 @@ namespace TFlex.Gears.Plugin.Shaft
 
                         ShaftEdgeBindingInfoBase near = informationToBind?.NearInfo;
 
-                        if (near != null && near.Type != EdgeBindType.Empty)
+                        if (near != null && near.Type == EdgeBindType.Empty)
                         {
                             var shaftStepNear = near.GetOwnerStep();
                             var shaftStepSide = ShaftStepEdgeBindingManager.GetOtherSide(owneSide);
 
-                            shaftStepNear?.ChangeEdgeBinding(new ShaftEdgeBindingInfo_DependentOnNear(ownerStep, shaftStepSide), shaftStepSide);
+                            shaftStepNear?.ChangeEdgeBinding(new ShaftEdgeBindingInfo_DependentOnNear(shaftStepNear, shaftStepSide), shaftStepSide);
                         }
 
                         // Following its parameter note, false hides the objects used for the
@@ -281,8 +281,7 @@ namespace TFlex.Gears.Plugin.Shaft
                         break;
                     }
                 // Any other binding becomes empty. If the neighbour was dependent on it, the
-                // neighbour no longer has a source, so this side is reset to empty again through
-                // the owner step.
+                // neighbour no longer has a source, so the neighbour is reset to empty as well.
                 default:
                     {
                         var informationToBind = new ShaftEdgeBindingInfo_DefaultEmpty(ownerStep, owneSide);
@@ -292,7 +291,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
                         if (nearInfo != null && nearInfo.Type == EdgeBindType.Dependent)
                         {
-                            ResetToEmptyType();
+                            nearInfo.ResetToEmptyType();
                         }
 
                         break;
