@@ -77,8 +77,8 @@ namespace TFlex.Gears.Plugin.Shaft
 
         public override ShaftEdgeBindingInfoBase Copy()
         {
-            // Assign runs after construction and overwrites the node id with this binding's id.
-            ShaftEdgeBindingInfo_ToCoordinateNode3D copy = new ShaftEdgeBindingInfo_ToCoordinateNode3D(BindingNode, _ownerStep, _ownerStepSide);
+            // Assign runs after construction and sets the node id to this binding's id.
+            ShaftEdgeBindingInfo_ToCoordinateNode3D copy = new ShaftEdgeBindingInfo_ToCoordinateNode3D(_ownerStep, _ownerStepSide);
             copy.Assign(this, true);
             return copy;
         }
