@@ -341,6 +341,9 @@ namespace TFlex.Gears.Plugin.Shaft
 			}
 			using (var shaftDocHolder = new DocumentHolder(_path, true))
 			{
+				if (!shaftDocHolder.IsValid)
+					return false;
+
 				Document shaftDoc = shaftDocHolder.Document;
 				Document assembly = _assembly;
 				using (var docHolder = new DocumentChangesHolder(shaftDoc))
@@ -377,7 +380,7 @@ namespace TFlex.Gears.Plugin.Shaft
 			var objInfo = _shaftOperation.Input.Geometry.BooleanFragments.GetByKey(item.Key);
 			// An existing fragment is reused when its stored id resolves in the document;
 			// otherwise a new fragment is inserted from the prototype file.
-			if (objInfo != null || objInfo?.FragmentId != 0)
+			if (objInfo != null && objInfo.FragmentId != 0)
 			{
 				ObjectId FragmentId = ObjectId.Create(objInfo?.FragmentId ?? 0);
 				if (FragmentId != null)
@@ -394,7 +397,8 @@ namespace TFlex.Gears.Plugin.Shaft
 			string nameKey = item.Key.GetText();
 			string attrName = ShaftBooleansManager.FragmentAttributeNameBase + "_" + nameKey;
 			MachineryFragmentManager.SetAndReturnIntAttribute(ref fragment, attrName, booleanFunctionCode, "");
-			objInfo.Fragment = fragment;
+			if (objInfo != null)
+				objInfo.Fragment = fragment;
 
 			//удаляем трансформации, которые могли остаться с предыдущей редакции
 			var transContainer = fragment.Transformations;
