@@ -54,13 +54,13 @@ namespace TFlex.Gears.Plugin.Shaft
 
             try
             {
-                // Any exception from the build is swallowed and the result keeps its initial true;
-                // failure is then reported only through errors recorded in the logger.
+                // Any exception from the build is swallowed and the result is set to false, so the
+                // run fails even when no error was recorded in the logger.
                 result = RunInternal();
             }
             catch (Exception)
             {
-                // ignored
+                result = false;
             }
 
             _logger.PrintMessages((code) => WheelEnumNames.GetDescription((GeneratorErrorCode)code));
