@@ -18,6 +18,7 @@ namespace TFlex.Gears.Plugin.Shaft {
     private LinearAxis _horizontalAxis { get; }
     private LinearAxis _verticalAxis;
     private List<LineSeries> ShaftStepDraw { get; } = new List<LineSeries>();
+    private readonly List<OxyPlot.Series.Series> _gearingSeries = new List<OxyPlot.Series.Series>();
 
     private ShaftStrengthCalculationWindow _owner;
     private ShaftDialogHandler _handler;
@@ -383,13 +384,15 @@ namespace TFlex.Gears.Plugin.Shaft {
       // Gear previews are adjusted by whether an internal contour is actually drawn, not by
       // whether internal steps merely exist.
       bool hasInternalSteps = innerSteps.HasDrawableInteralStep();
+      foreach (var oldSeries in _gearingSeries) Model.Series.Remove(oldSeries);
+      _gearingSeries.Clear();
       foreach (ShaftStepInput step in outerSteps.List)
       {
         // Only steps carrying a modification get a gearing preview.
         if (!step.Modification.IsEmpty())
         {
           GearingOnShaftPreview tmp = new GearingOnShaftPreview(step,hasInternalSteps,_handler.Document);
-          tmp.ProxyIllustration.ForEach(it => Model.Series.Add(it));
+          tmp.ProxyIllustration.ForEach(it => { Model.Series.Add(it); _gearingSeries.Add(it); });
         }
       }
       foreach (ShaftStepInput step in innerSteps.List)
@@ -397,14 +400,14 @@ namespace TFlex.Gears.Plugin.Shaft {
         if (!step.Modification.IsEmpty())
         {
           GearingOnShaftPreview gear = new GearingOnShaftPreview(step, hasInternalSteps,_handler.Document);
-          gear.ProxyIllustration.ForEach(it => Model.Series.Add(it));
+          gear.ProxyIllustration.ForEach(it => { Model.Series.Add(it); _gearingSeries.Add(it); });
         }
       }
       
       //Projection internal lines
       InnernalStepContourProjectionLines lines = new InnernalStepContourProjectionLines(innerSteps);
       // Lines may be null, for example when there is nothing to project.
-      lines.Lines?.ForEach(it => Model.Series.Add(it));
+      lines.Lines?.ForEach(it => { Model.Series.Add(it); _gearingSeries.Add(it); });
       
     }
     
