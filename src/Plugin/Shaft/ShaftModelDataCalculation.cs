@@ -78,7 +78,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 if (keyExternal.TargetGeometry == (int)Constants.OperationGeometryTypesWhatTheShaftIs.MultiangularWheel)
                 {
                     // A polygonal step becomes a swept cut-out subtracted from the shaft body.
-                    if (!(step.Body is MultAngularStepInput mult))
+                    if (!(step?.Body is MultAngularStepInput mult))
                     {
                         continue;
                     }
@@ -93,7 +93,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 if (keyExternal.TargetGeometry == (int)Constants.OperationGeometryTypesWhatTheShaftIs.Wheel)
                 {
                     // Only the wheel branch reads mod, and mod is null if no step was found.
-                    var contour = mod.WormContour;
+                    var contour = mod?.WormContour;
                     if (contour == null)
                     {
                         continue;
@@ -140,7 +140,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 }
                 if (keyInternal.TargetGeometry == (int)Constants.OperationGeometryTypesWhatTheShaftIs.MultiangularWheel)
                 {
-                    if (!(step.Body is MultAngularStepInput mult))
+                    if (!(step?.Body is MultAngularStepInput mult))
                     {
                         continue;
                     }
