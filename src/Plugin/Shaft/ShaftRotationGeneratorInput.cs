@@ -185,7 +185,7 @@ namespace TFlex.Gears.Plugin.Shaft
                 // подъем
                 if (previousStep != null && previousStep.Body.EndCoordinate != step.Body.StartCoordinate || previousStep == null && step.Body.StartCoordinate != 0)
                 {
-                    var point = new PipePathPoint(step.Body.StartCoordinate, previousStep.Body.DiameterRight.In_mm(), 0);
+                    var point = new PipePathPoint(step.Body.StartCoordinate, previousStep != null ? previousStep.Body.DiameterRight.In_mm() : step.Body.DiameterLeft.In_mm(), 0);
                     res.Points.Add(point);
                 }
                 // Bore points use the diameters checked against the outer steps, indexed by step
