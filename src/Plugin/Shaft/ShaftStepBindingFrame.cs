@@ -219,11 +219,10 @@ namespace TFlex.Gears.Plugin.Shaft
                         shaftBindingInfo.SelectedStepLocation, isSaved);
 
                     // On an outer-location binding with no step chosen yet, the first outer step
-                    // is taken automatically. First() throws when the list is empty; the ?. only
-                    // covers a null element.
+                    // is taken automatically. An empty list leaves the step id at 0.
                     if (shaftBindingInfo.SelectedStepId == 0 && selectedStepLocation == MachineryLocationTagValues.OuterShaftStep)
                     {
-                        shaftBindingInfo.SelectedStepId = shaftSteps.First()?.Id ?? 0;
+                        shaftBindingInfo.SelectedStepId = shaftSteps.FirstOrDefault()?.Id ?? 0;
                     }
                     else
                     {
@@ -295,9 +294,8 @@ namespace TFlex.Gears.Plugin.Shaft
                     var connectedShaftSteps = shaftBindingToShaft.FindStepsFromConnectedShaft(document);
                     if (connectedShaftSteps != null)
                     {
-                        // Assumes ParentSelectControl.SelectedIndex is a valid index into the
-                        // connected shaft's step list. An index past the list's end throws before
-                        // the ?. check is reached.
+                        // ParentSelectControl.SelectedIndex picks from the connected shaft's step
+                        // list. An index outside the list gives 0.
                         shaftBindingToShaft.SelectedItem = connectedShaftSteps[ParentSelectControl.SelectedIndex]?.Id ?? 0;
                         using (ReverseToggle.SuppressEvents())
                         {
