@@ -110,13 +110,15 @@ namespace TFlex.Gears.Plugin.Shaft
             int rev = IsReversed ? -1 : 1;
 
             InputParameter currLen = GearingAndJointHelper.GetLength(SelectedItem, wheelOper, MachineryLocationTagValues.Hub);
-            // The null-conditional only guards the list lookup; a missing step still leaves step
-            // null, and the offset read below dereferences it.
+            // A missing step returns after LoadData, as for a connected shaft, and leaves the shift
+            // unchanged.
             ShaftStepInput step = shaft.Input.Geometry.SelectHandledList(Location)?.GetById(ShaftStepId);
 
             // LoadData runs before the offset and face coordinates are read, so StepStart and
             // StepEnd reflect the current step geometry rather than values from construction time.
             LoadData(doc, shaft);
+            if (step == null)
+                return;
             // Offset sign follows the step face: a left face keeps the calculated value, a right
             // face negates it, so a positive offset pushes the shaft outward from either face.
             OffsetValue_mm = EdgeSideOfShaftStep == EditedEdge.Left ? 

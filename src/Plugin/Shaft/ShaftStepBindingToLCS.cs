@@ -41,9 +41,9 @@ namespace TFlex.Gears.Plugin.Shaft
             // удаляем все имеющиеся трансформации
             this.Transformations.Clear();
 
-            // GetById is not checked for null here, unlike in LoadData, so a missing step throws
-            // on the next line.
+            // As in LoadData, a missing step is skipped and leaves no transformations.
             var step = shaft.Input.Geometry.SelectHandledList(Location).GetById(ShaftStepId);
+            if (step == null) return;
             var stepBody = step.Body;
             var stepModification = step.Modification;
             var stepCoord = 0d;
