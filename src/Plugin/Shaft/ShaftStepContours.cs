@@ -59,10 +59,10 @@ namespace TFlex.Gears.Plugin.Shaft
                 Contour.AddRange(onlyOuterStepse);
                 return;
             }
-            // Unlike the other constructor, any bore step counts here, even one that is not
-            // drawable. GenerateInnerContour still returns null when no step is drawable, and the
-            // null check below covers that case.
-            var hasAnyInternalStep = _shaftInput.Geometry.InternalShaftSteps.List.Count > 0;
+            // As in the other constructor, only a drawable bore counts here. GenerateInnerContour
+            // still returns null when no step is drawable, and the null check below covers that
+            // case.
+            var hasAnyInternalStep = _shaftInput.Geometry.InternalShaftSteps.HasDrawableInteralStep();
             var contourOuter = GenerateOuterPoints(hasAnyInternalStep, setSelectionColour);
             var contourInner = GenerateInnerContour(setSelectionColour);
             Contour.AddRange(contourOuter);
@@ -160,7 +160,7 @@ namespace TFlex.Gears.Plugin.Shaft
             }
 
             // With no bore, the lower half of each outer step is drawn mirrored. This branch uses
-            // InternalStepDiamsCheched, indexed by the outer step's Index, and its highlight test
+            // OuterStepDiamsChecked, indexed by the outer step's Index, and its highlight test
             // does not check StepLocation.
             if(!hasAnyInternalStep)
             {
@@ -174,7 +174,7 @@ namespace TFlex.Gears.Plugin.Shaft
                                          ? _selectionColour
                                          : _outerStepsColour;
                     var step = new ShaftStepAreaPoints(fillColour, _graphLinesColour, false,
-                        outerStep.PointsForPreview(geometryChecker.InternalStepDiamsCheched[outerStep.Index], false).Select(it => new DataPoint(it.X, -it.Y)).ToArray());
+                        outerStep.PointsForPreview(geometryChecker.OuterStepDiamsChecked[outerStep.Index], false).Select(it => new DataPoint(it.X, -it.Y)).ToArray());
 
                     areaPointsList.Add(step);
                 }
