@@ -158,9 +158,9 @@ namespace TFlex.Gears.Plugin.Shaft
 
                 var nearInfo = newEdgeInfo?.NearInfo;
 
-                // After the node binding is restored, any non-empty neighbour is made to depend on
+                // After the node binding is restored, an empty neighbour is made to depend on
                 // it again.
-                if (nearInfo != null && nearInfo.Type != EdgeBindType.Empty)
+                if (nearInfo != null && nearInfo.Type == EdgeBindType.Empty)
                 {
                     var nearStep = nearInfo.GetOwnerStep();
                     var inverseEdge = GetOtherSide(edge);
