@@ -270,18 +270,18 @@ namespace TFlex.Gears.Plugin.Shaft
 
             // The shaft is stored by object id and resolved through the assembly when needed.
             ShaftExternalOperationId = TFlexUtils.GetObjectId(shaftOper);
+            SelectedStepLocation = location;
             SelectedStepId = connectedStepId;
             BindingEdge = bindingEdge;
-            SelectedStepLocation = location;
         }
 
         public ShaftEdgeBindingInfo_ToShaftStep(ulong shaftOperId, int connectedStepId, ShaftStepInput ownerStep,
                               EdgeOfShaftStep stepSide,BindingOptions bindingEdge, StepLocation location) : base(ownerStep, stepSide)
         {
             ShaftExternalOperationId = shaftOperId;
+            SelectedStepLocation = location;
             SelectedStepId = connectedStepId;
             BindingEdge = bindingEdge;
-            SelectedStepLocation = location;
         }
 
         /// <summary>
@@ -325,8 +325,8 @@ namespace TFlex.Gears.Plugin.Shaft
             {
                 ShaftExternalOperationId = source.ShaftExternalOperationId;
                 BindingEdge = source.BindingEdge;
-                SelectedStepId = source.SelectedStepId;
                 SelectedStepLocation = source.SelectedStepLocation;
+                SelectedStepId = source.SelectedStepId;
                 IsReversed = source.IsReversed;
                 BindingEdge = source.BindingEdge;
             }
@@ -561,9 +561,9 @@ namespace TFlex.Gears.Plugin.Shaft
             }
         }
 
-        internal override ulong DisplayedObjectId => DisplayedInstance.DisplayedObjectId;
+        internal override ulong DisplayedObjectId => DisplayedInstance?.DisplayedObjectId ?? 0UL;
 
-        internal override bool HasConnectedId => DisplayedInstance.HasConnectedId;
+        internal override bool HasConnectedId => DisplayedInstance?.HasConnectedId ?? false;
 
         public override RealParameter BindingOffset => DisplayedInstance?.BindingOffset;
 
