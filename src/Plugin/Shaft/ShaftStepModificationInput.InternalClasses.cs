@@ -359,7 +359,7 @@ namespace TFlex.Gears.Plugin.Shaft
 						case BindingOptions.ToCenter:
 							num2 = _ownerModification.EntityLength.In_mm() / 2.0;
 							num2 += _ownerModification.GeometryBeginOffset.In_mm();
-							num2 += num / 2.0;
+							num2 += (_ownerModification.GetOwnerStep()?.Body.Length.In_mm() ?? 0.0) / 2.0;
 							break;
 						case BindingOptions.ToRightEdge:
 						{
