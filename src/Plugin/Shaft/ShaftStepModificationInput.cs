@@ -975,7 +975,7 @@ namespace TFlex.Gears.Plugin.Shaft
 							num2 = ((side == EdgeOfShaftStep.Start) ? GeometryBeginOffset.In_mm() : (num - GeometryBeginOffset.In_mm() - EntityLength.In_mm()));
 							break;
 						case BindingOptions.ToCenter:
-							num2 = ((side == EdgeOfShaftStep.Start) ? (num - EntityLength.In_mm() + GeometryBeginOffset.In_mm()) : (num - EntityLength.In_mm() - GeometryBeginOffset.In_mm()));
+							num2 = ((side == EdgeOfShaftStep.Start) ? ((num - EntityLength.In_mm()) / 2.0 + GeometryBeginOffset.In_mm()) : ((num - EntityLength.In_mm()) / 2.0 - GeometryBeginOffset.In_mm()));
 							break;
 						case BindingOptions.ToRightEdge:
 							// Mirror of the left-edge case measured from the end: step 100, offset
