@@ -456,13 +456,13 @@ namespace TFlex.Gears.Plugin.Shaft
 
         public void UpdateListRowData(StrengthInputElement item)
         {
-            // item.Index is used as the row index here. This assumes it matches the element's row
-            // in the list.
-            LoadSupportList.ResetRowData(item.Index);
+            // item.IndexInListControl is used as the row index here, since it counts the child
+            // rows of compound loads above the element.
+            LoadSupportList.ResetRowData(item.IndexInListControl);
             if (item is LoadInput)
-                SetLoads(LoadSupportList, item, item.Index);
+                SetLoads(LoadSupportList, item, item.IndexInListControl);
             if (item is SupportInput)
-                SetSupport(LoadSupportList, item, item.Index);
+                SetSupport(LoadSupportList, item, item.IndexInListControl);
         }
 
         public void SetSelectedIndex(int index)
