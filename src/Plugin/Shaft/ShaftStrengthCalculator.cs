@@ -446,8 +446,8 @@ namespace TFlex.Gears.Plugin.Shaft
                     break;
                 case EpureTypeResult.TensionForce:
                     // AxialLoads is already split along the rods and holds the reaction, and it is
-                    // summed here without the sign flip that AxialEpures applies.
-                    ret = Shear(AxialLoads);
+                    // summed here with the same sign flip that AxialEpures applies.
+                    ret = -Shear(AxialLoads);
                     break;
                 case EpureTypeResult.Torque:
                     ret = Shear(TorsionLoads);
@@ -513,7 +513,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
         internal double GetAxialLoadsValue(int id, StrengthResultPlane plane)
         {
-            return AxialLoads.Find(it => it.Id == id)?.FullLoad ?? 0d;
+            return -(PreparedData.AxialLoads.Find(it => it.Id == id)?.FullLoad ?? 0d);
         }
 
         /// <summary>
@@ -636,8 +636,8 @@ namespace TFlex.Gears.Plugin.Shaft
             private readonly ShaftInput _input;
 
             /// <summary>
-            /// Clears only the support and load lists. Sections, rods, coordinates and geometry
-            /// arrays stay cached until the whole converter is replaced.
+            /// Clears the support and load lists and the rods cut at the supports. Sections,
+            /// coordinates and geometry arrays stay cached until the whole converter is replaced.
             /// </summary>
             internal bool LoadsChanged
             {
@@ -648,6 +648,7 @@ namespace TFlex.Gears.Plugin.Shaft
                     {
                         SupportsXY = null;
                         SupportsXZ = null;
+                        Rods = null;
 
                         RadialLoadsXY = null;
                         RadialLoadsXZ = null;
@@ -1902,7 +1903,7 @@ namespace TFlex.Gears.Plugin.Shaft
             #region Integrals Definitions
             /// <summary>
             /// Returns the first grid index whose coordinate is not less than coord. A coordinate
-            /// beyond the last grid point falls back to index 0, not to the last index.
+            /// beyond the last grid point falls back to the last index.
             /// </summary>
             private int FindIndexByCoordinate(double coord)
             {
@@ -1912,7 +1913,7 @@ namespace TFlex.Gears.Plugin.Shaft
                     if (coord <= coords[i]) { return i; }
                 }
 
-                return 0;
+                return _pointNumber - 1;
             }
 
             /// <summary>
@@ -2581,8 +2582,7 @@ namespace TFlex.Gears.Plugin.Shaft
             }
 
             /// <summary>
-            /// Torque is converted with the force unit but labelled with the moment unit on the
-            /// vertical axis.
+            /// Torque is converted with the moment unit, matching the label on the vertical axis.
             /// </summary>
             internal double[] SelectEpure(EpureTypeResult type)
             {
@@ -2593,11 +2593,11 @@ namespace TFlex.Gears.Plugin.Shaft
                 switch (type)
                 {
                     case EpureTypeResult.TwistAngle:
-                        // Twist angle is built in degrees but labelled as radians here. The
-                        // display conversion therefore starts from the radian unit.
+                        // Twist angle is built in degrees, so it is turned back into radians
+                        // here. The display conversion therefore starts from the radian unit.
                         convertInto = StandardUnits.Angle.Radian;
                         display = _displayUnits.Angle;
-                        convertFrom = TwistAngle;
+                        convertFrom = TwistAngle.Select(a => a * Math.PI / 180d).ToArray();
                         break;
                     case EpureTypeResult.TorsionalStress:
                         convertInto = StandardUnits.Pressure.Pascal;
@@ -2605,8 +2605,8 @@ namespace TFlex.Gears.Plugin.Shaft
                         convertFrom = TorsionStress;
                         break;
                     case EpureTypeResult.Torque:
-                        convertInto = ShaftUnitsConverter.PointForce;
-                        display = _displayUnits.Forces;
+                        convertInto = ShaftUnitsConverter.Moment;
+                        display = _displayUnits.Moments;
                         convertFrom = TorsionForce;
                         break;
                     default:
