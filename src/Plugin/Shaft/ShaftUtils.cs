@@ -673,7 +673,7 @@ namespace TFlex.Gears.Plugin.Shaft {
             // object. Here nextStep is the previous step. A null DisplayedInstance compares as not
             // equal to 0, so it counts as reversing.
             reverse = !stepModification.IsEmpty() && stepModification.RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft ||
-                      step.Body.StartBindingInfo.DisplayedInstance.DisplayedObjectId != 0;
+                      step.Body.StartBindingInfo.DisplayedInstance?.DisplayedObjectId != 0;
 
             ShaftStepInput nextStep = step.Previous;
             if (nextStep != null) {
