@@ -192,8 +192,8 @@ namespace TFlex.Gears.Plugin.Shaft
 
             // When there are no points, the range falls back to -50..50, which gives an axis of
             // -57.5..57.5 after scaling.
-            double Ymin = Points?.Min (it => it.Y) ?? -50;
-            double Ymax = Points?.Max (it => it.Y) ?? 50;
+            double Ymin = Points != null && Points.Count > 0 ? Points.Min (it => it.Y) : -50;
+            double Ymax = Points != null && Points.Count > 0 ? Points.Max (it => it.Y) : 50;
 
             // Forces zero into the vertical range so the baseline is always visible. For example,
             // Ymin 20 and Ymax 80 become a range of 0 to 92 after the 1.15 scaling.
