@@ -397,6 +397,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
             if (toolOut == null)
             {
+                isInAssignMethod = false;
                 return;
             }
 
@@ -1916,6 +1917,7 @@ namespace TFlex.Gears.Plugin.Shaft
                         break;
                     }
 
+                    previousDistance = distance;
                     shift += step * direction;
                     var upperPoint = rounding.PointByYCoordinate(initialPoint.X + shift, true);
                     var lowerPoint = rounding.PointByYCoordinate(initialPoint.X + shift, false);
