@@ -842,8 +842,8 @@ namespace TFlex.Gears.Plugin
             SingleRowPlanetaryGearParameters paramResult = result.Parameters;
             pair.Parameters.IsMechanism = true;
             pair.PinionLCS.SetReference(result.BindingLcs.Value);
-            // The pinion object is bound to the same coordinate system value as the pinion LCS.
-            pair.PinionObject.SetReference(result.BindingLcs.Value);
+            // The pinion object is bound to the result's binding object.
+            pair.PinionObject.SetReference(result.BindingObject.Value);
             pair.GearLCS.SetReference(null);
             pair.GearObject.SetReference(null);
             pair.Parameters.СenterGearDepth = paramResult.CenterGearDepth;
@@ -1033,13 +1033,13 @@ namespace TFlex.Gears.Plugin
             if (paramResult.SatelliteGearCount >= 2)
             {
                 // Чтобы не было дубликата при повторном расчете
-                if (singleRowGearPairs.Satellites.Count == 0)
+                if (singleRowGearPairs.Satellites.Count < paramResult.SatelliteGearCount - 1)
                 {
                     // Заполняем сателлиты
-                    for (int i = 0; i < paramResult.SatelliteGearCount - 1; i++)
+                    for (int i = singleRowGearPairs.Satellites.Count; i < paramResult.SatelliteGearCount - 1; i++)
                     {
-                        // The list is filled only when empty. On recalculation the existing pairs
-                        // are reused and overwritten by the loop below.
+                        // The list is topped up only to the needed count. On recalculation the
+                        // existing pairs are reused and overwritten by the loop below.
                         GearPair pairSatellit = new GearPair();
 
                         singleRowGearPairs.Satellites.Add(pairSatellit);
