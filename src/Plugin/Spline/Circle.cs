@@ -192,25 +192,28 @@ namespace TFlex.Gears.Plugin.Spline
             };
             var hypothenuse = TypicalGeometricTasks.DistanceBetwTwoPoint(point, this.Center);
             double sectorStartAngle = 0;
-            // Quadrant bases follow a sequence with Y first. A point exactly on an axis falls
-            // through to base 0.
+            double sideOffset = Math.Abs(centerPoint.Z);
+            // Quadrant bases follow a sequence with Y first. A point exactly on an axis other than
+            // -Y falls through to base 0.
             if (centerPoint.Z > 0 && centerPoint.Y < 0)
             {
                 sectorStartAngle = 90d;
+                sideOffset = Math.Abs(centerPoint.Y);
             }
-            else if (centerPoint.Z < 0 && centerPoint.Y < 0)
+            else if (centerPoint.Z <= 0 && centerPoint.Y < 0)
             {
                 sectorStartAngle = 180d;
             }
             else if (centerPoint.Z < 0 && centerPoint.Y > 0)
             {
                 sectorStartAngle = 270d;
+                sideOffset = Math.Abs(centerPoint.Y);
             }
 
-            // Asin(|dz|/r) only gives the angle from +Y inside the first quadrant. For the other
-            // bases the quadrant mapping is not mirrored. Example: (y,z) = (-1, 1) gives 90 + 45 =
+            // Asin(|dz|/r) gives the angle from +Y inside the first and third quadrants. For the
+            // second and fourth bases |dy| is used instead. Example: (y,z) = (-1, 1) gives 90 + 45 =
             // 135.
-            return sectorStartAngle + Utils.RadiansToDegree(Math.Asin(Math.Abs(centerPoint.Z) / hypothenuse));
+            return sectorStartAngle + Utils.RadiansToDegree(Math.Asin(sideOffset / hypothenuse));
         }
 
         public List<PipePathPoint> PointsOnCircleByAngles(double startAngleDeg, double endEngleDeg, int pointsNumber, bool isClockWise)
