@@ -183,15 +183,15 @@ namespace TFlex.Gears.Plugin.Spline
         }
 
         /// <summary>
-        /// Both semi-axes get twice the radius, which is the diameter and not the radius.
+        /// Both semi-axes get the radius of the circle.
         /// </summary>
         public void AssignCirce(Circle circle)
         {
             Center.X = circle.Center.X;
             Center.Y = circle.Center.Y;
             Center.Z = circle.Center.Z;
-            VerticalThick = circle.Radius * 2;
-            HorizontalThick = circle.Radius * 2;
+            VerticalThick = circle.Radius;
+            HorizontalThick = circle.Radius;
 
         }
         /// <summary>
