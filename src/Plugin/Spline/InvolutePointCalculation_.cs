@@ -336,7 +336,7 @@ namespace TFlex.Gears.Plugin.Spline
                 updatedInvoluteDimensions.InvoluteEndDiameter = baseDiam;
                 updatedInvoluteDimensions.RootValue = Math.Abs(diffRadii / 2);
                 return updatedInvoluteDimensions;
-            } else if (isForHub && diffRadii <= 0 && Math.Abs(diffRadii / 2) < chamferLength)
+            } else if (isForHub && diffRadii <= 0 && Math.Abs(diffRadii / 2) <= chamferLength)
             {
                 // The involute does not exist below the base circle, so the search starts on it.
                 actualRadius = baseDiam / 2;
