@@ -70,7 +70,7 @@ namespace TFlex.Gears.Plugin.Spline
                                 case ToolGeometry.WheelCutter:
                                     {
                                         // Plain flank with no edge modification. The involute runs
-                                        // from the fillet start diameter to the tip diameter. The
+                                        // from the clamped start diameter to the tip diameter. The
                                         // bottom arc then lies on the root circle, and that root
                                         // radius is reset to the clamped start diameter.
                                         if (toothRoot == EdgeModification.None && toothTip == EdgeModification.None)
@@ -82,7 +82,7 @@ namespace TFlex.Gears.Plugin.Spline
                                             // first (the root side). Tip segments join at
                                             // Points.First() and root segments join at
                                             // Points.Last().
-                                            PipePathSegment involute = calc.InvoluteProfileRight(pointNumber, splineDegree, geomObj.FilletStartDiamShaft, geomObj.ShaftTipDiamCircle.Radius * 2, geomObj.BaseDiamCircle.Radius * 2, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation);
+                                            PipePathSegment involute = calc.InvoluteProfileRight(pointNumber, splineDegree, startDiam, geomObj.ShaftTipDiamCircle.Radius * 2, geomObj.BaseDiamCircle.Radius * 2, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation);
                                             InvoluteProfileRight = involute;
                                             // The root radius is written back into the shared
                                             // geometry object, so later reads of
@@ -132,6 +132,7 @@ namespace TFlex.Gears.Plugin.Spline
                                             // from its point on the tip circle down to the tip end
                                             // of the shortened involute, which keeps the outline
                                             // continuous.
+                                            ToothTipChamferRight = new PipePathSegment();
                                             ToothTipChamferRight.Points.Add(calc.ChamferOnOuterDiam(tip.SplineDiamLength, geomObj.ShaftTipDiamCircle, geomObj.Module, geomObj.BaseDiamCircle.Radius * 2, alpha, z, delta, geomObj.InvoluteDeviation));
                                             ToothTipChamferRight.Points.Add(involute.Points.First());
                                             ToothTipChamferRight.PipePath = SegmentPipePathType.Line;
@@ -168,7 +169,7 @@ namespace TFlex.Gears.Plugin.Spline
                                             // contact diameter, so the arc is tangent to the
                                             // involute at that diameter.
                                             Circle circle1 = new Circle { Center = calc.FindRoundingCenterOuterDiam(rad1, tip.Rounding, geomObj.Module, geomObj.BaseDiamCircle.Radius * 2, alpha, z, delta, geomObj.InvoluteDeviation), Radius = tip.Rounding };
-                                            PipePathSegment involute = calc.InvoluteProfileRight(pointNumber, splineDegree, 2 * geomObj.ShaftRootDiamCircle.Radius, 2 * rad1, geomObj.BaseDiamCircle.Radius * 2, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation);
+                                            PipePathSegment involute = calc.InvoluteProfileRight(pointNumber, splineDegree, startDiam, 2 * rad1, geomObj.BaseDiamCircle.Radius * 2, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation);
                                             if (involute == null)
                                             {
                                                 toothTip = EdgeModification.None;
@@ -250,19 +251,21 @@ namespace TFlex.Gears.Plugin.Spline
                                             InvoluteProfileLeft = calc.SegmentMirror(InvoluteProfileRight);
                                             AdditionalClosingSegment = calc.AdditionalClosingSegment(InvoluteProfileLeft.Points.Last(), InvoluteProfileRight.Points.First(), geomObj.ShaftRootDiamCircle.Radius * 2, wheelCutter);
                                             result.PipePathSegments.Add(InvoluteProfileRight);
-                                            result.PipePathSegments.Add(ToothRootRoundingRight);
+                                            if (!dims.IsFullRound)
+                                                result.PipePathSegments.Add(ToothRootRoundingRight);
                                             result.PipePathSegments.Add(CenterInnerDiamArc);
-                                            result.PipePathSegments.Add(ToothRootRoundingLeft);
+                                            if (!dims.IsFullRound)
+                                                result.PipePathSegments.Add(ToothRootRoundingLeft);
                                             result.PipePathSegments.Add(InvoluteProfileLeft);
                                             result.PipePathSegments.Add(AdditionalClosingSegment);
                                         }
                                         else if (toothRoot == EdgeModification.Chamfer && toothTip == EdgeModification.None)
                                         {
                                             // The inner chamfer search here takes
-                                            // tip.SplineSideLength as its side length, while the
+                                            // root.SplineSideLength as its side length, and the
                                             // chamfer point below is placed with
                                             // root.SplineDiamLength.
-                                            UpdatedInvoluteDimensions dims = calc.FindInvoluteRadiusForChamferInnerDiam(geomObj.BaseDiamCircle.Radius * 2, tip.SplineSideLength, 2 * geomObj.ShaftRootDiamCircle.Radius, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation, false);
+                                            UpdatedInvoluteDimensions dims = calc.FindInvoluteRadiusForChamferInnerDiam(geomObj.BaseDiamCircle.Radius * 2, root.SplineSideLength, 2 * geomObj.ShaftRootDiamCircle.Radius, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation, false);
                                             double? tempRad1 = dims?.InvoluteEndDiameter;
                                             if (!tempRad1.HasValue)
                                             {
@@ -484,10 +487,10 @@ namespace TFlex.Gears.Plugin.Spline
                                                 continue;
                                             }
                                             // The adjusted root value is stored in
-                                            // SplineSideLength here, whereas root.Rounding keeps
-                                            // the requested value and is used for the rounding
-                                            // circle below.
+                                            // SplineSideLength and in root.Rounding, so the
+                                            // rounding circle below uses the value that fits.
                                             root.SplineSideLength = dims.RootValue;
+                                            root.Rounding = dims.RootValue;
                                             double rad1 = (double)tempRad1;
                                             double? tempRad2 = calc.FindInvoluteRadiusForRoundingOuterDiam(tip.Rounding, geomObj.ShaftTipDiamCircle.Radius * 2, geomObj.Module, geomObj.BaseDiamCircle.Radius * 2, alpha, z, delta, geomObj.InvoluteDeviation);
                                             if (!tempRad2.HasValue)
@@ -830,9 +833,13 @@ namespace TFlex.Gears.Plugin.Spline
                                 }
                                 double rad1 = (double)tempRad1;
                                 Circle circle1 = new Circle { Center = calc.FindRoundingCenterOuterDiam(rad1, tip.Rounding, geomObj.Module, geomObj.BaseDiamCircle.Radius * 2, alpha, z, delta, geomObj.InvoluteDeviation), Radius = tip.Rounding };
-                                // This involute is not checked for null before its first point is
-                                // read.
+                                // A missing involute drops the tip rounding and the loop retries.
                                 PipePathSegment involute = calc.InvoluteProfileRight(pointNumber, splineDegree, startDiam, 2 * rad1, geomObj.BaseDiamCircle.Radius * 2, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation);
+                                if (involute == null)
+                                {
+                                    toothTip = EdgeModification.None;
+                                    continue;
+                                }
 
                                 ToothTipRoundingRight.Points.Add(calc.RoundingPointOnOuterDiam(circle1.Center, geomObj.ShaftTipDiamCircle, geomObj.ShaftTipDiamCircle.Center));
                                 ToothTipRoundingRight.Points.Add(calc.RoundingArc(circle1.Center, ToothTipRoundingRight.Points.First(), involute.Points.First(), circle1.Radius));
@@ -922,6 +929,11 @@ namespace TFlex.Gears.Plugin.Spline
                                 double rad1 = (double)tempRad1;
                                 Circle circle1 = new Circle { Center = calc.FindRoundingCenterOuterDiam(rad1, tip.Rounding, geomObj.Module, geomObj.BaseDiamCircle.Radius * 2, alpha, z, delta, geomObj.InvoluteDeviation), Radius = tip.Rounding };
                                 PipePathSegment involute = calc.InvoluteProfileRight(pointNumber, splineDegree, startDiam, 2 * rad1, geomObj.BaseDiamCircle.Radius * 2, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation);
+                                if (involute == null)
+                                {
+                                    toothTip = EdgeModification.None;
+                                    continue;
+                                }
 
                                 ToothTipRoundingRight.Points.Add(calc.RoundingPointOnOuterDiam(circle1.Center, geomObj.ShaftTipDiamCircle, geomObj.ShaftTipDiamCircle.Center));
                                 ToothTipRoundingRight.Points.Add(calc.RoundingArc(circle1.Center, ToothTipRoundingRight.Points.First(), involute.Points.First(), circle1.Radius));
@@ -1036,6 +1048,7 @@ namespace TFlex.Gears.Plugin.Spline
 
                                             // Hub flanks are marked FullCircle instead of spline.
                                             InvoluteProfileRight.PipePath = SegmentPipePathType.FullCircle;
+                                            CenterInnerDiamArc = new PipePathSegment();
                                             CenterInnerDiamArc.Points.Add(InvoluteProfileRight.Points.Last());
                                             // The bottom of the hub space lies on the hub tip
                                             // circle. It runs from the right flank end to its
@@ -1046,9 +1059,9 @@ namespace TFlex.Gears.Plugin.Spline
                                             CenterInnerDiamArc.PipePath = SegmentPipePathType.Line;
                                             InvoluteProfileLeft = calc.SegmentMirror(InvoluteProfileRight);
                                             InvoluteProfileLeft.PipePath = SegmentPipePathType.FullCircle;
-                                            // This closing segment uses the shaft root diameter,
-                                            // while the other hub branches use a hub diameter.
-                                            AdditionalClosingSegment = calc.AdditionalClosingSegment(InvoluteProfileLeft.Points.Last(), InvoluteProfileRight.Points.First(), geomObj.ShaftRootDiamCircle.Radius * 2, wheelCutter);
+                                            // This closing segment uses the hub tip diameter,
+                                            // the same as the other flat hub branches.
+                                            AdditionalClosingSegment = calc.AdditionalClosingSegment(InvoluteProfileLeft.Points.Last(), InvoluteProfileRight.Points.First(), geomObj.HubTipDiamCircle.Radius * 2, wheelCutter);
                                             AdditionalClosingSegment.PipePath = SegmentPipePathType.Line;
                                             result.PipePathSegments.Add(InvoluteProfileRight);
                                             result.PipePathSegments.Add(CenterInnerDiamArc);
@@ -1279,8 +1292,8 @@ namespace TFlex.Gears.Plugin.Spline
                                             PipePathPoint HubTipRouningPoint = calc.RoundingPointOnInnerDiam(circle2.Center, geomObj.HubTipDiamCircle, geomObj.HubTipDiamCircle.Center);
                                             PipePathSegment involute1 = calc.InvoluteProfileRight(pointNumber, splineDegree, rad2 * 2, rad1 * 2, geomObj.BaseDiamCircle.Radius * 2, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation);
                                             // The root chamfer point is placed with
-                                            // tip.SplineDiamLength on the root circle.
-                                            ToothRootChamferRight.Points.Add(calc.ChamferOnOuterDiam(tip.SplineDiamLength, geomObj.HubRootDiamCircle, geomObj.Module, geomObj.BaseDiamCircle.Radius * 2, alpha, z, delta, geomObj.InvoluteDeviation));
+                                            // root.SplineDiamLength on the root circle.
+                                            ToothRootChamferRight.Points.Add(calc.ChamferOnOuterDiam(root.SplineDiamLength, geomObj.HubRootDiamCircle, geomObj.Module, geomObj.BaseDiamCircle.Radius * 2, alpha, z, delta, geomObj.InvoluteDeviation));
                                             ToothRootChamferRight.Points.Add(involute1.Points.First());
                                             ToothRootChamferRight.PipePath = SegmentPipePathType.Line;
                                             InvoluteProfileRight = involute1;
@@ -1613,9 +1626,9 @@ namespace TFlex.Gears.Plugin.Spline
                             }
                             else if (toothTip == EdgeModification.Chamfer)
                             {
-                                // The tip chamfer search is given root.SplineSideLength, and the
+                                // The tip chamfer search is given tip.SplineSideLength, and the
                                 // chamfer point below uses tip.SplineDiamLength.
-                                double? tempRad1 = calc.FindInvoluteRadiusForChamferInnerDiamHub(geomObj.BaseDiamCircle.Radius * 2, root.SplineSideLength, geomObj.HubTipDiamCircle.Radius * 2, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation);
+                                double? tempRad1 = calc.FindInvoluteRadiusForChamferInnerDiamHub(geomObj.BaseDiamCircle.Radius * 2, tip.SplineSideLength, geomObj.HubTipDiamCircle.Radius * 2, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation);
                                 if (!tempRad1.HasValue)
                                 {
                                     toothTip = EdgeModification.None;
@@ -1629,8 +1642,8 @@ namespace TFlex.Gears.Plugin.Spline
                                     continue;
                                 }
                                 double rad2 = (double)tempRad2;
-                                // rad1 is passed as a diameter here without doubling, unlike rad2.
-                                PipePathSegment involute1 = calc.InvoluteProfileRight(pointNumber, splineDegree, rad1, rad2 * 2, geomObj.BaseDiamCircle.Radius * 2, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation);
+                                // Both contact radii are doubled to diameters here.
+                                PipePathSegment involute1 = calc.InvoluteProfileRight(pointNumber, splineDegree, rad1 * 2, rad2 * 2, geomObj.BaseDiamCircle.Radius * 2, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation);
                                 Circle circle1 = new Circle { Center = calc.FindRoundingCenterOuterDiam(rad2, root.Rounding, geomObj.Module, geomObj.BaseDiamCircle.Radius * 2, alpha, z, delta, geomObj.InvoluteDeviation), Radius = root.Rounding };
                                 ToothRootRoundingRight = calc.FullRoundingHub(involute1.Points.First(), 2 * geomObj.BaseDiamCircle.Radius, geomObj.FilletStartDiamHub / 2, geomObj.ToothAxis, geomObj);
                                 InvoluteProfileRight = involute1;
@@ -1674,8 +1687,8 @@ namespace TFlex.Gears.Plugin.Spline
                                 Circle circle1 = new Circle { Center = calc.FindRoundingCenterInnerDiam(rad2, tip.Rounding, geomObj.Module, geomObj.BaseDiamCircle.Radius * 2, alpha, z, delta, geomObj.InvoluteDeviation), Radius = tip.Rounding };
                                 Circle circle2 = new Circle { Center = calc.FindRoundingCenterOuterDiam(rad1, root.Rounding, geomObj.Module, geomObj.BaseDiamCircle.Radius * 2, alpha, z, delta, geomObj.InvoluteDeviation), Radius = root.Rounding };
                                 PipePathPoint HubTipRouningPoint = calc.RoundingPointOnInnerDiam(circle1.Center, geomObj.HubTipDiamCircle, geomObj.HubTipDiamCircle.Center);
-                                // rad2 is passed without doubling, while rad1 is doubled.
-                                PipePathSegment involute1 = calc.InvoluteProfileRight(pointNumber, splineDegree, rad2, rad1 * 2, geomObj.BaseDiamCircle.Radius * 2, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation);
+                                // Both contact radii are doubled to diameters here.
+                                PipePathSegment involute1 = calc.InvoluteProfileRight(pointNumber, splineDegree, rad2 * 2, rad1 * 2, geomObj.BaseDiamCircle.Radius * 2, geomObj.Module, alpha, z, delta, geomObj.InvoluteDeviation);
 
                                 ToothRootRoundingRight = calc.FullRoundingHub(involute1.Points.First(), 2 * geomObj.BaseDiamCircle.Radius, geomObj.FilletStartDiamHub / 2, geomObj.ToothAxis, geomObj);
                                 InvoluteProfileRight = involute1;
