@@ -69,8 +69,8 @@ namespace TFlex.Gears.Plugin.Spline
 
             double angle = startAngle;
 
-            // The corners are computed about the origin, not about Center.
-            var enter = new Circle(this.OuterRadius, new PipePathPoint());
+            // The corners are computed about Center.
+            var enter = new Circle(this.OuterRadius, this.Center);
             var allanPoints = new List<PipePathPoint>();
 
             for (int i = 0; i != number; i++)
@@ -152,8 +152,11 @@ namespace TFlex.Gears.Plugin.Spline
                 startAngle += pointIncrement;
             }
 
-            // With the Corner start, this appends a copy of the default point rather than a real
-            // seed.
+            // With the Corner start, the first computed point is repeated to close the loop.
+            if (this._start == StartFrom.Corner && res.Count > 0)
+            {
+                firstSeedPoint = res.First();
+            }
             var lastSeedPoint = new PipePathPoint(firstSeedPoint);
             res.Add(lastSeedPoint);
 
