@@ -300,10 +300,10 @@ namespace TFlex.Gears.Plugin.Spline
                     ToothSideLineLeft = calc.SegmentMirror(ToothSideLineRight);
                     ToothTipRoundingLeft = calc.SegmentMirror(ToothTipRoundingRight);
 
-                    // This branch passes the Diam_d0 diameter to the closing segment. The other
-                    // shaft branches pass the Diam_df diameter.
+                    // Like the other shaft branches, this branch passes the Diam_df diameter to
+                    // the closing segment.
                     AdditionalClosingSegment = calc.AdditionalClosingSegment(ToothTipRoundingLeft.Points.Last(), ToothTipRoundingRight.Points.First(),
-                        geomObjects.Diam_d0.Radius * 2, cutterDiam);
+                        geomObjects.Diam_df.Radius * 2, cutterDiam);
 
                     toothFilletToothFillet.PipePathSegments.Add(ToothTipRoundingRight);
                     toothFilletToothFillet.PipePathSegments.Add(ToothSideLineRight);
