@@ -180,17 +180,17 @@ namespace TFlex.Gears.Plugin.Spline
                         Rows.AddRange(gostHubUserParameters);
                         break;
                     case StrSplineStandard.DIN5464:
-                        // These rows take their definitions from GOST1139_ISO14, while
-                        // GetStraightStandardData maps DIN5464 to its own DIN5464 set. The Ids in
-                        // Rows therefore come from GOST1139_ISO14.
-                        var din5464ShaftTeethNumber = new SplineTableParameter(SplingSettingTableParameters.Straight.GOST1139_ISO14.TeethNumberStraightShaft, straightShaftData.TeethNumber);
-                        var din5464ShaftTipDiameter = new SplineTableParameter(SplingSettingTableParameters.Straight.GOST1139_ISO14.ToothTipDiameterStraightShaft, straightShaftData.MajorDiameter);
-                        var din5464ShaftRootDiameter = new SplineTableParameter(SplingSettingTableParameters.Straight.GOST1139_ISO14.ToothRootDiameterStraightShaft, straightShaftData.MinorDiameter);
-                        var din5464ShaftToothWidth = new SplineTableParameter(SplingSettingTableParameters.Straight.GOST1139_ISO14.ToothWidthStraightShaft, straightShaftData.ToothWidth);
-                        var din5464HubTeethNumber = new SplineTableParameter(SplingSettingTableParameters.Straight.GOST1139_ISO14.TeethNumberStraightHub, straightHubData.TeethNumber);
-                        var din5464HubTipDiameter = new SplineTableParameter(SplingSettingTableParameters.Straight.GOST1139_ISO14.ToothTipDiameterStraightHub, straightHubData.MinorDiameter);
-                        var din5464HubRootDiameter = new SplineTableParameter(SplingSettingTableParameters.Straight.GOST1139_ISO14.ToothRootDiameterStraightHub, straightHubData.MajorDiameter);
-                        var din5464HubToothWidth = new SplineTableParameter(SplingSettingTableParameters.Straight.GOST1139_ISO14.ToothWidthStraightHub, straightHubData.ToothWidth);
+                        // These rows take their definitions from the DIN5464 set, the same set
+                        // that GetStraightStandardData maps DIN5464 to. The Ids in Rows therefore
+                        // come from DIN5464.
+                        var din5464ShaftTeethNumber = new SplineTableParameter(SplingSettingTableParameters.Straight.DIN5464.TeethNumberStraightShaft, straightShaftData.TeethNumber);
+                        var din5464ShaftTipDiameter = new SplineTableParameter(SplingSettingTableParameters.Straight.DIN5464.ToothTipDiameterStraightShaft, straightShaftData.MajorDiameter);
+                        var din5464ShaftRootDiameter = new SplineTableParameter(SplingSettingTableParameters.Straight.DIN5464.ToothRootDiameterStraightShaft, straightShaftData.MinorDiameter);
+                        var din5464ShaftToothWidth = new SplineTableParameter(SplingSettingTableParameters.Straight.DIN5464.ToothWidthStraightShaft, straightShaftData.ToothWidth);
+                        var din5464HubTeethNumber = new SplineTableParameter(SplingSettingTableParameters.Straight.DIN5464.TeethNumberStraightHub, straightHubData.TeethNumber);
+                        var din5464HubTipDiameter = new SplineTableParameter(SplingSettingTableParameters.Straight.DIN5464.ToothTipDiameterStraightHub, straightHubData.MinorDiameter);
+                        var din5464HubRootDiameter = new SplineTableParameter(SplingSettingTableParameters.Straight.DIN5464.ToothRootDiameterStraightHub, straightHubData.MajorDiameter);
+                        var din5464HubToothWidth = new SplineTableParameter(SplingSettingTableParameters.Straight.DIN5464.ToothWidthStraightHub, straightHubData.ToothWidth);
                         shaftParameters.Add(din5464ShaftTeethNumber);
                         shaftParameters.Add(din5464ShaftTipDiameter);
                         shaftParameters.Add(din5464ShaftRootDiameter);
