@@ -160,9 +160,9 @@ namespace TFlex.Gears.Plugin.Spline
                     var serrInput = input.GeometricProperties.Geometry as SerrationGeometricProperties;
                     if (serrInput != null)
                     {
-                        // Rounded to a whole number: module 1.25 gives 0.25, rounded to 0; module
-                        // 3 gives 0.6, rounded to 1.
-                        var defChamValue = Math.Round(0.2d * serrInput.Module);
+                        // Rounded to two decimals: module 1.25 gives 0.25; module
+                        // 3 gives 0.6.
+                        var defChamValue = Math.Round(0.2d * serrInput.Module, 2);
                         chamInput.HubToothRoot.DefaultSplineValues(defChamValue);
                         chamInput.HubToothTip.DefaultSplineValues(defChamValue);
                         chamInput.ShaftToothRoot.DefaultSplineValues(defChamValue);
