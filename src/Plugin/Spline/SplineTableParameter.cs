@@ -137,8 +137,7 @@ namespace TFlex.Gears.Plugin.Spline
             int hashId = unchecked(1660715507 * -1521134295) + EqualityComparer<string>.Default.GetHashCode( Id );
             int hashName = hashId * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Name);
             int hashSymbol = hashName * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Symbol);
-            int hashPartType = hashSymbol * -1521134295 + EqualityComparer<string>.Default.GetHashCode(PartType);
-            int hash = hashPartType * -1521134295 + IncludeInReport.GetHashCode();
+            int hash = hashSymbol * -1521134295 + IncludeInReport.GetHashCode();
 
             return hash;
         }
