@@ -110,6 +110,10 @@ namespace TFlex.Gears.Plugin.Spline
         }
         public bool IsPointOnLine(PipePathPoint point)
         {
+            if (TangensAlfa == 0)
+            {
+                return Utils.DoublesAreEqual(Ordinat_Z(point.Y), point.Z);
+            }
             return Utils.DoublesAreEqual(Absciss_y(point.Z), point.Y);
         }
         /// <summary>
