@@ -2234,7 +2234,7 @@ namespace TFlex.Gears.Plugin.Spline
             else if (toothTip == EdgeModification.Rounding && toothRoot == EdgeModification.Chamfer)
             {
                 OuterDiamChamferRight.Points.Add(calc.OuterDiamChamfer(straightSpline, hubRoot.SplineDiamLength));
-                OuterDiamChamferRight.Points.Add(calc.ToothSide_OuterDiamChamfer(straightSpline, hubRoot.SplineDiamLength, OuterDiamChamferRight.Points.First()));
+                OuterDiamChamferRight.Points.Add(calc.ToothSide_OuterDiamChamfer(straightSpline, hubRoot.SplineSideLength, OuterDiamChamferRight.Points.First()));
                 OuterDiamChamferRight.PipePath = SegmentPipePathType.Default;
 
                 ToothSideRight.Points.Add(OuterDiamChamferRight.Points.Last());
