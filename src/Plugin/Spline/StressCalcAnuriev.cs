@@ -19,10 +19,10 @@ namespace TFlex.Gears.Plugin.Spline
 	public class StressCalcAnuriev : SplineStrengthCalculationMethod
 	{
 		/// <summary>
-		/// Throws if read before a Check calculation, since StressChecker stays null until
+		/// Returns false if read before a Check calculation, since StressChecker stays null until
 		/// Output.Calculate runs.
 		/// </summary>
-		public override bool AreResultsValid => Output.StressChecker.AreAllPassed;
+		public override bool AreResultsValid => Output.StressChecker?.AreAllPassed == true;
 		public InputData Input { get; set; } = new InputData();
 		internal OutputData Output => output;
 		private readonly OutputData output = new OutputData();
@@ -162,17 +162,17 @@ namespace TFlex.Gears.Plugin.Spline
 
 			public void GetDimensionsFromStandard(SerrationGeometricProperties serration)
 			{
-				// Serration replaces the parameter objects instead of copying values, so these
-				// fields then share instances with the serration geometry.
-				Geometry.ShaftTipDiameter = serration.ShaftTipDiameter;
-				Geometry.HubTipDiameter = serration.HubTipDiameter;
-				Geometry.TeethNumber = serration.TeethNumber;
-				Geometry.Module = serration.Module;
-				Geometry.SerrToothAngleDeg = serration.PressureAngle;
+				// Serration copies values into the existing parameter objects, as the other
+				// overloads do.
+				Geometry.ShaftTipDiameter.Set((DoubleUnitParameter)serration.ShaftTipDiameter);
+				Geometry.HubTipDiameter.Set((DoubleUnitParameter)serration.HubTipDiameter);
+				Geometry.TeethNumber.Set(serration.TeethNumber);
+				Geometry.Module.Set(serration.Module);
+				Geometry.SerrToothAngleDeg.Set((DoubleUnitParameter)serration.PressureAngle);
 			}
 
 			/// <summary>
-			/// Heatreat is not copied, while the table lookup reads it.
+			/// Heatreat is copied too, since the table lookup reads it.
 			/// </summary>
 			public void Assign(InputData other)
 			{
@@ -183,6 +183,7 @@ namespace TFlex.Gears.Plugin.Spline
 				Loads.Assign(other.Loads);
 				this.ConnectionType = other.ConnectionType;
 				Condition = other.Condition;
+				Heatreat = other.Heatreat;
 			}
 
 			public IEnumerable<InputParameter> GetInputParameters()
@@ -259,8 +260,8 @@ namespace TFlex.Gears.Plugin.Spline
 
 				internal void Assign(GeometryInput other)
 				{
-					// SerrToothAngleDeg is not copied, so a copied serration input keeps its own
-					// angle.
+					// SerrToothAngleDeg is copied too, so a copied serration input keeps the
+					// source angle.
 					Type = other.Type;
 
 					ShaftTipDiameter.Set((DoubleUnitParameter)other.ShaftTipDiameter);
@@ -271,6 +272,7 @@ namespace TFlex.Gears.Plugin.Spline
 					Module.Set(other.Module);
 					TeethNumber.Set(other.TeethNumber);
 					SplineLength.Set((DoubleUnitParameter)other.SplineLength);
+					SerrToothAngleDeg.Set((DoubleUnitParameter)other.SerrToothAngleDeg);
 				}
 
 				public IEnumerable<InputParameter> GetInputParameters()
