@@ -543,7 +543,7 @@ namespace TFlex.Gears.Plugin.Spline
             public Stresses Stresses { get; set; } = new Stresses();
             public CalculatedIntermidValues IntermidValues { get; set; }
             public CalculatedLoads Loads { get; set; } = new CalculatedLoads();
-            public Checker StressChecker { get; set; }
+            public Checker StressChecker { get; set; } = new Checker();
             private Formulas _formulas;
 
             /// <summary>
@@ -563,9 +563,9 @@ namespace TFlex.Gears.Plugin.Spline
                 // The shaft and hub values are compared against the allowed stresses from the
                 // material data.
                 var checker = new Checker(
-                    shaftLoad: 0,
+                    shaftLoad: stressOutput.EquivalentStress_sigmav1,
                     shaftAllowed: mat.AllowedStressShaft,
-                    hubLoad: 0,
+                    hubLoad: stressOutput.EquivalentStress_sigmav2,
                     hubAllowed: mat.AllowedStressHub);
                 StressChecker = checker;
                 IntermidValues = intermidValuesOutput;
@@ -727,7 +727,7 @@ namespace TFlex.Gears.Plugin.Spline
                     shaftTipChamfer: shaftTipChamf,
                     hubTipChamfer: hubTipChamf,
                     toothAngle: geom.ToothAngle,
-                    baseRadius: baseDiameter,
+                    baseRadius: new DoubleDefaultUnitParameter(baseDiameter.In_mm() / 2, Length.Millimeter),
                     type: _input.Main.Type);
                 #endregion
                 #region GeomFactor_fG
@@ -740,7 +740,7 @@ namespace TFlex.Gears.Plugin.Spline
                 #region LeverHeight_Hgr
                 // Hgr grows as mu·fG shrinks. A zero coupling factor or fG gives an infinite lever
                 // height, which pushes the condition toward the first branches.
-                LeverHeight_Hgr = _formulas.LeverLength_Hgr(midRadius, profileAngleRad_aw, factors.CouplingFactor_mu, GeomFactor_fG);
+                LeverHeight_Hgr = _formulas.LeverLength_Hgr(MidRadius_rm, profileAngleRad_aw, factors.CouplingFactor_mu, GeomFactor_fG);
                 #endregion
                 #region EffectiveToothHeight_hw
                 // Flank height in contact, from the shaft and hub tip diameters.
@@ -793,7 +793,7 @@ namespace TFlex.Gears.Plugin.Spline
                 // Example: m = 2, z = 20 and x = 0 give 2·(0.7·20^1.07 − 2.7) ≈ 2·(17.18 − 2.7) ≈
                 // 28.96 mm.
                 geom.HoleInShaftDiameterMax = _formulas.InnerDiam_di1max(geom.Module, geom.TeethNumber, geom.Shift_x);
-                factor_domega2 = _formulas.FormFactor_akomega2(hubRoundMax, geom.Module, geom.TeethNumber);
+                factor_domega2 = _formulas.InnenDiam_domega2(hubTipDiameter, hubRootDiameter).In_meter();
             }
             /// <summary>
             /// Copies references, not clones. Both objects then share the same parameter instances.
@@ -1286,14 +1286,14 @@ namespace TFlex.Gears.Plugin.Spline
                 #endregion
 
                 #region KerbStress_sigmas2
-                // The hub kerb stress uses the entered hub outer diameter, not the
-                // minimum-diameter fallback.
+                // A zero hub outer diameter falls back to the minimum diameter, as for the
+                // centrifugal stress.
                 ShaftWasherStress_sigmass2 = formulas.KerbStress_sigmas2(
                     coorFactor_Ya2: factors.CorrectionFactor_Ya2,
                     sidePressure_ps: allowed.SidePressure_ps,
                     formFactor_kk2: factors.FormFactor_akk2,
                     formFactor_kFi2: factors.FormFactor_akfi2,
-                    outerDiamOfHub_de2: input.Geometry.HubOuterDiam_de2,
+                    outerDiamOfHub_de2: (input.Geometry.HubOuterDiam_de2 == 0) ? input.Geometry.HubOuterDiameter_de2min : input.Geometry.HubOuterDiam_de2,
                     pressureDiam_dD2: values.PressureDiam_dD2,
                     volumeFactor_kFi: factors.FormFactor_kfi);
                 #endregion
@@ -1326,7 +1326,7 @@ namespace TFlex.Gears.Plugin.Spline
                 CentrifugStress_sigmaomegan2 = formulas.CentrifugalStress_sigmaOmegan2(
                     density_p: input.Material.Density_p,
                     angleVelocity_omega: input.Loads.AngleVelocity_omega,
-                    hubOuterDiam_de2: input.Geometry.HubOuterDiam_de2,
+                    hubOuterDiam_de2: (input.Geometry.HubOuterDiam_de2 == 0) ? input.Geometry.HubOuterDiameter_de2min : input.Geometry.HubOuterDiam_de2,
                     innerDiam_domega2: values.factor_domega2);
                 #endregion
 
@@ -1531,7 +1531,7 @@ namespace TFlex.Gears.Plugin.Spline
             {
                 var torqueNewtonMeter_T = torque_T.Unit.ConvertTo(Torque.NewtonMeter, torque_T.Value);
                 var resShearForceNewton_Q = resShearForce_Q.Unit.ConvertTo(Force.Newton, resShearForce_Q.Value);
-                var actRadMilimeters_rw = actingRadius_rw.In_mm();
+                var actRadMilimeters_rw = actingRadius_rw.In_meter();
                 return new DoubleDefaultUnitParameter(((torqueNewtonMeter_T / actRadMilimeters_rw + (1 - partsWearfactor_G) * (resShearForceNewton_Q / geomFactor_fg)) * (dimsFactor_kfi) / teethNumber_z), Force.Newton);
             }
             private double MaxNormalForceCalc_FmaxBzII(DoubleDefaultUnitParameter torque_T, DoubleDefaultUnitParameter actingRadius_rw, double coupFactor_mu, DoubleDefaultUnitParameter resShearForce_Q, double dimsFactor_kfi, double teethNumber_z, double geomFactor_fg)
@@ -1579,7 +1579,7 @@ namespace TFlex.Gears.Plugin.Spline
             {
                 var torqueNewtonMeter_T = torque_T.Unit.ConvertTo(Torque.NewtonMeter, torque_T.Value);
                 var resShearForceNewton_Q = resShearForce_Q.Unit.ConvertTo(Force.Newton, resShearForce_Q.Value);
-                return new DoubleDefaultUnitParameter(coupFactor_mu * (torqueNewtonMeter_T / (double)actingRadius_rw + (1 - partsWearfactor_G) * (resShearForceNewton_Q / geomFactor_fg)), Force.Newton);
+                return new DoubleDefaultUnitParameter(coupFactor_mu * (torqueNewtonMeter_T / actingRadius_rw.In_meter() + (1 - partsWearfactor_G) * (resShearForceNewton_Q / geomFactor_fg)), Force.Newton);
             }
             private DoubleDefaultUnitParameter AxialForce_FmuaxBzII(DoubleDefaultUnitParameter torque_T, DoubleDefaultUnitParameter actingRadius_rw, DoubleDefaultUnitParameter resShearForce_Q, double geomFactor_fg, double coupFactor_mu)
             {
@@ -1644,7 +1644,7 @@ namespace TFlex.Gears.Plugin.Spline
                 var two = (1 / volumeFactor_kfi);
                 var anotherThree = Math.Pow(pressureDiam_dD1, 2) + Math.Pow(shaftInnerDiam_di1, 2);
                 var three = (Math.Pow(pressureDiam_dD1, 2) - Math.Pow(shaftInnerDiam_di1, 2));
-                return new DoubleDefaultUnitParameter((one * (formFactor_akk1z + formFactor_akk1z * (1 - two * (anotherThree / three)))), Pressure.Megapascal);
+                return new DoubleDefaultUnitParameter((one * (formFactor_akk1z + formFactor_kfi1z * (1 - two * (anotherThree / three)))), Pressure.Megapascal);
             }
             public DoubleDefaultUnitParameter TotalStress_sigmaS1d(double coorFactor_Ya1d, double sidePressure_ps, double formFactor_akk1d, double formFactor_kf1d, double volumeFactor_kfi, double pressureDiam_dD1, double shaftInnerDiam_di1)
             {
@@ -1725,7 +1725,7 @@ namespace TFlex.Gears.Plugin.Spline
                 }
                 else
                 {
-                    result = AxialStress_sigmaax1a(formNumberForAxisStress_akax, wearFactor_mu, flankNormForce_Fmax, axisForce_Fax);
+                    result = MaxStressFrAxialForce_sigmaax2(formNumberForAxisStress_akax, wearFactor_mu, flankNormForce_Fmax, loadedToothArea_Az1);
                 }
                 return new DoubleDefaultUnitParameter(result, Pressure.Megapascal);
             }
@@ -1786,7 +1786,7 @@ namespace TFlex.Gears.Plugin.Spline
             }
             private DoubleDefaultUnitParameter AxialStress_sigmaax1u(DoubleDefaultUnitParameter force, DoubleDefaultUnitParameter sectionAreaEquivalentDiam_Ah1)
             {
-                return new DoubleDefaultUnitParameter(force.Unit.ConvertTo(force.Unit, force.Value) / (force.Unit.ConvertTo(Length.Meter, sectionAreaEquivalentDiam_Ah1.Value)), Pressure.Pascal);
+                return new DoubleDefaultUnitParameter(force.Unit.ConvertTo(force.Unit, force.Value) / (sectionAreaEquivalentDiam_Ah1.Unit.ConvertTo(Area.SquareMeter, sectionAreaEquivalentDiam_Ah1.Value)), Pressure.Pascal);
             }
             public DoubleDefaultUnitParameter HubDiam_e2min(double module, double teethNumber_z, double shift_x)
             {
