@@ -48,6 +48,7 @@ namespace TFlex.Gears.Plugin.Spline
             Input.AdditionalGeometry.AddDataRecalc(Input.Geometry);
             var shearModulus = Input.Material.ShearModulus_G;
             FactorsCalculation(Input, shearModulus);
+            Input.Stress.LoadIntermediate(this);
             Output.StressChecker.Result(Input);
         }
         #region Input
@@ -621,6 +622,11 @@ namespace TFlex.Gears.Plugin.Spline
             else
             {
                 var gearCaseFormulas = new FactorFormulas.GearCaseFormulas();
+                if (!factor.PsiFunction.UseValue)                
+                    factor.PsiFunction.Set(gearCaseFormulas.Psi_Function(
+                        input.AdditionalGeometry.AverDiameter_dcp,
+                        input.GearsOptions.PitchDiameter_dw,
+                        input.GearsOptions.PressureAngle_aw));                
                 if (!factor.LoadDistIrregInfKz.UseValue)                
                     factor.LoadDistIrregInfKz.Set(gearCaseFormulas.LoadDistIrregularity_Kz(factor.PsiFunction));                
                 if (!factor.LoadDistIrregInfKz1.UseValue)                
@@ -628,11 +634,6 @@ namespace TFlex.Gears.Plugin.Spline
                 if (!factor.LoadConcShaftTwKkr.UseValue)                
                     factor.LoadConcShaftTwKkr.Set(gearCaseFormulas.LoadConcShaftTw_Kkr(
                         input.Geometry.SplineLength, input.Geometry.OuterDiameter, input.Main.Series, input.Factors.Wearing_In));                
-                if (!factor.PsiFunction.UseValue)                
-                    factor.PsiFunction.Set(gearCaseFormulas.Psi_Function(
-                        input.AdditionalGeometry.AverDiameter_dcp,
-                        input.GearsOptions.PitchDiameter_dw,
-                        input.GearsOptions.PressureAngle_aw));                
                 if (!factor.Epsilon.UseValue)                
                     factor.Epsilon.Set(gearCaseFormulas.Epsylon(input.GearsOptions.ToothAngle_B,
                         input.GearsOptions.HubToothCentersDistance_e,
@@ -685,8 +686,8 @@ namespace TFlex.Gears.Plugin.Spline
 
         public override void SetComplexLoad(ComplexLoadInput_Gearing load)
         {
-            Input.OperCondition.AverRevolutionSpeed_nav.Assign(load.Rotation.NominalLoadValue, false);
-            Input.OperCondition.Torque_T.Assign(load.Torque.NominalLoadValue, false);
+            Input.Loads.AverRevolutionSpeed_nav.Assign(load.Rotation.NominalLoadValue, false);
+            Input.Loads.Torque_T.Assign(load.Torque.NominalLoadValue, false);
         }
 
         public override DoubleUnitParameter GetLoadOffset(SchemeSplineLoadType type)
