@@ -341,23 +341,23 @@ namespace TFlex.Gears.Plugin.Spline
                         if (averDiameter_dcp / pitchDiameter_dw > 0 &
                             averDiameter_dcp / pitchDiameter_dw < 0.425)
                         {
-                            if (hubDistance_e / hubLength_l > 0 &
+                            if (hubDistance_e / hubLength_l >= 0 &
                                 hubDistance_e / hubLength_l < 0.125)
                                 i1 = 1;
-                            else if (hubDistance_e / hubLength_l > 0.125 & hubDistance_e / hubLength_l < 0.375)
+                            else if (hubDistance_e / hubLength_l >= 0.125 & hubDistance_e / hubLength_l < 0.375)
                                 i1 = 2;
-                            else if (hubDistance_e / hubLength_l > 0.5)
+                            else if (hubDistance_e / hubLength_l >= 0.375)
                                 i1 = 3;
                         }
                         else if (averDiameter_dcp / pitchDiameter_dw > 0.425)
                         {
-                            if (hubDistance_e / hubLength_l > 0 &
+                            if (hubDistance_e / hubLength_l >= 0 &
                                 hubDistance_e / hubLength_l < 0.125)
                                 i1 = 4;
-                            else if (hubDistance_e / hubLength_l > 0.125 &
+                            else if (hubDistance_e / hubLength_l >= 0.125 &
                                      hubDistance_e / hubLength_l < 0.375)
                                 i1 = 5;
-                            else if (hubDistance_e / hubLength_l > 0.5)
+                            else if (hubDistance_e / hubLength_l >= 0.375)
                                 i1 = 6;
                         }
 
