@@ -162,7 +162,7 @@ namespace TFlex.Gears.Plugin.Spline
 					Geom.HubTipDiam, Geom.ShaftTipChamfer, Geom.HubTipChamfer, Geom.PressureAngle, Geom.BaseDiameter,
 					input.Main.Type);
 
-				WirkHeight_hw = formulasDIN5466.ActPressureHeight_hw(Geom.ShaftTipDiam, Geom.ShaftRootDiam);
+				WirkHeight_hw = formulasDIN5466.ActPressureHeight_hw(Geom.ShaftTipDiam, Geom.HubTipDiam);
 
 				Factor_k1 = formulas.Factor_k1(EqualDiam_D.In_mm(),
 					Geom.ShaftRootDiam.In_mm(),
@@ -204,17 +204,17 @@ namespace TFlex.Gears.Plugin.Spline
 				FlankPressureHub_p = formulas.GrenzPressure_p(Mat.FactorHub_fs, Mat.MaterialPropHub_Rp,
 					 Mat.MaterialPropHub_Rm, Mat.MaterialPropHub);
 
-				FlankPressureShaft_pmax = formulas.CalculateWithTorqueMax_pgrenzmax(FormFactorShaft_fl, FlankPressure_pmax);
+				FlankPressureShaft_pmax = formulas.CalculateWithTorqueMax_pgrenzmax(FormFactorShaft_fl, FlankPressureShaft_p);
 
-				FlankPressureHub_pmax = formulas.CalculateWithTorqueMax_pgrenzmax(FormFactorHub_fl, FlankPressure_pmax);
+				FlankPressureHub_pmax = formulas.CalculateWithTorqueMax_pgrenzmax(FormFactorHub_fl, FlankPressureHub_p);
 
 				FlankPressureSafetyShaft = formulas.FlankPressureSafety(FlankPressureShaft_p,
 					FlankPressure_peq, FlankPressureShaft_pmax,
-					FlankPressure_peq, Mat.MaterialPropShaft);
+					FlankPressure_pmax, Mat.MaterialPropShaft);
 
 				FlankPressureSafetyHub = formulas.FlankPressureSafety(FlankPressureHub_p,
 					FlankPressure_peq, FlankPressureHub_pmax,
-					FlankPressure_peq, Mat.MaterialPropHub);
+					FlankPressure_pmax, Mat.MaterialPropHub);
 
 				// Replaces the checker on every run, so pass and fail flags from an earlier run
 				// never carry over.
