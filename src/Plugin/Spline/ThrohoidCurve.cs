@@ -259,7 +259,7 @@ namespace TFlex.Gears.Plugin.Spline
                 radiFilletAdder += incrementRadii;
                 // The radius is pulled to just under the root radius, so the last point stays on
                 // the tooth side of the root circle.
-                if(radiFilletAdder < throhoid.HubToothRootDiam / 2)
+                if(radiFilletAdder > throhoid.HubToothRootDiam / 2)
                 {
                     // опускаем самую последнюю точку втулку, так что бы скруглить угол
                     radiFilletAdder = throhoid.HubToothRootDiam / 2 - 0.00001;
