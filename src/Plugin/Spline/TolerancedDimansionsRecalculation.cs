@@ -375,7 +375,7 @@ namespace TFlex.Gears.Plugin.Spline
         }
 
         /// <summary>
-        /// ToothShift is not copied, so it keeps this instance's own value.
+        /// Copies every dimension, including ToothShift, from the other instance.
         /// </summary>
         public void Assign(SerrToleranceGeometryBuild other)
         {
@@ -385,6 +385,7 @@ namespace TFlex.Gears.Plugin.Spline
             HubTipDiam.Assign(other.HubTipDiam);
             HubRootDiam.Assign(other.HubRootDiam);
             HubToothWidth.Assign(other.HubToothWidth);
+            ToothShift.Assign(other.ToothShift);
         }
         private ParameterTolerances[] GetAsArray(SerrationGeometricProperties.ToleranceDIN5481 din)
         {
