@@ -118,10 +118,9 @@ namespace TFlex.Gears.Plugin.Spline
             var intersectionPoint = TypicalGeometricTasks.TwoStraightLinesIntersection(line, normalToLine);
 
             // Offsetting the line by the point's distance toward the side the point is not on puts
-            // the offset line through the mirror point. The side is picked by comparing Z, so a
-            // point whose Z equals the foot's Z, such as one off a vertical line, is always offset
-            // downward.
-            bool directionUp = point.Z < intersectionPoint.Z;
+            // the offset line through the mirror point. The side is picked by comparing Z, or Y
+            // for a vertical line, whose Faktor_b is a Y value.
+            bool directionUp = line.Orientation == StraightLine.LineOrientation.Vertical ? point.Y < intersectionPoint.Y : point.Z < intersectionPoint.Z;
             var lenBetwPoints = DistanceBetwTwoPoint(point, intersectionPoint);
             var straightLineMirrored = StraightLineOffset(line, lenBetwPoints, directionUp);
             // Meeting the normal with the offset line gives the reflected point.
@@ -345,10 +344,9 @@ namespace TFlex.Gears.Plugin.Spline
                     quadraticEquation.Coeff_b = -2 * (circle.Center.Y - straightLine.TangensAlfa * straightLine.Faktor_b + straightLine.TangensAlfa * circle.Center.Z);
                     quadraticEquation.Coeff_c = Math.Pow(circle.Center.Y, 2) + Math.Pow(straightLine.Faktor_b, 2) - (2 * straightLine.Faktor_b * circle.Center.Z) + Math.Pow(circle.Center.Z, 2) - Math.Pow(circle.Radius, 2);
                     intersectionPoint.Y = quadraticEquation.RootOne;
-                    // Z is taken from the upper half of the circle, not from the line, so the
-                    // point lies on the line only when the intersection has Z at or above the
-                    // centre.
-                    intersectionPoint.Z = circle.Ordinat_z(intersectionPoint.Y, true);
+                    // Z is taken from the line at the root Y, so the point lies on both the line
+                    // and the circle.
+                    intersectionPoint.Z = straightLine.Ordinat_Z(intersectionPoint.Y);
                 }
                 else
                 {
@@ -356,7 +354,7 @@ namespace TFlex.Gears.Plugin.Spline
                     quadraticEquation.Coeff_b = -2 * (circle.Center.Y - straightLine.TangensAlfa * straightLine.Faktor_b + straightLine.TangensAlfa * circle.Center.Z);
                     quadraticEquation.Coeff_c = Math.Pow(circle.Center.Y, 2) + Math.Pow(straightLine.Faktor_b, 2) - (2 * straightLine.Faktor_b * circle.Center.Z) + Math.Pow(circle.Center.Z, 2) - Math.Pow(circle.Radius, 2);
                     intersectionPoint.Y = quadraticEquation.RootTwo;
-                    intersectionPoint.Z = circle.Ordinat_z(intersectionPoint.Y, true);
+                    intersectionPoint.Z = straightLine.Ordinat_Z(intersectionPoint.Y);
                 }
             }
             else if (straightLine.Orientation == StraightLine.LineOrientation.Horizontal)
