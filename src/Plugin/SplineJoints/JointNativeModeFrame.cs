@@ -66,9 +66,9 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     FragmentSelect.EndUserEdit();
                 }
             }
-            // Only the spline version hides the whole frame when a fragment is bound. The key
-            // version below leaves the frame visible.
-            Parent.IsVisible = !hasFragment;
+            // The whole frame stays visible when a fragment is bound. The key
+            // version below leaves the frame visible too.
+            Parent.IsVisible = true;
         }
         /// <summary>
         /// This is the key joint version. It sets up the same control visibility as the spline
