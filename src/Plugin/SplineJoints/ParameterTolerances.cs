@@ -84,7 +84,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     IsUserUpperLowerValues = false;
                     Name = AvailableTolerances.FirstOrDefault();
 
-                    // Limits are given the same values as the deviations here, not nominal plus
+                    // Limits are rebuilt from the deviations here as nominal plus
                     // deviation.
                     if (VariableTolerance.GetDeviation( Name, Nominal.Value, StandardUnits.Length.Millimeter, out var upper, out var lower))
                     {
@@ -92,6 +92,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                         LowerLimit.Set(lower);
                         UpperDev.Set(upper);
                         LowerDev.Set(lower);
+                        RecalculateLimits();
                     }
                 }
             }
