@@ -193,11 +193,11 @@ namespace TFlex.Gears.Plugin.SplineJoints
                                         // The order matters: the list is rebuilt first, then the
                                         // first free step is chosen from it, then the length is
                                         // read for that Id. If no step could be chosen, GetById
-                                        // finds nothing, and the null-conditional leaves
-                                        // AllowableGearOrJointLength null.
+                                        // finds nothing, and AllowableGearOrJointLength falls
+                                        // back to a zero length.
                                         Steps = GetSteps(exOper);
                                         SetFirstAvailableStepId();
-                                        AllowableGearOrJointLength = stepList.GetById(SelectedId)?.Body.Length;
+                                        AllowableGearOrJointLength = stepList.GetById(SelectedId)?.Body.Length ?? new RealParameter(0.0, TFlex.Model.Units.StandardUnits.Length.Millimeter);
 
                                     }
                                 break;
@@ -207,7 +207,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
                                 Steps = GetSteps(exOper);
                                 SetFirstAvailableStepId();
-                                AllowableGearOrJointLength = stepList2.GetById(SelectedId)?.Body.Length;
+                                AllowableGearOrJointLength = stepList2.GetById(SelectedId)?.Body.Length ?? new RealParameter(0.0, TFlex.Model.Units.StandardUnits.Length.Millimeter);
                                 break;
                         }
                         break;
@@ -225,7 +225,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
                                     Steps = GetSteps(exOper);
                                     SetFirstAvailableStepId();
-                                    AllowableGearOrJointLength = stepList.GetById(SelectedId)?.Body.Length;
+                                    AllowableGearOrJointLength = stepList.GetById(SelectedId)?.Body.Length ?? new RealParameter(0.0, TFlex.Model.Units.StandardUnits.Length.Millimeter);
                                 }
                                 break;
                             case (int)PluginClasses.JointSpline:
@@ -236,7 +236,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                                 var st = LocationTag == MachineryLocationTagValues.OuterShaftStep ?
                                 shaftOperation.Input.Geometry.OuterShaftSteps : shaftOperation.Input.Geometry.InternalShaftSteps;
 
-                                AllowableGearOrJointLength = st.GetById(SelectedId)?.Body.Length;
+                                AllowableGearOrJointLength = st.GetById(SelectedId)?.Body.Length ?? new RealParameter(0.0, TFlex.Model.Units.StandardUnits.Length.Millimeter);
                                 break;
                             case (int)PluginClasses.JointFit:
                                 Steps = GetSteps(exOper);
@@ -244,7 +244,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                                 var st2 = LocationTag == MachineryLocationTagValues.OuterShaftStep ?
                                 shaftOperation.Input.Geometry.OuterShaftSteps : shaftOperation.Input.Geometry.InternalShaftSteps;
 
-                                AllowableGearOrJointLength = st2.GetById(SelectedId)?.Body.Length;
+                                AllowableGearOrJointLength = st2.GetById(SelectedId)?.Body.Length ?? new RealParameter(0.0, TFlex.Model.Units.StandardUnits.Length.Millimeter);
                                 break;
                         }
                         break;
@@ -406,7 +406,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 {
                     GearingAndJointHelper.UpdateParentLocation(this, wheel.Input, (int)TFProxyObjectsId.Wheel);
 
-                    var list = GetDataList();
+                    var list = GetDataList() ?? Enumerable.Empty<DataFromWheel>();
 
                     result.Clear();
                     foreach (var item in list)
