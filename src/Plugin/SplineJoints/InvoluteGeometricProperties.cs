@@ -1925,7 +1925,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 			}
 			private int GetMaxId()
 			{
-				return _dimArray.Length - 1;
+				return _dimArray.GetLength(0) - 1;
 			}
 
 		}
@@ -2299,7 +2299,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 			}
 			public int GetMaxId()
 			{
-				return _dimArray.Length - 1;
+				return _dimArray.GetLength(0) - 1;
 			}
 			public static string SizeName(double pitchDiam, double module, double teethNumber, char symbolX = '✕')
 			{
@@ -2569,7 +2569,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 			}
 			public int GetMaxId()
 			{
-				return _dimArray.Length - 1;
+				return _dimArray.GetLength(0) - 1;
 			}
 		}
 		/// <summary>
@@ -3256,7 +3256,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 				}
 				public int GetMaxId()
 				{
-					return Dimensions.Length - 1;
+					return Dimensions.GetLength(0) - 1;
 				}
 				public DoubleUnitParameter BasicToothThickness(DoubleParameter module)
 				{

@@ -724,12 +724,11 @@ namespace TFlex.Gears.Plugin.SplineJoints
             }
 
             /// <summary>
-            /// _dimArray.Length counts every cell of the 2D table, not its rows, so the value
-            /// returned is rows × columns − 1.
+            /// Returns the index of the last row of the 2D table.
             /// </summary>
             public int GetMaxId()
             {
-                return _dimArray.Length - 1;
+                return _dimArray.GetLength(0) - 1;
             }
         }
 
@@ -839,9 +838,9 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 DoubleUnitParameter shaftIntersect = ShaftBottomCenterDiam((double)ShaftGrooveRadii_Re, ShaftRoundDiameter_Die.In_mm(), ShaftToothAngle_gamma.In_deg());
                 DoubleUnitParameter hubIntersect = HubBottomCenterDiam((double)HubGrooveRadii_Ri, HubRoundDiameter_Dei.In_mm(), HubGrooveAngle_gamma.In_deg());
 
-                // PitchDiameter is replaced by a new object here, and the user's UseValue state on
-                // the old object is dropped.
-                serration.PitchDiameter = InvoluteGeometricProperties.DimensionsGOST6033.PitchDiameter_d((double)Module, (double)TeethNumber_z);
+                // The m·z pitch diameter is assigned to the existing PitchDiameter object, so
+                // the object and the references held to it are kept.
+                serration.PitchDiameter.AssignStandardDimensions(InvoluteGeometricProperties.DimensionsGOST6033.PitchDiameter_d((double)Module, (double)TeethNumber_z));
 
                 MaxId = GetMaxId();
 
@@ -937,7 +936,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             }
             public int GetMaxId()
             {
-                return _dimArray.Length - 1;
+                return _dimArray.GetLength(0) - 1;
             }
         }
 
