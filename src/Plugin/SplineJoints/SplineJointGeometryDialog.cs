@@ -548,7 +548,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 NominalSizeSelect.UpdateData(dialogHandler);
                 // The nominal type name is copied from the selected item text. It is read after
                 // NominalSizeSelect.UpdateData so it reflects the rebuilt list.
-                gprops.Geometry.NominalTypeName = NominalSizeSelect.SelectedItem.Text.ToString();
+                if (NominalSizeSelect.SelectedItem != null)
+                    gprops.Geometry.NominalTypeName = NominalSizeSelect.SelectedItem.Text.ToString();
 
                 if (isSaved)
                 {
@@ -940,7 +941,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     geomGeomProps.NominalSizeItemIndex = SelectedIndex;
                     // A tag that is not an int is stored as -1. The rebuild loop then matches it
                     // against item ids instead of selecting it.
-                    geomGeomProps.NominalSizeItemId = (SelectedItem.Tag as int?) ?? -1;
+                    geomGeomProps.NominalSizeItemId = (SelectedItem?.Tag as int?) ?? -1;
                     geomProps.NominalSizeSourceType = calc.SizeSourceType;
                 }
                 else
@@ -995,12 +996,14 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 }
 
                 // When the current shaft diameter is not used for the search, the search diameter
-                // comes from the stored size. The stored index is used unchecked here, so it must
-                // be valid for SizeItems.
+                // comes from the stored size. It is taken only when the stored index is valid for
+                // SizeItems.
                 if (!(geomProps.UseCurrentShaftDiameterForSearch))
                 {
                     var sizes = dialogHandler.IntermediateCalculation.SizeItems;
-                    geomGeomProps.CurrentSelectionDiameter = sizes[geomGeomProps.NominalSizeItemIndex].ShaftTipDiam;
+                    var sizeIndex = geomGeomProps.NominalSizeItemIndex;
+                    if (0 <= sizeIndex && sizeIndex < sizes.Count)
+                        geomGeomProps.CurrentSelectionDiameter = sizes[sizeIndex].ShaftTipDiam;
                 }
             }
         }
@@ -1845,11 +1848,11 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     InputParameter serrationToothToothThicknessParameter = dialogHandler.Input.GetParameter(SplineGeometryParameters.SerrationToothToothThickness);
                     InputParameter straightHubGroveWidthParameter = dialogHandler.Input.GetParameter(SplineGeometryParameters.StraightHubGrooveWidth);
 
-                    Module.CheckUserParameter(serrationModuleParameter, owner);
-                    TeethNumber.CheckUserParameter(serrationTeethNumberParameter, owner);
-                    HubTipDiameter.CheckUserParameter(serrationHubTipDiameterParameter, owner);
-                    ShaftTipDiameter.CheckUserParameter(serrationShaftTipDiameterParameter, owner);
-                    PressureAngle.CheckUserParameter(serrationShaftToothAngleParameter, owner);
+                    Module.CheckUserParameter(serrationModuleParameter, !owner);
+                    TeethNumber.CheckUserParameter(serrationTeethNumberParameter, !owner);
+                    HubTipDiameter.CheckUserParameter(serrationHubTipDiameterParameter, !owner);
+                    ShaftTipDiameter.CheckUserParameter(serrationShaftTipDiameterParameter, !owner);
+                    PressureAngle.CheckUserParameter(serrationShaftToothAngleParameter, !owner);
                 }
 
                 private void SetRanges(SplineJointDialogHandler dialogHandler)
@@ -2451,17 +2454,14 @@ namespace TFlex.Gears.Plugin.SplineJoints
                             HubRoot.IsEnabled = hasRadiusOrOffsetParams;
                             break;
                         case SerrationGeometricProperties serration:
+                            var hasBottomRounding = faceSel.HasHub;
                             if (serration.Version == SerrationVersions.HalfCircleBottom || serration.Version == SerrationVersions.RoundedBottom)
                             {
-                                var hasBottomRounding = faceSel.HasHub;
-                                if (serration.Version == SerrationVersions.HalfCircleBottom || serration.Version == SerrationVersions.RoundedBottom)
-                                {
-                                    hasBottomRounding = false;
-                                }
-                                HubRoot.IsEnabled = hasBottomRounding;
-                                ShaftRoot.IsEnabled = hasBottomRounding;
-                                HubTip.IsEnabled = faceSel.HasHub;
+                                hasBottomRounding = false;
                             }
+                            HubRoot.IsEnabled = hasBottomRounding;
+                            ShaftRoot.IsEnabled = hasBottomRounding;
+                            HubTip.IsEnabled = faceSel.HasHub;
                             break;
                     }
                 }
