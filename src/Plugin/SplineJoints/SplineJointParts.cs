@@ -78,7 +78,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
         public string SplineJointFragmentPath { get; protected set; }
         public bool IsInSimplifiedMode { get; set; }
         
-        protected virtual double RotationAngle => (double)SplineJoint.Input.FaceSelectionInput.Angle;
+        protected virtual double RotationAngle => SplineJoint.Input.FaceSelectionInput.Angle.In_Rad();
 
         protected SplineJointPart(BaseSplineJointContext context, string detailPrefix)
             : base(context.Document)
@@ -196,9 +196,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
             splineOper.Method = SplineDetailMethod;
             splineOper.ShaftEndFace = endFace;
             splineOper.ShaftSideFace = cylinderFace;
-            // On edit the angle is written straight from the face selection input, with no degree
-            // conversion and without the hub rotation offset that RotationAngle adds on create.
-            splineOper.Angle = new TFlex.Model.Parameter((double)SplineJoint.Input.FaceSelectionInput.Angle);
+            // On edit the angle is converted to degrees from RotationAngle, as on create.
+            splineOper.Angle = new TFlex.Model.Parameter(Utils.RadiansToDegree(RotationAngle));
             splineOper.Offset = new TFlex.Model.Parameter((double)SplineJoint.Input.FaceSelectionInput.Offset);
 
             // Rollback is undone only when it actually happened, so an operation that could not
@@ -428,7 +427,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
         /// The hub is turned further by the orientation's hub rotation angle so its teeth line up
         /// with the shaft.
         /// </summary>
-        protected override double RotationAngle => (double)SplineJoint.Input.FaceSelectionInput.Angle + SplineGeometry.Orientation.HubRotationAngle;
+        protected override double RotationAngle => SplineJoint.Input.FaceSelectionInput.Angle.In_Rad() + SplineGeometry.Orientation.HubRotationAngle;
         protected override ReferenceHolder<Fragment3D> FragmentReference
         {
             get => SplineJoint.HubFragment;
