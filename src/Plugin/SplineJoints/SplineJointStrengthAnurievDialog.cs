@@ -459,8 +459,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 {
                     Text = Resources.IDS_SplineJoint_Strength_Anuriev_HeatTreatment
                 });
-                // The toggle starts unchecked. UpdateData reads it into the input rather than
-                // setting it from the stored value, so the on-screen state is the source of truth.
+                // The toggle starts unchecked. UpdateData reads it into the input on save, and
+                // otherwise sets it from the stored value.
                 HeatTreatmentToggle.CheckState = CheckState.Unchecked;
                 dialogEvents.SubscribeToChanges(HeatTreatmentToggle);
 
@@ -487,7 +487,11 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 material.ConnectionType = ConnectionTypeSelect.UpdateData(material.ConnectionType, isDataStored);
 
                 // A null (indeterminate) toggle state counts as no heat treatment.
-                material.IsHeatTreatmentUsed = HeatTreatmentToggle.IsChecked.GetValueOrDefault();
+                if (isDataStored)
+                    material.IsHeatTreatmentUsed = HeatTreatmentToggle.IsChecked.GetValueOrDefault();
+                else
+                    using (HeatTreatmentToggle.SuppressEvents())
+                        HeatTreatmentToggle.CheckState = material.IsHeatTreatmentUsed ? CheckState.Checked : CheckState.Unchecked;
 
                 // The load condition and connection type are updated above, before the allowed
                 // stress is shown, so the selection and the displayed value are refreshed in the
