@@ -547,18 +547,18 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 dialogEvents.SubscribeToChanges(ReverseSelect);
             }
             /// <summary>
-            /// Builds a lockable numeric whose lock enables the value. It is already added to
-            /// Parent here, and the caller adds it again.
+            /// Builds a lockable numeric whose lock enables the value. The caller adds it to
+            /// Parent.
             /// </summary>
             private NumericInputControl AddNumeric(Constants.ParameterNameInfo info, DialogEvents dialogEvents)
             {
-                var control = Parent.Add(new NumericInputControl
+                var control = new NumericInputControl
                 {
                     Label = info.Name,
                     Unit = info.Unit,
                     LockBehavior = ControlLockBehavior.VisibilityLockLocksDependentControlValue,
                     LockMode = ToolVisibility.Enable
-                });
+                };
                 dialogEvents.SubscribeToChanges(control, false);
                 return control;
             }
