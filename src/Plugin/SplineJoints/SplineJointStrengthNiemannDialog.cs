@@ -80,8 +80,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
             public GeometryData(DialogEvents dialogEvents)
             {
                 TeethNumber_z = AddNumeric(dialogEvents, Resources.IDS_SplineJoint_Strength_Niemann_Geometry_TeethNumber, false, false);
-                HubTipDiam = AddNumeric(dialogEvents, Resources.IDS_SplineJoint_Strength_Niemann_Geometry_ShaftTipDiameter, false, false);
-                ShaftTipDiam = AddNumeric(dialogEvents, Resources.IDS_SplineJoint_Strength_Niemann_Geometry_HubTipDiameter, false, false);
+                HubTipDiam = AddNumeric(dialogEvents, Resources.IDS_SplineJoint_Strength_Niemann_Geometry_HubTipDiameter, false, false);
+                ShaftTipDiam = AddNumeric(dialogEvents, Resources.IDS_SplineJoint_Strength_Niemann_Geometry_ShaftTipDiameter, false, false);
                 ShaftRootDiam = AddNumeric(dialogEvents, Resources.IDS_SplineJoint_Strength_Niemann_Geometry_RootDiameter, false, false);
                 ShaftTipChamfer = AddNumeric(dialogEvents, Resources.IDS_SplineJoint_Strength_Niemann_Geometry_ShaftTipChamfer, false, false);
                 HubTipChamfer = AddNumeric(dialogEvents, Resources.IDS_SplineJoint_Strength_Niemann_Geometry_HubTipChamfer, false, false);
