@@ -1192,11 +1192,10 @@ namespace TFlex.Gears.Plugin.SplineJoints
 					// compare this label receive no text for it.
 					return string.Empty;
 				case SplineGeometryParameters.ShaftRootRounding:
-					// Under the serration prefix the shaft root rounding shows the shaft groove
-					// round-diameter label, while the hub and tip roundings below sit under the
-					// chamfer group.
-					return Resources.IDS_SplineJoint_MainParams_SplineType_Serration
-						+ " -> " + Resources.IDS_SplineJoint_GeomParams_Serration_ShaftGrooveRoundDiameter;
+					// The shaft root rounding sits under the chamfer group, like the hub and tip
+					// roundings below.
+					return Resources.IDS_ChamferGroupTitle + " -> " + Resources.IDS_SplineJoint_Chamfer_Shaft
+						+ " -> " + Resources.IDS_SplineJoint_Chamfer_ToothRoot + " -> " + Resources.IDS_SplineJoint_Chamfer_Type_Rounding;
 				// Chamfer labels give the full path, such as chamfer group -> shaft -> tooth root
 				// -> first offset, so the twenty shaft/hub by root/tip entries each stay distinct.
 				case SplineGeometryParameters.ShaftRootChamferLength1:
