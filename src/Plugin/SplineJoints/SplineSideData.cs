@@ -14,6 +14,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 		public void Assign(ToolInput other)
 		{
 			ToolGeometry = other.ToolGeometry;
+			ToolDiameter.Assign(other.ToolDiameter);
 			GearCutterWorkDiameterObj.Assign(other.GearCutterWorkDiameterObj);
 			GearCutterWorkDiameter.Assign(other.GearCutterWorkDiameter);
 			DaCutter.Assign(other.DaCutter);
