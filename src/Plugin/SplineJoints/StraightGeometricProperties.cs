@@ -1329,10 +1329,10 @@ namespace TFlex.Gears.Plugin.SplineJoints
                             Unit = mm.ShortName
                         };
 
-                        // This branch tests GostIsoVersion, not Din5464Version, to choose d1 or d3
+                        // This branch tests Din5464Version to choose d1 or d3
                         // for the shaft.
                         Designation = entityNumber == Machinery.JointPart.Shaft
-                            ? straight.GostIsoVersion == StrtSplineVersGOSTISO.Version2
+                            ? straight.Din5464Version == StraightSplineStandardDIN5464.Version2
                                 ? SplineReportDesignations.d1
                                 : SplineReportDesignations.d3
                             : SplineReportDesignations.d1;
