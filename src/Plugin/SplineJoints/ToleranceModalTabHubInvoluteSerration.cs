@@ -291,9 +291,9 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 outMax = Double.PositiveInfinity;
             }
             else outMax = hubDiam - outerDiamHub.NominalNumeric.Value - RangeAccuracy;
-            // The lower deviation bound is the negative gap between nominal and upper limit, plus
-            // a margin. Example: nominal 50, upper limit 50.2 -> lower bound 0.2 + RangeAccuracy.
-            Range outerDiamDeviationRange = new Range(-(outerDiamHub.NominalNumeric.Value - outerDiamHub.UpperLimitNumeric.Value) + RangeAccuracy, outMax);
+            // The lower deviation bound is the negative gap between nominal and the tip-diameter
+            // upper limit, plus a margin. Example: nominal 50, tip upper limit 44 -> lower bound -6 + RangeAccuracy.
+            Range outerDiamDeviationRange = new Range(-(outerDiamHub.NominalNumeric.Value - innerDiamHub.UpperLimitNumeric.Value) + RangeAccuracy, outMax);
             outerDiamHub.LowerDevNumeric.Range = outerDiamDeviationRange;
             outerDiamHub.UpperDevNumeric.Range = outerDiamDeviationRange;
 
@@ -311,7 +311,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
             // Tip-diameter deviations are bounded below by the base circle and above by the lowest
             // root diameter. Example: base 40, nominal 44 -> lower bound -4 + RangeAccuracy.
-            Range innerDiamDeviationRange = new Range(-(baseDiam - innerDiamHub.NominalNumeric.Value) + RangeAccuracy, outerDiamHub.NominalNumeric.Value + outerDiamHub.LowerDevNumeric.Value - RangeAccuracy);
+            Range innerDiamDeviationRange = new Range(-(innerDiamHub.NominalNumeric.Value - baseDiam) + RangeAccuracy, outerDiamHub.NominalNumeric.Value + outerDiamHub.LowerDevNumeric.Value - RangeAccuracy - innerDiamHub.NominalNumeric.Value);
             innerDiamHub.LowerDevNumeric.Range = innerDiamDeviationRange;
             innerDiamHub.UpperDevNumeric.Range = innerDiamDeviationRange;
 
