@@ -291,12 +291,12 @@ namespace TFlex.Gears.Plugin.SplineJoints
                     // Extract parameters from Geometric Properties and compare them to the actual data.
 
                     UpdateDisplayChanges(toleranceDinShaft.ToleranceDisplay);
-                    // For DIN5481 serrations, the row titled tip diameter receives ShaftRootDiam
-                    // and the root-diameter row receives ShaftTipDiam, the reverse of every other
-                    // standard here. The SetMinMax bounds assume the first row is the larger
+                    // For DIN5481 serrations, as in every other standard here, the row titled tip
+                    // diameter receives ShaftTipDiam and the root-diameter row receives
+                    // ShaftRootDiam. The SetMinMax bounds assume the first row is the larger
                     // diameter.
-                    outerDiamShaft.UpdateData(toleranceDinShaft.ShaftRootDiam, isSaved); //shaftDiamUpper
-                    innerDiamShaft.UpdateData(toleranceDinShaft.ShaftTipDiam, isSaved); //shaftDiamLower
+                    outerDiamShaft.UpdateData(toleranceDinShaft.ShaftTipDiam, isSaved); //shaftDiamUpper
+                    innerDiamShaft.UpdateData(toleranceDinShaft.ShaftRootDiam, isSaved); //shaftDiamLower
                     toothWidthShaft.UpdateData(toleranceDinShaft.ShaftToothThick, isSaved);
 
                 }
