@@ -12,9 +12,9 @@ namespace TFlex.Gears.Plugin.SplineJoints
 		private const string NominalValueTitleToleranceModalWindowtId = "TFlexSplineAccuracyWindowNominalTitle";
 		private const string UpperValueTitleToleranceModalWindowtId = "TFlexSplineAccuracyWindowUpperTitle";
 		/// <summary>
-		/// This id is the same string as the upper value title id.
+		/// This id is distinct from the upper value title id.
 		/// </summary>
-		private const string ToleranceTitleModalWindowtId = "TFlexSplineAccuracyWindowUpperTitle";
+		private const string ToleranceTitleModalWindowtId = "TFlexSplineAccuracyWindowToleranceTitle";
 		private const string NoTitleToleranceModalWindowtId = "TFlexSplineAccuracyWindowNoTitle";
 
 		/// <summary>
