@@ -331,8 +331,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
 			}
 	
 			// With a zero nominal, the name picker and the selection window are hidden.
-			ChooseFromWindowButton.IsVisible = !Utils.DoublesAreEqual(parameterTolerances.Nominal, 0);
-			ToleranceNameStringControl.IsVisible = !Utils.DoublesAreEqual(parameterTolerances.Nominal, 0);
+			ChooseFromWindowButton.IsVisible = _canSelectFromList && !Utils.DoublesAreEqual(parameterTolerances.Nominal, 0);
+			ToleranceNameStringControl.IsVisible = _canSelectFromList && !Utils.DoublesAreEqual(parameterTolerances.Nominal, 0);
 
 			// In manual mode, a name that no longer resolves is cleared, so it cannot disagree
 			// with the typed values.
