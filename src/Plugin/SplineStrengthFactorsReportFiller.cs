@@ -27,9 +27,8 @@ namespace TFlex.Gears.Plugin
         /// </summary>
         public void FillReport(ReportTemplateBuilder builder, ProxyObjects.SplineJoint spline)
         {
-            // Only the three standards listed here produce output. Any other CalculationStandard
-            // value falls through the switch and leaves the chapter body empty, with no error
-            // raised.
+            // The three standards listed here produce output. Any other CalculationStandard value
+            // is tried as DIN 5466; a method that is not DIN 5466 leaves the chapter body empty.
             switch (spline.Input.StrengthInput.CalculationStandard)
             {
                 case CalculationStandards.GOST21425:
@@ -42,6 +41,10 @@ namespace TFlex.Gears.Plugin
 
                 case CalculationStandards.Niemann:
                     StrengthCalcByNiemann(ref builder, spline);
+                    break;
+
+                default:
+                    StrengthCalcByDIN5466(ref builder, spline);
                     break;
             }
         }

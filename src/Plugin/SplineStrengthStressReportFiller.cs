@@ -30,7 +30,7 @@ namespace TFlex.Gears.Plugin
 		#region FillReport
 		/// <summary>
 		/// Exactly one table is added for each of the three standards handled below. Any other
-		/// CalculationStandards value falls out of the switch and adds nothing to the builder.
+		/// CalculationStandards value is tried as DIN 5466; a method that is not DIN 5466 adds nothing.
 		/// </summary>
 		public void FillReport(ReportTemplateBuilder builder, SplineJoint spline)
 		{
@@ -52,6 +52,11 @@ namespace TFlex.Gears.Plugin
 				{ 
 					StrengthCalcByNiemann(ref builder, spline);
 					break; 
+				}
+				default:
+				{
+					StrengthCalcByDIN5466(ref builder, spline);
+					break;
 				}
 			}
 		}

@@ -37,9 +37,10 @@ namespace TFlex.Gears.Plugin
 					StrengthCalcByNiemann(ref builder, spline);
 					break;
 
-				// Any other standard adds no material table; GetTitle still supplies the chapter
-				// title, so that section may appear with no body.
+				// Any other standard is tried as DIN 5466; a method that is not DIN 5466 adds no
+				// material table.
 				default:
+					StrengthCalcByDIN5466(ref builder, spline);
 					break;
 			}
 		}
