@@ -27,8 +27,8 @@ namespace TFlex.Gears.Plugin
 		
 		#region FillReport
 		/// <summary>
-		/// Only the three standards in this switch produce a table. For any other value the loads
-		/// chapter stays empty.
+		/// The three standards named in this switch produce a table. Any other value is tried as
+		/// DIN 5466 through the default branch; a method that is not DIN 5466 adds no table.
 		/// </summary>
 		public void FillReport(ReportTemplateBuilder builder, SplineJoint spline)
 		{
@@ -45,6 +45,7 @@ namespace TFlex.Gears.Plugin
 					break; 
 				}
 				case CalculationStandards.Niemann: { StrengthCalcByNiemannMethod(ref builder, spline); break; }
+				default: { StrengthCalcByDIN5466Method(ref builder, spline); break; }
 			}
 		}
 		#region Расчет по ГОСТ 21425
