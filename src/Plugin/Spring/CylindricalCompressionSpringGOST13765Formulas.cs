@@ -10,7 +10,7 @@ namespace TFlex.Gears.Plugin.Spring
     {
         private Unit _millimeter = StandardUnits.Length.Millimeter;
         private Unit _newton = StandardUnits.Force.Newton;
-        private Unit _kilogramm = StandardUnits.Force.Newton;
+        private Unit _kilogramm = StandardUnits.Mass.Kilogram;
         private Unit _megapascal = StandardUnits.Pressure.Megapascal;
         private Unit _miliDjoule = StandardUnits.Energy.Joule;
         private Unit _newtonPerMillimeter = StandardUnits.TorsionalStrength.NewtonPerMillimeter;
@@ -646,7 +646,8 @@ namespace TFlex.Gears.Plugin.Spring
 
         /// <summary>
         /// The energy stored at maximum deflection is F3·s3/2 plus the term from the preload,
-        /// s3·F0/2.
+        /// s3·F0/2. Forces in N and deflections in mm give N·mm (mJ), so each energy is divided by
+        /// 1000 to give joules.
         /// </summary>
         internal DoubleDefaultUnitParameter SpringDeformationEnergy(DoubleDefaultUnitParameter F3,
                                                                  DoubleDefaultUnitParameter s3, DoubleDefaultUnitParameter F0)
@@ -658,7 +659,7 @@ namespace TFlex.Gears.Plugin.Spring
             else
             {
                 return new DoubleDefaultUnitParameter(
-                    SpringDeformationEnergy_U_NoLoad(F3, s3) + s3 * F0 / 2, _miliDjoule);
+                    SpringDeformationEnergy_U_NoLoad(F3, s3) + s3 * F0 / 2 / 1000, _miliDjoule);
             }
         }
 
@@ -670,7 +671,7 @@ namespace TFlex.Gears.Plugin.Spring
             }
             else
             {
-                return new DoubleDefaultUnitParameter((F3 * s3) / 2, _miliDjoule);
+                return new DoubleDefaultUnitParameter((F3 * s3) / 2 / 1000, _miliDjoule);
             }
         }
 
@@ -682,7 +683,7 @@ namespace TFlex.Gears.Plugin.Spring
             }
             else
             {
-                return new DoubleDefaultUnitParameter(((F3 + F0) * s3) / 2, _miliDjoule);
+                return new DoubleDefaultUnitParameter(((F3 + F0) * s3) / 2 / 1000, _miliDjoule);
             }
         }
         #endregion //Параграф 1.5 ТЗ
