@@ -37,7 +37,7 @@ namespace TFlex.Gears.Plugin.Spring
 
 		/// <summary>
 		/// All edits are grouped in one change block. Exceptions from RunInternal are swallowed and
-		/// result stays true, so the return value then rests only on the logger.
+		/// make the result false.
 		/// </summary>
 		public bool Run()
 		{
@@ -52,6 +52,7 @@ namespace TFlex.Gears.Plugin.Spring
 			}
 			catch (Exception)
 			{
+				result = false;
 			}
 
 			if (_logger.HasErrors)
@@ -153,7 +154,7 @@ namespace TFlex.Gears.Plugin.Spring
 			copiedSpring.CheckVariablesChanged(true);
 			copiedSpring.ClearRegenerationFlags();
 
-			var shaft = _options.ExternalOperation.VolatileObject as ShaftOperation;
+			var shaft = _options.ExternalOperation.VolatileObject as MachinerySpringOperation;
 
 			shaft?.Input.InitializeHolders(shaft);
 			shaft?.DeepAssign(copiedSpring);
