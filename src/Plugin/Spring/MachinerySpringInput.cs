@@ -28,7 +28,7 @@ namespace TFlex.Gears.Plugin.Spring
 
 		public DocumentAndFragmentData SpringDocumentInfo { get; set; } = new DocumentAndFragmentData();
 
-		public MachinerySpringParameters Parameters { get; }
+		public MachinerySpringParameters Parameters { get; private set; }
 
 		/// <summary>
 		/// A new input starts as a GOST 13765 compression spring.
@@ -59,6 +59,8 @@ namespace TFlex.Gears.Plugin.Spring
 				return;
 
 			oper.UpdateReferences(oper.Assembly);
+			if (Parameters == null)
+				Parameters = new MachinerySpringParameters(owner);
 			Parameters.CreateHolder(-1, owner);
 		}
 
