@@ -194,8 +194,8 @@ namespace TFlex.Gears.Plugin.Spring
 
                 StartClosedCoilsNumeric =
                     dialogEvents.AddNumeric(Properties.Resources.IDS_CompressionSpring_Geometry_ClosedCoils, false);
-                EndClosedCoilsNumeric = dialogEvents.AddNumeric(Properties.Resources.IDS_CompressionSpring_Geometry_GroundCoils, false);
-                StartGroundCoilsNumeric = dialogEvents.AddNumeric(Properties.Resources.IDS_CompressionSpring_Geometry_ClosedCoils, false);
+                EndClosedCoilsNumeric = dialogEvents.AddNumeric(Properties.Resources.IDS_CompressionSpring_Geometry_ClosedCoils, false);
+                StartGroundCoilsNumeric = dialogEvents.AddNumeric(Properties.Resources.IDS_CompressionSpring_Geometry_GroundCoils, false);
                 EndGroundCoilsNumeric = dialogEvents.AddNumeric(Properties.Resources.IDS_CompressionSpring_Geometry_GroundCoils, false);
                 StartAngleNumeric = new NumericInputControl();
 
@@ -271,9 +271,9 @@ namespace TFlex.Gears.Plugin.Spring
                 EndTurnsGroup.AddControlsToParrent(EndClosedCoilsNumeric, EndGroundCoilsNumeric);
 
                 // Changes from these controls are reported through the dialog events.
-                // LooseLengthNumeric is created here but is not part of this list.
-                dialogEvents.SubscribeControlsToChanges(InputModeSelect, InputDiameterNumeric, DirectionSelect, DiameterInputSelect, MaintanceLengthNumeric, WireDiameter_dNumeric, TurnsNumberNumeric, PitchNumeric, StartClosedCoilsNumeric, EndClosedCoilsNumeric, StartGroundCoilsNumeric, EndGroundCoilsNumeric, StartAngleNumeric, MaintanceLengthModeSelect);
-                parent.AddControlsToParrent(CylinderDimensionGrid, StartTurnsGroup, EndTurnsGroup);
+                // LooseLengthNumeric is part of this list as well.
+                dialogEvents.SubscribeControlsToChanges(InputModeSelect, InputDiameterNumeric, DirectionSelect, DiameterInputSelect, MaintanceLengthNumeric, LooseLengthNumeric, WireDiameter_dNumeric, TurnsNumberNumeric, PitchNumeric, StartClosedCoilsNumeric, EndClosedCoilsNumeric, StartGroundCoilsNumeric, EndGroundCoilsNumeric, StartAngleNumeric, MaintanceLengthModeSelect);
+                parent.AddControlsToParrent(CylinderDimensionGrid, StartTurnsGroup, EndTurnsGroup, DirectionSelect);
                 #endregion
 
             }
@@ -678,7 +678,8 @@ namespace TFlex.Gears.Plugin.Spring
                 MaxDeformationForce_F3Numeric,
                 PretensionDeformationForce_F1Numeric,
                 CriticalVelocity_vkNumeric,
-                EnduranceNfNumeric);
+                EnduranceNfNumeric,
+                MaxVelocity_vmax);
                 #endregion
 
                 #region Subscribe
