@@ -139,9 +139,10 @@ namespace TFlex.Gears.Plugin
             {
                 int currentIndex = 0;
                 // A negative stored selection means the user has not chosen, and the last variant
-                // becomes the default. A non-negative selection is used as is and must be smaller
-                // than Count, or ElementAt throws.
-                if (data.OperatingCharacteristics.StandardizedControlParameters.SelectedPinionNumberOfTeethInGeneralNormal >= 0)
+                // becomes the default. A non-negative selection smaller than Count is used as is;
+                // one at or beyond Count also falls back to the last variant.
+                if (data.OperatingCharacteristics.StandardizedControlParameters.SelectedPinionNumberOfTeethInGeneralNormal >= 0 &&
+                    data.OperatingCharacteristics.StandardizedControlParameters.SelectedPinionNumberOfTeethInGeneralNormal < standardParametersNumerical.VariantsNumberTeethInGeneralNormalPinion.Count)
                 {
                     currentIndex = data.OperatingCharacteristics.StandardizedControlParameters.SelectedPinionNumberOfTeethInGeneralNormal;
                 }
@@ -182,7 +183,8 @@ namespace TFlex.Gears.Plugin
             if (standardParametersNumerical.VariantsNumberTeethInGeneralNormalGear.Count > 0)
             {
                 int currentIndex = 0;
-                if (data.OperatingCharacteristics.StandardizedControlParameters.SelectedGearNumberOfTeethInGeneralNormal >= 0)
+                if (data.OperatingCharacteristics.StandardizedControlParameters.SelectedGearNumberOfTeethInGeneralNormal >= 0 &&
+                    data.OperatingCharacteristics.StandardizedControlParameters.SelectedGearNumberOfTeethInGeneralNormal < standardParametersNumerical.VariantsNumberTeethInGeneralNormalGear.Count)
                 {
                     currentIndex = data.OperatingCharacteristics.StandardizedControlParameters.SelectedGearNumberOfTeethInGeneralNormal;
                 }
