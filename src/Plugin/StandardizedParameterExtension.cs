@@ -220,6 +220,7 @@ namespace TFlex.Gears.Plugin
                 }
                 else
                 {
+                    Value.LockState = CheckState.Checked;
                     Value.IsValid = defaults.IsInRange();
                 }
             }
