@@ -79,9 +79,9 @@ namespace TFlex.Gears.Plugin
                     // Вспомогательная величина H
                     public static double HParamCalc(double maenNormalModule, double zvnTeethNumberNormalVirtual, double eParam)
                     {
-                        // H = 2/zvn * (pi/2 - E/m) - pi/6. It depends on E, so E must be computed
+                        // H = 2/zvn * (pi/2 - E/m) - pi/3. It depends on E, so E must be computed
                         // first.
-                        return 2.0 / zvnTeethNumberNormalVirtual * (Math.PI / 2.0 - eParam / maenNormalModule) - Math.PI / 6.0;
+                        return 2.0 / zvnTeethNumberNormalVirtual * (Math.PI / 2.0 - eParam / maenNormalModule) - Math.PI / 3.0;
                     }
 
                     // Уравнение для расчета параметра VTheta для любого параметра VThetaParam
