@@ -270,7 +270,7 @@ namespace TFlex.Gears.Plugin
             // The minimum offset coefficient is scaled by the module in the same way, so it can be
             // compared with OffsetPinion and OffsetGear.
             standartParametersDinIso.MinimumOffsetPinion = OffsetDinIso.CalculateMinimumOffest(data.Type, AnalysisType.Pinion, data.GearManufacturingType, estimatedParameters, typeModelData, typeModelData.RoundedRadiusPinion) * estimatedParameters.Module;
-            standartParametersDinIso.MinimumOffsetGear = OffsetDinIso.CalculateMinimumOffest(data.Type, AnalysisType.Gear, data.GearManufacturingTypeGear, estimatedParameters, typeModelData, typeModelData.RoundedRadiusPinion) * estimatedParameters.Module;
+            standartParametersDinIso.MinimumOffsetGear = OffsetDinIso.CalculateMinimumOffest(data.Type, AnalysisType.Gear, data.GearManufacturingTypeGear, estimatedParameters, typeModelData, typeModelData.RoundedRadiusGear) * estimatedParameters.Module;
 
             // The chevron flag is passed on to the overlap ratio and the total contact ratio.
             standartParametersDinIso.OverlapRatioCoefficient = OverlapCoefficientDinIso.OverlapRatio(estimatedParameters, typeModelData, chevron);
