@@ -30,7 +30,7 @@ namespace TFlex.Gears.Plugin
 		{
 			var obj = sourceArray.GetValue(keyId);
 			if (isSaved)
-				sourceArray.SetReference(obj, keyId);
+				sourceArray.SetReference(objSelect.Objects.FirstOrDefault()?.ModelObject as T, keyId);
 			else
 				objSelect.SetObject(obj);
 		}
