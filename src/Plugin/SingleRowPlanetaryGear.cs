@@ -252,7 +252,7 @@ namespace TFlex.Gears.Plugin
 
 		protected override IEnumerable<ModelObject> GetMarkObjects()
 		{
-			return GetChildOperations().SelectMany(op => TFlexUtils.GetSelectObjects(op.ConstObject as GearPair, this.Operation.Document));
+			return GetChildOperations().Where(op => op != null).SelectMany(op => TFlexUtils.GetSelectObjects(op.ConstObject as GearPair, this.Operation.Document));
 		}
 
 		protected override bool Edit(View v)
