@@ -534,15 +534,16 @@ namespace TFlex.Gears.Plugin
             }
         }
         /// <summary>
-        /// Copies the shared tooth, contour and chamfer settings from the chain to one pair. Both
-        /// pinion references bind to the chain's LCS, and the gear references are cleared.
+        /// Copies the shared tooth, contour and chamfer settings from the chain to one pair. The
+        /// pinion LCS binds to the chain's LCS and the pinion object to the chain's binding
+        /// object, and the gear references are cleared.
         /// </summary>
         private void SetCommonParameters(GearPair pair, ThreePinionChain chain)
         {
             ThreePinionChainParameters parameters = chain.Parameters;
             pair.Parameters.IsMechanism = true;
             pair.PinionLCS.SetReference(chain.BindingLcs.Value);
-            pair.PinionObject.SetReference(chain.BindingLcs.Value);
+            pair.PinionObject.SetReference(chain.BindingObject.Value);
             pair.GearLCS.SetReference(null);
             pair.GearObject.SetReference(null);
             pair.Parameters.СenterGearDepth = parameters.CenterGearDepth;
