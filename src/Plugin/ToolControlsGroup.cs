@@ -304,7 +304,7 @@ namespace TFlex.Gears.Plugin
             // Setting IsChecked may raise CheckedChanged, which repopulates and re-syncs the
             // pinion selector from the gear; the gear's tool is loaded first so that sync copies
             // the saved gear value.
-            ToolTypePinionAsGear.IsChecked = data.GearManufacturingTypePinionAsGear;
+            ToolTypePinionAsGear.IsChecked = !data.GearManufacturingTypePinionAsGear;
             ToolTypeSelectControlPinion.Load(data.GearManufacturingType);
 
             ToggleToolParametersVisibilityPinion();
