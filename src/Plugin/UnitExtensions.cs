@@ -60,33 +60,37 @@ namespace TFlex.Gears.Plugin
         public static double In_deg (this RealParameter self)
         {
             if(self.Unit == StandardUnits.Angle.Degree)
-                return self.Value;
+                return self.GetValue();
 
-            return self.Unit.ConvertTo(StandardUnits.Angle.Degree, self.Value);
+            return self.Unit.ConvertTo(StandardUnits.Angle.Degree, self.GetValue());
         }
 
         public static double In_deg(this DoubleUnitParameter self)
         {
-            if (self.Unit == StandardUnits.Angle.Degree)
-                return self.Value;
+            var val = self.GetValue();
 
-            return self.Unit.ConvertTo(StandardUnits.Angle.Degree, self.Value);
+            if (self.Unit == StandardUnits.Angle.Degree)
+                return val;
+
+            return self.Unit.ConvertTo(StandardUnits.Angle.Degree, val);
         }
 
         public static double In_Rad(this DoubleUnitParameter self)
         {
-            if (self.Unit == StandardUnits.Angle.Radian)
-                return self.Value;
+            var val = self.GetValue();
 
-            return self.Unit.ConvertTo(StandardUnits.Angle.Radian, self.Value);
+            if (self.Unit == StandardUnits.Angle.Radian)
+                return val;
+
+            return self.Unit.ConvertTo(StandardUnits.Angle.Radian, val);
         }
 
         public static double In_Rad(this RealParameter self)
         {
             if (self.Unit == StandardUnits.Angle.Radian)
-                return self.Value;
+                return self.GetValue();
 
-            return self.Unit.ConvertTo(StandardUnits.Angle.Radian, self.Value);
+            return self.Unit.ConvertTo(StandardUnits.Angle.Radian, self.GetValue());
         }
 
         public static double In_meter(this DoubleUnitParameter self)
