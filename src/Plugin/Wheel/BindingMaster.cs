@@ -179,9 +179,13 @@ namespace TFlex.Gears.Plugin.Wheel
                 LeadingBinding = null;
             }
 
-            // Only the list is new; the trailing WheelBinding instances are shared with the other
-            // master, unlike the leader, which is copied.
-            TrailingBindings = new List<WheelBinding>(other.TrailingBindings);
+            // The list and the trailing WheelBinding instances are copied, like the leader.
+            TrailingBindings = other.TrailingBindings.Select(el =>
+            {
+                WheelBinding copy = new WheelBinding();
+                copy.Assign(el);
+                return copy;
+            }).ToList();
         }
 
         public bool AddBinding(WheelBinding binding)
