@@ -240,7 +240,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     }
                     else if (BindingOption == BindingPosition.End)
                     {
-                        wb.OffsetAlongLeadingAxis = so.Input.Geometry.OuterShaftSteps.List[index].Body.EndCoordinate + (wheel.Input.GetConnectedPluginEntity(WheelEntity.Hub, BindingPosition.End, wb.OwnerIndex, currentStepIndex).HubXOffset.Value);
+                        wb.OffsetAlongLeadingAxis = so.Input.Geometry.OuterShaftSteps.List[index].Body.EndCoordinate + (wheel.Input.GetConnectedPluginEntity(WheelEntity.Hub, BindingPosition.Start, wb.OwnerIndex, currentStepIndex).HubXOffset.Value);
                         wb.OffsetFromWheelOrigin = wb.OffsetAlongLeadingAxis;
                     }
 
