@@ -32,6 +32,20 @@ namespace TFlex.Gears.Plugin.Wheel
             base.Assign((ConnectedGearParameters)other);
             WormGearEntity = other.WormGearEntity;
             IsWormGearGloboid = other.IsWormGearGloboid;
+            WormWheelTroatFormRadiuses = other.WormWheelTroatFormRadiuses;
+            WormWheelTipDiameters = other.WormWheelTipDiameters;
+            WormWheelPitchDiameters = other.WormWheelPitchDiameters;
+            WormWheelFootDiameters = other.WormWheelFootDiameters;
+            WormPitchDiameters = other.WormPitchDiameters;
+            WormFootDiameters = other.WormFootDiameters;
+            GearCrownOffset = other.GearCrownOffset;
+            DistanceFromTipToBottom = other.DistanceFromTipToBottom;
+            GloboidWormThroatFormRadiuses = other.GloboidWormThroatFormRadiuses;
+            GloboidWormTipDiameters = other.GloboidWormTipDiameters;
+            GloboidWormPitchDiameters = other.GloboidWormPitchDiameters;
+            GloboidWormFootDiameters = other.GloboidWormFootDiameters;
+            GloboidWormWidths = other.GloboidWormWidths;
+            GloboidWormMaxRootDiameters = other.GloboidWormMaxRootDiameters;
         }
         #endregion Reading & Writing
 
