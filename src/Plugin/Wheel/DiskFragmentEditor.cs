@@ -66,8 +66,10 @@ namespace TFlex.Gears.Plugin.Wheel
 			_input.Disks.Add(Disk);
 
 			// Выбор фрагментов пазов
-            _input.Slots = assembly.Slots.Where(it => it.MasterEntity.WheelEntity == WheelEntity.Disk && it.MasterEntity.Index == DiskIndex && it.Behaviour == DependableEntityBehaviour.FollowMaster).Select((it, index) =>
+            _input.Slots = assembly.Slots.Select((it, index) => new { it, index }).Where(p => p.it.MasterEntity.WheelEntity == WheelEntity.Disk && p.it.MasterEntity.Index == DiskIndex && p.it.Behaviour == DependableEntityBehaviour.FollowMaster).Select(p =>
             {
+                var it = p.it;
+                var index = p.index;
                 GeneratorInput.Slot output = new GeneratorInput.Slot()
                 {
                     Input = it.Parameters,
@@ -134,8 +136,8 @@ namespace TFlex.Gears.Plugin.Wheel
 
 				if (_wheelOperation.Input.Slot.SlotRadiusesValue.Parameters.Count != 0)
 				{
-					// The universal facet flag is looked up by disk index, not by slot index.
-					var currentH = DiskIndex;
+					// The universal facet flag is looked up by slot index.
+					var currentH = currentSlotBoolIndex;
 					if(_wheelOperation.Input.Slot.AreUniversalFacetSettingsUsed.ElementAt(currentH))
 					{
 						fittingType = GetFittingType(_wheelOperation.Input.Model.FacetConnectionEdgeUniversalType);
@@ -200,7 +202,8 @@ namespace TFlex.Gears.Plugin.Wheel
 
             // A zero id means the disk fragment was never recorded, so the id from this run is
             // stored.
-            if (_wheelOperation.Input.WheelOperationIds.Disks.ElementAt(DiskIndex).Id == 0)
+            if (wheelOperationIds.Disks.IsValidIndex(DiskIndex) &&
+                _wheelOperation.Input.WheelOperationIds.Disks.ElementAt(DiskIndex).Id == 0)
                 _wheelOperation.Input.WheelOperationIds.Disks.ElementAt(DiskIndex).Id = Disk.FragmentId.Id;
 
 			// Вставка пазов
