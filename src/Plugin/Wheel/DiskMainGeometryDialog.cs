@@ -385,7 +385,7 @@ namespace TFlex.Gears.Plugin.Wheel
 			// current hub and rim name lists.
 			ConnectedHubSelect.Load(handler.Input.Hub.CreateHubNamesList(), handler.Input.Hub.GetIndexById(discInput.ConnectedHubIds[index]));
 			ConnectedRimSelect.Load(handler.Input.Rim.CreateRimNamesList(), handler.Input.Rim.GetIndexById(discInput.ConnectedRimIds[index]));
-			EntityBindingGroup.Parent.IsVisible = false;
+			EntityBindingGroup.Parent.IsVisible = true;
 
 			EntityBindingGroup.SetNativeMode();
 			EntityBindingGroup.LeadingAxisSelect.IsVisible = false;
