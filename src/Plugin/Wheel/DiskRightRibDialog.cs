@@ -70,8 +70,8 @@ namespace TFlex.Gears.Plugin.Wheel
         RotationAngleNumeric.IsVisible = isRibInList;
         PatternTaperAngleNumeric.IsVisible = isRibInList;
         FacetRadiusNumeric.IsVisible = isRibInList;
-        // This sets the same contact side value as the left dialog does.
-        input.SpokeContactWithDiscSides[selectedElementIndex] = SpokeContactWithDiscSide.Left;
+        // This sets the contact side value for the right side.
+        input.SpokeContactWithDiscSides[selectedElementIndex] = SpokeContactWithDiscSide.Right;
         SnapToHub.IsVisible = isRibInList;
         SnapToRim.IsVisible = isRibInList;
         OuterLengthNumeric.IsVisible = SnapToRim.IsChecked == true;
