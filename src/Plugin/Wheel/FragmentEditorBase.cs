@@ -517,9 +517,9 @@ namespace TFlex.Gears.Plugin.Wheel
         }
 
         /// <summary>
-        /// Besides the explicit ids, every Fragment3D whose first attribute name matches no
-        /// fragment in actualFragmentsInDocument is also deleted. File links are refreshed
-        /// afterwards so removed fragments do not remain as stale links.
+        /// Besides the explicit ids, every Fragment3D that is not in actualFragmentsInDocument and
+        /// whose first attribute name matches no fragment there is also deleted. File links are
+        /// refreshed afterwards so removed fragments do not remain as stale links.
         /// </summary>
         protected void DeleteUnusedFragments(Document document, List<Fragment3D> actualFragmentsInDocument, List<DetailID> toDeleteIds)
         {
@@ -545,14 +545,15 @@ namespace TFlex.Gears.Plugin.Wheel
             bool add = false;
             for (int i = 0; i < allFragments.Count(); i++)
             {
-                // The comparison uses only the name of the first attribute of each fragment.
-                obj = allFragments?.ElementAt(i)?.GetAttributes()?.FirstOrDefault().Name;
+                // A fragment is kept when it is itself in the list, or when the name of its first
+                // attribute matches that of a fragment in the list.
+                obj = allFragments?.ElementAt(i)?.GetAttributes()?.FirstOrDefault()?.Name;
                 add = false;
 
                 for (int j = 0; j < actualFragmentsInDocument.Count(); j++)
                 {
-                    act = actualFragmentsInDocument?.ElementAt(j)?.GetAttributes()?.FirstOrDefault().Name;
-                    if (act != null && act.Equals(obj))
+                    act = actualFragmentsInDocument?.ElementAt(j)?.GetAttributes()?.FirstOrDefault()?.Name;
+                    if ((act != null && act.Equals(obj)) || Equals(actualFragmentsInDocument.ElementAt(j), allFragments.ElementAt(i)))
                     {
                         add = true;
                         break;
@@ -608,6 +609,9 @@ namespace TFlex.Gears.Plugin.Wheel
                 itemsToBool.Add(extraFragment.ObjectId);
                 return;
             }
+
+            if (!isUsed)
+                return;
 
             extraFragment = new Cylinder(document);
             extraFragment.GetAttributes().SetIntAttribute(attributeName, 0);
