@@ -74,6 +74,7 @@ namespace TFlex.Gears.Plugin.Wheel
         public bool AreUniversalFacetSettingsUsed { get; set; } = false;
         public void Assign(GeneralEntityBooleanStepFacet other)
         {
+            FacetEdgeType = other.FacetEdgeType;
             AreUniversalFacetSettingsUsed = other.AreUniversalFacetSettingsUsed;
         }
     }
@@ -279,6 +280,7 @@ namespace TFlex.Gears.Plugin.Wheel
             ConnectionFacetParameters.Assign(other.ConnectionFacetParameters);
             PositioningRotation = other.PositioningRotation;
             OffsetGearsX = other.OffsetGearsX;
+            OffsetXGearLCS = other.OffsetXGearLCS;
             OffsetXShaftStepsLCS = other.OffsetXShaftStepsLCS;
             LeadingOffsetX = other.LeadingOffsetX;
             BindingOffsetsX = other.BindingOffsetsX;
