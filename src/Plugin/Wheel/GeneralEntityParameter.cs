@@ -346,6 +346,7 @@ namespace TFlex.Gears.Plugin.Wheel
         /// </summary>
         public void Assign(SpokePartInput other)
         {
+            base.Assign(other);
             ManufactoringMisalignment.Assign(other.ManufactoringMisalignment);
             // Spoke parameters
             BindingOffsetsX = other.BindingOffsetsX;
@@ -399,10 +400,11 @@ namespace TFlex.Gears.Plugin.Wheel
 
         /// <summary>
         /// Facet, misalignment and connected-disk settings are assigned into the objects this
-        /// instance already owns. Only the enums and flags are copied by value.
+        /// instance already owns. The base identity fields, enums and flags are copied by value.
         /// </summary>
         public void Assign(SlotPartInput other)
         {
+            base.Assign(other);
             SlotType = other.SlotType;
             SlotPosition = other.SlotPosition;
             TangentialSlotsDirection = other.TangentialSlotsDirection;
