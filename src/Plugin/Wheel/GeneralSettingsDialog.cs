@@ -138,8 +138,8 @@ namespace TFlex.Gears.Plugin.Wheel
       ConstructionFacetDialog.Parent.IsEnabled = handler.WheelModelData.IsUniversalConstructionEdgeUsed;
       ConnectionFacetDialog.Parent.IsEnabled = handler.WheelModelData.IsUniversalConnectionEdgeUsed;
 
-      // Shown when the weld toggle is unchecked.
-      WeldingDialog.Parent.IsVisible = WeldConstructionToggle.CheckState == CheckState.Unchecked;
+      // Shown when the weld toggle is checked.
+      WeldingDialog.Parent.IsVisible = WeldConstructionToggle.IsChecked.GetValueOrDefault();
       // The specification name field is shown only when the common setting for part names is on.
       WheelNameControl.IsVisible = CommonSettings.SetPartNamesForSpecification;      
     }
