@@ -440,7 +440,8 @@ namespace TFlex.Gears.Plugin.Wheel
 
             // A zero id means the hub fragment has not been recorded yet; it is filled once from
             // the freshly inserted fragment and is not overwritten later.
-            if (_wheelOperation.Input.WheelOperationIds.Hubs.ElementAt(HubIndex).Id == 0)
+            if (Utils.IsValidIndex(_wheelOperation.Input.WheelOperationIds.Hubs, HubIndex) &&
+                _wheelOperation.Input.WheelOperationIds.Hubs.ElementAt(HubIndex).Id == 0)
                 _wheelOperation.Input.WheelOperationIds.Hubs.ElementAt(HubIndex).Id = Hub.FragmentId.Id;
 
             ExternalOperation connectorExternalOperation = _wheelOperation.GetConnectorExternalOperation(_masterDocument, HubIndex, stepIndex);
