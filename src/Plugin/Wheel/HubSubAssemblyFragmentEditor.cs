@@ -137,31 +137,30 @@ namespace TFlex.Gears.Plugin.Wheel
                         FragmentId = GetIdsObject(ids.DiskRibs, index),
                     };
 
-                    // The rib's own position in DiskRibs is read by the Select index, which counts
-                    // only ribs of this sub-assembly, while IndexOfMasterDisk indexes the filtered
-                    // Disks list; a master disk index outside that list leaves the rib unattached
-                    // and NumberOfElements at its default.
-                    if (assembly.DiskRibs[index].IndexOfMasterDisk >= 0 && assembly.DiskRibs[index].IndexOfMasterDisk < this._input.Disks.Count)
+                    // The rib's master disk is read from the rib itself, and IndexOfMasterDisk
+                    // indexes the filtered Disks list; a master disk index outside that list leaves
+                    // the rib unattached and NumberOfElements at its default.
+                    if (it.IndexOfMasterDisk >= 0 && it.IndexOfMasterDisk < this._input.Disks.Count)
                     {
                         // Disks must already be materialised by ToList above, so this branch
                         // depends on Disks being built before DiskRibs.
-                        this._input.Disks.ElementAt(assembly.DiskRibs[index].IndexOfMasterDisk).DependableItems.Add(diskRib);
+                        this._input.Disks.ElementAt(it.IndexOfMasterDisk).DependableItems.Add(diskRib);
                         if (it.ConnectedToDiskSide == ConnectedToDiskSide.Left)
                         {
-                            diskRib.NumberOfElements = (int)this._wheelOperation.Input.Disk.NumberOfLeftRibs.GetParameter(assembly.DiskRibs[index].IndexOfMasterDisk).Value;
+                            diskRib.NumberOfElements = (int)this._wheelOperation.Input.Disk.NumberOfLeftRibs.GetParameter(it.IndexOfMasterDisk).Value;
                         }
 
                         if (it.ConnectedToDiskSide == ConnectedToDiskSide.Right)
                         {
                             // When the right side mirrors the left, the left rib count is used so
                             // both sides of the disk get the same number of ribs.
-                            if (this._wheelOperation.Input.Disk.SameAsLeft.ElementAt(assembly.DiskRibs[index].IndexOfMasterDisk))
+                            if (this._wheelOperation.Input.Disk.SameAsLeft.ElementAt(it.IndexOfMasterDisk))
                             {
-                                diskRib.NumberOfElements = (int)this._wheelOperation.Input.Disk.NumberOfLeftRibs.GetParameter(assembly.DiskRibs[index].IndexOfMasterDisk).Value;
+                                diskRib.NumberOfElements = (int)this._wheelOperation.Input.Disk.NumberOfLeftRibs.GetParameter(it.IndexOfMasterDisk).Value;
                             }
                             else
                             {
-                                diskRib.NumberOfElements = (int)this._wheelOperation.Input.Disk.NumberOfRightRibs.GetParameter(assembly.DiskRibs[index].IndexOfMasterDisk).Value;
+                                diskRib.NumberOfElements = (int)this._wheelOperation.Input.Disk.NumberOfRightRibs.GetParameter(it.IndexOfMasterDisk).Value;
                             }
                         }
                     }
