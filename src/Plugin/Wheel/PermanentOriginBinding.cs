@@ -88,6 +88,9 @@ namespace TFlex.Gears.Plugin.Wheel
             RotationAngleWithPermanentBinding = binding.RotationAngleWithPermanentBinding;
             OffsetAlongLeadingAxis = binding.OffsetAlongLeadingAxis;
             OffsetX = binding.OffsetX;
+            OwnPoint.Assign(binding.OwnPoint);
+            IsLeadingAxisReversed = binding.IsLeadingAxisReversed;
+            IsZeroAngleAxisReversed = binding.IsZeroAngleAxisReversed;
             LeadingAxis = binding.LeadingAxis;
             ZeroAngleAxis = binding.ZeroAngleAxis;
             IsBindingTemporary = binding.IsBindingTemporary;
@@ -243,8 +246,8 @@ namespace TFlex.Gears.Plugin.Wheel
             Direction ownZeroAngleDirection = new Direction(this.ZeroAngleAxisDirection.X, this.ZeroAngleAxisDirection.Y, this.ZeroAngleAxisDirection.Z);
 
             DistanceToPermanentBinding = WheelCommand.CurrentBindingCenterPointDistanceToLeadingCenter(ownPoint, leadingPermanentPoint, leadingAxisDirection);
-            // This is an exact equality of normalized vectors, so directions that differ only by
-            // rounding count as different.
+            // The host compares the normalized vectors with a small tolerance, so directions that
+            // differ only by rounding count as the same.
             AreDirectionsSameWithPermanentBinding = leadingAxisDirection.NormalizedVector() == ownAxisDirection.NormalizedVector();
 
             if (AreDirectionsSameWithPermanentBinding)
@@ -383,7 +386,7 @@ namespace TFlex.Gears.Plugin.Wheel
         //Конструктор копирования
         public WheelBinding(WheelBinding binding)
         {
-            // The base Assign reaches the AbstractBinding copy, so unlike the Binding copy
+            // The base Assign reaches the AbstractBinding copy, so like the Binding copy
             // constructor this one copies OwnPoint and the reversal flags as well.
             base.Assign(binding);
             IsOwnerDependent = binding.IsOwnerDependent;
