@@ -8,6 +8,7 @@ namespace TFlex.Gears.Plugin.Wheel
     class PlanarSpokeGenerator : BaseGenerator
     {
         private readonly LoftEntityOutParameters _input;
+        private readonly bool _isRib;
         const string UpperSectionPath = "TFGearPlugin_SpokePrototype_LoftEntityUpperSectionPathway";
         const string LowerSectionPath = "TFGearPlugin_SpokePrototype_LoftEntityLowerSectionPathway";
         const string SpokeArrayCommand = "TFGearPlugin_PlanarSpokePrototype_SpokeArray";
@@ -15,6 +16,7 @@ namespace TFlex.Gears.Plugin.Wheel
         public PlanarSpokeGenerator(GeneratorInput.PlanarSpoke input) : base(input.PrototypeSourcePath)
         {
             _input = input.Input;
+            _isRib = input.WheelEntity == WheelEntity.Rib;
         }
 
         protected override bool SetElementsParameters()
@@ -39,16 +41,17 @@ namespace TFlex.Gears.Plugin.Wheel
                 EditPath(LowerSectionPath, _input.LoftEntityLowerSections);
         }
         /// <summary>
-        /// With one element the step is 360/1 = 360 degrees, so the array places one copy, at the
-        /// full turn.
+        /// The step is 360 degrees divided by the input element count, so the copies are spread
+        /// evenly over a full turn. A rib keeps one copy (a 360 degree step), since the assembly
+        /// repeats rib fragments around the wheel with a rotation array of its own.
         /// </summary>
         private bool EditArray()
         {
             var array = FragmentDocument.GetObjectByAttribute<CircularArrayOperation>(SpokeArrayCommand);
             if (array == null)
                 return false;
-            // NumberOfElements from the input is not used here; the count is fixed at 1.
-            var numberOfElement = 1;
+            // The count comes from NumberOfElements of the input, except for a rib.
+            var numberOfElement = _isRib ? 1 : _input.NumberOfElements;
             array.RotateType = ArrayDirectionType.Direction1;
             array.RotateStep = new TFlex.Model.Parameter(360d / numberOfElement);
             return true;
