@@ -32,9 +32,10 @@ namespace TFlex.Gears.Plugin.Wheel
 				? hubInput.HubStartCreationInfos.Get(index, stepIndex)
 				: hubInput.HubEndCreationInfos.Get(index, stepIndex);
 
-			// Null-conditional here does not guard the next line; a null info still fails at the
-			// ParentProxyId access.
+			// A missing info or parent leaves the control with its previous contents.
 			var positioningParent = positioningMasterInfo?.PositioningMasterParent;
+			if (positioningParent == null)
+				return;
 
 			var userObject = document.GetObjectById(positioningParent.ParentProxyId) as ExternalOperation;
 			// Only a parent that is a wheel operation fills the list; otherwise the control keeps
