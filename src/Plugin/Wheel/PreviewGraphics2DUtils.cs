@@ -12,15 +12,17 @@ namespace TFlex.Gears.Plugin.Wheel
         public List<PreviewProfile2D> Profiles = new List<PreviewProfile2D>();
 
         /// <summary>
-        /// The new list holds the same profile objects as other, then each profile's point list is
-        /// copied.
+        /// The new list holds new profile objects, each with a copy of the matching profile's point
+        /// list.
         /// </summary>
         public void Assign(PreviewGraphics2DInput other)
         {
-			Profiles = new List<PreviewProfile2D>(other.Profiles);
-			for (int i = 0; i < Profiles.Count; i++)
+			List<PreviewProfile2D> source = other.Profiles;
+			Profiles = new List<PreviewProfile2D>(source.Count);
+			for (int i = 0; i < source.Count; i++)
 			{
-				Profiles[i].Assign(other.Profiles[i]);
+				Profiles.Add(new PreviewProfile2D());
+				Profiles[i].Assign(source[i]);
 			}
         }
 	}
