@@ -41,10 +41,9 @@ internal class RimConnectionFacetDialog : BaseFacetDialog
             input.FacetConnectionEdgeParameters.Set(index, stepIndex, 
                 this.FacetDialog.FacetParametersTypeSelect.SelectedEnum);
 
-            // The stored flag is true when the toggle is Unchecked, so the stored value is the
-            // inverse of the check mark.
+            // The stored flag is true when the toggle is Checked.
             input.AreUniversalFacetSettingsUsed.Set(index, stepIndex, 
-                this.FacetDialog.AreUniversalSettingsUsedToggle.CheckState == CheckState.Unchecked);
+                this.FacetDialog.AreUniversalSettingsUsedToggle.CheckState == CheckState.Checked);
         }
         else
         {
