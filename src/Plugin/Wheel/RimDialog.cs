@@ -350,7 +350,7 @@ namespace TFlex.Gears.Plugin.Wheel
                         RimConnectionsDialog.WormGearEntitySelect.IsEnabled = true;
                         if (gearExternalOperation?.ConstObject is WormGearPair wormGearPair)
                         {
-                            if (CheckSelectedEntity((int)input.CylindricalGearEntities.Get(index, stepIndex), wormGearPair, handler.Input.WheelOperationIds.SelfId))
+                            if (CheckSelectedEntity(RimConnectionsDialog.WormGearEntitySelect.SelectedEnum == Connector.Wheel.WormGearEntity.Worm ? 0 : 1, wormGearPair, handler.Input.WheelOperationIds.SelfId))
                             {
                                 RimConnectionsDialog.WormGearEntitySelect.IsEnabled = false;
                             }
