@@ -444,12 +444,13 @@ namespace TFlex.Gears.Plugin.Wheel
             int stepIndex = 0;
             Document document = _wheelOperation.DocumentChangeHandler.Document;
 
-            // Unlike the bevel and worm handlers, the spur handler does not return here; it still
-            // updates the bindings and the parent information after leaving subcommand mode.
+            // A gear already connected, or no request to recalculate connected proxies, leaves the
+            // spur command in normal mode without changing its bindings.
             if (_wheelOperation.Input.Rim.IsGearConnected.Get(CurrentGearIndex, stepIndex)
                 || !_wheelOperation.Input.HasToRecalculateConnectedProxies)
             {
                 gearPair.Parameters.IsInSubcommandMode = false;
+                return;
             }
 
             PointsLCS gearBiPointsLCS = document.GetObjectById((ObjectId)
