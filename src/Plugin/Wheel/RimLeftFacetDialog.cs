@@ -51,12 +51,12 @@ internal class RimLeftFacetDialog : RimFacetDialog
             input.FacetEdgeLeftParameters.Set(index, stepIndex, 
                 this.FacetDialog.FacetParametersTypeSelect.SelectedEnum);
 
-            // Both flags are stored as the inverse of the check mark: Unchecked is saved as true.
+            // Both flags are stored as the check mark: Checked is saved as true.
             input.AreUniversalLeftFacetSettingsUsed.Set(index, stepIndex, 
-                this.FacetDialog.AreUniversalSettingsUsedToggle.CheckState == CheckState.Unchecked);
+                this.FacetDialog.AreUniversalSettingsUsedToggle.CheckState == CheckState.Checked);
             
             input.IsFacetEdgeLeftReversed.Set(index, stepIndex, 
-                this.FacetDialog.IsFacetReversed.CheckState == CheckState.Unchecked);
+                this.FacetDialog.IsFacetReversed.CheckState == CheckState.Checked);
         }
         else
         {
