@@ -122,7 +122,8 @@ namespace TFlex.Gears.Plugin.Wheel
 			SlotDiameter, InnerThickness, OuterThickness, InnerSlotThickness, OuterSlotThickness, OuterDiameter, InnerDiameter, SlotGapToHub, SlotGapToRim,
 			BasicSlotDiameter, SlotRounding, SlotDepth, SlotRadiusesValue, SlotFacetValues, SlotFacetAngles, SlotFacet1Values, SlotFacet2Values,
 			NumberOfSlots, StartAngle, ManufactoringLinearOffsetX, ManufactoringLinearOffsetY, ManufactoringLinearOffsetZ,
-			ManufactoringAngularOffsetX, ManufactoringAngularOffsetY, ManufactoringAngularOffsetZ, SlotLeftOffset, SlotRightOffset
+			ManufactoringAngularOffsetX, ManufactoringAngularOffsetY, ManufactoringAngularOffsetZ,
+			ReferenceCenterPointX, ReferenceCenterPointY, ReferenceCenterPointZ, SlotLeftOffset, SlotRightOffset
 		);
 
 		/// <summary>
