@@ -147,11 +147,33 @@ namespace TFlex.Gears.Plugin.Wheel
             }
 
             // The rest of the method indexes the slot lists by the selected slot, so it stops here
-            // when that index is outside the slot range. When there are no slots the
-            // master-element list is not rebuilt and no field is loaded or saved.
+            // when that index is outside the slot range. The slot fields are then hidden and no
+            // field is loaded or saved. When there are no slots the master-element list is cleared.
             var indexIsCorrect = GeneralUtils.Utils.InRange(index, 0, input.Count);
             if (!indexIsCorrect)
             {
+                if (input.Count == 0)
+                {
+                    UpdateMasterElements();
+                }
+                InnerThicknessNumeric.IsVisible = false;
+                OuterThicknessNumeric.IsVisible = false;
+                InnerDiameterNumeric.IsVisible = false;
+                OuterDiameterNumeric.IsVisible = false;
+                SlotGapToHubNumeric.IsVisible = false;
+                SlotGapToRimNumeric.IsVisible = false;
+                BasicSlotDiameterNumeric.IsVisible = false;
+                SlotRoundingNumeric.IsVisible = false;
+                SlotDiameterNumeric.IsVisible = false;
+                SlotTypeSelect.IsVisible = false;
+                TangentialSlotDirectionSelect.IsVisible = false;
+                StartAngleNumeric.IsVisible = false;
+                NumberOfSlotsNumeric.IsVisible = false;
+                SlotDepthNumeric.IsVisible = false;
+                SlotLeftOffsetToggle.IsVisible = false;
+                SlotRightOffsetToggle.IsVisible = false;
+                SlotLeftOffsetNumeric.IsVisible = false;
+                SlotRightOffsetNumeric.IsVisible = false;
                 return;
             }
             void UpdateMasterElements()
@@ -221,6 +243,10 @@ namespace TFlex.Gears.Plugin.Wheel
                                         IsMasterElementActive.Add(true);
                                     }
                                 }
+                            }
+                            else
+                            {
+                                IsMasterElementActive.Add(true);
                             }
                         }
                         else if (IsMasterElementActive.Count != 0)
