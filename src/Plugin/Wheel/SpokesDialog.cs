@@ -113,9 +113,9 @@ namespace TFlex.Gears.Plugin.Wheel
             var index = handler.SelectionData.Spokes.SelectedElementIndex;
             var input = handler.Input.Spokes;
 
-            // The IsInitStage flag of the selected row is cleared on its first update; the Count
-            // check avoids indexing an empty list.
-            if (input.IsInitStage.Count > 0 && input.IsInitStage[index])
+            // The IsInitStage flag of the selected row is cleared on its first update; the range
+            // check avoids indexing outside the list.
+            if (GeneralUtils.Utils.InRange(index, 0, input.IsInitStage.Count) && input.IsInitStage[index])
                 input.IsInitStage[index] = false;
 
             // An index outside the rows (for example none selected, or the list empty) hides every
@@ -126,8 +126,7 @@ namespace TFlex.Gears.Plugin.Wheel
             // type, snap flags and binding are only carried through from the loaded row.
             SpokeTypeSelect.IsVisible = false;
             // Visibility here uses the type still shown in the selector; on a load it may belong
-            // to the previous row, so the type-dependent ellipse fields are recomputed after
-            // loading.
+            // to the previous row, so the type-dependent fields are recomputed after loading.
             EllipseSpokeInnerRadiusTypeSelect.IsVisible = isVisible &&
                 SpokeTypeSelect.SelectedEnum == TypeOfSpokes.Ellipsoidal;
             NumberOfSpokesNumeric.IsVisible = isVisible;
@@ -203,11 +202,23 @@ namespace TFlex.Gears.Plugin.Wheel
                     SnapToRim.IsChecked = input.SnapToRims[index];
             }
 
-            // Recomputed after loading so the ellipse-only fields match the row's own spoke type.
+            // Recomputed after loading so the type-dependent fields match the row's own spoke type.
             SpokeEllipseInnerThicknessNumeric.IsVisible = isVisible &&
                 SpokeTypeSelect.SelectedEnum == TypeOfSpokes.Ellipsoidal;
             RiffHeightNumeric.IsVisible = isVisible &&
                 SpokeTypeSelect.SelectedEnum == TypeOfSpokes.Ellipsoidal;
+            EllipseSpokeInnerRadiusTypeSelect.IsVisible = isVisible &&
+                SpokeTypeSelect.SelectedEnum == TypeOfSpokes.Ellipsoidal;
+            GeometryPositionTypeSelect.IsVisible = isVisible &&
+                SpokeTypeSelect.SelectedEnum == TypeOfSpokes.Planar;
+            OuterLengthNumeric.IsVisible = isVisible &&
+                SpokeTypeSelect.SelectedEnum == TypeOfSpokes.Planar;
+            InnerLengthNumeric.IsVisible = isVisible &&
+                SpokeTypeSelect.SelectedEnum == TypeOfSpokes.Planar;
+            WidthNumeric.IsVisible = isVisible &&
+                SpokeTypeSelect.SelectedEnum == TypeOfSpokes.Planar;
+            TiltAngleNumeric.IsVisible = isVisible &&
+                SpokeTypeSelect.SelectedEnum == TypeOfSpokes.Planar;
 
             EntityBindingGroup.EditInContextButton.IsVisible = false;
             EntityBindingGroup.LeadingAxisSelect.IsVisible = false;
