@@ -53,7 +53,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 // into the seam.
                 for (int i = 1; i < wheelAssembly.DiskRibs[entityIndex].Parameters.LoftEntityUpperSections.ElementAt(0).Section.Count - 1; i++)
                 {
-                    topList.Add(wheelAssembly.DiskRibs[entityIndex].Parameters.LoftEntityUpperSections.ElementAt(0).Section.ElementAt(i));
+                    topList.Add(new PipePathPoint(wheelAssembly.DiskRibs[entityIndex].Parameters.LoftEntityUpperSections.ElementAt(0).Section.ElementAt(i)));
                 }
 
                 List<PipePathPoint> bottomList = new List<PipePathPoint>();
@@ -62,7 +62,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 // back along the bottom as one loop.
                 for (int i = wheelAssembly.DiskRibs[entityIndex].Parameters.LoftEntityLowerSections.ElementAt(0).Section.Count - 2; i >= 1; i--)
                 {
-                    bottomList.Add(wheelAssembly.DiskRibs[entityIndex].Parameters.LoftEntityLowerSections.ElementAt(0).Section.ElementAt(i));
+                    bottomList.Add(new PipePathPoint(wheelAssembly.DiskRibs[entityIndex].Parameters.LoftEntityLowerSections.ElementAt(0).Section.ElementAt(i)));
                 }
 
                 // points is the same list as topList, not a copy.
