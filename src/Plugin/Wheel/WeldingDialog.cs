@@ -30,9 +30,10 @@ namespace TFlex.Gears.Plugin.Wheel
 			else
 				AreWeldingSeamsCreated.Load(modelInput.AreWeildSeamsCreated);
 			
-			// Applied after the save or load, so the global welding permission always overrides
+			// Applied after the save or load, so a global welding ban overrides
 			// the stored value and the toggle follows it.
-			AreWeldingSeamsCreated.IsChecked = CommonSettings.AllowWelding;
+			if(!CommonSettings.AllowWelding)
+				AreWeldingSeamsCreated.IsChecked = false;
 			AreWeldingSeamsCreated.IsEnabled = CommonSettings.AllowWelding;
 		}
 	}
