@@ -37,5 +37,17 @@ namespace TFlex.Gears.Tests
             Assert.Equal(expected, bearing.Input.Model.DatabaseInput.SelectedName);
             Assert.Single(Session.Document.GetObjects().OfType<Fragment3D>());
         }
+
+        /// <summary>
+        /// Rolling elements take the nearest size of their standard: a 7.45 mm ball the 7.5 of
+        /// GOST 3722, and a 58 mm long needle of the largest GOST 6870 diameter, 6 mm, the 59.8 of
+        /// its own row of lengths (49.8 to 59.8).
+        /// </summary>
+        [Fact]
+        public void RollingElementsTakeTheNearestSizeOfTheirStandardRow()
+        {
+            Assert.Equal(7.5, Plugin.RollingBearing.Utilities.FindNearestStandardBallDiameter(7.45));
+            Assert.Equal(59.8, Plugin.RollingBearing.Utilities.FindNearestStandardNeedleLength(6.0, 58));
+        }
     }
 }

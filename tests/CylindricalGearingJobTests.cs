@@ -213,6 +213,30 @@ namespace TFlex.Gears.Tests
         }
 
         /// <summary>
+        /// The gearing panel in centre distance mode: a rack leaves the pinion tooth count to the
+        /// calculation, and switching back to an external pair makes it editable again.
+        /// </summary>
+        [Fact]
+        public void PinionTeethAreEditableAgainWhenARackIsSwitchedBackToAGear()
+        {
+            // The groups as Controls builds them (BuildStandardGrid, BuildMainParametersGrid).
+            var events = new DialogEvents();
+            var geometry = new GeometricParametersGroup(StandardValuesLoader.Instance, events, BuildType3DSelectControl.BuildMode.Both);
+            var main = new MainParametersGroup(events, Document, geometry.ModelRadioBtns, geometry.CalcOffsetsGroup,
+                geometry.GeometricCalcStandardSelectControl, geometry.PairingTypeRadioBtns, new BindingSelectControl(), new BindingSelectControl());
+            geometry.ModelRadioBtns.SelectedEnum = Plugin.Model.CenterDistance;
+            geometry.PairingTypeRadioBtns.SelectedEnum = GeneralUtils.Type.Rack;
+            main.UpdateAvailability();
+            Assert.False(main.PinionTeethNumberControl.IsEnabled);
+
+            geometry.PairingTypeRadioBtns.SelectedEnum = GeneralUtils.Type.External;
+            main.UpdateAvailability();
+
+            Assert.True(main.PinionTeethNumberControl.IsEnabled);
+            Assert.True(main.GearTeethNumberControl.IsEnabled);
+        }
+
+        /// <summary>
         /// A pair of the first build version copies its parts into the document's folder, numbered
         /// past the parts already there, so a second pair gets parts of its own.
         /// </summary>

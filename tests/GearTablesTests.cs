@@ -5,7 +5,8 @@ namespace TFlex.Gears.Tests
 {
     /// <summary>
     /// Strength rules of the gearing jobs that rest on the shipped standard tables: the hardness
-    /// conversion table, ISO 6336-5 Table 1 and the K1 factors of ISO 6336-1.
+    /// conversion table, ISO 6336-5 Table 1 and the K1 factors of ISO 6336-1; and the ISO 10300-3
+    /// root chord of the bevel gearing job.
     /// </summary>
     public class GearTablesTests
     {
@@ -48,6 +49,21 @@ namespace TFlex.Gears.Tests
             double expected = 1 + (26.8 / 100 + 0.0193) * s * (-0.357 * s + 2.071);
             Assert.Equal(expected, IsoDynamicParametersCalculation.CalculateFactorKVE36(IsoDinSwitch.Iso,
                 IsoStrengthTypeGearing.SpurGears, Tables, 7, 1, 100, 1910, 50, 20, 2, 40), 6);
+        }
+
+        [Fact]
+        public void BevelRootChordIsTakenAtTheThirtyDegreeTangent()
+        {
+            // ISO 10300-3: the 30° tangent to the root fillet gives a root chord sFn between the
+            // pitch tooth thickness (π/2 mmn) and the pitch (π mmn) of the virtual spur gear.
+            var pair = new BevelGearPair();
+            var data = BevelModelDataCalculation.CalculationBevelGearData(pair, null, null, false);
+            var iso = BevelStandardOperationalСharacteristicsIso.CalculateStrength(pair, data, Tables);
+
+            double m = data.BevelStandardGeometricalParameters.Module.MeanNormalModule;
+            var sFn = iso.BendingStress.DriveSideFactors.YFAFactorParam.SFnToothRootChordBySide;
+            Assert.InRange(sFn.Pinion / m, System.Math.PI / 2, System.Math.PI);
+            Assert.InRange(sFn.Wheel / m, System.Math.PI / 2, System.Math.PI);
         }
 
         [Fact]

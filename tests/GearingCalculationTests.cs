@@ -280,6 +280,72 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void SingleRowPlanetary_MorePlanetsOnRecalculationGetTheirPairs()
+        {
+            // The edit starts from the pairs of the built planets (GetConstPairs) and fills them
+            // from the recalculated mechanism, here with four planets instead of three.
+            var gear = new SingleRowPlanetaryGear();
+            var defaults = DefaultPair().Parameters;
+            gear.Parameters.ContourStandard = defaults.ContourStandard;
+            gear.Parameters.ModuleStandard = defaults.ModuleStandard;
+            gear.Parameters.GeometricCalculationStandard = defaults.GeometricCalculationStandard;
+            var calculation = new SingleRowPlanetaryGearCalculation(StandardValuesLoader.Instance);
+            var pairs = new SingleRowGearPairs();
+            calculation.FillGearPairs(calculation.CalculateParam(gear, gear.BuildVersion).First(), pairs, gear.BuildVersion);
+
+            gear.Parameters.SatelliteGearCount = 4;
+            var planetary = calculation.CalculateParam(gear, gear.BuildVersion).First();
+            calculation.FillGearPairs(planetary, pairs, planetary.BuildVersion);
+
+            Assert.Equal(3, pairs.Satellites.Count);    // the sun pair holds the first planet
+            Assert.All(pairs.Satellites, p => Assert.True(p.Parameters.IsMechanism));
+        }
+
+        [Fact]
+        public void NumericalControlFallsBackToTheLastVariantForAStaleSelection()
+        {
+            // A tooth-count selection kept from an earlier, larger pair is beyond the variants of 20/40.
+            var pair = DefaultPair();
+            SpurPair(pair.Parameters, 20, 40, 2);
+            var control = pair.Parameters.OperatingCharacteristics.StandardizedControlParameters;
+            control.SelectedPinionNumberOfTeethInGeneralNormal = 50;
+            control.SelectedGearNumberOfTeethInGeneralNormal = 50;
+            var gears = GeometryCalculation.Calculate(pair, new CalculationOptions(), new OffsetOptimisation());
+
+            var numerical = StandardParametersNumerical.CalculateParamNumerical(pair.Parameters, gears).NumberTeethInGeneralNormalForLowerLimit;
+
+            Assert.Equal(numerical.Pinion.Values.Count - 1, numerical.Pinion.SelectedIndex);
+            Assert.Equal(numerical.Gear.Values.Count - 1, numerical.Gear.SelectedIndex);
+        }
+
+        private sealed class PanelData : TFlex.Dialogs.IControlsData
+        {
+            public void UpdateAvailability() { }
+            public void TriggerInputChanged(object sender = null) { }
+        }
+
+        [Fact]
+        public void GearingPanelKeepsThePinionToolChoiceThroughLoadAndSave()
+        {
+            // The tool group of the gearing panel (Controls.BuildToolControl): loading a pair and
+            // saving it unchanged keeps whether the pinion shares the gear's tool. The panel's
+            // lists need the loaded plug-in.
+            using var session = new ExampleHost.Session(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "gears-tests-" + Guid.NewGuid().ToString("N")));
+            var data = new PanelData();
+            var tools = new ToolControlsGroup(data, new GeometricParametersGroup(StandardValuesLoader.Instance, data, BuildType3DSelectControl.BuildMode.Both));
+            var pair = DefaultPair();
+            foreach (bool shared in new[] { false, true })
+            {
+                pair.Parameters.GearManufacturingTypePinionAsGear = shared;
+                tools.LoadInput(pair);
+                tools.SaveFromControls(pair);
+
+                Assert.Equal(shared, pair.Parameters.GearManufacturingTypePinionAsGear);
+                Assert.Equal(!shared, tools.ToolTypeSelectControlPinion.IsEnabled);
+            }
+        }
+
+        [Fact]
         public void EditingACopiedPairLeavesTheCoefficientsOfTheOriginal()
         {
             // The working copy an edit starts from (GearPair.Assign), with a GOST factor overridden.

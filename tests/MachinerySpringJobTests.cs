@@ -3,14 +3,18 @@ using System.Linq;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Spring;
 using TFlex.Model.Model3D;
+using TFlex.Model.Units;
 using Xunit;
 
 namespace TFlex.Gears.Tests
 {
     public class MachinerySpringJobTests : JobTest
     {
+        /// <summary>The spring that the last run left in the document.</summary>
+        private MachinerySpringOperation _spring;
+
         // F2 = 80 N, F1 = 20 N, h = 30 mm: c = (F2 - F1) / h = 2 N/mm, F3 within 84..107 N, D1 of 10..12 mm.
-        private CompressionSpringGost13765Input RunWithEndurance(string endurance)
+        private CompressionSpringGost13765Input RunWithEndurance(string endurance, params KeyValuePair<string, string>[] more)
         {
             var command = Session.Start("MachinerySpring");
             Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string>
@@ -19,11 +23,11 @@ namespace TFlex.Gears.Tests
                 ["Compression spring geometry pretension deformation force"] = "20",
                 ["Compression spring geometry operating run"] = "30",
                 ["Compression spring operation endurance"] = endurance,
-            }));
+            }.Concat(more)));
             ExampleHost.Session.PressOk(command);
 
             Assert.False(command.IsRunning);
-            var spring = Session.Document.GetObjects().OfType<ExternalOperation>()
+            var spring = _spring = Session.Document.GetObjects().OfType<ExternalOperation>()
                 .Select(operation => operation.ConstObject).OfType<MachinerySpringOperation>().Single();
             return Assert.IsType<CompressionSpringGost13765Input>(spring.Input.Data);
         }
@@ -37,6 +41,29 @@ namespace TFlex.Gears.Tests
             Assert.Equal(2, data.SpringRigidity_c.Value, 6);
             Assert.Equal(59.26, data.SingleTurnRigidity_c1.Value, 6);
             Assert.Equal(59.26 / 2, data.WorkingTurns_n.Value, 6);
+        }
+
+        [Fact]
+        public void TheStoredEnergyOfTheSpringIsInJoules()
+        {
+            var data = RunWithEndurance("100000");
+
+            // The 1.4 x 10 mm spring: F3 = 101 N, F0 = 10.1 N, s3 = 50.5 mm:
+            // U = (F3 + F0) · s3 / 2 = 2805.275 N·mm = 2.805275 J.
+            Assert.Equal(2.805275, data.MaxStoredEnergy_U.Unit.ConvertTo(StandardUnits.Energy.Joule, data.MaxStoredEnergy_U.Value), 6);
+        }
+
+        [Fact]
+        public void TheWindingDirectionAndTheMaximumVelocityAreSetOnThePanel()
+        {
+            // Both controls are on the panel (the run fails on a control it cannot find).
+            RunWithEndurance("100000",
+                new KeyValuePair<string, string>("Compression spring geometry turns direction", "Compression spring geometry thread right direction"),
+                new KeyValuePair<string, string>("Compression spring operation max velocity vmax", "4"));
+
+            // The spring part is wound right-handed (winding 0; 1 is left-handed).
+            var part = TFlex.Application.OpenDocument(_spring.SpringFragment.Value.FullFilePath, false);
+            Assert.Equal(0, part.GetObjects().OfType<SpringOperation>().Single().Winding);
         }
 
         [Fact]

@@ -38,6 +38,29 @@ namespace TFlex.Gears.Tests
             Assert.False(operation.ConstObject.RunObjectCommand(0));
         }
 
+        /// <summary>
+        /// ForceRefresh and editing rebuild an object when its inputs report a changed variable
+        /// (CheckVariablesChanged). An array of inputs, such as a wheel's hub lengths, reports a
+        /// change of any entry, and an entry inserted before a linked one starts unlinked.
+        /// </summary>
+        [Fact]
+        public void ParameterArrayReportsAChangedEarlierEntryAndInsertsAFreshEntry()
+        {
+            var lengths = new RealParameterArray(10);
+            lengths.Resize(2);
+            var variable = new TFlex.Model.Variable(Session.Document, "L", 40.0);
+            lengths[0].VariableHolder.Value = variable;
+
+            Assert.True(lengths.Regenerate(true));
+            Assert.Equal(40, lengths[0].Value);
+
+            lengths.InsertParameter(0);
+            Assert.Null(lengths[0].VariableHolder.Value);
+            Assert.Equal(10, lengths[0].Value);
+            Assert.Same(variable, lengths[1].VariableHolder.Value);
+            Assert.Equal(40, lengths[1].Value);
+        }
+
         [Fact]
         public void PreviewAndRecalculateButtonsAreHandledAndOkStillBuilds()
         {

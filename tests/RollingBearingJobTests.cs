@@ -91,6 +91,54 @@ namespace TFlex.Gears.Tests
             Assert.True(input.IsStaticSafetyFactorSufficient);
         }
 
+        /// <summary>
+        /// A roller bearing's static check divides C0r by its equivalent load P0r = max(X0 Fr + Y0 Fa, Fr),
+        /// with Y0 = 0.22 cot(alpha) for a tapered bearing. Rollers of 10 x 10 on the 80 pitch circle:
+        /// 2207 under Fr = 1000 N gives 44 (1 - 10/80) 8 10 10 / 1000 = 30.8; 7207A at 15° under
+        /// Fa = 1000 N alone gives 44 (1 - 10 cos 15°/80) 8 10 10 cos 15° / (0.22 cot 15° 1000) = 36.41.
+        /// </summary>
+        [Theory]
+        [InlineData("Gost8328", "1000", "0", "0", 30.8)]
+        [InlineData("Gost27365", "0", "1000", "15", 36.41)]
+        public void StaticCheckOfARollerBearingTakesItsEquivalentLoad(string standard, string radialForce, string axialForce, string contactAngle, double expected)
+        {
+            var command = Session.Start("RollingBearing");
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string>
+            {
+                ["Rolling bearing main type parameters standard name"] = standard,
+            }));
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string>
+            {
+                [Resources.IDS_RollingBearing_OperatingDialog_RadialForce] = radialForce,
+                [Resources.IDS_RollingBearing_OperatingDialog_AxialForce] = axialForce,
+                [Resources.IDS_RollingBearing_CalculationDialog_ContactAngleNumeric] = contactAngle,
+                [Resources.IDS_RollingBearing_CalculationDialog_RollerDiameterNumeric] = "10",
+                [Resources.IDS_RollingBearing_CalculationDialog_EffectiveRolerLengthNumeric] = "10",
+            }));
+            PressCalculate(command);
+            ExampleHost.Session.PressOk(command);
+
+            Assert.Equal(expected, Bearing().Input.PerformanceCalculationInput.GOST18854_2013Input.StaticSafetyFactor_S0.Value, 2);
+        }
+
+        /// <summary>
+        /// Editing the bearing again writes a new dummy into the bearing's part and deletes the one
+        /// of the earlier run, so the part keeps a single dummy.
+        /// </summary>
+        [Fact]
+        public void EditingTheBearingAgainLeavesOneDummyInItsPart()
+        {
+            ExampleHost.Session.PressOk(Session.Start("RollingBearing"));
+            var command = Session.Start("RollingBearing", Session.Document.GetObjects().OfType<ExternalOperation>().Single());
+            ExampleHost.Session.PressOk(command);
+
+            Assert.False(command.IsRunning);
+            var part = TFlex.Application.OpenDocument(Path.Combine(Session.WorkDirectory, Resources.IDS_RollingBearing_PrototypeFilePrefix + "1.grb"), false);
+            var dummies = part.GetObjects().OfType<Fragment3D>().Select(f => Path.GetFileName(f.FilePath)).ToList();
+            part.Close();
+            Assert.Equal(new[] { Resources.IDS_RollingBearing_FragmentPrefix_Dummy + "2.grb" }, dummies);
+        }
+
         private static void PressCalculate(TFlex.Command.PluginCommand command) =>
             ExampleHost.Session.Controls(command).OfType<ButtonControl>()
                 .Single(b => b.Text == Resources.IDS_RollingBearing_CalculationDialog_Calculate).PerformClick();

@@ -20,5 +20,20 @@ namespace TFlex.Gears.Tests
 
             Assert.Equal(100, step.Modification.BindingLCSCoordinate(), 9);
         }
+
+        [Fact]
+        public void AGearBoundToTheStepCentreLeavesHalfTheFreeLengthOnEachSide()
+        {
+            var step = new ShaftGeometryInput(null).OuterShaftSteps.List.First();
+            step.Modification.SelectedProxyType = ShaftStepModification.CylinderGear;
+            step.Modification.RelationByBindingAlongAxis = ShaftGearRelations.BindGearToShaft;
+            step.Modification.BindingOption = TFlex.Gears.Plugin.Machinery.BindingOptions.ToCenter;
+            step.Modification.EntityLength.Set(30);
+            step.Modification.GeometryBeginOffset.Set(5);
+
+            // Step 100, gear 30 moved 5 off the centre: 35 + 5 before the gear and 35 - 5 after it.
+            Assert.Equal(40, step.Modification.StartSideOffsetLength, 9);
+            Assert.Equal(30, step.Modification.EndSideOffsetLength, 9);
+        }
     }
 }

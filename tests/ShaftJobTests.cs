@@ -1,6 +1,9 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml.Serialization;
 using ExampleHost;
+using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model.Model3D;
@@ -54,6 +57,53 @@ namespace TFlex.Gears.Tests
             Assert.Same(created, edited);
             Assert.Equal(70, OnlyStep(edited).Diameter.Value, 6);
             Assert.Same(fragment, ((ShaftOperation)edited.ConstObject).ShaftFragment.Value);
+        }
+
+        [Fact]
+        public void ACenterHoleGivesItsDiameterWhereverItsStepStarts()
+        {
+            var step = OnlyStep(RunShaft(new Dictionary<string, string> { [Diameter] = "60" })).GetOwnerStep();
+            var hole = new CenterHoleStepInput(step);
+            step.Body = hole;
+            hole.RecalculateInput();
+            hole.StartCoordinate = 100;
+            hole.EndCoordinate = 100 + hole.Length.In_mm();
+
+            // Form A, not reversed: the cylinder of diameter d follows the countersink of length l1.
+            Assert.Equal(hole.Diameter_d.In_mm(), hole.GetDiameterAtAnyLength(hole.Length_l1.In_mm() + 0.1), 6);
+        }
+
+        [Fact]
+        public void ASavedCenterHoleKeepsItsFormAndRow()
+        {
+            var step = OnlyStep(RunShaft(new Dictionary<string, string> { [Diameter] = "60" })).GetOwnerStep();
+            var hole = new CenterHoleStepInput(step) { SelectedStandard = CenterHoleStandardTypes.GOST14034FormB };
+            hole.StandardData.SelectedIndex = 3;
+
+            var serializer = new XmlSerializer(typeof(ShaftStepInputBase));
+            var text = new StringWriter();
+            serializer.Serialize(text, hole);
+            var loaded = (CenterHoleStepInput)serializer.Deserialize(new StringReader(text.ToString()));
+
+            Assert.IsType<CenterHoleStepInput.GOST14034FormB>(loaded.StandardData);
+            Assert.Equal(3, loaded.StandardData.SelectedIndex);
+        }
+
+        [Fact]
+        public void ASavedDiskStepReadsItsGroovesFromItsStepAgain()
+        {
+            var step = OnlyStep(RunShaft(new Dictionary<string, string> { [Diameter] = "60" })).GetOwnerStep();
+            var disk = new DiskStepInput(step);
+
+            var serializer = new XmlSerializer(typeof(ShaftStepInputBase));
+            var text = new StringWriter();
+            serializer.Serialize(text, disk);
+            var loaded = (DiskStepInput)serializer.Deserialize(new StringReader(text.ToString()));
+            loaded.UpdateReferences(step);
+
+            Assert.NotNull(disk.LeftSlot.Depth);
+            Assert.Same(disk.LeftSlot.Depth, loaded.LeftSlot.Depth);
+            Assert.Same(disk.RightSlot.Angle, loaded.RightSlot.Angle);
         }
     }
 }

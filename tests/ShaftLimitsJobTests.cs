@@ -3,6 +3,7 @@ using System.Linq;
 using ExampleHost;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
+using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using Xunit;
@@ -46,6 +47,47 @@ namespace TFlex.Gears.Tests
             step.Diameter.Set(0);
 
             Assert.False(operation.Regenerate(true));
+        }
+
+        /// <summary>
+        /// The default shaft (one step, 100 long) on its default supports at 10 and 50, with one
+        /// load of 1000 at 30.
+        /// </summary>
+        private static ShaftStrengthCalculator Strength(LoadTypes load, double supportAt = 50)
+        {
+            var input = new ShaftInput(null);
+            input.Strength.Supports.List[1].StartPointCoordinate.Set(supportAt);
+            input.Strength.Loads.AddNewLoad(30, LoadInputType.Pointed, load);
+            ((LoadInput)input.Strength.Loads.List.Single()).NominalLoadValue.Set(1000);
+            return input.StrengthCalculation;
+        }
+
+        [Fact]
+        public void AShaftDoesNotBendAtASupportOnItsEnd()
+        {
+            var deflection = Strength(LoadTypes.RadialForce, 100).Epures_XY.Deflection;
+            var most = deflection.Max(System.Math.Abs);
+
+            // The grid has a point every 0.1 mm up to 99.9: the support at 10 is point 100, the one
+            // at the shaft end is taken at the last point.
+            Assert.True(most > 0);
+            Assert.True(System.Math.Abs(deflection[100]) < 1e-2 * most);
+            Assert.True(System.Math.Abs(deflection.Last()) < 1e-2 * most);
+        }
+
+        [Fact]
+        public void TensionAndTwistAreShownAsTheirCurvesAreBuilt()
+        {
+            var tension = Strength(LoadTypes.AxialForce);
+            // At 20 mm, between the fixed support and the load: the curve and a value read there agree.
+            var curve = tension.AxialEpure.SelectEpure(EpureTypeResult.TensionForce)[200];
+            Assert.NotEqual(0, curve, 6);
+            Assert.Equal(curve, tension.GetValuesForGraphIllustration(EpureTypeResult.TensionForce, StrengthResultPlane.Summed, 0.02), 6);
+
+            // The twist angle is built in degrees and shown in degrees.
+            var twist = Strength(LoadTypes.Torque).TorsionEpure;
+            Assert.NotEqual(0, twist.TwistAngle.Last(), 9);
+            Assert.Equal(twist.TwistAngle.Last(), twist.SelectEpure(EpureTypeResult.TwistAngle).Last(), 9);
         }
     }
 }

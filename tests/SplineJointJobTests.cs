@@ -62,12 +62,47 @@ namespace TFlex.Gears.Tests
             Assert.Empty(Session.Document.GetObjects().OfType<ExternalOperation>());
         }
 
+        [Fact]
+        public void TheSplinesAreTurnedByTheAngleSetOnThePanelOnCreateAndOnEdit()
+        {
+            var shaftEnd = AddBodyOfRevolution(Session.Document, "Shaft", 0, 0.013, 0, 0.1);
+            var hubEnd = AddBodyOfRevolution(Session.Document, "Hub", 0.013, 0.03, 0.06, 0.1);
+            // The hub's edges start 40° further round than the shaft's.
+            foreach (var edge in hubEnd.Edges)
+                ((CircleCurve)edge.Curve).XDirection = new ModelDirection(Math.Cos(Math.PI * 40 / 180), Math.Sin(Math.PI * 40 / 180), 0);
+
+            var command = StartCreate();
+            Pick(command, 0, shaftEnd);
+            Pick(command, 1, hubEnd);
+            Assert.Empty(ExampleHost.Session.Apply(command, new System.Collections.Generic.Dictionary<string, string>
+            {
+                ["Spline joint face selection angle"] = "30",
+            }));
+            ExampleHost.Session.PressOk(command);
+            var operation = Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
+            var joint = (SplineJoint)operation.ConstObject;
+            var info = joint.Input.SplineCreationInfo;
+            // Both parts are turned by the 30°, the hub also back by the 40° that aligns it to the shaft.
+            Assert.Equal(30, SplinedDetail(joint.ShaftFragment.Value, info.NativeShaft.OperationGuid).Angle.Value, 6);
+            Assert.Equal(30 - 40, SplinedDetail(joint.HubFragment.Value, info.NativeHub.OperationGuid).Angle.Value, 6);
+
+            var edit = Session.Start("SplineJoint", operation);
+            ExampleHost.Session.PressOk(edit);
+
+            Assert.False(edit.IsRunning);
+            Assert.Equal(30, SplinedDetail(joint.ShaftFragment.Value, info.NativeShaft.OperationGuid).Angle.Value, 6);
+        }
+
         /// <summary>The teeth array of the spline fragment that the spline operation of a part cuts with.</summary>
         private static CircularArrayOperation TeethArray(Fragment3D part, string operationGuid)
         {
             var detail = TFlex.Application.OpenDocument(part.FullFilePath, false).GetObjectByAttribute<SplinedDetail>(operationGuid);
             return TFlex.Application.OpenDocument(detail.SplineFragmentPath, false).GetObjects().OfType<CircularArrayOperation>().Single();
         }
+
+        /// <summary>The spline operation of a part.</summary>
+        private static SplinedDetail SplinedDetail(Fragment3D part, string operationGuid) =>
+            TFlex.Application.OpenDocument(part.FullFilePath, false).GetObjectByAttribute<SplinedDetail>(operationGuid);
 
         private PluginCommand StartCreate()
         {

@@ -51,5 +51,61 @@ namespace TFlex.Gears.Tests
             Assert.Equal(3.1416 - 0.025, formulas.MaxEffectiveToothThick_mm(0.07, 40, 3.1416, ShaftToleranceISO4156.f), 6);
             Assert.Equal(3.1416 - 0.080, formulas.MaxEffectiveToothThick_mm(0.07, 40, 3.1416, ShaftToleranceISO4156.d), 6);
         }
+
+        [Fact]
+        public void SerrationDefaultChamfersAreAFifthOfTheModule()
+        {
+            var input = new SplineJointInput();
+            input.GeometricProperties.SplineType = SplineType.Serration;
+            var geometry = new SerrationGeometricProperties { Standard = SerrSplineStandard.DIN5481 };
+            geometry.Module.Set(1.25);
+            input.GeometricProperties.Geometry = geometry;
+
+            SplineGeometry.InitializeDefaultInput(input);
+
+            // 0.2 * m = 0.25 mm on every tip and root, not rounded away to nothing.
+            Assert.Equal(0.25, input.ChamferInput.ShaftToothTip.Length.Value, 6);
+            Assert.Equal(0.25, input.ChamferInput.ShaftToothRoot.Rounding.Value, 6);
+            Assert.Equal(0.25, input.ChamferInput.HubToothTip.Length.Value, 6);
+            Assert.Equal(0.25, input.ChamferInput.HubToothRoot.Rounding.Value, 6);
+        }
+
+        [Fact]
+        public void Gost21425RecalculationFollowsTheNewTorque()
+        {
+            // A straight 6 x 23 x 26 spline checked by GOST 21425.
+            var input = new SplineJointInput();
+            input.GeometricProperties.SplineType = SplineType.Straight;
+            input.GeometricProperties.Geometry = new StraightGeometricProperties();
+            var calc = new StressCalcGOST21425();
+            input.StrengthInput.CalculationMethod = calc;
+            calc.LoadIntermediate(input);
+            calc.Calculate(CalculationMode.Check);
+            var sigma = calc.Input.Stress.StressCalculatedSigma.Value;
+
+            // The user doubles the torque and recalculates: the stress doubles with it.
+            calc.Input.Loads.Torque_T.Set(2 * calc.Input.Loads.Torque_T.Value);
+            calc.Calculate(CalculationMode.Check);
+
+            Assert.Equal(2 * sigma, calc.Input.Stress.StressCalculatedSigma.Value, 6);
+        }
+
+        [Fact]
+        public void NiemannBrittleHubSafetyIsPermissibleOverMaximumPressure()
+        {
+            var calc = new StressCalcNiemann();
+            calc.Input.Geometry.TeethNumber_z.Set(6);
+            calc.Input.Geometry.HubTipDiam.Set(24);
+            calc.Input.Material.MaterialPropHub = MaterialProp.Sprode;
+            calc.Calculate(CalculationMode.Check);
+            var output = calc.Output;
+
+            // The flanks bear between the shaft tip 26 and the hub tip 24: hw = 1 mm.
+            Assert.Equal(1, output.WirkHeight_hw.Value, 6);
+            // Brittle hub: fL * fs * Rm = 1 * 1 * 600 MPa allowed against the pressure of the
+            // maximum torque.
+            Assert.Equal(600, output.FlankPressureHub_pmax.Value, 6);
+            Assert.Equal(600 / output.FlankPressure_pmax.Value, output.FlankPressureSafetyHub, 6);
+        }
     }
 }

@@ -45,6 +45,37 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void TurningWeldConstructionOnShowsTheWeldingSettings()
+        {
+            var command = Session.Start("Wheel");
+            var controls = ExampleHost.Session.Controls(command).ToList();
+            var seams = controls.OfType<TFlex.Dialogs.ToggleControl>().Single(c => c.Text == Resources.IDS_Wheel_Model_AreWeldingSeamsCreated);
+            Assert.False(seams.Parent.IsVisible);
+
+            controls.OfType<TFlex.Dialogs.ToggleControl>().Single(c => c.Text == Resources.IDS_Wheel_Model_WeldConstruction).UserToggle();
+
+            Assert.True(seams.Parent.IsVisible);
+        }
+
+        [Fact]
+        public void ARolledBackWheelGetsItsTrailingBindingsBack()
+        {
+            var command = Session.Start("Wheel");
+            ExampleHost.Session.PressOk(command);
+            var wheel = Session.Document.GetObjects().OfType<ExternalOperation>()
+                .Select(operation => operation.ConstObject).OfType<WheelOperation>().Single();
+            wheel.Input.Model.BindingMaster.TrailingBindings.Add(new TFlex.Gears.Plugin.Wheel.WheelBinding { OffsetX = 5 });
+
+            // A recalculation backs the bindings up, shifts them, then rolls back.
+            var backup = new TFlex.Gears.Plugin.Wheel.DataForRollback();
+            Assert.True(backup.BackupDataForRollback(wheel));
+            wheel.Input.Model.BindingMaster.TrailingBindings[0].OffsetX = 9;
+            Assert.True(backup.RetrieveDataForRollback(wheel));
+
+            Assert.Equal(5, wheel.Input.Model.BindingMaster.TrailingBindings.Single().OffsetX);
+        }
+
+        [Fact]
         public void ABoundInternalGearRimOnTheOppositeSideHasAClosedProfile()
         {
             var rim = new TFlex.Gears.Plugin.Connector.Wheel.Rim
