@@ -226,7 +226,8 @@ namespace TFlex.Gears.Plugin.Wheel
 
             bool isBindingStep = InputState == InputState.WheelBinding || InputState == InputState.HubStartBinding ||
                                  InputState == InputState.HubEndBinding || InputState == InputState.RimStartBinding ||
-                                 InputState == InputState.RimEndBinding;
+                                 InputState == InputState.RimEndBinding || InputState == InputState.DiskBinding ||
+                                 InputState == InputState.SpokeBinding;
             bool isHubGeometryStep = InputState == InputState.HubConfig;
             bool isWheelConfigStep = InputState == InputState.GearSelection || InputState == InputState.CommandSelection ||
                                      InputState == InputState.ShaftSelection || InputState == InputState.WheelSelection;
@@ -302,9 +303,9 @@ namespace TFlex.Gears.Plugin.Wheel
                         // Круглые плоскости и ребра элемента рабочего вала
                         if (selectedTopolReference?.Topol is ModelFace { Surface: PlaneSurface } selectedModelFace)
                         {
-                            // The first circular edge of a plane face gives the centre and the fix
-                            // direction. Every circular edge overwrites the values, so the last
-                            // one examined is what remains.
+                            // A circular edge of a plane face gives the centre and the fix
+                            // direction. The search stops at the first circular edge that is
+                            // accepted, so its values are what remains.
                             foreach (ModelEdge modelEdge in selectedModelFace.Edges)
                             {
                                 if (modelEdge?.Curve is CircleCurve selectedCircleCurve)
@@ -320,12 +321,11 @@ namespace TFlex.Gears.Plugin.Wheel
                                     currentCenterPoint.Z = selectedCircleCurve.Center.Z.ConvertToMillimeters();
 
                                     // The fix direction points from the circle centre to the edge
-                                    // midpoint. The centre is converted to millimetres but
-                                    // MiddlePoint is not. If these units differ, the vector is
-                                    // mixed.
-                                    currentFixDirection.X = modelEdge.Geometry.MiddlePoint.X - currentCenterPoint.X;
-                                    currentFixDirection.Y = modelEdge.Geometry.MiddlePoint.Y - currentCenterPoint.Y;
-                                    currentFixDirection.Z = modelEdge.Geometry.MiddlePoint.Z - currentCenterPoint.Z;
+                                    // midpoint. Both the centre and MiddlePoint are converted to
+                                    // millimetres.
+                                    currentFixDirection.X = modelEdge.Geometry.MiddlePoint.X.ConvertToMillimeters() - currentCenterPoint.X;
+                                    currentFixDirection.Y = modelEdge.Geometry.MiddlePoint.Y.ConvertToMillimeters() - currentCenterPoint.Y;
+                                    currentFixDirection.Z = modelEdge.Geometry.MiddlePoint.Z.ConvertToMillimeters() - currentCenterPoint.Z;
 
                                     if (WheelOperation.Input.Model.BindingMaster.HasLeadingBinding())
                                     {
@@ -338,6 +338,11 @@ namespace TFlex.Gears.Plugin.Wheel
                                     else
                                     {
                                         canSelect = true;
+                                    }
+
+                                    if (canSelect)
+                                    {
+                                        break;
                                     }
                                 }
                             }
@@ -369,9 +374,9 @@ namespace TFlex.Gears.Plugin.Wheel
                                     currentCenterPoint.Y = selectedEdgeCircleCurve.Center.Y.ConvertToMillimeters();
                                     currentCenterPoint.Z = selectedEdgeCircleCurve.Center.Z.ConvertToMillimeters();
 
-                                    currentFixDirection.X = selectedModelEdge.Geometry.MiddlePoint.X - currentCenterPoint.X;
-                                    currentFixDirection.Y = selectedModelEdge.Geometry.MiddlePoint.Y - currentCenterPoint.Y;
-                                    currentFixDirection.Z = selectedModelEdge.Geometry.MiddlePoint.Z - currentCenterPoint.Z;
+                                    currentFixDirection.X = selectedModelEdge.Geometry.MiddlePoint.X.ConvertToMillimeters() - currentCenterPoint.X;
+                                    currentFixDirection.Y = selectedModelEdge.Geometry.MiddlePoint.Y.ConvertToMillimeters() - currentCenterPoint.Y;
+                                    currentFixDirection.Z = selectedModelEdge.Geometry.MiddlePoint.Z.ConvertToMillimeters() - currentCenterPoint.Z;
 
                                     if (WheelOperation.Input.Model.BindingMaster.HasLeadingBinding())
                                     {
