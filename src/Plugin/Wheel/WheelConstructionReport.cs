@@ -63,8 +63,9 @@ namespace TFlex.Gears.Plugin.Wheel
 			// Picks the first neighbour before the loop, so each pass works on the current part
 			// while already holding the next one.
 			var wheelPartDetail = FindConnectedDetail(wheelPartDetailList, notConnectedParts, wheelPart, null);
+			bool analysisFailed = false;
 
-			do {
+			while (wheelPartDetailList.Count > 0) {
 				// Once NumberOfHubSubAssemblies reaches 1, DoAnalyse returns at once, so later
 				// parts in the walk change nothing.
 				DoAnalyse(wheelPart);
@@ -91,8 +92,7 @@ namespace TFlex.Gears.Plugin.Wheel
 				// does not step straight back to it.
 				wheelPart = wheelPartDetail;
 				wheelPartDetail = FindConnectedDetail(wheelPartDetailList, notConnectedParts, wheelPart, prewWheelPart);
-				// A null current part means the chain ended, either because the held neighbour was
-				// null or because the list had no first part.
+				// A null current part means the chain ended, because the held neighbour was null.
 				if (wheelPart == null)
 				{
 					//У собранной детали нет больше необработанных связей
@@ -109,6 +109,7 @@ namespace TFlex.Gears.Plugin.Wheel
 						if (wheelPartDetail == null)
 						{
 							FillReport(false, wheelPart);
+							analysisFailed = true;
 							break;
 						}
 					}
@@ -118,10 +119,12 @@ namespace TFlex.Gears.Plugin.Wheel
 						break;
 					}
 				}
-			} while (wheelPartDetailList.Count > 0);
-			// This runs after every exit from the loop, including the break at the failure branch,
-			// so IsOk ends up true and DetailWithErrors null even after a failure report.
-			FillReport(true, null);
+			}
+			// Success is reported only when the loop did not stop at the failure branch.
+			if (!analysisFailed)
+			{
+				FillReport(true, null);
+			}
 
 			//После анализа конструкции выровняем набранные массивы до числа созданных подсборок
 			//Если чего-то построили - нам этого не отконфигурировать
@@ -352,41 +355,42 @@ namespace TFlex.Gears.Plugin.Wheel
 					WheelPartDetail rimInnerPartDetail = new WheelPartDetail();
 					//Это
 					rimInnerPartDetail.Self.Part = Connector.Wheel.WheelEntity.InnerRim;
-					// Its index is the first linked inner rim (0 if there is none), but the links
-					// below are read from InnerRimModelDatas at the rim's own index.
-					rimInnerPartDetail.Self.PartIndex = this._modelData.RimModelDatas[rimIndex].ConnectedInnerRims.FirstOrDefault();
+					// Its index is the first linked inner rim (0 if there is none), and the links
+					// below are read from InnerRimModelDatas at that same index.
+					int innerRimIndex = this._modelData.RimModelDatas[rimIndex].ConnectedInnerRims.FirstOrDefault();
+					rimInnerPartDetail.Self.PartIndex = innerRimIndex;
 
 					//Связанные ступицы
-					for (int i = 0; i < this._modelData.InnerRimModelDatas[rimIndex].ConnectedHubs.Count; i++)
+					for (int i = 0; i < this._modelData.InnerRimModelDatas[innerRimIndex].ConnectedHubs.Count; i++)
 					{
 						WheelPartNode innerRimHubNode = new WheelPartNode
 						{
 							Part = Connector.Wheel.WheelEntity.Hub,
-							PartIndex = this._modelData.InnerRimModelDatas[rimIndex].ConnectedHubs[i]
+							PartIndex = this._modelData.InnerRimModelDatas[innerRimIndex].ConnectedHubs[i]
 						};
 
 						rimInnerPartDetail.ConnectedNode.Add(innerRimHubNode);
 					}
 
 					//Диски,связанные с обулом
-					for (int i = 0; i < this._modelData.InnerRimModelDatas[rimIndex].ConnectedDisks.Count; i++)
+					for (int i = 0; i < this._modelData.InnerRimModelDatas[innerRimIndex].ConnectedDisks.Count; i++)
 					{
 						WheelPartNode innerRimDiskNode = new WheelPartNode
 						{
 							Part = Connector.Wheel.WheelEntity.Disk,
-							PartIndex = this._modelData.InnerRimModelDatas[rimIndex].ConnectedDisks[i]
+							PartIndex = this._modelData.InnerRimModelDatas[innerRimIndex].ConnectedDisks[i]
 						};
 
 						rimInnerPartDetail.ConnectedNode.Add(innerRimDiskNode);
 					}
 
 					//Спицы, связанные с ободом
-					for (int i = 0; i < this._modelData.InnerRimModelDatas[rimIndex].ConnectedSpokes.Count; i++)
+					for (int i = 0; i < this._modelData.InnerRimModelDatas[innerRimIndex].ConnectedSpokes.Count; i++)
 					{
 						WheelPartNode innerRimSpokeNode = new WheelPartNode
 						{
 							Part = Connector.Wheel.WheelEntity.Spoke,
-							PartIndex = this._modelData.InnerRimModelDatas[rimIndex].ConnectedSpokes[i]
+							PartIndex = this._modelData.InnerRimModelDatas[innerRimIndex].ConnectedSpokes[i]
 						};
 
 						rimInnerPartDetail.ConnectedNode.Add(innerRimSpokeNode);
@@ -564,14 +568,13 @@ namespace TFlex.Gears.Plugin.Wheel
 			bool IsDetailUnique(WheelPartDetail wheelPartDetail)
 			{
 				// When uniqueness is not requested every part is unique. When it is requested, a
-				// part whose link count is not exactly 2 is also reported as not unique and
-				// dropped without being added to notUnique.
+				// part whose link count is not exactly 2 is always reported as unique.
 				if (addOnlyUniqueParts)
 				{
 					//Если к спице или диску присоединено что-то кроме двух частей - это значит, что дубликата нам не найдется
 					if (wheelPartDetail.ConnectedNode.Count != 2)
 					{
-						return false;
+						return true;
 					}
 					//Проанализируем массив - найдем ли мы дубликат к нашей детали
 					foreach (var item in returnList)
