@@ -512,8 +512,8 @@ namespace TFlex.Gears.Plugin.Wheel
             // grow with their type default, such as false or 0.
             base.Resize(newCount);
 
-            // A new name object is built for each list. Whether the same instance is shared across
-            // all new slots depends on Resize.
+            // A new name object is built for each list, and Resize gives each new slot its own
+            // copy of it.
             InnerStepNames.Resize(newCount, new WheelElementName(String.Empty, String.Format("{0} {1}", Resources.IDS_KeyJoint_Parallel_Model_Binding_Part, 1)));
             OuterStepNames.Resize(newCount, new WheelElementName(String.Empty, String.Format("{0} {1}", Resources.IDS_KeyJoint_Parallel_Model_Binding_Part, 1)));
             InnerStepIDs.Resize(newCount);

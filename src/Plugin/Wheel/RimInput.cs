@@ -342,7 +342,7 @@ namespace TFlex.Gears.Plugin.Wheel
             RimEndBindingIds.Resize(newCount, 0);
             CylindricalGearModule.Resize(newCount, 0d);
             BindingLCSIds.Resize(newCount, 0);
-            // Every new slot added by this call receives the same RimCreationInfo instance passed
+            // Every new slot added by this call receives its own copy of the RimCreationInfo passed
             // here.
             RimStartCreationInfos.Resize(newCount, new RimCreationInfo());
             RimEndCreationInfos.Resize(newCount, new RimCreationInfo());

@@ -120,7 +120,9 @@ namespace TFlex.Gears.Plugin.Wheel
             {
                 if (Values[i].Count == 0)
                 {
-                    InsertValue(i, 0, value);
+                    T copy = (T)new T().Create(value);
+                    copy.Assign(value);
+                    InsertValue(i, 0, copy);
                 }
             }
         }
