@@ -80,9 +80,9 @@ namespace TFlex.Gears.Plugin.Wheel
 
                 ConsecutiveSteps[entityIndex].Insert(0, new StepUnit(id + 1, this.GetFreeId()));
 
-                // stepIndex + 1 is at most 1 here, so only the steps after the inserted one are
-                // shifted, along with all later parts.
-                this.IncreaseIndexes(entityIndex, stepIndex + 1, 1, IndexesChangeMode.StepManipulation);
+                // Starting at 1 shifts only the steps after the inserted one, along with all later
+                // parts.
+                this.IncreaseIndexes(entityIndex, 1, 1, IndexesChangeMode.StepManipulation);
 
                 return;
             }
@@ -120,9 +120,8 @@ namespace TFlex.Gears.Plugin.Wheel
             {
                 ConsecutiveSteps.Insert(0, new List<StepUnit>());
 
-                // entityIndex may be negative here, and AddStep would then find no such part; the
-                // new part is at 0.
-                AddStep(entityIndex, 0);
+                // entityIndex may be negative here, but the new part is always at 0.
+                AddStep(0, 0);
 
                 return;
             }
@@ -175,9 +174,9 @@ namespace TFlex.Gears.Plugin.Wheel
 
                 ConsecutiveSteps.RemoveAt(entityIndex);
 
-                // startStepIndex is ignored in EntityManipulation; only parts after entityIndex,
+                // startStepIndex is ignored in EntityManipulation; parts from entityIndex on,
                 // which now hold the former followers, are shifted.
-                DecreaseIndexes(entityIndex, 0, numberSteps, WheelEntityStepsManager.IndexesChangeMode.EntityManipulation);
+                DecreaseIndexes(entityIndex - 1, 0, numberSteps, WheelEntityStepsManager.IndexesChangeMode.EntityManipulation);
             }
         }
 
