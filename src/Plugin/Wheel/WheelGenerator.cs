@@ -212,7 +212,7 @@ namespace TFlex.Gears.Plugin.Wheel
             }
             catch (Exception)
             {
-
+                isSuccessful = false;
             }
             _logger.PrintMessages(code => WheelEnumNames.GetDescription((GeneratorErrorCode)code));
             if (_logger.HasErrors)
@@ -220,7 +220,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 _logger.LogError(2);
             }
             // The run succeeds only if RunInternal succeeded and the logger recorded no errors. An
-            // exception keeps the initial true result but still relies on the error check.
+            // exception makes the run fail.
             return isSuccessful && _logger.HasErrors == false;
         }
 
@@ -349,8 +349,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     WheelBinding bindingOnRimStart = wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Rim, id, BindingPosition.Start);
                     Binding bindingOnRimEnd = wheel.Input.Model.BindingMaster.GetBindingByItemData(WheelEntity.Rim, id, BindingPosition.End);
 
-                    // The offset is written to the start binding even when only the end binding
-                    // exists.
+                    // The offset is written to the start binding only when that binding exists.
                     if (bindingOnRimStart != null || bindingOnRimEnd != null)
                     {
                         // A binding whose object is no longer an operation in the document is
@@ -371,7 +370,7 @@ namespace TFlex.Gears.Plugin.Wheel
                             // When the gear is moved to the wheel, the start binding offset is
                             // simply the rim start point.
                             currentLength = constantLength * (double)wheel.Input.Rim.StartPoint.Parameters[i];
-                            bindingOnRimStart.OffsetAlongLeadingAxis = currentLength;
+                            if (bindingOnRimStart != null) bindingOnRimStart.OffsetAlongLeadingAxis = currentLength;
                         }
                         else
                         {
@@ -379,7 +378,7 @@ namespace TFlex.Gears.Plugin.Wheel
                             // back by both the gear X offset and the tip-to-bottom distance. An X
                             // offset of 5 and a distance of 3 give -8.
                             currentLength = constantLength * (-(double)wheel.Input.Rim.OffsetGearsX.Parameters[i] - (double)wheel.Input.Rim.DistanceFromTipToBottom.Parameters[i]);
-                            bindingOnRimStart.OffsetAlongLeadingAxis = currentLength;
+                            if (bindingOnRimStart != null) bindingOnRimStart.OffsetAlongLeadingAxis = currentLength;
                         }
                     }
                 }
@@ -409,6 +408,10 @@ namespace TFlex.Gears.Plugin.Wheel
                     continue;
                 }
                 ExternalOperation connectedCommand = document.GetObjectById(wheel.Input.Hub.CurrentConnectedCommandIds.Get(i, indexOfType)) as ExternalOperation;
+                if (connectedCommand == null)
+                {
+                    continue;
+                }
                 KeyJoint keyJoint = connectedCommand?.ConstObject as KeyJoint;
 
                 wheel.Input.Hub.HubStartCreationInfos.Get(i, indexOfType).FillData(connectedCommand, wheel.Input.WheelOperationIds.SelfId);
@@ -953,10 +956,9 @@ namespace TFlex.Gears.Plugin.Wheel
 
         private bool UpdateAssembliesPaths(string filename, string prefix)
         {
-            // This keeps the folder part of the fragment path, cut at the position where the
-            // prefix starts in the generated file name. The prefix must occur in the name, because
-            // IndexOf returns -1 otherwise and Substring then throws.
-            string path = _wheelPath.Path.Substring(0, filename.IndexOf(prefix));
+            // This keeps the folder part of the fragment path, up to and including its last
+            // backslash.
+            string path = _wheelPath.Path.Substring(0, _wheelPath.Path.LastIndexOf('\\') + 1);
             for (int i = 0; i < Wheel.Input.Hub.PrototypePathString.Count; ++i)
             {
                 // Empty paths are kept empty. The others are rebuilt as the new folder plus the
@@ -1042,7 +1044,10 @@ namespace TFlex.Gears.Plugin.Wheel
                     object3D = Document.GetObjectById((ObjectId)
                         Wheel.Input.Model.BindingMaster.LeadingBinding.ObjectId) as Object3D;
                     pointsLCS = CreateLCS(object3D, Document);
-                    Wheel.Input.Model.BindingMaster.LeadingBinding.LCSId = (ulong)((ModelObject)pointsLCS).ObjectId;
+                    if (pointsLCS != null)
+                    {
+                        Wheel.Input.Model.BindingMaster.LeadingBinding.LCSId = (ulong)((ModelObject)pointsLCS).ObjectId;
+                    }
                 }
                 for (int i = 0; i < Wheel.Input.Model.BindingMaster.TrailingBindings.Count; ++i)
                 {
@@ -1280,7 +1285,7 @@ namespace TFlex.Gears.Plugin.Wheel
             {
                 if (!(document.GetObjectById(proxy.ConnectedProxyObjectId) is ExternalOperation connectedFragment))
                 {
-                    return false;
+                    continue;
                 }
                 // Only fragments marked for removal from the shaft or wheel are returned to the
                 // assembly. Other actions are dropped.
@@ -1594,8 +1599,6 @@ namespace TFlex.Gears.Plugin.Wheel
             document.GetObjectById(leadingBinding?.LCSId);
             PointsLCS permanentBindingLCS = document.GetObjectById(wheel.Input.Model.PermanentBindingID) as PointsLCS;
             ClearLCSTransformations(baseLCS);
-
-            TransformationGroup tGroup = baseLCS.Transformations.AddBaseTransfGroup();
             double reverseDirectionOffset = wheel.Input.Model.BaseLCSReverse ? -1 : 1;
             LeadingAxis leadingAxis = LeadingAxis.X;
             if (wheel.Input.Model.BindingMaster.HasLeadingBinding())
@@ -1609,6 +1612,9 @@ namespace TFlex.Gears.Plugin.Wheel
             double distanceBetweenOffsetLCS = leadingBinding == null
                 ? 0 : -leadingBinding.DistanceToPermanentBinding + leadingBinding.OffsetAlongLeadingAxis;
             MoveLCSAlongLeadingLCS(baseLCS, permanentBindingLCS, distanceBetweenOffsetLCS, wheel, true);
+            // The move helper replaces all groups, so the turns below go into the group it made,
+            // after its move: they turn the LCS about its own origin.
+            TransformationGroup tGroup = baseLCS.Transformations.GetBaseTransfGroupAt(0);
 
             // Only a reversed X axis needs a half turn. The Y and Z axes are rotated a quarter
             // turn into X, and BaseLCSReverse flips the sign of that quarter turn.
@@ -1658,8 +1664,9 @@ namespace TFlex.Gears.Plugin.Wheel
                     // Old transformations are cleared first so that repeated runs do not stack
                     // moves and rotations.
                     ClearLCSTransformations(bindingLCS);
-                    TransformationGroup tGroup = bindingLCS.Transformations.AddBaseTransfGroup();
                     MoveLCSAlongBaseLCS(bindingLCS, GetPermanentBindingLCS(document), bindingOffset, leadingAxis, true);
+                    // The gear-type moves and turns go into the group the move helper made.
+                    TransformationGroup tGroup = bindingLCS.Transformations.GetBaseTransfGroupAt(0);
                     switch (Wheel.Input.Rim.TypeOfGearOnRims.Get(rimIndex, indexOfType))
                     {
                         case TypeOfGearOnRim.None:
