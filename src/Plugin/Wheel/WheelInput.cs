@@ -444,7 +444,8 @@ namespace TFlex.Gears.Plugin.Wheel
                     if (Rim.CurrentConnectedGearIds.Get(k, i) == deleting[j].ConnectedProxyObjectId &&
                     Rim.EntityIndexes.Get(k, i) == deleting[j].EntityNumber)
                     {
-                        ProxiesOnRimsToDelete.RemoveAt(j);
+                        ProxiesOnRimsToDelete.Remove(deleting[j]);
+                        break;
                     }
                 }
                 
@@ -463,7 +464,8 @@ namespace TFlex.Gears.Plugin.Wheel
                 {
                     if (Hub.CurrentConnectedCommandIds.Get(k, i) == deletingHub[j].ConnectedProxyObjectId)                        
                     {
-                        ProxiesOnHubsToDelete.RemoveAt(j);
+                        ProxiesOnHubsToDelete.Remove(deletingHub[j]);
+                        break;
                     }
                 }
             }
