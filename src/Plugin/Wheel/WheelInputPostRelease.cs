@@ -224,7 +224,7 @@ namespace TFlex.Gears.Plugin.Wheel
 
         /// <summary>
         /// The part lists are copied as new lists, but the parts themselves are shared with the
-        /// other object. The step managers are assigned in place.
+        /// other object. The step managers and the model with its bindings are assigned in place.
         /// </summary>
         public void Assign(WheelInputPostRelease other)
         {
@@ -243,10 +243,8 @@ namespace TFlex.Gears.Plugin.Wheel
             HubInnerSideManager.Assign(other.HubInnerSideManager);
             RimOuterSideManager.Assign(other.RimOuterSideManager);
             RimInnerSideManager.Assign(other.RimInnerSideManager);
-            HubOuterSideManager.Assign(other.HubOuterSideManager);
-            HubInnerSideManager.Assign(other.HubInnerSideManager);
-            RimOuterSideManager.Assign(other.RimOuterSideManager);
-            RimInnerSideManager.Assign(other.RimInnerSideManager);
+
+            Model.Assign(other.Model);
         }
 
         public WheelInputPostRelease() { }
