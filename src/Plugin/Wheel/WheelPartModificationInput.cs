@@ -1030,6 +1030,11 @@ namespace TFlex.Gears.Plugin.Wheel
                     rimInput.AreParametersGotFromLeftFacet.Set(rimIndex, stepIndex,
                         gearPair.Parameters.ChamferParameters.GearRight.IsSymmetrical);
                 }
+                else
+                {
+                    rimInput.FacetEdgeLeftTypes.Set(rimIndex, stepIndex, FacetEdgeType.None);
+                    rimInput.FacetEdgeRightTypes.Set(rimIndex, stepIndex, FacetEdgeType.None);
+                }
 
                 rimInput.GrooveDepth.Parameters.ElementAt(rimIndex)
                     .Set((DoubleUnitParameter)gearPair.Parameters.ChevronInput.Gear.GrooveDepth);
@@ -2008,7 +2013,8 @@ namespace TFlex.Gears.Plugin.Wheel
 
         /// <summary>
         /// Clears the hub that held the key. The slot is the one stored for deletion when the hub
-        /// parent has not changed proxy, otherwise the key's current selected wheel part.
+        /// parent has not changed proxy, otherwise the key's current selected wheel part. If that is
+        /// -1, the hub whose connector is this key is used; with no such hub, nothing changes.
         /// </summary>
         internal void DeleteKeyJointInput(ExternalOperation jointOperation, WheelOperation wheelOperation,
             Document document)
@@ -2027,6 +2033,16 @@ namespace TFlex.Gears.Plugin.Wheel
             }
 
             int index = FindPreviousIndex(jointOperation.ConstObject as KeyJoint);
+            if (index == -1)
+            {
+                index = this.GetHubIndexConnectedToKey(jointOperation.ConstObject as KeyJoint, wheelOperation, document);
+            }
+
+            if (index == -1)
+            {
+                return;
+            }
+
             int stepIndex = 0;
             this.WheelPartModificationInputDeleteUpdate(wheelOperation, index, stepIndex, document);
         }
