@@ -119,6 +119,10 @@ namespace TFlex.Gears.Plugin.Wheel
 
             SlotBoolId = new List<DetailID>(other.SlotBoolId);
 
+            Connectors = new List<DetailID>(other.Connectors);
+            Gears = new List<DetailID>(other.Gears);
+            Shafts = new List<DetailID>(other.Shafts);
+
             FirstBoolId = other.FirstBoolId;
             SecondBoolId = other.SecondBoolId;
             ThirdBoolId = other.ThirdBoolId;
@@ -576,12 +580,12 @@ namespace TFlex.Gears.Plugin.Wheel
 
         public virtual void Resize(int newCount)
         {
-            // New slots in IDs are all filled with newCount - 1 rather than free ids, so growing
-            // by more than one leaves duplicate ids; e.g. resizing from 2 to 4 appends 3 and 3.
-            GeneralUtils.Utils.Resize(IDs, newCount, newCount - 1);
-            // Every appended name shares one WheelElementName instance labelled with the new
-            // count, e.g. "<prefix> 4" for all added slots when growing to 4.
-            GeneralUtils.Utils.Resize(Names, newCount, new WheelElementName(string.Empty, SetEntityModelPrefix() + " " + (newCount).ToString()));
+            // Each new slot in IDs gets its own free id, so growing never leaves duplicate ids.
+            while (IDs.Count > newCount) IDs.RemoveAt(IDs.Count - 1);
+            while (IDs.Count < newCount) IDs.Add(GetFreeId());
+            // Each appended name is its own WheelElementName instance labelled with its position.
+            while (Names.Count > newCount) Names.RemoveAt(Names.Count - 1);
+            while (Names.Count < newCount) Names.Add(new WheelElementName(string.Empty, SetEntityModelPrefix() + " " + (Names.Count + 1).ToString()));
             GeneralUtils.Utils.Resize(IsCreated, newCount);
             GeneralUtils.Utils.Resize(IsInitStage, newCount);
         }
