@@ -71,8 +71,8 @@ namespace TFlex.Gears.Plugin.Worm
             Parameter_Fr2.Load(accuracyDin4001.Parameter_Fr2);
             Parameter_Fdashi2.Load(accuracyDin4001.Parameter_Fdashi2);
             Parameter_fdashi2.Load(accuracyDin4001.Parameter_fdashi2);
-            // Parameter_ffalfa2 is not loaded here, so it keeps its earlier value.
             Parameter_fHalfa2.Load(accuracyDin4001.Parameter_fHalfa2);
+            Parameter_ffalfa2.Load(accuracyDin4001.Parameter_ffalfa2);
 
             // Worm values go into Pinion and wheel values into Gear.
             Asne.Pinion.Load(accuracyDin4001.BacklashDin3967.Param_Asne.Worm);
