@@ -85,6 +85,7 @@ namespace TFlex.Gears.Plugin.Worm
 
                 // Reached after a successful build, or after a failed build with no blocking
                 // warnings.
+                _recalcCount = 0;
                 handler.EndChanges(builder.ExternalOperation);
             }
             else

@@ -74,6 +74,7 @@ namespace TFlex.Gears.Plugin.Worm
                     _recalcCount++;
                     return;
                 }
+                _recalcCount = 0;
                 handler.EndChanges(builder.ExternalOperation);
             }
             else
