@@ -842,6 +842,7 @@ namespace TFlex.Gears.Plugin.Worm
 
                     //такой хитрый код что бы не получить речтую систему координат...
                     newObject.SwitchAroundZ();
+                    newObject.SwitchAroundZ();
 
                     _wormGear.WheelBindingLCS.SetReference(newObject);
                     _wormGear.Input.WheelBindingLcsId = (ulong)newObject.ObjectId;
