@@ -670,10 +670,10 @@ namespace TFlex.Gears.Plugin
                     + bevelDinCalculation.PinionWheelParameters.InnerDedendum.Pinion;
                 standardGeometricalParameters.Depth.InnerWholeDepth.Wheel = bevelDinCalculation.PinionWheelParameters.InnerAddendum.Wheel
                     + bevelDinCalculation.PinionWheelParameters.InnerDedendum.Wheel;
-                // DIN clearance is taken as mean dedendum minus mean addendum of the pinion. For
+                // DIN clearance is taken as the pinion mean dedendum minus the wheel mean addendum. For
                 // example, 5.0 - 4.0 = 1.0. Working depth then subtracts it from the whole depth.
                 standardGeometricalParameters.Depth.Clearance = bevelDinCalculation.PlanardParameters.MeanDedendum.Pinion
-                    - bevelDinCalculation.PlanardParameters.MeanAddendum.Pinion;
+                    - bevelDinCalculation.PlanardParameters.MeanAddendum.Wheel;
                 standardGeometricalParameters.Depth.MeanWorkingDepth = standardGeometricalParameters.Depth.MeanWholeDepth.Pinion 
                     - standardGeometricalParameters.Depth.Clearance;
                 standardGeometricalParameters.Depth.FaceWidthFromCalculationPointToInside.Pinion = standardGeometricalParameters.ConeDistance.MeanPitchConeDistance.Pinion 
