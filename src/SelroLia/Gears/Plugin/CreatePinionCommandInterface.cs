@@ -355,9 +355,9 @@ namespace TFlex.Gears.Plugin
             // The value starts as false, so the flag stays off unless the chamfer group sets it.
             bool chamferEnabled = false;
 
-            // This branch is chosen by the default pair's build type, so chamfer values go to the
-            // pinion or gear slots that the default pair names.
-            if (_defaultPair.Parameters.BuildType3D == BuildType3D.Pinion)
+            // This branch is chosen by the built wheel's build type, so chamfer values go to the
+            // same pinion or gear slots that LoadChamferData reads.
+            if (gearPair.Parameters.BuildType3D != BuildType3D.Gear)
             {
                 ChamferGroup.LoadDataFromControls(dialogData.ChamferParameters.Pinion,
                     dialogData.ChamferParameters.PinionRight,
