@@ -1004,10 +1004,13 @@ namespace TFlex.Gears.Plugin
             // 1000. The upper limit is the bottom limit plus the tolerance. Example: EWmsi -51 and
             // TW 40 give limits -0.051 and -0.011.
             controlParameterDeviations.GostDevietionsForTable.DimensionW.Pinion.Nominal = _nominalOffsets.DimensionWPinion;
-            controlParameterDeviations.GostDevietionsForTable.DimensionW.Pinion.BottomLimit = controlParameterDeviations.StandardAccuracyBacklash
-                .ParameterEWmsi.Pinion.Value / 1000;
+            controlParameterDeviations.GostDevietionsForTable.DimensionW.Pinion.BottomLimit = (_dialogData.Type == GeneralUtils.Type.Rack
+                ? controlParameterDeviations.StandardAccuracyBacklashRack.BacklashPinion.ParameterEWmsi.Value
+                : controlParameterDeviations.StandardAccuracyBacklash.ParameterEWmsi.Pinion.Value) / 1000;
             controlParameterDeviations.GostDevietionsForTable.DimensionW.Pinion.UpperLimit = controlParameterDeviations.GostDevietionsForTable.DimensionW.Pinion
-                .BottomLimit + controlParameterDeviations.StandardAccuracyBacklash.ParameterTW.Pinion.Value / 1000;
+                .BottomLimit + (_dialogData.Type == GeneralUtils.Type.Rack
+                ? controlParameterDeviations.StandardAccuracyBacklashRack.BacklashPinion.ParameterTW.Value
+                : controlParameterDeviations.StandardAccuracyBacklash.ParameterTW.Pinion.Value) / 1000;
             // A rack pair has no gear W or M entry, so those gear limits are left unset.
             if (_dialogData.Type != GeneralUtils.Type.Rack)
             {
@@ -1019,10 +1022,13 @@ namespace TFlex.Gears.Plugin
             }
             
             controlParameterDeviations.GostDevietionsForTable.DimensionM.Pinion.Nominal = _nominalOffsets.DimensionMPinion;
-            controlParameterDeviations.GostDevietionsForTable.DimensionM.Pinion.BottomLimit = controlParameterDeviations.StandardAccuracyBacklash
-                .ParameterEMs.Pinion.Value / 1000;
+            controlParameterDeviations.GostDevietionsForTable.DimensionM.Pinion.BottomLimit = (_dialogData.Type == GeneralUtils.Type.Rack
+                ? controlParameterDeviations.StandardAccuracyBacklashRack.BacklashPinion.ParameterEMs.Value
+                : controlParameterDeviations.StandardAccuracyBacklash.ParameterEMs.Pinion.Value) / 1000;
             controlParameterDeviations.GostDevietionsForTable.DimensionM.Pinion.UpperLimit = controlParameterDeviations.GostDevietionsForTable.DimensionM.Pinion
-                .BottomLimit + controlParameterDeviations.StandardAccuracyBacklash.ParameterTM.Pinion.Value / 1000;
+                .BottomLimit + (_dialogData.Type == GeneralUtils.Type.Rack
+                ? controlParameterDeviations.StandardAccuracyBacklashRack.BacklashPinion.ParameterTM.Value
+                : controlParameterDeviations.StandardAccuracyBacklash.ParameterTM.Pinion.Value) / 1000;
 
 
             if (_dialogData.Type != GeneralUtils.Type.Rack)
@@ -1370,8 +1376,8 @@ namespace TFlex.Gears.Plugin
 
         /// <summary>
         /// Secant search for the offset that gives the target common normal length. Here the
-        /// difference step is the nominal offset divided by 1000 rather than one based on the
-        /// module. Convergence is checked at the end of the loop body, after the points have
+        /// difference step is the module divided by 1000, as in the chordal solver.
+        /// Convergence is checked at the end of the loop body, after the points have
         /// shifted.
         /// </summary>
         public static double CalcOffsetInMiddleGeneralNormal(double middleGeneralLength, EstimatedParameters estimatedParameters, double numberTeeth, bool userMeasuringTeethNumber, int userTeethNumber, double nominaloffset)
@@ -1379,7 +1385,7 @@ namespace TFlex.Gears.Plugin
             int maxIter = 1000;
             double epsYf = 0.0000000001;
             double x2 = nominaloffset;
-            double delta = (nominaloffset / 1000);
+            double delta = (estimatedParameters.Module / 1000);
             double yf = 1;
             double fp = (DifferentGeneralLength(middleGeneralLength, estimatedParameters, numberTeeth, userMeasuringTeethNumber, userTeethNumber, x2) -
                 DifferentGeneralLength(middleGeneralLength, estimatedParameters, numberTeeth, userMeasuringTeethNumber, userTeethNumber, x2 + delta)) / delta;
@@ -1394,9 +1400,9 @@ namespace TFlex.Gears.Plugin
                 (DifferentGeneralLength(middleGeneralLength, estimatedParameters, numberTeeth, userMeasuringTeethNumber, userTeethNumber, x[1]) -
                 DifferentGeneralLength(middleGeneralLength, estimatedParameters, numberTeeth, userMeasuringTeethNumber, userTeethNumber, x[0]));
                 yf = Math.Abs(DifferentGeneralLength(middleGeneralLength, estimatedParameters, numberTeeth, userMeasuringTeethNumber, userTeethNumber, x[2]));
-                // NaN estimates are treated like non-positive ones and are sent to the same
-                // stepped fallback.
-                if (x[2] <= 0 || double.IsNaN(x[2]))
+                // Only a NaN estimate is sent to the stepped fallback; a negative shift is a valid
+                // result (a zero nominal shift with a thinned tooth gives one).
+                if (double.IsNaN(x[2]))
                 {
                     if (count <= 20)
                     {
