@@ -734,7 +734,7 @@ namespace TFlex.Gears.Plugin
                     // only the local value, not the caller's.
                     if (parameterFpb > 80)
                         parameterFpb = 80;
-                    result = 160.0 / (sigmaHlim * parameterFpb);
+                    result = 160.0 / sigmaHlim * parameterFpb;
 
                     if (result > 12800.0 / sigmaHlim)
                         result = 12800.0 / sigmaHlim;
@@ -743,13 +743,13 @@ namespace TFlex.Gears.Plugin
                 {
                     if (parameterFpb > 40)
                         parameterFpb = 40;
-                    result = 160.0 / (sigmaHlim * parameterFpb);
+                    result = 160.0 / sigmaHlim * parameterFpb;
 
                     if (result > 6400.0 / sigmaHlim)
                         result = 6400.0 / sigmaHlim;
                 }
                 else
-                    result = 160.0 / (sigmaHlim * parameterFpb);
+                    result = 160.0 / sigmaHlim * parameterFpb;
 
             }
             else if (isoMaterialsAbbreviation == IsoMaterialsAbbreviation.GG
