@@ -33,7 +33,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
             var dialogKeyJoint = _dialogHandler.KeyJoint;
             // Linked proxies are recalculated only when the change handler recorded some change
             // option.
-            dialogKeyJoint.Input.CommonParameters.HasToRecalculateConnectedProxies = (uint)documentChangesHandler.Option !=
+            dialogKeyJoint.Input.CommonParameters.HasToRecalculateConnectedProxies = documentChangesHandler != null &&
+                                                                      (uint)documentChangesHandler.Option !=
                                                                       (uint)DocumentChangesHandler.Options.FullRecalculation;
             
             base.OnOk();

@@ -64,7 +64,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
             documentChangesHandler?.BeginChanges();
 
             var dialogKeyJoint = _dialogHandler.KeyJoint;
-            dialogKeyJoint.Input.CommonParameters.HasToRecalculateConnectedProxies = (uint)documentChangesHandler.Option !=
+            dialogKeyJoint.Input.CommonParameters.HasToRecalculateConnectedProxies = documentChangesHandler != null &&
+                                                                      (uint)documentChangesHandler.Option !=
                                                                       (uint)DocumentChangesHandler.Options.FullRecalculation;
 
             base.OnOk();
