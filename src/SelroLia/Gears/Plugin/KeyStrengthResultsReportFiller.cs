@@ -934,10 +934,10 @@ namespace TFlex.Gears.Plugin
             var coefTable = new CoefficientsTable();
             coefTable.AddRow(Resources.IDS_KeyJoint_Strength_Calculated_NomTorque,
                              Constants.KeyMainParameters.nominalTorque,
-                             input.OperatingCharacteristics.Torque, false, StandardUnits.Torque.NewtonMeter.ShortName);
+                             input.Strength.CalculatedNominalTorque, false, StandardUnits.Torque.NewtonMeter.ShortName);
             coefTable.AddRow(Resources.IDS_KeyJoint_Strength_Calculated_MaxTorque,
                              Constants.KeyMainParameters.maximumNormalTorque,
-                             input.Strength.MaximumTorque, false, StandardUnits.Torque.NewtonMeter.ShortName);
+                             input.Strength.CalculatedMaximalTorque, false, StandardUnits.Torque.NewtonMeter.ShortName);
             builder.AddTable(coefTable);
         }
 
