@@ -315,7 +315,7 @@ namespace TFlex.Gears.Plugin.Spline
                 private static string _hubType = Properties.Resources.IDS_SplineJoint_FaceSelection_Hub;
 
                 public static SplineSettingsStandardDimension TeethNumberShaft = new SplineSettingsStandardDimension("_teethNumberInvoluteShaft", Properties.Resources.IDS_SplineJoint_GeomParams_Involute_TeethNumber, _shaftType, SplineJoints.SplineReportDesignations.z, true);
-                public static SplineSettingsStandardDimension ModuleShaft = new SplineSettingsStandardDimension("_moduleInvoluteShaft", Properties.Resources.IDS_SplineJoint_GeomParams_Involute_PressureAngle, _shaftType, SplineJoints.SplineReportDesignations.m, true);
+                public static SplineSettingsStandardDimension ModuleShaft = new SplineSettingsStandardDimension("_moduleInvoluteShaft", Properties.Resources.IDS_Module, _shaftType, SplineJoints.SplineReportDesignations.m, true);
                 public static SplineSettingsStandardDimension PressureAngleShaft = new SplineSettingsStandardDimension("_pressureAngleInvoluteShaft", Properties.Resources.IDS_SplineJoint_GeomParams_Involute_PressureAngle, _shaftType, SplineJoints.SplineReportDesignations.alfa, false);
                 public static SplineSettingsStandardDimension PitchShaft = new SplineSettingsStandardDimension("_pitchInvoluteShaft", Properties.Resources.IDS_SplineJoint_ToothPitch, _shaftType, SplineJoints.SplineReportDesignations.p, false);
                 public static SplineSettingsStandardDimension PitchDiameterShaft = new SplineSettingsStandardDimension("_pitchDiameterInvoluteShaft", Properties.Resources.IDS_NominalGeneralParams_PitchDiameter, _shaftType, SplineJoints.SplineReportDesignations.d, false);
@@ -423,7 +423,7 @@ namespace TFlex.Gears.Plugin.Spline
                 private static string _hubType = Properties.Resources.IDS_SplineJoint_FaceSelection_Hub;
 
                 public static SplineSettingsStandardDimension TeethNumberShaft = new SplineSettingsStandardDimension("_teethNumberInvoluteShaft", Properties.Resources.IDS_SplineJoint_GeomParams_Involute_TeethNumber, _shaftType, SplineJoints.SplineReportDesignations.z, true);
-                public static SplineSettingsStandardDimension ModuleShaft = new SplineSettingsStandardDimension("_moduleInvoluteShaft", Properties.Resources.IDS_SplineJoint_GeomParams_Involute_PressureAngle, _shaftType, SplineJoints.SplineReportDesignations.m, true);
+                public static SplineSettingsStandardDimension ModuleShaft = new SplineSettingsStandardDimension("_moduleInvoluteShaft", Properties.Resources.IDS_Module, _shaftType, SplineJoints.SplineReportDesignations.m, true);
                 public static SplineSettingsStandardDimension PressureAngleShaft = new SplineSettingsStandardDimension("_pressureAngleInvoluteShaft", Properties.Resources.IDS_SplineJoint_GeomParams_Involute_PressureAngle, _shaftType, SplineJoints.SplineReportDesignations.alfa, false);
                 public static SplineSettingsStandardDimension PitchShaft = new SplineSettingsStandardDimension("_pitchInvoluteShaft", Properties.Resources.IDS_SplineJoint_ToothPitch, _shaftType, SplineJoints.SplineReportDesignations.p, false);
                 public static SplineSettingsStandardDimension PitchDiameterShaft = new SplineSettingsStandardDimension("_pitchDiameterInvoluteShaft", Properties.Resources.IDS_NominalGeneralParams_PitchDiameter, _shaftType, SplineJoints.SplineReportDesignations.d, true);
@@ -529,7 +529,7 @@ namespace TFlex.Gears.Plugin.Spline
                 private static string _hubType = Properties.Resources.IDS_SplineJoint_FaceSelection_Hub;
 
                 public static SplineSettingsStandardDimension TeethNumberShaft = new SplineSettingsStandardDimension("_teethNumberInvoluteShaft", Properties.Resources.IDS_SplineJoint_GeomParams_Involute_TeethNumber, _shaftType, SplineJoints.SplineReportDesignations.z, true);
-                public static SplineSettingsStandardDimension ModuleShaft = new SplineSettingsStandardDimension("_moduleInvoluteShaft", Properties.Resources.IDS_SplineJoint_GeomParams_Involute_PressureAngle, _shaftType, SplineJoints.SplineReportDesignations.m, true);
+                public static SplineSettingsStandardDimension ModuleShaft = new SplineSettingsStandardDimension("_moduleInvoluteShaft", Properties.Resources.IDS_Module, _shaftType, SplineJoints.SplineReportDesignations.m, true);
                 public static SplineSettingsStandardDimension PressureAngleShaft = new SplineSettingsStandardDimension("_pressureAngleInvoluteShaft", Properties.Resources.IDS_SplineJoint_GeomParams_Involute_PressureAngle, _shaftType, SplineJoints.SplineReportDesignations.alfa, false);
                 public static SplineSettingsStandardDimension PitchShaft = new SplineSettingsStandardDimension("_pitchInvoluteShaft", Properties.Resources.IDS_SplineJoint_ToothPitch, _shaftType, SplineJoints.SplineReportDesignations.p, false);
                 public static SplineSettingsStandardDimension PitchDiameterShaft = new SplineSettingsStandardDimension("_pitchDiameterInvoluteShaft", Properties.Resources.IDS_NominalGeneralParams_PitchDiameter, _shaftType, SplineJoints.SplineReportDesignations.d, true);
