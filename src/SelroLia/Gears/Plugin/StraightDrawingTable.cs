@@ -108,9 +108,9 @@ namespace TFlex.Gears.Plugin
             else
                 AddDefaultReferenceParameter(PsTableParameter.MainDiameter, gearData.Diameters.PinionBasicDiameter, gearData.Diameters.GearBasicDiameter);
             AddDefaultReferenceParameters();
-            // Sine of the helix angle times cosine of the pressure angle, divided by KoefPi, like
+            // Arcsine of the sine of the helix angle times cosine of the pressure angle, divided by KoefPi, like
             // the other angle rows.
-            AddDefaultReferenceParameter(PsTableParameter.RadToothLeaningAngle, System.Math.Sin(gearData.EstimatedParameters.RadToothLeaningAngle) * System.Math.Cos(gearData.EstimatedParameters.RadPressureAngle) / KoefPi);
+            AddDefaultReferenceParameter(PsTableParameter.RadToothLeaningAngle, System.Math.Asin(System.Math.Sin(gearData.EstimatedParameters.RadToothLeaningAngle) * System.Math.Cos(gearData.EstimatedParameters.RadPressureAngle)) / KoefPi);
             AddDefaultReferenceParameter(PsTableParameter.MeshingStep, System.Math.PI * gearData.EstimatedParameters.Module * System.Math.Cos(gearData.EstimatedParameters.RadPressureAngle));
             // Axial pitch is pi times module over the sine of the helix angle. With zero helix the
             // sine is zero and the double division gives infinity, not an exception.
