@@ -673,10 +673,19 @@ namespace TFlex.Gears.Plugin.Wheel
 		public new void Assign(ConnectedBevelGearParameters other)
 		{
 			// The shared gear fields from ConnectedGearParameters are copied first, then the
-			// bevel-specific entity and hypoid flag.
+			// bevel-specific entity, hypoid flag, cone angles, cone diameters, crown offset and width.
 			base.Assign(other);
 			BevelGearEntities = other.BevelGearEntities;
 			IsBevelGearHypoid = other.IsBevelGearHypoid;
+			ConeTipAngles = other.ConeTipAngles;
+			ConePitchAngles = other.ConePitchAngles;
+			ConeFootAngles = other.ConeFootAngles;
+			InnerInsideConeDiameters = other.InnerInsideConeDiameters;
+			InnerOutsideConeDiameters = other.InnerOutsideConeDiameters;
+			OuterInsideConeDiameters = other.OuterInsideConeDiameters;
+			OuterOutsideConeDiameters = other.OuterOutsideConeDiameters;
+			CrownOffsets = other.CrownOffsets;
+			CrownWidths = other.CrownWidths;
 		}
 	}
 }
