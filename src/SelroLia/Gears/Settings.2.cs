@@ -46,9 +46,9 @@ namespace TFlex.Gears
 			// property is added, update all three, or clones lose the value and equal objects can
 			// hash differently.
 			return other is object &&
-				   EqualityComparer<List<PsTableDefaultParameter>>.Default.Equals(UserControlParameters, other.UserControlParameters) &&
-				   EqualityComparer<List<PsTableDefaultParameter>>.Default.Equals(AdditionalParameters, other.AdditionalParameters) &&
-				   EqualityComparer<List<string>>.Default.Equals(IncludedInReportIds, other.IncludedInReportIds) &&
+				   ListEquals(UserControlParameters, other.UserControlParameters) &&
+				   ListEquals(AdditionalParameters, other.AdditionalParameters) &&
+				   ListEquals(IncludedInReportIds, other.IncludedInReportIds) &&
 				   ReportTableName == other.ReportTableName;
 		}
 
@@ -58,10 +58,27 @@ namespace TFlex.Gears
 			// overflow and wrap silently because C# integer arithmetic is unchecked by default. A
 			// build with checked arithmetic would throw OverflowException here.
 			var hashCode = -1842613777;
-			hashCode = hashCode * -1521134295 + EqualityComparer<List<PsTableDefaultParameter>>.Default.GetHashCode(UserControlParameters);
-			hashCode = hashCode * -1521134295 + EqualityComparer<List<PsTableDefaultParameter>>.Default.GetHashCode(AdditionalParameters);
-			hashCode = hashCode * -1521134295 + EqualityComparer<List<string>>.Default.GetHashCode(IncludedInReportIds);
+			hashCode = hashCode * -1521134295 + ListHashCode(UserControlParameters);
+			hashCode = hashCode * -1521134295 + ListHashCode(AdditionalParameters);
+			hashCode = hashCode * -1521134295 + ListHashCode(IncludedInReportIds);
 			hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(ReportTableName);
+			return hashCode;
+		}
+
+		internal static bool ListEquals<T>(List<T> a, List<T> b)
+		{
+			if (ReferenceEquals(a, b))
+				return true;
+			return a != null && b != null && a.SequenceEqual(b);
+		}
+
+		internal static int ListHashCode<T>(List<T> list)
+		{
+			if (list == null)
+				return 0;
+			var hashCode = 17;
+			foreach (var item in list)
+				hashCode = hashCode * -1521134295 + EqualityComparer<T>.Default.GetHashCode(item);
 			return hashCode;
 		}
 
