@@ -339,7 +339,7 @@ namespace TFlex.Gears
 					settings.SplineSettings.InvoluteSplineStandard = InvoluteSplineStandard.GOST6033;
 					settings.SplineSettings.InvoluteSplineCalc = CalculationStandards.Anuriev;
 					settings.SplineSettings.SerrSplineStandard = SerrSplineStandard.OST100092;
-					settings.SplineSettings.StrSplineCalc = CalculationStandards.Anuriev;
+					settings.SplineSettings.SerrSplineCalc = CalculationStandards.Anuriev;
 				}
 				else if(LorroRex.CurrentInstance.IsJalratix)
 				{
@@ -359,7 +359,7 @@ namespace TFlex.Gears
 					settings.SplineSettings.InvoluteSplineStandard = InvoluteSplineStandard.DIN5480;
 					settings.SplineSettings.InvoluteSplineCalc = CalculationStandards.Niemann;
 					settings.SplineSettings.SerrSplineStandard = SerrSplineStandard.DIN5481;
-					settings.SplineSettings.StrSplineCalc = CalculationStandards.Niemann;
+					settings.SplineSettings.SerrSplineCalc = CalculationStandards.Niemann;
 				}
 				else
 				{
@@ -379,7 +379,7 @@ namespace TFlex.Gears
 					settings.SplineSettings.InvoluteSplineStandard = InvoluteSplineStandard.ISO4156;
 					settings.SplineSettings.InvoluteSplineCalc = CalculationStandards.Niemann;
 					settings.SplineSettings.SerrSplineStandard = SerrSplineStandard.DIN5481;
-					settings.SplineSettings.StrSplineCalc = CalculationStandards.Niemann;
+					settings.SplineSettings.SerrSplineCalc = CalculationStandards.Niemann;
 				}
 			}
 			if(created || currentVersion < GearsXmlVersion.V18_0_2_16)
@@ -495,9 +495,9 @@ namespace TFlex.Gears
 		public bool Equals(SplineProductStructureSetting other)
 		{
 			return other != null &&
-				   EqualityComparer<List<SplineTableParameter>>.Default.Equals(SplineStandardParameters, other.SplineStandardParameters) &&
-				   EqualityComparer<List<SplineTableParameter>>.Default.Equals(SplineUserControlParameters, other.SplineUserControlParameters) &&
-				   EqualityComparer<List<string>>.Default.Equals(SplineIncludedInReportIds, other.SplineIncludedInReportIds) &&
+				   ProductStructureSettings.ListEquals(SplineStandardParameters, other.SplineStandardParameters) &&
+				   ProductStructureSettings.ListEquals(SplineUserControlParameters, other.SplineUserControlParameters) &&
+				   ProductStructureSettings.ListEquals(SplineIncludedInReportIds, other.SplineIncludedInReportIds) &&
 				   SplineReportTableName == other.SplineReportTableName;
 		}
 
@@ -519,9 +519,9 @@ namespace TFlex.Gears
 		public override int GetHashCode()
 		{
 			int hashCode = -1842613777;
-			hashCode = hashCode * -1521134295 + EqualityComparer<List<SplineTableParameter>>.Default.GetHashCode(SplineStandardParameters);
-			hashCode = hashCode * -1521134295 + EqualityComparer<List<SplineTableParameter>>.Default.GetHashCode(SplineUserControlParameters);
-			hashCode = hashCode * -1521134295 + EqualityComparer<List<string>>.Default.GetHashCode(SplineIncludedInReportIds);
+			hashCode = hashCode * -1521134295 + ProductStructureSettings.ListHashCode(SplineStandardParameters);
+			hashCode = hashCode * -1521134295 + ProductStructureSettings.ListHashCode(SplineUserControlParameters);
+			hashCode = hashCode * -1521134295 + ProductStructureSettings.ListHashCode(SplineIncludedInReportIds);
 			hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(this.SplineReportTableName);
 			return hashCode;
 		}
