@@ -114,20 +114,23 @@ namespace TFlex.Gears.Worm
                     isByStandard = true;
                 }
             }
-            void AddCalcStandrad()
+            void AddCalcStandrad(bool toWheel = false)
             {
                 if (!isGloboid)
                 {
                     switch (_geomResult.WormTypeModelData.CalcStandard)
                     {
                         case WormCalcStandard.Gost19650:
-                            AddWormRow(WormPsTableParameter.SourceWorm, Resources.IDS_WormPsTableParameter_SourceWorm_Gost, isByStandard);
+                            if (toWheel) AddWheelRow(WormPsTableParameter.SourceGenerationWorm, Resources.IDS_WormPsTableParameter_SourceWorm_Gost, isByStandard);
+                            else AddWormRow(WormPsTableParameter.SourceWorm, Resources.IDS_WormPsTableParameter_SourceWorm_Gost, isByStandard);
                             break;
                         case WormCalcStandard.IsoTr10828:
-                            AddWormRow(WormPsTableParameter.SourceWorm, Resources.IDS_WormGearing_Geometry_CalcStandard_Iso, isByStandard);
+                            if (toWheel) AddWheelRow(WormPsTableParameter.SourceGenerationWorm, Resources.IDS_WormGearing_Geometry_CalcStandard_Iso, isByStandard);
+                            else AddWormRow(WormPsTableParameter.SourceWorm, Resources.IDS_WormGearing_Geometry_CalcStandard_Iso, isByStandard);
                             break;
                         case WormCalcStandard.Din3975:
-                            AddWormRow(WormPsTableParameter.SourceWorm, Resources.IDS_WormGearing_Geometry_CalcStandard_Din, isByStandard);
+                            if (toWheel) AddWheelRow(WormPsTableParameter.SourceGenerationWorm, Resources.IDS_WormGearing_Geometry_CalcStandard_Din, isByStandard);
+                            else AddWormRow(WormPsTableParameter.SourceWorm, Resources.IDS_WormGearing_Geometry_CalcStandard_Din, isByStandard);
                             break;
                     }
                 }
@@ -136,38 +139,44 @@ namespace TFlex.Gears.Worm
                     switch (_dialogData.Input.GeometryInput.GloboidWormCalcStandard)
                     {
                         case GloboidWormCalcStandard.AGMA6135A02:
-                            AddWormRow(WormPsTableParameter.SourceWorm, Resources.IDS_WormPsTableParameter_SourceWorm_GloboidAGMA, isByStandard);
+                            if (toWheel) AddWheelRow(WormPsTableParameter.SourceGenerationWorm, Resources.IDS_WormPsTableParameter_SourceWorm_GloboidAGMA, isByStandard);
+                            else AddWormRow(WormPsTableParameter.SourceWorm, Resources.IDS_WormPsTableParameter_SourceWorm_GloboidAGMA, isByStandard);
                             break;
                         case GloboidWormCalcStandard.Gost17696:
-                            AddWormRow(WormPsTableParameter.SourceWorm, Resources.IDS_WormPsTableParameter_SourceWorm_GloboidGost, isByStandard);
+                            if (toWheel) AddWheelRow(WormPsTableParameter.SourceGenerationWorm, Resources.IDS_WormPsTableParameter_SourceWorm_GloboidGost, isByStandard);
+                            else AddWormRow(WormPsTableParameter.SourceWorm, Resources.IDS_WormPsTableParameter_SourceWorm_GloboidGost, isByStandard);
                             break;
                     }
                 }
             }
-            void AddPressureAngle()
+            void AddPressureAngle(bool toWheel = false)
             {
 
                 if (!isGloboid)
                 {
                     if (_geomResult.WormTypeModelData.WormProfilesType == WormProfilesType.A)
                     {
-                        AddWormRow(WormPsTableParameter.PressureAxialAngle, geom.AngleInDg.ToolTransversePressureAngle_alfa0t, !isByStandard);
+                        if (toWheel) AddWheelRow(WormPsTableParameter.PressureAxialAngle, geom.AngleInDg.ToolTransversePressureAngle_alfa0t, !isByStandard);
+                        else AddWormRow(WormPsTableParameter.PressureAxialAngle, geom.AngleInDg.ToolTransversePressureAngle_alfa0t, !isByStandard);
                     }
                     else
                     {
-                        AddWormRow(WormPsTableParameter.PressureNormalAngle, geom.AngleInDg.ToolNormalPressureAngle_alfa0n, !isByStandard);
+                        if (toWheel) AddWheelRow(WormPsTableParameter.PressureNormalAngle, geom.AngleInDg.ToolNormalPressureAngle_alfa0n, !isByStandard);
+                        else AddWormRow(WormPsTableParameter.PressureNormalAngle, geom.AngleInDg.ToolNormalPressureAngle_alfa0n, !isByStandard);
                     }
                 }
                 else
                 {
                     if (_dialogData.Input.GeometryInput.GloboidWormCalcStandard == GloboidWormCalcStandard.Gost17696)
                     {
-                        AddWormRow(WormPsTableParameter.PressureAxialAngle, Utils.RadiansToDegree(geom.GloboidBasicProfileGost.ReferenceAxialPressureAngleWorm_alfax), !isByStandard);
+                        if (toWheel) AddWheelRow(WormPsTableParameter.PressureAxialAngle, Utils.RadiansToDegree(geom.GloboidBasicProfileGost.ReferenceAxialPressureAngleWorm_alfax), !isByStandard);
+                        else AddWormRow(WormPsTableParameter.PressureAxialAngle, Utils.RadiansToDegree(geom.GloboidBasicProfileGost.ReferenceAxialPressureAngleWorm_alfax), !isByStandard);
 
                     }
                     else
                     {
-                        AddWormRow(WormPsTableParameter.PressureNormalAngle, Utils.RadiansToDegree(geom.GloboidBasicProfileAGMA.NormalPressureAngle_alfan), !isByStandard);
+                        if (toWheel) AddWheelRow(WormPsTableParameter.PressureNormalAngle, Utils.RadiansToDegree(geom.GloboidBasicProfileAGMA.NormalPressureAngle_alfan), !isByStandard);
+                        else AddWormRow(WormPsTableParameter.PressureNormalAngle, Utils.RadiansToDegree(geom.GloboidBasicProfileAGMA.NormalPressureAngle_alfan), !isByStandard);
                     }
                 }
 
@@ -407,11 +416,11 @@ namespace TFlex.Gears.Worm
 
 
 
-                // Reused for the wheel. These helpers add their rows through AddWormRow, so these
-                // two rows go into the worm list, not the wheel list.
-                AddCalcStandrad();
+                // Reused for the wheel. With toWheel set these helpers add their rows through
+                // AddWheelRow, so these two rows go into the wheel list.
+                AddCalcStandrad(true);
 
-                AddPressureAngle();
+                AddPressureAngle(true);
 
                 if (!isGloboid)
                 {
