@@ -56,6 +56,10 @@ namespace TFlex . Gears . Plugin . Shaft
                         // smaller, 0 when equal; e.g. 20 against 25 gives -1.
                         currentResult . IsPreviousDiamGreater = previousDiameter . CompareTo ( step . Body . DiameterLeft . In_mm ( ) ) ;
                     }
+                    else if ( prevStep == null && step . Body . StartCoordinate != 0 )
+                    {
+                        currentResult . IsPreviousDiamGreater = -1 ;
+                    }
 
                     // An end exactly at the shaft length opens at the right face and keeps the
                     // default of 1.
