@@ -472,8 +472,8 @@ namespace TFlex.Gears.Worm.Calculation
                 if (profilesType == WormProfilesType.C)
                 {
                     // The product rule applied to the first derivative: cos(alfaG)·dalfaG² +
-                    // sin(alfaG)·d2alfaG, both scaled by roGm.
-                    result = curvatureRadius_roGm * Math.Cos(pressureAngleByTool_alfaG) * Math.Pow(derivatePressureAngleByTool_dalfaG, 2) -
+                    // sin(alfaG)·d2alfaG, both scaled by −roGm.
+                    result = -curvatureRadius_roGm * Math.Cos(pressureAngleByTool_alfaG) * Math.Pow(derivatePressureAngleByTool_dalfaG, 2) -
                              curvatureRadius_roGm * Math.Sin(pressureAngleByTool_alfaG) * secondDerivatePressureAngleByTool_d2alfaG;
                 }
                 return result;
