@@ -1245,7 +1245,7 @@ namespace TFlex.Gears.Worm.Calculation
                 basicDimensions.ToothDepth.ReferenceToothDepth_h.Worm = 0.5 * (basicDimensions.Diameters.TipDiameter_da.Worm -
                                                                   basicDimensions.Diameters.RootDiameter_df.Worm);
                 basicDimensions.ToothDepth.ReferenceToothDepth_h.Wheel = 0.5 * (basicDimensions.Diameters.TipDiameter_da.Wheel -
-                                                                    basicDimensions.Diameters.RootDiameter_df.Worm);
+                                                                    basicDimensions.Diameters.RootDiameter_df.Wheel);
             }
             // For GOST, diameters, clearances and angles come from the GOST set. The wheel root is
             // cut by the tool, with diameter q0·m0 and addendum ha0·m0.
@@ -2148,7 +2148,7 @@ namespace TFlex.Gears.Worm.Calculation
             if (additionalCalculation == AdditionalCalculation.DinStandardControll)
             {
                 // Делает стандартный контроль при различных условиях.
-                double targetRadiusStandard = 0.25 * (parametersForWheelGen.GeometryParameters.DiameterAndRadius.RootDiameter_df.Worm +
+                double targetRadiusStandard = 0.25 * (parametersForWheelGen.GeometryParameters.DiameterAndRadius.TipDiameter_da.Worm +
                                                       parametersForWheelGen.GeometryParameters.DiameterAndRadius.RootDiameter_df.Worm);
                 if (typeModelData.WormProfilesType == WormProfilesType.C ||
                     typeModelData.WormProfilesType == WormProfilesType.K)
@@ -3609,8 +3609,8 @@ namespace TFlex.Gears.Worm.Calculation
             // Формула сравнения.
             paramGostEntity.WormFaceWidth_b1 = 2 * Math.Sqrt(Math.Pow(0.5 * paramGostEntity.Diameter.WormWheelOutsideDiameter_dae2.Value, 2)
                                                              - Math.Pow(typeModelData.CenterDistance_aw - 0.5 *
-                                                                        paramGostEntity.Diameter.TipDiameter_da.Worm, 2)
-                                                             + Math.PI / 2 * typeModelData.AxialModule_m);
+                                                                        paramGostEntity.Diameter.TipDiameter_da.Worm, 2))
+                                                             + Math.PI / 2 * typeModelData.AxialModule_m;
             // Rim width is (0.7 − 0.1x)·da1 for ZT, 0.75·da1 for up to 3 threads, and 0.67·da1
             // otherwise.
             if (typeModelData.WormProfilesType == ProfilesTypeGost.ZT)
