@@ -434,10 +434,9 @@ namespace TFlex.Gears.Worm.Calculation
                 result.Contact.Parameter_ff1.Value = accuracyParameters.GloboidResults.Parameter_ff1.Value;
             }
 
-            // The key here is "f_f1", the same key as the ff1 lookup above. A successful lookup
-            // therefore gives ff2 the same table value as ff1, and the 1.25 factor applies only on
+            // The key here is "f_f2", the ff2 column of table 12. The 1.25 factor applies only on
             // the formula path.
-            if (standardValuesLoader.Gost16502table12.TryGetValue(accuracyGradeContact, "f_f1", 1, axialModule, out paramValue, false, true))
+            if (standardValuesLoader.Gost16502table12.TryGetValue(accuracyGradeContact, "f_f2", 1, axialModule, out paramValue, false, true))
             {
                 result.Contact.Parameter_ff2.Value = paramValue;
                 result.Contact.Parameter_ff2.IsByStandard = true;
