@@ -193,8 +193,8 @@ namespace TFlex.Gears.Worm.Calculation {
             mappingResult.WormStandardGeometricalParameters.Pitch.AxialPitch_px1 = geomParam.Pitch.CircularPitch_pt2;
             mappingResult.WormStandardGeometricalParameters.Pitch.TransversePitch_pt2 = geomParam.Pitch.CircularPitch_pt2;
             mappingResult.WormStandardGeometricalParameters.Pitch.NormalPitch_pn1 = geomParam.Pitch.NormalCircularPitch_pn1;
-            // Lead equals m times z1. Example: m = 4 and z1 = 2 give 8.
-            mappingResult.WormStandardGeometricalParameters.Pitch.Lead_pz1 = geomParam.Module.AxialModule_m * geomParam.TeethNumber_z.Worm; // у глобоидной червячной имеется единственный параметр, связанный с понранением резьбы - осевой ход червяка pZ1
+            // Lead equals the axial pitch times z1. Example: px = 12.57 and z1 = 2 give 25.13.
+            mappingResult.WormStandardGeometricalParameters.Pitch.Lead_pz1 = geomParam.Pitch.CircularPitch_pt2 * geomParam.TeethNumber_z.Worm; // у глобоидной червячной имеется единственный параметр, связанный с понранением резьбы - осевой ход червяка pZ1
             // Example: d1 = 40 and m = 4 give q = 10.
             mappingResult.WormStandardGeometricalParameters.Pitch.DiameterQuotient_q1 = geomParam.Diameter.ReferenceDiameter_d.Worm / geomParam.Module.AxialModule_m;
             mappingResult.WormStandardGeometricalParameters.TeethNumber_z = geomParam.TeethNumber_z;
