@@ -48,7 +48,7 @@ namespace TFlex.Gears.Worm.Calculation
 
             // Скорость скольжения
             globoidAGMA.Coefficients.SlidingVelocity_vg = GloboidForcesCoefficients.CalcSlidingVelocity_vg(
-                globoidAGMA.Result.RotationalSpeed_n.Worm, wormGeometricalParameters.DiameterAndRadius.TipDiameter_da.Wheel,
+                globoidAGMA.Result.RotationalSpeed_n.Worm, wormGeometricalParameters.DiameterAndRadius.TipDiameter_da.Worm,
                 wormGeometricalParameters.Angle.ReferenceLeadAngle_gammam1);
 
             // Коэффициент Z<sub>w</sub>
