@@ -2317,8 +2317,8 @@ namespace TFlex.Gears.Worm.Calculation
             // The coefficient table holds the reference wear intensity scaled by 1e10. Dividing
             // here brings a user value to the same scale as the JOT formulas, which give values
             // near 1e-10. The result write-back multiplies by 1e10 again.
-            isoAndDinInput.Coeff.WearLoadCapacityTab.ReferenceWearIntensity_JOT.Value /= 1e10;
             ConvertFromInputParameterToParameters(input.Coefficients.WearLoadCapacityTab.ReferenceWearIntensity_JOT, isoAndDinInput.Coeff.WearLoadCapacityTab.ReferenceWearIntensity_JOT); //JOT Эталонная интенсивность износ
+            input.Coefficients.WearLoadCapacityTab.ReferenceWearIntensity_JOT.Value /= 1e10;
             ConvertFromInputParameterToParameters(input.Coefficients.WearLoadCapacityTab.StartFactor_WNS, isoAndDinInput.Coeff.WearLoadCapacityTab.StartFactor_WNS); // WNS Начальный фактор
             ConvertFromInputUnitParameterToParameters(input.Coefficients.WearLoadCapacityTab.WheelNormalFlankLoss_deltaWlimn, isoAndDinInput.Coeff.WearLoadCapacityTab.WheelNormalFlankLoss_deltaWlimn); // WheelNormalFlankLoss deltaWlimn Предельное падение червячного колеса
             ConvertFromInputUnitParameterToParameters(input.Coefficients.WearLoadCapacityTab.ToothRootThicknessLoss_deltas, isoAndDinInput.Coeff.WearLoadCapacityTab.ToothRootThicknessLoss_deltas); // ToothRootThicknessLoss deltaToothRootThickness Потеря толщины зуба у основания
@@ -2373,7 +2373,7 @@ namespace TFlex.Gears.Worm.Calculation
             if (input.Standard == WormStrengthStandard.Din3996)
             {
                 // DIN required wheel width. Only the DIN path sets it, so it stays 0 under ISO.
-                strength.DynamicParam.PhysicalParam.RadbreiteByDin_b2H = 2 * Math.Sqrt((Math.Pow(0.5 * input.Geometry.ReferenceDiameter_dm.Worm, 2) - Math.Pow((input.Geometry.CentreDistance_a - input.Geometry.OutsideDiameter_de2), 2))) + input.Geometry.AxialModule_mx1;
+                strength.DynamicParam.PhysicalParam.RadbreiteByDin_b2H = 2 * Math.Sqrt((Math.Pow(0.5 * input.Geometry.ReferenceDiameter_dm.Worm, 2) - Math.Pow((input.Geometry.CentreDistance_a - 0.5 * input.Geometry.OutsideDiameter_de2), 2))) + input.Geometry.AxialModule_mx1;
             }
 
             #region Средняя Герцианская напряженность
