@@ -184,6 +184,9 @@ namespace TFlex.Gears.Worm.Calculation
             // overwritten when byTolerance is set.
             thicknessParam.ReferenceTransverseToothThickness_sm2 = thicknessParam.ReferenceAxialSpaceWidth_emx1 - axialBacklash;
 
+            thicknessParam.NormalToothThickness_sn2 = thicknessParam.ReferenceTransverseToothThickness_sm2 *
+                                                      Math.Cos(referenceLeadAngle_gammam1);
+
             if(byTolerance)
             {
                 thicknessParam.ReferenceTransverseToothThickness_sm2 = reference - axialBacklash;
