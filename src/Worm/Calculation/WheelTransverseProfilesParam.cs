@@ -180,7 +180,7 @@ namespace TFlex.Gears.Worm.Calculation
 			GeometricalParameters geomParam = new GeometricalParameters();
 
 			// Внутренняя функция, просчет производных параметров боковой поверхности червяка
-			void CalcDerivatesParameters(WheelProfilesCalculationParam parameters)
+			void CalcDerivatesParameters(WheelProfilesCalculationParam parameters, double yCoordinate)
 			{
 				// Worm types other than A, I, N, C and K leave Derivates unchanged.
 				if (typeModelData.WormProfilesType == WormProfilesType.A || typeModelData.WormProfilesType == WormProfilesType.I || typeModelData.WormProfilesType == WormProfilesType.N) // для профилей I, N, А
@@ -216,8 +216,8 @@ namespace TFlex.Gears.Worm.Calculation
 						// step of 0.00005, and 0.5·(f(y+h) - f(y-h))/h equals (f(y+h) -
 						// f(y-h))/(2h).
 						double deltaParameter = 0.00001 * geomParamGeneral.Module.AxialModule_mx1; // внутренний коэффициент численного метода рассчета производной параметров боковой поверхности червяка 					
-						AxialProfilesParam tempWormParamFirst = BasicAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, yCoordinate_yp + deltaParameter); // Расчет координат червяка для профилей C и K по методу численного расчета производных
-						AxialProfilesParam tempWormParamSecond = BasicAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, yCoordinate_yp - deltaParameter); // Расчет координат червяка для профилей C и K по методу численного расчета производных
+						AxialProfilesParam tempWormParamFirst = BasicAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, yCoordinate + deltaParameter); // Расчет координат червяка для профилей C и K по методу численного расчета производных
+						AxialProfilesParam tempWormParamSecond = BasicAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, yCoordinate - deltaParameter); // Расчет координат червяка для профилей C и K по методу численного расчета производных
 						parameters.Derivates.DerivateXYAxialProfileCoordinate.X = 0.5 * (tempWormParamFirst.XYAxialProfileCoordinateWorm.X - tempWormParamSecond.XYAxialProfileCoordinateWorm.X) / deltaParameter; // Формула (7.37)
 						parameters.Derivates.DerivateXYAxialProfileCoordinate.Y = 0.5 * (tempWormParamFirst.XYAxialProfileCoordinateWorm.Y - tempWormParamSecond.XYAxialProfileCoordinateWorm.Y) / deltaParameter; // Формула (7.37)
 						// If the numerical dY is zero, TangentAngle becomes infinite.
@@ -259,13 +259,17 @@ namespace TFlex.Gears.Worm.Calculation
 			returnResult.WormParam = BasicAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, yCoordinate_yp);
 			if (typeModelData.WormProfilesType == WormProfilesType.A || typeModelData.WormProfilesType == WormProfilesType.I || typeModelData.WormProfilesType == WormProfilesType.N) // для профилей I, N, А
 				asistWormResult.WormParam = BasicAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, 0.5 * geomParam.DiameterAndRadius.ReferenceDiameter_dm.Worm);
+			double asistYCoordinate = 0;
 			if (typeModelData.WormProfilesType == WormProfilesType.C || typeModelData.WormProfilesType == WormProfilesType.K) // для профилей С и К;
-				asistWormResult.WormParam = BasicAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, WheelBodyContourParam.WormRadiusToRGEquation(WormToothType.Worm, SideType.Left, typeModelData, geomParam, offsetParam, 0.5 * geomParam.DiameterAndRadius.ReferenceDiameter_dm.Worm));
+			{
+				asistYCoordinate = WheelBodyContourParam.WormRadiusToRGEquation(WormToothType.Worm, SideType.Left, typeModelData, geomParam, offsetParam, 0.5 * geomParam.DiameterAndRadius.ReferenceDiameter_dm.Worm);
+				asistWormResult.WormParam = BasicAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, asistYCoordinate);
+			}
 
 			// Derivatives must exist before CalcSectionParameters, which reads
 			// parameters.Derivates.
-			CalcDerivatesParameters(returnResult);
-			CalcDerivatesParameters(asistWormResult);
+			CalcDerivatesParameters(returnResult, yCoordinate_yp);
+			CalcDerivatesParameters(asistWormResult, asistYCoordinate);
 
 			// расчет параметров D-секции
 			returnResult.DValue = dParamValue;
@@ -316,7 +320,7 @@ namespace TFlex.Gears.Worm.Calculation
 				if (typeModelData.WormProfilesType == WormProfilesType.C || typeModelData.WormProfilesType == WormProfilesType.K) // здесь то самое отличие расчетной модели червячного колеса от червяка
 					relativeWormToolCuttingRadiusValue = WheelBodyContourParam.WormRadiusToRGEquation(WormToothType.Worm, SideType.Left, typeModelData, geomParam, offsetParam, geomParam.Tool.WormToolСuttingRadius_ra0);
 				asistTrochWormResult.WormParam = BasicAxialProfilesParam.WormAxialProfilesCalcParam(WormToothType.Wheel, sideType, typeModelData, geomParam, offsetParam, relativeWormToolCuttingRadiusValue);
-				CalcDerivatesParameters(asistTrochWormResult);
+				CalcDerivatesParameters(asistTrochWormResult, relativeWormToolCuttingRadiusValue);
 				// Параметры боковой поверхности червяка для рассчета контактного пути, используя DValue
 				CalcSectionParameters(asistTrochWormResult, asistDSectionParamTroch);
 				// Рассчитаем и сохраним итоговый радиус головки - в трохоиде или в WheelTrochoidByEvolventeEquation 
