@@ -201,7 +201,7 @@ namespace TFlex.Gears.Worm.Calculation
         public InternalSwitchCalcType InternalSwitchCalc { get; set; } = new InternalSwitchCalcType();
 
         /// <summary>
-        /// Only some values are copied one by one. Tool.ToolGrindingWheel, BasicRack's two pairs,
+        /// Only some values are copied one by one. Tool.ToolGrindingWheel,
         /// BaiscRelative.ParametersIsCorrections, UserGeomAccuracy.TrochCreate and the other three
         /// InternalSwitchCalc settings are either shared by reference or left at their defaults in
         /// the result.
@@ -241,8 +241,8 @@ namespace TFlex.Gears.Worm.Calculation
                 ToolGrindingWheel = Tool.ToolGrindingWheel,
             },
             BasicRack = {
-                AddendumCoefficient_star_ham = BasicRack.AddendumCoefficient_star_ham,
-                DedendumCoefficient_star_hfm = BasicRack.DedendumCoefficient_star_hfm
+                AddendumCoefficient_star_ham = { Wheel = BasicRack.AddendumCoefficient_star_ham.Wheel, Worm = BasicRack.AddendumCoefficient_star_ham.Worm },
+                DedendumCoefficient_star_hfm = { Wheel = BasicRack.DedendumCoefficient_star_hfm.Wheel, Worm = BasicRack.DedendumCoefficient_star_hfm.Worm }
             },
             BasicRackGost = {
                 PressureAngle_Alfa = BasicRackGost.PressureAngle_Alfa,

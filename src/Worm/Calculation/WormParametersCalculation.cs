@@ -868,10 +868,15 @@ namespace TFlex.Gears.Worm.Calculation
 			geomParams.Angle.TransversePressureAngle_alfat = this.Angle.TransversePressureAngle_alfat;
 			geomParams.Angle.ReferenceHelixAngle_betam1 = this.Angle.ReferenceHelixAngle_betam1;
 			geomParams.Angle.ReferenceLeadAngle_gammam1 = this.Angle.ReferenceLeadAngle_gammam1;
-			geomParams.Angle.GloboidWormHalfGirthAngle_vc = this.Angle.GloboidWormHalfGirthAngle_vc;
+			geomParams.Angle.GloboidWormHalfGirthAngle_vc.LimitCondition = this.Angle.GloboidWormHalfGirthAngle_vc.LimitCondition;
+			geomParams.Angle.GloboidWormHalfGirthAngle_vc.LowerLimit = this.Angle.GloboidWormHalfGirthAngle_vc.LowerLimit;
+			geomParams.Angle.GloboidWormHalfGirthAngle_vc.UpperLimit = this.Angle.GloboidWormHalfGirthAngle_vc.UpperLimit;
+			geomParams.Angle.GloboidWormHalfGirthAngle_vc.Value = this.Angle.GloboidWormHalfGirthAngle_vc.Value;
 
-			geomParams.BasicRack.AddendumCoefficient_star_ham = this.BasicRack.AddendumCoefficient_star_ham;
-			geomParams.BasicRack.DedendumCoefficient_star_hfm = this.BasicRack.DedendumCoefficient_star_hfm;
+			geomParams.BasicRack.AddendumCoefficient_star_ham.Wheel = this.BasicRack.AddendumCoefficient_star_ham.Wheel;
+			geomParams.BasicRack.AddendumCoefficient_star_ham.Worm = this.BasicRack.AddendumCoefficient_star_ham.Worm;
+			geomParams.BasicRack.DedendumCoefficient_star_hfm.Wheel = this.BasicRack.DedendumCoefficient_star_hfm.Wheel;
+			geomParams.BasicRack.DedendumCoefficient_star_hfm.Worm = this.BasicRack.DedendumCoefficient_star_hfm.Worm;
 
 			geomParams.BasicRackGost.AddendumCoeff_star_ha1 = this.BasicRackGost.AddendumCoeff_star_ha1;
 			geomParams.BasicRackGost.CurvatureCoeff_star_rof1 = this.BasicRackGost.CurvatureCoeff_star_rof1;
@@ -892,6 +897,8 @@ namespace TFlex.Gears.Worm.Calculation
 			geomParams.Check.ChamferAndRg2AndDe2IsCorrect = this.Check.ChamferAndRg2AndDe2IsCorrect;
 			geomParams.Check.GeneralParametersIsCorrect = this.Check.GeneralParametersIsCorrect;
 			geomParams.Check.CorrectBinding = this.Check.CorrectBinding;
+			geomParams.Check.WormCalculationChamferIsCorrect = this.Check.WormCalculationChamferIsCorrect;
+			geomParams.Check.IsCorrectChamfer = this.Check.IsCorrectChamfer;
 
 			geomParams.Depth.OutsideAddendumWheel_he2 = this.Depth.OutsideAddendumWheel_he2;
 			geomParams.Depth.ReferenceAddendum_ham.Wheel = this.Depth.ReferenceAddendum_ham.Wheel;
