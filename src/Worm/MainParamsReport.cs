@@ -254,9 +254,9 @@ namespace TFlex.Gears.Worm
         private void AddSourceGenerateContour(ReportTemplateBuilder builder, WormGearInput wormInput, ComputedWormData calculatedData)
         {
             bool isGlobWorm = wormInput.GeometryInput.CylindricalOrGloboid == WormType.Globoid;
-            // The section is omitted, subtitle included, whenever the globoid standard is
-            // AGMA6135A02. This check does not look at the worm type.
-            if (wormInput.GeometryInput.GloboidWormCalcStandard == GloboidWormCalcStandard.AGMA6135A02)
+            // The section is omitted, subtitle included, for a globoid worm whose globoid standard
+            // is AGMA6135A02.
+            if (isGlobWorm && wormInput.GeometryInput.GloboidWormCalcStandard == GloboidWormCalcStandard.AGMA6135A02)
             {
                 return;
             }
