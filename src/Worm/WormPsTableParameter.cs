@@ -120,7 +120,7 @@ namespace TFlex.Gears.Worm
         /// <summary>
         /// 22. Предельные отклонения шага червяка
         /// </summary>
-        public static readonly PsTableParameter Parameter_fr = new PsTableParameter("parameter_fr", Resources.IDS_WormPsTableParameter_Parameter_fr, "f<<^Px>>", false) { IsControlParameter = true };
+        public static readonly PsTableParameter Parameter_fr = new PsTableParameter("parameter_fr", Resources.IDS_WormPsTableParameter_Parameter_fr, "f<<^r>>", false) { IsControlParameter = true };
 
         /// <summary>
         /// 23. Параметры контакта. Делительный диаметр червяка.
