@@ -120,5 +120,24 @@ namespace TFlex.Gears.Tests
             Assert.Equal(p.Depth.MeanAddendum.Pinion - chords.MeanConstantChord.Pinion * tan / 2, chords.HeightToMeanConstantChord.Pinion, 9);
             Assert.Equal(p.Depth.MeanAddendum.Wheel - chords.MeanConstantChord.Wheel * tan / 2, chords.HeightToMeanConstantChord.Wheel, 9);
         }
+
+        /// <summary>
+        /// DIN 3971 with a profile shift (x2 = -x1): the clearance at the pinion root, under the
+        /// wheel tip, equals the one at the wheel root, and the working depth is the two addenda.
+        /// </summary>
+        [Theory]
+        [InlineData(0.3)]
+        [InlineData(-0.2)]
+        public void BevelGearing_DinClearanceIsTakenUnderTheMatingTip(double shift)
+        {
+            var pair = DefaultPair();
+            pair.Parameters.GeometryCalcInput.CalcStandard = CalcStandard.Din3971;
+            pair.Parameters.MainGearingInput.OffsetCoefPinionDin.Value = shift;
+
+            var depth = BevelModelDataCalculation.CalculationBevelGearData(pair, null, null, false).BevelStandardGeometricalParameters.Depth;
+
+            Assert.Equal(depth.MeanDedendum.Wheel - depth.MeanAddendum.Pinion, depth.Clearance, 9);
+            Assert.Equal(depth.MeanAddendum.Pinion + depth.MeanAddendum.Wheel, depth.MeanWorkingDepth, 9);
+        }
     }
 }

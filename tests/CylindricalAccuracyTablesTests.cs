@@ -56,5 +56,62 @@ namespace TFlex.Gears.Tests
             Assert.Equal(120, deviations.StandardAccuracyBacklash.Parameter_j_nmin.Value, 9);
             Assert.Equal(60, deviations.StandardAccuracyBacklash.Parameter_fa.Value, 9);
         }
+
+        /// <summary>
+        /// The pinion of a rack pair under GOST 10242 takes its common normal and roller dimension
+        /// limits from its own norms (here entered by the user, in µm).
+        /// </summary>
+        [Fact]
+        public void RackPinionTakesItsCommonNormalAndRollerLimitsFromTheRackNorms()
+        {
+            var (pair, _) = Gost1643Pair(7, PairingsTypeGost1643.B);
+            var data = pair.Parameters;
+            data.Type = GeneralUtils.Type.Rack;
+            data.AccuracyAnalysisParameters.Standard = PrecisionAnalysisStandard.Gost10242;
+            var norms = data.AccuracyAnalysisParameters.RackGost.ResultParameters;
+            foreach (var (parameter, value) in new[] { (norms.ParameterEWmsi_Pinion, -51.0), (norms.ParameterTW_Pinion, 40.0),
+                                                       (norms.ParameterEMs_Pinion, -60.0), (norms.ParameterTM_Pinion, 50.0) })
+            {
+                parameter.Value = value;
+                parameter.UseValue = true;
+            }
+            var gearData = GeometryCalculation.Calculate(pair, new CalculationOptions(), new OffsetOptimisation());
+            Assert.Same(ResultMessage.OK, gearData.ResultMessage);
+
+            var table = new GostControlParameterDeviationsCalculation(data, gearData, new NominalOffsets()).Calculate().GostDevietionsForTable;
+
+            Assert.Equal(-0.051, table.DimensionW.Pinion.BottomLimit, 9);
+            Assert.Equal(-0.011, table.DimensionW.Pinion.UpperLimit, 9);
+            Assert.Equal(-0.060, table.DimensionM.Pinion.BottomLimit, 9);
+            Assert.Equal(-0.010, table.DimensionM.Pinion.UpperLimit, 9);
+        }
+
+        /// <summary>
+        /// The middle of the common normal tolerance (E_Wms -51, T_W 40 µm: -0.031 mm) gives the
+        /// shift whose common normal is that much shorter: Δx = ΔW / (2 m sin α), here from a zero
+        /// nominal shift.
+        /// </summary>
+        [Fact]
+        public void MiddleOfTheCommonNormalToleranceGivesTheShiftOfThatLength()
+        {
+            var (pair, _) = Gost1643Pair(7, PairingsTypeGost1643.B);
+            var data = pair.Parameters;
+            data.OffsetFirstObj.Set(0.0);
+            data.OffsetSecondObj.Set(0.0);
+            data.MiddleCalculationVariant = MiddleCalculstionVariant.MiddleGeneralNormal;
+            data.ToleranceCalcType = CylindricalToleranceCalcType.Middle;
+            var norms = data.AccuracyAnalysisParameters.Gost.ResultParameters;
+            foreach (var (parameter, value) in new[] { (norms.ParameterEWmsi.Pinion, -51.0), (norms.ParameterTW.Pinion, 40.0) })
+            {
+                parameter.Value = value;
+                parameter.UseValue = true;
+            }
+            var gearData = GeometryCalculation.Calculate(pair, new CalculationOptions(), new OffsetOptimisation());
+            var nominal = StandardParametersGost.CalculateParam(data, gearData).NominalOffsets;
+
+            var offsets = new GostControlParameterDeviationsCalculation(data, gearData, nominal).Calculate().MiddleToleranceRanges.Offset;
+
+            Assert.Equal(-0.031 / (2 * 2 * System.Math.Sin(20 * System.Math.PI / 180)), offsets.Pinion, 6);
+        }
     }
 }

@@ -256,5 +256,28 @@ namespace TFlex.Gears.Tests
 
             Assert.Equal(4, fragments.Select(f => f.FileLink.FullFilePath).Distinct().Count());
         }
+
+        /// <summary>
+        /// Job 20 on a built helical pair (β = 15°, α = 20°): the parameter table's base helix
+        /// angle row holds βb = arcsin(sin β cos α) in degrees.
+        /// </summary>
+        [Fact]
+        public void ParameterTableOfAHelicalPairGivesTheBaseHelixAngle()
+        {
+            var pair = new CreateGearCommand(Session.Plugin, Document).GearPair;
+            pair.Parameters.Model = Plugin.Model.NumberGearTeeth;
+            pair.Parameters.ShiftModel = ShiftModel.Defined;
+            pair.Parameters.PinionTeethNumber.Set(20);
+            pair.Parameters.GearTeethNumber.Set(40);
+            var operation = PressOk(Document, pair);
+            var settings = new ProductStructureSettings();
+            GostDrawingTable.InitializeSettings(settings);
+
+            var table = (GearingDrawingTable)new SpurFragmentTableInfo(Document, operation, (GearPair)operation.ConstObject, settings, false).CalculateData();
+
+            var row = table.Pinion.Single(p => p.Id == PsTableParameter.RadToothLeaningAngle.Id);
+            double expected = System.Math.Asin(System.Math.Sin(15 * System.Math.PI / 180) * System.Math.Cos(20 * System.Math.PI / 180)) * 180 / System.Math.PI;
+            Assert.InRange(double.Parse(row.Value, System.Globalization.CultureInfo.CurrentCulture), expected - 1e-3, expected + 1e-3);
+        }
     }
 }

@@ -42,5 +42,15 @@ namespace TFlex.Gears.Tests
             Assert.Equal(2, Din3967.CalculateJtMax(0, 2, 0, 0, 0, 0, 0, 0, 0), 9);
             Assert.Equal(-3, Din3967.CalculateJtMax(0, 0, 3, 0, 0, 0, 0, 0, 0), 9);
         }
+
+        [Theory]
+        [InlineData(20, 1000, 4)]      // v = 2.6 m/s: yα = 160 fpb / σHlim
+        [InlineData(100, 3000, 16)]    // v = 7.9 m/s: fpb taken at most 80, yα at most 12800 / σHlim
+        [InlineData(20, 5000, 4)]      // v = 13 m/s: under the cap of 6400 / σHlim
+        public void RunningInAllowanceOfASteelGearGrowsWithTheBasePitchDeviation(double fpb, double revolution, double expected)
+        {
+            // ISO 6336-1 (77): a 50 mm steel pinion with σHlim = 800 N/mm²
+            Assert.Equal(expected, IsoDynamicParametersCalculation.CalculateCoefficientYAlfa(IsoMaterialsAbbreviation.St, fpb, revolution, 50, 800), 9);
+        }
     }
 }

@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.KeyJoints;
+using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model.Model3D;
 using Xunit;
 
@@ -62,6 +64,28 @@ namespace TFlex.Gears.Tests
 
             var numberOfKeys = ExampleHost.Session.Controls(command).OfType<NumericInputControl>().Single(c => c.Label == "Key joint cylindrical assembly number of keys");
             Assert.Equal(8, numberOfKeys.Value);
+        }
+
+        /// <summary>
+        /// A key made from a shaft step runs as a sub-command of the shaft's panel, which holds the
+        /// document changes itself: the key's OK finishes and leaves the key joint.
+        /// </summary>
+        [Fact]
+        public void AKeyMadeFromAShaftStepFinishes()
+        {
+            ExampleHost.Session.PressOk(Session.Start("Shaft"));
+            var shaft = Session.Start("Shaft", Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>()));
+            ExampleHost.Session.Controls(shaft).OfType<ProxyOnShaftStepSelect>().Single().UserSelect("Shaft geometry key on shaft step");
+            ExampleHost.Session.Controls(shaft).OfType<ButtonControl>().Single(b => b.Icon == ShaftCommandIcons.CreateIcon && b.IsVisible).PerformClick();
+            var handler = (ShaftDialogHandler)typeof(ShaftCommand).GetField("_dialogHandler", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(shaft);
+            var key = handler.Shaft.CurrentStep.Modification.RelatedCommand;
+            ExampleHost.Session.Controls(key).OfType<ParallelKeyStandardSelect>().Single().UserSelect("Key joint parallel model standard GOST 23360");
+            ExampleHost.Session.Controls(key).OfType<KeywaysToCreateSelect>().Single().LockState = CheckState.Checked;
+
+            ExampleHost.Session.PressOk(key);
+
+            Assert.False(key.IsRunning);
+            Assert.Contains(Session.Document.GetObjects().OfType<ExternalOperation>(), o => o.ConstObject is KeyJoint);
         }
     }
 }

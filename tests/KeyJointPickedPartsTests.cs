@@ -82,7 +82,7 @@ namespace TFlex.Gears.Tests
             => Part(Assert.Single(joint.KeyFragmentArray)).GetVariables().Single(v => v.Name == "$spFull").TextValue;
 
         /// <summary>The user clicks the end selector of the shaft (0) or hub (1) side, then the end face in the model.</summary>
-        private static void Pick(PluginCommand command, int side, ModelFace face)
+        internal static void Pick(PluginCommand command, int side, ModelFace face)
         {
             var select = ExampleHost.Session.Controls(command).OfType<ObjectSelectControl>()
                 .Where(c => c.Label == "Spline joint face selection end").ElementAt(side);

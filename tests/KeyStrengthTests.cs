@@ -1,5 +1,8 @@
+using System.IO;
 using System.Linq;
 using TFlex.Dialogs;
+using TFlex.Gears.GeneralUtils;
+using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.ProxyObjects;
@@ -41,6 +44,43 @@ namespace TFlex.Gears.Tests
 
             var joint = (KeyJoint)Session.Document.GetObjects().OfType<ExternalOperation>().Last().ConstObject;
             return joint.Input.Strength.CalculatedMaxKeySafetyFactor;
+        }
+
+        /// <summary>
+        /// The report of a Woodruff key checked by Niemann for the maximum torque gives the torques
+        /// the analysis computed, not the operating and maximum torques typed as input.
+        /// </summary>
+        [Fact]
+        public void TheWoodruffTorqueReportShowsTheComputedTorques()
+        {
+            var shaftEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Shaft", 0, 0.0125, 0, 0.1);
+            var hubEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Hub", 0.0125, 0.04, 0.04, 0.1);
+            var command = Session.Start("KeyJoint");
+            ExampleHost.Session.Controls(command).OfType<KeyTypeSelect>().Single().UserSelect("Key joint model key type woodruff");
+            KeyJointPickedPartsTests.Pick(command, 0, shaftEnd);
+            KeyJointPickedPartsTests.Pick(command, 1, hubEnd);
+            var controls = ExampleHost.Session.Controls(command).ToList();
+            controls.OfType<WoodruffCalculationMethodSelectControl>().Single().UserSelect("Key joint strength calculation method niemann 4");
+            controls.OfType<WoodruffCalculationTargetSelectControl>().Single().UserSelect("Key joint strength calculation target maximum torque");
+            controls.OfType<ButtonControl>().Single(button => button.Text == "Start analysis").PerformClick();
+            ExampleHost.Session.PressOk(command);
+
+            Assert.False(command.IsRunning);
+            var input = ((KeyJoint)Session.Document.GetObjects().OfType<ExternalOperation>().Last().ConstObject).Input;
+            var builder = ReportTemplateBuilder.NewInstance();
+            new KeyStrengthResultsReportFiller().FillReport(builder, input);
+            string html;
+            using (var export = new FastReport.Export.Html.HTMLExport { SinglePage = true })
+            using (var stream = new MemoryStream())
+            {
+                builder.Build().Export(export, stream);
+                html = System.Text.Encoding.UTF8.GetString(stream.ToArray());
+            }
+
+            Assert.True(input.Strength.CalculatedNominalTorque > 0);
+            Assert.NotEqual(input.OperatingCharacteristics.Torque.Value, input.Strength.CalculatedNominalTorque, 3);
+            Assert.Contains(Utils.ToString(input.Strength.CalculatedNominalTorque), html);
+            Assert.Contains(Utils.ToString(input.Strength.CalculatedMaximalTorque), html);
         }
 
         /// <summary>

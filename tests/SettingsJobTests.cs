@@ -26,5 +26,20 @@ namespace TFlex.Gears.Tests
             Assert.False(settings.Equals(Settings.Instance));
             Assert.Equal(precision, Settings.Instance.ControlPrecisionValue);
         }
+
+        /// <summary>
+        /// OK puts the panel's copy in force only when it differs: an unedited copy, or settings
+        /// read back from their stored text, equal the settings in force and hash the same.
+        /// </summary>
+        [Fact]
+        public void AnUneditedCopyEqualsTheSettingsInForce()
+        {
+            var settings = Settings.Instance.Clone();
+
+            Assert.True(settings.Equals(Settings.Instance));
+            Assert.Equal(Settings.Instance.GetHashCode(), settings.GetHashCode());
+            var worm = Settings.Instance.WormSettings.ProductStructure;
+            Assert.Equal(worm, ProductStructureSettings.FromBase64String(worm.ToBase64String()));
+        }
     }
 }

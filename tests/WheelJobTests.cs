@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using TFlex.Command;
+using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model;
@@ -73,6 +75,63 @@ namespace TFlex.Gears.Tests
             Assert.True(backup.RetrieveDataForRollback(wheel));
 
             Assert.Equal(5, wheel.Input.Model.BindingMaster.TrailingBindings.Single().OffsetX);
+        }
+
+        [Fact]
+        public void TheDiskBindingStepTakesThePickedLcs()
+        {
+            var lcs = new LCS(Session.Document);
+            var command = Session.Start("Wheel");
+            InsertElement(command, Resources.IDS_Wheel_Model_Disk);
+            // The disk's binding object, beside the disk's name.
+            var diskName = ExampleHost.Session.Controls(command).Single(c => c.Label == Resources.IDS_WheelDiskName);
+            var binding = diskName.Parent.Descendants().OfType<ObjectSelectControl>().Single(c => c.Label == Resources.IDS_Shaft_Geometry_BindingObject && c.IsVisible);
+            binding.BeginUserInsert();
+            Assert.True(command.OfferObject(new SelectEventArgs(SelectEventArgs.SelectMode.Active, TFlex.Model.ObjectType.LCS, lcs)));
+            binding.UserPick(lcs);
+            command.PressKey(KeyCode.Enter, lcs);
+            ExampleHost.Session.PressOk(command);
+
+            Assert.False(command.IsRunning);
+            var wheel = Session.Document.GetObjects().OfType<ExternalOperation>()
+                .Select(operation => operation.ConstObject).OfType<WheelOperation>().Single();
+            Assert.True(wheel.Input.Disk.HasBinding[0]);
+            Assert.Same(lcs, wheel.DiskBindingArray.GetValue(0));
+        }
+
+        [Fact]
+        public void AWheelWhoseSecondRimIsCompoundOpensForEditingAndBuilds()
+        {
+            // Two rims on a 200 mm hub, the second 110 mm along it.
+            var command = Session.Start("Wheel");
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string> { ["Wheel hub length"] = "200" }));
+            InsertElement(command, Resources.IDS_Wheel_Model_Rim).UserSelectRow(1);
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string> { ["Wheel rim offset x"] = "110" }));
+            ExampleHost.Session.PressOk(command);
+            var operation = Session.Document.GetObjects().OfType<ExternalOperation>().Single();
+            var wheel = (WheelOperation)operation.ConstObject;
+
+            // The second rim carries a worm wheel (type and worm foot diameter as the pair sets
+            // them) and is made compound, as its toggle does: its inner part is inner rim 0.
+            wheel.Input.Rim.TypeOfGearOnRims.Set(1, 0, TFlex.Gears.Plugin.Connector.Wheel.TypeOfGearOnRim.Worm);
+            wheel.Input.Rim.IsCompoundRim.Set(1, 0, true);
+            wheel.Input.Rim.MiddleDiameters.Parameters[1].Value = 230;
+            wheel.Input.Rim.WormFootDiameters.Parameters[1].Value = 260;
+            var edit = Session.Start("Wheel", operation);
+            ExampleHost.Session.PressOk(edit);
+
+            Assert.False(edit.IsRunning);
+            Assert.Empty(Session.Document.Diagnostics);
+        }
+
+        /// <summary>Opens the tab of a part list and presses its Insert button, as a user does.</summary>
+        private static SimpleListControl InsertElement(PluginCommand command, string listLabel)
+        {
+            var list = ExampleHost.Session.Controls(command).OfType<SimpleListControl>().Single(c => c.Parent?.Label == listLabel);
+            var tabs = ExampleHost.Session.Controls(command).OfType<TabControl>().Single(t => t.Tabs.Any(tab => tab.Control == list.Parent));
+            tabs.SelectedTab = tabs.Tabs.Single(tab => tab.Control == list.Parent);
+            list.UserPressButton(list.Buttons[ListControlStandardButton.Insert]);
+            return list;
         }
 
         [Fact]

@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Command;
+using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Gears.Worm;
 using TFlex.Model;
 using TFlex.Model.Model3D;
+using TFlex.Model.Model3D.Geometry;
 using Xunit;
 
 namespace TFlex.Gears.Tests
@@ -52,6 +54,55 @@ namespace TFlex.Gears.Tests
             Assert.Empty(WormOperations());
             Assert.Contains(Session.Document.Diagnostics, message => message.Type == DiagnosticsMessageType.Warning
                 && message.Text == Resources.IDS_WormGearing_Error_General);
+        }
+
+        /// <summary>
+        /// The DIN accuracy analysis takes every computed deviation into the pair's input, the
+        /// wheel's profile form deviation ff₂ (the same formula as the worm's ff₁) with them.
+        /// </summary>
+        [Fact]
+        public void DinAccuracyLoadsTheWheelProfileFormDeviation()
+        {
+            Assert.False(Run("WormGearing", "42").IsRunning);
+            var pair = (WormGearPair)Assert.Single(WormOperations()).ConstObject;
+
+            var din = new CalculatedWormGearData(pair, Session.Document).Recalculate(WormCalculationOptions.AccuracyDin, false).AccuracyDin;
+
+            var results = pair.Input.AccuracyInput.Din.Din3967Results;
+            Assert.True(din.Parameter_ffalfa2.Value > 0);
+            Assert.Equal(din.Parameter_ffalfa2.Value, results.Parameter_ffalfa2.Value, 6);
+            Assert.Equal(results.Parameter_ffalfa1.Value, results.Parameter_ffalfa2.Value, 6);
+        }
+
+        /// <summary>
+        /// A wheel bound to a plane face with a circular edge gets a binding LCS whose X axis is
+        /// the face normal, as the worm's.
+        /// </summary>
+        [Fact]
+        public void WheelBoundToAFaceGetsAnLcsAlongTheFaceNormal()
+        {
+            var command = Session.Start("WormGearing");
+            var operation = new Cylinder(Session.Document) { Name = "Wheel shaft" };
+            var edge = new ModelEdge { Owner = operation, Curve = new CircleCurve { Center = new ModelPoint3D(0, 0, 0.05), Radius = 0.02 } };
+            edge.Geometry.CurvePoint = new ModelPoint3D(0, 0, 0.05);
+            edge.Geometry.MiddlePoint = new ModelPoint3D(0.02, 0, 0.05);
+            var face = new ModelFace { Owner = operation, Surface = new PlaneSurface(), Geometry = { Direction = new ModelDirection(0, 0, 1) } };
+            face.Edges.Add(edge);
+
+            var select = ExampleHost.Session.Controls(command).OfType<ObjectSelectControl>()
+                .Single(c => c.Label == Resources.IDS_WormGearing_Binding_Binding_Wheel);
+            select.BeginUserInsert();
+            var reference = face.CreateReference();
+            select.UserPick(reference);
+            command.PressKey(KeyCode.Enter, reference);
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string> { ["Worm gearing wheel"] = "42" }));
+            ExampleHost.Session.PressOk(command);
+
+            var pair = (WormGearPair)Assert.Single(WormOperations()).ConstObject;
+            var axisX = pair.WheelBindingLCS.Value.Geometry.AxisX.Direction;
+            Assert.Equal(0, axisX.X, 9);
+            Assert.Equal(0, axisX.Y, 9);
+            Assert.Equal(1, axisX.Z, 9);
         }
     }
 }
