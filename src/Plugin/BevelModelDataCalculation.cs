@@ -1,293 +1,379 @@
 using System;
-using TFlex.Gears;
-using TFlex.Gears.Cylindrical.Calculation;
+using TFlex.Model;
 using TFlex.Gears.Plugin.Bevel;
 
 namespace TFlex.Gears.Plugin
 {
-	partial class BevelModelDataCalculation
-	{
-		/// <summary>
-		/// Builds the bevel model input from the dialog data. isSuccessfully becomes false when the
-		/// face width, a tooth count or the ratio is not positive. The object is still returned in
-		/// that case, filled only up to the failed check, so callers must test the flag before
-		/// using it.
-		/// </summary>
-		private BevelTypeModelData CalculationBevelTypeModelData(out bool isSuccessfully)
-		{
-			var aBevelTypeModelData = new BevelTypeModelData();
-			isSuccessfully = true;
+    /// <summary>
+    /// Класс сборки и расчета геометрии конической передачи
+    /// </summary>
+    internal partial class BevelModelDataCalculation
+    {
+        #region Поля
 
-			// Face width is checked first, so on failure nothing at all has been copied into the
-			// returned object.
-			if (Data.MainGearingInput.GearDepth.Value <= 0)
-			{
-				isSuccessfully = false;
-				return aBevelTypeModelData;
-			}
+        /// <summary>
+        /// Коэффициент перевода градусов в радианы
+        /// </summary>
+        private const double KoefPi = Math.PI / 180;
+        /// <summary>
+        /// Константа. Применяется как коэффициент разрешения вычислений
+        /// </summary>
+        private const double DeltaCheckDistanceBetweenPoints = 0.01;
+        /// <summary>
+        /// Параметры передачи
+        /// </summary>
+        private Bevel.GearingInput Data { get; set; } = new Bevel.GearingInput();
+        /// <summary>
+        /// Коническая передача
+        /// </summary>
+        private readonly BevelGearPair _bevelGear;
+        /// <summary>
+        /// Текущий открытый документ
+        /// </summary>
+        private readonly Document _document;
+        /// <summary>
+        /// Модель типа конических колёс. Задана через ввод пользователя
+        /// </summary>
+        private readonly BevelTypeModelData bevelTypeModelData;
+        /// <summary>
+        /// Модель расчета параметров делительного конуса
+        /// </summary>
+        private readonly BevelPitchConeParameters bevelPitchConeParameters;
+        /// <summary>
+        /// Модель расчета параметров профиля зуба
+        /// </summary>
+        private readonly BevelToothProfileParameters bevelToothProfileParameters;
+        /// <summary>
+        /// Модель расчета базовых параметров
+        /// </summary>
+        private readonly BevelBasicData bevelBasicData;
+        /// <summary>
+        /// Модель расчета высоты зуба рассматриваемого сечения 
+        /// </summary>
+        private readonly BevelToothDepthAtCalculationPoint bevelToothDepthAtCalculationPoint;
+        /// <summary>
+        /// Модель расчета параметров режущего инструмента
+        /// </summary>
+        private readonly BevelCutterParameters bevelCutterParameters;
+        /// <summary>
+        /// Модель расчета углов впадин и вершин зубьев
+        /// </summary>
+        private readonly BevelRootAndFaceAngles bevelRootAndFaceAngles;
+        /// <summary>
+        /// Модель расчета ширины вдоль зуба
+        /// </summary>
+        private readonly BevelFaceWidth bevelFaceWidth;
+        /// <summary>
+        /// Модель расчета спиральных углов
+        /// </summary>
+        private readonly BevelInnerAndOuterSpiralAngles bevelInnerAndOuterSpiralAngles;
+        /// <summary>
+        /// Модель расчета высоты зуба 
+        /// </summary>
+        private readonly BevelToothDepth bevelToothDepth;
+        /// <summary>
+        /// Модель расчета толщины зуба 
+        /// </summary>
+        private readonly BevelToothThickness bevelToothThickness;
+        /// <summary>
+        /// Модель расчета остальных размеров
+        /// </summary>
+        private readonly BevelRemainingDimensions bevelRemainingDimensions;
+        /// <summary>
+        /// Модель расчета для ГОСТ
+        /// </summary>
+        private readonly BevelGostCalculation bevelGostCalculation;
+        /// <summary>
+        /// Модель расчета для DIN
+        /// </summary>
+        private readonly BevelDinCalculation bevelDinCalculation;
+        /// <summary>
+        /// Модель расчета геометрии колёс
+        /// </summary>
+        private readonly BevelStandardGeometricalParameters bevelStandardGeometricalParameters;
+        /// <summary>
+        /// Модель расчета дополнительных геометрических параметров колёс
+        /// </summary>
+        private readonly BevelAdditionalGeometricalParameters additionalGeometricalParameters;
+        /// <summary>
+        /// Модель приведения конической передачи к эквивалентной цилиндрической по методу Тредгольда
+        /// </summary>
+        private readonly BevelTregoldsApproximation bevelTregoldsApproximation;
+        /// <summary>
+        /// Модель всей геометрии
+        /// </summary>
+        private readonly BevelOutParameters bevelOutParameters;
+        /// <summary>
+        /// Модель степеней точности по ГОСТ
+        /// </summary>
+        private readonly BevelStandardAccuracyNumbersGost accuracyGradesGost;
+        /// <summary>
+        /// Значения отклонений нормальной делительной толщины зуба
+        /// </summary>
+        private readonly BevelMeanNormalCircularToothThicknessDeviations _thicknessNormalDeviations;
+        #endregion
 
-			aBevelTypeModelData.StadardType = Data.GeometryCalcInput.CalcStandard;
-			aBevelTypeModelData.ModuleType = Data.GeometryCalcInput.BevelModuleType;
-			aBevelTypeModelData.ModDiamType = Data.GeometryCalcInput.ModuleDiameterType;
+        #region Конструктор
 
-			if (Data.MainGearingInput.BevelRatioInputType == BevelRatioInputType.TeethNumber)
-			{
-				// Both counts are copied before they are validated, so on failure the object holds
-				// the rejected non-positive values.
-				aBevelTypeModelData.TeethNumber.Pinion = (int)Data.MainGearingInput.PinionTeethNumber;
-				aBevelTypeModelData.TeethNumber.Wheel = (int)Data.MainGearingInput.GearTeethNumber;
-				if (Data.MainGearingInput.PinionTeethNumber.Value <= 0 || Data.MainGearingInput.GearTeethNumber.Value <= 0)
-				{
-					isSuccessfully = false;
-					return aBevelTypeModelData;
-				}
-			}
+        /// <summary>
+        /// Расчёт геометрии колес
+        /// </summary>
+        /// <param name="bevelGear">Коническая передача</param>
+        /// <param name="document">Документ</param>
+        private BevelModelDataCalculation(BevelGearPair bevelGear, Document document, BevelMeanNormalCircularToothThicknessDeviations thicknessDeviations, bool isConeDistanceChangePossuble)
+        {
+            // The constructor fills the calculation models in dependency order: each step takes
+            // only the models built before it, so moving a call above one of its inputs passes an
+            // unset reference. If any step leaves a model null, MapParameters reports the pair as
+            // out of range instead of mapping.
+            _bevelGear = bevelGear;
+            _document = document;
+            // A null deviations argument is replaced by a default instance, so every later step
+            // and the mapping can read it without a null check.
+            _thicknessNormalDeviations = thicknessDeviations ?? new BevelMeanNormalCircularToothThicknessDeviations();
+            Data = bevelGear.Parameters;
 
-			if (Data.MainGearingInput.BevelRatioInputType == BevelRatioInputType.Ratio)
-			{
-				if (Data.MainGearingInput.GearRatio.Value <= 0)
-				{
-					isSuccessfully = false;
-					return aBevelTypeModelData;
-				}
+            // An invalid gear type stops the constructor here, leaving every other model null.
+            // MapParameters sees the null models and returns only the out-of-range flag.
+            bevelTypeModelData = CalculationBevelTypeModelData(out bool correctType);
+            if (!correctType) return;
 
-				// If RatioToothSelectedModel is neither Pinion nor Gear, no tooth counts are set
-				// and they keep their defaults.
-				if (Data.MainGearingInput.RatioToothSelectedModel == RatioToothSelectedModel.Pinion)
-				{
-					//Данные введены числом зубьев
-					if (Data.MainGearingInput.PinionTeethNumber.Value <= 0)
-					{
-						isSuccessfully = false;
-						return aBevelTypeModelData;
-					}
-					aBevelTypeModelData.TeethNumber.Pinion = (int)Data.MainGearingInput.PinionTeethNumber;
-					// Midpoint rounding goes away from zero. With 13 pinion teeth and ratio 2.5,
-					// 32.5 gives 33 wheel teeth, not the 32 that banker's rounding would give.
-					// With ratio 2.7, 35.1 gives 35.
-					aBevelTypeModelData.TeethNumber.Wheel = Math.Round(aBevelTypeModelData.TeethNumber.Pinion * (double)Data.MainGearingInput.GearRatio, MidpointRounding.AwayFromZero); // округление до ближайшего целого, половина от нуля
-				}
+            // Both standard-specific models are created whatever standard is chosen, so the
+            // geometry step after the branches always gets non-null GOST and DIN objects. Only the
+            // branch for the chosen standard fills their members.
+            bevelGostCalculation = ZerolValueGost();
+            bevelDinCalculation = ZerolValueDin();
 
-				if (Data.MainGearingInput.RatioToothSelectedModel == RatioToothSelectedModel.Gear)
-				{
-					if (Data.MainGearingInput.GearTeethNumber.Value <= 0)
-					{
-						isSuccessfully = false;
-						return aBevelTypeModelData;
-					}
-					aBevelTypeModelData.TeethNumber.Wheel = (int)Data.MainGearingInput.GearTeethNumber;
-					// The wheel count is divided by the ratio, with the same rounding. With 40
-					// wheel teeth and ratio 3, 13.33 gives 13 pinion teeth.
-					aBevelTypeModelData.TeethNumber.Pinion = Math.Round(aBevelTypeModelData.TeethNumber.Wheel / (double)Data.MainGearingInput.GearRatio, MidpointRounding.AwayFromZero); // округление до ближайшего целого, половина от нуля
-				}
-			}
+            // Only the ISO branch sets the pitch cone, profile, basic data, cutter, angle, width,
+            // depth, thickness and remaining-dimension models. Under GOST or DIN they stay null
+            // and are still passed to the shared steps below, which must accept null for them.
+            if (Data.GeometryCalcInput.CalcStandard == CalcStandard.ISO23509)
+            {
+                bevelPitchConeParameters = CalculationBevelPitchConeParameters(bevelTypeModelData);
 
-			// The ratio is recomputed from the rounded integer counts, not taken from the entered
-			// ratio. After rounding it can differ from the user's value, and everything below uses
-			// this recomputed one.
-			aBevelTypeModelData.GearRatio = BevelTypeModelData.GearRatioCalculationISO(aBevelTypeModelData.TeethNumber.Pinion, aBevelTypeModelData.TeethNumber.Wheel);
-			aBevelTypeModelData.Method = Data.GeometryCalcInput.BevelISO23509Method;
-			aBevelTypeModelData.CuttingProcessesType = Data.ToolInput.CuttingProcessesType;//Расчетный метод
-			aBevelTypeModelData.FormType = Data.GeometryCalcInput.BevelToothFormType;
-			// Only ISO hypoid pairs get an axis offset. Every other standard or form is forced
-			// to zero, whatever HypoidShift holds.
-			if ((aBevelTypeModelData.StadardType == CalcStandard.ISO23509) && (aBevelTypeModelData.FormType == BevelToothFormType.Hypoid))
-			{
-				//Смещение оси шестерни (Е)	
-				aBevelTypeModelData.HypoidOffset_a = (double)Data.MainGearingInput.HypoidShift;
-			}
-			else
-			{
-				aBevelTypeModelData.HypoidOffset_a = 0.0;
-			}
+                bevelToothProfileParameters = CalculationBevelToothProfileParameters(bevelTypeModelData, bevelPitchConeParameters);
 
-			aBevelTypeModelData.Module = (double)Data.GeometryCalcInput.Module;
-			aBevelTypeModelData.Diameter = (double)Data.GeometryCalcInput.Diameter;
-			aBevelTypeModelData.ConeDistance = (double)Data.GeometryCalcInput.ConeDistance; // Задана длина образующей внешнего делительного конуса
-			aBevelTypeModelData.AngleType = Data.MainGearingInput.AngleType;
-			// The shaft angle is scaled by KoefPi, the same factor used for the addendum and
-			// dedendum angles below, so all these angles end up in one unit.
-			aBevelTypeModelData.ShaftAngle = (double)Data.MainGearingInput.ShaftAngle * KoefPi;
-			aBevelTypeModelData.InitionalFaceWidthWheel = (double)Data.MainGearingInput.GearDepth;
-			aBevelTypeModelData.FormTypeGost = Data.GeometryCalcInput.BevelToothFormTypeGost; //Головки зубьев форма
-			aBevelTypeModelData.FormTypeDin = Data.GeometryCalcInput.FormTypeDin; //Форма головок зубьев
+                bevelBasicData = CalculationBevelBasicDataISO(bevelPitchConeParameters, bevelToothProfileParameters);
 
-			aBevelTypeModelData.BevelDepthwiseTaper = Data.StandardizedInput.BevelDepthwiseTaper; //AllowableDepthTooth
-			aBevelTypeModelData.AddendumDedendumWheelUser.AddendumAngleWheelUser = Data.StandardizedInput.AddendumAngle.UseValue;
-			aBevelTypeModelData.AddendumDedendumWheelUser.DedendumAngleWheelUser = Data.StandardizedInput.DedendumAngle.UseValue;
-			// The angle values are copied even when their UseValue flag is off. The flags above
-			// decide whether the calculation uses them.
-			aBevelTypeModelData.AddendumDedendumWheelUser.AddendumAngleWheelValue = Data.StandardizedInput.AddendumAngle.Value * KoefPi; //AddendumAngleWheel
-			aBevelTypeModelData.AddendumDedendumWheelUser.DedendumAngleWheelValue = Data.StandardizedInput.DedendumAngle.Value * KoefPi; //DedendumAngleWheel
-			aBevelTypeModelData.BevelDepthwiseTaperGost = Data.StandardizedInput.BevelDepthwiseTaperGost; //Наибольшее допустимое смешение внешнего конуса 
-			aBevelTypeModelData.FilletRadiusCoefficientType = Data.StandardizedInput.Gost.FilletRadiusCoefficientType; //Радиус переходной кривой х0.5 или х0.25 
+                bevelToothDepthAtCalculationPoint = CalculationBevelToothDepthAtCalculationPoint(bevelPitchConeParameters, bevelToothProfileParameters);
 
-			aBevelTypeModelData.GeneralParamInputTypeGost = Data.MainGearingInput.GeneralParamInputTypeGost; //Способ задания общих параметров
-			aBevelTypeModelData.WheelCutterCalcTypeGost = Data.ToolInput.WheelCutterCalcTypeGost; // Коэф. высоты ножки зуба исходного контура инструмента вычисляемый 
-			aBevelTypeModelData.WheelCutterTypeGost = Data.ToolInput.WheelCutterTypeGost; //Тип инструментального колеса:  Строгальный резец  Червячная фреза/Долбяк 
+                bevelCutterParameters = CalculationBevelCutterParameters(bevelTypeModelData, bevelPitchConeParameters);
 
-			aBevelTypeModelData.HypoidShiftDirection = Data.MainGearingInput.HypoidShiftDirection; //Направление смещения оси шестерни (Е)
-			// The drive side is set only for ISO hypoid pairs, and only for Right or Left
-			// hand. Any other case leaves the default.
-			if ((aBevelTypeModelData.StadardType == CalcStandard.ISO23509) && (aBevelTypeModelData.FormType == BevelToothFormType.Hypoid))
-			{
-				if (aBevelTypeModelData.AngleType == AngleType.Right)
-					aBevelTypeModelData.BevelHypoidDriveCoastSideType = BevelHypoidDriveCoastSideType.DriveSideIsLeft;
+                bevelRootAndFaceAngles = CalculationBevelRootAndFaceAngles(bevelTypeModelData, bevelPitchConeParameters, bevelBasicData, bevelToothDepthAtCalculationPoint, bevelCutterParameters);
 
-				if (aBevelTypeModelData.AngleType == AngleType.Left)
-					aBevelTypeModelData.BevelHypoidDriveCoastSideType = BevelHypoidDriveCoastSideType.DriveSideIsRight;
-			}
+                bevelFaceWidth = CalculationBevelFaceWidth(bevelTypeModelData, bevelPitchConeParameters, bevelToothDepthAtCalculationPoint, bevelRootAndFaceAngles);
 
-			aBevelTypeModelData.SpiralPointsNumber = Data.PrecisionInput.SectionCount; //Количество расчетных сечений
+                bevelInnerAndOuterSpiralAngles = CalculationBevelInnerAndOuterSpiralAngles(bevelTypeModelData, bevelPitchConeParameters, bevelFaceWidth, bevelCutterParameters);
 
-			//Для расчета только крайнего сечения 
-			if ((aBevelTypeModelData.StadardType == CalcStandard.ISO23509 && aBevelTypeModelData.FormType == BevelToothFormType.Spiral)
-				||
-				(aBevelTypeModelData.StadardType == CalcStandard.Gost19624_74_19326_73 && aBevelTypeModelData.FormTypeGost == BevelToothFormTypeGost.Circle)
-				||
-				(aBevelTypeModelData.StadardType == CalcStandard.Din3971 && aBevelTypeModelData.FormTypeDin == BevelToothFormTypeDin.Bogen)
-			   )
-			{
-				aBevelTypeModelData.SpiralPointsNumber = 2; //Количество расчетных сечений
-			}
+                bevelToothDepth = CalculationBevelToothDepth(bevelToothDepthAtCalculationPoint, bevelFaceWidth, bevelRootAndFaceAngles);
 
-			aBevelTypeModelData.EvolPointsNumber = Data.PrecisionInput.EvolventPointsCount; //Количество расчетных точек АЭ для построения профиля
-			aBevelTypeModelData.ThrohoidPointsNumber = Data.PrecisionInput.ThrohoidPointsCount; //Количество расчетных точек ВКЭ для построения профиля по координатам
+                bevelToothThickness = CalculationBevelToothThickness(bevelPitchConeParameters, bevelBasicData, bevelToothDepthAtCalculationPoint, bevelToothProfileParameters, bevelInnerAndOuterSpiralAngles);
 
-			// Without a document there is no binding information, so the pair is placed unbound,
-			// with no rotation and no offset.
-			if (_document != null) // если документ существует
-			{
-				BevelBindingInfo bevelBindingInfo = _bevelGear.GetBevelBindingInfo(_document); //Информация о привязках
-				aBevelTypeModelData.BindingType = bevelBindingInfo.BindingType; // Тип привязки
-				if (aBevelTypeModelData.BindingType == BevelBindingType.ByTwoAxis)
-				{
-					// The binding rotations are shifted by 90 before use, and the fixed-member
-					// cases below inherit that shift.
-					double angleAroundZIgear = bevelBindingInfo.GearOffsets.PinionRotation + 90; //Поворот вокруг оси Z
-					double angleAroundZWheel = bevelBindingInfo.GearOffsets.WheelRotation + 90;
-					// If FixInAssembly has a value other than the three handled here, the
-					// rotations are left at their defaults.
-					if (Data.PositioningInput.FixInAssembly == FixInAssembly.None)
-					{
-						aBevelTypeModelData.RotationAroundZ.Pinion = angleAroundZIgear;
-						aBevelTypeModelData.RotationAroundZ.Wheel = angleAroundZWheel;
-					}
-					if (Data.PositioningInput.FixInAssembly == FixInAssembly.Pinion)
-					{
-						aBevelTypeModelData.RotationAroundZ.Pinion = 0;
-						// With the pinion fixed, its rotation is moved onto the wheel, divided by
-						// the ratio to keep the teeth meshed. A pinion rotation of 30 becomes 120;
-						// with ratio 3 this adds 40 to the wheel angle.
-						aBevelTypeModelData.RotationAroundZ.Wheel = angleAroundZWheel + (angleAroundZIgear / aBevelTypeModelData.GearRatio);
+                bevelRemainingDimensions = CalculationBevelRemainingDimensions(bevelPitchConeParameters, bevelBasicData, bevelRootAndFaceAngles, bevelFaceWidth, bevelToothDepth);
+            }
+            else if (Data.GeometryCalcInput.CalcStandard == CalcStandard.Gost19624_74_19326_73)
+            {
+                // The GOST steps chain through the basic rack: general parameters need the rack,
+                // and the pinion and wheel parameters need both.
+                bevelGostCalculation.BasicRack = CalculationBevelGostBasicRack(bevelTypeModelData);
 
-					}
-					if (Data.PositioningInput.FixInAssembly == FixInAssembly.Wheel)
-					{
-						// With the wheel fixed, its rotation is moved onto the pinion, multiplied
-						// by the ratio. The factor here is the inverse of the pinion-fixed case.
-						aBevelTypeModelData.RotationAroundZ.Pinion = angleAroundZIgear + (angleAroundZWheel * aBevelTypeModelData.GearRatio);
-						aBevelTypeModelData.RotationAroundZ.Wheel = 0;
-					}
-					// Offsets are copied unchanged, whichever member is fixed.
-					aBevelTypeModelData.OffsetAlongZ.Pinion = bevelBindingInfo.GearOffsets.PinionOffset; //Cмещение вдоль оси Z
-					aBevelTypeModelData.OffsetAlongZ.Wheel = bevelBindingInfo.GearOffsets.WheelOffset;
-				}
-				else
-				{
-					aBevelTypeModelData.RotationAroundZ.Pinion = 0; //Поворот вокруг оси Z
-					aBevelTypeModelData.RotationAroundZ.Wheel = 0; //Поворот вокруг оси Z
-					aBevelTypeModelData.OffsetAlongZ.Pinion = 0; //Cмещение вдоль оси Z
-					aBevelTypeModelData.OffsetAlongZ.Wheel = 0; //Cмещение вдоль оси Z
-				}
-			}
-			else //если документ не существует
-			{
-				aBevelTypeModelData.BindingType = BevelBindingType.NonBinding; // Тип привязки
-				aBevelTypeModelData.RotationAroundZ.Pinion = 0;
-				aBevelTypeModelData.RotationAroundZ.Wheel = 0;
-				aBevelTypeModelData.OffsetAlongZ.Pinion = 0;
-				aBevelTypeModelData.OffsetAlongZ.Wheel = 0;
-			}
+                bevelGostCalculation.GeneralParam = CalculationBevelGostGneteralParam(bevelTypeModelData, bevelGostCalculation.BasicRack);
 
-			aBevelTypeModelData.GeneratorType = Data.PrecisionInput.BevelGeneratorType;
+                bevelGostCalculation.PinionWheelParameters = CalculationBevelGostPinionWheelParameters(bevelTypeModelData, bevelGostCalculation.BasicRack, bevelGostCalculation.GeneralParam);
+            }
+            else if (Data.GeometryCalcInput.CalcStandard == CalcStandard.Din3971)
+            {
+                // The DIN steps chain the same way: pitch angles feed the basic parameters, and
+                // the planar and pinion/wheel parameters need the pitch angles, basic parameters
+                // and basic rack already set.
+                bevelDinCalculation.PithAngle = CalculationPithConeAngleDin(bevelTypeModelData);
 
-			aBevelTypeModelData.HypodCalcParam.EquivalentHypoidClaculationType = Data.PrecisionInput.EquivalentHypoidCalculationType;
-			aBevelTypeModelData.HypodCalcParam.HypoidSolutionConvergence = Data.PrecisionInput.HypoidSolutionConvergenceType;
-			aBevelTypeModelData.HypodCalcParam.HypoidSolutionConvergenceValue = (double)Data.PrecisionInput.SolutionConvergence;
-			aBevelTypeModelData.ContactSurfaceType = BevelContactSurfaceType.NonLocalistion;
-			aBevelTypeModelData.PositionType = BevelSectionPositionType.Transverse;
-			// The multiplying factor sets the density of the spiral calculation. Two sections
-			// times 500 gives 1000 calculation points.
-			aBevelTypeModelData.MultiplyingFactor = 500;
-			// This must come after the spiral override above, so that the product uses the final
-			// section count.
-			aBevelTypeModelData.SpiralCalculationPointsNumber = aBevelTypeModelData.SpiralPointsNumber * aBevelTypeModelData.MultiplyingFactor;
-			aBevelTypeModelData.CreateGeometryType = BevelCreateGeometryType.BySpace;//Тип геометрии зубчатого венца
-			aBevelTypeModelData.ToSpaceConversionType = BevelToothToSpaceConversionType.BySpaceThickness; //Приведение свойств всех контуров к единой дуге делительной окружности
-			aBevelTypeModelData.ToothSpaceCalcType = BevelThicknessAngleToothCalcVariants.InEachSection; //Тип расчета окружной толщины зуба и впадины
-			aBevelTypeModelData.AdditionalConeDimensions = BevelAdditionalConeDimensions.Create; //Тип создания дополнительных конусных элементов зубчатого венца
-			aBevelTypeModelData.AdditionalToothDimensions = BevelAdditionalToothDimensions.Create; // Тип создания дополнительных элементов для формирования полноценной модели зуба
-			aBevelTypeModelData.EvolCalculationStandard = GeometricCalculationStandard.DinIso; // Тип геометрического расчета АЭ и ВКЭ
-			aBevelTypeModelData.EvolCalculationVariant = TypeCalculationEvol.Analytical; // Тип расчета АЭ и ВКЭ
-			aBevelTypeModelData.SweepOrLoft = Bevel3DOperationType.Loft;
-			aBevelTypeModelData.OffsetRecalculation = BevelRecalculationEquivalentOffsetType.None; // Пересчет смещения при выбранной эквивалентной геометрии Нет    
-			aBevelTypeModelData.CurvedSectionCalulationType = BevelCurvedSectionCalulationType.CurvedAndChordCorrection;// Вид расчета соответствию между толщинами зуба в сечениях Дуговые и Хордовые с коррекцией (Гост)...    
-			aBevelTypeModelData.ObliqueCalculationType = BevelObliqueCalculationType.EquivalentToothAngleConstant; // Вид расчета ACH Догма
+                bevelDinCalculation.BasicParameters = CalculationBasicParametersDin(bevelTypeModelData, bevelDinCalculation.PithAngle);
 
-			//Ограничение для Din-Iso 23509:2016		
-			aBevelTypeModelData.HypodCalcParam.SpiraleAngleCorrection = false; // ISO23509 Применить коррекцию угла спирали
-			aBevelTypeModelData.HypodCalcParam.ProfileCurveCorrection = true; // ISO23509 Коррекция профиля зуба
-			aBevelTypeModelData.HypodCalcParam.HypoidWheelConeDistanceCalcType = BevelHypoidWheelConeDistanceCalcType.ByISO23509; //Расчет внешнего делительного конусного расстояния 
-			aBevelTypeModelData.HypodCalcParam.HypoidSpiraleAngleCalcType = BevelHypoidWheelConeDistanceCalcType.ByISO23509; // Расчет угла спирали
+                bevelDinCalculation.BasicRack = CalculationBasicRackDin();
 
-			aBevelTypeModelData.LoadObject = Data.OperatingInput.LoadObject; // Тип предметной нагрузки
-			aBevelTypeModelData.PowerInputType.TypeCalc = Data.OperatingInput.SelectedAnalysisParameters; //Тип расчета силовой нагрузки
-			aBevelTypeModelData.PowerInputType.PinionRotationDirection = Data.OperatingInput.PinionRotationDirection; // Направление вращения шестерни
-			// Only the two quantities of the selected analysis mode are copied, and the third
-			// keeps its default. An unlisted mode copies none of them.
-			if (aBevelTypeModelData.PowerInputType.TypeCalc == SelectedAnalysisParameters.PowerAndTorque)
-			{
-				aBevelTypeModelData.PowerInputType.TorqueUserValue = (double)Data.OperatingInput.Torque;
-				aBevelTypeModelData.PowerInputType.PowerUserValue = (double)Data.OperatingInput.Power;
-			}
-			if (aBevelTypeModelData.PowerInputType.TypeCalc == SelectedAnalysisParameters.PowerAndRevolutions)
-			{
-				aBevelTypeModelData.PowerInputType.SpeedUserValue = (double)Data.OperatingInput.Revolutions;
-				aBevelTypeModelData.PowerInputType.PowerUserValue = (double)Data.OperatingInput.Power;
-			}
-			if (aBevelTypeModelData.PowerInputType.TypeCalc == SelectedAnalysisParameters.RevolutionsAndTorque)
-			{
-				aBevelTypeModelData.PowerInputType.SpeedUserValue = (double)Data.OperatingInput.Revolutions;
-				aBevelTypeModelData.PowerInputType.TorqueUserValue = (double)Data.OperatingInput.Torque;
-			}
+                bevelDinCalculation.PlanardParameters = CalculationPlanardParametersDin(bevelTypeModelData, bevelDinCalculation.BasicParameters, bevelDinCalculation.PithAngle, bevelDinCalculation.BasicRack);
 
-			//Точность ISO
-			aBevelTypeModelData.IsoAccuracyThicknessInput.IsoAccuracyThicknessInputType = Data.AccuracyInput.AccuracyIsoInput.ThicknessInputType;
-			// The tolerance values are copied whether or not they are used. The UseValue flags
-			// copied below decide whether the user's value or a calculated one applies.
-			aBevelTypeModelData.IsoAccuracyThicknessInput.MeanNormalCircularToothThicknessMax.Pinion = (double)Data.AccuracyInput.AccuracyIsoInput.MeanNormalThicknessMax.Pinion;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.MeanNormalCircularToothThicknessMax.Wheel = (double)Data.AccuracyInput.AccuracyIsoInput.MeanNormalThicknessMax.Gear;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.MeanNormalCircularToothThicknessMin.Pinion = (double)Data.AccuracyInput.AccuracyIsoInput.MeanNormalThicknessMin.Pinion;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.MeanNormalCircularToothThicknessMin.Wheel = (double)Data.AccuracyInput.AccuracyIsoInput.MeanNormalThicknessMin.Gear;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.MeanNormalBacklashMax = (double)Data.AccuracyInput.AccuracyIsoInput.MeanNormalBacklashMax;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.MeanNormalBacklashMin = (double)Data.AccuracyInput.AccuracyIsoInput.MeanNormalBacklashMin;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.OuterNormalBacklashMax = (double)Data.AccuracyInput.AccuracyIsoInput.OuterNormalBacklashMax;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.OuterNormalBacklashMin = (double)Data.AccuracyInput.AccuracyIsoInput.OuterNormalBacklashMin;
+                bevelDinCalculation.PinionWheelParameters = CalculationPinionWheelParametersDin(bevelTypeModelData, bevelDinCalculation.PithAngle, bevelDinCalculation.BasicParameters, bevelDinCalculation.BasicRack, bevelDinCalculation.PlanardParameters);
 
-			aBevelTypeModelData.IsoAccuracyThicknessInput.UserInputParam.MeanNormalCircularToothThicknessMax_Pinion = Data.AccuracyInput.AccuracyIsoInput.MeanNormalThicknessMax.Pinion.UseValue;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.UserInputParam.MeanNormalCircularToothThicknessMax_Wheel = Data.AccuracyInput.AccuracyIsoInput.MeanNormalThicknessMax.Gear.UseValue;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.UserInputParam.MeanNormalCircularToothThicknessMin_Pinion = Data.AccuracyInput.AccuracyIsoInput.MeanNormalThicknessMin.Pinion.UseValue;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.UserInputParam.MeanNormalCircularToothThicknessMin_Wheel = Data.AccuracyInput.AccuracyIsoInput.MeanNormalThicknessMin.Gear.UseValue;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.UserInputParam.MeanNormalBacklashMax = Data.AccuracyInput.AccuracyIsoInput.MeanNormalBacklashMax.UseValue;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.UserInputParam.MeanNormalBacklashMin = Data.AccuracyInput.AccuracyIsoInput.MeanNormalBacklashMin.UseValue;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.UserInputParam.OuterNormalBacklashMax = Data.AccuracyInput.AccuracyIsoInput.OuterNormalBacklashMax.UseValue;
-			aBevelTypeModelData.IsoAccuracyThicknessInput.UserInputParam.OuterNormalBacklashMin = Data.AccuracyInput.AccuracyIsoInput.OuterNormalBacklashMin.UseValue;
+                bevelDinCalculation.ToolParameters = CalculationToolParametersDin();
+            }
 
-			aBevelTypeModelData.DeviationCalculationType = Data.GeometryCalcInput.ToleranceCalcType;
+            // This step joins the three standard branches into one model of standard geometry.
+            // Everything after it reads that model, not the per-standard results.
+            bevelStandardGeometricalParameters = CalculationBevelStandardGeometricalParameters(bevelTypeModelData, bevelPitchConeParameters, bevelBasicData, bevelToothThickness, bevelFaceWidth, bevelRootAndFaceAngles, bevelInnerAndOuterSpiralAngles, bevelRemainingDimensions, bevelToothDepth, bevelToothDepthAtCalculationPoint, bevelToothProfileParameters, bevelCutterParameters, bevelGostCalculation, bevelDinCalculation, _thicknessNormalDeviations);
 
-			return aBevelTypeModelData;
-		}
+            additionalGeometricalParameters = CalculationBevelAdditionalGeometricalParameters(bevelTypeModelData, bevelStandardGeometricalParameters);
 
-	}
+            // The equivalent cylindrical gear is built from the standard geometry and the
+            // additional parameters, so both must be computed first.
+            bevelTregoldsApproximation = CalculationBevelTregoldsApproximation(bevelTypeModelData, bevelStandardGeometricalParameters, additionalGeometricalParameters, _thicknessNormalDeviations);
+
+            // The output model uses the Tredgold result and the cone-distance flag. MapParameters
+            // later copies its overlap coefficients and fillet radii back into the standard
+            // geometry.
+            bevelOutParameters = CalculationBevelOutParameters(bevelStandardGeometricalParameters, bevelTregoldsApproximation, bevelTypeModelData, bevelPitchConeParameters, bevelCutterParameters, additionalGeometricalParameters, _thicknessNormalDeviations, isConeDistanceChangePossuble);
+
+            // This is the last model built. If the constructor returned early it stays null, which
+            // MapParameters also treats as invalid input.
+            accuracyGradesGost = CalculationBevelAccuracyGradesGost();
+        }
+        #endregion
+
+        #region Методы
+
+        /// <summary>
+        /// Single entry point: builds the calculation and maps it. Never returns null; for invalid
+        /// input it returns an object that only carries the out-of-range flag.
+        /// </summary>
+        public static BevelGearData CalculationBevelGearData(BevelGearPair bevelGear, Document document, BevelMeanNormalCircularToothThicknessDeviations thicknessDeviations, bool isConeDistanceChangePossuble)
+        {
+            var b = new BevelModelDataCalculation(bevelGear, document, thicknessDeviations, isConeDistanceChangePossuble);
+            return b.MapParameters();
+        }
+
+        /// <summary>
+        /// Маппинг всех параметров из классов расчета
+        /// </summary>
+        /// <returns></returns>
+        private BevelGearData MapParameters()
+        {
+            // Returned as it stands when the calculation is incomplete, so the caller always gets
+            // an object to read the diagnostics from.
+            var bevelGearData = new BevelGearData();
+
+            // Это если какой-то из классов не смог отработать нормально - обычно слишком маленькие данные
+            if (bevelStandardGeometricalParameters == null || bevelTypeModelData == null || accuracyGradesGost == null)
+            {
+                // Признак недопустимого диапазона
+                bevelGearData.BevelOutParameters.ParametersDiagnostic.InCorrectionFaceWidth = true;
+                // Only the face-width diagnostic is set on this path; the geometry parts of the
+                // result keep the values of a new BevelGearData.
+                return bevelGearData;
+            }
+
+            bevelGearData.BevelStandardGeometricalParameters = bevelStandardGeometricalParameters;
+            bevelGearData.BevelTypeModelData = bevelTypeModelData;
+            bevelGearData.AccuracyGradesGost = accuracyGradesGost;
+
+            // Angles are computed in radians. A clone is kept in Angles and a second clone in
+            // AnglesInDg, so the conversion below changes only the copy for display and leaves the
+            // radian values used by later formulas unchanged.
+            bevelGearData.BevelStandardGeometricalParameters.Angles = (BevelStandardGeometricalParameters.StandardAngles)bevelStandardGeometricalParameters.Angles.Clone();
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg = (BevelStandardGeometricalParameters.StandardAngles)bevelStandardGeometricalParameters.Angles.Clone();
+            // Division by KoefPi turns radians into degrees, e.g. 0.5236 rad / (π/180) ≈ 30°. Only
+            // the angles listed here are converted; any other field of AnglesInDg stays in radians
+            // as cloned.
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.AddendumAngle.Pinion = bevelStandardGeometricalParameters.Angles.AddendumAngle.Pinion / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.DedendumAngle.Pinion = bevelStandardGeometricalParameters.Angles.DedendumAngle.Pinion / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.FaceAngle.Pinion = bevelStandardGeometricalParameters.Angles.FaceAngle.Pinion / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.InnerSpiralAngle.Pinion = bevelStandardGeometricalParameters.Angles.InnerSpiralAngle.Pinion / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.MeanSpiralAngle.Pinion = bevelStandardGeometricalParameters.Angles.MeanSpiralAngle.Pinion / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.OuterSpiralAngle.Pinion = bevelStandardGeometricalParameters.Angles.OuterSpiralAngle.Pinion / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.PitchAngle.Pinion = bevelStandardGeometricalParameters.Angles.PitchAngle.Pinion / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.RootAngle.Pinion = bevelStandardGeometricalParameters.Angles.RootAngle.Pinion / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.AddendumAngle.Wheel = bevelStandardGeometricalParameters.Angles.AddendumAngle.Wheel / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.DedendumAngle.Wheel = bevelStandardGeometricalParameters.Angles.DedendumAngle.Wheel / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.FaceAngle.Wheel = bevelStandardGeometricalParameters.Angles.FaceAngle.Wheel / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.InnerSpiralAngle.Wheel = bevelStandardGeometricalParameters.Angles.InnerSpiralAngle.Wheel / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.MeanSpiralAngle.Wheel = bevelStandardGeometricalParameters.Angles.MeanSpiralAngle.Wheel / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.OuterSpiralAngle.Wheel = bevelStandardGeometricalParameters.Angles.OuterSpiralAngle.Wheel / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.PitchAngle.Wheel = bevelStandardGeometricalParameters.Angles.PitchAngle.Wheel / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.RootAngle.Wheel = bevelStandardGeometricalParameters.Angles.RootAngle.Wheel / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.MeanNormalPressureAngle = bevelStandardGeometricalParameters.Angles.MeanNormalPressureAngle / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.ShaftAngle = bevelStandardGeometricalParameters.Angles.ShaftAngle / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.ShaftAngleDeparture = bevelStandardGeometricalParameters.Angles.ShaftAngleDeparture / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.NominalDesignPressureAngle.CoastSide = bevelStandardGeometricalParameters.Angles.NominalDesignPressureAngle.CoastSide / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.NominalDesignPressureAngle.DriveSide = bevelStandardGeometricalParameters.Angles.NominalDesignPressureAngle.DriveSide / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.EffectivePressureAngle.CoastSide = bevelStandardGeometricalParameters.Angles.EffectivePressureAngle.CoastSide / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.EffectivePressureAngle.DriveSide = bevelStandardGeometricalParameters.Angles.EffectivePressureAngle.DriveSide / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.GeneratedNormalPressureAngle.CoastSide = bevelStandardGeometricalParameters.Angles.GeneratedNormalPressureAngle.CoastSide / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.GeneratedNormalPressureAngle.DriveSide = bevelStandardGeometricalParameters.Angles.GeneratedNormalPressureAngle.DriveSide / KoefPi;
+            bevelGearData.BevelStandardGeometricalParameters.AnglesInDg.LimitPressureAngle_alfaLim = bevelStandardGeometricalParameters.Angles.LimitPressureAngle_alfaLim / KoefPi;
+
+            // The standard geometry was already assigned to the result by reference, so the writes
+            // below into bevelStandardGeometricalParameters also appear in bevelGearData.
+            bevelGearData.BevelOutParameters = bevelOutParameters;
+
+            // Overlap coefficients come from the output model and are copied here so the standard
+            // geometry holds the same values as the output.
+            bevelStandardGeometricalParameters.TransverseOverlapCoefficient = bevelOutParameters.OverlapCoefficients.TransverseOverlapCoefficient;
+            bevelStandardGeometricalParameters.RatioOverlapCoefficient = bevelOutParameters.OverlapCoefficients.RatioOverlapCoefficient;
+            bevelStandardGeometricalParameters.TotalOverlapCoefficient = bevelOutParameters.OverlapCoefficients.TotalOverlapCoefficient;
+
+            // Fillet radius coefficients must be set before the Hi coefficients below, which read
+            // them.
+            bevelStandardGeometricalParameters.GostBasicRack.FilletRadiusCoefficient.Pinion = bevelOutParameters.Pinion.FilletRadiusCoefficient;
+            bevelStandardGeometricalParameters.GostBasicRack.FilletRadiusCoefficient.Wheel = bevelOutParameters.Wheel.FilletRadiusCoefficient;
+
+            // The input pressure angle is in degrees and is turned into radians before the GOST
+            // formula, e.g. 20° × π/180 ≈ 0.349 rad. Pinion and wheel differ only in their fillet
+            // radius coefficient.
+            bevelStandardGeometricalParameters.GostBasicRack.HiCoefficient.Pinion = BevelGostCalculation.BevelGostBasicRack.HICoefficientCalcGost((double)Data.StandardizedInput.PressureAngle * KoefPi, (double)Data.StandardizedInput.Gost.HaCoefficient, bevelStandardGeometricalParameters.GostBasicRack.HfCoefficient, bevelStandardGeometricalParameters.GostBasicRack.FilletRadiusCoefficient.Pinion);
+            bevelStandardGeometricalParameters.GostBasicRack.HiCoefficient.Wheel = BevelGostCalculation.BevelGostBasicRack.HICoefficientCalcGost((double)Data.StandardizedInput.PressureAngle * KoefPi, (double)Data.StandardizedInput.Gost.HaCoefficient, bevelStandardGeometricalParameters.GostBasicRack.HfCoefficient, bevelStandardGeometricalParameters.GostBasicRack.FilletRadiusCoefficient.Wheel);
+
+            // The strength-check fields take the fillet radius values from the output model for
+            // each flank.
+            bevelStandardGeometricalParameters.ForStrengthIso.FilletRadiusCoefficientPinion.DriveSide = bevelOutParameters.Pinion.FilletRadius.DriveSide;
+            bevelStandardGeometricalParameters.ForStrengthIso.FilletRadiusCoefficientPinion.CoastSide = bevelOutParameters.Pinion.FilletRadius.CoastSide;
+            bevelStandardGeometricalParameters.ForStrengthIso.FilletRadiusCoefficientWheel.DriveSide = bevelOutParameters.Wheel.FilletRadius.DriveSide;
+            bevelStandardGeometricalParameters.ForStrengthIso.FilletRadiusCoefficientWheel.CoastSide = bevelOutParameters.Wheel.FilletRadius.CoastSide;
+
+            // The virtual cylindrical gear is filled from the Tredgold approximation in radians.
+            // Its degree copy is made only after every field, including the total overlap
+            // coefficient, is set.
+            bevelStandardGeometricalParameters.VirtualGear.ActiveRootDiameter.Pinion = bevelTregoldsApproximation.ActiveDiameter.Pinion;
+            bevelStandardGeometricalParameters.VirtualGear.ActiveRootDiameter.Wheel = bevelTregoldsApproximation.ActiveDiameter.Wheel;
+            bevelStandardGeometricalParameters.VirtualGear.BasicDiameter.Pinion = bevelTregoldsApproximation.MeanEvolInputData.BasicDiameter.Pinion;
+            bevelStandardGeometricalParameters.VirtualGear.BasicDiameter.Wheel = bevelTregoldsApproximation.MeanEvolInputData.BasicDiameter.Gear;
+            bevelStandardGeometricalParameters.VirtualGear.Offset.Pinion = bevelTregoldsApproximation.MeanEvolInputData.Offset.Pinion;
+            bevelStandardGeometricalParameters.VirtualGear.Offset.Wheel = bevelTregoldsApproximation.MeanEvolInputData.Offset.Gear;
+            bevelStandardGeometricalParameters.VirtualGear.PitchDiameter.Pinion = bevelTregoldsApproximation.MeanEvolInputData.PitchDiameter.Pinion;
+            bevelStandardGeometricalParameters.VirtualGear.PitchDiameter.Wheel = bevelTregoldsApproximation.MeanEvolInputData.PitchDiameter.Gear;
+            // Pressure angle is taken from the pinion entry and used for the whole pair.
+            bevelStandardGeometricalParameters.VirtualGear.PressureAngle = bevelTregoldsApproximation.MeanEvolInputData.PresseAngle.Pinion;
+            bevelStandardGeometricalParameters.VirtualGear.RootDiameter.Pinion = bevelTregoldsApproximation.EquivalentMeanDf.Pinion;
+            bevelStandardGeometricalParameters.VirtualGear.RootDiameter.Wheel = bevelTregoldsApproximation.EquivalentMeanDf.Wheel;
+            bevelStandardGeometricalParameters.VirtualGear.TeethNumber.Pinion = bevelTregoldsApproximation.MeanEvolInputData.TeethNumber.Pinion;
+            bevelStandardGeometricalParameters.VirtualGear.TeethNumber.Wheel = bevelTregoldsApproximation.MeanEvolInputData.TeethNumber.Gear;
+            bevelStandardGeometricalParameters.VirtualGear.TipDiameter.Pinion = bevelTregoldsApproximation.EquivalentMeanDa.Pinion;
+            bevelStandardGeometricalParameters.VirtualGear.TipDiameter.Wheel = bevelTregoldsApproximation.EquivalentMeanDa.Wheel;
+            // This field is filled from the pinion's TanPresseAngle value of the approximation.
+            bevelStandardGeometricalParameters.VirtualGear.TransversePressureAngle = bevelTregoldsApproximation.MeanEvolInputData.TanPresseAngle.Pinion;
+            // Copied from the standard geometry, which took it from the output model above, so
+            // this line must stay after that copy.
+            bevelStandardGeometricalParameters.VirtualGear.TransverseOverlapCoefficient = bevelStandardGeometricalParameters.TransverseOverlapCoefficient;
+            bevelStandardGeometricalParameters.VirtualGear.RatioOverlapCoefficient = bevelOutParameters.OverlapCoefficients.EquivalentRatioOverlapCoefficient;
+            bevelStandardGeometricalParameters.VirtualGear.TransversePitch.Pinion = bevelTregoldsApproximation.EquivalentTransversePitch.Pinion;
+            bevelStandardGeometricalParameters.VirtualGear.TransversePitch.Wheel = bevelTregoldsApproximation.EquivalentTransversePitch.Wheel;
+            bevelStandardGeometricalParameters.VirtualGear.LinearToothAngle = bevelTregoldsApproximation.MeanTregoldsparameters.LinearToothAngle.Wheel;
+            bevelStandardGeometricalParameters.VirtualGear.RatioVirtual = bevelTregoldsApproximation.MeanTregoldsparameters.Ratio;
+
+            // The total overlap coefficient is combined by the formula of the chosen standard from
+            // the transverse and ratio coefficients set just above. For a standard outside these
+            // three it is left unset.
+            if (bevelTypeModelData.StadardType == CalcStandard.ISO23509)
+            {
+                bevelStandardGeometricalParameters.VirtualGear.TotalOverlapCoefficient = BevelStandardGeometricalParameters.TotalOverlapCoefficientCalc(bevelTypeModelData.ContactSurfaceType, bevelStandardGeometricalParameters.VirtualGear.TransverseOverlapCoefficient, bevelStandardGeometricalParameters.VirtualGear.RatioOverlapCoefficient);
+            }
+            else if(bevelTypeModelData.StadardType == CalcStandard.Gost19624_74_19326_73)
+            {
+                bevelStandardGeometricalParameters.VirtualGear.TotalOverlapCoefficient = BevelGostCalculation.BevelGostOverlapCoefficients.TotalOverlapCoefficientCalcGost(bevelTypeModelData.ContactSurfaceType, bevelStandardGeometricalParameters.VirtualGear.TransverseOverlapCoefficient, bevelStandardGeometricalParameters.VirtualGear.RatioOverlapCoefficient);
+            }
+            else if (bevelTypeModelData.StadardType == CalcStandard.Din3971)
+            {
+                bevelStandardGeometricalParameters.VirtualGear.TotalOverlapCoefficient = BevelDinCalculation.BevelDinOverlapCoefficients.TotalOverlapCoefficientCalcGost(bevelStandardGeometricalParameters.VirtualGear.TransverseOverlapCoefficient, bevelStandardGeometricalParameters.VirtualGear.RatioOverlapCoefficient);
+            }
+
+            // The virtual gear is cloned for the dialog and only the clone's angles are turned
+            // into degrees; VirtualGear keeps radians for further calculations.
+            bevelStandardGeometricalParameters.VirtualGearToDialog = (BevelStandardGeometricalParameters.VirtualCylindricalGear)bevelStandardGeometricalParameters.VirtualGear.Clone();
+            bevelStandardGeometricalParameters.VirtualGearToDialog.PressureAngle /= KoefPi;
+            bevelStandardGeometricalParameters.VirtualGearToDialog.TransversePressureAngle /= KoefPi;
+            bevelStandardGeometricalParameters.VirtualGearToDialog.LinearToothAngle /= KoefPi;
+
+            return bevelGearData;
+        }
+        #endregion
+    }
 }
