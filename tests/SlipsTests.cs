@@ -9,7 +9,7 @@ using Xunit;
 namespace TFlex.Gears.Tests
 {
     /// <summary>
-    /// Plain slips on the key and spline jobs' paths (issue 27), each run on an input that reaches
+    /// Plain slips on the key and spline jobs' paths, each run on an input that reaches
     /// the slip.
     /// </summary>
     public class SlipsTests
