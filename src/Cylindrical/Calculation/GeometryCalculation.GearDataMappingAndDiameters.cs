@@ -82,7 +82,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
             pinion.gearData3D.Height = typeModelData.WorkPinionDepth;
             // In build version 0, a chevron model builds each half separately, so the 3D height is
             // half the working depth. Later versions keep the full depth.
-            if ((int)Data.BuildVersion == 0)
+            if (Data.BuildVersion == CylindricalBuildVersion.CleanObjects)
             {
                 if (Data.ChevronInput.HasChevron)
                 {
@@ -139,7 +139,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
             // данные для 3D	
             gear.gearData3D.EndAngle = (profileRotationAngle.GearAngle / KoefPi);
             gear.gearData3D.Height = typeModelData.WorkGearDepth;
-            if ((int)Data.BuildVersion == 0)
+            if (Data.BuildVersion == CylindricalBuildVersion.CleanObjects)
             {
                 if (Data.ChevronInput.HasChevron)
                 {
@@ -200,7 +200,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
             // In build version 0 a gear centred by tooth cavity subtracts half of phi2. Version 1
             // below does the reverse: it adds half of phi2 when the gear is not centred by cavity.
             // The two versions therefore produce different base angles and must not be merged.
-            if ((int)Data.BuildVersion == 0)
+            if (Data.BuildVersion == CylindricalBuildVersion.CleanObjects)
             {
                 if (Data.CenterGearTeethByToothCavity)
                 {
@@ -316,7 +316,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                     // gear arrays. The point count is taken from the selected contact-stress
                     // array, so the bending, slip and contact-line arrays must have at least that
                     // many rows.
-                    if ((int)Data.OperatingCharacteristics.AnalysisType == 0)
+                    if (Data.OperatingCharacteristics.AnalysisType == AnalysisType.Pinion)
                     {
                         gearingPointsCount = strength.ConactStressPinion.GetLength(0);
                     }
@@ -339,7 +339,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                         double slipCoefficientPointsX;
                         double slipCoefficientPointsY;
 
-                        if ((int)Data.OperatingCharacteristics.AnalysisType == 0)
+                        if (Data.OperatingCharacteristics.AnalysisType == AnalysisType.Pinion)
                         {
                             // The arrays are indexed [gearing point, 0 for X or 1 for Y, end
                             // section]. SelectedEndSection must be a valid third index for every
@@ -381,7 +381,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                         slipSpeedCoefficientsPoints.Add(new Point(slipCoefficientPointsX, slipCoefficientPointsY));
                     }
 
-                    if ((int)Data.OperatingCharacteristics.AnalysisType == 0)
+                    if (Data.OperatingCharacteristics.AnalysisType == AnalysisType.Pinion)
                     {
                         // The extremum point for the plot comes from the selected end section. The
                         // overall maximum below comes from MaxExtremum and may belong to another
