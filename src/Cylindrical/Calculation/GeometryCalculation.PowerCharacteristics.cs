@@ -44,7 +44,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                 }
             }
 
-            powerCharacteristics.RevolutionSec = (double)powerCharacteristics.Revolution / 60;
+            powerCharacteristics.RevolutionSec = powerCharacteristics.Revolution / 60;
             var driverCharacteristicsRevolutionSec = powerCharacteristics.RevolutionSec;
             if (Data.OperatingCharacteristics.LoadObject == LoadObjectType.ByGear)
             {
