@@ -104,7 +104,7 @@ namespace TFlex.Gears.Plugin.Key
         public string SetKeyFullNameForSpecification()
         {
             // If a type or standard matches no case, this empty string is what gets returned.
-            var ss = "";
+            var specificationNameFull = "";
             if (KeyCreationType == KeyCreationType.Standard)
             {
                 switch (KeyType)
@@ -114,45 +114,45 @@ namespace TFlex.Gears.Plugin.Key
                         {
                             case StandardForParallelKey.GOST23360:
 
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " ";
 
                                 // For GOST 23360 only forms 2 and 3 get a prefix, written as the
                                 // number and a dash before the dimensions. Form 1 and any other
                                 // form produce the bare dimensions.
                                 if (KeyFormType == KeyFormType.Type2)
-                                    ss += $"{2}─".ToString();
+                                    specificationNameFull += $"{2}─".ToString();
                                 if (KeyFormType == KeyFormType.Type3)
-                                    ss += $"{3}─".ToString();
+                                    specificationNameFull += $"{3}─".ToString();
 
-                                ss += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"23360-78"}";
+                                specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"23360-78"}";
 
                                 break;
 
                             case StandardForParallelKey.GOST8790:
 
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " ";
                                 // Here forms Type10 and Type14 map to prefixes "2─" and "3─". The
                                 // printed number is the form's position within this standard, not
                                 // the enum's own number.
                                 if (KeyFormType == KeyFormType.Type10)
-                                    ss += $"{2}─".ToString();
+                                    specificationNameFull += $"{2}─".ToString();
                                 if (KeyFormType == KeyFormType.Type14) 
-                                    ss += $"{3}─".ToString();
+                                    specificationNameFull += $"{3}─".ToString();
 
-                                ss += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"8790-79"}";
+                                specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"8790-79"}";
                                 break;
 
                             case StandardForParallelKey.GOST10748:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " ";
                                 if (KeyFormType == KeyFormType.Type2)
-                                    ss = ss + 2.ToString() + "─";
+                                    specificationNameFull = specificationNameFull + 2.ToString() + "─";
 
-                                ss += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"10748-79"}";
+                                specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"10748-79"}";
                                 break;
 
                             case StandardForParallelKey.GOST29175:
 
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " ";
 
                                 // For GOST 29175 the letter and the dashed number both appear, for
                                 // example "B 2─", while form 1 gets only the letter.
@@ -162,17 +162,17 @@ namespace TFlex.Gears.Plugin.Key
                                         // The letters "А" here and in the other letter cases may
                                         // be Cyrillic, while "B" and "C" are Latin. Retyping them
                                         // can change the characters that appear in the output.
-                                        ss += "А ";
+                                        specificationNameFull += "А ";
                                         break;
                                     case KeyFormType.Type2:
-                                        ss += "B 2─";
+                                        specificationNameFull += "B 2─";
                                         break;
                                     case KeyFormType.Type3:
-                                        ss += "C 3─";
+                                        specificationNameFull += "C 3─";
                                         break;
                                 }
 
-                                ss += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"29175-91"}";
+                                specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"29175-91"}";
                                 break;
 
                             case StandardForParallelKey.ISOR773:
@@ -180,50 +180,50 @@ namespace TFlex.Gears.Plugin.Key
                                 // ISO designations put the standard number before the dimensions,
                                 // separated by a spaced dash. The form letter follows, and the
                                 // dimensions end the string with no trailing standard reference.
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_ISO_Name + " " + Resources.IDS_KeyJoint_Specification_Param_ISO + " " + "R773" + " ─ ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_ISO_Name + " " + Resources.IDS_KeyJoint_Specification_Param_ISO + " " + "R773" + " ─ ";
 
 
                                 switch (KeyFormType)
                                 {
                                     case KeyFormType.Type1:
-                                        ss += "А ";
+                                        specificationNameFull += "А ";
                                         break;
                                     case KeyFormType.Type2:
-                                        ss += "B ";
+                                        specificationNameFull += "B ";
                                         break;
                                     case KeyFormType.Type3:
-                                        ss += "C ";
+                                        specificationNameFull += "C ";
                                         break;
                                 }
 
-                                ss += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}";
+                                specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}";
                                 break;
 
                             case StandardForParallelKey.ISO2491:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_ISO_Name + " " + Resources.IDS_KeyJoint_Specification_Param_ISO + " " + "2491" + " ─ ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_ISO_Name + " " + Resources.IDS_KeyJoint_Specification_Param_ISO + " " + "2491" + " ─ ";
 
 
                                 switch (KeyFormType)
                                 {
                                     case KeyFormType.Type1:
-                                        ss += "А ";
+                                        specificationNameFull += "А ";
                                         break;
                                     case KeyFormType.Type2:
-                                        ss += "B ";
+                                        specificationNameFull += "B ";
                                         break;
                                     case KeyFormType.Type3:
-                                        ss += "C ";
+                                        specificationNameFull += "C ";
                                         break;
                                 }
 
-                                ss += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}";
+                                specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}";
                                 break;
 
                             case StandardForParallelKey.DIN6885_1:
                             case StandardForParallelKey.DIN6885_2:
                             case StandardForParallelKey.DIN6885_3:
 
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Parallel_Key_DIN_Name + " ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Parallel_Key_DIN_Name + " ";
 
                                 switch (KeyFormType)
                                 {
@@ -231,34 +231,34 @@ namespace TFlex.Gears.Plugin.Key
                                         // The DIN form letter is written with no trailing space,
                                         // so "oS" joins straight onto it. The space before the
                                         // dimensions comes from the string that follows.
-                                        ss += "А";
+                                        specificationNameFull += "А";
                                         break;
                                     case KeyFormType.Type2:
-                                        ss += "B";
+                                        specificationNameFull += "B";
                                         break;
                                     case KeyFormType.Type3:
-                                        ss += "AB";
+                                        specificationNameFull += "AB";
                                         break;
                                     case KeyFormType.Type5:
-                                        ss += "C";
+                                        specificationNameFull += "C";
                                         break;
                                     case KeyFormType.Type6:
-                                        ss += "D";
+                                        specificationNameFull += "D";
                                         break;
                                     case KeyFormType.Type7:
-                                        ss += "E";
+                                        specificationNameFull += "E";
                                         break;
                                     case KeyFormType.Type9:
-                                        ss += "F";
+                                        specificationNameFull += "F";
                                         break;
                                     case KeyFormType.Type11:
-                                        ss += "G";
+                                        specificationNameFull += "G";
                                         break;
                                     case KeyFormType.Type12:
-                                        ss += "H";
+                                        specificationNameFull += "H";
                                         break;
                                     case KeyFormType.Type13:
-                                        ss += "J";
+                                        specificationNameFull += "J";
                                         break;
                                 }
                                 // The "oS" suffix is added only for DIN 6885 sheets 1 and 2, and
@@ -268,14 +268,14 @@ namespace TFlex.Gears.Plugin.Key
                                 {
                                     if (StandardForParallelKey == StandardForParallelKey.DIN6885_1|| StandardForParallelKey == StandardForParallelKey.DIN6885_2)
                                     {
-                                        ss += "oS";
+                                        specificationNameFull += "oS";
                                     }
                                 }
 
                                 // This line puts the space in front of the dimensions. If
                                 // KeyFormType matches none of the cases above, the name is
                                 // followed by two spaces.
-                                ss += $" {KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_DIN} {6885}";
+                                specificationNameFull += $" {KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_DIN} {6885}";
                                 break;
                         }
                         break;
@@ -288,13 +288,13 @@ namespace TFlex.Gears.Plugin.Key
                                 // printed is KeyHeight_kH minus KeyWhitneyOffset_kWO rather than
                                 // the full height. Dimensions come first here, so this string has
                                 // no form prefix.
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " " + $"{KeyLength_kL}{Utilities.xSymbol}{KeyHeight_kH - KeyWhitneyOffset_kWO} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"24071-97"}";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " " + $"{KeyLength_kL}{Utilities.xSymbol}{KeyHeight_kH - KeyWhitneyOffset_kWO} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"24071-97"}";
                                 break;
                             case StandardForWoodruffKey.ISO3912:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_ISO_Name + " " + Resources.IDS_KeyJoint_Specification_Param_ISO + " 3912" + " ─ " + $"{KeyLength_kL}{Utilities.xSymbol}{KeyHeight_kH - KeyWhitneyOffset_kWO}";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_ISO_Name + " " + Resources.IDS_KeyJoint_Specification_Param_ISO + " 3912" + " ─ " + $"{KeyLength_kL}{Utilities.xSymbol}{KeyHeight_kH - KeyWhitneyOffset_kWO}";
                                 break;
                             case StandardForWoodruffKey.DIN6888:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Woodruff_Key_DIN_Name + " " + $"{KeyLength_kL}{Utilities.xSymbol}{KeyHeight_kH - KeyWhitneyOffset_kWO}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 6888";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Woodruff_Key_DIN_Name + " " + $"{KeyLength_kL}{Utilities.xSymbol}{KeyHeight_kH - KeyWhitneyOffset_kWO}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 6888";
                                 break;
                         }
                         break;
@@ -303,19 +303,19 @@ namespace TFlex.Gears.Plugin.Key
                         switch (StandardForTaperKey)
                         {
                             case StandardForTaperKey.GOST24068:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " ";
                                 if (KeyFormType == KeyFormType.Type2)
-                                    ss = ss + 2.ToString() + "─";
+                                    specificationNameFull = specificationNameFull + 2.ToString() + "─";
                                 if (KeyFormType == KeyFormType.Type3)
-                                    ss = ss + 3.ToString() + "─";
+                                    specificationNameFull = specificationNameFull + 3.ToString() + "─";
                                 if (KeyFormType == KeyFormType.Type4)
-                                    ss = ss + 4.ToString() + "─";
+                                    specificationNameFull = specificationNameFull + 4.ToString() + "─";
 
-                                ss += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"24068-80"}";
+                                specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"24068-80"}";
                                 break;
 
                             case StandardForTaperKey.GOSTR50536:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " ";
 
                                 // The form-to-letter mapping for taper keys is shifted: Type2
                                 // gives "А", Type3 "B", Type4 "C" and Type1 "D". The same mapping
@@ -324,103 +324,103 @@ namespace TFlex.Gears.Plugin.Key
                                 switch (KeyFormType)
                                 {
                                     case KeyFormType.Type2:
-                                        ss += "А─";
+                                        specificationNameFull += "А─";
                                         break;
                                     case KeyFormType.Type3:
-                                        ss += "B─";
+                                        specificationNameFull += "B─";
                                         break;
                                     case KeyFormType.Type4:
-                                        ss += "C─";
+                                        specificationNameFull += "C─";
                                         break;
                                     case KeyFormType.Type1:
-                                        ss += "D─";
+                                        specificationNameFull += "D─";
                                         break;
                                 }
 
                                 // This standard uses the GOST R prefix resource rather than the
                                 // plain GOST one.
-                                ss += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOSTR} {"50536-93"}";
+                                specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOSTR} {"50536-93"}";
                                 break;
 
                             case StandardForTaperKey.ISO2492:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_ISO_Name + " " + Resources.IDS_KeyJoint_Specification_Param_ISO + " " + "2492" + " ─ ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_ISO_Name + " " + Resources.IDS_KeyJoint_Specification_Param_ISO + " " + "2492" + " ─ ";
 
                                 switch (KeyFormType)
                                 {
                                     case KeyFormType.Type2:
-                                        ss += "А ";
+                                        specificationNameFull += "А ";
                                         break;
                                     case KeyFormType.Type3:
-                                        ss += "B ";
+                                        specificationNameFull += "B ";
                                         break;
                                     case KeyFormType.Type4:
-                                        ss += "C ";
+                                        specificationNameFull += "C ";
                                         break;
                                     case KeyFormType.Type1:
-                                        ss += "D ";
+                                        specificationNameFull += "D ";
                                         break;
                                 }
 
-                                ss += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}";
+                                specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}";
                                 break;
 
                             case StandardForTaperKey.ISOR774:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_ISO_Name + " " + Resources.IDS_KeyJoint_Specification_Param_ISO + " " + "R774" + " ─ ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_ISO_Name + " " + Resources.IDS_KeyJoint_Specification_Param_ISO + " " + "R774" + " ─ ";
 
                                 switch (KeyFormType)
                                 {
                                     case KeyFormType.Type2:
-                                        ss += "А ";
+                                        specificationNameFull += "А ";
                                         break;
                                     case KeyFormType.Type3:
-                                        ss += "B ";
+                                        specificationNameFull += "B ";
                                         break;
                                     case KeyFormType.Type4:
-                                        ss += "C ";
+                                        specificationNameFull += "C ";
                                         break;
                                     case KeyFormType.Type1:
-                                        ss += "D ";
+                                        specificationNameFull += "D ";
                                         break;
                                 }
 
-                                ss += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}";
+                                specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}";
                                 break;
 
                             case StandardForTaperKey.DIN6881:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Taper_FrictionKey_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 6881";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Taper_FrictionKey_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 6881";
                                 break;
 
                             case StandardForTaperKey.DIN6883:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Taper_LowKey_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 6883";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Taper_LowKey_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 6883";
                                 break;
 
                             case StandardForTaperKey.DIN6884:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Taper_GibHeadedLowKey_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 6884";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Taper_GibHeadedLowKey_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 6884";
                                 break;
 
                             // For DIN 6886 only forms 2 and 3 get a letter, "А" and "B". Any other
                             // form gives just the name and dimensions.
                             case StandardForTaperKey.DIN6886:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Taper_Key_DIN_Name + " ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Taper_Key_DIN_Name + " ";
                                 switch (KeyFormType)
                                 {
                                     case KeyFormType.Type2:
-                                        ss += "А ";
+                                        specificationNameFull += "А ";
                                         break;
                                     case KeyFormType.Type3:
-                                        ss += "B ";
+                                        specificationNameFull += "B ";
                                         break;
                                 }
 
-                                ss += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_DIN} {6886}";
+                                specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_DIN} {6886}";
                                 break;
 
                             case StandardForTaperKey.DIN6887:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Taper_GibHeadedKey_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 6887";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Taper_GibHeadedKey_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 6887";
                                 break;
 
                             case StandardForTaperKey.DIN6889:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Taper_GibHeadedFrictionKey_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 6889";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Taper_GibHeadedFrictionKey_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 6889";
                                 break;
                         }
 
@@ -432,19 +432,19 @@ namespace TFlex.Gears.Plugin.Key
                             case StandardForTangentialKey.GOST24069:
                                 // Tangential keys print TangentialKeyAssemblyHeight in place of
                                 // KeyHeight_kH as their middle dimension.
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{TangentialKeyAssemblyHeight}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"24069-97"}";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_GOST_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{TangentialKeyAssemblyHeight}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"24069-97"}";
                                 break;
 
                             case StandardForTangentialKey.ISO3117:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Key_ISO_Name + " " + Resources.IDS_KeyJoint_Specification_Param_ISO + " " + "3117" + " ─ " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{TangentialKeyAssemblyHeight}{Utilities.xSymbol}{KeyLength_kL}";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_ISO_Name + " " + Resources.IDS_KeyJoint_Specification_Param_ISO + " " + "3117" + " ─ " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{TangentialKeyAssemblyHeight}{Utilities.xSymbol}{KeyLength_kL}";
                                 break;
 
                             case StandardForTangentialKey.DIN268:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Tangential_Key_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{TangentialKeyAssemblyHeight}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 268";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Tangential_Key_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{TangentialKeyAssemblyHeight}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 268";
                                 break;
 
                             case StandardForTangentialKey.DIN271:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Tangential_Key_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{TangentialKeyAssemblyHeight}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 271";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Tangential_Key_DIN_Name + " " + $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{TangentialKeyAssemblyHeight}{Utilities.xSymbol}{KeyLength_kL}" + " " + Resources.IDS_KeyJoint_Specification_Param_DIN + " 271";
                                 break;
                         }
                         break;
@@ -453,34 +453,34 @@ namespace TFlex.Gears.Plugin.Key
                         switch (StandardForCylindricalKey)
                         {
                             case StandardForCylindricalKey.GOST3128:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Pin_GOST_Name + " ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Pin_GOST_Name + " ";
 
                                 // Pin prefixes end in a dot rather than a dash, and pins show only
                                 // diameter by length, leaving out the height.
                                 if (KeyFormType == KeyFormType.Type2)
-                                    ss += "2.";
+                                    specificationNameFull += "2.";
                                 if (KeyFormType == KeyFormType.Type3)
-                                    ss += "3.";
+                                    specificationNameFull += "3.";
 
-                                ss += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"3128-70"}";
+                                specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"3128-70"}";
 
                                 break;
 
                             case StandardForCylindricalKey.GOST12207:
-                                ss = Resources.IDS_KeyJoint_Specification_Param_Pin_GOST_Name + " ";
+                                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Pin_GOST_Name + " ";
                                 // In GOST 12207, both Type5 and Type6 print the prefix "2.".
                                 if (KeyFormType == KeyFormType.Type5 || KeyFormType == KeyFormType.Type6)
-                                    ss += "2.";
-                                ss += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"12207-79"}";
+                                    specificationNameFull += "2.";
+                                specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"12207-79"}";
                                 break;
                         }
                         break;
                 }
             }
             else
-                ss = Resources.IDS_KeyJoint_Specification_Param_Key_Name;
+                specificationNameFull = Resources.IDS_KeyJoint_Specification_Param_Key_Name;
 
-            return ss;
+            return specificationNameFull;
         }
     }
 }
