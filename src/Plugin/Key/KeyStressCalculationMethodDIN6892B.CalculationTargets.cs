@@ -230,7 +230,7 @@ namespace TFlex.Gears.Plugin.Key
                 #endregion
 
                 #region Approximation for the target key length on shaft with respect to key, shaft and hub separately
-                double temp = 0;
+                double tempTargetKeyLength = 0;
                 lowerKeyLengthValue = keyTypeModelData.AssemblyModelData.ShaftDiameter_shD * 0.5;
                 higherKeyLengthValue = targetKeyLengthCommon;
                 SetValues(keyTypeModelData, targetKeyLengthCommon, targetKeyLengthCommon);
@@ -260,7 +260,7 @@ namespace TFlex.Gears.Plugin.Key
                 )
                 {
                     // Holds the length from before this pass, as in the single-factor search.
-                    temp = targetKeyLengthOnShaft;
+                    tempTargetKeyLength = targetKeyLengthOnShaft;
 
                     targetKeyLengthOnShaft = calculateApproxKeyLengthOnShaftThreeSafetyFactors(lowerKeyLengthValue, higherKeyLengthValue);
                     SetValues(keyTypeModelData, targetKeyLengthOnShaft, targetKeyLengthCommon);
@@ -275,13 +275,13 @@ namespace TFlex.Gears.Plugin.Key
                     {
                         keyTypeModelData.InfoModelData.MinKeyLengthOnShaft_mKLSh = -1;
                         targetKeyLengthOnShaft = -1;
-                        temp = -1;
+                        tempTargetKeyLength = -1;
 
                         break;
                     }
                 }
                 // The result is 0 if the loop never ran.
-                targetKeyLengthOnShaft = temp;
+                targetKeyLengthOnShaft = tempTargetKeyLength;
                 #endregion
 
                 #region Approximation for the target key length on hub with respect to key, shaft and hub separately
@@ -313,7 +313,7 @@ namespace TFlex.Gears.Plugin.Key
                 {
                     // The hub search reuses the temporary value left by the shaft search, so it is
                     // set again before each use.
-                    temp = targetKeyLengthOnHub;
+                    tempTargetKeyLength = targetKeyLengthOnHub;
 
                     targetKeyLengthOnHub = calculateApproxKeyLengthOnHubThreeSafetyFactors(lowerKeyLengthValue, higherKeyLengthValue);
                     SetValues(keyTypeModelData, targetKeyLengthCommon, targetKeyLengthOnHub);
@@ -328,12 +328,12 @@ namespace TFlex.Gears.Plugin.Key
                     {
                         keyTypeModelData.InfoModelData.MinKeyLengthOnHub_mKLH = -1;
                         targetKeyLengthOnHub = -1;
-                        temp = -1;
+                        tempTargetKeyLength = -1;
 
                         break;
                     }
                 }
-                targetKeyLengthOnHub = temp;
+                targetKeyLengthOnHub = tempTargetKeyLength;
                 #endregion
 
                 keyTypeModelData.InfoModelData.MinKeyLengthOnShaft_mKLSh = targetKeyLengthOnShaft;

@@ -299,10 +299,10 @@ namespace TFlex.Gears.Plugin.Key
                 maxTorqueShaftFactor = _lowerBorderShaftTorqueValue;
                 maxTorqueHubFactor = _lowerBorderHubTorqueValue;
 
-                List<double> _list = new List<double>();
-                _list.Add(_lowerBorderKeyTorqueValue);
-                _list.Add(_lowerBorderShaftTorqueValue);
-                _list.Add(_lowerBorderHubTorqueValue);
+                List<double> _lowerBorderTorqueList = new List<double>();
+                _lowerBorderTorqueList.Add(_lowerBorderKeyTorqueValue);
+                _lowerBorderTorqueList.Add(_lowerBorderShaftTorqueValue);
+                _lowerBorderTorqueList.Add(_lowerBorderHubTorqueValue);
                 List<bool> _listIsUsed = new List<bool>();
                 _listIsUsed.Add(keyTypeModelData.StressCalculationModelData.IsPressureOnKeyTakenIntoAccount);
                 _listIsUsed.Add(keyTypeModelData.StressCalculationModelData.IsPressureOnShaftTakenIntoAccount);
@@ -310,7 +310,7 @@ namespace TFlex.Gears.Plugin.Key
 
                 // The result is the smallest limit among the active components. Example: key 900,
                 // shaft 750 (off), hub 800 gives 800.
-                _lowerBorderTorqueValue = Utilities.GetMinimumIfUsed(_list, _listIsUsed);
+                _lowerBorderTorqueValue = Utilities.GetMinimumIfUsed(_lowerBorderTorqueList, _listIsUsed);
 
                 return _lowerBorderTorqueValue;
             }
@@ -837,14 +837,14 @@ namespace TFlex.Gears.Plugin.Key
                 _NominalTorqueHub_NT = nomTorqueHubFactor;
             }
 
-            List<double> _lista = new List<double>();
-            _lista.Add(_NominalTorqueKey_NT);
-            _lista.Add(_NominalTorqueShaft_NT);
-            _lista.Add(_NominalTorqueHub_NT);
-            List<double> _list = new List<double>();
-            _list.Add(_maxTorqueKeyFactor);
-            _list.Add(_maxTorqueShaftFactor);
-            _list.Add(_maxTorqueHubFactor);
+            List<double> _nominalTorqueList = new List<double>();
+            _nominalTorqueList.Add(_NominalTorqueKey_NT);
+            _nominalTorqueList.Add(_NominalTorqueShaft_NT);
+            _nominalTorqueList.Add(_NominalTorqueHub_NT);
+            List<double> _maxTorqueList = new List<double>();
+            _maxTorqueList.Add(_maxTorqueKeyFactor);
+            _maxTorqueList.Add(_maxTorqueShaftFactor);
+            _maxTorqueList.Add(_maxTorqueHubFactor);
             List<bool> _listIsUsed = new List<bool>();
             _listIsUsed.Add(keyTypeModelData.StressCalculationModelData.IsPressureOnKeyTakenIntoAccount);
             _listIsUsed.Add(keyTypeModelData.StressCalculationModelData.IsPressureOnShaftTakenIntoAccount);
@@ -854,11 +854,11 @@ namespace TFlex.Gears.Plugin.Key
             // otherwise the smallest one is.
             if (_facorsKeyChange || _facorsShaftChange || _facorsHubChange)
             {
-                _NominalTorque_NT = Utilities.GetMaximumIfUsed(_lista, _listIsUsed);
+                _NominalTorque_NT = Utilities.GetMaximumIfUsed(_nominalTorqueList, _listIsUsed);
             }
             else
             {
-                _NominalTorque_NT = Utilities.GetMinimumIfUsed(_lista, _listIsUsed);
+                _NominalTorque_NT = Utilities.GetMinimumIfUsed(_nominalTorqueList, _listIsUsed);
             }
 
             // The final maximum torque is computed with whatever sliding state the hub step left

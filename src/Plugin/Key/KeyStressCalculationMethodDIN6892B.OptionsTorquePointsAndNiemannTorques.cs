@@ -100,7 +100,7 @@ namespace TFlex.Gears.Plugin.Key
 		/// <param name="_shaftValue">Double, shaft torque value</param>
 		/// <param name="_hubValue">Double, hub torque value</param>
 		/// <returns>Max value</returns>
-		internal static double asu(double _keyValue, double _shaftValue, double _hubValue)
+		internal static double GetMaximum(double _keyValue, double _shaftValue, double _hubValue)
         {
             // Returns the largest of the three values; the key value wins only when it is strictly
             // greater than both shaft and hub, so on a tie the shaft/hub maximum is returned,
@@ -459,13 +459,13 @@ namespace TFlex.Gears.Plugin.Key
 				// torque·precision until the safety factor rises above it.
 				if (targetSafetyFactor >= approxTargetSafetyValue)
 				{
-					double someMathDifference = targerMaximumNominalTorque * precision;
+					double step = targerMaximumNominalTorque * precision;
 					while (targetSafetyFactor >= approxTargetSafetyValue)
 					{
 						UpdateValues(targerMaximumNominalTorque,
 								targerMaximumNominalTorque);
 						approxTargetSafetyValue = ExecuteNiemannAlgorithm(keyTypeModelData);
-						targerMaximumNominalTorque -= someMathDifference;
+						targerMaximumNominalTorque -= step;
 					}
 				}
 				return targerMaximumNominalTorque;
@@ -629,7 +629,7 @@ namespace TFlex.Gears.Plugin.Key
 				}
 				if (targetSafetyFactor >= approxTargetSafetyValue)
 				{
-					double someMathDifference = (double)targetMaximumNominalTorque * precision;
+					double step = (double)targetMaximumNominalTorque * precision;
 					while (targetSafetyFactor >= approxTargetSafetyValue)
 					{
 						UpdateValues((double)targetMaximumNominalTorque,
@@ -637,7 +637,7 @@ namespace TFlex.Gears.Plugin.Key
 								0.0,
 								0.0);
 						approxTargetSafetyValue = ExecuteNiemannAlgorithm(keyTypeModelData);
-						targetMaximumNominalTorque -= (decimal)someMathDifference;
+						targetMaximumNominalTorque -= (decimal)step;
 					}
 				}
 				return (double)targetMaximumNominalTorque;
@@ -662,7 +662,7 @@ namespace TFlex.Gears.Plugin.Key
 				}
 				if(targetSafetyFactor >= approxTargetSafetyValue)
 				{
-					var someMathDifference = (double)targetMaximumNominalTorque * precision;
+					var step = (double)targetMaximumNominalTorque * precision;
 					while (targetSafetyFactor >= approxTargetSafetyValue)
 					{
 						UpdateValues((double)targetMaximumNominalTorque,
@@ -670,7 +670,7 @@ namespace TFlex.Gears.Plugin.Key
 								0,
 								0);
 						approxTargetSafetyValue = ExecuteNiemannAlgorithm(keyTypeModelData);
-						targetMaximumNominalTorque -= (decimal)someMathDifference;
+						targetMaximumNominalTorque -= (decimal)step;
 					}
 				}
 				return (double)targetMaximumNominalTorque;
