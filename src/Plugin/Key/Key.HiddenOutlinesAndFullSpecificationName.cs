@@ -120,9 +120,9 @@ namespace TFlex.Gears.Plugin.Key
                                 // number and a dash before the dimensions. Form 1 and any other
                                 // form produce the bare dimensions.
                                 if (KeyFormType == KeyFormType.Type2)
-                                    specificationNameFull += $"{2}─".ToString();
+                                    specificationNameFull += $"{2}─";
                                 if (KeyFormType == KeyFormType.Type3)
-                                    specificationNameFull += $"{3}─".ToString();
+                                    specificationNameFull += $"{3}─";
 
                                 specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"23360-78"}";
 
@@ -135,9 +135,9 @@ namespace TFlex.Gears.Plugin.Key
                                 // printed number is the form's position within this standard, not
                                 // the enum's own number.
                                 if (KeyFormType == KeyFormType.Type10)
-                                    specificationNameFull += $"{2}─".ToString();
+                                    specificationNameFull += $"{2}─";
                                 if (KeyFormType == KeyFormType.Type14) 
-                                    specificationNameFull += $"{3}─".ToString();
+                                    specificationNameFull += $"{3}─";
 
                                 specificationNameFull += $"{KeyAssemblyWidth_kAW}{Utilities.xSymbol}{KeyHeight_kH}{Utilities.xSymbol}{KeyLength_kL} {Resources.IDS_KeyJoint_Specification_Param_GOST} {"8790-79"}";
                                 break;
