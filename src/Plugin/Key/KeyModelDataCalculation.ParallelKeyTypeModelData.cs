@@ -30,10 +30,10 @@ namespace TFlex.Gears.Plugin.Key
                 keyJointInput.ParallelKey.Tool.KeywayToolType ==
                 KeywayToolType.FaceCutterWithWayout)
             {
-                // Binding option 0 and ToRightEdge are handled the same way when the tool has a
+                // ToLeftEdge and ToRightEdge are handled the same way when the tool has a
                 // wayout. The keyway is stretched back to the base, so the span 5..25 becomes a
                 // length of 25 at offset 0.
-                if ((int)typeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == 0)
+                if (typeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == Machinery.BindingOptions.ToLeftEdge)
                 {
                     keywayLength += keywayOffset;
                     keywayOffset = 0.0;
@@ -86,7 +86,7 @@ namespace TFlex.Gears.Plugin.Key
             // InfoModelData.HubLength is only updated if auto length is on.
             void SetBoreAndHubKeywayLength()
             {
-                if ((int)typeModelData.AssemblyModelData.TypeOfConnectedShaftSurface == 0)
+                if (typeModelData.AssemblyModelData.TypeOfConnectedShaftSurface == TypeOfConnectedSurface.Cylinder)
                 {
                     if (keyJointInput.CommonParameters.CreateBore)
                     {
@@ -298,9 +298,9 @@ namespace TFlex.Gears.Plugin.Key
                 else if (typeModelData.ShaftKeywayModelData.ShaftKeywayCreationMode ==
                     KeywayCreationMode.OnPluginDetail)
                 {
-                    // Hub bore type 0 maps to surface 0; every other bore type maps to surface 1.
+                    // A Cylinder hub bore maps to a Cylinder surface; every other bore type maps to Cone.
                     typeModelData.AssemblyModelData.TypeOfConnectedShaftSurface =
-                        (TypeOfConnectedSurface)((int)keyJointInput.CommonParameters.HubBoreType == 0 ? 0 : 1);
+                        (keyJointInput.CommonParameters.HubBoreType == HubBoreType.Cylinder ? TypeOfConnectedSurface.Cylinder : TypeOfConnectedSurface.Cone);
                 }
             }
             else if (typeModelData.GeneralModelData.IsHubKeywayToBeCreated)
@@ -316,7 +316,7 @@ namespace TFlex.Gears.Plugin.Key
                         KeywayCreationMode.OnPluginDetail)
                     {
                         typeModelData.AssemblyModelData.TypeOfConnectedShaftSurface =
-                            (TypeOfConnectedSurface)((int)keyJointInput.CommonParameters.HubBoreType == 0 ? 0 : 1);
+                            (keyJointInput.CommonParameters.HubBoreType == HubBoreType.Cylinder ? TypeOfConnectedSurface.Cylinder : TypeOfConnectedSurface.Cone);
                     }
                 }
                 else
@@ -405,9 +405,9 @@ namespace TFlex.Gears.Plugin.Key
                 keyJointInput.ParallelKey.ShaftKeyway.ShaftKeywayLength;
             typeModelData.ShaftKeywayModelData.ShaftKeywayPrototypeLength =
                 keyJointInput.ParallelKey.ShaftKeyway.ShaftKeywayPrototypeLength;
-            // Surface 0 takes the keyway offset as entered. Other surfaces recompute it and reset
+            // A Cylinder surface takes the keyway offset as entered. Other surfaces recompute it and reset
             // the shaft diameter to the mean of the custom left and right diameters.
-            if ((int)typeModelData.AssemblyModelData.TypeOfConnectedShaftSurface == 0)
+            if (typeModelData.AssemblyModelData.TypeOfConnectedShaftSurface == TypeOfConnectedSurface.Cylinder)
             {
                 typeModelData.ShaftKeywayModelData.ShaftKeywayOffsetAgaistBase_shKOB =
                     keyJointInput.ParallelKey.ShaftKeyway.ShaftKeywayOffsetAgainstBase;
@@ -483,7 +483,7 @@ namespace TFlex.Gears.Plugin.Key
             else
             {
                 typeModelData.AssemblyModelData.TypeOfConnectedHubSurface =
-                    (TypeOfConnectedSurface)((int)keyJointInput.CommonParameters.HubBoreType == 0 ? 0 : 1);
+                    (keyJointInput.CommonParameters.HubBoreType == HubBoreType.Cylinder ? TypeOfConnectedSurface.Cylinder : TypeOfConnectedSurface.Cone);
             }
 
             // This overrides any diameter written in the cone branch above, using the mean of the
@@ -516,7 +516,7 @@ namespace TFlex.Gears.Plugin.Key
         /// </summary>
         public static bool IsLeftKeySideFlat(KeyTypeModelData typeModelData)
         {
-            if ((int)typeModelData.KeyModelData.KeyFormType == 0 ||
+            if (typeModelData.KeyModelData.KeyFormType == KeyFormType.Type1 ||
                 typeModelData.KeyModelData.KeyFormType == KeyFormType.Type5 ||
                 typeModelData.KeyModelData.KeyFormType == KeyFormType.Type7 ||
                 typeModelData.KeyModelData.KeyFormType == KeyFormType.Type8)
