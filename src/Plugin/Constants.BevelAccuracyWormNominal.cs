@@ -260,7 +260,7 @@ namespace TFlex.Gears.Plugin
                 else
                 {
                     // Under ISO only profile A shows the transverse angle. That keeps this branch
-                    // the inverse of line 166.
+                    // the inverse of the ISO branch of IsNormalPressureAngleVisible.
                     return GetProfileTypeIso(input) == WormProfilesType.A;
                 }
             }
