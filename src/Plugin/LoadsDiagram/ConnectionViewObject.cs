@@ -40,16 +40,16 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
                 // 30 each, so OrderNumber 2 starts 60 to the right of the part.
                 HorizontalDimension = schemeObj.HorizontalDimension / countAll;
                 VerticalDimension = SchemeViewCommonData.VerticalCoeffOfConnectDimension * schemeObj.VerticalDimension;
-                foreach (VisualConnectionObject obj in schemeObj.SchemeDataObject.ConnectionObjects_To)
+                foreach (VisualConnectionObject otherJoint in schemeObj.SchemeDataObject.ConnectionObjects_To)
                 {
                     // OrderNumber counts the joints on a lower shaft step; step -1 is never
                     // counted. Joints on the same step get the same slot and overlap.
-                    if (connectionObject.SaftStepNumber > obj.SaftStepNumber & obj.SaftStepNumber != -1)
+                    if (connectionObject.SaftStepNumber > otherJoint.SaftStepNumber & otherJoint.SaftStepNumber != -1)
                     OrderNumber++;
                 }
-                foreach (VisualConnectionObject obj in schemeObj.SchemeDataObject.ConnectionObjects_From)
+                foreach (VisualConnectionObject otherJoint in schemeObj.SchemeDataObject.ConnectionObjects_From)
                 {
-                    if (connectionObject.SaftStepNumber > obj.SaftStepNumber & obj.SaftStepNumber != -1)
+                    if (connectionObject.SaftStepNumber > otherJoint.SaftStepNumber & otherJoint.SaftStepNumber != -1)
                         OrderNumber++;
                 }
                 HorizontalOffset += (HorizontalDimension) * OrderNumber;
@@ -64,32 +64,32 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
                 HorizontalDimension = SchemeViewCommonData.HorizontalCoeffOfConnectDimension * schemeObj.HorizontalDimension;
                 // Joints with a hub number always come before rim joints, so a rim joint skips
                 // past all hub joints first.
-                int areProxyAccumulate = schemeObj.SchemeDataObject.ConnectionObjects_To.Where(it => it.WheelHubNumber != -1).ToList().Count +
+                int hubJointCount = schemeObj.SchemeDataObject.ConnectionObjects_To.Where(it => it.WheelHubNumber != -1).ToList().Count +
                                     schemeObj.SchemeDataObject.ConnectionObjects_From.Where(it => it.WheelHubNumber != -1).ToList().Count;
                 if (connectionObject.WheelHubNumber == -1)
                 {
-                    OrderNumber += areProxyAccumulate;
-                    foreach (VisualConnectionObject obj in schemeObj.SchemeDataObject.ConnectionObjects_To)
+                    OrderNumber += hubJointCount;
+                    foreach (VisualConnectionObject otherJoint in schemeObj.SchemeDataObject.ConnectionObjects_To)
                     {
-                        if (connectionObject.WheelRimNumber > obj.WheelRimNumber && obj.WheelRimNumber != -1)
+                        if (connectionObject.WheelRimNumber > otherJoint.WheelRimNumber && otherJoint.WheelRimNumber != -1)
                             OrderNumber++;
                     }
-                    foreach (VisualConnectionObject obj in schemeObj.SchemeDataObject.ConnectionObjects_From)
+                    foreach (VisualConnectionObject otherJoint in schemeObj.SchemeDataObject.ConnectionObjects_From)
                     {
-                        if (connectionObject.WheelRimNumber > obj.WheelRimNumber && obj.WheelRimNumber != -1)
+                        if (connectionObject.WheelRimNumber > otherJoint.WheelRimNumber && otherJoint.WheelRimNumber != -1)
                             OrderNumber++;
                     }
                 }
                 else
                 {
-                    foreach (VisualConnectionObject obj in schemeObj.SchemeDataObject.ConnectionObjects_To)
+                    foreach (VisualConnectionObject otherJoint in schemeObj.SchemeDataObject.ConnectionObjects_To)
                     {
-                        if (connectionObject.WheelHubNumber > obj.WheelHubNumber && obj.WheelHubNumber != -1)
+                        if (connectionObject.WheelHubNumber > otherJoint.WheelHubNumber && otherJoint.WheelHubNumber != -1)
                             OrderNumber++;
                     }
-                    foreach (VisualConnectionObject obj in schemeObj.SchemeDataObject.ConnectionObjects_From)
+                    foreach (VisualConnectionObject otherJoint in schemeObj.SchemeDataObject.ConnectionObjects_From)
                     {
-                        if (connectionObject.WheelHubNumber > obj.WheelHubNumber && obj.WheelHubNumber != -1)
+                        if (connectionObject.WheelHubNumber > otherJoint.WheelHubNumber && otherJoint.WheelHubNumber != -1)
                             OrderNumber++;
                     }
                 }
@@ -236,9 +236,9 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
         public void SetDetailContour(List<ShaftStepAreaPoints> shaftStepAreaPoints, double xAxisActualMaximum, double dx, double dy)
         {
             DetailContour.Clear();
-            foreach (ShaftStepAreaPoints obj in shaftStepAreaPoints)
+            foreach (ShaftStepAreaPoints contourArea in shaftStepAreaPoints)
             {
-                var area = AreaSeriesMover(obj.GetVisibleAreas(xAxisActualMaximum), dx, dy, xAxisActualMaximum);
+                var area = AreaSeriesMover(contourArea.GetVisibleAreas(xAxisActualMaximum), dx, dy, xAxisActualMaximum);
                 SetCommonLineProperty(area, ProxyObjectsType, AreStrengthResultsValid);
                 area.TrackerFormatString = "";
                 area.MouseDown += MouseDownEvent;
@@ -434,8 +434,7 @@ namespace TFlex.Gears.Plugin.LoadsDiagram
             TFlex.Drawing.Point pointItem = new TFlex.Drawing.Point(point.X, point.Y);
             pointItem.X += dx;
             pointItem.Y += dy;
-            DataPoint dataPoint = new DataPoint(pointItem.X, pointItem.Y);
-            return dataPoint;
+            return new DataPoint(pointItem.X, pointItem.Y);
         }
     }
 }
