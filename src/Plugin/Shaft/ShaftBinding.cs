@@ -75,8 +75,7 @@ namespace TFlex.Gears.Plugin.Shaft
             {
                 if (_handler.Shaft.Input.BindingInformation is ShaftMainBindingToLCS geometryBinding)
                 {
-                    bool reverse = geometryBinding.IsReversed;
-                    geometryBinding.IsReversed = !reverse;
+                    geometryBinding.IsReversed = !geometryBinding.IsReversed;
                     LoadButtonIcon();
                 }
             };
@@ -90,17 +89,17 @@ namespace TFlex.Gears.Plugin.Shaft
         internal void UpdateData(ShaftDialogHandler handler)
         {
             _handler = handler;
-            var document = handler.Shaft;
+            var shaft = handler.Shaft;
             var input = handler.Shaft.Input.BindingInformation;
             bool isGeometryBinding = input is ShaftMainBindingToLCS;
             // When this shaft's own binding sits in second position, it is one of the counted
             // uses, so one is taken off below.
             bool thisLeadingBindingOnSecondPosition = input.Type == ShaftBindingTypes.ToLcsFromStepBinding;
             // A coordinate-system binding counts the objects that use its coordinate system; other
-            // bindings use the document-wide count.
+            // bindings use the shaft-wide count.
             int lcsUsagesCount = isGeometryBinding
-                ? ShaftBindingManager.CountBindingObjects(document, input.LCSObjectId)
-                : ShaftBindingManager.CountBindingObjects(document);
+                ? ShaftBindingManager.CountBindingObjects(shaft, input.LCSObjectId)
+                : ShaftBindingManager.CountBindingObjects(shaft);
             lcsUsagesCount = thisLeadingBindingOnSecondPosition ? lcsUsagesCount - 1 : lcsUsagesCount;
             bool hasSecondaryBindings = lcsUsagesCount > 0;
             // Uses _handler, assigned just above, so the null check never triggers here.
@@ -111,28 +110,28 @@ namespace TFlex.Gears.Plugin.Shaft
             if (input is ShaftBindingToWheel wheelBinding)
             {
                 LCS lcs = doc?.GetObjectById(input.LCSObjectId) as LCS;
-                document.Binding.SetReference(lcs);
+                shaft.Binding.SetReference(lcs);
                 ExternalOperation externalObject = doc?.GetObjectById(wheelBinding.WheelObjectId) as ExternalOperation;
                 LeadingBindingSelect.SetObject(externalObject);
             }
             else if (input is ShaftBindingToGearing gearingBinding)
             {
                 LCS lcs = doc?.GetObjectById(input.LCSObjectId) as LCS;
-                document.Binding.SetReference(lcs);
+                shaft.Binding.SetReference(lcs);
                 ExternalOperation externalObject = doc?.GetObjectById(gearingBinding.GearingObjectId) as ExternalOperation;
                 LeadingBindingSelect.SetObject(externalObject);
             }
             else if (input is ShaftBindingToShaft shaftBinding)
             {
                 LCS lcs = doc?.GetObjectById(input.LCSObjectId) as LCS;
-                document.Binding.SetReference(lcs);
+                shaft.Binding.SetReference(lcs);
                 ExternalOperation externalObject = doc?.GetObjectById(shaftBinding.ConnectedShaftObjectId) as ExternalOperation;
                 LeadingBindingSelect.SetObject(externalObject);
             }
             else
             {
                 LCS lcs = doc?.GetObjectById(input.LCSObjectId) as LCS;
-                document.Binding.SetReference(lcs);
+                shaft.Binding.SetReference(lcs);
                 LeadingBindingSelect.SetObject(lcs);
             }
 
