@@ -617,7 +617,7 @@ namespace TFlex.Gears.Plugin.Bevel
 		{
 			// Links each parameter's variable holder to the value of the matching holder on the
 			// other instance, paired by position as in SetInputParameters.
-			var pairs = GetInputParameters().Zip(other.GetInputParameters(), (val1, val2) => Tuple.Create(val1, val2));
+			var pairs = GetInputParameters().Zip(other.GetInputParameters(), (param, otherParam) => Tuple.Create(param, otherParam));
 			foreach (var pair in pairs)
 				if (pair.Item1 != null && pair.Item2 != null)
 					pair.Item1.VariableHolder.SetReference(pair.Item2.VariableHolder.Value);
