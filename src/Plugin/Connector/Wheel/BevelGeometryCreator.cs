@@ -70,9 +70,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         /// </summary>
         private void MainCalculations()
         {
-            double num1 = 0;
-            double num2 = 0;
-            double num3 = 0;
+            double axialOffset = 0;
+            double radialTipToPitch = 0;
+            double axialTipToPitch = 0;
 
             // Every result is taken from the outer and inner tip and pitch points in the Y-Z
             // section. Diameters are twice the Y radius, and the crown width is the slant distance
@@ -86,23 +86,24 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         Math.Pow(outerTipPoint.Z - innerTipPoint.Z, 2)
                         );
 
-                // The inner root diameter extends the tip-to-pitch slope by CrownOffset. With num2
-                // = 2, num3 = 4 and num1 = 3 it moves the diameter by -2*2*3/4 = -3.
-                num1 = Input.CrownOffset;
-                num2 = ((Output.InnerOutsideConeDiameter / 2) - innerPitchPoint.Y);
-                num3 = innerTipPoint.Z - innerPitchPoint.Z;
+                // The inner root diameter extends the tip-to-pitch slope by CrownOffset. With
+                // radialTipToPitch = 2, axialTipToPitch = 4 and axialOffset = 3 it moves the diameter
+                // by -2*2*3/4 = -3.
+                axialOffset = Input.CrownOffset;
+                radialTipToPitch = ((Output.InnerOutsideConeDiameter / 2) - innerPitchPoint.Y);
+                axialTipToPitch = innerTipPoint.Z - innerPitchPoint.Z;
 
-                // A zero num3, which happens when the inner tip and pitch points share Z, divides
-                // by zero and gives an infinite or NaN diameter.
-                Output.InnerInsideConeDiameter = ((-2 * num2 * num1) / num3) + Output.InnerOutsideConeDiameter;
+                // A zero axialTipToPitch, which happens when the inner tip and pitch points share Z,
+                // divides by zero and gives an infinite or NaN diameter.
+                Output.InnerInsideConeDiameter = ((-2 * radialTipToPitch * axialOffset) / axialTipToPitch) + Output.InnerOutsideConeDiameter;
 
                 // For the outer side the offset also takes in Length, less the axial span between
                 // the outer and inner tip points.
-                num1 = Input.CrownOffset + Input.Length - ((-outerTipPoint.Z) + innerTipPoint.Z);
-                num2 = ((Output.OuterOutsideConeDiameter / 2) - outerPitchPoint.Y);
-                num3 = outerTipPoint.Z - outerPitchPoint.Z;
+                axialOffset = Input.CrownOffset + Input.Length - ((-outerTipPoint.Z) + innerTipPoint.Z);
+                radialTipToPitch = ((Output.OuterOutsideConeDiameter / 2) - outerPitchPoint.Y);
+                axialTipToPitch = outerTipPoint.Z - outerPitchPoint.Z;
 
-                Output.OuterInsideConeDiameter = ((-2 * num2 * num1) / num3) + Output.OuterOutsideConeDiameter;
+                Output.OuterInsideConeDiameter = ((-2 * radialTipToPitch * axialOffset) / axialTipToPitch) + Output.OuterOutsideConeDiameter;
             }
 
             // The CrownOffset mode derives PitchConeTopDistance from CrownOffset, and the PitchConeTop
@@ -112,9 +113,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             {
                 SharedCalculations();
 
-                // num1 and num3 still hold the outer-side values left by SharedCalculations,
-                // because the local function reassigns the captured variables.
-                Input.PitchConeTopDistance = pitchConeTipPoint.Z - Input.Length + num1 - num3;
+                // axialOffset and axialTipToPitch still hold the outer-side values left by
+                // SharedCalculations, because the local function reassigns the captured variables.
+                Input.PitchConeTopDistance = pitchConeTipPoint.Z - Input.Length + axialOffset - axialTipToPitch;
             }
                 
             if (Input.BevelGearPositioningType == BevelGearPositioningType.PitchConeTop)
