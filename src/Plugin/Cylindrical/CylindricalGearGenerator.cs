@@ -137,23 +137,23 @@ namespace TFlex.Gears.Plugin.Cylindrical
                 _hasError = true;
                 return;
             }
-            bool flag = true;
+            bool buildPinion = true;
             // A part whose parent detail is in simplified mode is neither copied nor rebuilt, and
             // its 2D view is skipped too; a parent proxy id of 0 means there is no parent.
             if (_gearPair.Parameters.OnPluginBindingParam.PinionParent.ParentProxyId != 0UL && _document != null &&
                 Utils.IsDetailInSimplifiedMod(_document, _gearPair.Parameters.OnPluginBindingParam.PinionParent))
             {
-                flag = false;
+                buildPinion = false;
             }
 
-            bool flag2 = true;
+            bool buildGear = true;
             if (_gearPair.Parameters.OnPluginBindingParam.GearParent.ParentProxyId != 0UL && _document != null &&
                 Utils.IsDetailInSimplifiedMod(_document, _gearPair.Parameters.OnPluginBindingParam.GearParent))
             {
-                flag2 = false;
+                buildGear = false;
             }
 
-            if (flag)
+            if (buildPinion)
             {
                 // A missing file at a stored path is restored from the gear prototype, and the new
                 // 3D fragment is inserted at once so FragmentGenerator has a part to edit.
@@ -171,7 +171,7 @@ namespace TFlex.Gears.Plugin.Cylindrical
                 }
             }
 
-            if (flag2)
+            if (buildGear)
             {
                 if (_paths.Gear != null && !File.Exists(_paths.Gear.Path))
                 {
@@ -196,12 +196,12 @@ namespace TFlex.Gears.Plugin.Cylindrical
             // 2D paths are made for a rack.
             if (_gearPair.Parameters.Type != GeneralUtils.Type.Rack)
             {
-                if (flag && (_paths.Pinion2d != null && !new Fragment2DEditor(_paths.Pinion2d, _gearPair, true, _gearData).Edit()))
+                if (buildPinion && (_paths.Pinion2d != null && !new Fragment2DEditor(_paths.Pinion2d, _gearPair, true, _gearData).Edit()))
                 {
                     _hasError = true;
                     return;
                 }
-                if (flag2 && (_paths.Gear2d != null && !new Fragment2DEditor(_paths.Gear2d, _gearPair, false, _gearData).Edit()))
+                if (buildGear && (_paths.Gear2d != null && !new Fragment2DEditor(_paths.Gear2d, _gearPair, false, _gearData).Edit()))
                 {
                     _hasError = true;
                     return;
@@ -209,7 +209,7 @@ namespace TFlex.Gears.Plugin.Cylindrical
 
                 // The non-short-circuit & still gives normal precedence here: each 2D view counts
                 // only when its side was rebuilt.
-                if (_gearPair.Pinion2D.HasValue() & flag || _gearPair.Gear2D.HasValue() & flag2)
+                if (_gearPair.Pinion2D.HasValue() & buildPinion || _gearPair.Gear2D.HasValue() & buildGear)
                 {
                     // Both views live on one page, so either view's page can be regenerated for
                     // both.
@@ -761,9 +761,9 @@ namespace TFlex.Gears.Plugin.Cylindrical
             {
                 _gearPair.Gear2D.SetReference(null);
             }
-            bool flag = _gearPair.Pinion2D.Value == null && _paths.Pinion2d != null;
-            bool flag2 = _gearPair.Gear2D.Value == null && _paths.Gear2d != null;
-            if (!flag && !flag2)
+            bool insertPinion2D = _gearPair.Pinion2D.Value == null && _paths.Pinion2d != null;
+            bool insertGear2D = _gearPair.Gear2D.Value == null && _paths.Gear2d != null;
+            if (!insertPinion2D && !insertGear2D)
             {
                 return;
             }
@@ -789,11 +789,11 @@ namespace TFlex.Gears.Plugin.Cylindrical
                 page.Properties.Lines.Thickness.Value = 0.04;
             }
 
-            if (flag)
+            if (insertPinion2D)
             {
                 _gearPair.Pinion2D.SetReference(Insert2DFragment(page, _paths.Pinion2d.Path));
             }
-            if (flag2)
+            if (insertGear2D)
             {
                 _gearPair.Gear2D.SetReference(Insert2DFragment(page, _paths.Gear2d.Path));
             }
