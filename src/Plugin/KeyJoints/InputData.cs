@@ -381,18 +381,18 @@ namespace TFlex.Gears.Plugin.KeyJoints
 		/// <summary>
 		/// This derives the left end from the middle diameter. Each end lies half a length away, so
 		/// it differs by length / (2 * ShaftSlope). Example: middle 45, length 100, slope 10 gives
-		/// b = 5, so the left end is 40 on the smaller side and 50 otherwise.
+		/// halfDifference = 5, so the left end is 40 on the smaller side and 50 otherwise.
 		/// </summary>
 		public void CalculateCustomShaftLeftDiameter(double middleDiameter)
 		{
-			double b = (double)CustomShaftLength / (2.0 * ShaftSlope);
+			double halfDifference = (double)CustomShaftLength / (2.0 * ShaftSlope);
             if (ConeSide == Shaft.ConeSide.Left)
             {
-                CustomShaftLeftDiameter.Set(middleDiameter - b);
+                CustomShaftLeftDiameter.Set(middleDiameter - halfDifference);
 			}
             else
             {
-                CustomShaftLeftDiameter.Set(middleDiameter + b);
+                CustomShaftLeftDiameter.Set(middleDiameter + halfDifference);
 			}
 		}
 
@@ -402,14 +402,14 @@ namespace TFlex.Gears.Plugin.KeyJoints
 		/// </summary>
 		public void CalculateCustomShaftRightDiameter(double middleDiameter)
 		{
-            double num = (double)CustomShaftLength / (2.0 * ShaftSlope);
+            double halfDifference = (double)CustomShaftLength / (2.0 * ShaftSlope);
             if (ConeSide == Shaft.ConeSide.Left)
             {
-                CustomShaftRightDiameter.Set(middleDiameter + num);
+                CustomShaftRightDiameter.Set(middleDiameter + halfDifference);
             }
             else
             {
-                CustomShaftRightDiameter.Set(middleDiameter - num);
+                CustomShaftRightDiameter.Set(middleDiameter - halfDifference);
 			}
 		}
 
@@ -419,29 +419,29 @@ namespace TFlex.Gears.Plugin.KeyJoints
 		/// </summary>
 		public void CalculateCustomHubLeftDiameter(double middleDiameter, bool areShaftAndHubCoDirected = true)
 		{
-			double num = 1;
-			double num2 = (double)CustomHubLength / (2.0 * ShaftSlope);
+			double directionSign = 1;
+			double halfDifference = (double)CustomHubLength / (2.0 * ShaftSlope);
             if (ConeSide == Shaft.ConeSide.Left)
             {
-                CustomHubLeftDiameter.Set(middleDiameter - num*num2);
+                CustomHubLeftDiameter.Set(middleDiameter - directionSign*halfDifference);
             }
             else
             {
-                CustomHubLeftDiameter.Set(middleDiameter + num*num2);
+                CustomHubLeftDiameter.Set(middleDiameter + directionSign*halfDifference);
 			}
 		}
 
 		public void CalculateCustomHubRightDiameter(double middleDiameter, bool areShaftAndHubCoDirected = true)
 		{
-            double num = 1;
-            double num2 = (double)CustomHubLength / (2.0 * ShaftSlope);
+            double directionSign = 1;
+            double halfDifference = (double)CustomHubLength / (2.0 * ShaftSlope);
             if (ConeSide == Shaft.ConeSide.Left)
             {
-                CustomHubRightDiameter.Set(middleDiameter + num * num2);
+                CustomHubRightDiameter.Set(middleDiameter + directionSign * halfDifference);
             }
             else
             {
-                CustomHubRightDiameter.Set(middleDiameter - num * num2);
+                CustomHubRightDiameter.Set(middleDiameter - directionSign * halfDifference);
 			}
 		}
 		/// <summary>
@@ -473,7 +473,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
             // When the shaft and hub are not co-directed, the hub start is moved back by the hub
             // length, so the offset is measured from the hub's other end. Example: a start offset
             // of 30 with a hub length of 100 gives -70.
-            double num = (data.InfoModelData.AreShaftAndHubCoDirected ? data.InfoModelData.ShaftHubStartOffset : (data.InfoModelData.ShaftHubStartOffset - (double)CustomHubLength));
+            double hubStartOffset = (data.InfoModelData.AreShaftAndHubCoDirected ? data.InfoModelData.ShaftHubStartOffset : (data.InfoModelData.ShaftHubStartOffset - (double)CustomHubLength));
             // These are the hub's own parameter objects, not copies, so each Set below changes
             // CustomHubLeftDiameter and CustomHubRightDiameter directly.
             DoubleUnitParameter leftDiameter = CustomHubLeftDiameter;
@@ -493,9 +493,9 @@ namespace TFlex.Gears.Plugin.KeyJoints
                     CustomShaftRightDiameter.Set((double)CustomShaftLength / ShaftSlope + (double)CustomShaftLeftDiameter);
                     if (data.GeneralModelData.IsShaftKeywayToBeCreated)
                     {
-                        // The hub's left end sits num along the shaft cone. Its diameter grows by
-                        // num / ShaftSlope from the shaft's left diameter.
-                        leftDiameter.Set((double)CustomShaftLeftDiameter + num / ShaftSlope);
+                        // The hub's left end sits hubStartOffset along the shaft cone. Its diameter
+                        // grows by hubStartOffset / ShaftSlope from the shaft's left diameter.
+                        leftDiameter.Set((double)CustomShaftLeftDiameter + hubStartOffset / ShaftSlope);
                     }
                     // The right diameter is derived from the left one, so this line must follow
                     // the line that sets the left diameter.
@@ -508,9 +508,9 @@ namespace TFlex.Gears.Plugin.KeyJoints
                     CustomShaftLeftDiameter.Set((double)CustomShaftLength / ShaftSlope + (double)CustomShaftRightDiameter);
                     if (data.GeneralModelData.IsShaftKeywayToBeCreated)
                     {
-                        // This mirrors the smaller-side case. Moving num toward the smaller end
-                        // lowers the diameter by num / ShaftSlope.
-                        rightDiameter.Set((double)CustomShaftRightDiameter - num / ShaftSlope);
+                        // This mirrors the smaller-side case. Moving hubStartOffset toward the
+                        // smaller end lowers the diameter by hubStartOffset / ShaftSlope.
+                        rightDiameter.Set((double)CustomShaftRightDiameter - hubStartOffset / ShaftSlope);
                     }
                     leftDiameter.Set((double)CustomHubLength / ShaftSlope + (double)rightDiameter);
                 }
@@ -525,7 +525,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                         // This inverts the offset step of the shaft-led branch. It must run before
                         // the shaft's right diameter, which is read from the shaft's left
                         // diameter.
-                        CustomShaftLeftDiameter.Set((double)leftDiameter - num / ShaftSlope);
+                        CustomShaftLeftDiameter.Set((double)leftDiameter - hubStartOffset / ShaftSlope);
                     }
                     CustomShaftRightDiameter.Set((double)CustomShaftLength / ShaftSlope + (double)CustomShaftLeftDiameter);
                 }
@@ -534,7 +534,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                     leftDiameter.Set((double)CustomHubLength / ShaftSlope + (double)rightDiameter);
                     if (data.GeneralModelData.IsShaftKeywayToBeCreated)
                     {
-                        CustomShaftRightDiameter.Set((double)rightDiameter + num / ShaftSlope);
+                        CustomShaftRightDiameter.Set((double)rightDiameter + hubStartOffset / ShaftSlope);
                     }
                     CustomShaftLeftDiameter.Set((double)CustomShaftLength / ShaftSlope + (double)CustomShaftRightDiameter);
                 }
@@ -544,7 +544,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 CustomShaftRightDiameter.Set((double)CustomShaftLength / ShaftSlope + (double)CustomShaftLeftDiameter);
                 if (data.GeneralModelData.IsShaftKeywayToBeCreated)
                 {
-                    leftDiameter.Set((double)CustomShaftLeftDiameter + num / ShaftSlope);
+                    leftDiameter.Set((double)CustomShaftLeftDiameter + hubStartOffset / ShaftSlope);
                 }
                 rightDiameter.Set((double)CustomHubLength / ShaftSlope + (double)leftDiameter);
             }
@@ -553,7 +553,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 CustomShaftLeftDiameter.Set((double)CustomShaftLength / ShaftSlope + (double)CustomShaftRightDiameter);
                 if (data.GeneralModelData.IsShaftKeywayToBeCreated)
                 {
-                    rightDiameter.Set((double)CustomShaftRightDiameter - num / ShaftSlope);
+                    rightDiameter.Set((double)CustomShaftRightDiameter - hubStartOffset / ShaftSlope);
                 }
                 leftDiameter.Set((double)CustomHubLength / ShaftSlope + (double)rightDiameter);
             }
