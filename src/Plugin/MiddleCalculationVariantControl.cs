@@ -11,7 +11,7 @@ namespace TFlex.Gears.Plugin
 	{
 		private IControlsData _controlsData;
 
-		public MiddleCalculationVariantControl(IControlsData controlsData) : base((MiddleCalculstionVariant val) => val.GetDescription())
+		public MiddleCalculationVariantControl(IControlsData controlsData) : base((MiddleCalculstionVariant variant) => variant.GetDescription())
 		{
 			_controlsData = controlsData;
 			Label = Resources.IDS_GeometricParameters_MiddleCalcVariant;
@@ -30,11 +30,11 @@ namespace TFlex.Gears.Plugin
 		/// </summary>
 		public void UpdateAvailability(PrecisionAnalysisStandard standard)
 		{
-			bool flag = standard == PrecisionAnalysisStandard.Gost9178_81;
-			bool flag2 = standard == PrecisionAnalysisStandard.Gost10242;
-			SetEnumItemEnabled(MiddleCalculstionVariant.MiddleGeneralNormal, !flag2);
-			SetEnumItemEnabled(MiddleCalculstionVariant.MiddleOffset, !flag);
-			SetEnumItemEnabled(MiddleCalculstionVariant.MiddleToothThickness, !flag);
+			bool isGost9178 = standard == PrecisionAnalysisStandard.Gost9178_81;
+			bool isGost10242 = standard == PrecisionAnalysisStandard.Gost10242;
+			SetEnumItemEnabled(MiddleCalculstionVariant.MiddleGeneralNormal, !isGost10242);
+			SetEnumItemEnabled(MiddleCalculstionVariant.MiddleOffset, !isGost9178);
+			SetEnumItemEnabled(MiddleCalculstionVariant.MiddleToothThickness, !isGost9178);
 		}
 	}
 }
