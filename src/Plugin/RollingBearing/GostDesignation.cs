@@ -87,26 +87,25 @@ namespace TFlex.Gears.Plugin.RollingBearing
 			switch (designVersionType)
 			{
 				case DesignVersionType.RegularDiameter:
-					char digit1 = Designation.ElementAt(designationLenght - 1);
-					char digit2 = Designation.ElementAt(designationLenght - 2);
+					char unitsDigit = Designation.ElementAt(designationLenght - 1);
+					char tensDigit = Designation.ElementAt(designationLenght - 2);
 
-					double val1 = char.GetNumericValue(digit1);
-					double val2 = char.GetNumericValue(digit2);
+					double units = char.GetNumericValue(unitsDigit);
+					double tens = char.GetNumericValue(tensDigit);
 
-					double code = val2 * 10 + val1;
+					double code = tens * 10 + units;
 					if (code < 4) return new double[] { 10, 12, 15, 17 }[(int)code];
 					return code * 5;
 
 				case DesignVersionType.SmallDiameter:
-					digit1 = Designation.ElementAt(designationLenght - 1);
-					val1 = char.GetNumericValue(digit1);
-					return (int)val1;
+					unitsDigit = Designation.ElementAt(designationLenght - 1);
+					units = char.GetNumericValue(unitsDigit);
+					return (int)units;
 
 				case DesignVersionType.SpecificDiameter:
 					string diamStr = Designation.Substring(pointIndex + 1);
 					// Throws FormatException when the text after '/' is not a number.
-					double res = Double.Parse(diamStr);
-					return res;
+					return Double.Parse(diamStr);
 			}
 			return 0;
 		}
@@ -164,13 +163,13 @@ namespace TFlex.Gears.Plugin.RollingBearing
 					}
 					else if (designationLength > 5)
 					{
-						char digit1 = Designation.ElementAt(designationLength - 5);
-						char digit2 = Designation.ElementAt(designationLength - 6);
+						char unitsDigit = Designation.ElementAt(designationLength - 5);
+						char tensDigit = Designation.ElementAt(designationLength - 6);
 
-						double val1 = char.GetNumericValue(digit1);
-						double val2 = char.GetNumericValue(digit2);
+						double units = char.GetNumericValue(unitsDigit);
+						double tens = char.GetNumericValue(tensDigit);
 
-						return (int)((val1) + (val2 * 10));
+						return (int)((units) + (tens * 10));
 					}
 					break;
 
