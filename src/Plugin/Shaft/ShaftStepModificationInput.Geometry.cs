@@ -122,55 +122,52 @@ namespace TFlex.Gears.Plugin.Shaft
 		internal void RecalculateOffset(bool firstTimeBindToGear = false)
 		{
 			ShaftStepInput ownerStep = _ownerStep;
-			double num = 0.0;
+			double beginOffset = 0.0;
 			if (!firstTimeBindToGear && RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 			{
 				switch (BindingOption)
 				{
 					case BindingOptions.ToLeftEdge:
 						{
-							num = 0.0;
+							beginOffset = 0.0;
 							if (Reversed)
 							{
-								num += EntityLength.In_mm();
+								beginOffset += EntityLength.In_mm();
 							}
-							double num2 = ownerStep.Body.StartBindingInfo.BindingOffset.In_mm();
-							num += num2;
+							double bindingOffset = ownerStep.Body.StartBindingInfo.BindingOffset.In_mm();
+							beginOffset += bindingOffset;
 							// The offset change is the negative of the binding offset just moved
 							// into the begin offset, so the part position stays the same.
-							ownerStep.Body.StartBindingInfo.SetOffsetChange(new RealParameter(0.0 - num2, StandardUnits.Length.Millimeter), false);
-							RealParameter parameter = new RealParameter(num, StandardUnits.Length.Millimeter);
-							GeometryBeginOffset.Assign(parameter, true);
+							ownerStep.Body.StartBindingInfo.SetOffsetChange(new RealParameter(0.0 - bindingOffset, StandardUnits.Length.Millimeter), false);
+							GeometryBeginOffset.Assign(new RealParameter(beginOffset, StandardUnits.Length.Millimeter), true);
 							// Left edge returns here and skips the node projection pass below;
 							// center and right edge continue into it.
 							return;
 						}
 					case BindingOptions.ToCenter:
 						{
-							num = 0.0;
+							beginOffset = 0.0;
 							if (Reversed)
 							{
-								num += EntityLength.In_mm() / 2.0;
+								beginOffset += EntityLength.In_mm() / 2.0;
 							}
-							double num2 = ownerStep.Body.StartBindingInfo.BindingOffset.In_mm();
-							num += num2;
-							ownerStep.Body.StartBindingInfo.SetOffsetChange(new RealParameter(0.0 - num2, StandardUnits.Length.Millimeter), false);
-							RealParameter parameter = new RealParameter(num, StandardUnits.Length.Millimeter);
-							GeometryBeginOffset.Assign(parameter, true);
+							double bindingOffset = ownerStep.Body.StartBindingInfo.BindingOffset.In_mm();
+							beginOffset += bindingOffset;
+							ownerStep.Body.StartBindingInfo.SetOffsetChange(new RealParameter(0.0 - bindingOffset, StandardUnits.Length.Millimeter), false);
+							GeometryBeginOffset.Assign(new RealParameter(beginOffset, StandardUnits.Length.Millimeter), true);
 							break;
 						}
 					case BindingOptions.ToRightEdge:
 						{
-							num = 0.0;
+							beginOffset = 0.0;
 							if (Reversed)
 							{
-								num += EntityLength.In_mm() / 2.0;
+								beginOffset += EntityLength.In_mm() / 2.0;
 							}
-							double num2 = ownerStep.Body.EndBindingInfo.BindingOffset.In_mm();
-							num += num2;
-							ownerStep.Body.EndBindingInfo.SetOffsetChange(new RealParameter(0.0 - num2, StandardUnits.Length.Millimeter), false);
-							RealParameter parameter = new RealParameter(num, StandardUnits.Length.Millimeter);
-							GeometryBeginOffset.Assign(parameter, true);
+							double bindingOffset = ownerStep.Body.EndBindingInfo.BindingOffset.In_mm();
+							beginOffset += bindingOffset;
+							ownerStep.Body.EndBindingInfo.SetOffsetChange(new RealParameter(0.0 - bindingOffset, StandardUnits.Length.Millimeter), false);
+							GeometryBeginOffset.Assign(new RealParameter(beginOffset, StandardUnits.Length.Millimeter), true);
 							break;
 						}
 				}
@@ -191,13 +188,12 @@ namespace TFlex.Gears.Plugin.Shaft
 							// Offset is the node position relative to the step start, minus the
 							// entity length when reversed. Example: node 130, start 100, length
 							// 20, reversed gives 10 mm.
-							num = startNodeCoodinateFromShaftBase.Value - ownerStep.Body.StartCoordinate;
+							beginOffset = startNodeCoodinateFromShaftBase.Value - ownerStep.Body.StartCoordinate;
 							if (Reversed)
 							{
-								num -= EntityLength.In_mm();
+								beginOffset -= EntityLength.In_mm();
 							}
-							RealParameter parameter2 = new RealParameter(num, StandardUnits.Length.Millimeter);
-							GeometryBeginOffset.Assign(parameter2, true);
+							GeometryBeginOffset.Assign(new RealParameter(beginOffset, StandardUnits.Length.Millimeter), true);
 							return;
 						}
 					case BindingOptions.ToRightEdge:
@@ -208,18 +204,16 @@ namespace TFlex.Gears.Plugin.Shaft
 				double? endNodeCoodinateFromShaftBase = EndNodeCoodinateFromShaftBase;
 				if (endNodeCoodinateFromShaftBase.HasValue)
 				{
-					double value = endNodeCoodinateFromShaftBase.Value;
+					double nodeCoordinate = endNodeCoodinateFromShaftBase.Value;
 					// Right-edge offset is measured back from the step end: end 200 and node 185
 					// give 15 mm.
-					num = ownerStep.Body.EndCoordinate - value;
-					RealParameter parameter3 = new RealParameter(num, StandardUnits.Length.Millimeter);
-					GeometryBeginOffset.Assign(parameter3, true);
+					beginOffset = ownerStep.Body.EndCoordinate - nodeCoordinate;
+					GeometryBeginOffset.Assign(new RealParameter(beginOffset, StandardUnits.Length.Millimeter), true);
 				}
 			}
 			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 			{
-				RealParameter parameter4 = new RealParameter(0.0, StandardUnits.Length.Millimeter);
-				GeometryBeginOffset.Assign(parameter4, true);
+				GeometryBeginOffset.Assign(new RealParameter(0.0, StandardUnits.Length.Millimeter), true);
 			}
 		}
 
@@ -250,7 +244,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
 		private void UpdateOffsetParameter(EdgeOfShaftStep side)
 		{
-			double num = 0.0;
+			double offset = 0.0;
 			if (_ownerStep == null)
 			{
 				return;
@@ -264,18 +258,18 @@ namespace TFlex.Gears.Plugin.Shaft
 						{
 							break;
 						}
-						double value = startNodeCoodinateFromShaftBase.Value;
+						double nodeCoordinate = startNodeCoodinateFromShaftBase.Value;
 						// Start-side offsets may carry a sign flip from the owner step; end-side
 						// offsets are never flipped.
-						int num2 = ShaftUtils.ReverseStartOffset(_ownerStep);
+						int offsetSign = ShaftUtils.ReverseStartOffset(_ownerStep);
 						RealParameter bindingOffset = _ownerStep.Body.StartBindingInfo.BindingOffset;
-						num = _ownerStep.Body.StartCoordinate - value;
+						offset = _ownerStep.Body.StartCoordinate - nodeCoordinate;
 						// Rounded to 0.001 mm before conversion to the parameter's own unit.
-						num = Math.Round(num, 3);
-						Unit unit2 = bindingOffset.Unit;
-						num = Unit.Convert(StandardUnits.Length.Millimeter, unit2, num);
-						num *= (double)num2;
-						bindingOffset.Assign(new RealParameter(num, unit2), true);
+						offset = Math.Round(offset, 3);
+						Unit unit = bindingOffset.Unit;
+						offset = Unit.Convert(StandardUnits.Length.Millimeter, unit, offset);
+						offset *= (double)offsetSign;
+						bindingOffset.Assign(new RealParameter(offset, unit), true);
 						break;
 					}
 				case EdgeOfShaftStep.End:
@@ -285,13 +279,13 @@ namespace TFlex.Gears.Plugin.Shaft
 						{
 							break;
 						}
-						double value2 = endNodeCoodinateFromShaftBase.Value;
-						RealParameter bindingOffset2 = _ownerStep.Body.EndBindingInfo.BindingOffset;
-						num = _ownerStep.Body.EndCoordinate - value2;
-						num = Math.Round(num, 3);
-						Unit unit = bindingOffset2.Unit;
-						num = Unit.Convert(StandardUnits.Length.Millimeter, unit, num);
-						bindingOffset2.Assign(new RealParameter(num, unit), true);
+						double nodeCoordinate = endNodeCoodinateFromShaftBase.Value;
+						RealParameter bindingOffset = _ownerStep.Body.EndBindingInfo.BindingOffset;
+						offset = _ownerStep.Body.EndCoordinate - nodeCoordinate;
+						offset = Math.Round(offset, 3);
+						Unit unit = bindingOffset.Unit;
+						offset = Unit.Convert(StandardUnits.Length.Millimeter, unit, offset);
+						bindingOffset.Assign(new RealParameter(offset, unit), true);
 						break;
 					}
 			}
@@ -309,8 +303,8 @@ namespace TFlex.Gears.Plugin.Shaft
 			Node3D node3D = ((side == GearingAndJointHelper.SideOfConnected.Start) ? StartNodeObject : EndNodeObject);
 			if (node3D == null)
 			{
-				double num2 = ((SelectedProxyType == ShaftStepModification.BevelGear) ? EntityLength.In_mm() : 0.0);
-				double offsetFromBaseLCS = GearingAndJointHelper.GetOffsetFromBaseLCS((side == GearingAndJointHelper.SideOfConnected.Start) ? shaftStepInput.Body.StartBindingInfo : shaftStepInput.Body.EndBindingInfo, shaftStepInput, exOper, side, num2, 0.0);
+				double bevelLength = ((SelectedProxyType == ShaftStepModification.BevelGear) ? EntityLength.In_mm() : 0.0);
+				double offsetFromBaseLCS = GearingAndJointHelper.GetOffsetFromBaseLCS((side == GearingAndJointHelper.SideOfConnected.Start) ? shaftStepInput.Body.StartBindingInfo : shaftStepInput.Body.EndBindingInfo, shaftStepInput, exOper, side, bevelLength, 0.0);
 				double? jointBaseLCSCoodinateFromShaftBase = JointBaseLCSCoodinateFromShaftBase;
 				if (jointBaseLCSCoodinateFromShaftBase.HasValue)
 				{
@@ -331,10 +325,10 @@ namespace TFlex.Gears.Plugin.Shaft
 			Node3D node3D = ((side == GearingAndJointHelper.SideOfConnected.Start) ? StartNodeObject : EndNodeObject);
 			if (node3D == null)
 			{
-				double num2 = ((SelectedProxyType == ShaftStepModification.BevelGear) ? EntityLength.In_mm() : 0.0);
+				double bevelLength = ((SelectedProxyType == ShaftStepModification.BevelGear) ? EntityLength.In_mm() : 0.0);
 				// Unlike the base-LCS version, no binding info is passed when computing the
 				// fallback offset.
-				double offsetFromBaseLCS = GearingAndJointHelper.GetOffsetFromBaseLCS(null, shaftStepInput, exOper, side, num2, 0.0);
+				double offsetFromBaseLCS = GearingAndJointHelper.GetOffsetFromBaseLCS(null, shaftStepInput, exOper, side, bevelLength, 0.0);
 				double? jointBaseLCSCoodinateFromShaftBase = JointBaseLCSCoodinateFromShaftBase;
 				if (jointBaseLCSCoodinateFromShaftBase.HasValue)
 				{
@@ -387,28 +381,28 @@ namespace TFlex.Gears.Plugin.Shaft
 			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 			{
 				double startCoordinate = _ownerStep.Body.StartCoordinate;
-				double calculateOffsetValue = _ownerStep.Body.StartBindingInfo.CalculateOffsetValue;
-				double calculateOffsetValue2 = _ownerStep.Body.EndBindingInfo.CalculateOffsetValue;
-				double num = _ownerStep.Body.Length.In_mm();
+				double startOffset = _ownerStep.Body.StartBindingInfo.CalculateOffsetValue;
+				double endOffset = _ownerStep.Body.EndBindingInfo.CalculateOffsetValue;
+				double stepLength = _ownerStep.Body.Length.In_mm();
 				switch (SelectedProxyType)
 				{
 					case ShaftStepModification.CylinderGear:
-						result = (Reversed ? (startCoordinate + num - calculateOffsetValue2) : (startCoordinate + calculateOffsetValue));
+						result = (Reversed ? (startCoordinate + stepLength - endOffset) : (startCoordinate + startOffset));
 						break;
 					case ShaftStepModification.BevelGear:
 						if (BevelContour != null)
 						{
 							// Bevel gears subtract the start offset where cylindrical gears add
 							// it.
-							result = (Reversed ? (startCoordinate + num - calculateOffsetValue2) : (startCoordinate + (0.0 - calculateOffsetValue)));
+							result = (Reversed ? (startCoordinate + stepLength - endOffset) : (startCoordinate + (0.0 - startOffset)));
 						}
 						break;
 					case ShaftStepModification.WormGear:
 						{
-							double num2 = EntityLength.In_mm();
+							double entityLength = EntityLength.In_mm();
 							// Worm binding sits at mid-width: start 100, offset 10 and length 40
 							// give 130 when not reversed.
-							result = (Reversed ? (startCoordinate + num - calculateOffsetValue2 - num2 / 2.0) : (startCoordinate + calculateOffsetValue + num2 / 2.0));
+							result = (Reversed ? (startCoordinate + stepLength - endOffset - entityLength / 2.0) : (startCoordinate + startOffset + entityLength / 2.0));
 							break;
 						}
 					case ShaftStepModification.Spline:
@@ -437,14 +431,14 @@ namespace TFlex.Gears.Plugin.Shaft
 					break;
 				case 4:
 					{
-						double num = 0.0;
+						double backConeHeight = 0.0;
 						BevelWorpieceStepInput bevelWorpieceStepInput = OwnerStepBody as BevelWorpieceStepInput;
 						if (bevelWorpieceStepInput != null)
 						{
-							num = bevelWorpieceStepInput.BackConeHeight.In_mm();
+							backConeHeight = bevelWorpieceStepInput.BackConeHeight.In_mm();
 							// Bevel position is shifted by the back cone height and the bevel
 							// shift; a non-bevel body leaves only the offset.
-							result = (Reversed ? (OwnerStepBody.EndCoordinate + BevelContour.BevelShift.In_mm() - num) : (OwnerStepBody.StartCoordinate - BevelContour.BevelShift.In_mm() + num));
+							result = (Reversed ? (OwnerStepBody.EndCoordinate + BevelContour.BevelShift.In_mm() - backConeHeight) : (OwnerStepBody.StartCoordinate - BevelContour.BevelShift.In_mm() + backConeHeight));
 						}
 						result += GeometryBeginOffset?.In_mm() ?? 0.0;
 						break;
@@ -470,8 +464,8 @@ namespace TFlex.Gears.Plugin.Shaft
 				case 4:
 					{
 						BevelBodyContourInformation bevelContour = BevelContour;
-						double num = bevelContour?.Height?.In_mm() ?? 0.0;
-						result = (Reversed ? OwnerStepBody.EndCoordinate : (OwnerStepBody.EndCoordinate - num));
+						double bevelHeight = bevelContour?.Height?.In_mm() ?? 0.0;
+						result = (Reversed ? OwnerStepBody.EndCoordinate : (OwnerStepBody.EndCoordinate - bevelHeight));
 						// The bevel case subtracts the offset, while the other offset-aware cases
 						// add it.
 						result -= GeometryBeginOffset.In_mm();
@@ -500,7 +494,7 @@ namespace TFlex.Gears.Plugin.Shaft
 			double result = 0.0;
 			// Center binding measures from the step middle: start 100 and end 200 place the middle
 			// at 150 before the offset and half-width shift.
-			double num = OwnerStepBody.EndCoordinate - OwnerStepBody.StartCoordinate;
+			double stepLength = OwnerStepBody.EndCoordinate - OwnerStepBody.StartCoordinate;
 			ExternalOperation externalOperation = ConnectedProxyOperation;
 			switch (externalOperation?.TypeID ?? (-1))
 			{
@@ -510,23 +504,23 @@ namespace TFlex.Gears.Plugin.Shaft
 				case 100:
 				default:
 					result = (Reversed ? (0.0 + EntityLength.In_mm() / 2.0) : (0.0 - EntityLength.In_mm() / 2.0));
-					result += GeometryBeginOffset.In_mm() + OwnerStepBody.StartCoordinate + num / 2.0;
+					result += GeometryBeginOffset.In_mm() + OwnerStepBody.StartCoordinate + stepLength / 2.0;
 					break;
 				case 4:
 					{
 						BevelBodyContourInformation bevelContour = BevelContour;
-						double num2 = bevelContour?.Height?.In_mm() ?? 0.0;
-						result = (Reversed ? (0.0 + num2 / 2.0) : (0.0 - num2 / 2.0));
-						result += GeometryBeginOffset.In_mm() + OwnerStepBody.StartCoordinate + num / 2.0;
+						double bevelHeight = bevelContour?.Height?.In_mm() ?? 0.0;
+						result = (Reversed ? (0.0 + bevelHeight / 2.0) : (0.0 - bevelHeight / 2.0));
+						result += GeometryBeginOffset.In_mm() + OwnerStepBody.StartCoordinate + stepLength / 2.0;
 						break;
 					}
 				// Worm gears bind at the step middle plus offset, with no half-width shift.
 				case 5:
 					result = 0.0;
-					result += GeometryBeginOffset.In_mm() + OwnerStepBody.StartCoordinate + num / 2.0;
+					result += GeometryBeginOffset.In_mm() + OwnerStepBody.StartCoordinate + stepLength / 2.0;
 					break;
 				case 101:
-					result += GeometryBeginOffset.In_mm() + OwnerStepBody.StartCoordinate + num / 2.0;
+					result += GeometryBeginOffset.In_mm() + OwnerStepBody.StartCoordinate + stepLength / 2.0;
 					break;
 			}
 			return result;
@@ -557,11 +551,11 @@ namespace TFlex.Gears.Plugin.Shaft
 		{
 			double result = 0.0;
 			ExternalOperation externalOperation = ConnectedProxyOperation;
-			int num = externalOperation?.TypeID ?? (-1);
+			int typeId = externalOperation?.TypeID ?? (-1);
 			// Key and spline joints always use the bound formulas, whatever the relation.
-			if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft || num == 101 || num == 100)
+			if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft || typeId == 101 || typeId == 100)
 			{
-				switch (num)
+				switch (typeId)
 				{
 					case 1:
 						result = (Reversed ? (OwnerStepBody.StartCoordinate + EntityLength.In_mm()) : OwnerStepBody.StartCoordinate);
@@ -572,9 +566,9 @@ namespace TFlex.Gears.Plugin.Shaft
 							{
 								break;
 							}
-							double num2 = bevelWorpieceStepInput.BackConeHeight.In_mm();
+							double backConeHeight = bevelWorpieceStepInput.BackConeHeight.In_mm();
 							RealParameter bevelShift = BevelContour.BevelShift;
-							result = (Reversed ? (OwnerStepBody.EndCoordinate - num2 + (double)bevelShift) : (OwnerStepBody.StartCoordinate + num2 - (double)bevelShift));
+							result = (Reversed ? (OwnerStepBody.EndCoordinate - backConeHeight + (double)bevelShift) : (OwnerStepBody.StartCoordinate + backConeHeight - (double)bevelShift));
 							break;
 						}
 					case 5:
@@ -601,12 +595,12 @@ namespace TFlex.Gears.Plugin.Shaft
 			}
 			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 			{
-				double num3 = _ownerStep.Body.StartBindingInfo.BindingOffset.In_mm();
-				switch (num)
+				double startBindingOffset = _ownerStep.Body.StartBindingInfo.BindingOffset.In_mm();
+				switch (typeId)
 				{
 					case 1:
 					default:
-						result = (Reversed ? (OwnerStepBody.StartCoordinate + EntityLength.In_mm() + num3) : (OwnerStepBody.StartCoordinate + num3));
+						result = (Reversed ? (OwnerStepBody.StartCoordinate + EntityLength.In_mm() + startBindingOffset) : (OwnerStepBody.StartCoordinate + startBindingOffset));
 						break;
 					case 2:
 					case 3:
@@ -620,13 +614,13 @@ namespace TFlex.Gears.Plugin.Shaft
 							{
 								break;
 							}
-							double num4 = BevelContour?.BevelShift.In_mm() ?? 0.0;
-							double num2 = bevelWorpieceStepInput.BackConeHeight.In_mm();
-							result = (Reversed ? (OwnerStepBody.EndCoordinate + (0.0 - num2) + num4 + num3) : (OwnerStepBody.StartCoordinate + num2 - num4 + num3));
+							double bevelShift = BevelContour?.BevelShift.In_mm() ?? 0.0;
+							double backConeHeight = bevelWorpieceStepInput.BackConeHeight.In_mm();
+							result = (Reversed ? (OwnerStepBody.EndCoordinate + (0.0 - backConeHeight) + bevelShift + startBindingOffset) : (OwnerStepBody.StartCoordinate + backConeHeight - bevelShift + startBindingOffset));
 							break;
 						}
 					case 5:
-						result = OwnerStepBody.StartCoordinate + EntityLength.In_mm() / 2.0 + num3;
+						result = OwnerStepBody.StartCoordinate + EntityLength.In_mm() / 2.0 + startBindingOffset;
 						break;
 				}
 			}
@@ -637,10 +631,10 @@ namespace TFlex.Gears.Plugin.Shaft
 		{
 			double result = 0.0;
 			ExternalOperation externalOperation = ConnectedProxyOperation;
-			int num = externalOperation?.TypeID ?? (-1);
+			int typeId = externalOperation?.TypeID ?? (-1);
 			if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 			{
-				switch (num)
+				switch (typeId)
 				{
 					case 1:
 					case 2:
@@ -652,8 +646,8 @@ namespace TFlex.Gears.Plugin.Shaft
 					case 4:
 						{
 							BevelBodyContourInformation bevelContour = BevelContour;
-							double num2 = bevelContour?.Height?.In_mm() ?? 0.0;
-							result = (Reversed ? OwnerStepBody.EndCoordinate : (OwnerStepBody.EndCoordinate - num2));
+							double bevelHeight = bevelContour?.Height?.In_mm() ?? 0.0;
+							result = (Reversed ? OwnerStepBody.EndCoordinate : (OwnerStepBody.EndCoordinate - bevelHeight));
 							break;
 						}
 					case 5:
@@ -681,12 +675,12 @@ namespace TFlex.Gears.Plugin.Shaft
 		private double CenterEdgeFragmentCoordinate()
 		{
 			double result = 0.0;
-			double num = OwnerStepBody.EndCoordinate - OwnerStepBody.StartCoordinate;
+			double stepLength = OwnerStepBody.EndCoordinate - OwnerStepBody.StartCoordinate;
 			ExternalOperation externalOperation = ConnectedProxyOperation;
-			int num2 = externalOperation?.TypeID ?? (-1);
+			int typeId = externalOperation?.TypeID ?? (-1);
 			if (RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 			{
-				switch (num2)
+				switch (typeId)
 				{
 					case 2:
 					case 3:
@@ -698,8 +692,8 @@ namespace TFlex.Gears.Plugin.Shaft
 					case 4:
 						{
 							BevelBodyContourInformation bevelContour = BevelContour;
-							double num3 = bevelContour?.Height?.In_mm() ?? 0.0;
-							result = (Reversed ? (0.0 + num3 / 2.0) : (0.0 - num3 / 2.0));
+							double bevelHeight = bevelContour?.Height?.In_mm() ?? 0.0;
+							result = (Reversed ? (0.0 + bevelHeight / 2.0) : (0.0 - bevelHeight / 2.0));
 							break;
 						}
 					case 5:
@@ -708,7 +702,7 @@ namespace TFlex.Gears.Plugin.Shaft
 					case 101:
 						break;
 				}
-				result += GeometryBeginOffset.In_mm() + OwnerStepBody.StartCoordinate + num / 2.0;
+				result += GeometryBeginOffset.In_mm() + OwnerStepBody.StartCoordinate + stepLength / 2.0;
 			}
 			else if (RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 			{
