@@ -320,12 +320,12 @@ namespace TFlex.Gears.Plugin.Cylindrical
             _paths = new CylindricalPaths();
             if (!_isPreview)
             {
-                Fragment3D fragment = pair.Pinion.Value;
-                if (fragment != null)
+                Fragment3D pinionFragment = pair.Pinion.Value;
+                if (pinionFragment != null)
                 {
-                    // An existing fragment's file link wins over the stored relative path, so a
+                    // An existing pinionFragment's file link wins over the stored relative path, so a
                     // moved or renamed file is still followed.
-                    _paths.Pinion = new PrototypePath(fragment.FileLink);
+                    _paths.Pinion = new PrototypePath(pinionFragment.FileLink);
                 }
                 else if (pinion)
                 {
@@ -339,10 +339,10 @@ namespace TFlex.Gears.Plugin.Cylindrical
 
             if (!_isPreview)
             {
-                Fragment3D fragment2 = pair.Gear.Value;
-                if (fragment2 != null)
+                Fragment3D gearFragment = pair.Gear.Value;
+                if (gearFragment != null)
                 {
-                    _paths.Gear = new PrototypePath(fragment2.FileLink);
+                    _paths.Gear = new PrototypePath(gearFragment.FileLink);
                 }
                 else if (gear)
                 {
@@ -359,10 +359,10 @@ namespace TFlex.Gears.Plugin.Cylindrical
             {
                 if (pinion)
                 {
-                    Fragment fragment3 = pair.Pinion2D.Value;
-                    if (fragment3 != null)
+                    Fragment pinion2DFragment = pair.Pinion2D.Value;
+                    if (pinion2DFragment != null)
                     {
-                        _paths.Pinion2d = new PrototypePath(fragment3.FileLink);
+                        _paths.Pinion2d = new PrototypePath(pinion2DFragment.FileLink);
                     }
                     else
                     {
@@ -372,10 +372,10 @@ namespace TFlex.Gears.Plugin.Cylindrical
 
                 if (gear)
                 {
-                    Fragment fragment4 = pair.Gear2D.Value;
-                    if (fragment4 != null)
+                    Fragment gear2DFragment = pair.Gear2D.Value;
+                    if (gear2DFragment != null)
                     {
-                        _paths.Gear2d = new PrototypePath(fragment4.FileLink);
+                        _paths.Gear2d = new PrototypePath(gear2DFragment.FileLink);
                     }
                     else
                     {
