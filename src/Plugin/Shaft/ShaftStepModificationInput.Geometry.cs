@@ -314,8 +314,8 @@ namespace TFlex.Gears.Plugin.Shaft
 			}
 			ModelPoint3D point = node3D?.Geometry.Point;
 			PointsLCS shaftBaseLCS = ShaftBaseLCS;
-			Point3D value = TFlexUtils.ProjectionOnAxis(shaftBaseLCS, point, TFlex.Gears.Plugin.Connector.Wheel.LeadingAxis.X);
-			return TFlexUtils.GetProjectionCoordinate(shaftBaseLCS, value);
+			Point3D projection = TFlexUtils.ProjectionOnAxis(shaftBaseLCS, point, TFlex.Gears.Plugin.Connector.Wheel.LeadingAxis.X);
+			return TFlexUtils.GetProjectionCoordinate(shaftBaseLCS, projection);
 		}
 
 		private double? GetProjectionOnShaftBindingLCS(GearingAndJointHelper.SideOfConnected side)
@@ -338,8 +338,8 @@ namespace TFlex.Gears.Plugin.Shaft
 			}
 			ModelPoint3D point = node3D?.Geometry.Point;
 			PointsLCS shaftBindingLCS = ShaftBindingLCS;
-			Point3D value = TFlexUtils.ProjectionOnAxis(shaftBindingLCS, point, TFlex.Gears.Plugin.Connector.Wheel.LeadingAxis.X);
-			return TFlexUtils.GetProjectionCoordinate(shaftBindingLCS, value);
+			Point3D projection = TFlexUtils.ProjectionOnAxis(shaftBindingLCS, point, TFlex.Gears.Plugin.Connector.Wheel.LeadingAxis.X);
+			return TFlexUtils.GetProjectionCoordinate(shaftBindingLCS, projection);
 		}
 
 		private double? GetGearingBaseLCSCoord()
@@ -352,8 +352,8 @@ namespace TFlex.Gears.Plugin.Shaft
 			}
 			LCS jointBaseLCS = JointBaseLCS;
 			ModelPoint3D origin = jointBaseLCS?.Geometry.Origin;
-			Point3D value = TFlexUtils.ProjectionOnAxis(shaftBaseLCS, origin, TFlex.Gears.Plugin.Connector.Wheel.LeadingAxis.X);
-			return TFlexUtils.GetProjectionCoordinate(shaftBaseLCS, value);
+			Point3D projection = TFlexUtils.ProjectionOnAxis(shaftBaseLCS, origin, TFlex.Gears.Plugin.Connector.Wheel.LeadingAxis.X);
+			return TFlexUtils.GetProjectionCoordinate(shaftBaseLCS, projection);
 		}
 
 		/// <summary>
