@@ -176,14 +176,9 @@ namespace TFlex.Gears.Plugin.Shaft
 				_bevelData = _ownerModification.BevelGearCalculator;
 				// The bevel shift is the axial Z coordinate of the outer tooth surface point on
 				// the face cone.
-				RealParameter bevelShift = new RealParameter(_bevelShaftAndWheelConnectionParam.FaceConeParam.OuterToothSurfacePointByY.Z, StandardUnits.Length.Millimeter);
-				BevelShift = bevelShift;
-				double value = FindStartCoord();
-				RealParameter startCoord = new RealParameter(value, StandardUnits.Length.Millimeter);
-				StartCoord = startCoord;
-				double value2 = FindEndCoord();
-				RealParameter endCoord = new RealParameter(value2, StandardUnits.Length.Millimeter);
-				EndCoord = endCoord;
+				BevelShift = new RealParameter(_bevelShaftAndWheelConnectionParam.FaceConeParam.OuterToothSurfacePointByY.Z, StandardUnits.Length.Millimeter);
+				StartCoord = new RealParameter(FindStartCoord(), StandardUnits.Length.Millimeter);
+				EndCoord = new RealParameter(FindEndCoord(), StandardUnits.Length.Millimeter);
 				CalculateConeBodyDiameters();
 			}
 
@@ -195,31 +190,31 @@ namespace TFlex.Gears.Plugin.Shaft
 			{
 				Transformations transformations = new Transformations();
 				ShaftStepModificationInput ownerModification = _ownerModification;
-				bool flag = ownerModification.Reversed;
+				bool reversed = ownerModification.Reversed;
 				ShaftStepInput ownerStep = _ownerModification.GetOwnerStep();
 				if (ownerModification.RelationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 				{
-					if (flag)
+					if (reversed)
 					{
 						transformations.AddRotation(180.0, LeadingAxis.Z);
 					}
-					double num = ownerStep?.Body.StartCoordinate ?? 0.0;
-					double num2 = FindStartCoord();
-					if (flag)
+					double stepStart = ownerStep?.Body.StartCoordinate ?? 0.0;
+					double partStart = FindStartCoord();
+					if (reversed)
 					{
-						num2 += _ownerModification.EntityLength.In_mm();
+						partStart += _ownerModification.EntityLength.In_mm();
 						// Under that rotation the start moves by the part length before negation:
 						// start 5, length 30 becomes -35.
-						num2 *= -1.0;
-						num *= -1.0;
+						partStart *= -1.0;
+						stepStart *= -1.0;
 					}
-					transformations.AddTranslation(num2, LeadingAxis.X);
-					transformations.AddTranslation(num, LeadingAxis.X);
+					transformations.AddTranslation(partStart, LeadingAxis.X);
+					transformations.AddTranslation(stepStart, LeadingAxis.X);
 				}
 				else if (ownerModification.RelationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 				{
-					double num = ownerStep?.Body.StartCoordinate ?? 0.0;
-					double num3 = ownerStep.Body.Length.In_mm();
+					double position = ownerStep?.Body.StartCoordinate ?? 0.0;
+					double stepLength = ownerStep.Body.Length.In_mm();
 					if (ownerModification.Reversed)
 					{
 						transformations.AddRotation(180.0, LeadingAxis.Z);
@@ -229,36 +224,36 @@ namespace TFlex.Gears.Plugin.Shaft
 						case BindingOptions.ToLeftEdge:
 							if (ownerModification.Reversed)
 							{
-								num += ownerModification.EntityLength.In_mm();
+								position += ownerModification.EntityLength.In_mm();
 							}
-							num += ownerModification.GeometryBeginOffset.In_mm();
+							position += ownerModification.GeometryBeginOffset.In_mm();
 							break;
 						case BindingOptions.ToCenter:
-							num += ownerModification.GeometryBeginOffset.In_mm();
+							position += ownerModification.GeometryBeginOffset.In_mm();
 							if (ownerModification.Reversed)
 							{
-								num += ownerModification.EntityLength.In_mm() / 2.0;
+								position += ownerModification.EntityLength.In_mm() / 2.0;
 							}
 							else
 							{
-								num -= ownerModification.EntityLength.In_mm() / 2.0;
+								position -= ownerModification.EntityLength.In_mm() / 2.0;
 							}
-							num += num3 / 2.0;
+							position += stepLength / 2.0;
 							break;
 						case BindingOptions.ToRightEdge:
-							num += num3;
+							position += stepLength;
 							if (!ownerModification.Reversed)
 							{
-								num -= ownerModification.EntityLength.In_mm();
+								position -= ownerModification.EntityLength.In_mm();
 							}
-							num -= ownerModification.GeometryBeginOffset.In_mm();
+							position -= ownerModification.GeometryBeginOffset.In_mm();
 							break;
 					}
 					if (ownerModification.Reversed)
 					{
-						num *= -1.0;
+						position *= -1.0;
 					}
-					transformations.AddTranslation(num, LeadingAxis.X);
+					transformations.AddTranslation(position, LeadingAxis.X);
 				}
 				return transformations;
 			}
@@ -273,31 +268,31 @@ namespace TFlex.Gears.Plugin.Shaft
 				double innerPitchDiameter = InnerPitchDiameter;
 				// Pitch cone generatrix: slope from 180 degrees minus the pitch angle, passing
 				// through the outer pitch radius.
-				StraightLine straightLine = new StraightLine(Math.Tan(TFlex.Gears.GeneralUtils.Utils.DegreeToRadians(180.0 - (double)pitchAngleValue)), outerPitchDiameter / 2.0);
-				PipePathPoint point = new PipePathPoint(0.0, 0.0, outerPitchDiameter / 2.0);
-				PipePathPoint innerPitchPoint = straightLine.PointOnLineByZ(innerPitchDiameter / 2.0);
+				StraightLine pitchLine = new StraightLine(Math.Tan(TFlex.Gears.GeneralUtils.Utils.DegreeToRadians(180.0 - (double)pitchAngleValue)), outerPitchDiameter / 2.0);
+				PipePathPoint outerPitchPoint = new PipePathPoint(0.0, 0.0, outerPitchDiameter / 2.0);
+				PipePathPoint innerPitchPoint = pitchLine.PointOnLineByZ(innerPitchDiameter / 2.0);
 				// Face points are found on normals to the pitch line through the outer and inner
 				// pitch points, at the face radii.
-				PipePathPoint outerFacePoint = TypicalGeometricTasks.LineNormalToLineThrPoint(straightLine, point).PointOnLineByZ(outerFaceDiameter / 2.0);
-				PipePathPoint innerFacePoint = TypicalGeometricTasks.LineNormalToLineThrPoint(straightLine, innerPitchPoint).PointOnLineByZ(innerFaceDiameter / 2.0);
-				StraightLine straightLine4 = TypicalGeometricTasks.LineByTwoPoints(outerFacePoint, innerFacePoint);
+				PipePathPoint outerFacePoint = TypicalGeometricTasks.LineNormalToLineThrPoint(pitchLine, outerPitchPoint).PointOnLineByZ(outerFaceDiameter / 2.0);
+				PipePathPoint innerFacePoint = TypicalGeometricTasks.LineNormalToLineThrPoint(pitchLine, innerPitchPoint).PointOnLineByZ(innerFaceDiameter / 2.0);
+				StraightLine faceLine = TypicalGeometricTasks.LineByTwoPoints(outerFacePoint, innerFacePoint);
 				// The cone diameters are taken at axial 0 and at the inner pitch point; the height
 				// is the axial distance to the latter.
-				PipePathPoint pipePathPoint = straightLine4.PointOnLineByY(0.0);
-				PipePathPoint pipePathPoint2 = straightLine4.PointOnLineByY(innerPitchPoint.Y);
+				PipePathPoint outerConePoint = faceLine.PointOnLineByY(0.0);
+				PipePathPoint innerConePoint = faceLine.PointOnLineByY(innerPitchPoint.Y);
 				// Reversed parts swap the left and right diameters so the cone faces the other
 				// way.
 				if (reversed)
 				{
-					ConeLeftDiameter = new RealParameter(pipePathPoint2.Z * 2.0, StandardUnits.Length.Millimeter);
-					ConeRightDiameter = new RealParameter(pipePathPoint.Z * 2.0, StandardUnits.Length.Millimeter);
+					ConeLeftDiameter = new RealParameter(innerConePoint.Z * 2.0, StandardUnits.Length.Millimeter);
+					ConeRightDiameter = new RealParameter(outerConePoint.Z * 2.0, StandardUnits.Length.Millimeter);
 				}
 				else
 				{
-					ConeLeftDiameter = new RealParameter(pipePathPoint.Z * 2.0, StandardUnits.Length.Millimeter);
-					ConeRightDiameter = new RealParameter(pipePathPoint2.Z * 2.0, StandardUnits.Length.Millimeter);
+					ConeLeftDiameter = new RealParameter(outerConePoint.Z * 2.0, StandardUnits.Length.Millimeter);
+					ConeRightDiameter = new RealParameter(innerConePoint.Z * 2.0, StandardUnits.Length.Millimeter);
 				}
-				Height = new RealParameter(pipePathPoint2.Y, StandardUnits.Length.Millimeter);
+				Height = new RealParameter(innerConePoint.Y, StandardUnits.Length.Millimeter);
 			}
 
 			private double FindStartCoord()
@@ -305,72 +300,72 @@ namespace TFlex.Gears.Plugin.Shaft
 				ShaftGearRelations relationByBindingAlongAxis = _ownerModification.RelationByBindingAlongAxis;
 				BindingOptions bindingOption = _ownerModification.BindingOption;
 				ShaftStepInput ownerStep = _ownerModification.GetOwnerStep();
-				double num = ownerStep?.Body.Length.In_mm() ?? 0.0;
-				double num2 = 0.0;
+				double stepLength = ownerStep?.Body.Length.In_mm() ?? 0.0;
+				double startCoord = 0.0;
 				if (relationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 				{
 					ShaftStepModificationInput ownerModification = _ownerModification;
-					num2 = ownerModification?.GetOwnerStep()?.Body.StartBindingInfo.BindingOffset.In_mm() ?? 0.0;
+					startCoord = ownerModification?.GetOwnerStep()?.Body.StartBindingInfo.BindingOffset.In_mm() ?? 0.0;
 				}
 				else if (relationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 				{
 					switch (bindingOption)
 					{
 						case BindingOptions.ToLeftEdge:
-							num2 = _ownerModification.GeometryBeginOffset.In_mm();
+							startCoord = _ownerModification.GeometryBeginOffset.In_mm();
 							break;
 						case BindingOptions.ToCenter:
-							num2 = num / 2.0;
-							num2 -= _ownerModification.EntityLength.In_mm() / 2.0;
-							num2 += _ownerModification.GeometryBeginOffset.In_mm();
+							startCoord = stepLength / 2.0;
+							startCoord -= _ownerModification.EntityLength.In_mm() / 2.0;
+							startCoord += _ownerModification.GeometryBeginOffset.In_mm();
 							break;
 						case BindingOptions.ToRightEdge:
-							num2 = num;
-							num2 -= _ownerModification.EntityLength.In_mm();
-							num2 -= _ownerModification.GeometryBeginOffset.In_mm();
+							startCoord = stepLength;
+							startCoord -= _ownerModification.EntityLength.In_mm();
+							startCoord -= _ownerModification.GeometryBeginOffset.In_mm();
 							break;
 					}
 				}
-				return num2;
+				return startCoord;
 			}
 
 			private double FindEndCoord()
 			{
 				ShaftGearRelations relationByBindingAlongAxis = _ownerModification.RelationByBindingAlongAxis;
 				BindingOptions bindingOption = _ownerModification.BindingOption;
-				double num = _ownerModification.EntityLength.In_mm();
-				double num2 = 0.0;
+				double entityLength = _ownerModification.EntityLength.In_mm();
+				double endCoord = 0.0;
 				if (relationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 				{
 					// The BindShaftToGear end uses the calculated offset, while FindStartCoord uses the
 					// raw binding offset.
 					double? calculateOffsetValue = _ownerModification?.GetOwnerStep()?.Body.StartBindingInfo.CalculateOffsetValue;
-					num2 = calculateOffsetValue.GetValueOrDefault();
-					num2 += num;
+					endCoord = calculateOffsetValue.GetValueOrDefault();
+					endCoord += entityLength;
 				}
 				else if (relationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 				{
 					switch (bindingOption)
 					{
 						case BindingOptions.ToLeftEdge:
-							num2 = _ownerModification.GeometryBeginOffset.In_mm();
-							num2 += num;
+							endCoord = _ownerModification.GeometryBeginOffset.In_mm();
+							endCoord += entityLength;
 							break;
 						case BindingOptions.ToCenter:
-							num2 = _ownerModification.EntityLength.In_mm() / 2.0;
-							num2 += _ownerModification.GeometryBeginOffset.In_mm();
-							num2 += (_ownerModification.GetOwnerStep()?.Body.Length.In_mm() ?? 0.0) / 2.0;
+							endCoord = _ownerModification.EntityLength.In_mm() / 2.0;
+							endCoord += _ownerModification.GeometryBeginOffset.In_mm();
+							endCoord += (_ownerModification.GetOwnerStep()?.Body.Length.In_mm() ?? 0.0) / 2.0;
 							break;
 						case BindingOptions.ToRightEdge:
 						{
 							ShaftStepInput ownerStep = _ownerModification.GetOwnerStep();
-							num2 = ownerStep?.Body.Length.In_mm() ?? 0.0;
-							num2 -= _ownerModification.GeometryBeginOffset.In_mm();
+							endCoord = ownerStep?.Body.Length.In_mm() ?? 0.0;
+							endCoord -= _ownerModification.GeometryBeginOffset.In_mm();
 							break;
 						}
 					}
 				}
-				return num2;
+				return endCoord;
 			}
 
 			internal ShaftStepModificationInput GetOwnerModification()
@@ -419,14 +414,14 @@ namespace TFlex.Gears.Plugin.Shaft
 			{
 				Transformations transformations = new Transformations();
 				ShaftStepModificationInput ownerModification = _ownerModification;
-				double num = _ownerModification.GetOwnerStep()?.Body.StartCoordinate ?? 0.0;
-				double value = FindStartCoord();
+				double stepStart = _ownerModification.GetOwnerStep()?.Body.StartCoordinate ?? 0.0;
+				double startCoord = FindStartCoord();
 				// The body is centered on the part: start 5, step start 100 and length 40 give
 				// 125.
-				double value2 = ownerModification.EntityLength.In_mm() / 2.0;
-				transformations.AddTranslation(value, LeadingAxis.X);
-				transformations.AddTranslation(num, LeadingAxis.X);
-				transformations.AddTranslation(value2, LeadingAxis.X);
+				double halfLength = ownerModification.EntityLength.In_mm() / 2.0;
+				transformations.AddTranslation(startCoord, LeadingAxis.X);
+				transformations.AddTranslation(stepStart, LeadingAxis.X);
+				transformations.AddTranslation(halfLength, LeadingAxis.X);
 				return transformations;
 			}
 
@@ -435,33 +430,33 @@ namespace TFlex.Gears.Plugin.Shaft
 				ShaftGearRelations relationByBindingAlongAxis = _ownerModification.RelationByBindingAlongAxis;
 				BindingOptions bindingOption = _ownerModification.BindingOption;
 				ShaftStepInput ownerStep = _ownerModification.GetOwnerStep();
-				double num = ownerStep?.Body.Length.In_mm() ?? 0.0;
-				double num2 = 0.0;
+				double stepLength = ownerStep?.Body.Length.In_mm() ?? 0.0;
+				double startCoord = 0.0;
 				if (relationByBindingAlongAxis == ShaftGearRelations.BindShaftToGear)
 				{
 					ShaftStepModificationInput ownerModification = _ownerModification;
-					num2 = ownerModification?.GetOwnerStep()?.Body.StartBindingInfo.BindingOffset.In_mm() ?? 0.0;
+					startCoord = ownerModification?.GetOwnerStep()?.Body.StartBindingInfo.BindingOffset.In_mm() ?? 0.0;
 				}
 				else if (relationByBindingAlongAxis == ShaftGearRelations.BindGearToShaft)
 				{
 					switch (bindingOption)
 					{
 						case BindingOptions.ToLeftEdge:
-							num2 = _ownerModification.GeometryBeginOffset.In_mm();
+							startCoord = _ownerModification.GeometryBeginOffset.In_mm();
 							break;
 						case BindingOptions.ToCenter:
-							num2 = num / 2.0;
-							num2 -= _ownerModification.EntityLength.In_mm() / 2.0;
-							num2 += _ownerModification.GeometryBeginOffset.In_mm();
+							startCoord = stepLength / 2.0;
+							startCoord -= _ownerModification.EntityLength.In_mm() / 2.0;
+							startCoord += _ownerModification.GeometryBeginOffset.In_mm();
 							break;
 						case BindingOptions.ToRightEdge:
-							num2 = num;
-							num2 -= _ownerModification.EntityLength.In_mm();
-							num2 -= _ownerModification.GeometryBeginOffset.In_mm();
+							startCoord = stepLength;
+							startCoord -= _ownerModification.EntityLength.In_mm();
+							startCoord -= _ownerModification.GeometryBeginOffset.In_mm();
 							break;
 					}
 				}
-				return num2;
+				return startCoord;
 			}
 
 			/// <summary>
@@ -470,21 +465,21 @@ namespace TFlex.Gears.Plugin.Shaft
 			/// </summary>
 			internal List<PipePathPoint> GetPoints()
 			{
-				List<PipePathPoint> list = new List<PipePathPoint>();
-				double num = ((_entityNumber == 0) ? _compWormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.TipDiameter_da.Worm : _compWormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.TipDiameter_da.Wheel);
-				double num2 = ((_entityNumber == 0) ? _compWormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.GloboidTipWormRadius_RFa1_rg1 : _compWormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.ThroatFormRadius_rg2.Value);
-				PipePathPoint item = new PipePathPoint(0.0, num2 * 2.0 + num / 2.0, 0.0);
-				PipePathPoint item2 = new PipePathPoint(num2, num2 * 2.0 + num / 2.0, 0.0, num2);
-				PipePathPoint item3 = new PipePathPoint(num2, num / 2.0, 0.0, num2);
-				PipePathPoint item4 = new PipePathPoint(0.0 - num2, num / 2.0, 0.0, num2);
-				PipePathPoint item5 = new PipePathPoint(0.0 - num2, num2 * 2.0 + num / 2.0, 0.0, num2);
-				list.Add(item);
-				list.Add(item2);
-				list.Add(item3);
-				list.Add(item4);
-				list.Add(item5);
-				list.Add(new PipePathPoint(list.First()));
-				return list;
+				List<PipePathPoint> points = new List<PipePathPoint>();
+				double tipDiameter = ((_entityNumber == 0) ? _compWormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.TipDiameter_da.Worm : _compWormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.TipDiameter_da.Wheel);
+				double throatRadius = ((_entityNumber == 0) ? _compWormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.GloboidTipWormRadius_RFa1_rg1 : _compWormData.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.ThroatFormRadius_rg2.Value);
+				PipePathPoint topMiddle = new PipePathPoint(0.0, throatRadius * 2.0 + tipDiameter / 2.0, 0.0);
+				PipePathPoint topRight = new PipePathPoint(throatRadius, throatRadius * 2.0 + tipDiameter / 2.0, 0.0, throatRadius);
+				PipePathPoint bottomRight = new PipePathPoint(throatRadius, tipDiameter / 2.0, 0.0, throatRadius);
+				PipePathPoint bottomLeft = new PipePathPoint(0.0 - throatRadius, tipDiameter / 2.0, 0.0, throatRadius);
+				PipePathPoint topLeft = new PipePathPoint(0.0 - throatRadius, throatRadius * 2.0 + tipDiameter / 2.0, 0.0, throatRadius);
+				points.Add(topMiddle);
+				points.Add(topRight);
+				points.Add(bottomRight);
+				points.Add(bottomLeft);
+				points.Add(topLeft);
+				points.Add(new PipePathPoint(points.First()));
+				return points;
 			}
 
 			internal ShaftStepModificationInput GetOwnerModification()
