@@ -724,7 +724,7 @@ namespace TFlex.Gears.Plugin.Shaft
 			ConnectedProxyObjectId = TFlexUtils.GetObjectId(exOper);
 			// Sign used for half-length load offsets: a reversed step puts the load centre on the
 			// negative side. Example: length 40 mm, reversed, gives -20 mm.
-			int num = (Reversed ? (-1) : 1);
+			int loadSign = (Reversed ? (-1) : 1);
 			GearPair gearPair = exOper.ConstObject as GearPair;
 			if (gearPair != null)
 			{
@@ -748,27 +748,25 @@ namespace TFlex.Gears.Plugin.Shaft
 					{
 						// The pinion side takes Da1 and the wheel side Da2; only cylinder bodies
 						// receive a diameter, but the length is always set.
-						RealParameter parameter = new RealParameter(cylidricalGearCalculator.ExternalInternalDiameters.Da1, millimeter);
-						cylinderStepInput.Diameter.Assign(parameter);
+						RealParameter tipDiameter = new RealParameter(cylidricalGearCalculator.ExternalInternalDiameters.Da1, millimeter);
+						cylinderStepInput.Diameter.Assign(tipDiameter);
 					}
 					DoubleUnitParameter pinionDepth = gearPair.Parameters.PinionDepth;
-					RealParameter parameter2 = new RealParameter(pinionDepth.Value, pinionDepth.Unit);
-					EntityLength.Assign(parameter2);
+					EntityLength.Assign(new RealParameter(pinionDepth.Value, pinionDepth.Unit));
 				}
 				else if (EntityNumber == 1)
 				{
-					if (OwnerStepBody is CylinderStepInput cylinderStepInput2)
+					if (OwnerStepBody is CylinderStepInput cylinderStepInput)
 					{
-						RealParameter parameter3 = new RealParameter(cylidricalGearCalculator.ExternalInternalDiameters.Da2, millimeter);
-						cylinderStepInput2.Diameter.Assign(parameter3);
+						RealParameter tipDiameter = new RealParameter(cylidricalGearCalculator.ExternalInternalDiameters.Da2, millimeter);
+						cylinderStepInput.Diameter.Assign(tipDiameter);
 					}
 					DoubleUnitParameter gearDepth = gearPair.Parameters.GearDepth;
-					RealParameter parameter4 = new RealParameter(gearDepth.Value, gearDepth.Unit);
-					EntityLength.Assign(parameter4);
+					EntityLength.Assign(new RealParameter(gearDepth.Value, gearDepth.Unit));
 				}
 				// The load sits at the middle of the gear width, e.g. width 30 mm gives 15 mm, or
 				// -15 mm when reversed.
-				OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter((double)num * EntityLength.In_mm() / 2.0, millimeter));
+				OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter((double)loadSign * EntityLength.In_mm() / 2.0, millimeter));
 			}
 			else if (exOper.ConstObject is ProxyObjects.SplineJoint splineJoint)
 			{
@@ -779,26 +777,26 @@ namespace TFlex.Gears.Plugin.Shaft
 				if (EntityNumber == 0)
 				{
 					DoubleUnitParameter shaftTipDiameter = geometry.GetShaftTipDiameter();
-					if (OwnerStepBody is CylinderStepInput cylinderStepInput3)
+					if (OwnerStepBody is CylinderStepInput cylinderStepInput)
 					{
-						cylinderStepInput3?.Diameter.Assign(shaftTipDiameter);
+						cylinderStepInput?.Diameter.Assign(shaftTipDiameter);
 					}
 					RealParameter shaftSplineLength = splineJoint.Input.GeometricProperties.ShaftSplineLength;
 					EntityLength.Assign(shaftSplineLength);
-					OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter((double)num * shaftSplineLength.Value / 2.0, shaftSplineLength.Unit));
+					OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter((double)loadSign * shaftSplineLength.Value / 2.0, shaftSplineLength.Unit));
 				}
 				else if (EntityNumber == 1)
 				{
 					// The hub side sizes the diameter from the hub tip diameter but still takes
 					// its length from the shaft spline length.
-					RealParameter parameter5 = new RealParameter((double)geometry.GetHubTipDiameter(), null);
-					if (OwnerStepBody is CylinderStepInput cylinderStepInput4)
+					RealParameter hubTipDiameter = new RealParameter((double)geometry.GetHubTipDiameter(), null);
+					if (OwnerStepBody is CylinderStepInput cylinderStepInput)
 					{
-						cylinderStepInput4?.Diameter.Assign(parameter5);
+						cylinderStepInput?.Diameter.Assign(hubTipDiameter);
 					}
-					RealParameter shaftSplineLength2 = splineJoint.Input.GeometricProperties.ShaftSplineLength;
-					EntityLength.Assign(shaftSplineLength2);
-					OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter((double)num * shaftSplineLength2.Value / 2.0, shaftSplineLength2.Unit));
+					RealParameter shaftSplineLength = splineJoint.Input.GeometricProperties.ShaftSplineLength;
+					EntityLength.Assign(shaftSplineLength);
+					OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter((double)loadSign * shaftSplineLength.Value / 2.0, shaftSplineLength.Unit));
 				}
 			}
 			else if (exOper.ConstObject is TFlex.Gears.Plugin.ProxyObjects.FitJointOperation fitJointOperation)
@@ -808,27 +806,27 @@ namespace TFlex.Gears.Plugin.Shaft
 				FitMainParameters mainParameters = fitJointOperation.Input.MainParameters;
 				if (EntityNumber == 0)
 				{
-					RealParameter parameter6 = new RealParameter(((DoubleUnitParameter)mainParameters.MainDiameter).In_mm(), millimeter);
-					if (OwnerStepBody is CylinderStepInput cylinderStepInput5)
+					RealParameter mainDiameter = new RealParameter(((DoubleUnitParameter)mainParameters.MainDiameter).In_mm(), millimeter);
+					if (OwnerStepBody is CylinderStepInput cylinderStepInput)
 					{
-						cylinderStepInput5?.Diameter.Assign(parameter6);
+						cylinderStepInput?.Diameter.Assign(mainDiameter);
 					}
 					DoubleDefaultUnitParameter activeLength = mainParameters.ActiveLength;
 					EntityLength.Assign(activeLength);
-					OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter((double)num * activeLength.Value / 2.0, activeLength.Unit));
+					OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter((double)loadSign * activeLength.Value / 2.0, activeLength.Unit));
 				}
 				else if (EntityNumber == 1)
 				{
 					// The hub side passes a null unit where the shaft side converts the main
 					// diameter to millimetres.
-					RealParameter parameter7 = new RealParameter((double)(DoubleUnitParameter)mainParameters.MainDiameter, null);
-					if (OwnerStepBody is CylinderStepInput cylinderStepInput6)
+					RealParameter mainDiameter = new RealParameter((double)(DoubleUnitParameter)mainParameters.MainDiameter, null);
+					if (OwnerStepBody is CylinderStepInput cylinderStepInput)
 					{
-						cylinderStepInput6?.Diameter.Assign(parameter7);
+						cylinderStepInput?.Diameter.Assign(mainDiameter);
 					}
-					DoubleDefaultUnitParameter activeLength2 = mainParameters.ActiveLength;
-					EntityLength.Assign(activeLength2);
-					OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter((double)num * activeLength2.Value / 2.0, activeLength2.Unit));
+					DoubleDefaultUnitParameter activeLength = mainParameters.ActiveLength;
+					EntityLength.Assign(activeLength);
+					OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter((double)loadSign * activeLength.Value / 2.0, activeLength.Unit));
 				}
 			}
 			else if (exOper.ConstObject is ProxyObjects.KeyJoint keyJoint)
@@ -836,7 +834,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				SelectedProxyType = ShaftStepModification.Key;
 				TFlex.Gears.Plugin.Connector.Wheel.HubBoreType boreType = keyJoint.Input.GetBoreType();
 				double shaftKeywayFakePrototypeLength = keyJoint.Input.GetShaftKeywayFakePrototypeLength(EntityNumber);
-				double num2 = keyJoint.Input.CalculateForceApplicationOffsetForShaft();
+				double forceApplicationOffset = keyJoint.Input.CalculateForceApplicationOffsetForShaft();
 				// The begin offset is taken from the keyway before the body type may change, so it
 				// does not depend on the body cast below.
 				GeometryBeginOffset.Assign(keyJoint.Input.GetShaftKeywayOffset(EntityNumber));
@@ -850,10 +848,10 @@ namespace TFlex.Gears.Plugin.Shaft
 				{
 					_ownerStep.CastStepBodyInput(ShaftStepTypes.Cone);
 				}
-				if (OwnerStepBody is CylinderStepInput cylinderStepInput7)
+				if (OwnerStepBody is CylinderStepInput cylinderStepInput)
 				{
 					DoubleUnitParameter shaftDiameter = keyJoint.Input.GetShaftDiameter();
-					cylinderStepInput7?.Diameter.Assign(shaftDiameter);
+					cylinderStepInput?.Diameter.Assign(shaftDiameter);
 				}
 				else if (OwnerStepBody is ConeStepInput coneStepInput)
 				{
@@ -868,7 +866,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				EntityLength.Assign(new DoubleUnitParameter(shaftKeywayFakePrototypeLength, millimeter));
 				// For keys the load coordinate is the force application offset itself, not half of
 				// the length.
-				OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter(num2, millimeter));
+				OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter(forceApplicationOffset, millimeter));
 			}
 			else if (exOper.ConstObject is BevelGearPair)
 			{
@@ -884,7 +882,7 @@ namespace TFlex.Gears.Plugin.Shaft
 				// would take stale cone sizes.
 				BevelContour.Recalculate(this);
 				bevelWorpieceStepInput.SetBevelGearingExternal(BevelContour);
-				OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter((double)num * bevelWorpieceStepInput.Length.In_mm() / 2.0, EntityLength.Unit));
+				OwnerLoad.SetRelativeCoordinate(new DoubleUnitParameter((double)loadSign * bevelWorpieceStepInput.Length.In_mm() / 2.0, EntityLength.Unit));
 			}
 			else if (exOper.ConstObject is WormGearPair wormGearPair)
 			{
@@ -898,51 +896,47 @@ namespace TFlex.Gears.Plugin.Shaft
 				{
 					// A non-cylinder body (a disk here) gets only the length; its diameter is left
 					// unchanged.
-					if (!(OwnerStepBody is CylinderStepInput cylinderStepInput8))
+					if (!(OwnerStepBody is CylinderStepInput cylinderStepInput))
 					{
-						DoubleDefaultUnitParameter depthcondition = wormGearPair.Input.MainParamsInput.WormDepth;
-						RealParameter parameter8 = new RealParameter(depthcondition.Value, depthcondition.Unit);
-						EntityLength.Assign(parameter8);
+						DoubleDefaultUnitParameter wormDepth = wormGearPair.Input.MainParamsInput.WormDepth;
+						EntityLength.Assign(new RealParameter(wormDepth.Value, wormDepth.Unit));
 					}
 					else
 					{
 						if (!isGloboid)
 						{
 							// Without worm results the diameter falls back to 0 mm.
-							RealParameter parameter9 = new RealParameter(WormGearCalculator?.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.TipDiameter_da.Worm ?? 0.0, millimeter);
-							cylinderStepInput8?.Diameter.Assign(parameter9);
+							RealParameter tipDiameter = new RealParameter(WormGearCalculator?.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.TipDiameter_da.Worm ?? 0.0, millimeter);
+							cylinderStepInput?.Diameter.Assign(tipDiameter);
 						}
 						else if (isGloboid)
 						{
-							RealParameter parameter10 = new RealParameter(WormGearCalculator?.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.GloboidMaxWormRootDiameter_dfa1 ?? 0.0, millimeter);
-							cylinderStepInput8?.Diameter.Assign(parameter10);
+							RealParameter rootDiameter = new RealParameter(WormGearCalculator?.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.GloboidMaxWormRootDiameter_dfa1 ?? 0.0, millimeter);
+							cylinderStepInput?.Diameter.Assign(rootDiameter);
 						}
-						DoubleDefaultUnitParameter depthcondition2 = wormGearPair.Input.MainParamsInput.WormDepth;
-						RealParameter parameter11 = new RealParameter(depthcondition2.Value, depthcondition2.Unit);
-						EntityLength.Assign(parameter11);
+						DoubleDefaultUnitParameter wormDepth = wormGearPair.Input.MainParamsInput.WormDepth;
+						EntityLength.Assign(new RealParameter(wormDepth.Value, wormDepth.Unit));
 					}
 				}
 				else if (EntityNumber == 1)
 				{
-					if (!(OwnerStepBody is CylinderStepInput cylinderStepInput9))
+					if (!(OwnerStepBody is CylinderStepInput cylinderStepInput))
 					{
-						DoubleDefaultUnitParameter depthcondition3 = wormGearPair.Input.MainParamsInput.WheelDepth;
-						RealParameter parameter12 = new RealParameter(depthcondition3.Value, depthcondition3.Unit);
-						EntityLength.Assign(parameter12);
+						DoubleDefaultUnitParameter wheelDepth = wormGearPair.Input.MainParamsInput.WheelDepth;
+						EntityLength.Assign(new RealParameter(wheelDepth.Value, wheelDepth.Unit));
 					}
 					else
 					{
-						RealParameter parameter13 = new RealParameter(WormGearCalculator?.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.OutsideDiameter_de2.Value ?? 0.0, millimeter);
-						cylinderStepInput9?.Diameter.Assign(parameter13);
-						DoubleDefaultUnitParameter depthcondition4 = wormGearPair.Input.MainParamsInput.WheelDepth;
-						RealParameter parameter14 = new RealParameter(depthcondition4.Value, depthcondition4.Unit);
-						EntityLength.Assign(parameter14);
+						RealParameter outsideDiameter = new RealParameter(WormGearCalculator?.WormGearData.WormStandardGeometricalParameters.DiameterAndRadius.OutsideDiameter_de2.Value ?? 0.0, millimeter);
+						cylinderStepInput?.Diameter.Assign(outsideDiameter);
+						DoubleDefaultUnitParameter wheelDepth = wormGearPair.Input.MainParamsInput.WheelDepth;
+						EntityLength.Assign(new RealParameter(wheelDepth.Value, wheelDepth.Unit));
 					}
 				}
 				// Worm load position is the binding coordinate converted to a distance from the
 				// step start, e.g. binding 120 mm and start 100 mm give 20 mm.
-				double num3 = GearingBindingCoordinate;
-				DoubleUnitParameter relativeCoordinate = new DoubleUnitParameter(num3 - startCoordinate, millimeter);
+				double bindingCoordinate = GearingBindingCoordinate;
+				DoubleUnitParameter relativeCoordinate = new DoubleUnitParameter(bindingCoordinate - startCoordinate, millimeter);
 				OwnerLoad.SetRelativeCoordinate(relativeCoordinate);
 			}
 			LCS gearingBindLCS = GearingAndJointHelper.GetGearingBindLCS(EntityNumber, exOper);
@@ -956,12 +950,12 @@ namespace TFlex.Gears.Plugin.Shaft
 		/// </summary>
 		internal double OtherOffsetLength(EdgeOfShaftStep side, bool resetOffsetLength)
 		{
-			double num = _ownerStep.Body.Length.In_mm();
-			double num2 = 0.0;
-			double num3 = ((side == EdgeOfShaftStep.Start) ? _ownerStep.Body.StartBindingInfo : _ownerStep.Body.EndBindingInfo).BindingOffset.In_mm();
-			if (!TFlex.Gears.GeneralUtils.Utils.DoublesAreEqual(num3, 0.0))
+			double stepLength = _ownerStep.Body.Length.In_mm();
+			double offsetLength = 0.0;
+			double bindingOffset = ((side == EdgeOfShaftStep.Start) ? _ownerStep.Body.StartBindingInfo : _ownerStep.Body.EndBindingInfo).BindingOffset.In_mm();
+			if (!TFlex.Gears.GeneralUtils.Utils.DoublesAreEqual(bindingOffset, 0.0))
 			{
-				return num3;
+				return bindingOffset;
 			}
 			switch (RelationByBindingAlongAxis)
 			{
@@ -972,15 +966,15 @@ namespace TFlex.Gears.Plugin.Shaft
 							// Left-edge binding: the start side is the begin offset, and the end
 							// side is what remains. Example: step 100, offset 10, length 30 gives
 							// start 10 and end 60.
-							num2 = ((side == EdgeOfShaftStep.Start) ? GeometryBeginOffset.In_mm() : (num - GeometryBeginOffset.In_mm() - EntityLength.In_mm()));
+							offsetLength = ((side == EdgeOfShaftStep.Start) ? GeometryBeginOffset.In_mm() : (stepLength - GeometryBeginOffset.In_mm() - EntityLength.In_mm()));
 							break;
 						case BindingOptions.ToCenter:
-							num2 = ((side == EdgeOfShaftStep.Start) ? ((num - EntityLength.In_mm()) / 2.0 + GeometryBeginOffset.In_mm()) : ((num - EntityLength.In_mm()) / 2.0 - GeometryBeginOffset.In_mm()));
+							offsetLength = ((side == EdgeOfShaftStep.Start) ? ((stepLength - EntityLength.In_mm()) / 2.0 + GeometryBeginOffset.In_mm()) : ((stepLength - EntityLength.In_mm()) / 2.0 - GeometryBeginOffset.In_mm()));
 							break;
 						case BindingOptions.ToRightEdge:
 							// Mirror of the left-edge case measured from the end: step 100, offset
 							// 10, length 30 gives end 10 and start 60.
-							num2 = ((side == EdgeOfShaftStep.End) ? GeometryBeginOffset.In_mm() : (num - GeometryBeginOffset.In_mm() - EntityLength.In_mm()));
+							offsetLength = ((side == EdgeOfShaftStep.End) ? GeometryBeginOffset.In_mm() : (stepLength - GeometryBeginOffset.In_mm() - EntityLength.In_mm()));
 							break;
 					}
 					if (resetOffsetLength)
@@ -992,14 +986,14 @@ namespace TFlex.Gears.Plugin.Shaft
 					switch (side)
 					{
 						case EdgeOfShaftStep.Start:
-							num2 = _ownerStep.Body.StartBindingInfo.BindingOffset.In_mm();
+							offsetLength = _ownerStep.Body.StartBindingInfo.BindingOffset.In_mm();
 							if (resetOffsetLength)
 							{
 								_ownerStep.Body.StartBindingInfo.BindingOffset.Set(0.0);
 							}
 							break;
 						case EdgeOfShaftStep.End:
-							num2 = _ownerStep.Body.EndBindingInfo.BindingOffset.In_mm();
+							offsetLength = _ownerStep.Body.EndBindingInfo.BindingOffset.In_mm();
 							if (resetOffsetLength)
 							{
 								_ownerStep.Body.EndBindingInfo.BindingOffset.Set(0.0);
@@ -1008,7 +1002,7 @@ namespace TFlex.Gears.Plugin.Shaft
 					}
 					break;
 			}
-			return num2;
+			return offsetLength;
 		}
 
 		/// <summary>
@@ -1018,32 +1012,31 @@ namespace TFlex.Gears.Plugin.Shaft
 		/// </summary>
 		internal static double DistanceFromGearingBaseLCSToShaftStart(ExternalOperation gearing, ShaftStepInput step)
 		{
-			int num = gearing?.TypeID ?? 0;
+			int typeId = gearing?.TypeID ?? 0;
 			ShaftStepModificationInput modification = step.Modification;
-			double num2 = 0.0;
+			double distance = 0.0;
 			double startCoordinate = step.Body.StartCoordinate;
-			double num3 = 0.0;
-			switch (num)
+			double shift = 0.0;
+			switch (typeId)
 			{
 				case 1:
 					// A reversed cylindrical gear has its base at the far end of the width.
-					num3 = (modification.Reversed ? modification.EntityLength.In_mm() : 0.0);
+					shift = (modification.Reversed ? modification.EntityLength.In_mm() : 0.0);
 					break;
 				case 5:
 					// Example: offset 10 and length 40 give -10 + 20 = 10 mm past the step start.
-					num3 = 0.0 - step.Body.StartBindingInfo.CalculateOffsetValue + modification.EntityLength.In_mm() / 2.0;
+					shift = 0.0 - step.Body.StartBindingInfo.CalculateOffsetValue + modification.EntityLength.In_mm() / 2.0;
 					break;
 				case 4:
 					{
 						// Reads BevelContour, which may trigger a bevel recalculation through the
 						// step's modification.
-						double backConeHeight = modification.BevelContour.BevelPitchConeHeight;
-						num3 = backConeHeight;
+						shift = modification.BevelContour.BevelPitchConeHeight;
 						break;
 					}
 			}
-			num2 += startCoordinate;
-			return num2 + num3;
+			distance += startCoordinate;
+			return distance + shift;
 		}
 
 		internal ShaftStepInput GetOwnerStep()
