@@ -74,22 +74,19 @@ namespace TFlex.Gears.Plugin.Spline
 			double angle_ARad_Output = SplineAngleCalculation.Angle_ARad_Output(teethNumber_z);
 			// Exact 0 and 90 degrees are special-cased because tan is zero or unbounded there, so
 			// the line is set horizontal or vertical instead of by slope.
-			bool flag = angle_A1Deg_Output != 90.0 && angle_A1Deg_Output != 0.0;
-			if (flag)
+			if (angle_A1Deg_Output != 90.0 && angle_A1Deg_Output != 0.0)
 			{
 				straightLine.TangensAlfa = Math.Tan(angle_A1Rad_Output);
 			}
 			else
 			{
-				bool flag2 = angle_A1Deg_Output == 90.0;
-				if (flag2)
+				if (angle_A1Deg_Output == 90.0)
 				{
 					straightLine.SetVertical();
 				}
 				else
 				{
-					bool flag3 = angle_A1Deg_Output == 0.0;
-					if (flag3)
+					if (angle_A1Deg_Output == 0.0)
 					{
 						straightLine.SetHorizontal();
 					}
