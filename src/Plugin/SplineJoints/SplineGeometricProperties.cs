@@ -241,13 +241,12 @@ namespace TFlex.Gears.Plugin.SplineJoints
         /// </summary>
         internal static ToleranceProperties FindToleranceByText(string text, double nominal)
         {
-            var text2 = text;
-            if (!String.IsNullOrEmpty(text2) &&
-                VariableTolerance.GetDeviation(text2, nominal, StandardUnits.Length.Millimeter, out var lower, out var upper))
+            if (!String.IsNullOrEmpty(text) &&
+                VariableTolerance.GetDeviation(text, nominal, StandardUnits.Length.Millimeter, out var lower, out var upper))
             {
                 return new ToleranceProperties
                 {
-                    ToleranceField = text2,
+                    ToleranceField = text,
                     Max = upper,
                     Min = lower
                 };
