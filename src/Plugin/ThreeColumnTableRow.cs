@@ -20,29 +20,29 @@ namespace TFlex.Gears.Plugin
         /// <summary>
         /// A null number gives an empty cell instead of an exception.
         /// </summary>
-        public ThreeColumnTableRow(string name, DoubleParameter num1, DoubleParameter num2)
+        public ThreeColumnTableRow(string name, DoubleParameter symbol, DoubleParameter value)
         {
             Name = name;
-            Symbol = num1?.ToString() ?? "";
-            Value = num2?.ToString() ?? "";
+            Symbol = symbol?.ToString() ?? "";
+            Value = value?.ToString() ?? "";
         }
 
-        public ThreeColumnTableRow(string name, DoubleDefaultUnitParameter num1, DoubleDefaultUnitParameter num2)
+        public ThreeColumnTableRow(string name, DoubleDefaultUnitParameter symbol, DoubleDefaultUnitParameter value)
         {
             Name = name;
-            Symbol = num1?.ToString() ?? "";
-            Value = num2?.ToString() ?? "";
+            Symbol = symbol?.ToString() ?? "";
+            Value = value?.ToString() ?? "";
         }
 
         /// <summary>
         /// These use the default `ToString`, not the three-place formatting used by
         /// `ThreeColumnTable`.
         /// </summary>
-        public ThreeColumnTableRow(string name, double? num1, double? num2)
+        public ThreeColumnTableRow(string name, double? symbol, double? value)
         {
             Name = name;
-            Symbol = num1?.ToString() ?? "";
-            Value = num2?.ToString() ?? "";
+            Symbol = symbol?.ToString() ?? "";
+            Value = value?.ToString() ?? "";
         }
     }
 }
