@@ -355,7 +355,7 @@ namespace TFlex.Gears.Plugin
 			
 
 
-			return sortedExternalOperations.SelectMany(op => NewInstances(document, (ExternalOperation)op, settings, isEngVersion))
+			return sortedExternalOperations.SelectMany(op => NewInstances(document, op, settings, isEngVersion))
 			                               .Where(it => it != null);
 		}
 

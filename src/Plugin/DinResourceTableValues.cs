@@ -55,7 +55,7 @@ namespace TFlex.Gears.Plugin
             decimal diameter = Convert.ToDecimal(diameterVal);
             // Diameter ranges exclude From and include To, e.g. From=50, To=125 accepts 125 but
             // not 50.
-            var row = _resourceTable.Rows.FirstOrDefault(r => (decimal)r.From < diameter && diameter <= (decimal)r.To);
+            var row = _resourceTable.Rows.FirstOrDefault(r => r.From < diameter && diameter <= r.To);
             if(row == null)
             {
                 return false;

@@ -322,8 +322,8 @@ namespace TFlex.Gears.Plugin
 		{
 			// LCS references take precedence over the bound objects; both sides must resolve,
 			// otherwise no change is reported.
-			var pinionObject = PinionLCS.Value ?? PinionObject.Value as Object3D;
-			var gearObject = GearLCS.Value ?? GearObject.Value as Object3D;
+			var pinionObject = PinionLCS.Value ?? PinionObject.Value;
+			var gearObject = GearLCS.Value ?? GearObject.Value;
 
 			if (pinionObject != null && gearObject != null)
 			{

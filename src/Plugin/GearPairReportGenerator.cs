@@ -72,7 +72,7 @@ namespace TFlex.Gears.Plugin
             if (dialogData.GearEditMode != GearEditMode.Full)
             {
                 // A build type not listed in the switch leaves the builder's default visibility.
-                switch ((BuildType3D)dialogData.BuildType3D)
+                switch (dialogData.BuildType3D)
                 {
                     case BuildType3D.PinionAndGear:
                         builder.ColumnVisibility = ReportColumnVisibility.Both;

@@ -818,7 +818,7 @@ namespace TFlex.Gears.Plugin
         private bool BaseElementWasFound(IEnumerable<LevelIProxyOperEditor> recObjList, out ulong baseExternalID)
         {
             bool result = false;
-            baseExternalID = (ulong)0;
+            baseExternalID = 0;
             for (int i = 0; i <= 100; i++)
             {
                 var recObjListWithout1Connection = 
@@ -880,7 +880,7 @@ namespace TFlex.Gears.Plugin
         private bool LastElementWasFound(IEnumerable<LevelIProxyOperEditor> recObjList, out ulong lastExternalID)
         {
             var result = false;
-            lastExternalID = (ulong)0;
+            lastExternalID = 0;
             var recObjListWithoutConnectTo = 
                 recObjList
                     .Where(it => it.Distance_To_Opposit == 0)

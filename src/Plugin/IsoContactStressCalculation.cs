@@ -843,7 +843,7 @@ namespace TFlex.Gears.Plugin
                 reducedRoughness = averRoughnessRz * Math.Pow((100 / parameterA), 1.0 / 3.0);
             }
             double coefficientCZR = CalculateCoefficientCZR(sigmaHlim);
-            double factorZR = Math.Pow(((double)3 / reducedRoughness), coefficientCZR);
+            double factorZR = Math.Pow((3 / reducedRoughness), coefficientCZR);
             return factorZR;
         }
 

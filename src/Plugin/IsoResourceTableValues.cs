@@ -69,7 +69,7 @@ namespace TFlex.Gears.Plugin
             decimal diameter = Convert.ToDecimal(diameterVal);
             var workSymbol = _resourceTable.Symbols.Where(s => s.ID == symbol).FirstOrDefault();
             // Diameters use the same open-below, closed-above bounds.
-            var workModul = workSymbol?.Diameters.Where(m => m.From < diameter && diameter <= (decimal)m.To).FirstOrDefault();
+            var workModul = workSymbol?.Diameters.Where(m => m.From < diameter && diameter <= m.To).FirstOrDefault();
             // Parameters link to the precision by column ID, not by the degree itself.
             var par = workModul?.Parameter.Where(p => p.Row == row.ID && p.Precision == column.ID).FirstOrDefault();
             if (par != null)

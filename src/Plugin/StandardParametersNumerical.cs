@@ -40,16 +40,15 @@ namespace TFlex.Gears.Plugin
 
         /// <summary>
         /// Every value is computed twice, once with AnalysisType.Pinion and once with
-        /// AnalysisType.Gear, from the same shared gear data; the casts assume gearData holds these
-        /// concrete types and throw InvalidCastException otherwise.
+        /// AnalysisType.Gear, from the same shared gear data.
         /// </summary>
         public static NumericalComputationData CalculateParamNumerical(DialogData data, GearData gearData)
         {
-            EstimatedParameters estimatedParameters = (EstimatedParameters)gearData.EstimatedParameters;
-            TypeModelData typeModelData = (TypeModelData)gearData.TypeModelData;
-            DomainDefinition domainDefinition = (DomainDefinition)gearData.DomainDefinition;
-            GearingParameters gearingParameters = (GearingParameters)gearData.GearingParameters;
-            EvolInputData evolInputData = (EvolInputData)gearData.EvolInputData;
+            EstimatedParameters estimatedParameters = gearData.EstimatedParameters;
+            TypeModelData typeModelData = gearData.TypeModelData;
+            DomainDefinition domainDefinition = gearData.DomainDefinition;
+            GearingParameters gearingParameters = gearData.GearingParameters;
+            EvolInputData evolInputData = gearData.EvolInputData;
 
             StandardParametersNumerical standardParametersNumerical = new StandardParametersNumerical();
             bool chevron = data.ChevronInput.HasChevron;

@@ -90,7 +90,7 @@ namespace TFlex.Gears.Plugin
 		{
 			List<Button> buttons = new List<Button>()
 				{
-					new DefaultButton(DefaultButton.Kind.Ok, (KeyCode)KeyCode.OK, CanExecuteOk() ? Button.Style.Default : Button.Style.Disable),
+					new DefaultButton(DefaultButton.Kind.Ok, KeyCode.OK, CanExecuteOk() ? Button.Style.Default : Button.Style.Disable),
 					new SeparatorButton(),
 					new DefaultButton(DefaultButton.Kind.Cancel)
 				};

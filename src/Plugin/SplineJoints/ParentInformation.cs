@@ -177,13 +177,13 @@ namespace TFlex.Gears.Plugin.SplineJoints
                         // шестерня.
                         switch (JointObjectType)
                         {
-                            case (int)PluginClasses.KeyMachinery:
-                            case (int)PluginClasses.JointBevel:
-                            case (int)PluginClasses.JointSpline:
-                            case (int)PluginClasses.JointKey:
-                            case (int)PluginClasses.JointFit:
-                            case (int)PluginClasses.JointCylinder:
-                            case (int)PluginClasses.JointWorm:
+                            case PluginClasses.KeyMachinery:
+                            case PluginClasses.JointBevel:
+                            case PluginClasses.JointSpline:
+                            case PluginClasses.JointKey:
+                            case PluginClasses.JointFit:
+                            case PluginClasses.JointCylinder:
+                            case PluginClasses.JointWorm:
                             {
                                         var stepList = LocationTag == MachineryLocationTagValues.OuterShaftStep ?
                                               shaftOperation.Input.Geometry.OuterShaftSteps : shaftOperation.Input.Geometry.InternalShaftSteps;
@@ -201,7 +201,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
                                     }
                                 break;
-                            case (int)PluginClasses.JointWheelPair:
+                            case PluginClasses.JointWheelPair:
                                 var stepList2 = LocationTag == MachineryLocationTagValues.OuterShaftStep ?
                                            shaftOperation.Input.Geometry.OuterShaftSteps : shaftOperation.Input.Geometry.InternalShaftSteps;
 
@@ -216,9 +216,9 @@ namespace TFlex.Gears.Plugin.SplineJoints
                         // колесо
                         switch (JointObjectType)
                         {
-                            case (int)PluginClasses.JointCylinder:
-                            case (int)PluginClasses.JointBevel:
-                            case (int)PluginClasses.JointWorm:
+                            case PluginClasses.JointCylinder:
+                            case PluginClasses.JointBevel:
+                            case PluginClasses.JointWorm:
                                 {
                                     var stepList = LocationTag == MachineryLocationTagValues.OuterShaftStep ?
                                     shaftOperation.Input.Geometry.OuterShaftSteps : shaftOperation.Input.Geometry.InternalShaftSteps;
@@ -228,8 +228,8 @@ namespace TFlex.Gears.Plugin.SplineJoints
                                     AllowableGearOrJointLength = stepList.GetById(SelectedId)?.Body.Length ?? new RealParameter(0.0, TFlex.Model.Units.StandardUnits.Length.Millimeter);
                                 }
                                 break;
-                            case (int)PluginClasses.JointSpline:
-                            case (int)PluginClasses.JointKey:
+                            case PluginClasses.JointSpline:
+                            case PluginClasses.JointKey:
                                 Steps = GetSteps(exOper);
                                 SetFirstAvailableStepId();
 
@@ -238,7 +238,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
                                 AllowableGearOrJointLength = st.GetById(SelectedId)?.Body.Length ?? new RealParameter(0.0, TFlex.Model.Units.StandardUnits.Length.Millimeter);
                                 break;
-                            case (int)PluginClasses.JointFit:
+                            case PluginClasses.JointFit:
                                 Steps = GetSteps(exOper);
                                 SetFirstAvailableStepId();
                                 var st2 = LocationTag == MachineryLocationTagValues.OuterShaftStep ?

@@ -2283,8 +2283,8 @@ namespace TFlex.Gears.Worm.Calculation
                         #region Переменные и функции для вычисления.
 
                         // Переменные для вычисления.
-                        int IT = (int)(typeModelDataWheel.UserGeomAccuracy.DSectionNumber / 2) + i;
-                        int B = (int)(typeModelDataWheel.UserGeomAccuracy.DSectionNumber / 2) - 1 - i;
+                        int IT = typeModelDataWheel.UserGeomAccuracy.DSectionNumber / 2 + i;
+                        int B = typeModelDataWheel.UserGeomAccuracy.DSectionNumber / 2 - 1 - i;
                         WheelBodyContourParam.WormEvolBoudaryResult topLimitPositiveResult_Left = new WheelBodyContourParam.WormEvolBoudaryResult();
                         WheelBodyContourParam.WormEvolBoudaryResult middleLimitPositiveResult_Left = new WheelBodyContourParam.WormEvolBoudaryResult();
                         #region Обработчики прохода по червяку.
