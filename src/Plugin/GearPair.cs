@@ -541,7 +541,7 @@ namespace TFlex.Gears.Plugin
 			_variablesChanged = Parameters.CheckVariablesChanged(false);
 			_centerDistanceChanged = CheckCenterDistanceChanged(false);
 
-			// #7910: check changes immediate in optimization iterations
+			// Check changes immediately in optimization iterations
 			var document = Operation?.Document;
 			if (_variablesChanged == true && document != null && document.IsOptimizationRunning)
 			{
