@@ -101,9 +101,7 @@ namespace TFlex . Gears . Plugin . Shaft
                                                                     currentStep ) ;
             CurrentParameter = ShaftInputParameters . GetParameter ( dimensionKey , _currentStep ) ;
             var edgeParamter = SetParameterConditions( param ) ;
-            var  result      = new HintMessageResultShaftGeometry ( edgeParamter , dimensionKey , _geometry ) ;
-
-            return result ;
+            return new HintMessageResultShaftGeometry ( edgeParamter , dimensionKey , _geometry ) ;
         }
 
         /// <summary>

@@ -511,9 +511,8 @@ namespace TFlex.Gears.Plugin
             /// </summary>
             public static double TotalOverlapCoefficientCalcGost(double transverseOverlapCoefficient, double ratioOverlapCoefficient)
             {
-                double result = transverseOverlapCoefficient +
+                return transverseOverlapCoefficient +
                     ratioOverlapCoefficient;
-                    return result;
             }
 
 

@@ -29,8 +29,7 @@ namespace TFlex.Gears.Plugin
             // This ratio of mean to outer R·cosβ is the inverse of the factor used in
             // OuterNormalBacklashByMeanNormalBacklach.
             double meanOuterCoefficient = (meanConeDistanceWheel * Math.Cos(meanSpiraleAngleWheel)) / (outerConeDistanceWheel * Math.Cos(outerSpiraleAngleWheel));
-            double result = (gostOrDinMeanNormalCircularToothThickness - meanNormalCircularToothThicknessUser) * Math.Cos(meanNormalPressureAngle) / meanOuterCoefficient;
-            return result;
+            return (gostOrDinMeanNormalCircularToothThickness - meanNormalCircularToothThicknessUser) * Math.Cos(meanNormalPressureAngle) / meanOuterCoefficient;
         }
 
 
@@ -43,8 +42,7 @@ namespace TFlex.Gears.Plugin
             if (toothType == BevelToothType.Wheel)
                 k = -1;
 
-            double result = (meanNormalCircularToothThicknessUser - 0.5 * meanNormalModule * Math.PI) / (2 * meanNormalModule) - k * profileShiftCoefficientPinion * Math.Tan(meanNormalPressureAngle);
-            return result;
+            return (meanNormalCircularToothThicknessUser - 0.5 * meanNormalModule * Math.PI) / (2 * meanNormalModule) - k * profileShiftCoefficientPinion * Math.Tan(meanNormalPressureAngle);
         }
 
         public static double IcrementMeanNormalCircularToothThicknessByMeanNormalBacklash(Bevel.CalcStandard calcStandard,
@@ -69,10 +67,8 @@ namespace TFlex.Gears.Plugin
 
             // The result is the increment relative to the standard thickness, not the thickness
             // itself.
-            double result = BevelToothThickness.MeanNormalCircularToothThicknessCalculationISO(toothType, meanNormalModule, profileShiftCoefficientPinion,
+            return BevelToothThickness.MeanNormalCircularToothThicknessCalculationISO(toothType, meanNormalModule, profileShiftCoefficientPinion,
                 meanNormalPressureAngle, meanBacklashWheelOrPinion) - gostOrDinMeanNormalCircularToothThickness;
-
-            return result;
         }
 
         public static double IcrementMeanNormalCircularToothThicknessByOuterNormalBacklash(Bevel.CalcStandard calcStandard,
@@ -97,10 +93,8 @@ namespace TFlex.Gears.Plugin
                     meanNormalPressureAngle, gostOrDinMeanNormalCircularToothThickness) + (outerNormalBacklashSource - outerNormalBacklashUser) * meanConeDistanceWheel * Math.Cos(meanSpiraleAngleWheel) /
                     (4 * meanNormalModule * Math.Cos(meanNormalPressureAngle) * outerConeDistanceWheel * Math.Cos(outerSpiraleAngleWheel));
 
-            double result = BevelToothThickness.MeanNormalCircularToothThicknessCalculationISO(toothType, meanNormalModule, profileShiftCoefficientPinion,
+            return BevelToothThickness.MeanNormalCircularToothThicknessCalculationISO(toothType, meanNormalModule, profileShiftCoefficientPinion,
                 meanNormalPressureAngle, meanBacklashWheelOrPinion) - gostOrDinMeanNormalCircularToothThickness;
-
-            return result;
         }
 
 
@@ -130,16 +124,14 @@ namespace TFlex.Gears.Plugin
 
         public static double OuterNormalBacklashByMeanNormalBacklach(double meanSpiraleAngleWheel, double outerSpiraleAngleWheel, double meanConeDistanceWheel, double outerConeDistanceWheel, double meanNormalBacklash)
         {
-            double result = meanNormalBacklash * outerConeDistanceWheel * Math.Cos(outerSpiraleAngleWheel) / (meanConeDistanceWheel * Math.Cos(meanSpiraleAngleWheel));
-            return result;
+            return meanNormalBacklash * outerConeDistanceWheel * Math.Cos(outerSpiraleAngleWheel) / (meanConeDistanceWheel * Math.Cos(meanSpiraleAngleWheel));
         }
 
         public static double ByCurrentConeAndAngleRecalculationNormalParam(double meanConeDistance, double meanSpiraleAngle, double currentConeDistance, double currentSpiraleAngle, double parameter)
         {
             // This scales any normal-section value linearly with R·cosβ from the mean section to
             // the current one. At the mean section it returns the parameter unchanged.
-            double result = parameter * currentConeDistance * Math.Cos(currentSpiraleAngle) / (meanConeDistance * Math.Cos(meanSpiraleAngle));
-            return result;
+            return parameter * currentConeDistance * Math.Cos(currentSpiraleAngle) / (meanConeDistance * Math.Cos(meanSpiraleAngle));
         }
 
 
@@ -149,16 +141,14 @@ namespace TFlex.Gears.Plugin
         {
             // This scales the value out to the outer distance and converts it from normal to
             // transverse through cosβ·cosα at the mean section.
-            double result = meanNormalBacklash * outerConeDistanceWheel / (meanConeDistanceWheel * Math.Cos(meanSpiraleAngleWheel) * Math.Cos(meanNormalPressureAngle));
-            return result;
+            return meanNormalBacklash * outerConeDistanceWheel / (meanConeDistanceWheel * Math.Cos(meanSpiraleAngleWheel) * Math.Cos(meanNormalPressureAngle));
         }
 
 
 
         public static double MeanTransverseBacklashByMeanNormalBacklach(double meanNormalPressureAngle, double meanSpiraleAngleWheel, double meanNormalBacklash)
         {
-            double result =  meanNormalBacklash / (Math.Cos(meanSpiraleAngleWheel) * Math.Cos(meanNormalPressureAngle));
-            return result;
+            return meanNormalBacklash / (Math.Cos(meanSpiraleAngleWheel) * Math.Cos(meanNormalPressureAngle));
         }
 
 

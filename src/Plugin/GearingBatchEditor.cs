@@ -196,11 +196,10 @@ namespace TFlex.Gears.Plugin
                             // Each generator works on a new GearPair filled from the operation's
                             // object by DeepAssign.
                             gear.DeepAssign(it.Operation.ConstObject as GearPair);
-                            var generator = new CylindricalGearGenerator(gear, 
+                            return new CylindricalGearGenerator(gear, 
                                 _document, 
                                 it.Operation, 
                                 _needUpdatePrototypes);
-                            return generator;
                         })
                         .ToList();
 

@@ -542,8 +542,7 @@ namespace TFlex.Gears.Plugin
             {
                 if (initData is PointsLCS)
                 {
-                    var pointsLcs = new PointsLCS(doc);
-                    return pointsLcs;
+                    return new PointsLCS(doc);
                 }
 
                 return null;

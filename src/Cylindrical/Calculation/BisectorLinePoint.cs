@@ -72,9 +72,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                 bisectorAngle = (arcAngle1 + arcAngle2) / 2 + Math.PI;
             }
 
-            var calculateArc = Arc.CalculateArc(diameter, bisectorAngle);
-
-            return calculateArc;
+            return Arc.CalculateArc(diameter, bisectorAngle);
         }
     }
 }

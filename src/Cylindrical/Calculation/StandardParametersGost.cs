@@ -352,9 +352,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                               standardParametersGost.DaGear) + angleAlfaCelta;
             }
 
-            var result = MapToAnalysisData(data, standardParametersGost);
-
-            return result;
+            return MapToAnalysisData(data, standardParametersGost);
         }
 
         /// <summary>

@@ -158,9 +158,7 @@ namespace TFlex.Gears.Plugin.Spline
             // The slope tan(90 deg - a) gives a line through the origin at angle a from +Y. At a =
             // 0 the tangent is huge rather than infinite.
             var line = new StraightLine() { TangensAlfa = Math.Tan(Math.PI / 2 - angleDeg), Faktor_b = 0 };
-            var res = TypicalGeometricTasks.CircleAndLineIntersection(Circle, line);
-
-            return res;
+            return TypicalGeometricTasks.CircleAndLineIntersection(Circle, line);
         }
 
         /// <summary>

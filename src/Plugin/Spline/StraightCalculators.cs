@@ -756,9 +756,8 @@ namespace TFlex.Gears.Plugin.Spline
             // rounding touches m.
             StraightLine normalLine = TypicalGeometricTasks.LineNormalToLineThrPoint
                 (straightSpline.SplineToothWidth_m, straightSpline.RoundingCirclDIN5471.Center);
-            PipePathPoint result = TypicalGeometricTasks.TwoStraightLinesIntersection
+            return TypicalGeometricTasks.TwoStraightLinesIntersection
                     (straightSpline.SplineToothWidth_m, normalLine);
-            return result;
         }
         public PipePathPoint Point5(StraightSplineGeometryObjects straightSpline)
         {

@@ -191,8 +191,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 
 		public Fragment3D FindFragment(Document doc)
 		{
-			var frag = doc.GetObjectByAttribute<Fragment3D>(FragmentGuid);
-			return frag;
+			return doc.GetObjectByAttribute<Fragment3D>(FragmentGuid);
 		}
 
 		private bool DeleteOperationByRelativePath(Document assembly)

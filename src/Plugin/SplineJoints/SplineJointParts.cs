@@ -488,8 +488,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
         Operation GetTopOperation()
         {
             var array = FragmentDocument.GetObjectByAttribute<TFlex.Model.Model3D.CircularArrayOperation>(RevolveArrayAttrib);
-            var revolve = array.Body.TopOperation;
-            return revolve;
+            return array.Body.TopOperation;
         }
 
         bool EditRotation()
@@ -589,8 +588,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
         Operation GetTopOperation()
         {
             var array = FragmentDocument.GetObjectByAttribute<TFlex.Model.Model3D.CircularArrayOperation>(RevolveArrayAttrib);
-            var revolve = array.Body.TopOperation;
-            return revolve;
+            return array.Body.TopOperation;
         }
 
         bool EditRotation()

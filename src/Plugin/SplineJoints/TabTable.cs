@@ -154,8 +154,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             {
                 maxS = Convert.ToString(max);
             }
-            string result = $"{begin}{minS}{separator}{maxS}{end}";
-            return result;
+            return $"{begin}{minS}{separator}{maxS}{end}";
         }
     }
 

@@ -352,8 +352,7 @@ namespace TFlex.Gears.Worm.Calculation
 			double[] initPointArray = { currentPoint.X, currentPoint.Y, currentPoint.Z };
 			// The rotation is applied about the origin of the given coordinates.
 			double[] rotatedPointArray = BevelOutParameters.MultiplicationResult(BevelOutParameters.MatrixRotationY(rotationAngle), initPointArray);
-			Point3D returnPoint3D = new Point3D(rotatedPointArray[0], rotatedPointArray[1], rotatedPointArray[2]);
-			return returnPoint3D;
+			return new Point3D(rotatedPointArray[0], rotatedPointArray[1], rotatedPointArray[2]);
 		}
 
 		public static Point3D RotationAroundZ180AndY(Point3D currentPoint, double dimensionD, double coordinateXBydm, double rotationAngle)
@@ -369,8 +368,7 @@ namespace TFlex.Gears.Worm.Calculation
 			// The mirror is done before the Y rotation. Swapping the two steps gives a different
 			// point.
 			double[] rotatedPointArray = BevelOutParameters.MultiplicationResult(BevelOutParameters.MatrixRotationY(rotationAngle), mirroredPointArray);
-			Point3D returnPoint3D = new Point3D(rotatedPointArray[0], rotatedPointArray[1], rotatedPointArray[2]);
-			return returnPoint3D;
+			return new Point3D(rotatedPointArray[0], rotatedPointArray[1], rotatedPointArray[2]);
 		}
         #endregion
     }
