@@ -102,7 +102,7 @@ namespace TFlex.Gears.Plugin
                         double errorValue = 0.00000001;
                         // This is the starting guess. The first slope m is a finite difference
                         // taken with a step of one hundredth of this guess.
-                        double v0 = 0.5235987755982988;
+                        double v0 = Math.PI / 6;
                         double h = v0 / 100.0;
                         double error = 1.0;
                         double m = (VThetaParamEquation(zvnTeethNumberNormalVirtual, gParam, hParam, v0) - VThetaParamEquation(zvnTeethNumberNormalVirtual, gParam, hParam, v0 + h)) / h;

@@ -43,13 +43,13 @@ namespace TFlex.Gears.Cylindrical.Calculation
 
                 // Both curves are sampled at the same rotation of pi/4 so that their slopes are
                 // compared in one frame.
-                firstPointET = Evolventa.Coordinates(ped, gearingType, typeObject, typeRotation, 0.7853981633974483, radiusVector + h);
-                secondPointET = Evolventa.Coordinates(ped, gearingType, typeObject, typeRotation, 0.7853981633974483, radiusVector);
-                thirdPointET = Evolventa.Coordinates(ped, gearingType, typeObject, typeRotation, 0.7853981633974483, radiusVector - h);
+                firstPointET = Evolventa.Coordinates(ped, gearingType, typeObject, typeRotation, Math.PI / 4, radiusVector + h);
+                secondPointET = Evolventa.Coordinates(ped, gearingType, typeObject, typeRotation, Math.PI / 4, radiusVector);
+                thirdPointET = Evolventa.Coordinates(ped, gearingType, typeObject, typeRotation, Math.PI / 4, radiusVector - h);
 
-                firstPointRV = Throhoid.Coordinates(type, ptd, gearingType, typeObject, typeRotation, 0.7853981633974483, 0, radiusVector + h);
-                secondPointRV = Throhoid.Coordinates(type, ptd, gearingType, typeObject, typeRotation, 0.7853981633974483, 0, radiusVector);
-                thirdPointRV = Throhoid.Coordinates(type, ptd, gearingType, typeObject, typeRotation, 0.7853981633974483, 0, radiusVector - h);
+                firstPointRV = Throhoid.Coordinates(type, ptd, gearingType, typeObject, typeRotation, Math.PI / 4, 0, radiusVector + h);
+                secondPointRV = Throhoid.Coordinates(type, ptd, gearingType, typeObject, typeRotation, Math.PI / 4, 0, radiusVector);
+                thirdPointRV = Throhoid.Coordinates(type, ptd, gearingType, typeObject, typeRotation, Math.PI / 4, 0, radiusVector - h);
 
                 // Рассчитываем угловые коэффициенты
                 double a1 = (firstPointET[0, 1] - thirdPointET[0, 1]) / (firstPointET[0, 0] - thirdPointET[0, 0]);
@@ -74,16 +74,16 @@ namespace TFlex.Gears.Cylindrical.Calculation
 
                 if (type == GearManufacturingType.RoundedRack)
                 {
-                    throhoid = Throhoid.Coordinates(type, ptd, gearingType, typeObject, typeRotation, 0.7853981633974483, 0, radiusVector);
+                    throhoid = Throhoid.Coordinates(type, ptd, gearingType, typeObject, typeRotation, Math.PI / 4, 0, radiusVector);
                     // For a rack the trochoid point lies at rf rather than radiusVector, so the
                     // involute is evaluated at that actual radius to compare polar angles at the
                     // same radius.
                     double r = Math.Sqrt(Math.Pow(throhoid[0, 0], 2) + Math.Pow(throhoid[0, 1], 2));
-                    evolvent = Evolventa.Coordinates(ped, gearingType, typeObject, typeRotation, 0.7853981633974483, r);
+                    evolvent = Evolventa.Coordinates(ped, gearingType, typeObject, typeRotation, Math.PI / 4, r);
                 } else
                 {
-                    throhoid = Throhoid.Coordinates(type, ptd, gearingType, typeObject, typeRotation, 0.7853981633974483, 0, radiusVector);
-                    evolvent = Evolventa.Coordinates(ped, gearingType, typeObject, typeRotation, 0.7853981633974483, radiusVector);
+                    throhoid = Throhoid.Coordinates(type, ptd, gearingType, typeObject, typeRotation, Math.PI / 4, 0, radiusVector);
+                    evolvent = Evolventa.Coordinates(ped, gearingType, typeObject, typeRotation, Math.PI / 4, radiusVector);
                 }
 
                 // Рассчитываем разницу между углом эвольвенты и трохоиды

@@ -759,9 +759,9 @@ namespace TFlex.Gears.Plugin.Spline
 
             // The start and end angles are 2π − atan(k) and π + atan(k), taken from the tangent
             // slope k, and lie symmetric about the vertical axis.
-            double angleStart = 6.283185307179586 - Math.Atan(tangent.TangensAlfa);
+            double angleStart = 2 * Math.PI - Math.Atan(tangent.TangensAlfa);
 
-            double angleEnd = 3.141592653589793 + Math.Atan(tangent.TangensAlfa);
+            double angleEnd = Math.PI + Math.Atan(tangent.TangensAlfa);
 
             PipePathPoint tangentPoint = elypse.PointOnElypseByAngle(angleStart, elypse);
             double lengh = TypicalGeometricTasks.DistanceBetwTwoPoint(invPoint, tangentPoint);

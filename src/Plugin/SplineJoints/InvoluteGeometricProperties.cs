@@ -3126,10 +3126,9 @@ namespace TFlex.Gears.Plugin.SplineJoints
 				{
 					double total = 0.0;
 					double de2 = module * teethNumber;
-					// This literal is π/2, so Sv is the basic tooth thickness π·m/2. Apart from
-					// taking d = m·z and Sv from the module, this method follows the same scheme
-					// as TotalTolerance_mm.
-					double Sv = 1.5707963267948966 * module;
+					// Sv is the basic tooth thickness π·m/2. Apart from taking d = m·z and Sv from
+					// the module, this method follows the same scheme as TotalTolerance_mm.
+					double Sv = Math.PI / 2 * module;
 					double PreZyab = 0.0;
 					double shirinaZubaInstr = 0.45 * Math.Pow(Sv, 1.0 / 3.0) + 0.001 * Sv;
 
