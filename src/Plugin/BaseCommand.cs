@@ -51,8 +51,8 @@ namespace TFlex.Gears.Plugin
 				case KeyCode.Enter:
 				case KeyCode.DoubleClick:
 					ClosedUsingHeaderButtons = false;
-					var obj = e.SelectedObject;
-					OnObjectSelected(obj);
+					var selectedObject = e.SelectedObject;
+					OnObjectSelected(selectedObject);
 					ReinitAutomenuAndButtons();
 					e.Handled = true;
 					break;

@@ -78,12 +78,12 @@ namespace TFlex.Gears.Plugin
             {
                 // The id is known to be non-zero here, but the cast to ExternalOperation gives
                 // null if the object is of another type.
-                var obj = _document.GetObjectById((ObjectId)_bevelGearPair.Parameters.OnPluginBindingParam.PinionParent.ParentProxyId) as ExternalOperation;
-                var proxyBinded = obj.ConstObject as ShaftOperation;
+                var parentOperation = _document.GetObjectById((ObjectId)_bevelGearPair.Parameters.OnPluginBindingParam.PinionParent.ParentProxyId) as ExternalOperation;
+                var proxyBinded = parentOperation.ConstObject as ShaftOperation;
                 if (proxyBinded != null)
                 {
                     var pageName = operationName + " " + Constants.PinionPsNameSuffix;
-                    var pageItem = FragmentPageItem.NewInstance(proxyBinded.ShaftFragment.Value, pageName, ToothType.Pinion, obj, this);
+                    var pageItem = FragmentPageItem.NewInstance(proxyBinded.ShaftFragment.Value, pageName, ToothType.Pinion, parentOperation, this);
                     if (pageItem != null)
                     {
                         yield return pageItem;
@@ -91,11 +91,11 @@ namespace TFlex.Gears.Plugin
                 }
                 // Checked separately from the shaft case, not as an else, so an owner matching
                 // both types would yield two pinion pages.
-                var proxyBinded2 = obj.ConstObject as WheelOperation;
+                var proxyBinded2 = parentOperation.ConstObject as WheelOperation;
                 if (proxyBinded2 != null)
                 {
                     var pageName = operationName + " " + Constants.PinionPsNameSuffix;
-                    var pageItem = FragmentPageItem.NewInstance(proxyBinded2.WheelFragment.Value, pageName, ToothType.Pinion, obj, this);
+                    var pageItem = FragmentPageItem.NewInstance(proxyBinded2.WheelFragment.Value, pageName, ToothType.Pinion, parentOperation, this);
                     if (pageItem != null)
                     {
                         yield return pageItem;
@@ -120,22 +120,22 @@ namespace TFlex.Gears.Plugin
             else if (_bevelGearPair.Parameters.OnPluginBindingParam.GearParent.ParentProxyId != 0 && _shaftOrWheel &&
                 _bevelGearPair.Parameters.OnPluginBindingParam.GearParent.ParentProxyId == _ownerId)
             {
-                var obj = _document.GetObjectById((ObjectId)_bevelGearPair.Parameters.OnPluginBindingParam.GearParent.ParentProxyId) as ExternalOperation;
-                var proxyBinded = obj.ConstObject as ShaftOperation;
+                var parentOperation = _document.GetObjectById((ObjectId)_bevelGearPair.Parameters.OnPluginBindingParam.GearParent.ParentProxyId) as ExternalOperation;
+                var proxyBinded = parentOperation.ConstObject as ShaftOperation;
                 if (proxyBinded != null)
                 {
                     var pageName = operationName + " " + Constants.GearPsNameSuffix;
-                    var pageItem = FragmentPageItem.NewInstance(proxyBinded.ShaftFragment.Value, pageName, ToothType.Gear, obj, this);
+                    var pageItem = FragmentPageItem.NewInstance(proxyBinded.ShaftFragment.Value, pageName, ToothType.Gear, parentOperation, this);
                     if (pageItem != null)
                     {
                         yield return pageItem;
                     }
                 }
-                var proxyBinded2 = obj.ConstObject as WheelOperation;
+                var proxyBinded2 = parentOperation.ConstObject as WheelOperation;
                 if (proxyBinded2 != null)
                 {
                     var pageName = operationName + " " + Constants.GearPsNameSuffix;
-                    var pageItem = FragmentPageItem.NewInstance(proxyBinded2.WheelFragment.Value, pageName, ToothType.Gear, obj, this);
+                    var pageItem = FragmentPageItem.NewInstance(proxyBinded2.WheelFragment.Value, pageName, ToothType.Gear, parentOperation, this);
                     if (pageItem != null)
                     {
                         yield return pageItem;

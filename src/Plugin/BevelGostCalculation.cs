@@ -833,12 +833,12 @@ namespace TFlex.Gears.Plugin
                 // When the equivalent top diameter is smaller than the base diameter, the acos
                 // argument leaves [-1, 1] and gives NaN. The angle is then reported as 0 instead
                 // of propagating NaN.
-                double temp = Math.Acos(equivPitchDiameter_dvt * Math.Cos(equivTanPressureAngle_alfat) / equivTopDiameter_davt);
-                if (double.IsNaN(temp) || double.IsInfinity(temp))
+                double angle = Math.Acos(equivPitchDiameter_dvt * Math.Cos(equivTanPressureAngle_alfat) / equivTopDiameter_davt);
+                if (double.IsNaN(angle) || double.IsInfinity(angle))
                 {
-                    temp = 0;
+                    angle = 0;
                 }
-                return temp;
+                return angle;
             }
 
             //Вычисляем эквивалентный угол спирали на вершине головки 237
@@ -847,12 +847,12 @@ namespace TFlex.Gears.Plugin
             {
                 // A zero equivalent pitch diameter makes the argument infinite or NaN. Either
                 // non-finite result is turned into 0.
-                double temp = Math.Atan(equivTopDiameter_davt * Math.Tan(meanSpiraleAngle) / equivPitchDiameter_dvt);
-                if (double.IsNaN(temp) || double.IsInfinity(temp))
+                double angle = Math.Atan(equivTopDiameter_davt * Math.Tan(meanSpiraleAngle) / equivPitchDiameter_dvt);
+                if (double.IsNaN(angle) || double.IsInfinity(angle))
                 {
-                    temp = 0;
+                    angle = 0;
                 }
-                return temp;
+                return angle;
             }
 
             // Необходимо вычислить эквивалентный средний коэффициент исходного контура на вершине 238

@@ -109,13 +109,13 @@ namespace TFlex.Gears.Plugin
                 }
             }
 
-            double num = 1000;
-            double interv = difLength / num;
+            double stepCount = 1000;
+            double interv = difLength / stepCount;
             List<double> listCathet = new List<double>();
             List<double> listInterval = new List<double>();
             int k = 0;
 
-            for (int i = 0; i <= num; i++)
+            for (int i = 0; i <= stepCount; i++)
             {
                 listInterval.Add(pitchDiameter + plusOrMinus * interv * i);
                 listCathet.Add(DifferentСathet(estimatedParameters, ped, gearingType, analysisType, typeMeasuringDimension, domainDefinition, gearingParameters, listInterval[i]));

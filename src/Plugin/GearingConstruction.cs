@@ -55,12 +55,12 @@ namespace TFlex.Gears.Plugin
                 }
                 // Edit returns null when the fragment could not be edited; an edited document is
                 // saved and closed here, so no fragment stays open after this call.
-                Document add = _pinion.Edit(gearData);
-                if (add != null)
+                Document editedDocument = _pinion.Edit(gearData);
+                if (editedDocument != null)
                 {
-                    bool flag = add.Save();
-                    add.Close();
-                    if (flag)
+                    bool saved = editedDocument.Save();
+                    editedDocument.Close();
+                    if (saved)
                     {
                         return true;
                     }
@@ -105,12 +105,12 @@ namespace TFlex.Gears.Plugin
                 {
                     return false;
                 }
-                Document add = _gear.Edit(gearData);
-                if (add != null)
+                Document editedDocument = _gear.Edit(gearData);
+                if (editedDocument != null)
                 {
-                    bool flag = add.Save();
-                    add.Close();
-                    if (flag)
+                    bool saved = editedDocument.Save();
+                    editedDocument.Close();
+                    if (saved)
                     {
                         return true;
                     }

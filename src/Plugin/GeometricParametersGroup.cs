@@ -240,9 +240,9 @@ namespace TFlex.Gears.Plugin
 		{
 			// True only when the binder exists and holds more than one binding; the model is then
 			// forced to centre distance and locked.
-			bool flag = !(ModelTypesAvailable?.HasSingleOrNoBinding() ?? true);
-			ModelRadioBtns.IsEnabled = !flag;
-			if (flag)
+			bool hasMultipleBindings = !(ModelTypesAvailable?.HasSingleOrNoBinding() ?? true);
+			ModelRadioBtns.IsEnabled = !hasMultipleBindings;
+			if (hasMultipleBindings)
 			{
 				ModelRadioBtns.SelectedEnum = Model.CenterDistance;
 			}

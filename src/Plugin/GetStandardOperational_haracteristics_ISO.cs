@@ -626,11 +626,11 @@ namespace TFlex.Gears.Plugin
                 /// </summary>
                 public static double CFCorrectionFactorCalc(double kADynamicFactor, double fvmtNominalTangentialForceVirtual, double bveffEffectiveFaceWidthVirtual)
                 {
-                    double temp = fvmtNominalTangentialForceVirtual * kADynamicFactor / bveffEffectiveFaceWidthVirtual;
-                    if (temp >= 100)
+                    double unitLoad = fvmtNominalTangentialForceVirtual * kADynamicFactor / bveffEffectiveFaceWidthVirtual;
+                    if (unitLoad >= 100)
                         return 1;
                     else
-                        return temp / 100;
+                        return unitLoad / 100;
                 }
                 /// <summary>
                 /// Mass per unit face width of a disc of mean pitch diameter, corrected by the

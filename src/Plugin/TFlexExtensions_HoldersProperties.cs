@@ -28,11 +28,11 @@ namespace TFlex.Gears.Plugin
 		internal static void Update<T>(this ObjectSelectControl objSelect, int keyId, ProxyObjects.ReferenceArrayHolder<T> sourceArray, bool isSaved)
 			where T : TFlex.Model.ModelObject
 		{
-			var obj = sourceArray.GetValue(keyId);
+			var storedObject = sourceArray.GetValue(keyId);
 			if (isSaved)
 				sourceArray.SetReference(objSelect.Objects.FirstOrDefault()?.ModelObject as T, keyId);
 			else
-				objSelect.SetObject(obj);
+				objSelect.SetObject(storedObject);
 		}
 
 		internal static void SetObject<T>(this ObjectSelectControl objSelect, T value) where T : TFlex.Model.ModelObject

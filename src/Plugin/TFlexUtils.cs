@@ -969,10 +969,10 @@ namespace TFlex.Gears.Plugin
         /// </summary>
         internal static double GetSignedDistance(ModelPlane plane, ModelDirection normal, ModelEdge edge)
         {
-            var local = edge.Geometry.CurvePoint;
-            Point3D plumb = plane.PointProjection(local);
-            double result = plumb.Distance(local);
-            if ((local - plumb).NormalizedVector() == normal.NormalizedVector())
+            var curvePoint = edge.Geometry.CurvePoint;
+            Point3D plumb = plane.PointProjection(curvePoint);
+            double result = plumb.Distance(curvePoint);
+            if ((curvePoint - plumb).NormalizedVector() == normal.NormalizedVector())
             {
                 result *= -1;
             }

@@ -222,8 +222,8 @@ namespace TFlex.Gears.Plugin.Bevel
 
 		private void RemoveExcessLoftSections(LoftOperation loft)
 		{
-			var num = Sections.Count;
-			for (var i = loft.CountSections() - 1; i >= num; i--)
+			var sectionsCount = Sections.Count;
+			for (var i = loft.CountSections() - 1; i >= sectionsCount; i--)
 			{
 				var section = loft.GetSection(i);
 				// Only a single-profile section can own a generated profile and path; others are

@@ -2100,10 +2100,10 @@ namespace TFlex.Gears.Plugin.Spline
             {
                 var lowerP = Math.Pow(shift, 0.89);
                 var upperP = Math.Pow(teethNumber, 1.1);
-                var tmp = footRound_p / module;
+                var roundingRatio = footRound_p / module;
                 // A non-positive rounding ratio zeroes the rounding term, leaving the 0.61 part
                 // alone.
-                var lowerPower = tmp > 0 ? Math.Pow(tmp, -0.8) : 0;
+                var lowerPower = roundingRatio > 0 ? Math.Pow(roundingRatio, -0.8) : 0;
                 return ((10.1 - 19 * lowerP) / upperP + 1.65) * (0.09 * lowerPower + 0.61);
             }
 
