@@ -45,8 +45,7 @@ namespace TFlex.Gears.Plugin
 
 		protected virtual void OnCommandKeyPressed(object sender, KeyEventArgs e)
 		{
-			var _keyCode = e.Code;
-			switch (_keyCode)
+			switch (e.Code)
 			{
 				case KeyCode.Enter:
 				case KeyCode.DoubleClick:
