@@ -14,7 +14,7 @@ namespace TFlex.Gears.Plugin
             #region Полные цилиндрические передачи.
             #region Кинематическая точность передачи
             /// <summary>
-            /// The name of this field differs from Parameter_Fr (line 173) only by case. The two
+            /// The name of this field differs from Parameter_Fr (below) only by case. The two
             /// are separate kinematic and smoothness entries, so a case-insensitive search would
             /// pick up both.
             /// </summary>
