@@ -122,8 +122,7 @@ namespace TFlex.Gears.Plugin.Bevel
                 // set is visible at a time.
                 CommonGradeSelect.IsVisible = !accuracyGostInput.DifferentAccuracyGrade;
 
-                var lst = new[] { KinematicPinionGradeSelect, KinematicWheelGradeSelect, SmoothnessPinionGradeSelect, SmoothnessWheelGradeSelect, ContactGradeSelect };
-                foreach (var it in lst)
+                foreach (var it in new[] { KinematicPinionGradeSelect, KinematicWheelGradeSelect, SmoothnessPinionGradeSelect, SmoothnessWheelGradeSelect, ContactGradeSelect })
                     it.IsVisible = accuracyGostInput.DifferentAccuracyGrade;
 
                 using (KinematicPinionGradeSelect.SuppressEvents())
@@ -179,15 +178,15 @@ namespace TFlex.Gears.Plugin.Bevel
                 accuracyGostInput.NormFilterRange = FilterRangeToggle.IsChecked.GetValueOrDefault();
 
                 // An empty selection is saved as grade 7.
-                accuracyGostInput.CommonAccuracyGrade = CommonGradeSelect.Current.GetValueOrDefault(7);
+                accuracyGostInput.CommonAccuracyGrade = CommonGradeSelect.Current.GetValueOrDefault(DefaultAccuracyGrade);
 
-                accuracyGostInput.KinematicNormPinionGrade = KinematicPinionGradeSelect.Current.GetValueOrDefault(7);
-                accuracyGostInput.KinematicNormWheelGrade = KinematicWheelGradeSelect.Current.GetValueOrDefault(7);
+                accuracyGostInput.KinematicNormPinionGrade = KinematicPinionGradeSelect.Current.GetValueOrDefault(DefaultAccuracyGrade);
+                accuracyGostInput.KinematicNormWheelGrade = KinematicWheelGradeSelect.Current.GetValueOrDefault(DefaultAccuracyGrade);
 
-                accuracyGostInput.SmoothNormPinionGrade = SmoothnessPinionGradeSelect.Current.GetValueOrDefault(7);
-                accuracyGostInput.SmoothNormWheelGrade = SmoothnessWheelGradeSelect.Current.GetValueOrDefault(7);
+                accuracyGostInput.SmoothNormPinionGrade = SmoothnessPinionGradeSelect.Current.GetValueOrDefault(DefaultAccuracyGrade);
+                accuracyGostInput.SmoothNormWheelGrade = SmoothnessWheelGradeSelect.Current.GetValueOrDefault(DefaultAccuracyGrade);
 
-                accuracyGostInput.ContactNormGrade = ContactGradeSelect.Current.GetValueOrDefault(7);
+                accuracyGostInput.ContactNormGrade = ContactGradeSelect.Current.GetValueOrDefault(DefaultAccuracyGrade);
 
                 // A checked lock on a wheel selector is saved as "same as pinion".
                 accuracyGostInput.KinematicSameAsPinion = KinematicWheelGradeSelect.LockState == CheckState.Checked;
@@ -348,11 +347,11 @@ namespace TFlex.Gears.Plugin.Bevel
 
                 SingleFlankValuesSelect = Parent.Add(new SingleFlankSelect());
 
-                var testGroup = Parent.Add(new FrameControl() { HeaderText = Resources.IDS_BevelAccuracy_Iso_Deviation });
-                ThicknessInputTypeSelect = testGroup.Add(new ThicknessInputTypeSelect());
+                var deviationGroup = Parent.Add(new FrameControl() { HeaderText = Resources.IDS_BevelAccuracy_Iso_Deviation });
+                ThicknessInputTypeSelect = deviationGroup.Add(new ThicknessInputTypeSelect());
                 IsoDeviationCoefficients = new IsoDeviationCoefficients();
                 // The coefficient grid is added directly to the frame's children, not through Add.
-                testGroup.Children.Add(IsoDeviationCoefficients.CoeffGrid);
+                deviationGroup.Children.Add(IsoDeviationCoefficients.CoeffGrid);
 
                 StartAnalysisButton = new ButtonControl { Text = Resources.IDS_BevelAccuracy_Iso_StartAnalysis };
                 Parent.Add(TFlexUtils.GetCompactHorizontalGridControl(StartAnalysisButton)).HorizontalAlignment = HorizontalAlignment.Middle;

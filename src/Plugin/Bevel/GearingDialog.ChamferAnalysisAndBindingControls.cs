@@ -232,13 +232,11 @@ namespace TFlex.Gears.Plugin.Bevel
 				// not count as user input.
 				using (Pinion.SuppressEvents())
 				{
-					var p = pinionDefault;
-					Pinion.Range = new Range(p.LowerLimit, p.UpperLimit);
+					Pinion.Range = new Range(pinionDefault.LowerLimit, pinionDefault.UpperLimit);
 				}
 				using (Wheel.SuppressEvents())
 				{
-					var p = gearDefault;
-					Wheel.Range = new Range(p.LowerLimit, p.UpperLimit);
+					Wheel.Range = new Range(gearDefault.LowerLimit, gearDefault.UpperLimit);
 				}
 			}
 		}
@@ -585,14 +583,14 @@ namespace TFlex.Gears.Plugin.Bevel
 					shaftOperation.UpdateReferences(document);
 					// The outer shaft step is looked up by the selected id; the binding is built
 					// against that step.
-					var shaftStepNumber = shaftOperation.Input.Geometry.OuterShaftSteps.GetById(information.SelectedId);
+					var shaftStep = shaftOperation.Input.Geometry.OuterShaftSteps.GetById(information.SelectedId);
 
-					var modificationShaft = shaftStepNumber.Modification.SelectedProxyType;
-					shaftStepNumber.Modification.SelectedProxyType = ShaftStepModification.BevelGear;
+					var modificationShaft = shaftStep.Modification.SelectedProxyType;
+					shaftStep.Modification.SelectedProxyType = ShaftStepModification.BevelGear;
 
 					if (information.IsDependent)
 					{
-						var transformInput = shaftStepNumber.Modification.TransformInput();
+						var transformInput = shaftStep.Modification.TransformInput();
 						transformInput.Entity = information.EntityNumber;
 						var lcs = GearingAndJointHelper.GetGearingBindLCS(information.EntityNumber, bevel);
 						if (lcs != null)
@@ -600,14 +598,14 @@ namespace TFlex.Gears.Plugin.Bevel
 
 						// The LCS found for the entity takes precedence; a new LCS is bound to the
 						// shaft only when none exists for that entity number.
-						var gearingLCS = (LCS)lcs ?? GearingAndJointHelper.BindLCSToShaft(transformInput, shaftOperation, document);
+						var gearingLCS = lcs ?? GearingAndJointHelper.BindLCSToShaft(transformInput, shaftOperation, document);
 						binding.SetReference(gearingLCS);
 					}
 
 					// The step's modification type is switched to BevelGear only while the
 					// transform input is built, then put back, so the shaft step keeps the type it
 					// had before.
-					shaftStepNumber.Modification.SelectedProxyType = modificationShaft;
+					shaftStep.Modification.SelectedProxyType = modificationShaft;
 				}
 
 				if (externalOperation?.ConstObject is ProxyObjects.WheelOperation wheelOperation)

@@ -148,10 +148,10 @@ namespace TFlex.Gears.Plugin.Bevel
 						
 				MiddleSpiralAngleControl.Parent.IsVisible = isRolledSpiralTooth;
 
-				var isHyperBeliel = _geomCalcParams.BevelISO23509MethodSelectControl.SelectedEnum !=
+				var isHypoid = _geomCalcParams.BevelISO23509MethodSelectControl.SelectedEnum !=
 				                    BevelISO23509Method.Method0;
 
-				HypoidShiftGrid.Parent.IsVisible = isHyperBeliel;
+				HypoidShiftGrid.Parent.IsVisible = isHypoid;
 
 				var isEditableBevelRatioInType =
 					ModelTypeSelectControl.SelectedEnum != BevelRatioInputType.TeethNumber;

@@ -319,14 +319,14 @@ namespace TFlex.Gears.Plugin.Bevel
                 // Nominal tolerance calculation shows the plain nominal thickness set; any other
                 // tolerance type shows the set that includes deviations. The thickness rows and
                 // all four backlash values come from whichever set is chosen here.
-                var tt = (bevelGear.Parameters.GeometryCalcInput.ToleranceCalcType == ToleranceCalcType.Nominal) 
+                var thickness = (bevelGear.Parameters.GeometryCalcInput.ToleranceCalcType == ToleranceCalcType.Nominal) 
                     ? data.BevelStandardGeometricalParameters.Thickness
                     : data.BevelStandardGeometricalParameters.ThicknessWithDeviations;
 
-                Set(MeanNormalCircularToothThickness, tt.MeanNormalCircularToothThickness);
-                Set(MeanTransverseCircularThickness, tt.MeanTransverseCircularThickness);
+                Set(MeanNormalCircularToothThickness, thickness.MeanNormalCircularToothThickness);
+                Set(MeanTransverseCircularThickness, thickness.MeanTransverseCircularThickness);
 
-                Set(ProfileShiftCoefficient, tt.ProfileShiftCoefficient);
+                Set(ProfileShiftCoefficient, thickness.ProfileShiftCoefficient);
                 // The GOST-specific block is read for every standard. Only the row visibility
                 // below depends on the standard, so this block has to be populated even when GOST
                 // is not selected.
@@ -348,7 +348,7 @@ namespace TFlex.Gears.Plugin.Bevel
                 Set(ThicknessCorrectionCoefIso, data.BevelStandardGeometricalParameters.Thickness.ThicknessModificationCoefficientIso);
 
 
-                var backlash = tt.Backlash;
+                var backlash = thickness.Backlash;
                 Set(OuterNormalBacklash, backlash.OuterNormalBacklash);
                 Set(OuterTransverseBacklash, backlash.OuterTransverseBacklash);
 
@@ -406,10 +406,10 @@ namespace TFlex.Gears.Plugin.Bevel
                 // to DIN shows current data without another load.
                 Set(ConePlanarTeethNumber, data.BevelStandardGeometricalParameters.SpecialGeneralParamDin.ConePlanardTeethNumber);
 
-                var helper2 = data.BevelStandardGeometricalParameters.SpecialGeneralParamGost;
-                Set(PlaneGearTeethNumber.NumericControl, helper2.PlaneGearTeethNumber);
-                Set(EquivalentConicRatio.NumericControl, helper2.EquivalentConicRatio);
-                Set(EquivalentConicTeethNumberPinion.NumericControl, helper2.EquivalentConicTeethNumberPinion);
+                var gostParams = data.BevelStandardGeometricalParameters.SpecialGeneralParamGost;
+                Set(PlaneGearTeethNumber.NumericControl, gostParams.PlaneGearTeethNumber);
+                Set(EquivalentConicRatio.NumericControl, gostParams.EquivalentConicRatio);
+                Set(EquivalentConicTeethNumberPinion.NumericControl, gostParams.EquivalentConicTeethNumberPinion);
                 PlaneGearTeethNumber.IsVisible = isGost;
                 EquivalentConicRatio.IsVisible = isGost;
                 EquivalentConicTeethNumberPinion.IsVisible = isGost;

@@ -185,10 +185,10 @@ namespace TFlex.Gears.Plugin.Bevel
                 // The DIN coefficient rows (haP, hfP and the thickness-correction pair) are shown
                 // only for the DIN 3971 standard, but they are still loaded every time so that
                 // switching standards keeps the stored values.
-                bool cheViwe = bevelGearPair.Parameters.GeometryCalcInput.CalcStandard == CalcStandard.Din3971;
-                HapCoefficient.IsVisible = cheViwe;
-                HfpCoefficient.IsVisible = cheViwe;
-                XsCoefficientPair.Parent.IsVisible = cheViwe;
+                bool isDin = bevelGearPair.Parameters.GeometryCalcInput.CalcStandard == CalcStandard.Din3971;
+                HapCoefficient.IsVisible = isDin;
+                HfpCoefficient.IsVisible = isDin;
+                XsCoefficientPair.Parent.IsVisible = isDin;
                 HapCoefficient.Load(standardizedInput.Din.HapCoefficient);
                 HfpCoefficient.Load(standardizedInput.Din.HfpCoefficient);
                 XsCoefficientPair.Pinion.Load(standardizedInput.Din.ThicknessCorrectionCoefPinion);
