@@ -111,16 +111,16 @@ namespace TFlex.Gears.Plugin
 
                 // The chosen smoothness grade is clamped into its window. Smoothness 9 with window
                 // 4..6 becomes 6.
-                int maxLimitPinion = smoothOperationNormGradePinionInput;
-                if (smoothAccuracyRange.CurrentLimitsPinion.UpperLimit < smoothOperationNormGradePinionInput) maxLimitPinion = smoothAccuracyRange.CurrentLimitsPinion.UpperLimit;
-                if (smoothAccuracyRange.CurrentLimitsPinion.LowerLimit > smoothOperationNormGradePinionInput) maxLimitPinion = smoothAccuracyRange.CurrentLimitsPinion.LowerLimit;
-                int maxLimitWheel = smoothOperationNormGradeWheelInput;
-                if (smoothAccuracyRange.CurrentLimitsWheel.UpperLimit < smoothOperationNormGradeWheelInput) maxLimitWheel = smoothAccuracyRange.CurrentLimitsWheel.UpperLimit;
-                if (smoothAccuracyRange.CurrentLimitsWheel.LowerLimit > smoothOperationNormGradeWheelInput) maxLimitWheel = smoothAccuracyRange.CurrentLimitsWheel.LowerLimit;
+                int clampedSmoothGradePinion = smoothOperationNormGradePinionInput;
+                if (smoothAccuracyRange.CurrentLimitsPinion.UpperLimit < smoothOperationNormGradePinionInput) clampedSmoothGradePinion = smoothAccuracyRange.CurrentLimitsPinion.UpperLimit;
+                if (smoothAccuracyRange.CurrentLimitsPinion.LowerLimit > smoothOperationNormGradePinionInput) clampedSmoothGradePinion = smoothAccuracyRange.CurrentLimitsPinion.LowerLimit;
+                int clampedSmoothGradeWheel = smoothOperationNormGradeWheelInput;
+                if (smoothAccuracyRange.CurrentLimitsWheel.UpperLimit < smoothOperationNormGradeWheelInput) clampedSmoothGradeWheel = smoothAccuracyRange.CurrentLimitsWheel.UpperLimit;
+                if (smoothAccuracyRange.CurrentLimitsWheel.LowerLimit > smoothOperationNormGradeWheelInput) clampedSmoothGradeWheel = smoothAccuracyRange.CurrentLimitsWheel.LowerLimit;
                 // The coarser of the two clamped smoothness grades sets the contact and coupling
                 // limits.
-                int maxValueCurrentLimitsGearing = maxLimitPinion;
-                if (maxLimitWheel > maxLimitPinion) maxValueCurrentLimitsGearing = maxLimitWheel;
+                int maxValueCurrentLimitsGearing = clampedSmoothGradePinion;
+                if (clampedSmoothGradeWheel > clampedSmoothGradePinion) maxValueCurrentLimitsGearing = clampedSmoothGradeWheel;
 
                 contactAccuracyRange.GeneralNormLimits.UpperLimit = 12;
                 contactAccuracyRange.GeneralNormLimits.LowerLimit = 4;

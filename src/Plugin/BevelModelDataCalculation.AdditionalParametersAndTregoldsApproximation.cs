@@ -63,7 +63,7 @@ namespace TFlex.Gears.Plugin
 			tregoldsApproximation.HypOperatingPressureAngle.CoastSide = geomParam.Angles.GeneratedNormalPressureAngle.CoastSide;
 
 			// В Аналоге было так
-			BevelDoublePair crangingWheel = new BevelDoublePair { Pinion = 1, Wheel = 1 };
+			BevelDoublePair transverseThicknessScale = new BevelDoublePair { Pinion = 1, Wheel = 1 };
 			// The equivalent normal module equals the mean normal module; the transverse value
 			// divides it by the cosine of the wheel's mean spiral angle, e.g. 4 mm at 35° gives 4
 			// / 0.819 ≈ 4.88 mm. A 90° spiral angle would divide by zero.
@@ -80,8 +80,8 @@ namespace TFlex.Gears.Plugin
 
 
 			// Chords are taken at the mean cone distance with a ratio of 1 for both members of the
-			// crangingWheel pair.
-			BevelToothAndSpaceChordParameters toothSpaceChordParam = BevelCircularConeChordParametersCalc.ConeToothAndSpaceChord(typeModelData, geomParam, geomParam.Angles.MeanSpiralAngle, geomParam.ConeDistance.MeanPitchConeDistance, crangingWheel, thicknessNormalDeviations);
+			// transverseThicknessScale pair.
+			BevelToothAndSpaceChordParameters toothSpaceChordParam = BevelCircularConeChordParametersCalc.ConeToothAndSpaceChord(typeModelData, geomParam, geomParam.Angles.MeanSpiralAngle, geomParam.ConeDistance.MeanPitchConeDistance, transverseThicknessScale, thicknessNormalDeviations);
 			#endregion
 
 			BevelTregoldsСonvertibleParametersCalc tregoldsconvertibleCalc = new BevelTregoldsСonvertibleParametersCalc();

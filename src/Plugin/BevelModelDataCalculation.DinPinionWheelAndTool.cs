@@ -52,7 +52,7 @@ namespace TFlex.Gears.Plugin
             );
 
             //Адаптированное значение нормальной толщины на наружном торце колеса (номинальное и максимальное) 
-            calcPinionWheelParametersDin.MeanNormalThickness.Wheel = calcPinionWheelParametersDin.MeanNormalThickness.Wheel = BevelDinCalculation.BevelDinAdjustedParamCalc.AdjustedToothNormalThickness(basicRack.NormalPressureAngleRad,//  Угол профиля исходного производящего контура (рейки)
+            calcPinionWheelParametersDin.MeanNormalThickness.Wheel = BevelDinCalculation.BevelDinAdjustedParamCalc.AdjustedToothNormalThickness(basicRack.NormalPressureAngleRad,//  Угол профиля исходного производящего контура (рейки)
                 basicParameters.OffsetCoef.Wheel, //  Коэффициент смещения для колеса
                 basicRack.ThicknessCorrectionCoef.Wheel,//  Коэффициент расчетной толщины рейки для колеса
                 planardParameters.GeneralConePlanardTeethNumber,//  Эквивалентное число конических зубьев

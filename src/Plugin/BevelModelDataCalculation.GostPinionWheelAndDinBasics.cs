@@ -79,52 +79,52 @@ namespace TFlex.Gears.Plugin
 							double betan1 = 1.0;
 							double betan2 = 1.0;
 
-							int canger = 1;
+							int spiralAngleRange = 1;
 
 							if (typeModelData.BevelDepthwiseTaperGost != BevelDepthwiseTaperGost.FormI)
 							{
 								if (generalParam.MeanSpiraleAngle / KoefPi > 15 && generalParam.MeanSpiraleAngle / KoefPi <= 29)
 								{
-									canger = 2;
+									spiralAngleRange = 2;
 								}
 								if (generalParam.MeanSpiraleAngle / KoefPi > 29 && generalParam.MeanSpiraleAngle / KoefPi <= 45)
 								{
-									canger = 3;
+									spiralAngleRange = 3;
 								}
 							}
 
 							// The table is entered with the teeth number and ratio of the smaller
 							// member. When the gear ratio is below 1, the wheel plays that role.
-							double tmpZ = typeModelData.TeethNumber.Pinion;
+							double tableTeethNumber = typeModelData.TeethNumber.Pinion;
 							if (typeModelData.GearRatio < 1)
 							{
-								tmpZ = typeModelData.TeethNumber.Wheel;
+								tableTeethNumber = typeModelData.TeethNumber.Wheel;
 							}
 
-							double tmpGearRatio = typeModelData.GearRatio;
+							double tableGearRatio = typeModelData.GearRatio;
 							// For a shaft angle other than 90 degrees, the equivalent conic teeth
 							// number and ratio replace the actual ones.
 							if (Data.MainGearingInput.ShaftAngle != 90)
 							{
-								tmpZ = generalParam.EquivalentConicTeethNumberPinion;
-								tmpGearRatio = generalParam.EquivalentConicRatio;
+								tableTeethNumber = generalParam.EquivalentConicTeethNumberPinion;
+								tableGearRatio = generalParam.EquivalentConicRatio;
 							}
 
 							// The ratio is inverted so that the table is always entered with a
 							// value of at least 1. For example, a ratio of 0.5 becomes 2.
 							if (typeModelData.GearRatio < 1)
 							{
-								tmpGearRatio = 1 / tmpGearRatio;
+								tableGearRatio = 1 / tableGearRatio;
 							}
 
 							double coefK1;
 							// If a lookup fails, the coefficient keeps its default of 1.0.
-							if (standardValues.Gost19326Annex4Table2.TryGetValue(canger, "Pinion_Betan", tmpZ, tmpGearRatio, out coefK1, false, true))
+							if (standardValues.Gost19326Annex4Table2.TryGetValue(spiralAngleRange, "Pinion_Betan", tableTeethNumber, tableGearRatio, out coefK1, false, true))
 							{
 								betan1 = coefK1;
 							}
 							double coefK2;
-							if (standardValues.Gost19326Annex4Table2.TryGetValue(canger, "Wheel_Betan", tmpZ, tmpGearRatio, out coefK2, false, true))
+							if (standardValues.Gost19326Annex4Table2.TryGetValue(spiralAngleRange, "Wheel_Betan", tableTeethNumber, tableGearRatio, out coefK2, false, true))
 							{
 								betan2 = coefK2;
 							}
@@ -302,7 +302,7 @@ namespace TFlex.Gears.Plugin
 				double specifiedCutterHeadDiameter = 0;
 				double faceWidthLower = 0;
 				double faceWidthUpper = 0;
-				double specifiedFaceWidth = 0;
+				double specifiedOuterToothDepth = 0;
 				double normalModuleLower = 0;
 				double normalModuleUpper = 0;
 				double specifiedNormalModule = 0;
@@ -400,8 +400,8 @@ namespace TFlex.Gears.Plugin
 
 				for (int i = first_Row; i <= last_Row; i++)
 				{
-					bool tmpFaceWidth = true;
-					bool tmpNormalModule = true;
+					bool faceWidthIsInRange = true;
+					bool normalModuleIsInRange = true;
 
 					if (typeModelData.BevelDepthwiseTaperGost == BevelDepthwiseTaperGost.FormI && i == 44 && angleValue < 15)
 					{
@@ -442,24 +442,24 @@ namespace TFlex.Gears.Plugin
 					limitConeDistanceLower = 0;
 					limitConeDistanceUpper = 0;
 
-					double valTmpDegreeLCDLower;
+					double tableConeDistanceLower;
 					// A row takes part only if the table gives a lower cone distance limit for it
 					// at this angle. When the lookup fails the row is skipped and nothing is added
 					// for it.
-					if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "LimitConeDistance_Rm", angleValue, 1, out valTmpDegreeLCDLower, true, true))
+					if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "LimitConeDistance_Rm", angleValue, 1, out tableConeDistanceLower, true, true))
 					{
-						limitConeDistanceLower = valTmpDegreeLCDLower;
+						limitConeDistanceLower = tableConeDistanceLower;
 						IsByStandard = true;
 					}
 
 					if (IsByStandard)
 					{
-						double valTmpDegreeLCDUpper;
+						double tableConeDistanceUpper;
 						// The last two lookup arguments select the lower (1), upper (10) or single
 						// (100) value of the cell.
-						if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "LimitConeDistance_Rm", angleValue, 10, out valTmpDegreeLCDUpper, true, true))
+						if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "LimitConeDistance_Rm", angleValue, 10, out tableConeDistanceUpper, true, true))
 						{
-							limitConeDistanceUpper = valTmpDegreeLCDUpper;
+							limitConeDistanceUpper = tableConeDistanceUpper;
 						}
 
 						if (typeModelData.WheelCutterTypeGost == BevelWheelCutterTypeGost.OneSided)
@@ -487,66 +487,66 @@ namespace TFlex.Gears.Plugin
 
 						if (IsExist)
 						{
-							double valTmpDegreeCHDL;
-							if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "CutterDiameter_d0", angleValue, 100, out valTmpDegreeCHDL, true, true))
+							double tableCutterDiameter;
+							if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "CutterDiameter_d0", angleValue, 100, out tableCutterDiameter, true, true))
 							{
-								specifiedCutterHeadDiameter = valTmpDegreeCHDL;
+								specifiedCutterHeadDiameter = tableCutterDiameter;
 							}
 
-							double valTmpDegreeMaxToot;
-							if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "OuterToothDepth_he", angleValue, 100, out valTmpDegreeMaxToot, true, true))
+							double tableOuterToothDepth;
+							if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "OuterToothDepth_he", angleValue, 100, out tableOuterToothDepth, true, true))
 							{
-								specifiedFaceWidth = valTmpDegreeMaxToot;
+								specifiedOuterToothDepth = tableOuterToothDepth;
 							}
 
-							double valTmpDegreeFaceWidthLower;
-							if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "FaceWidth_b", angleValue, 1, out valTmpDegreeFaceWidthLower, true, true))
+							double tableFaceWidthLower;
+							if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "FaceWidth_b", angleValue, 1, out tableFaceWidthLower, true, true))
 							{
-								faceWidthLower = valTmpDegreeFaceWidthLower;
+								faceWidthLower = tableFaceWidthLower;
 							}
 
-							double valTmpDegreeFaceWidthUpper;
-							if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "FaceWidth_b", angleValue, 10, out valTmpDegreeFaceWidthUpper, true, true))
+							double tableFaceWidthUpper;
+							if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "FaceWidth_b", angleValue, 10, out tableFaceWidthUpper, true, true))
 							{
-								faceWidthUpper = valTmpDegreeFaceWidthUpper;
+								faceWidthUpper = tableFaceWidthUpper;
 							}
 
-							double valTmpDegreeModuleLower;
-							if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "NormalModule_mn", angleValue, 1, out valTmpDegreeModuleLower, true, true))
+							double tableNormalModuleLower;
+							if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "NormalModule_mn", angleValue, 1, out tableNormalModuleLower, true, true))
 							{
-								normalModuleLower = valTmpDegreeModuleLower;
+								normalModuleLower = tableNormalModuleLower;
 							}
 
-							double valTmpDegreeModuleUpper;
-							if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "NormalModule_mn", angleValue, 10, out valTmpDegreeModuleUpper, true, true))
+							double tableNormalModuleUpper;
+							if (standardValues.Gost19326Annex2Table2.TryGetValue(i, "NormalModule_mn", angleValue, 10, out tableNormalModuleUpper, true, true))
 							{
-								normalModuleUpper = valTmpDegreeModuleUpper;
+								normalModuleUpper = tableNormalModuleUpper;
 							}
 
 							// A row outside the face width range is still added; the flag only
 							// marks it as not fitting. The same holds for the module check below.
 							if (faceWidthLower > generalParam.FaceWidth.Value || faceWidthUpper < generalParam.FaceWidth.Value)
 							{
-								tmpFaceWidth = false;
+								faceWidthIsInRange = false;
 							}
 
 							if (normalModuleLower > generalParam.MeanNormalModule || normalModuleUpper < generalParam.MeanNormalModule)
 							{
-								tmpNormalModule = false;
+								normalModuleIsInRange = false;
 							}
 							bevelGostPinionWheel.CutterHeadDiameterTable.TableRows.Add(new GostCutterHeadDiameterTableRow(digitalMeanSpiraleAngleMin,
 																														  digitalMeanSpiraleAngleMax,
 																														  limitConeDistanceLower,
 																														  limitConeDistanceUpper,
 																														  specifiedCutterHeadDiameter,
-																														  specifiedFaceWidth,
+																														  specifiedOuterToothDepth,
 																														  faceWidthLower,
 																														  faceWidthUpper,
 																														  normalModuleLower,
 																														  normalModuleUpper,
 																														  isSourceAngleValue,
-																														  tmpFaceWidth,
-																														  tmpNormalModule));
+																														  faceWidthIsInRange,
+																														  normalModuleIsInRange));
 						}
 					}
 				}
@@ -560,7 +560,7 @@ namespace TFlex.Gears.Plugin
 																								   limitConeDistanceLower,
 																								   limitConeDistanceUpper,
 																								   specifiedCutterHeadDiameter,
-																								   specifiedFaceWidth,
+																								   specifiedOuterToothDepth,
 																								   faceWidthLower,
 																								   faceWidthUpper,
 																								   normalModuleLower,

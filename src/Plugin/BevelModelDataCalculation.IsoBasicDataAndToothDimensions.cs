@@ -176,7 +176,7 @@ namespace TFlex.Gears.Plugin
         /// Face widths. The wheel width always comes from the input. The pinion width and its split
         /// into inside and outside parts depend on the tooth form and on the ISO method.
         /// </summary>
-        private BevelFaceWidth CalculationBevelFaceWidth(BevelTypeModelData typeModelData, BevelPitchConeParameters pitchConeParameters, BevelToothDepthAtCalculationPoint bevelToothDepth, BevelRootAndFaceAngles rootAndFaceAngles)
+        private BevelFaceWidth CalculationBevelFaceWidth(BevelTypeModelData typeModelData, BevelPitchConeParameters pitchConeParameters, BevelToothDepthAtCalculationPoint toothDepthAtCalculationPoint, BevelRootAndFaceAngles rootAndFaceAngles)
         {
             BevelFaceWidth bevelFaceWidth = new BevelFaceWidth();
 
@@ -199,16 +199,16 @@ namespace TFlex.Gears.Plugin
                     faceWidthMethod1.PinionFaceWidth_breri1 = typeModelData.InitionalFaceWidthWheel * Math.Cos(faceWidthMethod1.AuxiliaryAngle_lamdaDash) / Math.Cos(pitchConeParameters.ByHypoid.OffsetAngleInPitchPlane_zetamp - faceWidthMethod1.AuxiliaryAngle_lamdaDash);
                     // The factor (1 - 1/GearRatio) goes to zero when GearRatio is 1, which removes
                     // this axial increment. With GearRatio 2 the factor is 0.5.
-                    faceWidthMethod1.PinionFaceWidthIncrementAlongAxis_deltabx1 = bevelToothDepth.MeanWorkingDepth_hmw * Math.Sin(rootAndFaceAngles.PinionOffsetAngleInRootPlane_zetaR) * (1 - 1 / typeModelData.GearRatio);
+                    faceWidthMethod1.PinionFaceWidthIncrementAlongAxis_deltabx1 = toothDepthAtCalculationPoint.MeanWorkingDepth_hmw * Math.Sin(rootAndFaceAngles.PinionOffsetAngleInRootPlane_zetaR) * (1 - 1 / typeModelData.GearRatio);
                     // The outside and inside increments share the same terms but use the
                     // complementary factors cbe2 and 1 - cbe2. The dedendum-minus-clearance term
                     // enters with opposite signs.
-                    faceWidthMethod1.IncrementAlongAxisToOutside_deltagxe = pitchConeParameters.FaceWidthFactorWheel_cbe2 * faceWidthMethod1.PinionFaceWidth_breri1 * Math.Cos(rootAndFaceAngles.FaceAngle_deltaa.Pinion) / Math.Cos(rootAndFaceAngles.AddendumAngle_thetaa.Pinion) + faceWidthMethod1.PinionFaceWidthIncrementAlongAxis_deltabx1 - (bevelToothDepth.MeanDedendum_hfm.Wheel - bevelToothDepth.Clearance_c) * Math.Sin(pitchConeParameters.PitchAngle.Pinion);
-                    faceWidthMethod1.IncrementAlongAxisToInside_deltagxi = (1 - pitchConeParameters.FaceWidthFactorWheel_cbe2) * faceWidthMethod1.PinionFaceWidth_breri1 * Math.Cos(rootAndFaceAngles.FaceAngle_deltaa.Pinion) / Math.Cos(rootAndFaceAngles.AddendumAngle_thetaa.Pinion) + faceWidthMethod1.PinionFaceWidthIncrementAlongAxis_deltabx1 + (bevelToothDepth.MeanDedendum_hfm.Wheel - bevelToothDepth.Clearance_c) * Math.Sin(pitchConeParameters.PitchAngle.Pinion);
-                    bevelFaceWidth.FaceWidthFromCalculationPointToOutside_be.Pinion = (faceWidthMethod1.IncrementAlongAxisToOutside_deltagxe + bevelToothDepth.MeanAddendum_ham.Pinion * Math.Sin(pitchConeParameters.PitchAngle.Pinion)) * Math.Cos(rootAndFaceAngles.AddendumAngle_thetaa.Pinion) / Math.Cos(rootAndFaceAngles.FaceAngle_deltaa.Pinion);
+                    faceWidthMethod1.IncrementAlongAxisToOutside_deltagxe = pitchConeParameters.FaceWidthFactorWheel_cbe2 * faceWidthMethod1.PinionFaceWidth_breri1 * Math.Cos(rootAndFaceAngles.FaceAngle_deltaa.Pinion) / Math.Cos(rootAndFaceAngles.AddendumAngle_thetaa.Pinion) + faceWidthMethod1.PinionFaceWidthIncrementAlongAxis_deltabx1 - (toothDepthAtCalculationPoint.MeanDedendum_hfm.Wheel - toothDepthAtCalculationPoint.Clearance_c) * Math.Sin(pitchConeParameters.PitchAngle.Pinion);
+                    faceWidthMethod1.IncrementAlongAxisToInside_deltagxi = (1 - pitchConeParameters.FaceWidthFactorWheel_cbe2) * faceWidthMethod1.PinionFaceWidth_breri1 * Math.Cos(rootAndFaceAngles.FaceAngle_deltaa.Pinion) / Math.Cos(rootAndFaceAngles.AddendumAngle_thetaa.Pinion) + faceWidthMethod1.PinionFaceWidthIncrementAlongAxis_deltabx1 + (toothDepthAtCalculationPoint.MeanDedendum_hfm.Wheel - toothDepthAtCalculationPoint.Clearance_c) * Math.Sin(pitchConeParameters.PitchAngle.Pinion);
+                    bevelFaceWidth.FaceWidthFromCalculationPointToOutside_be.Pinion = (faceWidthMethod1.IncrementAlongAxisToOutside_deltagxe + toothDepthAtCalculationPoint.MeanAddendum_ham.Pinion * Math.Sin(pitchConeParameters.PitchAngle.Pinion)) * Math.Cos(rootAndFaceAngles.AddendumAngle_thetaa.Pinion) / Math.Cos(rootAndFaceAngles.FaceAngle_deltaa.Pinion);
                     // The inside width divides by cos(delta) - tan(theta_a)*sin(delta). Because of
                     // this it is not simply the mirror of the outside formula on line 139.
-                    bevelFaceWidth.FaceWidthFromCalculationPointToInside_bi.Pinion = (faceWidthMethod1.IncrementAlongAxisToInside_deltagxi - bevelToothDepth.MeanAddendum_ham.Pinion * Math.Sin(pitchConeParameters.PitchAngle.Pinion)) / (Math.Cos(pitchConeParameters.PitchAngle.Pinion) - Math.Tan(rootAndFaceAngles.AddendumAngle_thetaa.Pinion) * Math.Sin(pitchConeParameters.PitchAngle.Pinion));
+                    bevelFaceWidth.FaceWidthFromCalculationPointToInside_bi.Pinion = (faceWidthMethod1.IncrementAlongAxisToInside_deltagxi - toothDepthAtCalculationPoint.MeanAddendum_ham.Pinion * Math.Sin(pitchConeParameters.PitchAngle.Pinion)) / (Math.Cos(pitchConeParameters.PitchAngle.Pinion) - Math.Tan(rootAndFaceAngles.AddendumAngle_thetaa.Pinion) * Math.Sin(pitchConeParameters.PitchAngle.Pinion));
                     // The pinion face width is the sum of its inside and outside parts.
                     bevelFaceWidth.FaceWidth_b.Pinion = bevelFaceWidth.FaceWidthFromCalculationPointToInside_bi.Pinion + bevelFaceWidth.FaceWidthFromCalculationPointToOutside_be.Pinion;
                 }

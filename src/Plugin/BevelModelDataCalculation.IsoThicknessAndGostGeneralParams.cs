@@ -401,9 +401,7 @@ namespace TFlex.Gears.Plugin
          /// </summary>
          private BevelGostCalculation ZerolValueGost()
         {
-            BevelGostCalculation bevelGostCalculation = new BevelGostCalculation();
-            
-            return bevelGostCalculation;
+            return new BevelGostCalculation();
         }
 
         private BevelGostCalculation.BevelGostBasicRack CalculationBevelGostBasicRack(BevelTypeModelData typeModelData)
@@ -680,35 +678,35 @@ namespace TFlex.Gears.Plugin
                     bevelGostGeneralParam.LeDimension = bevelGostGeneralParam.OuterConeDistance - bevelGostGeneralParam.MeanConeDistance;
                 }
             }
-            double tempFaceWidthValueMode;
-            double tempFaceWidthValueTransverce;
-            double tempUpperLimitValue;
+            double faceWidthByConeDistance;
+            double faceWidthByModule;
+            double upperLimit;
 
 
             if (typeModelData.FormTypeGost == BevelToothFormTypeGost.Straight)
             {
-                tempFaceWidthValueMode = 0.3 * bevelGostGeneralParam.OuterConeDistance;
+                faceWidthByConeDistance = 0.3 * bevelGostGeneralParam.OuterConeDistance;
 
-                tempFaceWidthValueTransverce = 10.0 * bevelGostGeneralParam.OuterTransverseModule;
+                faceWidthByModule = 10.0 * bevelGostGeneralParam.OuterTransverseModule;
 
                 // The upper limit is the smaller of 0.3·Re and 10·me, rounded to a whole number.
                 // Math.Round uses banker's rounding, so 12.5 becomes 12. Example: Re = 50 and me =
                 // 2 give 15 and 20, so the limit is 15.
-                tempUpperLimitValue = System.Math.Round(tempFaceWidthValueMode);
+                upperLimit = System.Math.Round(faceWidthByConeDistance);
 
-                if(tempFaceWidthValueTransverce < tempFaceWidthValueMode)
+                if(faceWidthByModule < faceWidthByConeDistance)
                 {
-                    tempUpperLimitValue = System.Math.Round(tempFaceWidthValueTransverce);
+                    upperLimit = System.Math.Round(faceWidthByModule);
                 }
 
                 // Small gears can round down to 0, so the upper limit is raised to the lower limit
                 // of 1.
-                if(tempUpperLimitValue < 1.0)
+                if(upperLimit < 1.0)
                 {
-                    tempUpperLimitValue = 1.0;
+                    upperLimit = 1.0;
                 }
 
-                bevelGostGeneralParam.FaceWidth.UpperLimit = tempUpperLimitValue;
+                bevelGostGeneralParam.FaceWidth.UpperLimit = upperLimit;
 
                 bevelGostGeneralParam.FaceWidth.LowerLimit = 1.0;
             }
@@ -733,41 +731,41 @@ namespace TFlex.Gears.Plugin
                 {
                     if(meanOrNormalType)
                     {
-                        tempFaceWidthValueMode = 0.3 * bevelGostGeneralParam.MeanConeDistance;
-                        tempFaceWidthValueTransverce = 12.0 * bevelGostGeneralParam.MeanNormalModule;
+                        faceWidthByConeDistance = 0.3 * bevelGostGeneralParam.MeanConeDistance;
+                        faceWidthByModule = 12.0 * bevelGostGeneralParam.MeanNormalModule;
                     }
                     else
                     {
-                        tempFaceWidthValueMode = 0.25 * bevelGostGeneralParam.OuterConeDistance;
-                        tempFaceWidthValueTransverce = 8 * bevelGostGeneralParam.OuterTransverseModule;
+                        faceWidthByConeDistance = 0.25 * bevelGostGeneralParam.OuterConeDistance;
+                        faceWidthByModule = 8 * bevelGostGeneralParam.OuterTransverseModule;
                     }
                 }
                 else
                 {
                     if (meanOrNormalType)
                     {
-                        tempFaceWidthValueMode = 0.35 * bevelGostGeneralParam.MeanConeDistance;
-                        tempFaceWidthValueTransverce = 14.0 * bevelGostGeneralParam.MeanNormalModule;
+                        faceWidthByConeDistance = 0.35 * bevelGostGeneralParam.MeanConeDistance;
+                        faceWidthByModule = 14.0 * bevelGostGeneralParam.MeanNormalModule;
                     }
                     else
                     {
-                        tempFaceWidthValueMode = 0.3 * bevelGostGeneralParam.OuterConeDistance;
-                        tempFaceWidthValueTransverce = 10 * bevelGostGeneralParam.OuterTransverseModule;
+                        faceWidthByConeDistance = 0.3 * bevelGostGeneralParam.OuterConeDistance;
+                        faceWidthByModule = 10 * bevelGostGeneralParam.OuterTransverseModule;
                     }
                 }
 
                 // The upper limit is the smaller of the cone distance based value and the module
                 // based value.
-                tempUpperLimitValue = tempFaceWidthValueMode;
+                upperLimit = faceWidthByConeDistance;
 
-                if(tempFaceWidthValueTransverce < tempFaceWidthValueMode)
+                if(faceWidthByModule < faceWidthByConeDistance)
                 {
-                    tempUpperLimitValue = tempFaceWidthValueTransverce;
+                    upperLimit = faceWidthByModule;
                 }
 
                 if(bevelGostGeneralParam.MeanNormalModule > 1.0)
                 {
-                    bevelGostGeneralParam.FaceWidth.UpperLimit = System.Math.Round(tempUpperLimitValue);
+                    bevelGostGeneralParam.FaceWidth.UpperLimit = System.Math.Round(upperLimit);
 
                     bevelGostGeneralParam.FaceWidth.LowerLimit = 1.0;
                 }
@@ -775,7 +773,7 @@ namespace TFlex.Gears.Plugin
                 {
                     // For modules of 1 or less, the limit is rounded to the nearest 0.5 instead of
                     // a whole number. Example: 7.3 / 0.5 = 14.6, which rounds to 15 and gives 7.5.
-                    bevelGostGeneralParam.FaceWidth.UpperLimit = System.Math.Round(tempUpperLimitValue / 0.5) * 0.5;
+                    bevelGostGeneralParam.FaceWidth.UpperLimit = System.Math.Round(upperLimit / 0.5) * 0.5;
 
                     // Keeps the upper limit from dropping below the 0.5 lower limit when the
                     // rounded value comes out as 0.

@@ -100,10 +100,11 @@ namespace TFlex.Gears.Plugin
                     calcIso23509Method2.InitReclacParam.ApproxMeanPitchDiameterPinion_dm1_app = calcIso23509Method2.InitionalParam.ApproxMeanPitchDiameterPinion_dm1_app;
                     calcIso23509Method2.InitReclacParam.ApproxPitchAngleWheel_delta_DoubleDash2 = calcIso23509Method2.InitionalParam.ApproxPitchAngleWheel_delta_DoubleDash2;
                     calcIso23509Method2.InitReclacParam.FirstApproxOffsetAngleInAxialPlanePinion_zetam_app = calcIso23509Method2.InitionalParam.FirstApproxOffsetAngleInAxialPlanePinion_zetam_app;
-                    // igm is the current step size and df its sign; igm only ever shrinks.
-                    var igm = DeltaCheckDistanceBetweenPoints;
-                    var df = 1.0;
-                    var checkingBeforehand = 0.0;
+                    // stepSize is the current step size and stepDirection its sign; stepSize only
+                    // ever shrinks.
+                    var stepSize = DeltaCheckDistanceBetweenPoints;
+                    var stepDirection = 1.0;
+                    var previousCheckSign = 0.0;
                     var stopParameter = typeModelData.HypodCalcParam.HypoidSolutionConvergenceValue;
                     // With the standard criterion, the user's convergence value is ignored and the
                     // fixed distance constant is used as the stop limit instead.
@@ -116,9 +117,9 @@ namespace TFlex.Gears.Plugin
                     // pass's values are used as the result with no error raised.
                     for (int index = 0; index < 1000; index++)
                     {
-                        // df * igm is the signed step passed to this pass; the index lets the
-                        // recalculation tell the first pass from later ones.
-                        calcIso23509Method2.ReclaculationParam = BevelCalculationISOMethod2.ReclaculationParameters.ReclaculationParametersCalc(typeModelData.ShaftAngle, typeModelData.HypoidOffset_a, pitchConeParameters.MeanPitchDiameter.Wheel, pitchConeParameters.MeanSpiralAngle.Wheel, (double)Data.ToolInput.CuttingRadius, calcIso23509Method2.InitionalParam, calcIso23509Method2.InitReclacParam, df * igm, index);
+                        // stepDirection * stepSize is the signed step passed to this pass; the
+                        // index lets the recalculation tell the first pass from later ones.
+                        calcIso23509Method2.ReclaculationParam = BevelCalculationISOMethod2.ReclaculationParameters.ReclaculationParametersCalc(typeModelData.ShaftAngle, typeModelData.HypoidOffset_a, pitchConeParameters.MeanPitchDiameter.Wheel, pitchConeParameters.MeanSpiralAngle.Wheel, (double)Data.ToolInput.CuttingRadius, calcIso23509Method2.InitionalParam, calcIso23509Method2.InitReclacParam, stepDirection * stepSize, index);
                         // Each pass feeds its own results back in as the next approximation, so
                         // the order is fixed: recalculate first, then copy the results over, then
                         // test for convergence.
@@ -127,35 +128,35 @@ namespace TFlex.Gears.Plugin
                         calcIso23509Method2.InitReclacParam.ApproxPitchAngleWheel_delta_DoubleDash2 = calcIso23509Method2.ReclaculationParam.PitchAngle_delta.Wheel;
                         calcIso23509Method2.InitReclacParam.FirstApproxOffsetAngleInAxialPlanePinion_zetam_app = calcIso23509Method2.ReclaculationParam.OffsetAngleInAxialPlanePinion_zetam;
                         calcIso23509Method2.InitReclacParam.ImprovedPitchAngleWheel_delta2_imp = calcIso23509Method2.ReclaculationParam.ImprovedPitchAngleWheel_delta2_imp;
-                        // The first pass has no earlier sign to compare with; checkingBeforehand
+                        // The first pass has no earlier sign to compare with; previousCheckSign
                         // still holds 0.0 there, and a zero never counts as a sign change in the
                         // test below.
                         if (index != 0)
                         {
-                            if ((checkingBeforehand > 0 && calcIso23509Method2.ReclaculationParam.CheckSignParameter < 0) ||
-                                (checkingBeforehand < 0 && calcIso23509Method2.ReclaculationParam.CheckSignParameter > 0))
+                            if ((previousCheckSign > 0 && calcIso23509Method2.ReclaculationParam.CheckSignParameter < 0) ||
+                                (previousCheckSign < 0 && calcIso23509Method2.ReclaculationParam.CheckSignParameter > 0))
                             {
                                 // When CheckSignParameter changes sign between two passes the root
                                 // has been stepped over, so the step shrinks tenfold; starting
                                 // from DeltaCheckDistanceBetweenPoints, three sign changes give a
                                 // step one thousandth of it.
-                                igm /= 10;
+                                stepSize /= 10;
                             }
                         }
                         // The sign must be stored after the comparison above, otherwise each pass
                         // would compare the value with itself and the step would never shrink.
-                        checkingBeforehand = calcIso23509Method2.ReclaculationParam.CheckSignParameter;
+                        previousCheckSign = calcIso23509Method2.ReclaculationParam.CheckSignParameter;
 
                         // The step direction goes against the sign of CheckSignParameter: a
-                        // negative value pushes the next pass forward by +igm, a positive or zero
-                        // value pushes it back by -igm.
+                        // negative value pushes the next pass forward by +stepSize, a positive or
+                        // zero value pushes it back by -stepSize.
                         if (calcIso23509Method2.ReclaculationParam.CheckSignParameter < 0)
                         {
-                            df = 1;
+                            stepDirection = 1;
                         }
                         else
                         {
-                            df = -1;
+                            stepDirection = -1;
                         }
                         if (Math.Abs(calcIso23509Method2.ReclaculationParam.StopParameter) <= stopParameter)
                         { break; }
@@ -365,7 +366,7 @@ namespace TFlex.Gears.Plugin
 
         private BevelToothProfileParameters CalculationBevelToothProfileParameters(BevelTypeModelData typeModelData, BevelPitchConeParameters pitchConeParameters)
         {
-            var cType = Data.GeometryCalcInput.BevelISO23509Method;
+            var iso23509Method = Data.GeometryCalcInput.BevelISO23509Method;
             BevelInitionalDataForToothProfileParametersType dataType = Data.StandardizedInput.DataType;
             var toothProfileParameters = new BevelToothProfileParameters();
             // The pressure angle is given in degrees and converted to radians.
@@ -389,7 +390,7 @@ namespace TFlex.Gears.Plugin
             }
             else
             {
-                toothProfileParameters.InfluenceFactorOfLimitPressureAngle = BevelToothProfileParameters.InfluenceFactorOfLimitPressureAngleCalculationISO(cType, typeModelData.HypoidOffset_a);
+                toothProfileParameters.InfluenceFactorOfLimitPressureAngle = BevelToothProfileParameters.InfluenceFactorOfLimitPressureAngleCalculationISO(iso23509Method, typeModelData.HypoidOffset_a);
             }
             // The two data types describe the same profile in two ways; whichever one is given,
             // the other is worked out from it, so both sets are always filled afterwards.

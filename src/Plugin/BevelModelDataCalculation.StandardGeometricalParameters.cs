@@ -286,14 +286,14 @@ namespace TFlex.Gears.Plugin
                 // The sign of the vertical hypoid dimension follows the shift direction: Down
                 // gives -a, anything else +a. Consumers below take Math.Abs where only the
                 // magnitude matters.
-                double CoefO = 1;
+                double offsetSign = 1;
 
                 if (typeModelData.HypoidShiftDirection == Bevel.HypoidShiftDirection.Down)
                 {
-                    CoefO = -1;
+                    offsetSign = -1;
                 }
 
-                standardGeometricalParameters.Hypoid.HypoidOffset.DimensionV = CoefO * typeModelData.HypoidOffset_a;
+                standardGeometricalParameters.Hypoid.HypoidOffset.DimensionV = offsetSign * typeModelData.HypoidOffset_a;
 
                 standardGeometricalParameters.Hypoid.HypoidOffset.DimensionH =
                     basicData.PitchApexBeyondCrossingPoint_tz.Pinion;
@@ -858,7 +858,7 @@ namespace TFlex.Gears.Plugin
                     standardGeometricalParameters.Angles.OuterSpiralAngle.Pinion, 
                     standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Pinion);
             standardGeometricalParameters.StandardParametersGost.DistanceToMeasureSectionPinion.LowerLimit = 0;
-            standardGeometricalParameters.StandardParametersGost.DistanceToMeasureSectionPinion.UpperLimit = (double)standardGeometricalParameters.FaceWidth.Pinion;
+            standardGeometricalParameters.StandardParametersGost.DistanceToMeasureSectionPinion.UpperLimit = standardGeometricalParameters.FaceWidth.Pinion;
             standardGeometricalParameters.StandardParametersGost.DistanceToMeasureSectionPinion.LimitCondition = LimitCondition.GreaterOrEqual;
 
             standardGeometricalParameters.StandardParametersGost.DistanceToMeasureSectionWheel.Value =
@@ -868,14 +868,14 @@ namespace TFlex.Gears.Plugin
                     standardGeometricalParameters.Angles.OuterSpiralAngle.Wheel,
                     standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Wheel);
             standardGeometricalParameters.StandardParametersGost.DistanceToMeasureSectionWheel.LowerLimit = 0;
-            standardGeometricalParameters.StandardParametersGost.DistanceToMeasureSectionWheel.UpperLimit = (double)standardGeometricalParameters.FaceWidth.Wheel;
+            standardGeometricalParameters.StandardParametersGost.DistanceToMeasureSectionWheel.UpperLimit = standardGeometricalParameters.FaceWidth.Wheel;
             standardGeometricalParameters.StandardParametersGost.DistanceToMeasureSectionWheel.LimitCondition = LimitCondition.GreaterOrEqual;
 
             // The checked section defaults to the mean cone distance, with allowed range from the
             // inner to the outer cone distance.
-            standardGeometricalParameters.StandardParametersIso.ConeDistanceToCheckedSectionPinion.Value = (double)standardGeometricalParameters.ConeDistance.MeanPitchConeDistance.Pinion;
-            standardGeometricalParameters.StandardParametersIso.ConeDistanceToCheckedSectionPinion.LowerLimit = (double)standardGeometricalParameters.ConeDistance.InnerPitchConeDistance.Pinion;
-            standardGeometricalParameters.StandardParametersIso.ConeDistanceToCheckedSectionPinion.UpperLimit = (double)standardGeometricalParameters.ConeDistance.OuterPitchConeDistance.Pinion;
+            standardGeometricalParameters.StandardParametersIso.ConeDistanceToCheckedSectionPinion.Value = standardGeometricalParameters.ConeDistance.MeanPitchConeDistance.Pinion;
+            standardGeometricalParameters.StandardParametersIso.ConeDistanceToCheckedSectionPinion.LowerLimit = standardGeometricalParameters.ConeDistance.InnerPitchConeDistance.Pinion;
+            standardGeometricalParameters.StandardParametersIso.ConeDistanceToCheckedSectionPinion.UpperLimit = standardGeometricalParameters.ConeDistance.OuterPitchConeDistance.Pinion;
             standardGeometricalParameters.StandardParametersIso.ConeDistanceToCheckedSectionPinion.LimitCondition = LimitCondition.GreaterOrEqual;
 
             // The pitch-plane offset angle is nonzero only for the no-standard calculation. Other
@@ -895,11 +895,11 @@ namespace TFlex.Gears.Plugin
             // geometry analysis data, not from the value set just above.
             standardGeometricalParameters.StandardParametersIso.ConeDistanceToCheckedSectionWheel.Value =
                BevelStandardParametersIso.ConeDistanceToCheckedSectionWheelCalc(standardGeometricalParameters.ConeDistance.MeanPitchConeDistance,
-               CoefOffsetAngle, (double)(DoubleUnitParameter)Data.GeometryAnalysis.ConeDistanceToCheckedSection.Pinion);
+               CoefOffsetAngle, (double)Data.GeometryAnalysis.ConeDistanceToCheckedSection.Pinion);
             standardGeometricalParameters.StandardParametersIso.ConeDistanceToCheckedSectionWheel.LowerLimit =
-                (double)standardGeometricalParameters.ConeDistance.InnerPitchConeDistance.Wheel;
+                standardGeometricalParameters.ConeDistance.InnerPitchConeDistance.Wheel;
             standardGeometricalParameters.StandardParametersIso.ConeDistanceToCheckedSectionWheel.UpperLimit =
-                (double)standardGeometricalParameters.ConeDistance.OuterPitchConeDistance.Wheel;
+                standardGeometricalParameters.ConeDistance.OuterPitchConeDistance.Wheel;
             standardGeometricalParameters.StandardParametersIso.ConeDistanceToCheckedSectionWheel.LimitCondition = LimitCondition.GreaterOrEqual;
 
             // DIN measuring sections always default to the mean cone distance, bounded by inner
@@ -1044,15 +1044,15 @@ namespace TFlex.Gears.Plugin
 
             // The theoretical thickness modification coefficient exists only in the no-standard
             // branch. For GOST and DIN, zero is passed to the thickness-from-backlash increments.
-            double TMK12K;
+            double thicknessModificationTheoretical;
 
             if (typeModelData.StadardType == Bevel.CalcStandard.ISO23509)
             {
-                TMK12K = toothProfileParameters.BevelToothProfileParametersDataTypeI.ThicknessModificationCoefficientTheoretical;
+                thicknessModificationTheoretical = toothProfileParameters.BevelToothProfileParametersDataTypeI.ThicknessModificationCoefficientTheoretical;
             }
             else
             {
-                TMK12K = 0;
+                thicknessModificationTheoretical = 0;
             }  
             
             // Three accuracy input modes exist. In each, the user may override any limit flagged
@@ -1174,28 +1174,28 @@ namespace TFlex.Gears.Plugin
                 standardGeometricalParameters.IsoAccuracyThickness.MeanNormalCircularToothThicknessMax.Pinion =
                     standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Pinion +
                     BevelIsoAccuracyThicknessCalc.IcrementMeanNormalCircularToothThicknessByMeanNormalBacklash(typeModelData.StadardType, BevelToothType.Pinion, standardGeometricalParameters.Module.MeanNormalModule,
-                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, TMK12K, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
+                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, thicknessModificationTheoretical, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
                     standardGeometricalParameters.Thickness.Backlash.MeanNormalBacklash, standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Pinion,
                     standardGeometricalParameters.IsoAccuracyThickness.MeanNormalBacklashMin);
 
                 standardGeometricalParameters.IsoAccuracyThickness.MeanNormalCircularToothThicknessMax.Wheel =
                     standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Wheel +
                     BevelIsoAccuracyThicknessCalc.IcrementMeanNormalCircularToothThicknessByMeanNormalBacklash(typeModelData.StadardType, BevelToothType.Wheel, standardGeometricalParameters.Module.MeanNormalModule,
-                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, TMK12K, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
+                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, thicknessModificationTheoretical, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
                     standardGeometricalParameters.Thickness.Backlash.MeanNormalBacklash, standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Wheel,
                     standardGeometricalParameters.IsoAccuracyThickness.MeanNormalBacklashMin);
 
                 standardGeometricalParameters.IsoAccuracyThickness.MeanNormalCircularToothThicknessMin.Pinion =
                    standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Pinion +
                     BevelIsoAccuracyThicknessCalc.IcrementMeanNormalCircularToothThicknessByMeanNormalBacklash(typeModelData.StadardType, BevelToothType.Pinion, standardGeometricalParameters.Module.MeanNormalModule,
-                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, TMK12K, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
+                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, thicknessModificationTheoretical, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
                     standardGeometricalParameters.Thickness.Backlash.MeanNormalBacklash, standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Pinion,
                     standardGeometricalParameters.IsoAccuracyThickness.MeanNormalBacklashMax);
 
                 standardGeometricalParameters.IsoAccuracyThickness.MeanNormalCircularToothThicknessMin.Wheel =
                    standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Wheel +
                     BevelIsoAccuracyThicknessCalc.IcrementMeanNormalCircularToothThicknessByMeanNormalBacklash(typeModelData.StadardType, BevelToothType.Wheel, standardGeometricalParameters.Module.MeanNormalModule,
-                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, TMK12K, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
+                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, thicknessModificationTheoretical, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
                     standardGeometricalParameters.Thickness.Backlash.MeanNormalBacklash, standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Wheel,
                     standardGeometricalParameters.IsoAccuracyThickness.MeanNormalBacklashMax);
 
@@ -1233,28 +1233,28 @@ namespace TFlex.Gears.Plugin
                 standardGeometricalParameters.IsoAccuracyThickness.MeanNormalCircularToothThicknessMax.Pinion =
                     standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Pinion +
                     BevelIsoAccuracyThicknessCalc.IcrementMeanNormalCircularToothThicknessByOuterNormalBacklash(typeModelData.StadardType, BevelToothType.Pinion, standardGeometricalParameters.Module.MeanNormalModule,
-                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, TMK12K, standardGeometricalParameters.Angles.MeanNormalPressureAngle, 
+                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, thicknessModificationTheoretical, standardGeometricalParameters.Angles.MeanNormalPressureAngle, 
                     standardGeometricalParameters.Thickness.Backlash.OuterNormalBacklash, standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Pinion, standardGeometricalParameters.Angles.MeanSpiralAngle.Wheel,
                     standardGeometricalParameters.Angles.OuterSpiralAngle.Wheel, standardGeometricalParameters.ConeDistance.MeanPitchConeDistance.Wheel, standardGeometricalParameters.ConeDistance.OuterPitchConeDistance.Wheel, standardGeometricalParameters.IsoAccuracyThickness.OuterNormalBacklashMin);
 
                 standardGeometricalParameters.IsoAccuracyThickness.MeanNormalCircularToothThicknessMax.Wheel =
                     standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Wheel +
                     BevelIsoAccuracyThicknessCalc.IcrementMeanNormalCircularToothThicknessByOuterNormalBacklash(typeModelData.StadardType, BevelToothType.Wheel, standardGeometricalParameters.Module.MeanNormalModule,
-                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, TMK12K, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
+                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, thicknessModificationTheoretical, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
                     standardGeometricalParameters.Thickness.Backlash.OuterNormalBacklash, standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Wheel, standardGeometricalParameters.Angles.MeanSpiralAngle.Wheel,
                     standardGeometricalParameters.Angles.OuterSpiralAngle.Wheel, standardGeometricalParameters.ConeDistance.MeanPitchConeDistance.Wheel, standardGeometricalParameters.ConeDistance.OuterPitchConeDistance.Wheel, standardGeometricalParameters.IsoAccuracyThickness.OuterNormalBacklashMin);
 
                 standardGeometricalParameters.IsoAccuracyThickness.MeanNormalCircularToothThicknessMin.Pinion =
                     standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Pinion +
                     BevelIsoAccuracyThicknessCalc.IcrementMeanNormalCircularToothThicknessByOuterNormalBacklash(typeModelData.StadardType, BevelToothType.Pinion, standardGeometricalParameters.Module.MeanNormalModule,
-                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, TMK12K, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
+                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, thicknessModificationTheoretical, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
                     standardGeometricalParameters.Thickness.Backlash.OuterNormalBacklash, standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Pinion, standardGeometricalParameters.Angles.MeanSpiralAngle.Wheel,
                     standardGeometricalParameters.Angles.OuterSpiralAngle.Wheel, standardGeometricalParameters.ConeDistance.MeanPitchConeDistance.Wheel, standardGeometricalParameters.ConeDistance.OuterPitchConeDistance.Wheel, standardGeometricalParameters.IsoAccuracyThickness.OuterNormalBacklashMax);
 
                 standardGeometricalParameters.IsoAccuracyThickness.MeanNormalCircularToothThicknessMin.Wheel =
                     standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Wheel +
                     BevelIsoAccuracyThicknessCalc.IcrementMeanNormalCircularToothThicknessByOuterNormalBacklash(typeModelData.StadardType, BevelToothType.Wheel, standardGeometricalParameters.Module.MeanNormalModule,
-                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, TMK12K, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
+                    standardGeometricalParameters.Thickness.ProfileShiftCoefficient.Pinion, thicknessModificationTheoretical, standardGeometricalParameters.Angles.MeanNormalPressureAngle,
                     standardGeometricalParameters.Thickness.Backlash.OuterNormalBacklash, standardGeometricalParameters.Thickness.MeanNormalCircularToothThickness.Wheel, standardGeometricalParameters.Angles.MeanSpiralAngle.Wheel,
                     standardGeometricalParameters.Angles.OuterSpiralAngle.Wheel, standardGeometricalParameters.ConeDistance.MeanPitchConeDistance.Wheel, standardGeometricalParameters.ConeDistance.OuterPitchConeDistance.Wheel, standardGeometricalParameters.IsoAccuracyThickness.OuterNormalBacklashMax);
 

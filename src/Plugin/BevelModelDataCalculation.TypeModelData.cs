@@ -164,13 +164,13 @@ namespace TFlex.Gears.Plugin
 				{
 					// The binding rotations are shifted by 90 before use, and the fixed-member
 					// cases below inherit that shift.
-					double angleAroundZIgear = bevelBindingInfo.GearOffsets.PinionRotation + 90; //Поворот вокруг оси Z
+					double angleAroundZPinion = bevelBindingInfo.GearOffsets.PinionRotation + 90; //Поворот вокруг оси Z
 					double angleAroundZWheel = bevelBindingInfo.GearOffsets.WheelRotation + 90;
 					// If FixInAssembly has a value other than the three handled here, the
 					// rotations are left at their defaults.
 					if (Data.PositioningInput.FixInAssembly == FixInAssembly.None)
 					{
-						aBevelTypeModelData.RotationAroundZ.Pinion = angleAroundZIgear;
+						aBevelTypeModelData.RotationAroundZ.Pinion = angleAroundZPinion;
 						aBevelTypeModelData.RotationAroundZ.Wheel = angleAroundZWheel;
 					}
 					if (Data.PositioningInput.FixInAssembly == FixInAssembly.Pinion)
@@ -179,14 +179,14 @@ namespace TFlex.Gears.Plugin
 						// With the pinion fixed, its rotation is moved onto the wheel, divided by
 						// the ratio to keep the teeth meshed. A pinion rotation of 30 becomes 120;
 						// with ratio 3 this adds 40 to the wheel angle.
-						aBevelTypeModelData.RotationAroundZ.Wheel = angleAroundZWheel + (angleAroundZIgear / aBevelTypeModelData.GearRatio);
+						aBevelTypeModelData.RotationAroundZ.Wheel = angleAroundZWheel + (angleAroundZPinion / aBevelTypeModelData.GearRatio);
 
 					}
 					if (Data.PositioningInput.FixInAssembly == FixInAssembly.Wheel)
 					{
 						// With the wheel fixed, its rotation is moved onto the pinion, multiplied
 						// by the ratio. The factor here is the inverse of the pinion-fixed case.
-						aBevelTypeModelData.RotationAroundZ.Pinion = angleAroundZIgear + (angleAroundZWheel * aBevelTypeModelData.GearRatio);
+						aBevelTypeModelData.RotationAroundZ.Pinion = angleAroundZPinion + (angleAroundZWheel * aBevelTypeModelData.GearRatio);
 						aBevelTypeModelData.RotationAroundZ.Wheel = 0;
 					}
 					// Offsets are copied unchanged, whichever member is fixed.
