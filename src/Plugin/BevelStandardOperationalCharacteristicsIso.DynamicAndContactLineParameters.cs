@@ -538,7 +538,7 @@ namespace TFlex.Gears.Plugin
 				public static double XParamCalc(double plusminus, double fContactLineDistance, double betaVbAngleVirtual,
 												double gammaAngle, double gvaLengthOfPathOfContactVirtual, double bveffEffectiveFaceWidthVirtual)
 				{
-					double skauarX =
+					double numerator =
 						fContactLineDistance * Math.Cos(betaVbAngleVirtual) + Math.Tan(betaVbAngleVirtual) *
 						(fContactLineDistance * Math.Sin(betaVbAngleVirtual) + 0.5 * bveffEffectiveFaceWidthVirtual) +
 						plusminus * 0.5 * (gvaLengthOfPathOfContactVirtual + plusminus * bveffEffectiveFaceWidthVirtual * Math.Tan(gammaAngle));
@@ -549,7 +549,7 @@ namespace TFlex.Gears.Plugin
 					// numerator instead of dividing.
 					if (denominator != 0)
 					{
-						double calcValue = skauarX / denominator;
+						double calcValue = numerator / denominator;
 
 						if (calcValue < 0)
 							return 0;
@@ -561,7 +561,7 @@ namespace TFlex.Gears.Plugin
 					}
 					else
 					{
-						if (skauarX < 0)
+						if (numerator < 0)
 							return 0;
 						else
 							return bveffEffectiveFaceWidthVirtual;
