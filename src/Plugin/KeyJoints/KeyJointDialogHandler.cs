@@ -2559,7 +2559,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                 }
             }
 
-            if ((KeyType)Input.CommonParameters.KeyType == KeyType.Parallel || Input.CommonParameters.KeyType == KeyType.Woodruff)
+            if (Input.CommonParameters.KeyType == KeyType.Parallel || Input.CommonParameters.KeyType == KeyType.Woodruff)
             {
                 return;
             }
@@ -2620,7 +2620,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
         /// </summary>
         public void ReviseFirstSelectedStepId(int entityNumber)
         {
-            if ((KeyType)Input.CommonParameters.KeyType == KeyType.Parallel || Input.CommonParameters.KeyType == KeyType.Woodruff)
+            if (Input.CommonParameters.KeyType == KeyType.Parallel || Input.CommonParameters.KeyType == KeyType.Woodruff)
             {
                 return;
             }

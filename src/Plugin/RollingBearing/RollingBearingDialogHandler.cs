@@ -379,7 +379,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
 					Input.Model.Positioning.PluginEntityLinkedToInnerRing.PluginEntityConnectedToRollingBearing = Connector.RollingBearing.PluginEntityConnectedToRollingBearing.Shaft;
 
 					Input.Model.Positioning.PluginEntityLinkedToInnerRing.ShaftParent.LocationTag =
-							(MachineryLocationTagValues) MachineryLocationTagValues.OuterShaftStep;
+							MachineryLocationTagValues.OuterShaftStep;
 
 					// SetData comes after the location tag is set and before the step search,
 					// which reads the parent whose tag was just assigned.
@@ -411,7 +411,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
 					Input.Model.Positioning.PluginEntityLinkedToOuterRing.PluginEntityConnectedToRollingBearing = Connector.RollingBearing.PluginEntityConnectedToRollingBearing.Shaft;
 
 					Input.Model.Positioning.PluginEntityLinkedToOuterRing.ShaftParent.LocationTag =
-							(MachineryLocationTagValues) MachineryLocationTagValues.InternalShaftStep;
+							MachineryLocationTagValues.InternalShaftStep;
 
 					Input.Model.Positioning.PluginEntityLinkedToOuterRing.SetData(operation);
 
@@ -452,7 +452,7 @@ namespace TFlex.Gears.Plugin.RollingBearing
 			Input.Model.Positioning.PluginEntityLinkedToOuterRing.BaseLCSId = (ulong) wheel.BaseLCS.Value.ObjectId;
 			Input.Model.Positioning.PluginEntityLinkedToOuterRing.PluginEntityConnectedToRollingBearing = Connector.RollingBearing.PluginEntityConnectedToRollingBearing.Wheel;
 
-			Input.Model.Positioning.PluginEntityLinkedToOuterRing.WheelParent.LocationTag = (MachineryLocationTagValues) MachineryLocationTagValues.Hub;
+			Input.Model.Positioning.PluginEntityLinkedToOuterRing.WheelParent.LocationTag = MachineryLocationTagValues.Hub;
 
 			Input.Model.Positioning.PluginEntityLinkedToOuterRing.SetData(operation);
 

@@ -395,7 +395,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 if (document.GetObjectById(Id) is ExternalOperation element && element.ConstObject is ShaftOperation o2)
                 {
                     var shaft = element.ConstObject as ShaftOperation;
-                    (shaft as ShaftOperation).UpdateReferences(document);
+                    shaft.UpdateReferences(document);
 
                     startHubCreationInfo.SetData(element);
 
@@ -420,7 +420,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 if (document.GetObjectById(Id) is ExternalOperation element && element.ConstObject is ShaftOperation o2)
                 {
                     var shaft = element.ConstObject as ShaftOperation;
-                    (shaft as ShaftOperation).UpdateReferences(document);
+                    shaft.UpdateReferences(document);
 
                     endHubCreationInfo.SetData(element);
 

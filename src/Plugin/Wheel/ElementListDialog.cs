@@ -56,7 +56,7 @@ namespace TFlex.Gears.Plugin.Wheel
     {
       bool isSaved = handler.IsSaved;
       int index = -1;
-      WheelEntityInput input = (WheelEntityInput) null;
+      WheelEntityInput input = null;
       switch (this.WheelEntity)
       {
         case WheelEntity.Hub:

@@ -30,29 +30,29 @@ namespace TFlex.Gears.Plugin.Wheel
       // Each tab is tagged so that code can find it without relying on its position.
       this.TabControl.Tabs.Add(new Tab()
       {
-        Control = (BaseControl) this.HubMainGeometryDialog.Parent,
-        Tag = (object) CommonData.MainTabTag
+        Control = this.HubMainGeometryDialog.Parent,
+        Tag = CommonData.MainTabTag
       });
       this.HubLeftFacetDialog = new HubLeftFacetDialog(dialogEvents);
       this.HubLeftFacetDialog.Parent.Label = Resources.IDS_Wheel_Hub_Tag_LeftFacet;
       this.TabControl.Tabs.Add(new Tab()
       {
-        Control = (BaseControl) this.HubLeftFacetDialog.Parent,
-        Tag = (object) CommonData.LeftFacetTag
+        Control = this.HubLeftFacetDialog.Parent,
+        Tag = CommonData.LeftFacetTag
       });
       this.HubRightFacetDialog = new HubRightFacetDialog(dialogEvents);
       this.HubRightFacetDialog.Parent.Label = Resources.IDS_Wheel_Hub_Tag_RightFacet;
       this.TabControl.Tabs.Add(new Tab()
       {
-        Control = (BaseControl) this.HubRightFacetDialog.Parent,
-        Tag = (object) CommonData.RightFacetTag
+        Control = this.HubRightFacetDialog.Parent,
+        Tag = CommonData.RightFacetTag
       });
       this.HubConnectionsDialog = new HubConnectionsDialog(dialogEvents);
       this.HubConnectionsDialog.Parent.Label = Resources.IDS_Wheel_Hub_Tag_Connections;
       this.TabControl.Tabs.Add(new Tab()
       {
-        Control = (BaseControl) this.HubConnectionsDialog.Parent,
-        Tag = (object) CommonData.ConnectionTabTag
+        Control = this.HubConnectionsDialog.Parent,
+        Tag = CommonData.ConnectionTabTag
       });
       // The tab control is added to Parent only after all tabs exist.
       this.Parent.Add<TabControl>(this.TabControl);
@@ -77,7 +77,7 @@ namespace TFlex.Gears.Plugin.Wheel
       this.HubConnectionsDialog.Parent.IsEnabled = handler.Wheel.Input.Hub.IsCreated.ElementAt<bool>(selectedElementIndex);
       // If the connections tab is showing but disabled, the view switches to the first tab, main
       // geometry.
-      if (this.TabControl.SelectedTab.Tag.Equals((object) CommonData.ConnectionTabTag) && !this.HubConnectionsDialog.Parent.IsEnabled)
+      if (this.TabControl.SelectedTab.Tag.Equals(CommonData.ConnectionTabTag) && !this.HubConnectionsDialog.Parent.IsEnabled)
         this.TabControl.SelectedTab = this.TabControl.Tabs.ElementAt<Tab>(0);
       // Connections are refreshed before main geometry is updated with HasConnection, so it sees
       // the current connection state.

@@ -42,7 +42,7 @@ namespace TFlex.Gears.Plugin.Wheel
 		public RealParameterArray SlotFacetAngles { get; set; } = new RealParameterArray(45.0, StandardUnits.Angle.Degree);
 		public RealParameterArray SlotFacet1Values { get; set; } = new RealParameterArray(1.0, StandardUnits.Length.Millimeter);
 		public RealParameterArray SlotFacet2Values { get; set; } = new RealParameterArray(1.0, StandardUnits.Length.Millimeter);
-		public RealParameterArray NumberOfSlots { get; set; } = new RealParameterArray(5.0, (Unit)null);
+		public RealParameterArray NumberOfSlots { get; set; } = new RealParameterArray(5.0, null);
 		public RealParameterArray StartAngle { get; set; } = new RealParameterArray(0, StandardUnits.Angle.Degree);
 		/// <summary>
 		/// This list sits among the parameter arrays but is not one of them. It is kept in step by

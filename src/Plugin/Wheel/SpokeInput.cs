@@ -19,7 +19,7 @@ namespace TFlex.Gears.Plugin.Wheel
 		/// them must keep the same count. Insert, Remove and Resize change them together for that
 		/// reason.
 		/// </summary>
-		public RealParameterArray NumberOfSpokes { get; set; } = new RealParameterArray(7.0, (Unit)null);
+		public RealParameterArray NumberOfSpokes { get; set; } = new RealParameterArray(7.0, null);
 		public RealParameterArray OuterLength { get; set; } = new RealParameterArray(20.0, StandardUnits.Length.Millimeter); //Наружная длина спицы.
 		public RealParameterArray InnerLength { get; set; } = new RealParameterArray(40.0, StandardUnits.Length.Millimeter); //Внутренняя длина спицы.
 		public RealParameterArray Width { get; set; } = new RealParameterArray(10.0, StandardUnits.Length.Millimeter); //Ширина спицы.

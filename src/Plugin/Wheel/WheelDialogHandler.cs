@@ -339,7 +339,7 @@ namespace TFlex.Gears.Plugin.Wheel
             var isEntityShaft = entityBindingSelect.IsEntityShaft;
 
             var connectedPluginEntity = default(ConnectedPluginEntity);
-            switch ((PositioningStepBinding)entityBindingSelect.ShaftStepBinding)
+            switch (entityBindingSelect.ShaftStepBinding)
             {
                 case PositioningStepBinding.StepStart:
                     connectedPluginEntity = Input.Hub.ConnectedToStartPositioningMasters.Get(rimIndex, stepIndex);
@@ -1673,7 +1673,7 @@ namespace TFlex.Gears.Plugin.Wheel
 
                 if (operation.ConstObject is TFlex.Gears.Plugin.ProxyObjects.WheelOperation wheel)
                 {
-                    return wheel.BaseLCS.Value as PointsLCS;
+                    return wheel.BaseLCS.Value;
                 }
 
                 if (operation.ConstObject is GearPair gearPair)

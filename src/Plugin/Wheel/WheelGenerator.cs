@@ -2181,7 +2181,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     break;
                 default:
                     // Only type IDs 1, 4 and 5 are supported. Any other value throws.
-                    throw new ArgumentOutOfRangeException(gearExternalOperation.TypeID.ToString(), (object)gearExternalOperation.TypeID, null);
+                    throw new ArgumentOutOfRangeException(gearExternalOperation.TypeID.ToString(), gearExternalOperation.TypeID, null);
             }
             return true;
         }

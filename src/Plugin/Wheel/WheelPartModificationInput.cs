@@ -853,7 +853,7 @@ namespace TFlex.Gears.Plugin.Wheel
                     .Set(gearData.ExternalInternalDiameters.Da1);
 
                 rimInput.Lengths.Parameters.ElementAt(rimIndex)
-                    .Set((DoubleUnitParameter)gearPair.Parameters.PinionDepth);
+                    .Set(gearPair.Parameters.PinionDepth);
 
                 rimInput.ToothFootDiameter.Parameters.ElementAt(rimIndex)
                     .Set(gearData.ExternalInternalDiameters.Df1);
@@ -918,7 +918,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 }
 
                 rimInput.GrooveDepth.Parameters.ElementAt(rimIndex)
-                    .Set((DoubleUnitParameter)gearPair.Parameters.ChevronInput.Pinion.GrooveDepth);
+                    .Set(gearPair.Parameters.ChevronInput.Pinion.GrooveDepth);
                 rimInput.GrooveDiameter.Parameters.ElementAt(rimIndex)
                     .Set((DoubleUnitParameter)gearPair.Parameters.ChevronInput.Pinion.GrooveDiameter);
 
@@ -964,7 +964,7 @@ namespace TFlex.Gears.Plugin.Wheel
                         .Set(gearData.ExternalInternalDiameters.Da2);
 
                     rimInput.Lengths.Parameters.ElementAt(rimIndex)
-                        .Set((DoubleUnitParameter)gearPair.Parameters.GearDepth);
+                        .Set(gearPair.Parameters.GearDepth);
                 }
                 else
                 {
@@ -978,7 +978,7 @@ namespace TFlex.Gears.Plugin.Wheel
                         .Set(gearData.ExternalInternalDiameters.Da2);
 
                     rimInput.ToothFaceLengths.Parameters.ElementAt(rimIndex)
-                        .Set((DoubleUnitParameter)gearPair.Parameters.GearDepth);
+                        .Set(gearPair.Parameters.GearDepth);
                 }
 
                 rimInput.ToothFootDiameter.Parameters.ElementAt(rimIndex)
@@ -1037,7 +1037,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 }
 
                 rimInput.GrooveDepth.Parameters.ElementAt(rimIndex)
-                    .Set((DoubleUnitParameter)gearPair.Parameters.ChevronInput.Gear.GrooveDepth);
+                    .Set(gearPair.Parameters.ChevronInput.Gear.GrooveDepth);
                 rimInput.GrooveDiameter.Parameters.ElementAt(rimIndex)
                     .Set((DoubleUnitParameter)gearPair.Parameters.ChevronInput.Gear.GrooveDiameter);
 
