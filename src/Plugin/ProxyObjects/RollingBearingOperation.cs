@@ -156,12 +156,10 @@ namespace TFlex.Gears.Plugin.ProxyObjects
                 newBearingOper.CheckVariablesChanged(true);
                 newBearingOper.ClearRegenerationFlags();
 
-                var editor = new RollingBearingGenerator(new EditorOptions(options.Document, Operation, newBearingOper));
-                return editor;
+                return new RollingBearingGenerator(new EditorOptions(options.Document, Operation, newBearingOper));
             }
             
-            var tempEditor = new RollingBearingGenerator(options);
-            return tempEditor;
+            return new RollingBearingGenerator(options);
         }
 
         /// <summary>

@@ -76,14 +76,12 @@ namespace TFlex.Gears.Plugin.Shaft
         {
             // The moment is taken up as a couple of equal size FullLoad / distance at both
             // supports. For example, 100 over 50 gives 2 at each support.
-            double res = FullLoad / supportDistance;
-            return res;
+            return FullLoad / supportDistance;
         }
 
         public override double FindLeftResistanceInTwoSupportShaft(double supportDistance)
         {
-            double res = FullLoad / supportDistance;
-            return res;
+            return FullLoad / supportDistance;
         }
     }
 }

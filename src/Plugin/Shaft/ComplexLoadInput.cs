@@ -192,8 +192,7 @@ namespace TFlex.Gears.Plugin.Shaft
         }
         // Создает список всех типов нагрузок и возвращает его для отображения в UI
         internal virtual List<LoadInput> GetAllLoads() {
-            List<LoadInput> result = new List<LoadInput> { RadialLoad, AxialLoad, Torque, BendingMoment, ContinuiousRadialLoad };
-            return result;
+            return new List<LoadInput> { RadialLoad, AxialLoad, Torque, BendingMoment, ContinuiousRadialLoad };
         }
 
 		/// <summary>

@@ -152,8 +152,7 @@ namespace TFlex.Gears.Plugin.Shaft
 			// The label is placed at the middle of the step, on the outer radius.
 			double diamForComment = Diameter.In_mm() / 2;
 			double centerX = (StartCoordinate + EndCoordinate) / 2;
-			Point3D retPoint = new Point3D(centerX, diamForComment, 0);
-			return retPoint;
+			return new Point3D(centerX, diamForComment, 0);
 		}
 
 		internal override IEnumerable<ShaftSection> GetSectionForStrengthCalculation()

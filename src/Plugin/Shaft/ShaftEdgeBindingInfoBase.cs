@@ -471,8 +471,7 @@ namespace TFlex.Gears.Plugin.Shaft
         }
         internal bool ObjectExists()
         {
-            bool result = ObjectUsedAsBindOfEdge != null;
-            return result;
+            return ObjectUsedAsBindOfEdge != null;
         }
         #region ParamMethods
         public void UpdateReferences(ShaftStepInput step, EdgeOfShaftStep edge)

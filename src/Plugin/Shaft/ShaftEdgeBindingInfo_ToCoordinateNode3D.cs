@@ -103,8 +103,7 @@ namespace TFlex.Gears.Plugin.Shaft
             // Projected onto the leading axis of the operation's binding LCS, then read as a
             // coordinate there.
             var projectionPoint = TFlexUtils.ProjectionOnAxis(bindingLCS, myPoint, leadingAxis);
-            var result = TFlexUtils.GetProjectionCoordinate(bindingLCS, projectionPoint);
-            return result;
+            return TFlexUtils.GetProjectionCoordinate(bindingLCS, projectionPoint);
 
         }
 

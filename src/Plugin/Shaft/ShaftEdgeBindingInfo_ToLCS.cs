@@ -83,8 +83,7 @@ namespace TFlex.Gears.Plugin.Shaft
             // The point is projected onto the leading axis of the operation's binding LCS and then
             // read as a coordinate in that LCS.
             var projectionPoint = TFlexUtils.ProjectionOnAxis(bindingLCS, myPoint, leadingAxis);
-            var result = TFlexUtils.GetProjectionCoordinate(bindingLCS, projectionPoint);
-            return result;
+            return TFlexUtils.GetProjectionCoordinate(bindingLCS, projectionPoint);
         }
 
         internal override double? GetProjectionOnShaftBaseLCS()

@@ -129,8 +129,7 @@ namespace TFlex.Gears.Plugin.Shaft
         {
 
             var coordNcs = Math.Round(AbsoluteCoordinate.Value, 2);
-            var coordinateText = $"{coordNcs} {AbsoluteCoordinate.Unit.FullName}";
-            return coordinateText;
+            return $"{coordNcs} {AbsoluteCoordinate.Unit.FullName}";
         }
 
         protected abstract string GetName();

@@ -223,8 +223,7 @@ namespace TFlex.Gears.Plugin.Shaft
         private int FindId(List<StrengthInputElement> list)
         {
             var a =  new IdGenerator_RandomWithGuidAsSeed();
-            var id = a.Generate();
-            return id;
+            return a.Generate();
         }
 
         /// <summary>

@@ -89,16 +89,14 @@ namespace TFlex.Gears.Plugin.Shaft
             // Rounded to two decimals for display only, so 12.345 mm shows as "12.35 [mm]" while
             // the stored value keeps full precision.
             var coordNcs = Math.Round(AbsoluteCoordinate.Value, 2);
-            var coordinateText = $"{coordNcs} [{AbsoluteCoordinate.Unit.ShortName}]";
-                return coordinateText;
+            return $"{coordNcs} [{AbsoluteCoordinate.Unit.ShortName}]";
         }
 
         public override string LocationTextFullUnitName()
         {
 
             var coordNcs = Math.Round(AbsoluteCoordinate.Value, 2);
-            var coordinateText = $"{coordNcs} [{AbsoluteCoordinate.Unit.FullName}]";
-            return coordinateText;
+            return $"{coordNcs} [{AbsoluteCoordinate.Unit.FullName}]";
         }
 
         public override string HintInList()

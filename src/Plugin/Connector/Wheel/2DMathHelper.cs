@@ -340,8 +340,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 return null;
             }
             LineCircleIntersection(line, circle, out Point2D outPoint1, out Point2D outPoint2);
-            Point2D answerPoint = ChoosePoint(outPoint1, outPoint2, rule);
-            return answerPoint;
+            return ChoosePoint(outPoint1, outPoint2, rule);
         }
 
         /// <summary>
@@ -561,8 +560,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             {
                 return -1;
             }
-            double distance = Utilities.Hypot(point1.X - point2.X, point1.Y - point2.Y);
-            return distance;
+            return Utilities.Hypot(point1.X - point2.X, point1.Y - point2.Y);
             
         }
         /// <summary>
