@@ -1785,12 +1785,12 @@ namespace TFlex.Gears.Plugin.Key
 				case StandardForCylindricalKey.GOST3128:
 					// The bounds follow from the 0.13 to 0.16 ratio. For example,
 					// 384.6153846153846 equals 50 / 0.13.
-					minConstrainDiameter = 3.75;
-					maxConstrainDiameter = 384.6153846153846;
+					minConstrainDiameter = ConstantsForCylindricalKeys.MinShaftDiameterForGOST3128;
+					maxConstrainDiameter = ConstantsForCylindricalKeys.MaxShaftDiameterForGOST3128;
 					break;
 				case StandardForCylindricalKey.GOST12207:
-					minConstrainDiameter = 37.5;
-					maxConstrainDiameter = 384.6153846153846;
+					minConstrainDiameter = ConstantsForCylindricalKeys.MinShaftDiameterForGOST12207;
+					maxConstrainDiameter = ConstantsForCylindricalKeys.MaxShaftDiameterForGOST12207;
 					break;
             }
 
@@ -1802,9 +1802,9 @@ namespace TFlex.Gears.Plugin.Key
 			switch (keyTypeModelData.GeneralModelData.StandardForCylindricalKey)
 			{
 				case StandardForCylindricalKey.GOST3128:
-					return 3.75;
+					return ConstantsForCylindricalKeys.MinShaftDiameterForGOST3128;
 				case StandardForCylindricalKey.GOST12207:
-					return 37.5;
+					return ConstantsForCylindricalKeys.MinShaftDiameterForGOST12207;
 			}
 			throw new ArgumentOutOfRangeException();
 		}
@@ -1814,9 +1814,9 @@ namespace TFlex.Gears.Plugin.Key
 			switch (keyTypeModelData.GeneralModelData.StandardForCylindricalKey)
 			{
 				case StandardForCylindricalKey.GOST3128:
-					return 384.6153846153846;
+					return ConstantsForCylindricalKeys.MaxShaftDiameterForGOST3128;
 				case StandardForCylindricalKey.GOST12207:
-					return 384.6153846153846;
+					return ConstantsForCylindricalKeys.MaxShaftDiameterForGOST12207;
 			}
 			throw new ArgumentOutOfRangeException();
 		}

@@ -422,17 +422,17 @@ namespace TFlex.Gears.Plugin.Key
                 case StandardForCylindricalKey.GOST3128:
                     // These bounds differ by standard; the upper bound is shared. Set is used so
                     // the clamped value goes through the parameter's own setter.
-                    if ((double)Assembly.ShaftDiameter < 3.75)
-                        Assembly.ShaftDiameter.Set(3.75);
-                    else if ((double)Assembly.ShaftDiameter > 384.6153846153846)
-                        Assembly.ShaftDiameter.Set(384.6153846153846);
+                    if ((double)Assembly.ShaftDiameter < ConstantsForCylindricalKeys.MinShaftDiameterForGOST3128)
+                        Assembly.ShaftDiameter.Set(ConstantsForCylindricalKeys.MinShaftDiameterForGOST3128);
+                    else if ((double)Assembly.ShaftDiameter > ConstantsForCylindricalKeys.MaxShaftDiameterForGOST3128)
+                        Assembly.ShaftDiameter.Set(ConstantsForCylindricalKeys.MaxShaftDiameterForGOST3128);
                     break;
 
                 case StandardForCylindricalKey.GOST12207:
-                    if ((double)Assembly.ShaftDiameter < 37.5)
-                        Assembly.ShaftDiameter.Set(37.5);
-                    else if ((double)Assembly.ShaftDiameter > 384.6153846153846)
-                        Assembly.ShaftDiameter.Set(384.6153846153846);
+                    if ((double)Assembly.ShaftDiameter < ConstantsForCylindricalKeys.MinShaftDiameterForGOST12207)
+                        Assembly.ShaftDiameter.Set(ConstantsForCylindricalKeys.MinShaftDiameterForGOST12207);
+                    else if ((double)Assembly.ShaftDiameter > ConstantsForCylindricalKeys.MaxShaftDiameterForGOST12207)
+                        Assembly.ShaftDiameter.Set(ConstantsForCylindricalKeys.MaxShaftDiameterForGOST12207);
                     break;
             }
         }
