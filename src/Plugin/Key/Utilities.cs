@@ -241,7 +241,7 @@ namespace TFlex.Gears.Plugin.Key
     {
       // Fixed absolute tolerance of 1e-6. Values smaller than that, such as 1e-7 against 0,
       // compare equal.
-      return Math.Abs(first - second) < 0.000001;
+      return Math.Abs(first - second) < Utils.DefaultPrecision;
     }
 
     /// <summary>

@@ -1370,7 +1370,7 @@ namespace TFlex.Gears.Plugin.Shaft
                         {
                             var ret = new RadialForce(pload);
                             ret.PlaneValuesByAngle(pload.Angle.In_Rad(), isVertical);
-                            if (Utils.DoublesAreEqual(ret.FullLoad, 0, 0.000001)) { return null; }
+                            if (Utils.DoublesAreEqual(ret.FullLoad, 0, Utils.DefaultPrecision)) { return null; }
                             return ret;
                         }
 
@@ -1378,7 +1378,7 @@ namespace TFlex.Gears.Plugin.Shaft
                         {
                             var ret = new BendingMoment(pload);
                             ret.PlaneValuesByAngle(pload.Angle.In_Rad(), isVertical);
-                            if (Utils.DoublesAreEqual(ret.FullLoad, 0, 0.000001)) { return null; }
+                            if (Utils.DoublesAreEqual(ret.FullLoad, 0, Utils.DefaultPrecision)) { return null; }
                             return ret;
                         }
                     }
@@ -1389,7 +1389,7 @@ namespace TFlex.Gears.Plugin.Shaft
                     {
                         var ret = new ContinuiousRadialForce(continiousLoad);
                         ret.PlaneValuesByAngle(continiousLoad.Angle.In_Rad(), isVertical);
-                        if (Utils.DoublesAreEqual(ret.FullLoad, 0, 0.000001)) { return null; }
+                        if (Utils.DoublesAreEqual(ret.FullLoad, 0, Utils.DefaultPrecision)) { return null; }
                         return ret;
                     }
                     return null;

@@ -230,7 +230,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         /// tangent on a vertical or horizontal line. Both are set for a secant.
         /// calculationAllowance is the threshold below which a factor counts as zero.
         /// </summary>
-        public static void LineCircleIntersection(ConstructionLine line, Circle circle, out Point2D outputPoint1, out Point2D outputPoint2, double calculationAllowance = 0.000001)
+        public static void LineCircleIntersection(ConstructionLine line, Circle circle, out Point2D outputPoint1, out Point2D outputPoint2, double calculationAllowance = WheelConstants.CalculationAllowance)
         {
             outputPoint1 = null;
             outputPoint2 = null;
@@ -318,11 +318,11 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             {
                 return null;
             }
-            if(point1.X >= minX - 0.000001 && point1.X <= maxX + 0.000001 && point1.Y >= minY - 0.000001 && point1.Y <= maxY + 0.000001)
+            if(point1.X >= minX - WheelConstants.CalculationAllowance && point1.X <= maxX + WheelConstants.CalculationAllowance && point1.Y >= minY - WheelConstants.CalculationAllowance && point1.Y <= maxY + WheelConstants.CalculationAllowance)
             {
                 return new Point2D(point1.X, point1.Y);
             }
-            if (point2.X >= minX - 0.000001 && point2.X <= maxX + 0.000001 && point2.Y >= minY - 0.000001 && point2.Y <= maxY + 0.000001)
+            if (point2.X >= minX - WheelConstants.CalculationAllowance && point2.X <= maxX + WheelConstants.CalculationAllowance && point2.Y >= minY - WheelConstants.CalculationAllowance && point2.Y <= maxY + WheelConstants.CalculationAllowance)
             {
                 return new Point2D(point2.X, point2.Y);
             }
@@ -1203,7 +1203,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         {
             // The tolerance applies to the unnormalized residual A*x + B*y + C. Scaling the
             // factors therefore changes how far from the line a point may lie and still pass.
-            if(Utilities.DoublesAreEqual(AFactor * point2D.X + BFactor * point2D.Y + CFactor, 0, 0.000001))
+            if(Utilities.DoublesAreEqual(AFactor * point2D.X + BFactor * point2D.Y + CFactor, 0, WheelConstants.CalculationAllowance))
             {
                 return true;
             }

@@ -145,7 +145,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         /// calculationAllowance so that points lying on an end of the segment survive rounding
         /// error.
         /// </summary>
-        public static Point2D GetIntersection(LineSegment lineSegment, Circle circle, double calculationAllowance = 0.000001)
+        public static Point2D GetIntersection(LineSegment lineSegment, Circle circle, double calculationAllowance = WheelConstants.CalculationAllowance)
         {
             double minX = (lineSegment.startPoint.X < lineSegment.endPoint.X ? lineSegment.startPoint.X : lineSegment.endPoint.X) - calculationAllowance;
             double minY = (lineSegment.startPoint.Y < lineSegment.endPoint.Y ? lineSegment.startPoint.Y : lineSegment.endPoint.Y) - calculationAllowance;
