@@ -66,8 +66,8 @@ namespace TFlex.Gears.Plugin.RopeDrive
             }
 
             RopeDriveItemInputBase item = Holder[index];
-            RopeDriveItemInputBase item2 = Holder[targetIndex];
-            Holder[index] = item2;
+            RopeDriveItemInputBase targetItem = Holder[targetIndex];
+            Holder[index] = targetItem;
             Holder[targetIndex] = item;
         }
 
@@ -81,8 +81,8 @@ namespace TFlex.Gears.Plugin.RopeDrive
             }
 
             RopeDriveItemInputBase item = Holder[index];
-            RopeDriveItemInputBase item2 = Holder[targetIndex];
-            Holder[index] = item2;
+            RopeDriveItemInputBase targetItem = Holder[targetIndex];
+            Holder[index] = targetItem;
             Holder[targetIndex] = item;
         }
 

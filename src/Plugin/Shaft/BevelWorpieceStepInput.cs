@@ -300,29 +300,29 @@ namespace TFlex.Gears.Plugin.Shaft
 		/// </summary>
 		public override void RecalculateInput()
 		{
-			var valueInMM = BackConeHeight.In_mm();
-			var valueInMM2 = FrontConeGreaterDiameter.In_mm();
-			var valueInMM3 = InnerConeDepth.In_mm();
-			var valueInMM4 = FrontConeHeight.In_mm();
+			var backConeHeight = BackConeHeight.In_mm();
+			var frontConeGreaterDiameter = FrontConeGreaterDiameter.In_mm();
+			var innerConeDepth = InnerConeDepth.In_mm();
+			var frontConeHeight = FrontConeHeight.In_mm();
 			FrontConeAngle.In_deg();
-			double value = PitchConeAngle.In_deg();
-			BackConeAngle.Assign(new RealParameter(90.0 - value, StandardUnits.Angle.Degree), false);
-			InnerConeAngle.Assign(new RealParameter(90.0 - value, StandardUnits.Angle.Degree), false);
-			var value2 = valueInMM * Math.Tan(BackConeAngle.In_Rad());
-			BackConeDiameter.Assign(new RealParameter(valueInMM2 - 2.0 * value2, StandardUnits.Length.Millimeter),
+			double pitchConeAngle = PitchConeAngle.In_deg();
+			BackConeAngle.Assign(new RealParameter(90.0 - pitchConeAngle, StandardUnits.Angle.Degree), false);
+			InnerConeAngle.Assign(new RealParameter(90.0 - pitchConeAngle, StandardUnits.Angle.Degree), false);
+			var backConeRadiusReduction = backConeHeight * Math.Tan(BackConeAngle.In_Rad());
+			BackConeDiameter.Assign(new RealParameter(frontConeGreaterDiameter - 2.0 * backConeRadiusReduction, StandardUnits.Length.Millimeter),
 				false);
-			var value3 = Math.Tan(FrontConeAngle.In_Rad()) * valueInMM4;
-			FrontConeSmallDiameter.Assign(new RealParameter(valueInMM2 - value3 * 2.0, StandardUnits.Length.Millimeter),
+			var frontConeRadiusReduction = Math.Tan(FrontConeAngle.In_Rad()) * frontConeHeight;
+			FrontConeSmallDiameter.Assign(new RealParameter(frontConeGreaterDiameter - frontConeRadiusReduction * 2.0, StandardUnits.Length.Millimeter),
 				false);
-			var value4 = valueInMM3 * Math.Tan(InnerConeAngle.In_Rad());
+			var innerConeRadiusReduction = innerConeDepth * Math.Tan(InnerConeAngle.In_Rad());
 			// This uses the small front diameter just assigned above, so it must stay after that
 			// assignment.
 			InnerConeDiameter.Assign(
-				new RealParameter(FrontConeSmallDiameter.In_mm() - 2.0 * value4, StandardUnits.Length.Millimeter),
+				new RealParameter(FrontConeSmallDiameter.In_mm() - 2.0 * innerConeRadiusReduction, StandardUnits.Length.Millimeter),
 				false);
 			// The inner depth is subtracted because the inner recess cuts back into the front
 			// cone.
-			Length.Assign(new RealParameter(valueInMM + valueInMM4 - valueInMM3, StandardUnits.Length.Millimeter),
+			Length.Assign(new RealParameter(backConeHeight + frontConeHeight - innerConeDepth, StandardUnits.Length.Millimeter),
 				false);
 		}
 
@@ -477,11 +477,11 @@ namespace TFlex.Gears.Plugin.Shaft
 			// In_deg and In_Rad reads agree.
 			FrontConeAngle.Assign(new RealParameter(data.FaceAngle, StandardUnits.Angle.Radian), false);
 			PitchConeAngle.Assign(new DoubleUnitParameter(data.PitchAngleValue, StandardUnits.Angle.Degree), false);
-			double value = FrontConeAngle.In_deg();
-			FrontConeAngle.Assign(new RealParameter(value, StandardUnits.Angle.Degree), false);
-			var value2 = (data.OuterFaceDiameter - data.InnerFaceDiameter) / 2.0 /
+			double frontConeAngle = FrontConeAngle.In_deg();
+			FrontConeAngle.Assign(new RealParameter(frontConeAngle, StandardUnits.Angle.Degree), false);
+			var frontConeHeight = (data.OuterFaceDiameter - data.InnerFaceDiameter) / 2.0 /
 			           Math.Tan(FrontConeAngle.In_Rad());
-			FrontConeHeight.Assign(new RealParameter(value2, StandardUnits.Length.Millimeter), false);
+			FrontConeHeight.Assign(new RealParameter(frontConeHeight, StandardUnits.Length.Millimeter), false);
 			IsExternalSet = true;
 			RecalculateInput();
 		}

@@ -504,11 +504,11 @@ namespace TFlex.Gears.Plugin.Shaft
 				return;
 			}
 
-			var flag = CenterCoordAndLengthDefined;
+			var wasCenterCoordAndLengthDefined = CenterCoordAndLengthDefined;
 			base.MoveAnnotaionAlongAxis(delta);
 			CenterCoordAndLengthDefined = true;
 			Recalculate();
-			CenterCoordAndLengthDefined = flag;
+			CenterCoordAndLengthDefined = wasCenterCoordAndLengthDefined;
 		}
 
 		// Этот метод реализует перерасчет параметров нагрузки
@@ -605,10 +605,10 @@ namespace TFlex.Gears.Plugin.Shaft
 				return 0;
 
 			// Проверяем, является ли смещение положительным
-			bool flag = delta >= 0;
+			bool isPositive = delta >= 0;
 
 			// Вычисляем доступное расстояние для смещения в соответствующем направлении
-			double distance = flag
+			double distance = isPositive
 				? shaftLength - EndCoordinate
 				: StartCoordinate;
 
@@ -616,7 +616,7 @@ namespace TFlex.Gears.Plugin.Shaft
 			double actualMovement = new[] { Math.Abs(delta), Math.Abs(distance) }.Min();
 
 			// Возвращаем результат в соответствии с направлением
-			return flag ? actualMovement : -actualMovement;
+			return isPositive ? actualMovement : -actualMovement;
 		}
 		protected override string GetName() => TypeName() + " " + DisplayedIndex;
 		internal override string TypeName() => Resources.IDS_Shaft_Strength_ContinuousLoadNameHint + " " + ShaftNames.GetDescription(Type).ToLower();

@@ -225,31 +225,31 @@ namespace TFlex.Gears.Plugin.Wheel
             // An id that matches none of these is left out of the operands.
             for (int i = 0; i < itemsToBoolIds.Count; i++)
             {
-                Fragment3D item = document.GetObjectById(itemsToBoolIds[i]) as Fragment3D;
-                if (item != null)
+                Fragment3D fragment = document.GetObjectById(itemsToBoolIds[i]) as Fragment3D;
+                if (fragment != null)
                 {
-                    operands.Add(item);
+                    operands.Add(fragment);
                     continue;
                 }
 
-                BooleanOperation item2 = document.GetObjectById(itemsToBoolIds[i]) as BooleanOperation;
-                if (item2 != null)
+                BooleanOperation booleanOperand = document.GetObjectById(itemsToBoolIds[i]) as BooleanOperation;
+                if (booleanOperand != null)
                 {
-                    operands.Add(item2);
+                    operands.Add(booleanOperand);
                     continue;
                 }
 
-                CircularArrayOperation item3 = document.GetObjectById(itemsToBoolIds[i]) as CircularArrayOperation;
-                if (item3 != null)
+                CircularArrayOperation circularArray = document.GetObjectById(itemsToBoolIds[i]) as CircularArrayOperation;
+                if (circularArray != null)
                 {
-                    operands.Add(item3);
+                    operands.Add(circularArray);
                     continue;
                 }
 
-                Cylinder item4 = document.GetObjectById(itemsToBoolIds[i]) as Cylinder;
-                if (item4 != null)
+                Cylinder cylinder = document.GetObjectById(itemsToBoolIds[i]) as Cylinder;
+                if (cylinder != null)
                 {
-                    operands.Add(item4);
+                    operands.Add(cylinder);
                     continue;
                 }
             }

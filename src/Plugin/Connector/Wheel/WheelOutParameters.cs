@@ -23,7 +23,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 		public ulong RelatedReferenceId { get; set; } = 0;
 		public bool IsReferenceChanged { get; set; } = false;
 
-        public void MakeFacet(int num, double facet, List<PipePathPoint> points, LeadingAxis xAxis = LeadingAxis.X, LeadingAxis yAxis = LeadingAxis.Z)
+        public void MakeFacet(int pointIndex, double facet, List<PipePathPoint> points, LeadingAxis xAxis = LeadingAxis.X, LeadingAxis yAxis = LeadingAxis.Z)
         {
             // Projects a 3D path point onto the two chosen plane axes; an unknown axis falls back
             // to X.
@@ -100,13 +100,13 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 return pipePathPoint;
             }
 
-            // num must satisfy 1 <= num <= Count-2 because both neighbours are read; otherwise
+            // pointIndex must satisfy 1 <= pointIndex <= Count-2 because both neighbours are read; otherwise
             // ElementAt throws.
             Point2D firstPoint2D = default;
-            firstPoint2D = new Point2D(GetParameter(points.ElementAt(num - 1), xAxis), GetParameter(points.ElementAt(num - 1), yAxis));
+            firstPoint2D = new Point2D(GetParameter(points.ElementAt(pointIndex - 1), xAxis), GetParameter(points.ElementAt(pointIndex - 1), yAxis));
             Point2D secondPoint2D = default;
-            secondPoint2D = new Point2D(GetParameter(points.ElementAt(num), xAxis), GetParameter(points.ElementAt(num), yAxis));
-            Point2D thirdPoint2D = new Point2D(GetParameter(points.ElementAt(num + 1), xAxis), GetParameter(points.ElementAt(num + 1), yAxis));
+            secondPoint2D = new Point2D(GetParameter(points.ElementAt(pointIndex), xAxis), GetParameter(points.ElementAt(pointIndex), yAxis));
+            Point2D thirdPoint2D = new Point2D(GetParameter(points.ElementAt(pointIndex + 1), xAxis), GetParameter(points.ElementAt(pointIndex + 1), yAxis));
 
             // Point2D is a class, so a freshly built instance is never null and these checks do
             // not stop execution.
@@ -117,36 +117,36 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
             Point2D point1 = LineSegment.EndOffset(line1, facet, LineSegment.LineOffsetDirection.Inward);
             if (point1 == null) return;
-            // Points are inserted before the corner and the corner point then sits at num+1; that
+            // Points are inserted before the corner and the corner point then sits at pointIndex+1; that
             // is why it gets moved to the second offset point, which turns one corner into two
             // chamfer ends.
-            points.Insert(num, SetPipePathPoint(point1, xAxis, yAxis, points.ElementAt(0)));
+            points.Insert(pointIndex, SetPipePathPoint(point1, xAxis, yAxis, points.ElementAt(0)));
 
             Point2D point2 = LineSegment.StartOffset(line2, facet, LineSegment.LineOffsetDirection.Inward);
             if (point2 == null) return;
-            SetParameter(points.ElementAt(num + 1), xAxis, point2.X);
-            SetParameter(points.ElementAt(num + 1), yAxis, point2.Y);
+            SetParameter(points.ElementAt(pointIndex + 1), xAxis, point2.X);
+            SetParameter(points.ElementAt(pointIndex + 1), yAxis, point2.Y);
         }
 
-        public void MakeRadius(int num, double radius, List<PipePathPoint> points)
+        public void MakeRadius(int pointIndex, double radius, List<PipePathPoint> points)
         {
             // The rounding is stored on the point only; the radius is applied later, where the
             // path is built.
-            points.ElementAt(num).Rounding = radius;
+            points.ElementAt(pointIndex).Rounding = radius;
         }
 
         /// <summary>
-        /// Works in the X/Z plane: the next point is moved to where a line through point num at the
+        /// Works in the X/Z plane: the next point is moved to where a line through points[pointIndex] at the
         /// given angle crosses constructionLine, and Y is reset to 0.
         /// </summary>
-        public void MakeSlope(int num, ConstructionLine constructionLine, double angle, List<PipePathPoint> points)
+        public void MakeSlope(int pointIndex, ConstructionLine constructionLine, double angle, List<PipePathPoint> points)
         {
-			ConstructionLine slopeConstructionLine = new ConstructionLine(new Point2D(points.ElementAt(num).X, points.ElementAt(num).Z), angle);
+			ConstructionLine slopeConstructionLine = new ConstructionLine(new Point2D(points.ElementAt(pointIndex).X, points.ElementAt(pointIndex).Z), angle);
 			Point2D point2D = new Point2D();
             LinesIntersection(slopeConstructionLine, constructionLine, out point2D);
-            points.ElementAt(num + 1).X = point2D.X;
-            points.ElementAt(num + 1).Y = 0;
-            points.ElementAt(num + 1).Z = point2D.Y;
+            points.ElementAt(pointIndex + 1).X = point2D.X;
+            points.ElementAt(pointIndex + 1).Y = 0;
+            points.ElementAt(pointIndex + 1).Z = point2D.Y;
         }
     }
 
@@ -180,30 +180,30 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 			// Corner points are shared: the previous section's second-to-last point, this
 			// section's first point, and the next section's second point set the two edges that
 			// meet at the corner.
-			Point2D point2D1 = new Point2D(RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 2].X, RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 2].Z);
-			if (point2D1 == null) return;
-			Point2D point2D2 = new Point2D(RotationEntitySections.ElementAt(corner).Section[0].X, RotationEntitySections.ElementAt(corner).Section[0].Z);
-			if (point2D2 == null) return;
-			Point2D point2D3 = new Point2D(RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[1].X, RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[1].Z);
-			if (point2D3 == null) return;
-			LineSegment line1 = new LineSegment(point2D1, point2D2);
-			LineSegment line2 = new LineSegment(point2D2, point2D3);
-			Point2D point2D4 = LineSegment.EndOffset(line1, value, LineSegment.LineOffsetDirection.Inward);
-			if (point2D4 == null) return;
-			Point2D point2D5 = LineSegment.StartOffset(line2, value, LineSegment.LineOffsetDirection.Inward);
-			if (point2D5 == null) return;
-			RotationEntitySections.ElementAt(corner).Section[0].X = point2D4.X;
-			RotationEntitySections.ElementAt(corner).Section[0].Z = point2D4.Y;
+			Point2D prevPoint = new Point2D(RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 2].X, RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 2].Z);
+			if (prevPoint == null) return;
+			Point2D cornerPoint = new Point2D(RotationEntitySections.ElementAt(corner).Section[0].X, RotationEntitySections.ElementAt(corner).Section[0].Z);
+			if (cornerPoint == null) return;
+			Point2D nextPoint = new Point2D(RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[1].X, RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[1].Z);
+			if (nextPoint == null) return;
+			LineSegment line1 = new LineSegment(prevPoint, cornerPoint);
+			LineSegment line2 = new LineSegment(cornerPoint, nextPoint);
+			Point2D prevEdgeCutPoint = LineSegment.EndOffset(line1, value, LineSegment.LineOffsetDirection.Inward);
+			if (prevEdgeCutPoint == null) return;
+			Point2D nextEdgeCutPoint = LineSegment.StartOffset(line2, value, LineSegment.LineOffsetDirection.Inward);
+			if (nextEdgeCutPoint == null) return;
+			RotationEntitySections.ElementAt(corner).Section[0].X = prevEdgeCutPoint.X;
+			RotationEntitySections.ElementAt(corner).Section[0].Z = prevEdgeCutPoint.Y;
 			// After this the section gets a third point; Section[1] is assumed to be the old
 			// corner here, so the section must start with exactly two points.
-			RotationEntitySections.ElementAt(corner).Section.Add(new PipePathPoint(point2D2.X, 0, point2D2.Y));
+			RotationEntitySections.ElementAt(corner).Section.Add(new PipePathPoint(cornerPoint.X, 0, cornerPoint.Y));
 			RotationEntitySections.ElementAt(corner).Section.ElementAt(1).Rounding = value;
-			RotationEntitySections.ElementAt(corner).Section[2].X = point2D5.X;
-			RotationEntitySections.ElementAt(corner).Section[2].Z = point2D5.Y;
-			RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 1].X = point2D4.X;
-			RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 1].Z = point2D4.Y;
-			RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[0].X = point2D5.X;
-			RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[0].Z = point2D5.Y;
+			RotationEntitySections.ElementAt(corner).Section[2].X = nextEdgeCutPoint.X;
+			RotationEntitySections.ElementAt(corner).Section[2].Z = nextEdgeCutPoint.Y;
+			RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 1].X = prevEdgeCutPoint.X;
+			RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 1].Z = prevEdgeCutPoint.Y;
+			RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[0].X = nextEdgeCutPoint.X;
+			RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[0].Z = nextEdgeCutPoint.Y;
 		}
 
 		/// <summary>
@@ -213,26 +213,26 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 		public void AddChamfer(int corner, double value1, double value2)
 		{
 			if (value1 == 0 || value2 == 0) return;
-			Point2D point2D1 = new Point2D(RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 2].X, RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 2].Z);
-			if (point2D1 == null) return;
-			Point2D point2D2 = new Point2D(RotationEntitySections.ElementAt(corner).Section[0].X, RotationEntitySections.ElementAt(corner).Section[0].Z);
-			if (point2D2 == null) return;
-			Point2D point2D3 = new Point2D(RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[1].X, RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[1].Z);
-			if (point2D3 == null) return;
-			LineSegment line1 = new LineSegment(point2D1, point2D2);
-			LineSegment line2 = new LineSegment(point2D2, point2D3);
-			Point2D point2D4 = LineSegment.EndOffset(line1, value1, LineSegment.LineOffsetDirection.Inward);
-			if (point2D4 == null) return;
-			Point2D point2D5 = LineSegment.StartOffset(line2, value2, LineSegment.LineOffsetDirection.Inward);
-			if (point2D5 == null) return;
-			RotationEntitySections.ElementAt(corner).Section[0].X = point2D4.X;
-			RotationEntitySections.ElementAt(corner).Section[0].Z = point2D4.Y;
-			RotationEntitySections.ElementAt(corner).Section[1].X = point2D5.X;
-			RotationEntitySections.ElementAt(corner).Section[1].Z = point2D5.Y;
-			RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 1].X = point2D4.X;
-			RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 1].Z = point2D4.Y;
-			RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[0].X = point2D5.X;
-			RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[0].Z = point2D5.Y;
+			Point2D prevPoint = new Point2D(RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 2].X, RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 2].Z);
+			if (prevPoint == null) return;
+			Point2D cornerPoint = new Point2D(RotationEntitySections.ElementAt(corner).Section[0].X, RotationEntitySections.ElementAt(corner).Section[0].Z);
+			if (cornerPoint == null) return;
+			Point2D nextPoint = new Point2D(RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[1].X, RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[1].Z);
+			if (nextPoint == null) return;
+			LineSegment line1 = new LineSegment(prevPoint, cornerPoint);
+			LineSegment line2 = new LineSegment(cornerPoint, nextPoint);
+			Point2D prevEdgeCutPoint = LineSegment.EndOffset(line1, value1, LineSegment.LineOffsetDirection.Inward);
+			if (prevEdgeCutPoint == null) return;
+			Point2D nextEdgeCutPoint = LineSegment.StartOffset(line2, value2, LineSegment.LineOffsetDirection.Inward);
+			if (nextEdgeCutPoint == null) return;
+			RotationEntitySections.ElementAt(corner).Section[0].X = prevEdgeCutPoint.X;
+			RotationEntitySections.ElementAt(corner).Section[0].Z = prevEdgeCutPoint.Y;
+			RotationEntitySections.ElementAt(corner).Section[1].X = nextEdgeCutPoint.X;
+			RotationEntitySections.ElementAt(corner).Section[1].Z = nextEdgeCutPoint.Y;
+			RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 1].X = prevEdgeCutPoint.X;
+			RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section[RotationEntitySections.ElementAt(GetEntityIndex(corner - 1)).Section.Count - 1].Z = prevEdgeCutPoint.Y;
+			RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[0].X = nextEdgeCutPoint.X;
+			RotationEntitySections.ElementAt(GetEntityIndex(corner + 1)).Section[0].Z = nextEdgeCutPoint.Y;
 		}
 
 		/// <summary>
@@ -333,20 +333,20 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 			RouteSection result = new RouteSection();
 			result.SetRoutePathtype(section.RoutePathType);
 			// Throws if the section is empty.
-			PipePathPoint newPipePathPoint1 = section.Section.ElementAt(0);
-			PipePathPoint newPipePathPoint2 = section.Section.ElementAt(0);
-			result.Section.Add(new PipePathPoint(newPipePathPoint1.X, newPipePathPoint1.Y, newPipePathPoint1.Z));
-			result.Section.ElementAt(0).Rounding = newPipePathPoint1.Rounding;
-			int num = 1;
+			PipePathPoint currentPoint = section.Section.ElementAt(0);
+			PipePathPoint lastKeptPoint = section.Section.ElementAt(0);
+			result.Section.Add(new PipePathPoint(currentPoint.X, currentPoint.Y, currentPoint.Z));
+			result.Section.ElementAt(0).Rounding = currentPoint.Rounding;
+			int resultIndex = 1;
 			for (int i = 1; i < section.Section.Count; i++)
 			{
-				newPipePathPoint1 = section.Section.ElementAt(i);
-				if (!object.Equals(newPipePathPoint1.X, newPipePathPoint2.X) || !object.Equals(newPipePathPoint1.Y, newPipePathPoint2.Y) || !object.Equals(newPipePathPoint1.Z, newPipePathPoint2.Z))
+				currentPoint = section.Section.ElementAt(i);
+				if (!object.Equals(currentPoint.X, lastKeptPoint.X) || !object.Equals(currentPoint.Y, lastKeptPoint.Y) || !object.Equals(currentPoint.Z, lastKeptPoint.Z))
 				{
-					newPipePathPoint2 = newPipePathPoint1;
-					result.Section.Add(new PipePathPoint(newPipePathPoint1.X, newPipePathPoint1.Y, newPipePathPoint1.Z));
-					result.Section.ElementAt(num).Rounding = section.Section.ElementAt(i).Rounding;
-					num++;
+					lastKeptPoint = currentPoint;
+					result.Section.Add(new PipePathPoint(currentPoint.X, currentPoint.Y, currentPoint.Z));
+					result.Section.ElementAt(resultIndex).Rounding = section.Section.ElementAt(i).Rounding;
+					resultIndex++;
 				}
 			}
 			section.Section.Clear();
