@@ -414,7 +414,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             for (int i = 0; i < wheelTypeModelData.InnerRimModelDatas.Length; i++)
             {
                 innerRimIndexInRimTab = wheelTypeModelData.InnerRimModelDatas[i].ConnectedRims.FirstOrDefault();
-                RealParameter mtithcd = _input.Rim.MiddleDiameters.Parameters.ElementAt(innerRimIndexInRimTab);
+                RealParameter middleDiameter = _input.Rim.MiddleDiameters.Parameters.ElementAt(innerRimIndexInRimTab);
                 double outerDiameter = (double)_input.Rim.InnerDiameters.Parameters.ElementAt(innerRimIndexInRimTab);
                 double innerDiameter = (double)_input.Rim.OuterDiameters.Parameters.ElementAt(innerRimIndexInRimTab);
                 if (_input.Rim.TypeOfGearOnRims.Get(innerRimIndexInRimTab, stepIndex) == TypeOfGearOnRim.Cylindrical)
@@ -426,8 +426,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     innerDiameter = (double)_input.Rim.WormFootDiameters.Parameters.ElementAt(innerRimIndexInRimTab);
                 }
                 
-                wheelTypeModelData.ErrorMessagesContainer.CheckInputMinData(mtithcd, outerDiameter, Properties.Resources.IDS_Wheel_Input_Rim_MiddleDiameterIsTooSmall);
-                wheelTypeModelData.ErrorMessagesContainer.CheckInputMaxData(mtithcd, innerDiameter, Properties.Resources.IDS_Wheel_Input_Rim_MiddleDiameterIsTooBig);
+                wheelTypeModelData.ErrorMessagesContainer.CheckInputMinData(middleDiameter, outerDiameter, Properties.Resources.IDS_Wheel_Input_Rim_MiddleDiameterIsTooSmall);
+                wheelTypeModelData.ErrorMessagesContainer.CheckInputMaxData(middleDiameter, innerDiameter, Properties.Resources.IDS_Wheel_Input_Rim_MiddleDiameterIsTooBig);
             }
         }
 

@@ -305,12 +305,12 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 // Sagitta of the hub circle under half the rib thickness: with hub radius 50 and
                 // thickness 20 it is 50 - sqrt(2500 - 100), about 1.01, so the rib edges sit on
                 // the curved hub.
-                double ribCalc = hubRadius - Math.Sqrt(Math.Pow(hubRadius, 2) - Math.Pow(ribThickness / 2, 2));
+                double hubSagitta = hubRadius - Math.Sqrt(Math.Pow(hubRadius, 2) - Math.Pow(ribThickness / 2, 2));
                 
-                double innerRadius;
-                // Inner rim diameter wins when the disk has any inner rim; the value is a diameter
-                // despite the variable name, hence the later halving.
-                innerRadius = IsConnectedToInnerRim ? typeModelData.InnerRimModelDatas[innerRimIndex].InnerRimInnerDiameter_rID : typeModelData.RimModelDatas[rimIndex].RimInnerDiameter_rID;
+                double rimInnerDiameter;
+                // Inner rim diameter wins when the disk has any inner rim; the value is a diameter,
+                // hence the later halving.
+                rimInnerDiameter = IsConnectedToInnerRim ? typeModelData.InnerRimModelDatas[innerRimIndex].InnerRimInnerDiameter_rID : typeModelData.RimModelDatas[rimIndex].RimInnerDiameter_rID;
 
                 if (typeModelData.DiskRibModelDatas[ribIndex].ConnectedToDiskSide == ConnectedToDiskSide.Left)
                 {
@@ -322,21 +322,21 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 {
                     typeModelData.DiskRibModelDatas[ribIndex].RibOriginXValue = typeModelData.DiskModelDatas[diskIndex].DiskOriginXValue + typeModelData.DiskModelDatas[diskIndex].DiskWidth_dW;
                 }
-                typeModelData.DiskRibModelDatas[ribIndex].RibOriginZValue = hubRadius - ribCalc;
+                typeModelData.DiskRibModelDatas[ribIndex].RibOriginZValue = hubRadius - hubSagitta;
                 if (typeModelData.DiskRibModelDatas[ribIndex].IsConnectedToRim)
                 {
                     if (typeModelData.DiskRibModelDatas[ribIndex].IsConnectedToHub)
                     {
                         // Height spans from the hub surface to the rim radius plus the sagitta, so
                         // the rib overlaps the curved hub.
-                        typeModelData.DiskRibModelDatas[ribIndex].RibHeight_rH = (innerRadius - typeModelData.HubModelDatas[hubCurrentIndex].HubOuterDiameter_hOD) / 2 + ribCalc;
+                        typeModelData.DiskRibModelDatas[ribIndex].RibHeight_rH = (rimInnerDiameter - typeModelData.HubModelDatas[hubCurrentIndex].HubOuterDiameter_hOD) / 2 + hubSagitta;
                     }
                     else
                     {
                         // Without a hub the rib hangs down from the rim by its own height, and the
                         // X origin shifts along the disk slope by the radial distance from the hub
                         // surface.
-                        typeModelData.DiskRibModelDatas[ribIndex].RibOriginZValue = innerRadius / 2 - typeModelData.DiskRibModelDatas[ribIndex].RibHeight_rH;
+                        typeModelData.DiskRibModelDatas[ribIndex].RibOriginZValue = rimInnerDiameter / 2 - typeModelData.DiskRibModelDatas[ribIndex].RibHeight_rH;
 
                         typeModelData.DiskRibModelDatas[ribIndex].RibOriginXValue += (typeModelData.DiskRibModelDatas[ribIndex].RibOriginZValue - hubRadius) * Math.Cos(GeneralUtils.Utils.DegreeToRadians(typeModelData.DiskModelDatas[diskIndex].DiskSlopeAngle_dSA));
                     }
@@ -344,7 +344,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
                 // Negative horizontal span of the sloped disk between hub surface and rim radius;
                 // it is zero for a 90 degree disk.
-                typeModelData.DiskRibModelDatas[ribIndex].RibOuterSideXOffsetValue = -(innerRadius / 2 - hubRadius) * Math.Cos(GeneralUtils.Utils.DegreeToRadians(typeModelData.DiskModelDatas[diskIndex].DiskSlopeAngle_dSA));
+                typeModelData.DiskRibModelDatas[ribIndex].RibOuterSideXOffsetValue = -(rimInnerDiameter / 2 - hubRadius) * Math.Cos(GeneralUtils.Utils.DegreeToRadians(typeModelData.DiskModelDatas[diskIndex].DiskSlopeAngle_dSA));
             }
         }
 

@@ -131,12 +131,12 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 void RecalculateConnectionConstructionLines(int hubIndex)
                 {
 
-                    int NumberOfHub = 1;
+                    int numberOfSteps = 1;
                     typeModelData.HubModelDatas[hubIndex].ConnectionOuterConstructionLine.Clear();
                     typeModelData.HubModelDatas[hubIndex].ConnectionLeftConstructionLine.Clear();
                     typeModelData.HubModelDatas[hubIndex].ConnectionRightConstructionLine.Clear();
 
-                    for (int currentStep = 0; currentStep < NumberOfHub; ++currentStep)
+                    for (int currentStep = 0; currentStep < numberOfSteps; ++currentStep)
                     {
                         // A non-reversed hub spans from its left and right bore radii to the outer
                         // radius and also gets an outer line along its length. A reversed hub uses

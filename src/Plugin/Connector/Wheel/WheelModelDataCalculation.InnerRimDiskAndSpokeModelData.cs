@@ -231,28 +231,28 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             typeModelData.DiskRibModelDatas = new DiskRibModelData[typeModelData.NumberOfDiskRibs];
             // These track which disk the previous row belonged to and how many rows of that disk
             // have been seen. The count restarts when the owning disk changes.
-            int previousRibIndex = 0;
+            int masterDiskIndex = 0;
             int previousDiscIndex = 0;
             int previousDiscRibIndex = 0;
             for (int currentIndex = 0; currentIndex < typeModelData.NumberOfDiskRibs; currentIndex++)
             {
                 // Returns -1 when the index is not in any disk's left list, and in that case the
                 // left block is skipped.
-                previousRibIndex = GetConnectedDiskIndex(currentIndex, ConnectedToDiskSide.Left);
+                masterDiskIndex = GetConnectedDiskIndex(currentIndex, ConnectedToDiskSide.Left);
                 double currentRadius = 0;
                 FacetEdgeType facetType = FacetEdgeType.None;
-                if (previousRibIndex >= 0)
+                if (masterDiskIndex >= 0)
                 {
-                    if (previousRibIndex != previousDiscIndex)
+                    if (masterDiskIndex != previousDiscIndex)
                     {
-                        previousDiscIndex = previousRibIndex;
+                        previousDiscIndex = masterDiskIndex;
                         previousDiscRibIndex = 0;
                     }
 
                     // With universal settings the model-wide edge type applies. Rounded takes the
                     // rounding radius, chamfered takes the chamfer size, and any other type gives
                     // 0.
-                    if (_input.Disk.AreUniversalFacetSettingsUsed[previousRibIndex])
+                    if (_input.Disk.AreUniversalFacetSettingsUsed[masterDiskIndex])
                     {
                         facetType = _input.Model.FacetConnectionEdgeUniversalType;
                         if (facetType == FacetEdgeType.Rounded)
@@ -270,14 +270,14 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     }
                     else
                     {
-                        facetType = _input.Disk.FacetConnectionEdgeTypes[previousRibIndex];
+                        facetType = _input.Disk.FacetConnectionEdgeTypes[masterDiskIndex];
                         if (facetType == FacetEdgeType.Rounded)
                         {
-                            currentRadius = (double)_input.Disk.ConnectionRadiusesValue.GetParameter(previousRibIndex);
+                            currentRadius = (double)_input.Disk.ConnectionRadiusesValue.GetParameter(masterDiskIndex);
                         }
                         else if (facetType == FacetEdgeType.Chamfered)
                         {
-                            currentRadius = (double)_input.Disk.ConnectionFacetValues.GetParameter(previousRibIndex);
+                            currentRadius = (double)_input.Disk.ConnectionFacetValues.GetParameter(masterDiskIndex);
                         }
                         else
                         {
@@ -285,55 +285,55 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         }
                     }
                     typeModelData.DiskRibModelDatas[currentIndex] = new DiskRibModelData();
-                    var currentObject = typeModelData.DiskRibModelDatas[currentIndex];
+                    var diskRib = typeModelData.DiskRibModelDatas[currentIndex];
 
                     // On a reversed disk, the row taken from the left list is placed on the right
                     // side.
-                    currentObject.ConnectedToDiskSide = _input.Disk.IsDiskReversed[previousRibIndex] == false ? ConnectedToDiskSide.Left : ConnectedToDiskSide.Right;
-                    currentObject.IsConnectedToHub = _input.Disk.LeftRibsSnapToHub[previousRibIndex];
-                    currentObject.IsConnectedToRim = _input.Disk.LeftRibsSnapToRim[previousRibIndex];
+                    diskRib.ConnectedToDiskSide = _input.Disk.IsDiskReversed[masterDiskIndex] == false ? ConnectedToDiskSide.Left : ConnectedToDiskSide.Right;
+                    diskRib.IsConnectedToHub = _input.Disk.LeftRibsSnapToHub[masterDiskIndex];
+                    diskRib.IsConnectedToRim = _input.Disk.LeftRibsSnapToRim[masterDiskIndex];
                     // Casting to int truncates the rib count, so 7.9 becomes 7. Spokes below round
                     // the count instead.
-                    currentObject.NumberOfRibsInOneRow = (int)(double)((double)_input.Disk.NumberOfLeftRibs.GetParameter(previousRibIndex));
-                    currentObject.RibHeight_rH = (double)_input.Disk.LeftRibsHeight.GetParameter(previousRibIndex);
-                    currentObject.RibInnerLength_rIL = (double)_input.Disk.LeftRibsInnerLength.GetParameter(previousRibIndex);
-                    currentObject.RibOuterLength_rOL = (double)_input.Disk.LeftRibsOuterLength.GetParameter(previousRibIndex);
-                    currentObject.RibThickness_rTh = (double)_input.Disk.LeftRibsWidth.GetParameter(previousRibIndex);
-                    currentObject.RibRotationAngle_rRA = (double)_input.Disk.LeftRibsRotationAngle.GetParameter(previousRibIndex);
+                    diskRib.NumberOfRibsInOneRow = (int)(double)((double)_input.Disk.NumberOfLeftRibs.GetParameter(masterDiskIndex));
+                    diskRib.RibHeight_rH = (double)_input.Disk.LeftRibsHeight.GetParameter(masterDiskIndex);
+                    diskRib.RibInnerLength_rIL = (double)_input.Disk.LeftRibsInnerLength.GetParameter(masterDiskIndex);
+                    diskRib.RibOuterLength_rOL = (double)_input.Disk.LeftRibsOuterLength.GetParameter(masterDiskIndex);
+                    diskRib.RibThickness_rTh = (double)_input.Disk.LeftRibsWidth.GetParameter(masterDiskIndex);
+                    diskRib.RibRotationAngle_rRA = (double)_input.Disk.LeftRibsRotationAngle.GetParameter(masterDiskIndex);
                     // Left ribs use 90 − tilt and right ribs use 90 + tilt. A tilt of 10 gives 80
                     // on the left and 100 on the right, mirroring each other about the disk.
-                    currentObject.RibSlopeAngle_rSA = 90 - (double)_input.Disk.Tilt.GetParameter(previousRibIndex);
-                    currentObject.IndexOfMasterDisk = previousRibIndex;
+                    diskRib.RibSlopeAngle_rSA = 90 - (double)_input.Disk.Tilt.GetParameter(masterDiskIndex);
+                    diskRib.IndexOfMasterDisk = masterDiskIndex;
                     // Welded wheels get no pattern taper and no edge treatment on ribs, whatever
                     // the facet settings.
                     if (_input.Model.IsWeldConstruction)
                     {
-                        currentObject.RibPatternTaperAngle = 0;
-                        currentObject.RibFacetRadius_rFR = 0;
-                        currentObject.RibFacetEdgeType_rFET = FacetEdgeType.None;
+                        diskRib.RibPatternTaperAngle = 0;
+                        diskRib.RibFacetRadius_rFR = 0;
+                        diskRib.RibFacetEdgeType_rFET = FacetEdgeType.None;
                     }
                     else
                     {
-                        currentObject.RibPatternTaperAngle = (double)_input.Model.PatternTaper;
-                        currentObject.RibFacetRadius_rFR = currentRadius;
-                        currentObject.RibFacetEdgeType_rFET = facetType;
+                        diskRib.RibPatternTaperAngle = (double)_input.Model.PatternTaper;
+                        diskRib.RibFacetRadius_rFR = currentRadius;
+                        diskRib.RibFacetEdgeType_rFET = facetType;
                     }
 
                     previousDiscRibIndex++;
                 }
 
-                previousRibIndex = GetConnectedDiskIndex(currentIndex, ConnectedToDiskSide.Right);
+                masterDiskIndex = GetConnectedDiskIndex(currentIndex, ConnectedToDiskSide.Right);
                 currentRadius = 0;
                 facetType = FacetEdgeType.None;
-                if (previousRibIndex >= 0)
+                if (masterDiskIndex >= 0)
                 {
-                    if (previousRibIndex != previousDiscIndex)
+                    if (masterDiskIndex != previousDiscIndex)
                     {
-                        previousDiscIndex = previousRibIndex;
+                        previousDiscIndex = masterDiskIndex;
                         previousDiscRibIndex = 0;
                     }
 
-                    if (_input.Disk.AreUniversalFacetSettingsUsed[previousRibIndex])
+                    if (_input.Disk.AreUniversalFacetSettingsUsed[masterDiskIndex])
                     {
                         facetType = _input.Model.FacetConnectionEdgeUniversalType;
                         if (facetType == FacetEdgeType.Rounded)
@@ -351,14 +351,14 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     }
                     else
                     {
-                        facetType = _input.Disk.FacetConnectionEdgeTypes[previousRibIndex];
+                        facetType = _input.Disk.FacetConnectionEdgeTypes[masterDiskIndex];
                         if (facetType == FacetEdgeType.Rounded)
                         {
-                            currentRadius = (double)_input.Disk.ConnectionRadiusesValue.GetParameter(previousRibIndex);
+                            currentRadius = (double)_input.Disk.ConnectionRadiusesValue.GetParameter(masterDiskIndex);
                         }
                         else if (facetType == FacetEdgeType.Chamfered)
                         {
-                            currentRadius = (double)_input.Disk.ConnectionFacetValues.GetParameter(previousRibIndex);
+                            currentRadius = (double)_input.Disk.ConnectionFacetValues.GetParameter(masterDiskIndex);
                         }
                         else
                         {
@@ -366,56 +366,56 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         }
                     }
                     typeModelData.DiskRibModelDatas[currentIndex] = new DiskRibModelData();
-                    var currentObject = typeModelData.DiskRibModelDatas[currentIndex];
+                    var diskRib = typeModelData.DiskRibModelDatas[currentIndex];
 
-                    currentObject.ConnectedToDiskSide = _input.Disk.IsDiskReversed[previousRibIndex] == false ? ConnectedToDiskSide.Right : ConnectedToDiskSide.Left;
+                    diskRib.ConnectedToDiskSide = _input.Disk.IsDiskReversed[masterDiskIndex] == false ? ConnectedToDiskSide.Right : ConnectedToDiskSide.Left;
                     // When SameAsLeft is set, the right row copies every left-side setting,
                     // including the snapping to hub and rim.
-                    if (_input.Disk.SameAsLeft[previousRibIndex] == false)
+                    if (_input.Disk.SameAsLeft[masterDiskIndex] == false)
                     {
-                        currentObject.IsConnectedToHub = _input.Disk.RightRibsSnapToHub[previousRibIndex];
-                        currentObject.IsConnectedToRim = _input.Disk.RightRibsSnapToRim[previousRibIndex];
-                        currentObject.NumberOfRibsInOneRow = (int)(double)((double)_input.Disk.NumberOfRightRibs.GetParameter(previousRibIndex));
-                        currentObject.RibHeight_rH = (double)_input.Disk.RightRibsHeight.GetParameter(previousRibIndex);
-                        currentObject.RibInnerLength_rIL = (double)_input.Disk.RightRibsInnerLength.GetParameter(previousRibIndex);
-                        currentObject.RibOuterLength_rOL = (double)_input.Disk.RightRibsOuterLength.GetParameter(previousRibIndex);
+                        diskRib.IsConnectedToHub = _input.Disk.RightRibsSnapToHub[masterDiskIndex];
+                        diskRib.IsConnectedToRim = _input.Disk.RightRibsSnapToRim[masterDiskIndex];
+                        diskRib.NumberOfRibsInOneRow = (int)(double)((double)_input.Disk.NumberOfRightRibs.GetParameter(masterDiskIndex));
+                        diskRib.RibHeight_rH = (double)_input.Disk.RightRibsHeight.GetParameter(masterDiskIndex);
+                        diskRib.RibInnerLength_rIL = (double)_input.Disk.RightRibsInnerLength.GetParameter(masterDiskIndex);
+                        diskRib.RibOuterLength_rOL = (double)_input.Disk.RightRibsOuterLength.GetParameter(masterDiskIndex);
 
-                        currentObject.RibThickness_rTh = (double)_input.Disk.RightRibsWidth.GetParameter(previousRibIndex);
-                        currentObject.RibRotationAngle_rRA = (double)_input.Disk.RightRibsRotationAngle.GetParameter(previousRibIndex);
+                        diskRib.RibThickness_rTh = (double)_input.Disk.RightRibsWidth.GetParameter(masterDiskIndex);
+                        diskRib.RibRotationAngle_rRA = (double)_input.Disk.RightRibsRotationAngle.GetParameter(masterDiskIndex);
                     }
                     else
                     {
-                        currentObject.IsConnectedToHub = _input.Disk.LeftRibsSnapToHub[previousRibIndex];
-                        currentObject.IsConnectedToRim = _input.Disk.LeftRibsSnapToRim[previousRibIndex];
-                        currentObject.NumberOfRibsInOneRow = (int)(double)((double)_input.Disk.NumberOfLeftRibs.GetParameter(previousRibIndex));
-                        currentObject.RibHeight_rH = (double)_input.Disk.LeftRibsHeight.GetParameter(previousRibIndex);
-                        currentObject.RibInnerLength_rIL = (double)_input.Disk.LeftRibsInnerLength.GetParameter(previousRibIndex);
-                        currentObject.RibOuterLength_rOL = (double)_input.Disk.LeftRibsOuterLength.GetParameter(previousRibIndex);
-                        currentObject.RibThickness_rTh = (double)_input.Disk.LeftRibsWidth.GetParameter(previousRibIndex);
-                        currentObject.RibRotationAngle_rRA = (double)_input.Disk.LeftRibsRotationAngle.GetParameter(previousRibIndex);
+                        diskRib.IsConnectedToHub = _input.Disk.LeftRibsSnapToHub[masterDiskIndex];
+                        diskRib.IsConnectedToRim = _input.Disk.LeftRibsSnapToRim[masterDiskIndex];
+                        diskRib.NumberOfRibsInOneRow = (int)(double)((double)_input.Disk.NumberOfLeftRibs.GetParameter(masterDiskIndex));
+                        diskRib.RibHeight_rH = (double)_input.Disk.LeftRibsHeight.GetParameter(masterDiskIndex);
+                        diskRib.RibInnerLength_rIL = (double)_input.Disk.LeftRibsInnerLength.GetParameter(masterDiskIndex);
+                        diskRib.RibOuterLength_rOL = (double)_input.Disk.LeftRibsOuterLength.GetParameter(masterDiskIndex);
+                        diskRib.RibThickness_rTh = (double)_input.Disk.LeftRibsWidth.GetParameter(masterDiskIndex);
+                        diskRib.RibRotationAngle_rRA = (double)_input.Disk.LeftRibsRotationAngle.GetParameter(masterDiskIndex);
                     }
 
-                    currentObject.IndexOfMasterDisk = previousRibIndex;
-                    currentObject.RibSlopeAngle_rSA = 90 + (double)_input.Disk.Tilt.GetParameter(previousRibIndex);
+                    diskRib.IndexOfMasterDisk = masterDiskIndex;
+                    diskRib.RibSlopeAngle_rSA = 90 + (double)_input.Disk.Tilt.GetParameter(masterDiskIndex);
                     if (_input.Model.IsWeldConstruction)
                     {
-                        currentObject.RibPatternTaperAngle = 0;
-                        currentObject.RibFacetRadius_rFR = 0;
-                        currentObject.RibFacetEdgeType_rFET = FacetEdgeType.None;
+                        diskRib.RibPatternTaperAngle = 0;
+                        diskRib.RibFacetRadius_rFR = 0;
+                        diskRib.RibFacetEdgeType_rFET = FacetEdgeType.None;
                     }
                     else
                     {
-                        if (_input.Disk.SameAsLeft[previousRibIndex] == false)
+                        if (_input.Disk.SameAsLeft[masterDiskIndex] == false)
                         {
-                            currentObject.RibPatternTaperAngle = (double)_input.Model.PatternTaper;
-                            currentObject.RibFacetRadius_rFR = currentRadius;
-                            currentObject.RibFacetEdgeType_rFET = facetType;
+                            diskRib.RibPatternTaperAngle = (double)_input.Model.PatternTaper;
+                            diskRib.RibFacetRadius_rFR = currentRadius;
+                            diskRib.RibFacetEdgeType_rFET = facetType;
                         }
                         else
                         {
-                            currentObject.RibPatternTaperAngle = (double)_input.Model.PatternTaper;
-                            currentObject.RibFacetRadius_rFR = currentRadius;
-                            currentObject.RibFacetEdgeType_rFET = facetType;
+                            diskRib.RibPatternTaperAngle = (double)_input.Model.PatternTaper;
+                            diskRib.RibFacetRadius_rFR = currentRadius;
+                            diskRib.RibFacetEdgeType_rFET = facetType;
                         }
                     }
 

@@ -27,27 +27,27 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             // diameter, across its length, down to the right bore, and back to the start.
             Preview2DEntity SetHubPreviewEntityPoints(int hubIndex)
             {
-                double lid = typeModelData.HubModelDatas[hubIndex].HubLeftInnerDiameter_hLID;
-                double rid = typeModelData.HubModelDatas[hubIndex].HubRightInnerDiameter_hRID;
+                double leftInnerDiameter = typeModelData.HubModelDatas[hubIndex].HubLeftInnerDiameter_hLID;
+                double rightInnerDiameter = typeModelData.HubModelDatas[hubIndex].HubRightInnerDiameter_hRID;
                 double xValue = typeModelData.HubModelDatas[hubIndex].GetHubXOriginValue();
                 double length = typeModelData.HubModelDatas[hubIndex].HubLength_hL;
                 // A reversed hub swaps the bore diameters so the left bore is drawn on the right
                 // end.
                 if (typeModelData.HubModelDatas[hubIndex].IsHubReversed)
                 {
-                    double foo = lid;
-                    lid = rid;
-                    rid = foo;
+                    double originalLeftInnerDiameter = leftInnerDiameter;
+                    leftInnerDiameter = rightInnerDiameter;
+                    rightInnerDiameter = originalLeftInnerDiameter;
                 }
                 Preview2DEntity hubPreviewEntity = new Preview2DEntity()
                 {
                     Points =
                             {
-                                new DataPoint(xValue, lid/2d),
+                                new DataPoint(xValue, leftInnerDiameter/2d),
                                 new DataPoint(xValue,typeModelData.HubModelDatas[hubIndex].HubOuterDiameter_hOD/2d),
                                 new DataPoint( xValue + length , typeModelData.HubModelDatas[hubIndex].HubOuterDiameter_hOD/2d),
-                                new DataPoint(xValue + length, rid/2d),
-                                new DataPoint(xValue,lid/2d)
+                                new DataPoint(xValue + length, rightInnerDiameter/2d),
+                                new DataPoint(xValue,leftInnerDiameter/2d)
                             }
                 };
                 return hubPreviewEntity;
@@ -408,13 +408,13 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     // The axial run of the crown face is the crown width times the cosine of (180
                     // - tip angle). With width 10 and tip angle 120 that is 10 * cos 60 = 5, so
                     // the outer cone point moves 5 to the left of the crown offset.
-                    double foobar = _input.Rim.CrownWidths.Parameters[currentRim].Value
+                    double delta = _input.Rim.CrownWidths.Parameters[currentRim].Value
                                         * Math.Cos(
                                            Utilities.ToRadians(
                                             180 - _input.Rim.ConeTipAngles.Parameters[currentRim].Value));
 
                     rimPreviewEntity.Points.Add(
-                        new DataPoint(offsetX + typeModelData.RimModelDatas[currentRim].RimLength_rL + _input.Rim.CrownOffsets.Parameters[currentRim] - foobar, _input.Rim.OuterOutsideConeDiameters.Parameters[currentRim].Value / 2d)
+                        new DataPoint(offsetX + typeModelData.RimModelDatas[currentRim].RimLength_rL + _input.Rim.CrownOffsets.Parameters[currentRim] - delta, _input.Rim.OuterOutsideConeDiameters.Parameters[currentRim].Value / 2d)
                         );
                     rimPreviewEntity.Points.Add(
                         new DataPoint(offsetX, _input.Rim.OuterInsideConeDiameters.Parameters[currentRim].Value / 2d)

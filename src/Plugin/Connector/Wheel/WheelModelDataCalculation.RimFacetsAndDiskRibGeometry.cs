@@ -469,22 +469,22 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             }
             for (var i = 0; i < WheelAssembly_wA.numberOfInnerRims; i++)
             {
-                var helpList = new List<DiskModelData>();
+                var sortedDisks = new List<DiskModelData>();
                 for (var j = 0; j < typeModelData.InnerRimModelDatas[i].ConnectedDisks.Count; j++)
                 {
-                    helpList.Add(typeModelData.DiskModelDatas[typeModelData.InnerRimModelDatas[i].ConnectedDisks[j]]);
+                    sortedDisks.Add(typeModelData.DiskModelDatas[typeModelData.InnerRimModelDatas[i].ConnectedDisks[j]]);
                 }
                 // List.Sort uses the default comparer, so DiskModelData must be comparable, or
                 // Sort throws InvalidOperationException.
-                helpList.Sort();
+                sortedDisks.Sort();
                 for (var j = 0; j < typeModelData.InnerRimModelDatas[i].ConnectedDisks.Count; j++)
                 {
                     // When an ID is not found the method returns at once. Entries already written
                     // for this rim keep the new order, and the rest of this rim and all later
                     // inner rims stay unsorted.
-                    if (typeModelData.GetDiskIndexById(helpList.ElementAt(j).ID) != -1)
+                    if (typeModelData.GetDiskIndexById(sortedDisks.ElementAt(j).ID) != -1)
                     {
-                        typeModelData.InnerRimModelDatas[i].ConnectedDisks[j] = typeModelData.GetDiskIndexById(helpList.ElementAt(j).ID);
+                        typeModelData.InnerRimModelDatas[i].ConnectedDisks[j] = typeModelData.GetDiskIndexById(sortedDisks.ElementAt(j).ID);
                     }
                     else
                     {
@@ -509,24 +509,24 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 {
                     var connectedHubIndex = typeModelData.DiskModelDatas[connectedDiskIndex].ConnectedHubs.FirstOrDefault().EntityIndex;
                     var ribZLength = typeModelData.HubModelDatas[connectedHubIndex].HubOuterDiameter_hOD / 2;
-                    var wheelThickness = typeModelData.DiskRibModelDatas[i].RibThickness_rTh;
+                    var ribThickness = typeModelData.DiskRibModelDatas[i].RibThickness_rTh;
                     // The half-chord of the hub circle at half the rib thickness. For example, hub
                     // diameter 100 and rib thickness 20 give sqrt(50² − 10²) ≈ 48.99.
-                    var wheelXValue = Math.Sqrt((Math.Pow(ribZLength, 2)) - (Math.Pow(wheelThickness / 2, 2)));
+                    var halfChord = Math.Sqrt((Math.Pow(ribZLength, 2)) - (Math.Pow(ribThickness / 2, 2)));
                     var correctionLength = (WheelAssembly_wA.Disks[connectedDiskIndex].ActualInnerDiameter - WheelAssembly_wA.DiskRibs[i].RibOriginZOffsetValue_rOZOV) / 2;
                     // +1 for a left-side rib and −1 for a right-side rib, so the slope correction
                     // is applied in mirrored directions.
-                    var matchMatrixIndex = WheelAssembly_wA.DiskRibs[i].ConnectedToDiskSide == ConnectedToDiskSide.Left ? 1 : -1;
+                    var sideSign = WheelAssembly_wA.DiskRibs[i].ConnectedToDiskSide == ConnectedToDiskSide.Left ? 1 : -1;
                     // A slope of exactly 90 degrees matches neither test, so the offset is left
                     // unchanged.
                     if (WheelAssembly_wA.Disks[connectedDiskIndex].DiskSlopeAngle_dSA > 90)
                     {
-                        WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV -= matchMatrixIndex * correctionLength * Math.Cos(GeneralUtils.Utils.DegreeToRadians(WheelAssembly_wA.Disks[connectedDiskIndex].DiskSlopeAngle_dSA));
+                        WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV -= sideSign * correctionLength * Math.Cos(GeneralUtils.Utils.DegreeToRadians(WheelAssembly_wA.Disks[connectedDiskIndex].DiskSlopeAngle_dSA));
                         WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV += WheelAssembly_wA.Disks[connectedDiskIndex].ActualXOffset;
                     }
                     if (WheelAssembly_wA.Disks[connectedDiskIndex].DiskSlopeAngle_dSA < 90)
                     {
-                        WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV -= matchMatrixIndex * correctionLength * Math.Cos(GeneralUtils.Utils.DegreeToRadians(WheelAssembly_wA.Disks[connectedDiskIndex].DiskSlopeAngle_dSA));
+                        WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV -= sideSign * correctionLength * Math.Cos(GeneralUtils.Utils.DegreeToRadians(WheelAssembly_wA.Disks[connectedDiskIndex].DiskSlopeAngle_dSA));
                         WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV -= WheelAssembly_wA.Disks[connectedDiskIndex].ActualXOffset;
                     }
                 }
@@ -559,11 +559,11 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         // 100) / 1 + 0.001 = 0.126. A slope of 0 makes the tangent zero and the
                         // result infinite.
                         var distanceToLeftDiskSurface = communicator + (Utilities.Hypot(distToWebMiddle, diameterBelowTheMiddlePlane) - WheelAssembly_wA.DiskRibs[i].RibOriginZOffsetValue_rOZOV) / Math.Tan(Utilities.ToRadians(WheelAssembly_wA.Disks[connectedDiskIndex].DiskSlopeAngle_dSA));
-                        var inversionMatrix = 1d;
+                        var directionSign = 1d;
                         // On welded wheels the shift is applied in the opposite direction.
                         if (typeModelData.TypeOfWheelCreation == TypeOfWheelCreation.Welded)
                         {
-                            inversionMatrix = -1;
+                            directionSign = -1;
                         }
                         if (WheelAssembly_wA.DiskRibs[i].ConnectedToDiskSide == ConnectedToDiskSide.Left)
                         {
@@ -572,7 +572,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                             WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV = ribLinePoint.X - WheelAssembly_wA.DiskRibs[i].RibInnerLength_rIL;
                             if (WheelAssembly_wA.Disks[connectedDiskIndex].DiskSlopeAngle_dSA > 90)
                             {
-                                WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV -= inversionMatrix * distanceToLeftDiskSurface;
+                                WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV -= directionSign * distanceToLeftDiskSurface;
                             }
                             else
                             {
@@ -581,7 +581,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                                 // shift at slopes over 90 is limited to boolean-generated wheels.
                                 if (typeModelData.TypeOfWheelCreation == TypeOfWheelCreation.BooleanGeneration)
                                 {
-                                    WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV += inversionMatrix * distanceToLeftDiskSurface;
+                                    WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV += directionSign * distanceToLeftDiskSurface;
                                 }
                             }
                         }
@@ -592,12 +592,12 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                             {
                                 if (typeModelData.TypeOfWheelCreation == TypeOfWheelCreation.BooleanGeneration)
                                 {
-                                    WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV += inversionMatrix * distanceToLeftDiskSurface;
+                                    WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV += directionSign * distanceToLeftDiskSurface;
                                 }
                             }
                             else
                             {
-                                WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV -= inversionMatrix * distanceToLeftDiskSurface;
+                                WheelAssembly_wA.DiskRibs[i].RibOriginXOffsetValue_rOXOV -= directionSign * distanceToLeftDiskSurface;
                             }
                         }
                     }

@@ -199,7 +199,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     int missingSection = 1 + 2 * lastSpokeRow;
 
                     int firstSpokeRow = GetFirstConnectedSpokeToRim(typeModelData, i);
-                    int lastSpokeRow1 = GetLastConnectedSpokeToRim(typeModelData, i);
+                    int lastSpokeRowIndex = GetLastConnectedSpokeToRim(typeModelData, i);
                     if (lastSpokeRow == 0) break;
                     Point2D.LinesIntersection(new ConstructionLine(new Point2D(WheelAssembly_wA.InnerRims[i].Parameters.RotationEntitySections.ElementAt(0).Section.ElementAt(0).X + WheelAssembly_wA.Rims[i].RimOriginXOffsetValue_rOXOV, WheelAssembly_wA.InnerRims[i].Parameters.RotationEntitySections.ElementAt(0).Section.ElementAt(0).Z), -typeModelData.PatternTaper),
                         typeModelData.SpokeModelDatas[typeModelData.InnerRimModelDatas[i].ConnectedSpokes.ElementAt(0)].ConnectionLeftConstructionLine, out connectionPoint);
@@ -242,7 +242,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     int missingSection = 1 + 2 * lastSpokeRow;
 
                     int firstSpokeRow = GetFirstSuitableConnectedSpokeRowToInnerRim(typeModelData, numberOfRim);
-                    int lastSpokeRow1 = GetLastSuitableConnectedSpokeRowToInnerRim(typeModelData, numberOfRim);
+                    int lastSpokeRowIndex = GetLastSuitableConnectedSpokeRowToInnerRim(typeModelData, numberOfRim);
                     double newInnerRadiusFirst = 0;
                     double newInnerRadiusLast = 0;
                     double newInnerDiameterUnited = 0;
@@ -295,7 +295,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
                     //Update points of contact at the last spoke row slope part of InnerRim
                     Point2D.LinesIntersection(new ConstructionLine(new Point2D(WheelAssembly_wA.InnerRims[numberOfInnerRim].Parameters.RotationEntitySections.ElementAt(0).Section.ElementAt(missingSection).X + WheelAssembly_wA.Rims[numberOfRim].RimOriginXOffsetValue_rOXOV, WheelAssembly_wA.InnerRims[numberOfInnerRim].Parameters.RotationEntitySections.ElementAt(0).Section.ElementAt(missingSection).Z), 180 + typeModelData.PatternTaper),
-                        typeModelData.SpokeModelDatas[lastSpokeRow1].ConnectionRightConstructionLine, out connectionPoint);
+                        typeModelData.SpokeModelDatas[lastSpokeRowIndex].ConnectionRightConstructionLine, out connectionPoint);
 
                     // By this point the first slope point and the spoke outer diameters are
                     // already updated, so an error returned here leaves the rim partly
@@ -324,9 +324,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     {
                         // Points 2 and missingSection - 2 were already set to the slope heights
                         // above, so only the points strictly between them are levelled.
-                        for (int i1 = 2; i1 < missingSection - 2; i1++)
+                        for (int pointIndex = 2; pointIndex < missingSection - 2; pointIndex++)
                         {
-                            WheelAssembly_wA.InnerRims[numberOfInnerRim].Parameters.RotationEntitySections.ElementAt(0).Section.ElementAt(i1).Z = newInnerDiameterUnited;
+                            WheelAssembly_wA.InnerRims[numberOfInnerRim].Parameters.RotationEntitySections.ElementAt(0).Section.ElementAt(pointIndex).Z = newInnerDiameterUnited;
                         }
                     }
                 }
