@@ -187,7 +187,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             return UpdateGeometryResult.Ok;
         }
 
-        internal void AddSlopesForSpokesToInnerRimGeometry1(WheelTypeModelData typeModelData)
+        internal void AddSlopesForAllConnectedSpokesToInnerRimGeometry(WheelTypeModelData typeModelData)
         {
             for (int i = 0; i < WheelAssembly_wA.numberOfRims; i++)
             {
@@ -335,7 +335,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             return UpdateGeometryResult.Ok;
         }
 
-        internal void AddSlopesForSpokesToInnerRimGeometry0(WheelTypeModelData typeModelData)
+        internal void AddSlopesForEllipsoidalSpokesToHubGeometry(WheelTypeModelData typeModelData)
         {
             for (int i = 0; i < WheelAssembly_wA.numberOfHubs; i++)
             {
