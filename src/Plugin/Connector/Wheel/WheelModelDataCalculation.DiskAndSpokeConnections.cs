@@ -119,8 +119,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                             // tool gap, towards the side the crown faces. Example: origin 10, face
                             // length 20, gap 5 and rim length 30 give a span from 34.999 to
                             // 65.001.
-                            constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap - 0.001;
-                            constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL + typeModelData.RimModelDatas[rimIndex].RimLength_rL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap + 0.001;
+                            constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap - WheelConstants.PrecisionAllowance;
+                            constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL + typeModelData.RimModelDatas[rimIndex].RimLength_rL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap + WheelConstants.PrecisionAllowance;
                         }
                         else
                         {
@@ -128,16 +128,16 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                             // length minus gap, downward by the rim length. Example: origin 100,
                             // face length 20, gap 5 and rim length 30 give a start of 74.999 and
                             // an end of 45.001, so the end is lower than the start.
-                            constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL - typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap - 0.001;
-                            constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL - typeModelData.RimModelDatas[rimIndex].RimLength_rL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap + 0.001;
+                            constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL - typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap - WheelConstants.PrecisionAllowance;
+                            constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL - typeModelData.RimModelDatas[rimIndex].RimLength_rL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap + WheelConstants.PrecisionAllowance;
                         }
                     }
                     else
                     {
                         // The 0.001 widening on each side lets a disk that touches the rim exactly
                         // at an edge still count as intersecting.
-                        constrainOriginX = rimOriginX - 0.001;
-                        constrainEndX = rimOriginX + typeModelData.RimModelDatas[rimIndex].RimLength_rL + 0.001;
+                        constrainOriginX = rimOriginX - WheelConstants.PrecisionAllowance;
+                        constrainEndX = rimOriginX + typeModelData.RimModelDatas[rimIndex].RimLength_rL + WheelConstants.PrecisionAllowance;
                     }
                     break;
                 case TypeOfGearOnRim.Bevel:
@@ -149,8 +149,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         rimOriginX = Utilities.MirrorDoubleAroundOffset(rimOriginX + typeModelData.RimModelDatas[rimIndex].RimLength_rL, typeModelData.RimModelDatas[rimIndex].ConeTopOriginXValue);
                     }
 
-                    constrainOriginX = rimOriginX - 0.001;
-                    constrainEndX = rimOriginX + typeModelData.RimModelDatas[rimIndex].RimLength_rL + 0.001;
+                    constrainOriginX = rimOriginX - WheelConstants.PrecisionAllowance;
+                    constrainEndX = rimOriginX + typeModelData.RimModelDatas[rimIndex].RimLength_rL + WheelConstants.PrecisionAllowance;
                     break;
                 case TypeOfGearOnRim.Worm:
 
@@ -159,18 +159,18 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         // A reversed worm rim covers origin minus length up to the origin. This is
                         // the same span the reversed cylindrical case gets from its shifted
                         // origin.
-                        constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - typeModelData.RimModelDatas[rimIndex].RimLength_rL - 0.001;
-                        constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + 0.001;
+                        constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - typeModelData.RimModelDatas[rimIndex].RimLength_rL - WheelConstants.PrecisionAllowance;
+                        constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + WheelConstants.PrecisionAllowance;
                     }
                     else
                     {
-                        constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - 0.001;
-                        constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimLength_rL + 0.001;
+                        constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - WheelConstants.PrecisionAllowance;
+                        constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimLength_rL + WheelConstants.PrecisionAllowance;
                     }
                     break;
                 default:
-                    constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - 0.001;
-                    constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimLength_rL + 0.001;
+                    constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - WheelConstants.PrecisionAllowance;
+                    constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimLength_rL + WheelConstants.PrecisionAllowance;
                     break;
             }
             Point2D point;
@@ -187,8 +187,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         {
             double constrainOriginX;
             double constrainEndX;
-            constrainOriginX = typeModelData.InnerRimModelDatas[innerRimIndex].InnerRimOriginXValue - 0.001;
-            constrainEndX = typeModelData.InnerRimModelDatas[innerRimIndex].InnerRimOriginXValue + typeModelData.InnerRimModelDatas[innerRimIndex].InnerRimLength_rL + 0.001;
+            constrainOriginX = typeModelData.InnerRimModelDatas[innerRimIndex].InnerRimOriginXValue - WheelConstants.PrecisionAllowance;
+            constrainEndX = typeModelData.InnerRimModelDatas[innerRimIndex].InnerRimOriginXValue + typeModelData.InnerRimModelDatas[innerRimIndex].InnerRimLength_rL + WheelConstants.PrecisionAllowance;
 
             Point2D point;
 
@@ -315,8 +315,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             double constrainEndX;
             // The line test uses GetHubXOriginValue, while the Beam test uses HubOriginXValue
             // directly.
-            constrainOriginX = typeModelData.HubModelDatas[hubIndex].GetHubXOriginValue() - 0.001;
-            constrainEndX = typeModelData.HubModelDatas[hubIndex].GetHubXOriginValue() + typeModelData.HubModelDatas[hubIndex].HubLength_hL + 0.001;
+            constrainOriginX = typeModelData.HubModelDatas[hubIndex].GetHubXOriginValue() - WheelConstants.PrecisionAllowance;
+            constrainEndX = typeModelData.HubModelDatas[hubIndex].GetHubXOriginValue() + typeModelData.HubModelDatas[hubIndex].HubLength_hL + WheelConstants.PrecisionAllowance;
             // Ellipsoidal (beam) spokes are tested by X range alone. Both the spoke origin and the origin minus
             // the inner length must lie within the hub's length. The line test below applies only
             // to the other spoke types.
@@ -395,19 +395,19 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     {
                         if (typeModelData.RimModelDatas[rimIndex].InternalGearSide == InternalGearSide.OriginSide)
                         {
-                            constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap - 0.001;
-                            constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL + typeModelData.RimModelDatas[rimIndex].RimLength_rL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap + 0.001;
+                            constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap - WheelConstants.PrecisionAllowance;
+                            constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL + typeModelData.RimModelDatas[rimIndex].RimLength_rL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap + WheelConstants.PrecisionAllowance;
                         }
                         else
                         {
-                            constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL - typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap - 0.001;
-                            constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL - typeModelData.RimModelDatas[rimIndex].RimLength_rL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap + 0.001;
+                            constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL - typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap - WheelConstants.PrecisionAllowance;
+                            constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - typeModelData.RimModelDatas[rimIndex].RimGearFaceLenght_rGFL - typeModelData.RimModelDatas[rimIndex].RimLength_rL + typeModelData.RimModelDatas[rimIndex].RimInnerGearToolGap + WheelConstants.PrecisionAllowance;
                         }
                     }
                     else
                     {
-                        constrainOriginX = rimOriginX - 0.001;
-                        constrainEndX = rimOriginX + typeModelData.RimModelDatas[rimIndex].RimLength_rL + 0.001;
+                        constrainOriginX = rimOriginX - WheelConstants.PrecisionAllowance;
+                        constrainEndX = rimOriginX + typeModelData.RimModelDatas[rimIndex].RimLength_rL + WheelConstants.PrecisionAllowance;
                     }
                     break;
                 case TypeOfGearOnRim.Bevel:
@@ -417,25 +417,25 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         rimOriginX = Utilities.MirrorDoubleAroundOffset(rimOriginX + typeModelData.RimModelDatas[rimIndex].RimLength_rL, typeModelData.RimModelDatas[rimIndex].ConeTopOriginXValue);
                     }
 
-                    constrainOriginX = rimOriginX - 0.001;
-                    constrainEndX = rimOriginX + typeModelData.RimModelDatas[rimIndex].RimLength_rL + 0.001;
+                    constrainOriginX = rimOriginX - WheelConstants.PrecisionAllowance;
+                    constrainEndX = rimOriginX + typeModelData.RimModelDatas[rimIndex].RimLength_rL + WheelConstants.PrecisionAllowance;
                     break;
                 case TypeOfGearOnRim.Worm:
 
                     if (typeModelData.RimModelDatas[rimIndex].IsGearCrownReversed)
                     {
-                        constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - typeModelData.RimModelDatas[rimIndex].RimLength_rL - 0.001;
-                        constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + 0.001;
+                        constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - typeModelData.RimModelDatas[rimIndex].RimLength_rL - WheelConstants.PrecisionAllowance;
+                        constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + WheelConstants.PrecisionAllowance;
                     }
                     else
                     {
-                        constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - 0.001;
-                        constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimLength_rL + 0.001;
+                        constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - WheelConstants.PrecisionAllowance;
+                        constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimLength_rL + WheelConstants.PrecisionAllowance;
                     }
                     break;
                 default:
-                    constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - 0.001;
-                    constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimLength_rL + 0.001;
+                    constrainOriginX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue - WheelConstants.PrecisionAllowance;
+                    constrainEndX = typeModelData.RimModelDatas[rimIndex].RimOriginXValue + typeModelData.RimModelDatas[rimIndex].RimLength_rL + WheelConstants.PrecisionAllowance;
                     break;
             }
 

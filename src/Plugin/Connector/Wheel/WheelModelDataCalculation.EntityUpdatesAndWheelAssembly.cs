@@ -31,8 +31,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     {
                         // Only the first hub construction line on each side is compared; either
                         // side matching within 0.001 is enough.
-                        if (Utilities.DoublesAreEqual(typeModelData.HubModelDatas[j].ConnectionLeftConstructionLine.ElementAt(0).XValueIntersectionWithAxis, typeModelData.RimModelDatas[i].ConnectionLeftConstructionLine.XValueIntersectionWithAxis, 0.001)
-                        || Utilities.DoublesAreEqual(typeModelData.HubModelDatas[j].ConnectionRightConstructionLine.ElementAt(0).XValueIntersectionWithAxis, typeModelData.RimModelDatas[i].ConnectionRightConstructionLine.XValueIntersectionWithAxis, 0.001))
+                        if (Utilities.DoublesAreEqual(typeModelData.HubModelDatas[j].ConnectionLeftConstructionLine.ElementAt(0).XValueIntersectionWithAxis, typeModelData.RimModelDatas[i].ConnectionLeftConstructionLine.XValueIntersectionWithAxis, WheelConstants.PrecisionAllowance)
+                        || Utilities.DoublesAreEqual(typeModelData.HubModelDatas[j].ConnectionRightConstructionLine.ElementAt(0).XValueIntersectionWithAxis, typeModelData.RimModelDatas[i].ConnectionRightConstructionLine.XValueIntersectionWithAxis, WheelConstants.PrecisionAllowance))
                         {
                             if (typeModelData.RimModelDatas[i].ConnectedHubs.Contains(j))
                             {
@@ -71,8 +71,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
                         for (int j = 0; j < typeModelData.HubModelDatas.Length; j++)
                         {
-                            if (Utilities.DoublesAreEqual(typeModelData.HubModelDatas[j].ConnectionLeftConstructionLine.ElementAt(0).XValueIntersectionWithAxis, typeModelData.DiskModelDatas[i].ConnectionLeftConstructionLine.XValueIntersectionWithAxis, 0.001)
-                            || Utilities.DoublesAreEqual(typeModelData.HubModelDatas[j].ConnectionRightConstructionLine.ElementAt(0).XValueIntersectionWithAxis, typeModelData.DiskModelDatas[i].ConnectionRightConstructionLine.XValueIntersectionWithAxis, 0.001))
+                            if (Utilities.DoublesAreEqual(typeModelData.HubModelDatas[j].ConnectionLeftConstructionLine.ElementAt(0).XValueIntersectionWithAxis, typeModelData.DiskModelDatas[i].ConnectionLeftConstructionLine.XValueIntersectionWithAxis, WheelConstants.PrecisionAllowance)
+                            || Utilities.DoublesAreEqual(typeModelData.HubModelDatas[j].ConnectionRightConstructionLine.ElementAt(0).XValueIntersectionWithAxis, typeModelData.DiskModelDatas[i].ConnectionRightConstructionLine.XValueIntersectionWithAxis, WheelConstants.PrecisionAllowance))
                             {                                
                                 // IsBooleanConnectionCreated receives one entry per hub followed
                                 // by one entry per rim, so hub flags come first and rim flags
@@ -89,8 +89,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
                         for (int k = 0; k < typeModelData.RimModelDatas.Length; k++)
                         {
-                            if (Utilities.DoublesAreEqual(typeModelData.RimModelDatas[k].ConnectionLeftConstructionLine.XValueIntersectionWithAxis, typeModelData.DiskModelDatas[i].ConnectionLeftConstructionLine.XValueIntersectionWithAxis, 0.001)
-                            || Utilities.DoublesAreEqual(typeModelData.RimModelDatas[k].ConnectionRightConstructionLine.XValueIntersectionWithAxis, typeModelData.DiskModelDatas[i].ConnectionRightConstructionLine.XValueIntersectionWithAxis, 0.001))
+                            if (Utilities.DoublesAreEqual(typeModelData.RimModelDatas[k].ConnectionLeftConstructionLine.XValueIntersectionWithAxis, typeModelData.DiskModelDatas[i].ConnectionLeftConstructionLine.XValueIntersectionWithAxis, WheelConstants.PrecisionAllowance)
+                            || Utilities.DoublesAreEqual(typeModelData.RimModelDatas[k].ConnectionRightConstructionLine.XValueIntersectionWithAxis, typeModelData.DiskModelDatas[i].ConnectionRightConstructionLine.XValueIntersectionWithAxis, WheelConstants.PrecisionAllowance))
                             {                                
                                 typeModelData.DiskModelDatas[i].IsBooleanConnectionCreated.Add(false);
                                 areBooleanConnectionsCreated = false;

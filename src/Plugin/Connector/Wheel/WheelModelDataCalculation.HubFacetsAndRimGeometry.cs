@@ -510,7 +510,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                             // the left slope, enlarged by 1%. With a radius of 200 this gives 200
                             // * 2 * 1.01 = 404, so the spoke body reaches slightly past the rim's
                             // inner surface.
-                            WheelAssembly_wA.Spokes[i].OuterDiameter = intersectionPoint.Y * 2 * 1.01;
+                            WheelAssembly_wA.Spokes[i].OuterDiameter = intersectionPoint.Y * 2 * WheelConstants.SpokeOuterDiameterSizeFactor;
                             typeModelData.SpokeModelDatas[i].OuterDiameter = WheelAssembly_wA.Spokes[i].OuterDiameter;
                             // The extra rib offset is half the gap between the rim inner diameter
                             // and the new spoke outer diameter. With a rim inner diameter of 410

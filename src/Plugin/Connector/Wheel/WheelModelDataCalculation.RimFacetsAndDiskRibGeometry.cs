@@ -545,7 +545,6 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     if (Point2D.LinesIntersection(leftConstructionLine, ribConstructionLine, out ribLinePoint) &&
                         Point2D.LinesIntersection(rightConstructionLine, ribConstructionLine, out rightRibLinePoint))
                     {
-                        var communicator = 0.001;
                         var taperAngle = WheelAssembly_wA.DiskRibs[i].RibPatternTaperAngle_rPTA;
                         // The doubling and halving cancel, so this equals half the rib thickness
                         // plus the inner length times the tangent of the taper angle. For example,
@@ -558,7 +557,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         // For example, distToWebMiddle 5, offset 100 and slope 45 give (100.125 −
                         // 100) / 1 + 0.001 = 0.126. A slope of 0 makes the tangent zero and the
                         // result infinite.
-                        var distanceToLeftDiskSurface = communicator + (Utilities.Hypot(distToWebMiddle, diameterBelowTheMiddlePlane) - WheelAssembly_wA.DiskRibs[i].RibOriginZOffsetValue_rOZOV) / Math.Tan(Utilities.ToRadians(WheelAssembly_wA.Disks[connectedDiskIndex].DiskSlopeAngle_dSA));
+                        var distanceToLeftDiskSurface = WheelConstants.PrecisionAllowance + (Utilities.Hypot(distToWebMiddle, diameterBelowTheMiddlePlane) - WheelAssembly_wA.DiskRibs[i].RibOriginZOffsetValue_rOZOV) / Math.Tan(Utilities.ToRadians(WheelAssembly_wA.Disks[connectedDiskIndex].DiskSlopeAngle_dSA));
                         var directionSign = 1d;
                         // On welded wheels the shift is applied in the opposite direction.
                         if (typeModelData.TypeOfWheelCreation == TypeOfWheelCreation.Welded)

@@ -286,7 +286,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         if (spokeRows.Contains(n)) 
                         {
                             //Change outer diameter of the spoke row
-                            WheelAssembly_wA.Spokes[n].OuterDiameter = connectionPoint.Y * 2 * 1.01;
+                            WheelAssembly_wA.Spokes[n].OuterDiameter = connectionPoint.Y * 2 * WheelConstants.SpokeOuterDiameterSizeFactor;
                             typeModelData.SpokeModelDatas[n].OuterDiameter = WheelAssembly_wA.Spokes[n].OuterDiameter;
                             //Calculate new additional parameters
                             WheelAssembly_wA.Spokes[n].AdditionalRiffOuterOffset = (WheelAssembly_wA.InnerRims[numberOfRim].InnerRimInnerDiameter_rID - typeModelData.SpokeModelDatas[n].OuterDiameter) / 2;

@@ -720,13 +720,13 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         {
             // The 0.001 margin widens the hub's X range, so rim lines that meet it exactly at the
             // edge still count.
-            double xLeftLimit = typeModelData.HubModelDatas[hubIndex].HubOriginXValue - 0.001;
-            double xRightLimit = typeModelData.HubModelDatas[hubIndex].HubOriginXValue + typeModelData.HubModelDatas[hubIndex].HubLength_hL + 0.001;
+            double xLeftLimit = typeModelData.HubModelDatas[hubIndex].HubOriginXValue - WheelConstants.PrecisionAllowance;
+            double xRightLimit = typeModelData.HubModelDatas[hubIndex].HubOriginXValue + typeModelData.HubModelDatas[hubIndex].HubLength_hL + WheelConstants.PrecisionAllowance;
             if (typeModelData.HubModelDatas[hubIndex].IsHubReversed == true)
             {
                 // A reversed hub's range runs from origin minus length up to the origin.
-                xLeftLimit = typeModelData.HubModelDatas[hubIndex].HubOriginXValue - typeModelData.HubModelDatas[hubIndex].HubLength_hL - 0.001;
-                xRightLimit = typeModelData.HubModelDatas[hubIndex].HubOriginXValue + 0.001;
+                xLeftLimit = typeModelData.HubModelDatas[hubIndex].HubOriginXValue - typeModelData.HubModelDatas[hubIndex].HubLength_hL - WheelConstants.PrecisionAllowance;
+                xRightLimit = typeModelData.HubModelDatas[hubIndex].HubOriginXValue + WheelConstants.PrecisionAllowance;
             }
 
             //true, если есть пересечение, false, если границы совпадают (по сути не пересекаются), и не рассматриваем ситуацию, когда далеко друг от друга
@@ -799,8 +799,8 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
             double xLeftLimit = 0, xRightLimit = 0;
 
-            xLeftLimit = typeModelData.HubModelDatas[hubIndex].GetHubXOriginValue() - 0.001;
-            xRightLimit = typeModelData.HubModelDatas[hubIndex].GetHubXOriginValue() + typeModelData.HubModelDatas[hubIndex].HubLength_hL + 0.001;
+            xLeftLimit = typeModelData.HubModelDatas[hubIndex].GetHubXOriginValue() - WheelConstants.PrecisionAllowance;
+            xRightLimit = typeModelData.HubModelDatas[hubIndex].GetHubXOriginValue() + typeModelData.HubModelDatas[hubIndex].HubLength_hL + WheelConstants.PrecisionAllowance;
 
 
             Point2D intersectionPoint;
