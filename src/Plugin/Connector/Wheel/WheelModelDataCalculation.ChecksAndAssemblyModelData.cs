@@ -613,8 +613,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
             typeModelData.NumberOfDiskRibs = 0;
             typeModelData.NumberOfSlotRows = _input.Slot.Count;
             typeModelData.NumberOfSpokeRows = _input.Spokes.Count;
-            // Weld construction maps to 1 and anything else maps to 0.
-            typeModelData.TypeOfWheelCreation = (TypeOfWheelCreation)(_input.Model.IsWeldConstruction ? 1 : 0);
+            typeModelData.TypeOfWheelCreation = _input.Model.IsWeldConstruction ? TypeOfWheelCreation.Welded : TypeOfWheelCreation.BooleanGeneration;
             // Welded wheels get no rounding radius and no pattern taper. Otherwise the rounding
             // radius reuses the universal connection radius value.
             if (_input.Model.IsWeldConstruction)

@@ -277,7 +277,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 typeModelData.HubModelDatas[currentHub].EdgeOnShaftSurfaceLeft.AreUniversalParametersUsed = leftFacet.AreUniversalFacetSettingsUsed;
                 typeModelData.HubModelDatas[currentHub].EdgeOnShaftSurfaceLeft.FacetEdgeSide = FacetEdgeSide.Left;
                 typeModelData.HubModelDatas[currentHub].EdgeOnShaftSurfaceLeft.IsFacetReversed =
-                    _input.Hub.IsLeftFacetReversed.Get(currentHub, 0);
+                    _input.Hub.IsLeftFacetReversed.Get(currentHub, stepIndex);
                 // When the right facet takes its parameters from the left facet, the left facet is
                 // copied across. Its side is then set back to Right. The reversal flag is still
                 // taken from the left facet setting.
@@ -287,7 +287,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                         typeModelData.HubModelDatas[currentHub].EdgeOnShaftSurfaceLeft);
                     typeModelData.HubModelDatas[currentHub].EdgeOnShaftSurfaceRight.FacetEdgeSide = FacetEdgeSide.Right;
                     typeModelData.HubModelDatas[currentHub].EdgeOnShaftSurfaceRight.IsFacetReversed =
-                        _input.Hub.IsLeftFacetReversed.Get(currentHub, 0);
+                        _input.Hub.IsLeftFacetReversed.Get(currentHub, stepIndex);
                 }
                 else
                 {
@@ -303,7 +303,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     typeModelData.HubModelDatas[currentHub].EdgeOnShaftSurfaceRight.AreUniversalParametersUsed = rightFacet.AreUniversalFacetSettingsUsed;
                     typeModelData.HubModelDatas[currentHub].EdgeOnShaftSurfaceRight.FacetEdgeSide = FacetEdgeSide.Right;
                     typeModelData.HubModelDatas[currentHub].EdgeOnShaftSurfaceRight.IsFacetReversed =
-                        _input.Hub.IsRightFacetReversed.Get(currentHub, 0);
+                        _input.Hub.IsRightFacetReversed.Get(currentHub, stepIndex);
                 }
                 typeModelData.HubModelDatas[currentHub].IsItemReversed = _input.Hub.IsAxisDirectionReversed.Get(currentHub, stepIndex);
                 typeModelData.HubModelDatas[currentHub].IsHubReversed = _input.Hub.IsHubReversed.Get(currentHub, stepIndex);

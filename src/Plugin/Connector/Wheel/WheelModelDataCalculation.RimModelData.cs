@@ -375,8 +375,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 typeModelData.RimModelDatas[currentRim].EdgeOnOuterSurfaceLeft.Facet1EdgeValue = (double)_input.Rim.OuterStepFacet1ValuesLeft.GetParameter(currentRim, stepIndex);
                 typeModelData.RimModelDatas[currentRim].EdgeOnOuterSurfaceLeft.Facet2EdgeValue = (double)_input.Rim.OuterStepFacet2ValuesLeft.GetParameter(currentRim, stepIndex);
                 typeModelData.RimModelDatas[currentRim].EdgeOnOuterSurfaceLeft.FacetEdgeSide = FacetEdgeSide.Left;
-                // The reversed flag is read from step 0 directly, not through stepIndex.
-                typeModelData.RimModelDatas[currentRim].EdgeOnOuterSurfaceLeft.IsFacetReversed = _input.Rim.IsFacetEdgeLeftReversed.Get(currentRim, 0);
+                typeModelData.RimModelDatas[currentRim].EdgeOnOuterSurfaceLeft.IsFacetReversed = _input.Rim.IsFacetEdgeLeftReversed.Get(currentRim, stepIndex);
                 typeModelData.RimModelDatas[currentRim].EdgeOnOuterSurfaceLeft.AreUniversalParametersUsed = _input.Rim.AreUniversalLeftFacetSettingsUsed.Get(currentRim, stepIndex);
 
                 if (typeModelData.RimModelDatas[currentRim].AreParametersGotFromLeftFacet)
@@ -395,7 +394,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     typeModelData.RimModelDatas[currentRim].EdgeOnOuterSurfaceRight.Facet1EdgeValue = (double)_input.Rim.OuterStepFacet1ValuesRight.GetParameter(currentRim, stepIndex);
                     typeModelData.RimModelDatas[currentRim].EdgeOnOuterSurfaceRight.Facet2EdgeValue = (double)_input.Rim.OuterStepFacet2ValuesRight.GetParameter(currentRim, stepIndex);
                     typeModelData.RimModelDatas[currentRim].EdgeOnOuterSurfaceRight.FacetEdgeSide = FacetEdgeSide.Right;
-                    typeModelData.RimModelDatas[currentRim].EdgeOnOuterSurfaceRight.IsFacetReversed = _input.Rim.IsFacetEdgeRightReversed.Get(currentRim, 0);
+                    typeModelData.RimModelDatas[currentRim].EdgeOnOuterSurfaceRight.IsFacetReversed = _input.Rim.IsFacetEdgeRightReversed.Get(currentRim, stepIndex);
                     typeModelData.RimModelDatas[currentRim].EdgeOnOuterSurfaceRight.EdgeType = _input.Rim.FacetEdgeRightTypes.Get(currentRim, stepIndex);
                     typeModelData.RimModelDatas[currentRim].EdgeOnOuterSurfaceRight.AreUniversalParametersUsed = _input.Rim.AreUniversalRightFacetSettingsUsed.Get(currentRim, stepIndex);
                 }
