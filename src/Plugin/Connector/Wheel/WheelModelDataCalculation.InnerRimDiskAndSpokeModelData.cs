@@ -294,7 +294,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     diskRib.IsConnectedToRim = _input.Disk.LeftRibsSnapToRim[masterDiskIndex];
                     // Casting to int truncates the rib count, so 7.9 becomes 7. Spokes below round
                     // the count instead.
-                    diskRib.NumberOfRibsInOneRow = (int)(double)((double)_input.Disk.NumberOfLeftRibs.GetParameter(masterDiskIndex));
+                    diskRib.NumberOfRibsInOneRow = (int)(double)_input.Disk.NumberOfLeftRibs.GetParameter(masterDiskIndex);
                     diskRib.RibHeight_rH = (double)_input.Disk.LeftRibsHeight.GetParameter(masterDiskIndex);
                     diskRib.RibInnerLength_rIL = (double)_input.Disk.LeftRibsInnerLength.GetParameter(masterDiskIndex);
                     diskRib.RibOuterLength_rOL = (double)_input.Disk.LeftRibsOuterLength.GetParameter(masterDiskIndex);
@@ -375,7 +375,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     {
                         diskRib.IsConnectedToHub = _input.Disk.RightRibsSnapToHub[masterDiskIndex];
                         diskRib.IsConnectedToRim = _input.Disk.RightRibsSnapToRim[masterDiskIndex];
-                        diskRib.NumberOfRibsInOneRow = (int)(double)((double)_input.Disk.NumberOfRightRibs.GetParameter(masterDiskIndex));
+                        diskRib.NumberOfRibsInOneRow = (int)(double)_input.Disk.NumberOfRightRibs.GetParameter(masterDiskIndex);
                         diskRib.RibHeight_rH = (double)_input.Disk.RightRibsHeight.GetParameter(masterDiskIndex);
                         diskRib.RibInnerLength_rIL = (double)_input.Disk.RightRibsInnerLength.GetParameter(masterDiskIndex);
                         diskRib.RibOuterLength_rOL = (double)_input.Disk.RightRibsOuterLength.GetParameter(masterDiskIndex);
@@ -387,7 +387,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     {
                         diskRib.IsConnectedToHub = _input.Disk.LeftRibsSnapToHub[masterDiskIndex];
                         diskRib.IsConnectedToRim = _input.Disk.LeftRibsSnapToRim[masterDiskIndex];
-                        diskRib.NumberOfRibsInOneRow = (int)(double)((double)_input.Disk.NumberOfLeftRibs.GetParameter(masterDiskIndex));
+                        diskRib.NumberOfRibsInOneRow = (int)(double)_input.Disk.NumberOfLeftRibs.GetParameter(masterDiskIndex);
                         diskRib.RibHeight_rH = (double)_input.Disk.LeftRibsHeight.GetParameter(masterDiskIndex);
                         diskRib.RibInnerLength_rIL = (double)_input.Disk.LeftRibsInnerLength.GetParameter(masterDiskIndex);
                         diskRib.RibOuterLength_rOL = (double)_input.Disk.LeftRibsOuterLength.GetParameter(masterDiskIndex);
