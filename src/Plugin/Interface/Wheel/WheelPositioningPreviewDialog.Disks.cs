@@ -21,8 +21,8 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
             // Builds one rib's radial outline: a strip of width thickness centred on the vertical
             // axis. It starts from originZ and reaches originZ + RibHeight_rH, and is then rotated
             // into its place in the row. Only points with Y > 0 are sent to the series
-            // indexInPreview1.
-            void AddRib(int currentRibInRow, int ribRowIndex, int indexInPreview1)
+            // ribSeriesIndex.
+            void AddRib(int currentRibInRow, int ribRowIndex, int ribSeriesIndex)
             {
                 // контейнер точек контура ребра
                 List<Point2D> outlinePoints = new List<Point2D>();
@@ -146,8 +146,8 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                         // A series index past the end of the list stops this rib's output early.
                         // Points already added for the rib stay in the series, and the remaining
                         // points are dropped.
-                        if (plotGraphicsControl.Series.Count <= indexInPreview1) break;
-                        plotGraphicsControl.Series[indexInPreview1].Points.Add(new TFlex.Drawing.Point(outlinePoints[j].X, outlinePoints[j].Y));
+                        if (plotGraphicsControl.Series.Count <= ribSeriesIndex) break;
+                        plotGraphicsControl.Series[ribSeriesIndex].Points.Add(new TFlex.Drawing.Point(outlinePoints[j].X, outlinePoints[j].Y));
                     }
 
                 }

@@ -76,17 +76,17 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
 				// The fillet arc has a radius of half the rim length and is centred mid-rim, one
 				// radius below the top Y of point 1. Its ends sit at point 0 X and point 3 X at
 				// that height, so the arc spans the full rim length.
-				double h = data.Preview2DRims[rimIndex].Points[1].Y - (data.RimModelDatas[rimIndex].RimLength_rL / 2);
-				Circle radiusCircle = new Circle(data.RimModelDatas[rimIndex].RimLength_rL / 2, (data.Preview2DRims[rimIndex].Points[0].X + data.Preview2DRims[rimIndex].Points[3].X) / 2, h);
+				double arcCentreY = data.Preview2DRims[rimIndex].Points[1].Y - (data.RimModelDatas[rimIndex].RimLength_rL / 2);
+				Circle radiusCircle = new Circle(data.RimModelDatas[rimIndex].RimLength_rL / 2, (data.Preview2DRims[rimIndex].Points[0].X + data.Preview2DRims[rimIndex].Points[3].X) / 2, arcCentreY);
 				Point2D startRadiusPoint = new Point2D(data.Preview2DRims[rimIndex].Points[0].X, data.Preview2DRims[rimIndex].Points[1].Y - data.RimModelDatas[rimIndex].RimLength_rL / 2);
 				Point2D endRadiusPoint = new Point2D(data.Preview2DRims[rimIndex].Points[3].X, data.Preview2DRims[rimIndex].Points[1].Y - data.RimModelDatas[rimIndex].RimLength_rL / 2);
-				List<Point2D> radius = GetPointsOnCircle2(startRadiusPoint, endRadiusPoint, radiusCircle, true);
+				List<Point2D> arcPoints = GetPointsOnCircle2(startRadiusPoint, endRadiusPoint, radiusCircle, true);
 				plotGraphicsControl.Series[entityIndexInPreview + 1].Points.
 					Add(new TFlex.Drawing.Point(data.Preview2DRims[rimIndex].Points[0].X, data.Preview2DRims[rimIndex].Points[0].Y));
-				for (int i = 0; i < radius.Count; i++)
+				for (int i = 0; i < arcPoints.Count; i++)
 				{
 					plotGraphicsControl.Series[entityIndexInPreview + 1].Points.
-						Add(new TFlex.Drawing.Point(radius.ElementAt(i).X, radius.ElementAt(i).Y));
+						Add(new TFlex.Drawing.Point(arcPoints.ElementAt(i).X, arcPoints.ElementAt(i).Y));
 				}
 				plotGraphicsControl.Series[entityIndexInPreview + 1].Points.
 							Add(new TFlex.Drawing.Point(data.Preview2DRims[rimIndex].Points[3].X, data.Preview2DRims[rimIndex].Points[3].Y));
@@ -279,11 +279,11 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
 				Point2D downPoint2 = new Point2D(data.Preview2DRims[rimIndex].Points[downPointIndex].X, data.Preview2DRims[rimIndex].Points[downPointIndex].Y);
 				Point2D upPoint = new Point2D(data.Preview2DRims[rimIndex].Points[upPointIndex].X, data.Preview2DRims[rimIndex].Points[upPointIndex].Y);
 				Point2D upPoint2 = new Point2D(data.Preview2DRims[rimIndex].Points[upPointIndex + 1].X, data.Preview2DRims[rimIndex].Points[upPointIndex + 1].Y);
-				ConstructionLine line = new ConstructionLine(downPoint, downPoint2);
-				ConstructionLine line1 = new ConstructionLine(upPoint2, upPoint);
+				ConstructionLine lowerEdgeLine = new ConstructionLine(downPoint, downPoint2);
+				ConstructionLine upperEdgeLine = new ConstructionLine(upPoint2, upPoint);
 				double leadingOffsetX = 0;
 				double trailingOffsetX = 0;
-				double mul = 1;
+				double directionalMultiplier = 1;
 				// These offsets apply only when the gear is moved to the wheel. Otherwise both
 				// cones start at X = 0. Leading and trailing use the same formula, so both cones
 				// share one apex X.
@@ -299,26 +299,26 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
 				}
 				if (data.RimModelDatas[rimIndex].IsGearCrownReversed)
 				{
-					mul = -1;
+					directionalMultiplier = -1;
 				}
 				// The cone lines start on the axis at the offset X and lean at 180 minus the
-				// angle. When the crown is reversed, mul flips the sign of the angle. For example,
+				// angle. When the crown is reversed, directionalMultiplier flips the sign of the angle. For example,
 				// a pitch angle of 30 gives a line at 150 degrees normally and at 210 degrees when
 				// reversed.
-				ConstructionLine LeadingCone = new ConstructionLine(new Point2D(leadingOffsetX, 0), 180 - mul * data.RimModelDatas[rimIndex].ConePitchAngle_delta);
-				ConstructionLine TrailingCone = new ConstructionLine(new Point2D(trailingOffsetX, 0), 180 - mul * data.RimModelDatas[rimIndex].ConeFootAngle_deltaF);
+				ConstructionLine LeadingCone = new ConstructionLine(new Point2D(leadingOffsetX, 0), 180 - directionalMultiplier * data.RimModelDatas[rimIndex].ConePitchAngle_delta);
+				ConstructionLine TrailingCone = new ConstructionLine(new Point2D(trailingOffsetX, 0), 180 - directionalMultiplier * data.RimModelDatas[rimIndex].ConeFootAngle_deltaF);
 				Point2D leadingPitch = new Point2D();
 				// Both leadingPitch and trailingPitch are taken against TrailingCone, which is
 				// built from the foot angle. The two periphery points below are taken against
 				// LeadingCone, built from the pitch angle. Keep these pairings when editing,
 				// because the tooth zone polygon and the label line depend on them.
-				Point2D.LinesIntersection(line, TrailingCone, out leadingPitch);
+				Point2D.LinesIntersection(lowerEdgeLine, TrailingCone, out leadingPitch);
 				Point2D trailingPitch = new Point2D();
-				Point2D.LinesIntersection(line1, TrailingCone, out trailingPitch);
+				Point2D.LinesIntersection(upperEdgeLine, TrailingCone, out trailingPitch);
 				Point2D leadingPitchPeriphery = new Point2D();
-				Point2D.LinesIntersection(line, LeadingCone, out leadingPitchPeriphery);
+				Point2D.LinesIntersection(lowerEdgeLine, LeadingCone, out leadingPitchPeriphery);
 				Point2D trailingPitchPeriphery = new Point2D();
-				Point2D.LinesIntersection(line1, LeadingCone, out trailingPitchPeriphery);
+				Point2D.LinesIntersection(upperEdgeLine, LeadingCone, out trailingPitchPeriphery);
 				Point2D AxisIntersectionPoint = new Point2D(LeadingCone.XValueIntersectionWithAxis, 0);
 				plotGraphicsControl.Series[entityIndexInPreview + 2].Points.
 							Add(new TFlex.Drawing.Point(leadingPitch.X, leadingPitch.Y));
@@ -349,12 +349,12 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
 								trailingPitchPeriphery);
 					courseStart = AxisIntersectionPoint;
 				}
-				Point2D courseEnd_ = LineSegment.EndOffset(label,
+				Point2D courseEnd = LineSegment.EndOffset(label,
 							CommonData.AxisOffset, LineSegment.LineOffsetDirection.Outward);
 				plotGraphicsControl.Series[entityIndexInPreview + 3].Points.
 							Add(new TFlex.Drawing.Point(courseStart.X, courseStart.Y));
 				plotGraphicsControl.Series[entityIndexInPreview + 3].Points.
-							Add(new TFlex.Drawing.Point(courseEnd_.X, courseEnd_.Y));
+							Add(new TFlex.Drawing.Point(courseEnd.X, courseEnd.Y));
 			}
 
 			void AddWormRim()
