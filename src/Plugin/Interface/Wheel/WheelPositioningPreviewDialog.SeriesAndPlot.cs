@@ -47,28 +47,28 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                 PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                PreviewEntityDataElement previewEntityDataElement1 = new PreviewEntityDataElement();
-                previewEntityDataElement1.EntityContourIndex = currentEntityIndex;
-                previewEntityDataElement1.PreviewImagePart = PreviewImagePart.Background;
-                previewEntityDataElement1.View = WheelEntityView.Front;
+                PreviewEntityDataElement frontViewBackground = new PreviewEntityDataElement();
+                frontViewBackground.EntityContourIndex = currentEntityIndex;
+                frontViewBackground.PreviewImagePart = PreviewImagePart.Background;
+                frontViewBackground.View = WheelEntityView.Front;
                 // Front-view parts are visible in two-view mode and in front-only mode. Left-view
                 // parts further down use LeftViewOnly instead.
-                previewEntityDataElement1.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
-                previewEntityDataElement1.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
-                previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement1);
+                frontViewBackground.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                frontViewBackground.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
+                previewEntityData.PreviewEntityDataElements.Add(frontViewBackground);
 
                 currentEntityIndex++;
 
                 PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                 PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                PreviewEntityDataElement previewEntityDataElement11 = new PreviewEntityDataElement();
-                previewEntityDataElement11.EntityContourIndex = currentEntityIndex;
-                previewEntityDataElement11.PreviewImagePart = PreviewImagePart.Solid;
-                previewEntityDataElement11.View = WheelEntityView.Front;
-                previewEntityDataElement11.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
-                previewEntityDataElement11.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
-                previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement11);
+                PreviewEntityDataElement frontViewSolid = new PreviewEntityDataElement();
+                frontViewSolid.EntityContourIndex = currentEntityIndex;
+                frontViewSolid.PreviewImagePart = PreviewImagePart.Solid;
+                frontViewSolid.View = WheelEntityView.Front;
+                frontViewSolid.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                frontViewSolid.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
+                previewEntityData.PreviewEntityDataElements.Add(frontViewSolid);
 
                 currentEntityIndex++;
 
@@ -81,26 +81,26 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                     PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                     PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                    PreviewEntityDataElement previewEntityDataElement12 = new PreviewEntityDataElement();
-                    previewEntityDataElement12.EntityContourIndex = currentEntityIndex;
-                    previewEntityDataElement12.PreviewImagePart = PreviewImagePart.GearTooth;
-                    previewEntityDataElement12.View = WheelEntityView.Front;
-                    previewEntityDataElement12.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
-                    previewEntityDataElement12.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
-                    previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement12);
+                    PreviewEntityDataElement frontViewGearTooth = new PreviewEntityDataElement();
+                    frontViewGearTooth.EntityContourIndex = currentEntityIndex;
+                    frontViewGearTooth.PreviewImagePart = PreviewImagePart.GearTooth;
+                    frontViewGearTooth.View = WheelEntityView.Front;
+                    frontViewGearTooth.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                    frontViewGearTooth.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
+                    previewEntityData.PreviewEntityDataElements.Add(frontViewGearTooth);
 
                     currentEntityIndex++;
 
                     PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                     PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                    PreviewEntityDataElement previewEntityDataElement13 = new PreviewEntityDataElement();
-                    previewEntityDataElement13.EntityContourIndex = currentEntityIndex;
-                    previewEntityDataElement13.PreviewImagePart = PreviewImagePart.GearAxis;
-                    previewEntityDataElement13.View = WheelEntityView.Front;
-                    previewEntityDataElement13.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
-                    previewEntityDataElement13.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
-                    previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement13);
+                    PreviewEntityDataElement frontViewGearAxis = new PreviewEntityDataElement();
+                    frontViewGearAxis.EntityContourIndex = currentEntityIndex;
+                    frontViewGearAxis.PreviewImagePart = PreviewImagePart.GearAxis;
+                    frontViewGearAxis.View = WheelEntityView.Front;
+                    frontViewGearAxis.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                    frontViewGearAxis.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
+                    previewEntityData.PreviewEntityDataElements.Add(frontViewGearAxis);
 
                     currentEntityIndex++;
 
@@ -109,13 +109,13 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                         PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                         PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                        PreviewEntityDataElement previewEntityDataElement2 = new PreviewEntityDataElement();
-                        previewEntityDataElement2.EntityContourIndex = currentEntityIndex;
-                        previewEntityDataElement2.PreviewImagePart = PreviewImagePart.ConnectionLine;
-                        previewEntityDataElement2.View = WheelEntityView.Front;
-                        previewEntityDataElement2.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
-                        previewEntityDataElement2.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
-                        previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement2);
+                        PreviewEntityDataElement frontViewConnectionLine = new PreviewEntityDataElement();
+                        frontViewConnectionLine.EntityContourIndex = currentEntityIndex;
+                        frontViewConnectionLine.PreviewImagePart = PreviewImagePart.ConnectionLine;
+                        frontViewConnectionLine.View = WheelEntityView.Front;
+                        frontViewConnectionLine.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                        frontViewConnectionLine.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
+                        previewEntityData.PreviewEntityDataElements.Add(frontViewConnectionLine);
 
                         currentEntityIndex++;
                     }
@@ -124,13 +124,13 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                 PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                PreviewEntityDataElement previewEntityDataElement3 = new PreviewEntityDataElement();
-                previewEntityDataElement3.EntityContourIndex = currentEntityIndex;
-                previewEntityDataElement3.PreviewImagePart = PreviewImagePart.Background;
-                previewEntityDataElement3.View = WheelEntityView.Left;
-                previewEntityDataElement3.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
-                previewEntityDataElement3.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
-                previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement3);
+                PreviewEntityDataElement leftViewBackground = new PreviewEntityDataElement();
+                leftViewBackground.EntityContourIndex = currentEntityIndex;
+                leftViewBackground.PreviewImagePart = PreviewImagePart.Background;
+                leftViewBackground.View = WheelEntityView.Left;
+                leftViewBackground.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
+                leftViewBackground.IsSelected = IsSelected(WheelEntity.Rim, it, selectionData);
+                previewEntityData.PreviewEntityDataElements.Add(leftViewBackground);
 
                 currentEntityIndex++;
 
@@ -158,28 +158,28 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                 PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                PreviewEntityDataElement previewEntityDataElement1 = new PreviewEntityDataElement();
-                previewEntityDataElement1.EntityContourIndex = currentEntityIndex;
-                previewEntityDataElement1.PreviewImagePart = PreviewImagePart.Background;
-                previewEntityDataElement1.View = WheelEntityView.Front;
-                previewEntityDataElement1.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                PreviewEntityDataElement frontViewBackground = new PreviewEntityDataElement();
+                frontViewBackground.EntityContourIndex = currentEntityIndex;
+                frontViewBackground.PreviewImagePart = PreviewImagePart.Background;
+                frontViewBackground.View = WheelEntityView.Front;
+                frontViewBackground.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
                 // Disk highlighting also depends on the tab open in the disk dialog. The body is
                 // highlighted only on the Main tab, and each rib side only on its own ribs tab.
-                previewEntityDataElement1.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.Main;
-                previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement1);
+                frontViewBackground.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.Main;
+                previewEntityData.PreviewEntityDataElements.Add(frontViewBackground);
 
                 currentEntityIndex++;
 
                 PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                 PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                PreviewEntityDataElement previewEntityDataElement11 = new PreviewEntityDataElement();
-                previewEntityDataElement11.EntityContourIndex = currentEntityIndex;
-                previewEntityDataElement11.PreviewImagePart = PreviewImagePart.Solid;
-                previewEntityDataElement11.View = WheelEntityView.Front;
-                previewEntityDataElement11.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
-                previewEntityDataElement11.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.Main;
-                previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement11);
+                PreviewEntityDataElement frontViewSolid = new PreviewEntityDataElement();
+                frontViewSolid.EntityContourIndex = currentEntityIndex;
+                frontViewSolid.PreviewImagePart = PreviewImagePart.Solid;
+                frontViewSolid.View = WheelEntityView.Front;
+                frontViewSolid.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                frontViewSolid.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.Main;
+                previewEntityData.PreviewEntityDataElements.Add(frontViewSolid);
 
                 currentEntityIndex++;
 
@@ -190,13 +190,13 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                     PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                     PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                    PreviewEntityDataElement previewEntityDataElement2 = new PreviewEntityDataElement();
-                    previewEntityDataElement2.EntityContourIndex = currentEntityIndex;
-                    previewEntityDataElement2.PreviewImagePart = PreviewImagePart.Rib;
-                    previewEntityDataElement2.View = WheelEntityView.Front;
-                    previewEntityDataElement2.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
-                    previewEntityDataElement2.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.LeftRibs;
-                    previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement2);
+                    PreviewEntityDataElement frontViewLeftRibs = new PreviewEntityDataElement();
+                    frontViewLeftRibs.EntityContourIndex = currentEntityIndex;
+                    frontViewLeftRibs.PreviewImagePart = PreviewImagePart.Rib;
+                    frontViewLeftRibs.View = WheelEntityView.Front;
+                    frontViewLeftRibs.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                    frontViewLeftRibs.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.LeftRibs;
+                    previewEntityData.PreviewEntityDataElements.Add(frontViewLeftRibs);
 
                     currentEntityIndex++;
                 }
@@ -206,13 +206,13 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                     PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                     PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                    PreviewEntityDataElement previewEntityDataElement3 = new PreviewEntityDataElement();
-                    previewEntityDataElement3.EntityContourIndex = currentEntityIndex;
-                    previewEntityDataElement3.PreviewImagePart = PreviewImagePart.Rib;
-                    previewEntityDataElement3.View = WheelEntityView.Front;
-                    previewEntityDataElement3.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
-                    previewEntityDataElement3.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.RightRibs;
-                    previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement3);
+                    PreviewEntityDataElement frontViewRightRibs = new PreviewEntityDataElement();
+                    frontViewRightRibs.EntityContourIndex = currentEntityIndex;
+                    frontViewRightRibs.PreviewImagePart = PreviewImagePart.Rib;
+                    frontViewRightRibs.View = WheelEntityView.Front;
+                    frontViewRightRibs.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                    frontViewRightRibs.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.RightRibs;
+                    previewEntityData.PreviewEntityDataElements.Add(frontViewRightRibs);
 
                     currentEntityIndex++;
                 }
@@ -220,13 +220,13 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                 PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                PreviewEntityDataElement previewEntityDataElement4 = new PreviewEntityDataElement();
-                previewEntityDataElement4.EntityContourIndex = currentEntityIndex;
-                previewEntityDataElement4.PreviewImagePart = PreviewImagePart.Background;
-                previewEntityDataElement4.View = WheelEntityView.Left;
-                previewEntityDataElement4.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
-                previewEntityDataElement4.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.Main;
-                previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement4);
+                PreviewEntityDataElement leftViewBackground = new PreviewEntityDataElement();
+                leftViewBackground.EntityContourIndex = currentEntityIndex;
+                leftViewBackground.PreviewImagePart = PreviewImagePart.Background;
+                leftViewBackground.View = WheelEntityView.Left;
+                leftViewBackground.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
+                leftViewBackground.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.Main;
+                previewEntityData.PreviewEntityDataElements.Add(leftViewBackground);
 
                 currentEntityIndex++;
 
@@ -240,21 +240,21 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                         PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                         PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                        PreviewEntityDataElement previewEntityDataElement8 = new PreviewEntityDataElement();
-                        previewEntityDataElement8.EntityContourIndex = currentEntityIndex;
-                        previewEntityDataElement8.PreviewImagePart = PreviewImagePart.SolidRib;
-                        previewEntityDataElement8.View = WheelEntityView.Left;
+                        PreviewEntityDataElement leftViewSolidRib = new PreviewEntityDataElement();
+                        leftViewSolidRib.EntityContourIndex = currentEntityIndex;
+                        leftViewSolidRib.PreviewImagePart = PreviewImagePart.SolidRib;
+                        leftViewSolidRib.View = WheelEntityView.Left;
                         // Because of how the operators group, the slot clause does not depend on
                         // the drawing mode. While a slot is being edited, left ribs show whenever
                         // the profile view is Left. Otherwise they show in profile or left-only
                         // mode, and only while disks are active with the LeftRibs or
                         // ConnectionEdge tab open.
-                        previewEntityDataElement8.IsVisible =
+                        leftViewSolidRib.IsVisible =
                             ((wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly) &&
                             (selectionData.ActiveElementType == ActiveElementType.Disk && ((DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.LeftRibs || (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.ConnectionEdge))) ||
                             (selectionData.ActiveElementType == ActiveElementType.Slot && handler.WheelModelData.ProfileView == ProfileView.Left);
-                        previewEntityDataElement8.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.LeftRibs;
-                        previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement8);
+                        leftViewSolidRib.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.LeftRibs;
+                        previewEntityData.PreviewEntityDataElements.Add(leftViewSolidRib);
 
                         currentEntityIndex++;
                     }
@@ -269,18 +269,18 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                         PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                         PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                        PreviewEntityDataElement previewEntityDataElement8 = new PreviewEntityDataElement();
-                        previewEntityDataElement8.EntityContourIndex = currentEntityIndex;
-                        previewEntityDataElement8.PreviewImagePart = PreviewImagePart.SolidRib;
-                        previewEntityDataElement8.View = WheelEntityView.Left;
+                        PreviewEntityDataElement leftViewSolidRib = new PreviewEntityDataElement();
+                        leftViewSolidRib.EntityContourIndex = currentEntityIndex;
+                        leftViewSolidRib.PreviewImagePart = PreviewImagePart.SolidRib;
+                        leftViewSolidRib.View = WheelEntityView.Left;
                         // This mirrors the left-rib rule for the right side. The tab is RightRibs
                         // or ConnectionEdge, and the slot case needs ProfileView.Right.
-                        previewEntityDataElement8.IsVisible =
+                        leftViewSolidRib.IsVisible =
                             ((wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly) &&
                             (selectionData.ActiveElementType == ActiveElementType.Disk && ((DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.RightRibs || (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.ConnectionEdge))) ||
                             (selectionData.ActiveElementType == ActiveElementType.Slot && handler.WheelModelData.ProfileView == ProfileView.Right);
-                        previewEntityDataElement8.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.RightRibs;
-                        previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement8);
+                        leftViewSolidRib.IsSelected = IsSelected(WheelEntity.Disk, it, selectionData) && (DiskDialogTab)handler.WheelDialog.EditGeometryDialog.DiskDialog.TabControl.SelectedTab.Tag == DiskDialogTab.RightRibs;
+                        previewEntityData.PreviewEntityDataElements.Add(leftViewSolidRib);
 
                         currentEntityIndex++;
                     }
@@ -307,39 +307,39 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                 PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                PreviewEntityDataElement previewEntityDataElement1 = new PreviewEntityDataElement();
-                previewEntityDataElement1.EntityContourIndex = currentEntityIndex;
-                previewEntityDataElement1.PreviewImagePart = PreviewImagePart.Background;
-                previewEntityDataElement1.View = WheelEntityView.Front;
-                previewEntityDataElement1.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
-                previewEntityDataElement1.IsSelected = IsSelected(WheelEntity.Spoke, it, selectionData);
-                previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement1);
+                PreviewEntityDataElement frontViewBackground = new PreviewEntityDataElement();
+                frontViewBackground.EntityContourIndex = currentEntityIndex;
+                frontViewBackground.PreviewImagePart = PreviewImagePart.Background;
+                frontViewBackground.View = WheelEntityView.Front;
+                frontViewBackground.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                frontViewBackground.IsSelected = IsSelected(WheelEntity.Spoke, it, selectionData);
+                previewEntityData.PreviewEntityDataElements.Add(frontViewBackground);
 
                 currentEntityIndex++;
 
                 PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                 PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                PreviewEntityDataElement previewEntityDataElement11 = new PreviewEntityDataElement();
-                previewEntityDataElement11.EntityContourIndex = currentEntityIndex;
-                previewEntityDataElement11.PreviewImagePart = PreviewImagePart.Solid;
-                previewEntityDataElement11.View = WheelEntityView.Front;
-                previewEntityDataElement11.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
-                previewEntityDataElement11.IsSelected = IsSelected(WheelEntity.Spoke, it, selectionData);
-                previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement11);
+                PreviewEntityDataElement frontViewSolid = new PreviewEntityDataElement();
+                frontViewSolid.EntityContourIndex = currentEntityIndex;
+                frontViewSolid.PreviewImagePart = PreviewImagePart.Solid;
+                frontViewSolid.View = WheelEntityView.Front;
+                frontViewSolid.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                frontViewSolid.IsSelected = IsSelected(WheelEntity.Spoke, it, selectionData);
+                previewEntityData.PreviewEntityDataElements.Add(frontViewSolid);
 
                 currentEntityIndex++;
 
                 PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                 PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                PreviewEntityDataElement previewEntityDataElement2 = new PreviewEntityDataElement();
-                previewEntityDataElement2.EntityContourIndex = currentEntityIndex;
-                previewEntityDataElement2.PreviewImagePart = PreviewImagePart.Solid;
-                previewEntityDataElement2.View = WheelEntityView.Left;
-                previewEntityDataElement2.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
-                previewEntityDataElement2.IsSelected = IsSelected(WheelEntity.Spoke, it, selectionData);
-                previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement2);
+                PreviewEntityDataElement leftViewSolid = new PreviewEntityDataElement();
+                leftViewSolid.EntityContourIndex = currentEntityIndex;
+                leftViewSolid.PreviewImagePart = PreviewImagePart.Solid;
+                leftViewSolid.View = WheelEntityView.Left;
+                leftViewSolid.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
+                leftViewSolid.IsSelected = IsSelected(WheelEntity.Spoke, it, selectionData);
+                previewEntityData.PreviewEntityDataElements.Add(leftViewSolid);
 
                 currentEntityIndex++;
 
@@ -350,13 +350,13 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                     PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                     PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                    PreviewEntityDataElement previewEntityDataElement3 = new PreviewEntityDataElement();
-                    previewEntityDataElement3.EntityContourIndex = currentEntityIndex;
-                    previewEntityDataElement3.PreviewImagePart = PreviewImagePart.Gap;
-                    previewEntityDataElement3.View = WheelEntityView.Left;
-                    previewEntityDataElement3.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
-                    previewEntityDataElement3.IsSelected = IsSelected(WheelEntity.Spoke, it, selectionData);
-                    previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement3);
+                    PreviewEntityDataElement leftViewGap = new PreviewEntityDataElement();
+                    leftViewGap.EntityContourIndex = currentEntityIndex;
+                    leftViewGap.PreviewImagePart = PreviewImagePart.Gap;
+                    leftViewGap.View = WheelEntityView.Left;
+                    leftViewGap.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
+                    leftViewGap.IsSelected = IsSelected(WheelEntity.Spoke, it, selectionData);
+                    previewEntityData.PreviewEntityDataElements.Add(leftViewGap);
 
                     currentEntityIndex++;
                 }
@@ -381,37 +381,37 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                 PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                 PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                PreviewEntityDataElement previewEntityDataElement1 = new PreviewEntityDataElement();
-                previewEntityDataElement1.EntityContourIndex = currentEntityIndex;
-                previewEntityDataElement1.PreviewImagePart = PreviewImagePart.Background;
-                previewEntityDataElement1.View = WheelEntityView.Front;
-                previewEntityDataElement1.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
-                previewEntityDataElement1.IsSelected = IsSelected(WheelEntity.Hub, it, selectionData);
-                previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement1);
+                PreviewEntityDataElement frontViewBackground = new PreviewEntityDataElement();
+                frontViewBackground.EntityContourIndex = currentEntityIndex;
+                frontViewBackground.PreviewImagePart = PreviewImagePart.Background;
+                frontViewBackground.View = WheelEntityView.Front;
+                frontViewBackground.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                frontViewBackground.IsSelected = IsSelected(WheelEntity.Hub, it, selectionData);
+                previewEntityData.PreviewEntityDataElements.Add(frontViewBackground);
                 currentEntityIndex++;
 
                 PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                 PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                PreviewEntityDataElement previewEntityDataElement11 = new PreviewEntityDataElement();
-                previewEntityDataElement11.EntityContourIndex = currentEntityIndex;
-                previewEntityDataElement11.PreviewImagePart = PreviewImagePart.Solid;
-                previewEntityDataElement11.View = WheelEntityView.Front;
-                previewEntityDataElement11.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
-                previewEntityDataElement11.IsSelected = IsSelected(WheelEntity.Hub, it, selectionData);
-                previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement11);
+                PreviewEntityDataElement frontViewSolid = new PreviewEntityDataElement();
+                frontViewSolid.EntityContourIndex = currentEntityIndex;
+                frontViewSolid.PreviewImagePart = PreviewImagePart.Solid;
+                frontViewSolid.View = WheelEntityView.Front;
+                frontViewSolid.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.FrontViewOnly;
+                frontViewSolid.IsSelected = IsSelected(WheelEntity.Hub, it, selectionData);
+                previewEntityData.PreviewEntityDataElements.Add(frontViewSolid);
                 currentEntityIndex++;
 
                 PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                 PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                PreviewEntityDataElement previewEntityDataElement2 = new PreviewEntityDataElement();
-                previewEntityDataElement2.EntityContourIndex = currentEntityIndex;
-                previewEntityDataElement2.PreviewImagePart = PreviewImagePart.Background;
-                previewEntityDataElement2.View = WheelEntityView.Left;
-                previewEntityDataElement2.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
-                previewEntityDataElement2.IsSelected = IsSelected(WheelEntity.Hub, it, selectionData);
-                previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement2);
+                PreviewEntityDataElement leftViewBackground = new PreviewEntityDataElement();
+                leftViewBackground.EntityContourIndex = currentEntityIndex;
+                leftViewBackground.PreviewImagePart = PreviewImagePart.Background;
+                leftViewBackground.View = WheelEntityView.Left;
+                leftViewBackground.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
+                leftViewBackground.IsSelected = IsSelected(WheelEntity.Hub, it, selectionData);
+                previewEntityData.PreviewEntityDataElements.Add(leftViewBackground);
                 currentEntityIndex++;
 
                 PlotGraphicsControlFrontView.PreviewPartDatas.Add(previewEntityData);
@@ -436,13 +436,13 @@ namespace TFlex.Gears.Plugin.Interface.Wheel
                     PlotGraphicsControlFrontView.Series.Add(new EntityContour());
                     PlotGraphicsControlLeftView.Series.Add(new EntityContour());
 
-                    PreviewEntityDataElement previewEntityDataElement3 = new PreviewEntityDataElement();
-                    previewEntityDataElement3.EntityContourIndex = currentEntityIndex;
-                    previewEntityDataElement3.PreviewImagePart = PreviewImagePart.Solid;
-                    previewEntityDataElement3.View = WheelEntityView.Left;
-                    previewEntityDataElement3.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
-                    previewEntityDataElement3.IsSelected = IsSelected(WheelEntity.Slot, it, selectionData);
-                    previewEntityData.PreviewEntityDataElements.Add(previewEntityDataElement3);
+                    PreviewEntityDataElement leftViewSolid = new PreviewEntityDataElement();
+                    leftViewSolid.EntityContourIndex = currentEntityIndex;
+                    leftViewSolid.PreviewImagePart = PreviewImagePart.Solid;
+                    leftViewSolid.View = WheelEntityView.Left;
+                    leftViewSolid.IsVisible = wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.TwoViews || wheelTypeModelData.PreviewDrawingMode == PreviewDrawingMode.LeftViewOnly;
+                    leftViewSolid.IsSelected = IsSelected(WheelEntity.Slot, it, selectionData);
+                    previewEntityData.PreviewEntityDataElements.Add(leftViewSolid);
 
                     currentEntityIndex++;
                 }
