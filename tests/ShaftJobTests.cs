@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using ExampleHost;
 using TFlex.Gears.Plugin;
+using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model.Model3D;
@@ -57,6 +58,14 @@ namespace TFlex.Gears.Tests
             Assert.Same(created, edited);
             Assert.Equal(70, OnlyStep(edited).Diameter.Value, 6);
             Assert.Same(fragment, ((ShaftOperation)edited.ConstObject).ShaftFragment.Value);
+        }
+
+        [Fact]
+        public void TheToothUseListNamesEachKindOfTeeth()
+        {
+            var items = new ToothUseTypeSelect().Items;
+            Assert.Equal(Resources.IDS_Shaft_Geometry_ToothGearing, items[(int)ToothUseType.Gearing].Text);
+            Assert.Equal(Resources.IDS_Shaft_Geometry_SplineConnection, items[(int)ToothUseType.Spline].Text);
         }
 
         [Fact]

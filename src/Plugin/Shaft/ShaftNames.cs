@@ -841,10 +841,10 @@ namespace TFlex.Gears.Plugin.Shaft
 			switch ( value )
 			{
 				case ToothUseType.Gearing:
-					return Resources.IDS_Shaft_Geometry_SplineConnection;
+					return Resources.IDS_Shaft_Geometry_ToothGearing;
 
 				case ToothUseType.Spline:
-					return Resources.IDS_Shaft_Geometry_ToothGearing;
+					return Resources.IDS_Shaft_Geometry_SplineConnection;
 
 				default:
 					throw new ArgumentOutOfRangeException( nameof ( value ), value, null );
