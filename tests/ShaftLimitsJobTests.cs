@@ -76,6 +76,22 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void TheSupportsCarryTheWholeOfADistributedLoad()
+        {
+            // 1000 N spread over 40 mm about 30, between the default supports at 10 and 50.
+            var input = new ShaftInput(null);
+            input.Strength.Loads.AddNewLoad(30, LoadInputType.Continious, LoadTypes.RadialForce);
+            var load = (ContinuiousLoadInput)input.Strength.Loads.List.Single();
+            load.Length.Set(0.04);
+            load.NominalLoadValue.Set(1000);
+            load.Recalculate();
+
+            var strength = input.StrengthCalculation;
+            var reactions = strength.SupportsXY.Sum(s => s.TotalResistance) + strength.SupportsXZ.Sum(s => s.TotalResistance);
+            Assert.Equal(1000, System.Math.Abs(reactions), 6);
+        }
+
+        [Fact]
         public void TensionAndTwistAreShownAsTheirCurvesAreBuilt()
         {
             var tension = Strength(LoadTypes.AxialForce);

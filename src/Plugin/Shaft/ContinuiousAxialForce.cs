@@ -29,7 +29,7 @@ namespace TFlex.Gears.Plugin.Shaft
         public ContinuiousAxialForce(ContinuiousLoadInput cLoad, Support fixedSupport)
         {
             // Only the full load is set here; SpecificValue is left at its default.
-            FullLoad = ShaftUnitsConverter.Convert(UnitType.ContiniousForce, cLoad.NominalLoadValue);
+            FullLoad = ShaftUnitsConverter.Convert(UnitType.PointForce, cLoad.NominalLoadValue);
             Length = ShaftUnitsConverter.Convert(UnitType.Length, cLoad.Length);
             StartCoordinate = ShaftUnitsConverter.Convert(UnitType.Length, cLoad.StartCoordinate);
             EndCoordinate = ShaftUnitsConverter.Convert(UnitType.Length, cLoad.EndCoordinate);

@@ -27,9 +27,8 @@ namespace TFlex.Gears.Plugin.Shaft
             StartCoordinate = ShaftUnitsConverter.Convert(UnitType.Length, loadInput.StartCoordinate);
             EndCoordinate = ShaftUnitsConverter.Convert(UnitType.Length, loadInput.EndCoordinate);
             NominalCoordinate = ShaftUnitsConverter.Convert(UnitType.Length, loadInput.AbsoluteCoordinate);
-            // The nominal load value is converted with the length unit here, not the distributed
-            // force unit used for the specific value above.
-            FullLoad = ShaftUnitsConverter.Convert(UnitType.Length, loadInput.NominalLoadValue);
+            // The nominal load value is a force, so it is converted with the point force unit.
+            FullLoad = ShaftUnitsConverter.Convert(UnitType.PointForce, loadInput.NominalLoadValue);
         }
 
         /// <summary>

@@ -540,12 +540,12 @@ namespace TFlex.Gears.Plugin.Shaft
 
             // если удельная нагрузка определена, значит характеристика нагрузки - её удельное значение, и расчет числового значения ведется от него
             if (SpecificLoadDefined) {
-                tempNominalLoadValue = tempSpecificLoadValue * tempLength;
+                tempNominalLoadValue = tempSpecificLoadValue * Unit.Convert(StandardUnits.Length.Millimeter, ShaftUnitsConverter.Length, tempLength);
 
             } else
 			// иначе характеристика нагрузки - её числовое значение, и расчет удельного значения ведется от него
 			{
-				tempSpecificLoadValue = tempNominalLoadValue / tempLength;
+				tempSpecificLoadValue = tempNominalLoadValue / Unit.Convert(StandardUnits.Length.Millimeter, ShaftUnitsConverter.Length, tempLength);
 			}
 
 			// записываем все в нужные свойства с соответствующими конвертациями
