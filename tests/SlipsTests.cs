@@ -36,6 +36,23 @@ namespace TFlex.Gears.Tests
             Assert.Equal(width, CommonCommands.GetTangentialKeyWidth(standard, input.Tangential.Assembly.AreConditionsSevere, 630.0));
         }
 
+        [Theory]
+        [InlineData(WoodruffKeyTypeSeries.Series1)]
+        [InlineData(WoodruffKeyTypeSeries.Series2)]
+        public void WoodruffKeyForAShaftOfTheFirstTableRowTakesThatRow(WoodruffKeyTypeSeries series)
+        {
+            var input = new KeyJointInput();
+            input.CommonParameters.KeyType = KeyType.Woodruff;
+            input.Woodruff.Model.Standard = StandardForWoodruffKey.GOST24071;
+            input.Woodruff.Assembly.WoodruffKeyTypeSeries = series;
+            input.Woodruff.Assembly.ShaftDiameter.Set(3.5);
+
+            var table = KeyModelDataCalculation.GetTableData(KeyModelDataCalculation.CalculationKeyTypeModelData(input), input);
+
+            // GOST 24071 gives a 1x1.4x4 key for shafts of 3 to 4 mm.
+            Assert.Equal(new[] { 1.0, 1.4, 4.0 }, new[] { table.KeyWidthTableData, table.KeyHeightTableData, table.KeyDiameterTableData });
+        }
+
         [Fact]
         public void SplineReportDataGivesTheDimensionOverBallsAndTheSpanFromTheInspectionTables()
         {

@@ -450,9 +450,6 @@ namespace TFlex.Gears.Plugin.Key
 						if (woodruffKeyTypeSeries == WoodruffKeyTypeSeries.Series1 && Utilities.FirstDoubleLesserOrEqualThanSecond(dataMatrixFromStandard[0, 0], shaftDiameter, allowableInaccuracy) &&
 							Utilities.FirstDoubleGreaterOrEqualThanSecond(dataMatrixFromStandard[0, 1], shaftDiameter, allowableInaccuracy))
 						{
-							// When the first row matches, result stays as the newly created
-							// TXTTableData, because GetTXTTableData is called only from the else
-							// branch.
 							shaftDiameterIndex = 0;
 						}
 
@@ -481,8 +478,8 @@ namespace TFlex.Gears.Plugin.Key
 									break;
 								}
 							}
-							result = GetTXTTableData(shaftDiameterIndex, typeModelData, dataMatrixFromStandard);
 						}
+						result = GetTXTTableData(shaftDiameterIndex, typeModelData, dataMatrixFromStandard);
 
 						break;
 					}
