@@ -308,8 +308,7 @@ namespace TFlex.Gears.Plugin.Key
 								break;
 							case KeyType.Taper:
 								currentLength = keyJointInput.Taper.Assembly.CurrentLength;
-								// For taper keys, CustomHeight is used as the custom value here.
-								customLength = (double)keyJointInput.Taper.Assembly.CustomHeight;
+								customLength = (double)keyJointInput.Taper.Assembly.CustomLength;
 								break;
 							case KeyType.Cylindrical:
 								currentLength = keyJointInput.Cylindrical.Assembly.CurrentLength;
