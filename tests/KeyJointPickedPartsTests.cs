@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using TFlex.Command;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.KeyJoints;
 using TFlex.Gears.Plugin.ProxyObjects;
+using TFlex.Gears.Plugin.Shaft;
 using TFlex.Model;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
@@ -73,6 +75,23 @@ namespace TFlex.Gears.Tests
             var joint = (KeyJoint)Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>()).ConstObject;
             Assert.False(joint.Input.CommonParameters.IsBoreSameAsHubLength);
             Assert.Equal(50, joint.Input.CommonParameters.HubLength.Value, 9);
+        }
+
+        [Fact]
+        public void PickingTheEndFaceOfAPluginShaftKeepsTheCylinderFaceFoundNextToIt()
+        {
+            ExampleHost.Session.PressOk(Session.Start("Shaft"));
+            var shaft = (ShaftOperation)Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>()).ConstObject;
+            // The end face the user clicks belongs to the shaft's fragment.
+            var shaftEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Shaft", 0, 0.0175, 0, 0.1);
+            foreach (var face in shaftEnd.Body.Faces)
+                face.Owner = shaft.ShaftFragment.Value;
+
+            var command = Session.Start("KeyJoint");
+            Pick(command, 0, shaftEnd);
+
+            var handler = (KeyJointDialogHandler)typeof(BaseKeyJointCommand).GetField("_dialogHandler", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(command);
+            Assert.IsType<CylinderSurface>(((ModelFace)handler.Context.ShaftTopolRefs.Cylinder.Topol).Surface);
         }
 
         private static Document Part(Fragment3D fragment) => Application.OpenDocument(fragment.FullFilePath, false);

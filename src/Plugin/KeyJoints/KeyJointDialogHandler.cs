@@ -2276,7 +2276,11 @@ namespace TFlex.Gears.Plugin.KeyJoints
                             {
                                 Context.ShaftTopolRefs.Cylinder = FindCylFaceBySideFace(topol, true);
                             }
-                            Context.ShaftTopolRefs.Cylinder = topol;
+                            // A picked face with no cylinder beside it is the cylinder itself.
+                            if (Context.ShaftTopolRefs.Cylinder == null)
+                            {
+                                Context.ShaftTopolRefs.Cylinder = topol;
+                            }
                             CheckTopolOnShaft(Context);
                             break;
                         case BaseKeyJointCommand.InputState.HubPluginEntity:
@@ -2291,7 +2295,11 @@ namespace TFlex.Gears.Plugin.KeyJoints
                             {
                                 Context.HubTopolRefs.Cylinder = FindCylFaceBySideFace(topol, true);
                             }
-                            Context.HubTopolRefs.Cylinder = topol;
+                            // A picked face with no cylinder beside it is the cylinder itself.
+                            if (Context.HubTopolRefs.Cylinder == null)
+                            {
+                                Context.HubTopolRefs.Cylinder = topol;
+                            }
                             CheckTopolOnHub(Context);
                             break;
                     }
