@@ -66,6 +66,21 @@ namespace TFlex.Gears.Tests
             Assert.Equal(8, numberOfKeys.Value);
         }
 
+        [Fact]
+        public void ChoosingACutterWithoutRunOutZeroesTheShaftKeywayOffset()
+        {
+            var command = Session.Start("KeyJoint");
+            ExampleHost.Session.Controls(command).OfType<ToggleControl>().Single(t => t.Text == "Key joint parallel shaft is keyway same as key dimentions").UserToggle();
+            var tool = ExampleHost.Session.Controls(command).OfType<KeywayToolTypeSelect>().Single();
+            tool.UserSelect("Key joint parallel shaft keyway tool type endmill cutter with wayout");
+            var offset = ExampleHost.Session.Controls(command).OfType<NumericInputControl>().Single(c => c.Label == "Key joint parallel shaft offset against base");
+            offset.UserInput(5);
+
+            tool.UserSelect("Key joint parallel shaft keyway tool type face cutter without wayout");
+
+            Assert.Equal(0, offset.Value);
+        }
+
         /// <summary>
         /// A key made from a shaft step runs as a sub-command of the shaft's panel, which holds the
         /// document changes itself: the key's OK finishes and leaves the key joint.

@@ -71,8 +71,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
 		}
 
 		/// <summary>
-		/// This only sets a flag; the dependent offset reset happens in the next UpdateData, after
-		/// the new tool type has reached the model.
+		/// This only sets a flag; the dependent offset reset happens in the next UpdateData, which
+		/// reads the new tool type from the select before saving it to the model.
 		/// </summary>
 		private void ToolTypeSelect_SelectedItemChanged(object sender, SelectControlItemChangedEventArgs e)
 		{
@@ -93,8 +93,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
 			// the base is set to zero once per type change.
 			if (ToolTypeChanged)
 			{
-				if ((handler.Input.ParallelKey.Tool.KeywayToolType == KeywayToolType.EndmillCutterWithoutWayout) ||
-					(handler.Input.ParallelKey.Tool.KeywayToolType == KeywayToolType.FaceCutterWithoutWayout))
+				if ((ToolTypeSelect.SelectedEnum == KeywayToolType.EndmillCutterWithoutWayout) ||
+					(ToolTypeSelect.SelectedEnum == KeywayToolType.FaceCutterWithoutWayout))
 				{
 					handler.Input.ParallelKey.ShaftKeyway.ShaftKeywayOffsetAgainstBase.Set(0);
 				}
