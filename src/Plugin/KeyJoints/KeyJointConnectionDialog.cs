@@ -332,7 +332,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                     }
 
                     KeyParentShaftFrame.BingindOption.IsVisible =
-                        input.Woodruff.Model.KeywaysToCreate == KeywaysToCreate.ShaftKeyway;
+                        input.Taper.Model.KeywaysToCreate == KeywaysToCreate.ShaftKeyway;
                 }
 
                 if (input.CommonParameters.KeyType == KeyType.Tangential)
