@@ -405,10 +405,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
 			}
 		}
 
-		public void UpdateFragmentsExistanceInDocument()
+		public void UpdateFragmentsExistanceInDocument(PrototypePath path)
 		{
-			PrototypePath path =null;
-
 			if (path.FileLink == null)
 			{
 				Application.OpenDocument(path.Path, false);
