@@ -709,7 +709,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                     // The keyway is positioned by the shaft operation's base LCS.
                     KeyJoint.SetKeyBindingLCS((int)JointPart.Shaft, shaftOperation.BaseLCS.Value as PointsLCS);
 
-                    KeyJoint.Input.CommonParameters.IsHubKeywayCreatedOnPluginEntity = true;
+                    KeyJoint.Input.CommonParameters.IsShaftKeywayCreatedOnPluginEntity = true;
                     KeyJoint.Input.CommonParameters.ShaftKeywayCreationMode = KeywayCreationMode.OnPluginDetail;
 
                     KeyJoint.Input.CommonParameters.SelectedShaftPartIndex = index;
