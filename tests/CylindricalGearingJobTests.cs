@@ -237,6 +237,22 @@ namespace TFlex.Gears.Tests
         }
 
         /// <summary>
+        /// The ISO bending hardness row of the strength coefficients: the unit can be chosen only
+        /// for the user's own value (lock open), not for the default (lock closed).
+        /// </summary>
+        [Fact]
+        public void HardnessUnitIsSelectableOnlyForTheUsersValue()
+        {
+            var hardness = new IsoBendingCoefficientsControls().ToothFlanksBendingHardnessControl.Pinion;
+
+            hardness.NumericControl.LockState = TFlex.Dialogs.CheckState.Unchecked;
+            Assert.True(hardness.SelectControl.IsEnabled);
+
+            hardness.NumericControl.LockState = TFlex.Dialogs.CheckState.Checked;
+            Assert.False(hardness.SelectControl.IsEnabled);
+        }
+
+        /// <summary>
         /// A pair of the first build version copies its parts into the document's folder, numbered
         /// past the parts already there, so a second pair gets parts of its own.
         /// </summary>

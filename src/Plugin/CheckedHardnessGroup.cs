@@ -35,7 +35,7 @@ namespace TFlex.Gears.Plugin
 
         private void OnControlLocked(object sender, BaseEventArgs e)
         {
-            SelectControl.IsEnabled= true;
+            SelectControl.IsEnabled= false;
             OnInputChanged?.Invoke(this, EventArgs.Empty);
         }
 
@@ -51,7 +51,7 @@ namespace TFlex.Gears.Plugin
             {
                 NumericControl.ClearValue();
                 SelectControl.SelectedEnum = _defaultUnits;
-                SelectControl.IsEnabled = false;
+                SelectControl.IsEnabled = true;
             }
             OnInputChanged?.Invoke(this, EventArgs.Empty);
         }
