@@ -253,6 +253,26 @@ namespace TFlex.Gears.Tests
         }
 
         /// <summary>
+        /// The GOST strength tab of the gear: checking "same as pinion" locks the gear's fields and
+        /// is saved as the gear taking the pinion's values.
+        /// </summary>
+        [Fact]
+        public void GostGearSameAsPinionToggleIsSavedAsSameAsPinion()
+        {
+            var gear = new GearOperationalGostAnalysisGroup(StandardValuesLoader.Instance);
+            var parameters = new GostOperatingParameters();
+            gear.LoadData(parameters);
+            Assert.False(gear.SameAsPinionControl.IsChecked);
+            Assert.True(gear.HardnessGroup.IsEnabled);
+
+            gear.SameAsPinionControl.UserToggle();
+            gear.LoadDataFromControls(parameters);
+
+            Assert.True(parameters.SameAsPinionGearParameters);
+            Assert.False(gear.HardnessGroup.IsEnabled);
+        }
+
+        /// <summary>
         /// A pair of the first build version copies its parts into the document's folder, numbered
         /// past the parts already there, so a second pair gets parts of its own.
         /// </summary>

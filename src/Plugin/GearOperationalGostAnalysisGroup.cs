@@ -33,9 +33,9 @@ namespace TFlex.Gears.Plugin
         }
 
         /// <summary>
-        /// Enables the other controls only while the toggle is checked and disables them while it
-        /// is unchecked. Stored SameAsPinionGearParameters maps to the opposite state, so that a
-        /// stored true gives an unchecked toggle.
+        /// Disables the other controls while the toggle is checked and enables them while it is
+        /// unchecked. Stored SameAsPinionGearParameters maps to the same state, so that a stored
+        /// true gives a checked toggle.
         /// </summary>
         private void UpdateLock()
         {
@@ -44,7 +44,7 @@ namespace TFlex.Gears.Plugin
             {
                 if (child != SameAsPinionControl)
                 {
-                    child.IsEnabled = sameAsPinion;
+                    child.IsEnabled = !sameAsPinion;
                 }
             }
         }
@@ -66,17 +66,17 @@ namespace TFlex.Gears.Plugin
 
         internal void LoadData(GostOperatingParameters parameters)
         {
-            // When shared, pinion values are shown and the toggle is left unchecked, so the fields
-            // are disabled.
+            // When shared, pinion values are shown and the toggle is checked, so the fields are
+            // disabled.
             if (parameters.SameAsPinionGearParameters)
             {
                 LoadData(parameters.Pinion);
-                SameAsPinionControl.CheckState = CheckState.Unchecked;
+                SameAsPinionControl.CheckState = CheckState.Checked;
             }
             else
             {
                 LoadData(parameters.Gear);
-                SameAsPinionControl.CheckState = CheckState.Checked;
+                SameAsPinionControl.CheckState = CheckState.Unchecked;
             }
 
             // Called explicitly because the toggle may already be in the target state, in which
@@ -86,10 +86,10 @@ namespace TFlex.Gears.Plugin
 
         internal void LoadDataFromControls(GostOperatingParameters parameters)
         {
-            // Gear values are always saved, even when shared. The unchecked toggle is stored as
-            // "same as pinion", the inverse of the load mapping.
+            // Gear values are always saved, even when shared. The checked toggle is stored as
+            // "same as pinion", as the load maps it.
             LoadDataFromControls(parameters.Gear);
-            var sameAsPinion = SameAsPinionControl.CheckState == CheckState.Unchecked;
+            var sameAsPinion = SameAsPinionControl.CheckState == CheckState.Checked;
             parameters.SameAsPinionGearParameters = sameAsPinion;
         }
     }
