@@ -164,21 +164,22 @@ namespace TFlex.Gears.Plugin
 
         private void PreviewGearing()
         {
-            _controls.SaveFromControls(_input);
+            // The preview's operation takes the pair it is built from, so the preview is built from
+            // a copy of the input with the current control values and bindings: the input, which
+            // the handler shares, keeps its values and bindings for OK. The copy gets the document
+            // change handler, so the preview is built in the command's change block.
+            var preview = GetDefaultInput();
+            preview.Assign(_input);
+            preview.UpdateChangeHandler(_input.DocumentChangeHandler);
+            _controls.SaveFromControls(preview);
             // The preview uses a fresh calculation over the current control values, separate from
             // the handler's cached data.
-            var data = new CalculatedGearData(_input, new MaterialLoader(_document));
+            var data = new CalculatedGearData(preview, new MaterialLoader(_document));
             data.Recalculate(new CalculationOptions());
             var gearData = data.GearData;
-            _input.Parameters.AssignIntermediateParameters(gearData);
-            _materialLoader.ReloadMaterialParameters(_input);
-            _preview.Rebuild(_input);
-            // After the preview, the input is reset to defaults, so intermediate values assigned
-            // for the preview do not stay in the edited input; the fresh input keeps the document
-            // change handler, so OK still builds the assembly in the command's change block.
-            var changeHandler = _input.DocumentChangeHandler;
-            _input = GetDefaultInput();
-            _input.UpdateChangeHandler(changeHandler);
+            preview.Parameters.AssignIntermediateParameters(gearData);
+            _materialLoader.ReloadMaterialParameters(preview);
+            _preview.Rebuild(preview);
             UpdateSelection();
         }
 
