@@ -1,4 +1,5 @@
 using System.Linq;
+using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.KeyJoints;
 using Xunit;
@@ -57,6 +58,31 @@ namespace TFlex.Gears.Tests
             Assert.Equal(30.0, CommonCommands.GetTangentialKeyWidth(StandardForTangentialKey.GOST24070, false, 300));
             // Between two rows, the heavy series takes the larger key, as the normal series does.
             Assert.Equal(11.0, CommonCommands.GetTangentialKeyWidth(StandardForTangentialKey.DIN268, false, 105));
+        }
+
+        /// <summary>
+        /// A custom key offers no standard fits, so a change of fit leaves its sizes without a fit
+        /// name and the recalculation goes on to the limits.
+        /// </summary>
+        [Theory]
+        [InlineData(KeyType.Cylindrical)]
+        [InlineData(KeyType.Woodruff)]
+        public void ACustomKeyTakesAChangeOfFit(KeyType keyType)
+        {
+            var input = new KeyJointInput();
+            input.CommonParameters.KeyType = keyType;
+            input.Cylindrical.Model.KeyCreationType = KeyCreationType.Custom;
+            input.Woodruff.Model.KeyCreationType = KeyCreationType.Custom;
+            var data = new KeyJointIntermediateRecalculationData { Binding = new ShaftHubAssemblyInfo(null, null, null, null, null) };
+            data.Options.TypeOfFitChanged = true;
+            data.KeyTypeModelData = KeyModelDataCalculation.CalculationKeyTypeModelData(input);
+
+            input.RecalculateStandardItems(data);
+
+            var diameter = keyType == KeyType.Cylindrical ? input.Cylindrical.Tolerances.Parameters.KeyDiameter : input.Woodruff.Tolerances.Parameters.KeyDiameter;
+            Assert.Equal("", diameter.Name);
+            Assert.True(diameter.NominalValue.Value > 0);
+            Assert.Equal(diameter.NominalValue.Value, diameter.UpperLimitValue.Value, 9);
         }
 
         /// <summary>

@@ -80,14 +80,15 @@ namespace TFlex.Gears.Plugin.Key
 
         /// <summary>
         /// When the fit, the key form or the standard changes, the key and keyway diameters fall
-        /// back to the first entry in the sorted list. An empty list throws here.
+        /// back to the first entry in the sorted list. An empty list (a custom key) leaves no fit
+        /// name.
         /// </summary>
         void SetSelectedTolerance(KeyJointIntermediateRecalculationData data)
         {
             if (data.Options.TypeOfFitChanged || data.Options.KeyFormTypeChanged || data.Options.StandartChanged)
             {
-                KeyDiameter.Name = KeyDiameter.AvailableTolerances.ElementAt(0);
-                ShaftHubKeywayDiameter.Name = ShaftHubKeywayDiameter.AvailableTolerances.ElementAt(0);
+                KeyDiameter.Name = KeyDiameter.AvailableTolerances.ElementAtOrDefault(0) ?? "";
+                ShaftHubKeywayDiameter.Name = ShaftHubKeywayDiameter.AvailableTolerances.ElementAtOrDefault(0) ?? "";
             }
         }
 

@@ -200,12 +200,12 @@ namespace TFlex.Gears.Plugin.Key
 
         private void SetSelectedTolerance(KeyJointIntermediateRecalculationData data)
         {
-            // A change of fit type puts the first offered fit on both keyway widths. ElementAt(0)
-            // throws if the list is empty, for example with a Custom key.
+            // A change of fit type puts the first offered fit on both keyway widths. An empty
+            // list, for example with a Custom key, leaves no fit name.
             if (data.Options.TypeOfFitChanged)
             {
-                ShaftKeywayWidth.Name = ShaftKeywayWidth.AvailableTolerances.ElementAt(0);
-                HubKeywayWidth.Name = HubKeywayWidth.AvailableTolerances.ElementAt(0);
+                ShaftKeywayWidth.Name = ShaftKeywayWidth.AvailableTolerances.ElementAtOrDefault(0) ?? "";
+                HubKeywayWidth.Name = HubKeywayWidth.AvailableTolerances.ElementAtOrDefault(0) ?? "";
             }
         }
 
