@@ -22,13 +22,12 @@ namespace TFlex.Gears.Plugin.Key
     public int numberOfHubKeyways;
 
     /// <summary>
-    /// Counts come from the KeyType property, which still holds its default value here. A
-    /// tangential joint gets 4 keys, 2 shaft keyways and 2 hub keyways; any other type gets one of
-    /// each.
+    /// Counts come from the given key type. A tangential joint gets 4 keys, 2 shaft keyways and 2
+    /// hub keyways; any other type gets one of each.
     /// </summary>
-    public KeyAssembly()
+    public KeyAssembly(KeyType keyType)
     {
-      if (KeyType == KeyType.Tangential)
+      if (keyType == KeyType.Tangential)
       {
         numberOfKeys = 4;
         Keys = new Key[numberOfKeys];
@@ -65,9 +64,9 @@ namespace TFlex.Gears.Plugin.Key
     /// Scales the same per-assembly counts by the enum's integer value. For example, a tangential
     /// joint with a value of 3 gives 12 keys, 6 shaft keyways and 6 hub keyways.
     /// </summary>
-    public KeyAssembly(NumberOfKeyAssembles numberOfKeyAssembles)
+    public KeyAssembly(KeyType keyType, NumberOfKeyAssembles numberOfKeyAssembles)
     {
-      if (KeyType == KeyType.Tangential)
+      if (keyType == KeyType.Tangential)
       {
         numberOfKeys = 4 * (int)numberOfKeyAssembles;
         Keys = new Key[numberOfKeys];
