@@ -84,6 +84,30 @@ namespace TFlex.Gears.Tests
         }
 
         /// <summary>
+        /// The close fit chosen for an ISO 3912 Woodruff key stays with the joint, through an edit
+        /// too, and so does the keyway width tolerance it gives (P9).
+        /// </summary>
+        [Fact]
+        public void AWoodruffKeyKeepsTheFitChosenForIt()
+        {
+            var shaftEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Shaft", 0, 0.0125, 0, 0.1);
+            var hubEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Hub", 0.0125, 0.04, 0.04, 0.1);
+            var command = Session.Start("KeyJoint");
+            ExampleHost.Session.Controls(command).OfType<KeyTypeSelect>().Single().UserSelect("Key joint model key type woodruff");
+            KeyJointPickedPartsTests.Pick(command, 0, shaftEnd);
+            KeyJointPickedPartsTests.Pick(command, 1, hubEnd);
+            var controls = ExampleHost.Session.Controls(command).ToList();
+            controls.OfType<WoodruffKeyStandardSelect>().Single().UserSelect("Key joint woodruff model standard ISO 3912");
+            controls.OfType<WoodruffTypeOfFitSelect>().Single().UserSelect("Key joint parallel assembly type of fit close");
+            ExampleHost.Session.PressOk(command);
+            ExampleHost.Session.PressOk(Session.Start("KeyJoint", Session.Document.GetObjects().OfType<ExternalOperation>().Last()));
+
+            var tolerances = ((KeyJoint)Session.Document.GetObjects().OfType<ExternalOperation>().Last().ConstObject).Input.Woodruff.Tolerances;
+            Assert.Equal(TypeOfFitForWoodruffISO3912DIN6888.Close, tolerances.TypeOfFitForWoodruffISO3912DIN6888);
+            Assert.Equal("P9", tolerances.Parameters.ShaftKeywayWidth.Name);
+        }
+
+        /// <summary>
         /// A friction taper key checked for a given torque reports the safety of that torque: 480
         /// N·m on 16 · 50 · 0.15 · 40 needs 100 MPa, so a 200 MPa key holds twice over.
         /// </summary>

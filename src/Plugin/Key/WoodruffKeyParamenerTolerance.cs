@@ -41,8 +41,9 @@ namespace TFlex.Gears.Plugin.Key
 
         internal void Assign(KeyJointWoodruffKeyTolerancesInput other)
         {
-            // The facet values and TypeOfFitForWoodruffISO3912DIN6888 are not copied by Assign.
+            // The facet values are not copied by Assign.
             TypeOfFit = other.TypeOfFit;
+            TypeOfFitForWoodruffISO3912DIN6888 = other.TypeOfFitForWoodruffISO3912DIN6888;
             Parameters.Assign(other.Parameters);
             GeometryCalculationWithTolerances = other.GeometryCalculationWithTolerances;
             IsSetupFromDetailsUsed = other.IsSetupFromDetailsUsed;
