@@ -97,6 +97,23 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void RatioInputWithTheWheelTeethGivenWritesBackThePinionTeeth()
+        {
+            // the panel in ratio mode with the wheel's teeth entered: 40 teeth, ratio 2
+            var pair = new CreateBevelGearingCommand(Session.Plugin, Session.Document).CreateNewGearPair();
+            var input = pair.Parameters.MainGearingInput;
+            input.BevelRatioInputType = BevelRatioInputType.Ratio;
+            input.RatioToothSelectedModel = RatioToothSelectedModel.Gear;
+            input.GearTeethNumber.Set(40);
+            input.GearRatio.Set(2);
+            pair.InitChangeHandler(Session.Document, null);
+            new CalculatedBevelGearData(pair, Session.Document).Recalculate();
+
+            Assert.Equal(20, input.PinionTeethNumber.Value);
+            Assert.Equal(40, input.GearTeethNumber.Value);
+        }
+
+        [Fact]
         public void StrengthOfASteelPairHasTheSteelElasticityFactorAndFiniteContactSafety()
         {
             // the default material, which the library does not hold: the plug-in takes steel

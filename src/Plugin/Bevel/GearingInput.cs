@@ -323,9 +323,9 @@ namespace TFlex.Gears.Plugin.Bevel
 			if (MainGearingInput.BevelRatioInputType == BevelRatioInputType.Ratio)
 			{
 				if (MainGearingInput.RatioToothSelectedModel == RatioToothSelectedModel.Gear)
-					MainGearingInput.GearTeethNumber.Set((int)Math.Round(data.BevelStandardGeometricalParameters.TeethNumber.Wheel));
-				else
 					MainGearingInput.PinionTeethNumber.Set((int)Math.Round(data.BevelStandardGeometricalParameters.TeethNumber.Pinion));
+				else
+					MainGearingInput.GearTeethNumber.Set((int)Math.Round(data.BevelStandardGeometricalParameters.TeethNumber.Wheel));
 			}
 
 			PositioningInput.ChamferParameters.LoadIntermediate(GeometryCalcInput.BuildType3D, GearEditMode.Full);
