@@ -122,6 +122,27 @@ namespace TFlex.Gears.Tests
         }
 
         /// <summary>
+        /// ISO 23509, constant slot width: Σθf = 90°·met2 / (Re2·tan αn·cos βm2) ·
+        /// (1 − Rm2·sin βm2 / rc0), the wheel's addendum and dedendum angles summing to it.
+        /// </summary>
+        [Fact]
+        public void BevelGearing_ConstantSlotWidthSumOfDedendumAnglesTakesTheOuterModuleInDegrees()
+        {
+            var pair = DefaultPair();
+            pair.Parameters.GeometryCalcInput.CalcStandard = CalcStandard.ISO23509;
+            pair.Parameters.GeometryCalcInput.BevelToothFormType = BevelToothFormType.Spiral;
+            pair.Parameters.StandardizedInput.BevelDepthwiseTaper = BevelDepthwiseTaper.ConstantSlotWidth;
+
+            var p = BevelModelDataCalculation.CalculationBevelGearData(pair, null, null, false).BevelStandardGeometricalParameters;
+
+            double beta = p.Angles.MeanSpiralAngle.Wheel, rc0 = 100;   // the default cutter radius
+            double sum = Rad(90) * p.Module.OuterTransverseModule.Wheel
+                / (p.ConeDistance.OuterPitchConeDistance.Wheel * Math.Tan(p.Angles.MeanNormalPressureAngle) * Math.Cos(beta))
+                * (1 - p.ConeDistance.MeanPitchConeDistance.Wheel * Math.Sin(beta) / rc0);
+            Assert.Equal(sum, p.Angles.AddendumAngle.Wheel + p.Angles.DedendumAngle.Wheel, 9);
+        }
+
+        /// <summary>
         /// DIN 3971 with a profile shift (x2 = -x1): the clearance at the pinion root, under the
         /// wheel tip, equals the one at the wheel root, and the working depth is the two addenda.
         /// </summary>

@@ -28,12 +28,13 @@ namespace TFlex.Gears.Plugin
                 Math.Atan(depthAtCalculationPoint.MeanDedendum_hfm.Pinion / pitchConeParameters.MeanConeDistance.Wheel) +
                 Math.Atan(depthAtCalculationPoint.MeanDedendum_hfm.Wheel / pitchConeParameters.MeanConeDistance.Wheel);
 
-            // This expression is 90 / (Re2·tan αn·cos βm2) · (1 − Rm2·sin βm2 / rc0). A cutter
-            // radius of zero makes it infinite. This value is computed for every taper type but
-            // used only by the slot-width cases.
+            // This expression is 90·met2 / (Re2·tan αn·cos βm2) · (1 − Rm2·sin βm2 / rc0) in
+            // degrees, taken here in radians like the other sum. A cutter radius of zero makes it
+            // infinite. This value is computed for every taper type but used only by the
+            // slot-width cases.
             double uniformSlotWidthSumOfDedendumAngles =
-                (90 / (pitchConeParameters.OuterPitchConeDistanceWheel * Math.Tan(basicData.MeanNormalPressureAngle) * Math.Cos(pitchConeParameters.MeanSpiralAngle.Wheel))) *
-                (1 - (pitchConeParameters.MeanConeDistance.Wheel * Math.Sin(pitchConeParameters.MeanSpiralAngle.Wheel) / cutterRadius));
+                (90 * pitchConeParameters.OuterTransverseModule.Wheel / (pitchConeParameters.OuterPitchConeDistanceWheel * Math.Tan(basicData.MeanNormalPressureAngle) * Math.Cos(pitchConeParameters.MeanSpiralAngle.Wheel))) *
+                (1 - (pitchConeParameters.MeanConeDistance.Wheel * Math.Sin(pitchConeParameters.MeanSpiralAngle.Wheel) / cutterRadius)) * Math.PI / 180;
 
             // A taper value not listed here leaves all three angles at zero, the same as
             // UniformDepth.
