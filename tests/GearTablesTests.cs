@@ -1,4 +1,6 @@
 using TFlex.Gears.Plugin;
+using TFlex.Gears.Plugin.BeltDrive;
+using TFlex.Gears.Plugin.RopeDrive;
 using Xunit;
 
 namespace TFlex.Gears.Tests
@@ -6,7 +8,7 @@ namespace TFlex.Gears.Tests
     /// <summary>
     /// Strength rules of the gearing jobs that rest on the shipped standard tables: the hardness
     /// conversion table, ISO 6336-5 Table 1 and the K1 factors of ISO 6336-1; and the ISO 10300-3
-    /// root chord of the bevel gearing job.
+    /// root chord of the bevel gearing job. Also the groove table of the V-belt pulley.
     /// </summary>
     public class GearTablesTests
     {
@@ -73,6 +75,17 @@ namespace TFlex.Gears.Tests
             Assert.Equal(58.4, HardnessConversion.Calculate(626, TypeHardnessUnit.HB, TypeHardnessUnit.HRC, Tables), 6);
             // And back: 58.4 HRC gives 626 HB.
             Assert.Equal(626, HardnessConversion.Calculate(58.4, TypeHardnessUnit.HRC, TypeHardnessUnit.HB, Tables), 6);
+        }
+
+        [Fact]
+        public void VBeltPulleyTakesItsGrooveFromTheStandardTable()
+        {
+            // DIN 2211-1 table 1, section SPZ (the first): groove width 8.5 mm, groove step 12 mm.
+            var pulley = (VBeltPulleyInput)RopeDriveItemInputBase.CreateInstance(RopeItemTypes.VBeltPulley, new RopeDriveInputParameters());
+            pulley.Standard = VBeltPulleyStandards.DIN2211;
+            pulley.Recalculate();
+            Assert.Equal(8.5, pulley.GrooveWidthOnBaseDiameter.In_mm(), 9);
+            Assert.Equal(12, pulley.StepBetweenGrooves.In_mm(), 9);
         }
     }
 }

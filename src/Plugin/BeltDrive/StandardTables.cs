@@ -7,7 +7,7 @@ namespace TFlex.Gears.Plugin.BeltDrive
     /// <summary>
     /// Single shared set of groove tables, all loaded from embedded resources when first used.
     /// </summary>
-    internal class StandardTables
+    public class StandardTables
     {
         /// <summary>
         /// The instance is built once per process. A missing or malformed resource makes that first
