@@ -15,7 +15,7 @@ namespace TFlex.Gears.Plugin.BeltDrive
         /// </summary>
         public static StandardTables Instance { get; } = new StandardTables();
 
-        public double[,] DIN509 { get; }
+        public double[,] GOST20889PulleyDiameters { get; }
         public StandardTable<DIN2211Tabelle1Row> DIN2211Table1 { get; }
         public StandardTable<GOST20889Table2Row> GOST20889Table2 { get; }
         public StandardTable<GOSTR50641Table2Row> GOSTR50641Table2 { get; }
@@ -27,7 +27,7 @@ namespace TFlex.Gears.Plugin.BeltDrive
             var reader = new TableReader();
             // Read as a plain numeric text table, unlike the others, which are XML-serialized
             // StandardTable rows.
-            DIN509 = reader.ReadDoubleArray(GetName("GOST20889_PulleyDiameters.txt"));
+            GOST20889PulleyDiameters = reader.ReadDoubleArray(GetName("GOST20889_PulleyDiameters.txt"));
             DIN2211Table1 = SerializeUtils.LoadXmlResource<StandardTable<DIN2211Tabelle1Row>>(GetName("DIN2211Table1"));
             GOST20889Table2 = SerializeUtils.LoadXmlResource<StandardTable<GOST20889Table2Row>>(GetName("GOST20889Table2"));
             GOSTR50641Table2 = SerializeUtils.LoadXmlResource<StandardTable<GOSTR50641Table2Row>>(GetName("GOSTR50641Table2"));
