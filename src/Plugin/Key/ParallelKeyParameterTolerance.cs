@@ -161,18 +161,17 @@ namespace TFlex.Gears.Plugin.Key
 
         private void SetSelectedTolerance(KeyJointIntermediateRecalculationData data)
         {
-            // ElementAt(0) throws when the list is empty, for example with a custom key, so these
-            // flags must only be set when a fit exists.
+            // An empty list, for example with a custom key, leaves no fit name.
             if (data.Options.ToolChanged)
             {
                 // A changed tool picks the first fit in sorted order, replacing any earlier
                 // choice.
-                ShaftKeywayLength.Name = ShaftKeywayLength.AvailableTolerances.ElementAt(0);
+                ShaftKeywayLength.Name = ShaftKeywayLength.AvailableTolerances.ElementAtOrDefault(0) ?? "";
             }
             if (data.Options.TypeOfFitChanged)
             {
-                ShaftKeywayWidth.Name = ShaftKeywayWidth.AvailableTolerances.ElementAt(0);
-                HubKeywayWidth.Name = HubKeywayWidth.AvailableTolerances.ElementAt(0);
+                ShaftKeywayWidth.Name = ShaftKeywayWidth.AvailableTolerances.ElementAtOrDefault(0) ?? "";
+                HubKeywayWidth.Name = HubKeywayWidth.AvailableTolerances.ElementAtOrDefault(0) ?? "";
             }
         }
 
