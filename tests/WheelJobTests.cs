@@ -124,6 +124,34 @@ namespace TFlex.Gears.Tests
             Assert.Empty(Session.Document.Diagnostics);
         }
 
+        [Fact]
+        public void TheInnerRimKeepsTheFirstSpokeSlopeLevelUpToTheNextSpokeRow()
+        {
+            // Two ellipsoidal spoke rows under a compound worm-wheel rim, the first nearer its end
+            // of the rim than the second, with a 10 degree pattern taper and no construction edges.
+            var command = Session.Start("Wheel");
+            InsertElement(command, Resources.IDS_Wheel_Model_Spokes);
+            InsertElement(command, Resources.IDS_Wheel_Model_Spokes);
+            ExampleHost.Session.PressOk(command);
+            var wheel = (WheelOperation)Session.Document.GetObjects().OfType<ExternalOperation>().Single().ConstObject;
+            wheel.Input.Rim.TypeOfGearOnRims.Set(0, 0, TFlex.Gears.Plugin.Connector.Wheel.TypeOfGearOnRim.Worm);
+            wheel.Input.Rim.IsCompoundRim.Set(0, 0, true);
+            wheel.Input.Rim.MiddleDiameters.Parameters[0].Value = 230;
+            wheel.Input.Rim.WormFootDiameters.Parameters[0].Value = 260;
+            wheel.Input.Model.PatternTaper.Value = 10;
+            wheel.Input.Model.FacetConstructionEdgeUniversalType = TFlex.Gears.Plugin.Connector.Wheel.FacetEdgeType.None;
+            wheel.Input.Spokes.OffsetsX.Parameters[0].Value = 15;
+            wheel.Input.Spokes.InnerLength.Parameters[0].Value = 10;
+            wheel.Input.Spokes.InnerLength.Parameters[1].Value = 10;
+            var calculation = new TFlex.Gears.Plugin.Connector.Wheel.WheelModelDataCalculation(wheel.Input);
+            Assert.True(calculation.Run(true, false));
+
+            // Point 1 ends the first slope and point 2 carries it on level; the last slope is lower.
+            var innerSurface = calculation.WheelAssembly_wA.InnerRims[0].Parameters.RotationEntitySections[0].Section;
+            Assert.True(innerSurface[1].Z > innerSurface[4].Z + 1);
+            Assert.Equal(innerSurface[1].Z, innerSurface[2].Z, 6);
+        }
+
         /// <summary>Opens the tab of a part list and presses its Insert button, as a user does.</summary>
         private static SimpleListControl InsertElement(PluginCommand command, string listLabel)
         {

@@ -324,7 +324,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     {
                         // Points 2 and missingSection - 2 were already set to the slope heights
                         // above, so only the points strictly between them are levelled.
-                        for (int pointIndex = 2; pointIndex < missingSection - 2; pointIndex++)
+                        for (int pointIndex = 3; pointIndex < missingSection - 2; pointIndex++)
                         {
                             WheelAssembly_wA.InnerRims[numberOfInnerRim].Parameters.RotationEntitySections.ElementAt(0).Section.ElementAt(pointIndex).Z = newInnerDiameterUnited;
                         }
