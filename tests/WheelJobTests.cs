@@ -183,6 +183,26 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void AHubTakesTheWheelsConstructionEdgeOnItsCorners()
+        {
+            var hub = new TFlex.Gears.Plugin.Connector.Wheel.Hub { HubLength_hL = 100, HubOuterDiameter_hOD = 100, HubLeftInnerDiameter_hLID = 50, HubRightInnerDiameter_hRID = 50 };
+            hub.CalculationHubOutParameters();
+            var modelData = new TFlex.Gears.Plugin.Connector.Wheel.WheelTypeModelData();
+            modelData.UniversalConstructionEdge.EdgeType = TFlex.Gears.Plugin.Connector.Wheel.FacetEdgeType.Rounded;
+            modelData.UniversalConstructionEdge.RadiusValue = 2;
+
+            Assert.True(hub.AddInnerFacets(modelData));
+            Assert.True(hub.AddOuterFacets(modelData));
+
+            // The bore corners (sections 5 and 3) and the outer corners (7 and 1) are rounded by 2.
+            var sections = hub.Parameters.RotationEntitySections;
+            Assert.Equal((2.0, 25.0, 2.0), (sections[5].Section[0].X, sections[5].Section[0].Z, sections[5].Section[1].Rounding));
+            Assert.Equal((100.0, 27.0, 2.0), (sections[3].Section[0].X, sections[3].Section[0].Z, sections[3].Section[1].Rounding));
+            Assert.Equal((0.0, 48.0, 2.0), (sections[7].Section[0].X, sections[7].Section[0].Z, sections[7].Section[1].Rounding));
+            Assert.Equal((98.0, 50.0, 2.0), (sections[1].Section[0].X, sections[1].Section[0].Z, sections[1].Section[1].Rounding));
+        }
+
+        [Fact]
         public void WheelConstructionLinesCrossWhereTheyShould()
         {
             // Lines at +45 and -45 degrees cross at (1, 1), inside the allowed X range.

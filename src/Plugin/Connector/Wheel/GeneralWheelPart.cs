@@ -32,7 +32,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         public bool AddInnerFacets(WheelTypeModelData typeModelData)
         {
             var success = true;
-            WheelFacetEdge leftFacet = null, rightFacet = null;
+            WheelFacetEdge leftFacet = typeModelData.UniversalConstructionEdge, rightFacet = typeModelData.UniversalConstructionEdge;
             if (!AddEdgeFacet(5, rightFacet))
                 success = false;
             if (!AddEdgeFacet(3, leftFacet))
@@ -47,7 +47,10 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
         public bool AddOuterFacets(WheelTypeModelData typeModelData)
         {
             var success = true;
-            WheelFacetEdge leftFacet = null, rightFacet = null;
+            // The right edge takes the opposite reversal flag, as on the hub's outer edges, so the
+            // two corners mirror each other.
+            WheelFacetEdge leftFacet = typeModelData.UniversalConstructionEdge,
+                rightFacet = new WheelFacetEdge(typeModelData.UniversalConstructionEdge) { IsFacetReversed = !typeModelData.UniversalConstructionEdge.IsFacetReversed };
             if (!AddEdgeFacet(7, leftFacet))
                 success = false;
             if (!AddEdgeFacet(1, rightFacet))
