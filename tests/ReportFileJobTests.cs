@@ -129,5 +129,27 @@ namespace TFlex.Gears.Tests
             AssertRow(rows, Constants.NominalParameters.PitchDiameter.Name, "40", "80");
             AssertRow(rows, Constants.NominalParameters.CentralDistance.Name, "60");
         }
+
+        [Fact]
+        public void GearPairReportListsTheGearsCutterWhenOnlyTheGearIsCutByOne()
+        {
+            var pair = new CreateGearCommand(Session.Plugin, Session.Document).GearPair;
+            pair.Parameters.GearManufacturingType = GearManufacturingType.RoundedRack;
+            pair.Parameters.GearManufacturingTypeGear = GearManufacturingType.GearCutter;
+            pair.Parameters.GearCutterInput.GearCutterTeethNumber = 25;
+            CylindricalGearingJobTests.PressOk(Session.Document, pair);
+            pair = Operation<GearPair>();
+
+            var materials = new MaterialLoader(Session.Document);
+            materials.ReloadMaterialParameters(pair);
+            var calculated = new CalculatedGearData(pair, materials);
+            var filler = new MainParametersReportFiller();
+            var options = new CalculationOptions();
+            filler.PrepareOptions(options);
+            calculated.Recalculate(options);
+            var rows = ReportRows(filler, builder => filler.FillReport(builder, pair.Parameters, calculated));
+
+            AssertRow(rows, Resources.IDS_GearCutterTeethNumber, "25");
+        }
     }
 }

@@ -351,9 +351,7 @@ namespace TFlex.Gears.Plugin
                 table.AddRow(Resources.IDS_ToolSelectionLabel_Gear, data.GearManufacturingTypeGear.GetDescription());
             }
 
-            // Gear cutter rows check the pinion-side manufacturing type, not
-            // GearManufacturingTypeGear.
-            if (data.GearManufacturingType == GearManufacturingType.GearCutter)
+            if (data.GearManufacturingTypeGear == GearManufacturingType.GearCutter)
             {
                 if (data.BuildType3D == BuildType3D.Gear || data.BuildType3D == BuildType3D.PinionAndGear)
                 {
