@@ -1,6 +1,8 @@
 using System.Linq;
+using TFlex.Dialogs;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Connector.Wheel;
+using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Wheel;
 using TFlex.Model.Model3D;
@@ -59,6 +61,24 @@ namespace TFlex.Gears.Tests
             // Only the two pinion entries stay queued; the gear the rim carries stays on it.
             Assert.Equal(new[] { (int)GearFacetParameters.Pinion, (int)GearFacetParameters.Pinion },
                 wheel.Input.ProxiesOnRimsToDelete.Select(p => p.EntityNumber));
+        }
+
+        [Fact]
+        public void DeletingTheFirstHubLeavesTheNextHubItsSteps()
+        {
+            // The user adds a second hub, then selects the first one and deletes it.
+            var command = Session.Start("Wheel");
+            var hubList = ExampleHost.Session.Controls(command).OfType<SimpleListControl>()
+                .Single(c => c.Parent?.Label == Resources.IDS_Wheel_Model_Hub);
+            hubList.UserPressButton(hubList.Buttons[ListControlStandardButton.Insert]);
+            hubList.UserSelectRow(0);
+            hubList.UserPressButton(hubList.Buttons[ListControlStandardButton.Delete]);
+            ExampleHost.Session.PressOk(command);
+
+            var wheel = (WheelOperation)Session.Document.GetObjects().OfType<ExternalOperation>().Single().ConstObject;
+            Assert.Equal(1, wheel.Input.Hub.Count);
+            // The hub left keeps step 1, with its 25 mm default length.
+            Assert.Equal(25, wheel.Input.Hub.InnerStepLengths.GetParameter(0, 1).Value);
         }
     }
 }

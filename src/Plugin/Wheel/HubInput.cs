@@ -463,6 +463,10 @@ namespace TFlex.Gears.Plugin.Wheel
             OuterStepIDs.RemoveAt(index);
 
             RealParametersArrays.Remove(index);
+            // Step slots 0 and 1 are removed from the hub's own row before RemoveEntity drops
+            // that row, the reverse of Insert.
+            RealParameters2DArrays.RemoveStep(index, 0);
+            RealParameters2DArrays.RemoveStep(index, 1);
             RealParameters2DArrays.RemoveEntity(index);
 
             FacetEdgeLeftTypes.RemoveAt(index);
@@ -500,10 +504,6 @@ namespace TFlex.Gears.Plugin.Wheel
             ConeEnterSelects.RemoveAt(index);
             ConeSideSelects.RemoveAt(index);
             PrototypePathString.RemoveAt(index);
-
-            // Step slots 0 and 1 are removed after RemoveEntity has already dropped the hub's row.
-            RealParameters2DArrays.RemoveStep(index, 0);
-            RealParameters2DArrays.RemoveStep(index, 1);
         }
 
         public override void Resize(int newCount)
