@@ -80,5 +80,17 @@ namespace TFlex.Gears.Tests
             // The hub left keeps step 1, with its 25 mm default length.
             Assert.Equal(25, wheel.Input.Hub.InnerStepLengths.GetParameter(0, 1).Value);
         }
+
+        [Fact]
+        public void EditingAWheelKeepsItsRimsLcsOffset()
+        {
+            ExampleHost.Session.PressOk(Session.Start("Wheel"));
+            var operation = Session.Document.GetObjects().OfType<ExternalOperation>().Single();
+            ((WheelOperation)operation.ConstObject).Input.Rim.LCSOffsetsX.Parameters[0].Value = 7;
+
+            ExampleHost.Session.PressOk(Session.Start("Wheel", operation));
+
+            Assert.Equal(7, ((WheelOperation)operation.ConstObject).Input.Rim.LCSOffsetsX.Parameters[0].Value);
+        }
     }
 }

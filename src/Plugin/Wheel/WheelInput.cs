@@ -216,7 +216,7 @@ namespace TFlex.Gears.Plugin.Wheel
             yield return Rim.GloboidWormWidths;
             yield return Rim.GloboidWormMaxRootDiameters;
             yield return Rim.OffsetsX;
-            yield return Hub.LCSOffsetsX;
+            yield return Rim.LCSOffsetsX;
             yield return Rim.OffsetGearsX;
             yield return Rim.BindingOffsetsX;
             yield return Rim.OffsetXGearLCS;
