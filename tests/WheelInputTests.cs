@@ -92,5 +92,20 @@ namespace TFlex.Gears.Tests
 
             Assert.Equal(7, ((WheelOperation)operation.ConstObject).Input.Rim.LCSOffsetsX.Parameters[0].Value);
         }
+
+        [Fact]
+        public void AStepNameTheUserTypedIsSavedIntoTheStep()
+        {
+            ExampleHost.Session.PressOk(Session.Start("Wheel"));
+            var wheel = (WheelOperation)Session.Document.GetObjects().OfType<ExternalOperation>().Single().ConstObject;
+            var control = new WheelStepNameControl();
+            control.TextChanged += control.NameControl_TextChanged;
+            control.Text = "Bore";
+
+            control.SaveWheelElementName(wheel.Input.Hub.InnerStepNames.Get(0, 0));
+
+            Assert.Equal("Bore", wheel.Input.Hub.InnerStepNames.Get(0, 0).Name);
+            Assert.True(wheel.Input.Hub.InnerStepNames.Get(0, 0).IsUserDefined);
+        }
     }
 }

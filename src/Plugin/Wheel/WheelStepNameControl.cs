@@ -82,13 +82,13 @@ namespace TFlex.Gears.Plugin.Wheel
 				{
 					// Если пользователь выбрал свое имя
 					isNameInputStarted = false;
-					elementName = new WheelElementName(Text, elementName.PlaceHolderName, true);
+					elementName.Assign(new WheelElementName(Text, elementName.PlaceHolderName, true));
 				}
 				else
 				{
 					// Если был запущен ввод, но ничего не ввел, то возвращается обычное имя
 					isNameInputStarted = false;
-					elementName = new WheelElementName(string.Empty, elementName.PlaceHolderName, false);
+					elementName.Assign(new WheelElementName(string.Empty, elementName.PlaceHolderName, false));
 				}
 			}
 		}
