@@ -67,6 +67,16 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void AMaximumSpeedBelowTheCriticalSpeedMeansNoImpact()
+        {
+            var data = RunWithEndurance("100000");
+
+            // vmax = 5 m/s against vk = 5.867 m/s of the 1.4 x 10 mm spring: the ratio is 0.85, not 852.
+            Assert.Equal(5.8668, data.CriticalVelocity_vk.Value, 4);
+            Assert.False(new SpringGOST13765TableSelection(data).ImpactionCheck);
+        }
+
+        [Fact]
         public void AnEnduranceBeyondClassTwoTakesAClassOneSpring()
         {
             var data = RunWithEndurance("10000000");

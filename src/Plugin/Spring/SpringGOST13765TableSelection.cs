@@ -653,7 +653,7 @@ namespace TFlex.Gears.Plugin.Spring
         {
             return Unit.Convert(
                 speed.Unit,
-                StandardUnits.Velocity.MillimeterPerSecond,
+                StandardUnits.Velocity.MeterPerSecond,
                 speed.Value);
         }
         /// <summary>
