@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using TFlex.Dialogs;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Spring;
 using TFlex.Model.Model3D;
@@ -74,6 +75,22 @@ namespace TFlex.Gears.Tests
             // vmax = 5 m/s against vk = 5.867 m/s of the 1.4 x 10 mm spring: the ratio is 0.85, not 852.
             Assert.Equal(5.8668, data.CriticalVelocity_vk.Value, 4);
             Assert.False(new SpringGOST13765TableSelection(data).ImpactionCheck);
+        }
+
+        [Fact]
+        public void AFixedWorkingForceStillTakesASpringWithinTheClearanceWindow()
+        {
+            // The user unlocks F2 (F2 = 80 N fixed): F3 is still sought within F2 / (1 - δ), 84..107 N.
+            var command = Session.Start("MachinerySpring");
+            ExampleHost.Session.Controls(command).OfType<NumericInputControl>()
+                .Single(c => c.Label == "Compression spring loads working deformation force f 2").LockState = CheckState.Unchecked;
+            ExampleHost.Session.PressOk(command);
+
+            var spring = Session.Document.GetObjects().OfType<ExternalOperation>()
+                .Select(operation => operation.ConstObject).OfType<MachinerySpringOperation>().Single();
+            var data = Assert.IsType<CompressionSpringGost13765Input>(spring.Input.Data);
+            Assert.True(data.WorkingDeformationForce_F2.UseValue);
+            Assert.Equal(59.26, data.SingleTurnRigidity_c1.Value, 6);
         }
 
         [Fact]

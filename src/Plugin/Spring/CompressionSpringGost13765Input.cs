@@ -123,7 +123,7 @@ namespace TFlex.Gears.Plugin.Spring
 
         #region Результаты расчета
         // Максимальная нагрузка (деформация) пружины
-        public DoubleUnitParameter MaxDeformationForce_F3 { get; set; } = new DoubleUnitParameter(0, StandardUnits.Force.Newton);
+        public DoubleDefaultUnitParameter MaxDeformationForce_F3 { get; set; } = new DoubleDefaultUnitParameter(0, StandardUnits.Force.Newton);
 
         // Жкск-ть одного витка
         public DoubleDefaultUnitParameter SingleTurnRigidity_c1 { get; set; } = new DoubleDefaultUnitParameter(0, _rigidity);

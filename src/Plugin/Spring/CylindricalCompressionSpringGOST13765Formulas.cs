@@ -75,15 +75,15 @@ namespace TFlex.Gears.Plugin.Spring
         }
 
         /// <summary>
-        /// When the user has fixed the working force F2, that parameter is returned as F3 itself.
+        /// When the user has fixed the maximum force F3, that parameter is returned itself.
         /// Otherwise F3 = F2/(1 − δ); for example 80 N with δ = 0.2 gives 100 N. δ = 1 divides by
         /// zero.
         /// </summary>
         internal DoubleDefaultUnitParameter MaxSpringDeformationForce_F3(double F2, double deltaSmall)
         {
-            if (_input.WorkingDeformationForce_F2.UseValue)
+            if (_input.MaxDeformationForce_F3.UseValue)
             {
-                return _input.WorkingDeformationForce_F2;
+                return _input.MaxDeformationForce_F3;
             }
             else
             {
