@@ -55,6 +55,15 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void TheMaximumForceOfThePickedSpringIsGiven()
+        {
+            var data = RunWithEndurance("100000");
+
+            // The 1.4 x 10 mm spring of GOST 13770 takes F3 = 101 N at its maximum deformation.
+            Assert.Equal(101, data.MaxDeformationForce_F3.Value, 6);
+        }
+
+        [Fact]
         public void TheWindingDirectionAndTheMaximumVelocityAreSetOnThePanel()
         {
             // Both controls are on the panel (the run fails on a control it cannot find).

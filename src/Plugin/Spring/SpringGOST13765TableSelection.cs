@@ -354,6 +354,7 @@ namespace TFlex.Gears.Plugin.Spring
             RecalculateSelectedSprings(SelectedByCalculation);
             // Everything from here on is derived from the selected row. With no selection, these
             // are the zero-based values.
+            input.MaxDeformationForce_F3.Set(MaxDeformationForce_F3);
             input.SingleTurnRigidity_c1.Set(SingleTurnRigidity_c1);
             input.MaxDeflectionOfSingleTurn_s3tick.Set(MaxDeflectionOfSingleTurn_s3tick);
             input.PreStressLoad_F0.Set(PreStressLoad_F0);
