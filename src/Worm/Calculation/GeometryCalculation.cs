@@ -3639,7 +3639,7 @@ namespace TFlex.Gears.Worm.Calculation
                 paramGostEntity.Angle.ReferenceLeadAngle_gamma, typeModelData.BasicRack.ThicknessCoeff_star_s);
             paramGostEntity.ContDimension.HeightChord_ha1 = StandardParameters.GostParameters.HeightChordCalc(typeModelData.AxialModule_m,
                 paramGostEntity.Angle.ReferenceLeadAngle_gamma, typeModelData.BasicRack.AddendumCoefficient_star_ha1, 
-                paramGostEntity.ContDimension.ChordThickness_sa1);
+                paramGostEntity.ContDimension.ChordThickness_sa1, paramGostEntity.Diameter.ReferenceDiameter_d.Worm);
             // Roll diameter for worm measurement is 1.67·m. For example, m = 5 gives 8.35.
             paramGostEntity.ContDimension.RollDiameter_D = 1.67 * typeModelData.AxialModule_m;
             paramGostEntity.ContDimension.RollDimension_M1 = StandardParameters.GostParameters.DimensionByRollCalc(typeModelData.AxialModule_m,

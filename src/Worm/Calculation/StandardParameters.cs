@@ -59,7 +59,8 @@ namespace TFlex.Gears.Worm.Calculation
                 standardOutParameters.Gost.HeightChordWorm = GostParameters.HeightChordCalc(gearData0.WormStandardGeometricalParameters.Module.AxialModule_mx1,
                                                                                             gearData0.WormStandardGeometricalParameters.Angle.ReferenceLeadAngle_gammam1,
                                                                                             gearData0.WormTypeModelData.BasicRack.AddendumCoefficient_star_ham.Worm,
-                                                                                            standardOutParameters.Gost.ChordWorm);
+                                                                                            standardOutParameters.Gost.ChordWorm,
+                                                                                            gearData0.WormStandardGeometricalParameters.DiameterAndRadius.ReferenceDiameter_dm.Worm);
                 // The thickness is passed already multiplied by π, and the roll diameter is read
                 // from the field set above.
                 standardOutParameters.Gost.DimensionByRollWorm = GostParameters.DimensionByRollCalc(gearData0.WormStandardGeometricalParameters.Module.AxialModule_mx1,

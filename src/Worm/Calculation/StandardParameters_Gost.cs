@@ -39,13 +39,14 @@ namespace TFlex.Gears.Worm.Calculation
             /// <param name="referenceLeadAngle_gamma">Делительный угол подъема γ</param>
             /// <param name="addendumCoefficient_star_ha1">Коэффициент высоты головки исходного производящего контура червяка ha1</param>
             /// <param name="chordThickness_sa1">Толщина зуба по хорде червяка sa1</param>
+            /// <param name="wormReferenceDiameter_d1">Делительный диаметр червяка d1</param>
             /// <returns></returns>
-            public static double HeightChordCalc(double axialModule_m, double referenceLeadAngle_gamma, double addendumCoefficient_star_ha1, double chordThickness_sa1)
+            public static double HeightChordCalc(double axialModule_m, double referenceLeadAngle_gamma, double addendumCoefficient_star_ha1, double chordThickness_sa1, double wormReferenceDiameter_d1)
             {
-                // h = ha*·m + 0.5·s·tan(0.5·asin(s·sin²γ)). With γ = 0 the correction term
+                // h = ha*·m + 0.5·s·tan(0.5·asin(s·sin²γ / d1)). With γ = 0 the correction term
                 // vanishes, so ha* = 1 and m = 4 give 4. The asin argument must stay within [-1,
                 // 1], otherwise the result is NaN.
-                return addendumCoefficient_star_ha1 * axialModule_m + 0.5 * chordThickness_sa1 * Math.Tan(0.5 * Math.Asin(chordThickness_sa1 * Math.Pow(Math.Sin(referenceLeadAngle_gamma), 2)));
+                return addendumCoefficient_star_ha1 * axialModule_m + 0.5 * chordThickness_sa1 * Math.Tan(0.5 * Math.Asin(chordThickness_sa1 * Math.Pow(Math.Sin(referenceLeadAngle_gamma), 2) / wormReferenceDiameter_d1));
             }
 
             /// <summary>
