@@ -5,6 +5,7 @@ using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Gears.Worm;
+using TFlex.Gears.Worm.Calculation;
 using TFlex.Model.Model3D;
 using Xunit;
 
@@ -81,6 +82,24 @@ namespace TFlex.Gears.Tests
             Assert.Equal(28.980, physical.RadbreiteByDin_b2H, 1e-3);
             Assert.False(physical.MeanHertzianStress_pstarm.ValidRangeByStandard);
             Assert.False(physical.MeanLubricantFilmThickness_hstar.ValidRangeByStandard);
+        }
+
+        /// <summary>
+        /// The copies of a GOST 19650 pair that the wheel profiles are cut from keep the pair's
+        /// generating tool (m₀ = 4, q₀ = 9).
+        /// </summary>
+        [Fact]
+        public void GostCutterCopiesKeepTheToolRack()
+        {
+            var gearData = new CalculatedWormGearData(Run("gost"), Session.Document)
+                .Recalculate(WormCalculationOptions.Intermediate, false).WormGearData;
+            var geometry = gearData.WormStandardGeometricalParameters;
+
+            var copies = new WheelOffsetParam(geometry, gearData.WormTypeModelData, geometry);
+
+            Assert.Equal(4, copies.TypeModelDataByWormCutter.ToolGost.Module_m0, 9);
+            Assert.Equal(9, copies.TypeModelDataByWormCutter.ToolGost.DiameterQuotient_q0, 9);
+            Assert.Equal(4, copies.GeomParamByWormCutter.ToolGost.Module_m0, 9);
         }
 
         /// <summary>

@@ -253,6 +253,20 @@ namespace TFlex.Gears.Worm.Calculation
                 ThicknessCoeff_star_s = BasicRackGost.ThicknessCoeff_star_s,
                 CurvatureCoeff_star_rof1 = BasicRackGost.CurvatureCoeff_star_rof1
             },
+            ToolGost = {
+                PressureAngle_Alfa = ToolGost.PressureAngle_Alfa,
+                DepthCoeff_star_h1 = ToolGost.DepthCoeff_star_h1,
+                AddendumCoeff_star_ha1 = ToolGost.AddendumCoeff_star_ha1,
+                DedendumCoeff_star_hf1 = ToolGost.DedendumCoeff_star_hf1,
+                RadialGapCoef_star_c = { Wheel = ToolGost.RadialGapCoef_star_c.Wheel, Worm = ToolGost.RadialGapCoef_star_c.Worm },
+                ThicknessCoeff_star_s = ToolGost.ThicknessCoeff_star_s,
+                CurvatureCoeff_star_rof1 = ToolGost.CurvatureCoeff_star_rof1,
+                CurvatureCoeff_star_ro0 = ToolGost.CurvatureCoeff_star_ro0,
+                TeethNumber_z10 = ToolGost.TeethNumber_z10,
+                Module_m0 = ToolGost.Module_m0,
+                DiameterQuotient_q0 = ToolGost.DiameterQuotient_q0,
+                ReferenceLeadAngle_gamma0 = ToolGost.ReferenceLeadAngle_gamma0
+            },
             WormLeadAngleType = WormLeadAngleType,
             WormAdditional = {
                 WormFaceWidth_b1 = WormAdditional.WormFaceWidth_b1,

@@ -889,6 +889,20 @@ namespace TFlex.Gears.Worm.Calculation
 			geomParams.BasicRackGost.RadialGapCoef_star_c.Worm = this.BasicRackGost.RadialGapCoef_star_c.Worm;
 			geomParams.BasicRackGost.ThicknessCoeff_star_s = this.BasicRackGost.ThicknessCoeff_star_s;
 
+			geomParams.ToolGost.PressureAngle_Alfa = this.ToolGost.PressureAngle_Alfa;
+			geomParams.ToolGost.DepthCoeff_star_h1 = this.ToolGost.DepthCoeff_star_h1;
+			geomParams.ToolGost.AddendumCoeff_star_ha1 = this.ToolGost.AddendumCoeff_star_ha1;
+			geomParams.ToolGost.DedendumCoeff_star_hf1 = this.ToolGost.DedendumCoeff_star_hf1;
+			geomParams.ToolGost.RadialGapCoef_star_c.Wheel = this.ToolGost.RadialGapCoef_star_c.Wheel;
+			geomParams.ToolGost.RadialGapCoef_star_c.Worm = this.ToolGost.RadialGapCoef_star_c.Worm;
+			geomParams.ToolGost.ThicknessCoeff_star_s = this.ToolGost.ThicknessCoeff_star_s;
+			geomParams.ToolGost.CurvatureCoeff_star_rof1 = this.ToolGost.CurvatureCoeff_star_rof1;
+			geomParams.ToolGost.CurvatureCoeff_star_ro0 = this.ToolGost.CurvatureCoeff_star_ro0;
+			geomParams.ToolGost.TeethNumber_z10 = this.ToolGost.TeethNumber_z10;
+			geomParams.ToolGost.Module_m0 = this.ToolGost.Module_m0;
+			geomParams.ToolGost.DiameterQuotient_q0 = this.ToolGost.DiameterQuotient_q0;
+			geomParams.ToolGost.ReferenceLeadAngle_gamma0 = this.ToolGost.ReferenceLeadAngle_gamma0;
+
 			// A plain double is copied by value.
 			geomParams.CentreDistance_a = this.CentreDistance_a;
 
