@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using TFlex.Command;
 using TFlex.Dialogs;
+using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.Worm;
 using TFlex.Gears.Worm;
@@ -72,6 +74,32 @@ namespace TFlex.Gears.Tests
             Assert.True(din.Parameter_ffalfa2.Value > 0);
             Assert.Equal(din.Parameter_ffalfa2.Value, results.Parameter_ffalfa2.Value, 6);
             Assert.Equal(results.Parameter_ffalfa1.Value, results.Parameter_ffalfa2.Value, 6);
+        }
+
+        /// <summary>
+        /// The DIN 3967 table of the accuracy report captions each limit tooth thickness row by
+        /// its own parameter: normal max and min, axial max and min.
+        /// </summary>
+        [Fact]
+        public void DinAccuracyReportCaptionsEachToothThicknessRow()
+        {
+            Assert.False(Run("WormGearing", "42").IsRunning);
+            var pair = (WormGearPair)Assert.Single(WormOperations()).ConstObject;
+            var data = new CalculatedWormGearData(pair, null).Recalculate(WormCalculationOptions.AccuracyDin, false);
+            var builder = ReportTemplateBuilder.NewInstance();
+            new AccuracyReport().FillReport(builder, pair.Input, data);
+
+            string html;
+            using (var export = new FastReport.Export.Html.HTMLExport { SinglePage = true })
+            using (var stream = new MemoryStream())
+            {
+                builder.Build().Export(export, stream);
+                html = System.Text.Encoding.UTF8.GetString(stream.ToArray());
+            }
+
+            Assert.Contains(Resources.IDS_WormGearing_Accuracy_DinResults_Parameter_NormalToothThicknessMin, html);
+            Assert.Contains(Resources.IDS_WormGearing_Accuracy_DinResults_Parameter_AxialToothThicknessMax, html);
+            Assert.Contains(Resources.IDS_WormGearing_Accuracy_DinResults_Parameter_AxialToothThicknessMin, html);
         }
 
         /// <summary>

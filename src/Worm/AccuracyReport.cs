@@ -287,21 +287,19 @@ namespace TFlex.Gears.Worm
                 Worm = calculatedData.ThicknessByTolerance.NormalToothThicknessMin.Worm,
                 Wheel = calculatedData.ThicknessByTolerance.NormalToothThicknessMin.Wheel,
             };
-            // These four thickness rows, including the minimum and axial ones, use the
-            // NormalToothThicknessMax caption.
-            table1.AddRow(Constants.WormAccuracyParametersDin.NormalToothThicknessMax, pair2, false, "");
+            table1.AddRow(Constants.WormAccuracyParametersDin.NormalToothThicknessMin, pair2, false, "");
             var pair3 = new WormDoublePair
             {
                 Worm = calculatedData.ThicknessByTolerance.AxialToothThicknessMax.Worm,
                 Wheel = calculatedData.ThicknessByTolerance.AxialToothThicknessMax.Wheel,
             };
-            table1.AddRow(Constants.WormAccuracyParametersDin.NormalToothThicknessMax, pair3, false, "");
+            table1.AddRow(Constants.WormAccuracyParametersDin.AxialToothThicknessMax, pair3, false, "");
             var pair4 = new WormDoublePair
             {
                 Worm = calculatedData.ThicknessByTolerance.AxialToothThicknessMin.Worm,
                 Wheel = calculatedData.ThicknessByTolerance.AxialToothThicknessMin.Wheel,
             };
-            table1.AddRow(Constants.WormAccuracyParametersDin.NormalToothThicknessMax, pair4, false, "");
+            table1.AddRow(Constants.WormAccuracyParametersDin.AxialToothThicknessMin, pair4, false, "");
             table1.AddRow(Constants.WormAccuracyParametersDin.NormalBacklashMax, calculatedData.ThicknessByTolerance.NormalBacklashMax, false, "");
             table1.AddRow(Constants.WormAccuracyParametersDin.NormalBacklashMin, calculatedData.ThicknessByTolerance.NormalBacklashMin, false, "");
             table1.AddRow(Constants.WormAccuracyParametersDin.AxialBacklashMax, calculatedData.ThicknessByTolerance.AxialBacklashMax, false, "");
