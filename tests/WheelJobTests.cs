@@ -152,6 +152,38 @@ namespace TFlex.Gears.Tests
             Assert.Equal(innerSurface[1].Z, innerSurface[2].Z, 6);
         }
 
+        [Fact]
+        public void ARimThatTakesItsGearShowsTheGearAtBothBoundEnds()
+        {
+            // A worm pair, and a wheel whose rim takes the pair's worm wheel (the gear moves to the
+            // wheel) with both of its ends bound to the pair.
+            var worm = Session.Start("WormGearing");
+            Assert.Empty(ExampleHost.Session.Apply(worm, new Dictionary<string, string> { ["Worm gearing wheel"] = "42" }));
+            ExampleHost.Session.PressOk(worm);
+            var pair = Session.Document.GetObjects().OfType<ExternalOperation>().Single();
+            var command = Session.Start("Wheel");
+            ExampleHost.Session.PressOk(command);
+            var operation = Session.Document.GetObjects().OfType<ExternalOperation>().Single(o => o != pair);
+            var wheel = (WheelOperation)operation.ConstObject;
+            wheel.Input.Rim.TypeOfGearOnRims.Set(0, 0, TFlex.Gears.Plugin.Connector.Wheel.TypeOfGearOnRim.Worm);
+            wheel.Input.Rim.TypeOfBindingWithGears.Set(0, 0, TFlex.Gears.Plugin.Connector.Wheel.TypeOfBindingWithGear.MoveGearToWheel);
+            foreach (var position in new[] { TFlex.Gears.Plugin.Connector.Wheel.BindingPosition.Start, TFlex.Gears.Plugin.Connector.Wheel.BindingPosition.End })
+                wheel.Input.Model.BindingMaster.AddBinding(new TFlex.Gears.Plugin.Wheel.WheelBinding
+                {
+                    ObjectId = (ulong)pair.ObjectId, Owner = TFlex.Gears.Plugin.Connector.Wheel.WheelEntity.Rim, OwnerId = wheel.Input.Rim.IDs[0], BindingPosition = position,
+                });
+            var edit = Session.Start("Wheel", operation);
+
+            // Each of the rim's binding groups shows the pair, not the edge or LCS picker.
+            var rimGroup = ExampleHost.Session.Controls(edit).Single(c => c.Label == "Wheel rim length").Parent;
+            foreach (var header in new[] { Resources.IDS_Wheel_Model_Start_Binding_Position, Resources.IDS_Wheel_Model_End_Binding_Position })
+            {
+                var frame = rimGroup.Descendants().OfType<FrameControl>().Single(f => f.HeaderText == header);
+                var selects = frame.Descendants().OfType<ObjectSelectControl>().Where(c => c.Label == Resources.IDS_Shaft_Geometry_BindingObject).ToList();
+                Assert.Equal((true, false), (selects[0].IsVisible, selects[1].IsVisible));
+            }
+        }
+
         /// <summary>Opens the tab of a part list and presses its Insert button, as a user does.</summary>
         private static SimpleListControl InsertElement(PluginCommand command, string listLabel)
         {

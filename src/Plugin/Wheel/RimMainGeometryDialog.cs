@@ -774,8 +774,8 @@ namespace TFlex.Gears.Plugin.Wheel
             var bindingEnd = handler.Input.Model.BindingMaster.GetBindingByItemData(
                   WheelEntity.Rim, rimId, BindingPosition.End);
 
-            // A start binding to a plugin-created external operation switches the start group to
-            // plugin entity mode. Every other case uses native mode.
+            // A binding to a plugin-created external operation switches its group (start or end)
+            // to plugin entity mode. Every other case uses native mode.
             if (bindingStart != null
                 && rim.TypeOfBindingWithGears.Get(index, stepIndex) == TypeOfBindingWithGear.MoveGearToWheel)
             {
@@ -795,9 +795,11 @@ namespace TFlex.Gears.Plugin.Wheel
             }
 
             if (bindingEnd != null
-                && rim.TypeOfBindingWithGears.Get(index, stepIndex) == TypeOfBindingWithGear.MoveGearToWheel)
+                && rim.TypeOfBindingWithGears.Get(index, stepIndex) == TypeOfBindingWithGear.MoveGearToWheel
+                && handler.Document.GetObjectById(bindingEnd.ObjectId) is ExternalOperation endOp)
             {
-                EntityStartBindingGroup.SetNativeMode();
+                UpdateObjectSelected(endOp, EntityEndBindingGroup.ObjectSelected);
+                EntityEndBindingGroup.SetPluginEntityMode(true, false);
             }
             else
             {
