@@ -99,13 +99,12 @@ namespace TFlex.Gears.Plugin.Wheel
               this.ElementList.Buttons.ElementAt<ListControlButton>(0).IsEnabled = false;
           }
         }
-        // The init flag is indexed before the range check, so an out-of-range index throws here
-        // instead of returning at the next check.
-        if (input.IsInitStage[index])
-          input.IsInitStage[index] = false;
-        // The current index is published to the model data only for a valid index.
+        // The current index is published to the model data only for a valid index; an
+        // out-of-range index returns before the init flag is indexed.
         if (!Utils.InRange(index, 0, input.Count))
           return;
+        if (input.IsInitStage[index])
+          input.IsInitStage[index] = false;
         if (handler.WheelModelData != null)
           handler.WheelModelData.CurrentHubIndex = index;
         if (isSaved)

@@ -66,11 +66,11 @@ namespace TFlex.Gears.Plugin.Wheel
       bool isSaved = handler.IsSaved;
       int selectedElementIndex = handler.SelectionData.Hub.SelectedElementIndex;
       HubInput hub = handler.Input.Hub;
-      // The init flag is indexed before the range check, so an invalid index throws here.
-      if (hub.IsInitStage[selectedElementIndex])
-        hub.IsInitStage[selectedElementIndex] = false;
+      // An index outside the hub list returns before anything is indexed.
       if (!Utils.InRange(selectedElementIndex, 0, hub.Count))
         return;
+      if (hub.IsInitStage[selectedElementIndex])
+        hub.IsInitStage[selectedElementIndex] = false;
       if (handler.WheelModelData != null)
         handler.WheelModelData.CurrentHubIndex = selectedElementIndex;
       // The connections tab is enabled only once the selected hub has been created.
