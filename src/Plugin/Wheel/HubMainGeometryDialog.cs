@@ -192,7 +192,6 @@ namespace TFlex.Gears.Plugin.Wheel
             var saved = handler.IsSaved;
             var index = handler.SelectionData.Hub.SelectedElementIndex;
             var stepIndex = 0;
-            var hubId = handler.Input.Hub.IDs[index];
             var input = handler.Input.Hub;
             // The index must lie in [0, Count) or nothing is touched.
             var isHubCorrect = index.InRange(0, input.Count);
@@ -200,6 +199,7 @@ namespace TFlex.Gears.Plugin.Wheel
             {
                 return;
             }
+            var hubId = handler.Input.Hub.IDs[index];
 
             this.LengthNumeric.IsVisible = 
             this.InnerDiameterNumeric.IsVisible = 
