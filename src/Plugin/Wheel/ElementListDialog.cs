@@ -125,15 +125,13 @@ namespace TFlex.Gears.Plugin.Wheel
               this.ElementList.Buttons.ElementAt<ListControlButton>(0).IsEnabled = false;
           }
         }
+        if (!Utils.InRange(index, 0, input.Count))
+          return;
         if (input.IsInitStage[index])
           input.IsInitStage[index] = false;
         if (handler.WheelModelData != null)
           handler.WheelModelData.CurrentRimIndex = index;
-        // The selected rim id is read from IDs[index] before the range check below, so it relies
-        // on index already being valid.
         handler.Wheel.Input.Rim.SelectedRimId = (ulong) handler.Wheel.Input.Rim.IDs[index];
-        if (!Utils.InRange(index, 0, input.Count))
-          return;
         if (!isSaved)
         {
           ModelDialog.FillElementList(this.ElementList, WheelEnumNames.GetDescription(ActiveElementType.Rim), input.Count);

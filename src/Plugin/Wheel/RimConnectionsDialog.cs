@@ -98,20 +98,19 @@ internal class RimConnectionsDialog : WheelEntityAbstractDialog
     {
         var isSaved                      = handler.IsSaved;
         var index                        = handler.SelectionData.Rim.SelectedElementIndex;
-        // Indexing IDs before the range check throws on an out-of-range selection, so the InRange
-        // guard below is never reached with a bad index.
-        _                                = handler.Input.Rim.IDs[index];
         var input                        = handler.Input.Rim;
         // Every per-step value on this page reads and writes step 0 only.
         var stepIndex                    = 0;
-
-        handler.Wheel.Input.Rim.SelectedRimId = (ulong)(
-            handler.Wheel.Input.Rim.IDs[index]);
 
         var isValidIndex = index.InRange(0, input.Count);
 
         if (!isValidIndex)
             return;
+
+        _                                = handler.Input.Rim.IDs[index];
+
+        handler.Wheel.Input.Rim.SelectedRimId = (ulong)(
+            handler.Wheel.Input.Rim.IDs[index]);
 
         ConnectedGearMasterGroup.UpdateData(handler);
 

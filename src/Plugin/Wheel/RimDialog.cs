@@ -71,9 +71,16 @@ namespace TFlex.Gears.Plugin.Wheel
             var isHubCreated = handler.IsSaved;
             var index = handler.SelectionData.Rim.SelectedElementIndex;
             var stepIndex = 0;
-            var id = handler.Input.Rim.IDs[index];
 
             var input = handler.Input.Rim;
+
+            var isValidIndex = GeneralUtils.Utils.InRange(index, 0, input.Count);
+            if (!isValidIndex)
+            {
+                return;
+            }
+
+            var id = handler.Input.Rim.IDs[index];
 
             // The init-stage flag is cleared on the first refresh of this rim, so it is true
             // during only one pass.
@@ -89,12 +96,6 @@ namespace TFlex.Gears.Plugin.Wheel
 
             // Records which rim is current so the wheel knows the active element.
             handler.Wheel.Input.Rim.SelectedRimId = (ulong)handler.Wheel.Input.Rim.IDs[index];
-
-            var isValidIndex = GeneralUtils.Utils.InRange(index, 0, input.Count);
-            if (!isValidIndex)
-            {
-                return;
-            }
 
             RimMainGeometryDialog.UpdateData(handler);
             RimConnectionsDialog.UpdateData(handler);

@@ -597,9 +597,19 @@ namespace TFlex.Gears.Plugin.Wheel
             }
 
             var stepIndex = 0;
-            var rimId = handler.Wheel.Input.Rim.IDs[index];
 
             var rim = handler.Input.Rim;
+
+            // The upper bound passed is rim.Count. The rest of the update runs only for an index
+            // this check accepts.
+            var inRange = Utils.InRange(index, 0, rim.Count);
+
+            if (!inRange)
+            {
+                return;
+            }
+
+            var rimId = handler.Wheel.Input.Rim.IDs[index];
 
             var innerRimIndex = 0;
 
@@ -619,15 +629,6 @@ namespace TFlex.Gears.Plugin.Wheel
 
             // The selected rim id on the wheel input follows the dialog's selected index.
             handler.Wheel.Input.Rim.SelectedRimId = (ulong)handler.Wheel.Input.Rim.IDs[index];
-
-            // The upper bound passed is rim.Count. The visibility and data exchange below run only
-            // for an index this check accepts.
-            var inRange = Utils.InRange(index, 0, rim.Count);
-
-            if (!inRange)
-            {
-                return;
-            }
 
             LengthNumeric.IsVisible = inRange;
             OuterDiameterNumeric.IsVisible = inRange;
