@@ -77,10 +77,10 @@ namespace TFlex.Gears.Plugin
             ShaftOperation constObject = externalOperation.ConstObject as ShaftOperation;
             ShaftOperation shaftOper = new ShaftOperation();
 
-            // References here are refreshed before DeepAssign, so the values copied from the
-            // stored object may replace them.
-            shaftOper.UpdateReferences(document);
+            // References are refreshed after DeepAssign, so the generator works with current
+            // references and not with the stored object's.
             shaftOper.DeepAssign(constObject, true);
+            shaftOper.UpdateReferences(document);
             shaftOper.UpdateChangeHandler(docHandler);
 
             ShaftGenerator shaftGenerator = new ShaftGenerator(
