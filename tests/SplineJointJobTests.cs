@@ -9,6 +9,9 @@ using TFlex.Model.Model3D.Geometry;
 using Xunit;
 using SplineType = TFlex.Gears.Plugin.Spline.SplineType;
 using StrSplineStandard = TFlex.Gears.Plugin.Spline.StrSplineStandard;
+using CalculationStandards = TFlex.Gears.Plugin.Spline.CalculationStandards;
+using FactorCalculationCases = TFlex.Gears.Plugin.Spline.FactorCalculationCases;
+using StressCalcGOST21425 = TFlex.Gears.Plugin.Spline.StressCalcGOST21425;
 
 namespace TFlex.Gears.Tests
 {
@@ -91,6 +94,31 @@ namespace TFlex.Gears.Tests
 
             Assert.False(edit.IsRunning);
             Assert.Equal(30, SplinedDetail(joint.ShaftFragment.Value, info.NativeShaft.OperationGuid).Angle.Value, 6);
+        }
+
+        [Fact]
+        public void TheFactorCaseChosenUnderGost21425IsKeptAndShownAgainOnEdit()
+        {
+            Settings.Instance.SplineSettings.StrSplineCalc = CalculationStandards.GOST21425;
+            var shaftEnd = AddBodyOfRevolution(Session.Document, "Shaft", 0, 0.013, 0, 0.1);
+            var hubEnd = AddBodyOfRevolution(Session.Document, "Hub", 0.013, 0.03, 0.06, 0.1);
+            var command = StartCreate();
+            Pick(command, 0, shaftEnd);
+            Pick(command, 1, hubEnd);
+            ExampleHost.Session.Controls(command).OfType<DialogModeSelect>().Single().UserSelect("Spline joint dialog mode strength");
+
+            // The user picks "only torque" of the three factor cases (the joint starts with the common load).
+            var cases = ExampleHost.Session.Controls(command).OfType<FactorCalculationCasesSelect>().Single();
+            cases.UserSelect(cases.Items[(int)FactorCalculationCases.OnlyTorque]);
+            ExampleHost.Session.PressOk(command);
+
+            var operation = Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
+            var method = Assert.IsType<StressCalcGOST21425>(((SplineJoint)operation.ConstObject).Input.StrengthInput.CalculationMethod);
+            Assert.Equal(FactorCalculationCases.OnlyTorque, method.Input.Main.FactorCalculationCases);
+
+            var edit = Session.Start("SplineJoint", operation);
+            ExampleHost.Session.Controls(edit).OfType<DialogModeSelect>().Single().UserSelect("Spline joint dialog mode strength");
+            Assert.Equal(FactorCalculationCases.OnlyTorque, ExampleHost.Session.Controls(edit).OfType<FactorCalculationCasesSelect>().Single().SelectedEnum);
         }
 
         /// <summary>The teeth array of the spline fragment that the spline operation of a part cuts with.</summary>

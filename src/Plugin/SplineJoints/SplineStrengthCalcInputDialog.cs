@@ -66,12 +66,17 @@ namespace TFlex.Gears.Plugin.SplineJoints
 				input.Run(dialogHandler.Input);
 				this.CalculationStandardsSelect.SelectedEnum = CalculationStandards.Anuriev;
 			}
+			// The GOST 21425 method in place before the standard is settled: a method cast below for a
+			// newly chosen standard keeps its own factor case, not the one of the hidden list.
+			var gost21425 = input.CalculationMethod as StressCalcGOST21425;
 			// Order matters: the standard is settled first, because the visibility of the
 			// factor-case list below depends on it.
 			input.CalculationStandard = this.CalculationStandardsSelect.UpdateData(input.CalculationStandard, isSaved);
 			input.CalculationMode = CalculatioModeSelect.UpdateData(input.CalculationMode, isSaved);
 			// The factor case only applies to GOST 21425 and is hidden for every other standard.
 			FactorCalculationCasesSelect.IsVisible = input.CalculationStandard == CalculationStandards.GOST21425;
+			if (gost21425 != null && input.CalculationMethod == gost21425)
+				gost21425.Input.Main.FactorCalculationCases = FactorCalculationCasesSelect.UpdateData(gost21425.Input.Main.FactorCalculationCases, isSaved);
 		}
 	}
 
