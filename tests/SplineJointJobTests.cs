@@ -121,6 +121,25 @@ namespace TFlex.Gears.Tests
             Assert.Equal(FactorCalculationCases.OnlyTorque, ExampleHost.Session.Controls(edit).OfType<FactorCalculationCasesSelect>().Single().SelectedEnum);
         }
 
+        [Fact]
+        public void AToothThicknessTypedBeyondItsLimitIsReportedInTheDiagnostics()
+        {
+            var shaftEnd = AddBodyOfRevolution(Session.Document, "Shaft", 0, 0.013, 0, 0.1);
+            var hubEnd = AddBodyOfRevolution(Session.Document, "Hub", 0.013, 0.03, 0.06, 0.1);
+            var command = StartCreate();
+            Pick(command, 0, shaftEnd);
+            Pick(command, 1, hubEnd);
+
+            // 20 mm teeth do not fit six times round the 23 mm root circle (its limit is 23·sin 30° = 11.5 mm).
+            var thickness = ExampleHost.Session.Controls(command).OfType<NumericInputControl>().First(c => c.Label == "Spline joint geom params straight tooth thickness shaft");
+            thickness.LockState = CheckState.Unchecked;
+            thickness.UserInput(20);
+
+            var warning = Assert.Single(Session.Document.Diagnostics);
+            Assert.Equal(TFlex.Model.DiagnosticsMessageType.Warning, warning.Type);
+            Assert.EndsWith("straight tooth thickness shaft.", warning.Text);
+        }
+
         /// <summary>The teeth array of the spline fragment that the spline operation of a part cuts with.</summary>
         private static CircularArrayOperation TeethArray(Fragment3D part, string operationGuid)
         {

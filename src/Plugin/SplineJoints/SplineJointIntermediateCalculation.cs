@@ -86,12 +86,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
             _spline = spline;
             AdditionalAngle = GearingAndJointHelper.GetAdditionalXRotationAngle(_spline, document);
 
-            // On the first run the handler is still null, so hint messages from CheckParameters
-            // are not shown until a later recalculation.
             _diagnosticsHandler?.ClearMessages();
-            // Hints and limits are recalculated before the type sizes are generated, so the
-            // generator sees the current hint state.
-            CheckParameters(context);
 
             // A new generator is built on every run because it binds to the input of the joint
             // being recalculated.
@@ -102,9 +97,12 @@ namespace TFlex.Gears.Plugin.SplineJoints
                 _diagnosticsHandler = new DiagnosticsHandler(document);
             }
 
-            // Messages are cleared again because the handler may have just been created and
-            // CheckParameters may have added messages to the old one.
+            // Messages are cleared again because the handler may have just been created.
             _diagnosticsHandler?.ClearMessages();
+            // Hints and limits are recalculated after the messages are cleared and before the type
+            // sizes are generated, so their messages are shown and the generator sees the current
+            // hint state.
+            CheckParameters(context);
 
             // This flag is set on the instance that is replaced two lines below, so its effect
             // depends on the generator reading it from that instance.
