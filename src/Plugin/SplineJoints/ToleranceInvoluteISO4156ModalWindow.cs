@@ -132,6 +132,10 @@ namespace TFlex.Gears.Plugin.SplineJoints
             // The profile shift row loads its values after the shaft and hub tabs have been
             // updated.
             this.profilShift.UpdateData(involute.ToleranceISO4156.ProfileShift, isSaved);
+            // The row output follows the display selection, which was written back above, and
+            // grid row 0 then shows the deviation or the limit fields to match.
+            this.profilShift.output = ToleranceDisplaySelect.SelectedEnum;
+            MainTab.UpdateNumerics(0, ProfilShift, profilShift);
 
             CheckDimensions();
         }
