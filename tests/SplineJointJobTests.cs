@@ -140,6 +140,23 @@ namespace TFlex.Gears.Tests
             Assert.EndsWith("straight tooth thickness shaft.", warning.Text);
         }
 
+        [Fact]
+        public void OnlyGost21425IsBarredFromTheStrengthStandardsOfASerratedSpline()
+        {
+            Settings.Instance.SplineSettings.StrSplineCalc = CalculationStandards.Niemann;
+            var command = StartCreate();
+            Assert.Empty(ExampleHost.Session.Apply(command, new System.Collections.Generic.Dictionary<string, string>
+            {
+                ["Spline joint main params spline type"] = "Spline joint main params spline type serration",
+            }));
+            ExampleHost.Session.Controls(command).OfType<DialogModeSelect>().Single().UserSelect("Spline joint dialog mode strength");
+
+            // Outside the Russian version the list starts with Niemann, by which the joint is calculated.
+            var standards = ExampleHost.Session.Controls(command).OfType<CalculationStandardsSelect>().Single();
+            Assert.Equal(CalculationStandards.Niemann, standards.SelectedEnum);
+            Assert.All(standards.Items, item => Assert.Equal(!item.Text.EndsWith("GOST 21425"), item.IsEnabled));
+        }
+
         /// <summary>The teeth array of the spline fragment that the spline operation of a part cuts with.</summary>
         private static CircularArrayOperation TeethArray(Fragment3D part, string operationGuid)
         {

@@ -51,11 +51,11 @@ namespace TFlex.Gears.Plugin.SplineJoints
 			var input = dialogHandler.Input.StrengthInput;
 			var isSaved = dialogHandler.IsSaved;
 
-			// The first standard in the list is only offered for straight splines.
+			// GOST 21425, first in the list only in the Russian version, is only offered for straight splines.
 			var isPrimitiveSpline = geometricProperties.SplineType == SplineType.Straight;
 			using(CalculationStandardsSelect.SuppressEvents())
 			{
-				CalculationStandardsSelect.Items[0].IsEnabled = isPrimitiveSpline;
+				CalculationStandardsSelect.SetEnumItemEnabled(CalculationStandards.GOST21425, isPrimitiveSpline);
 			}
 			// For other spline types the GOST standard, which only primitive splines can use, is replaced by Anuriev, and the input is
 			// recalculated before the list is synchronised, so the list never shows a standard the
