@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using TFlex.Dialogs;
+using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Spring;
 using TFlex.Model.Model3D;
@@ -84,6 +85,30 @@ namespace TFlex.Gears.Tests
             // vmax = 5 m/s against vk = 5.867 m/s of the 1.4 x 10 mm spring: the ratio is 0.85, not 852.
             Assert.Equal(5.8668, data.CriticalVelocity_vk.Value, 4);
             Assert.False(new SpringGOST13765TableSelection(data).ImpactionCheck);
+        }
+
+        [Fact]
+        public void ACriticalSpeedEnteredInMetresPerMinuteIsComparedInMetresPerSecond()
+        {
+            var data = RunWithEndurance("100000");
+            data.CriticalVelocity_vk = new DoubleDefaultUnitParameter(240, StandardUnits.Velocity.MeterPerMinute) { UseValue = true };
+
+            // vmax = 5 m/s against vk = 240 m/min = 4 m/s: the ratio is 1.25, not 5 / 240.
+            Assert.True(new SpringGOST13765TableSelection(data).ImpactionCheck);
+        }
+
+        [Fact]
+        public void NoSpringWithinTheDiameterRangeStillGivesTheImpactCheck()
+        {
+            var data = RunWithEndurance("100000");
+            data.OuterDiamLow = new DoubleDefaultUnitParameter(100, StandardUnits.Length.Millimeter);
+            data.OuterDiamUpper = new DoubleDefaultUnitParameter(101, StandardUnits.Length.Millimeter);
+
+            var selection = new SpringGOST13765TableSelection(data);
+
+            // No table spring is 100..101 mm wide, so none is selected and vk reads 0: vmax = 5 m/s exceeds it.
+            Assert.Null(selection.SelectedByUser);
+            Assert.True(selection.ImpactionCheck);
         }
 
         [Fact]

@@ -552,7 +552,7 @@ namespace TFlex.Gears.Plugin.Spring
                 .FindAll(it => OuterDiamLow.In_mm() <= it.OuterDiameter && it.OuterDiameter <= OuterDiamUpper.In_mm()).Distinct().ToList();
         }
 
-        public bool ImpactionCheck => ConvertSpeedToMeterPerSecond(MaxSpeed_vmax) / SelectedByUser.CriticalSpeed_vk > 1;
+        public bool ImpactionCheck => ConvertSpeedToMeterPerSecond(MaxSpeed_vmax) / ConvertSpeedToMeterPerSecond(CriticalSpeed_vk) > 1;
 
 
         /// <summary>
