@@ -83,8 +83,13 @@ namespace TFlex.Gears.Plugin
 
             _uiHandler = (sender, e) =>
             {
-                // A cancelled run (window closed before completion) never reaches the callback.
-                if (!e.Cancelled)
+                // A cancelled run (window closed before completion) never reaches the callback; a
+                // failed run shows its error instead, as reading its result would rethrow it.
+                if (e.Error != null)
+                {
+                    AlertUtils.ShowError(e.Error.Message);
+                }
+                else if (!e.Cancelled)
                 {
                     uiCallback((T)e.Result);
                 }
