@@ -10,8 +10,9 @@ namespace TFlex.Gears.Plugin.Interface
         public bool IsCancellable { get; private set; }
 
         /// <summary>
-        /// Static timer is shared by every instance; each window adds its Tick handler and removes
-        /// it when it closes, so a tick reaches only the windows still open.
+        /// Static timer is shared by every instance; each window adds its Tick handler when its delay
+        /// starts and removes it when the tick fires or it closes, so a tick reaches only the windows
+        /// still waiting to be shown.
         /// </summary>
         private static readonly WinForms.Timer timer = new WinForms.Timer();
         private Action _onClose;
@@ -21,7 +22,6 @@ namespace TFlex.Gears.Plugin.Interface
         {
             IsCancellable = isCancellable;
             InitializeComponent();
-            timer.Tick += OnTimerTick;
             Loaded += (a, b) => this.PrepareDialogWindow();
         }
 
@@ -32,6 +32,7 @@ namespace TFlex.Gears.Plugin.Interface
         private void OnTimerTick(object sender, EventArgs e)
         {
             timer.Stop();
+            timer.Tick -= OnTimerTick;
             if (!_isClosed)
             {
                 ShowDialog();
@@ -60,6 +61,7 @@ namespace TFlex.Gears.Plugin.Interface
         {
             timer.Interval = millis;
             _onClose = onClose;
+            timer.Tick += OnTimerTick;
             timer.Start();
         }
 
