@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin;
+using TFlex.Gears.Plugin.Properties;
 using Xunit;
 
 namespace TFlex.Gears.Tests
@@ -76,6 +77,37 @@ namespace TFlex.Gears.Tests
 
             Assert.Contains(Utils.ToString(11.5, 3), html);
             Assert.Contains(Utils.ToString(12.5, 3), html);
+        }
+
+        /// <summary>
+        /// The qualifiers of a pinion and rack pair under GOST 10242 are its own grade, pairing,
+        /// centre distance class and backlash type, not the DIN grades and series.
+        /// </summary>
+        [Fact]
+        public void RackQualifiersShowTheGost10242GradeAndPairing()
+        {
+            var data = new DialogData { GearEditMode = GearEditMode.Full, Type = Type.Rack };
+            data.AccuracyAnalysisParameters.Standard = PrecisionAnalysisStandard.Gost10242;
+            data.AccuracyAnalysisParameters.RackGostAccuracyGrade = 9;
+            var rack = data.AccuracyAnalysisParameters.RackGost;
+            rack.PairingsType = PairingsTypeGost10242.A;
+            rack.CenterDistanceAccuracyClass = CenterDistanceAccuracyClassGost10242.VI;
+            var builder = ReportTemplateBuilder.NewInstance();
+            new AccuracyReportFiller().AddQualifiers(builder, data);
+
+            string html;
+            using (var export = new FastReport.Export.Html.HTMLExport { SinglePage = true })
+            using (var stream = new MemoryStream())
+            {
+                builder.Build().Export(export, stream);
+                html = System.Text.Encoding.UTF8.GetString(stream.ToArray());
+            }
+
+            Assert.Contains(Resources.IDS_AccuracyGrade, html);
+            Assert.Contains(">9<", html);
+            Assert.Contains(Resources.IDS_AccuracyAnalysis_PairingType, html);
+            Assert.Contains(">VI<", html);
+            Assert.DoesNotContain(Constants.AccuracyAnalysis.Din3967Abmassreiche, html);
         }
     }
 }

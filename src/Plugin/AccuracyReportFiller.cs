@@ -29,8 +29,8 @@ namespace TFlex.Gears.Plugin
         /// <summary>
         /// Lists the accuracy grades and qualifiers for the selected standard. GOST 1643-81 and
         /// GOST 9178-81 share the grade rows but differ in the pairing, class and backlash-type
-        /// fields. ISO lists only grades. The final branch takes every remaining standard and
-        /// writes DIN data.
+        /// fields; GOST 10242 writes the same rows from its rack fields. ISO lists only grades.
+        /// The final branch takes every remaining standard and writes DIN data.
         /// </summary>
         internal void AddQualifiers(ReportTemplateBuilder builder, DialogData data)
         {
@@ -86,6 +86,31 @@ namespace TFlex.Gears.Plugin
                         table.AddRow(Resources.IDS_AccuracyAnalysis_ErrorClass, gost.CenterDistanceAccuracyClass9178.ToString());
                     table.AddRow(Resources.IDS_AccuracyAnalysis_BacklashToleranceType, gost.BacklashAccuracyTypeGost9178.ToString());
                 }
+            }
+            else if (data.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.Gost10242)
+            {
+                // The pinion and rack pair takes the same rows from its own RackGost set: the
+                // pinion grades stand for the pair and the rack grades take the gear rows.
+                var rackGost = data.AccuracyAnalysisParameters.RackGost;
+                if (rackGost.DifferentAccuracyGrade)
+                {
+                    table.AddRow(Resources.IDS_AccuracyAnalysis_Kinematic, rackGost.KinematicsAccuracyGradePinion);
+                    if (rackGost.KinematicsAccuracyGradeRackUser && fullData)
+                        table.AddRow(Resources.IDS_AccuracyAnalysis_Kinematic_Gear, rackGost.KinematicsAccuracyGradeRack);
+                    table.AddRow(Resources.IDS_AccuracyAnalysis_SmoothOperation, rackGost.SmoothOperationAccuracyGradePinion);
+                    if (rackGost.SmoothOperationAccuracyGradeRackUser && fullData)
+                        table.AddRow(Resources.IDS_AccuracyAnalysis_SmoothOperation_Gear, rackGost.SmoothOperationAccuracyGradeRack);
+                    if (fullData)
+                        table.AddRow(Resources.IDS_AccuracyAnalysis_Contact, rackGost.ContactAccuracyGrade);
+                }
+                else
+                {
+                    table.AddRow(Resources.IDS_AccuracyGrade, data.AccuracyAnalysisParameters.RackGostAccuracyGrade);
+                }
+                table.AddRow(Resources.IDS_AccuracyAnalysis_PairingType, rackGost.PairingsType.ToString());
+                if (fullData)
+                    table.AddRow(Resources.IDS_AccuracyAnalysis_ErrorClass, rackGost.CenterDistanceAccuracyClass.ToString());
+                table.AddRow(Resources.IDS_AccuracyAnalysis_BacklashToleranceType, rackGost.BacklashAccuracyType.ToString());
             }
             else if (data.AccuracyAnalysisParameters.Standard == PrecisionAnalysisStandard.Iso1328_1)
             {
