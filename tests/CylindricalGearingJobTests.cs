@@ -108,6 +108,28 @@ namespace TFlex.Gears.Tests
         }
 
         /// <summary>
+        /// The rack body is extruded by the lengths its calculation gives on either side, not
+        /// through all.
+        /// </summary>
+        [Fact]
+        public void RackGearingOkExtrudesTheRackByItsCalculatedLengths()
+        {
+            var pair = AssertBuilt(PressOk(Document, new CreateRackGearingCommand(Session.Plugin, Document).GearPair), true, true);
+            var data = new CalculatedGearData(pair, new MaterialLoader(Document));
+            data.Recalculate(new CalculationOptions());
+            var elements = data.GearData.GeometricOutParametrs3D.GearElements;
+            var rack = new Document(pair.Gear.Value.FilePath);
+            rack.Load();
+
+            var extrusion = rack.GetObjects().OfType<ThickenExtrusion>().Single();
+
+            Assert.Equal(ThickenExtrusion.LengthValue.Length, extrusion.LengthType);
+            Assert.True(elements.RackLenghtLeft > 0 && elements.RackLenghtRight > 0);
+            Assert.Equal(elements.RackLenghtLeft, extrusion.ForwardLength.Value, 9);
+            Assert.Equal(elements.RackLenghtRight, extrusion.BackwardLength.Value, 9);
+        }
+
+        /// <summary>
         /// The pair a pinion command starts from (CreatePinionCommand.GetDefaultInput): a single
         /// gear of the type, with its tooth count entered; OK then builds it (CreateGearPair).
         /// </summary>

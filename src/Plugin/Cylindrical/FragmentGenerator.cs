@@ -285,8 +285,7 @@ namespace TFlex.Gears.Plugin.Cylindrical
         }
 
         /// <summary>
-        /// The length type is ThroughAll, while the forward and backward lengths are still taken
-        /// from the rack data.
+        /// The rack body is extruded by the forward and backward lengths of the rack data.
         /// </summary>
         bool EditExtrusion()
         {
@@ -294,7 +293,7 @@ namespace TFlex.Gears.Plugin.Cylindrical
             if (extrusion == null || bodyElements == null)
                 return false;
 
-            extrusion.LengthType = ThickenExtrusion.LengthValue.ThroughAll;
+            extrusion.LengthType = ThickenExtrusion.LengthValue.Length;
             extrusion.ForwardLength = new Parameter(bodyElements.RackLenghtLeft);
             extrusion.BackwardLength = new Parameter(bodyElements.RackLenghtRight);
 
