@@ -53,6 +53,24 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void Iso4156ToothHeightsAreHalfTheDifferencesOfTheirDiameters()
+        {
+            // The smallest ISO 4156 size, flat root: 6 teeth of module 0.25 on the pitch diameter 1.5.
+            var geometry = new InvoluteGeometricProperties { Standard = InvoluteSplineStandard.ISO4156, NominalSizeItemId = 0 };
+            geometry.SetUseValueFalse();
+            Assert.Equal(1.5, geometry.PitchDiameter.In_mm(), 6);
+
+            // Shaft: tip 1.7, root 1.2; hub: tip 1.3, root 1.8. Each addendum and dedendum runs
+            // from the pitch circle, and each tooth height is their sum.
+            Assert.Equal((1.7 - 1.5) / 2, geometry.ShaftAddendum.In_mm(), 6);
+            Assert.Equal((1.5 - 1.2) / 2, geometry.ShaftDedendum.In_mm(), 6);
+            Assert.Equal((1.7 - 1.2) / 2, geometry.ShaftToothHeight.In_mm(), 6);
+            Assert.Equal((1.5 - 1.3) / 2, geometry.HubAddendum.In_mm(), 6);
+            Assert.Equal((1.8 - 1.5) / 2, geometry.HubDedendum.In_mm(), 6);
+            Assert.Equal((1.8 - 1.3) / 2, geometry.HubToothHeight.In_mm(), 6);
+        }
+
+        [Fact]
         public void SerrationDefaultChamfersAreAFifthOfTheModule()
         {
             var input = new SplineJointInput();

@@ -3265,37 +3265,37 @@ namespace TFlex.Gears.Plugin.SplineJoints
 				{
 					var unit = pitchDiam.Unit;
 					var tipDiamUnit = shaftTipDiam.Unit;
-					return new DoubleDefaultUnitParameter(pitchDiam.Value - tipDiamUnit.ConvertTo(unit, shaftTipDiam.Value) / 2, unit);
+					return new DoubleDefaultUnitParameter((tipDiamUnit.ConvertTo(unit, shaftTipDiam.Value) - pitchDiam.Value) / 2, unit);
 				}
 				public DoubleDefaultUnitParameter ShafthDedendumCalc(DoubleUnitParameter pitchDiam, DoubleUnitParameter shaftRootDiam)
 				{
 					var unit = pitchDiam.Unit;
 					var rootDiamUnit = shaftRootDiam.Unit;
-					return new DoubleDefaultUnitParameter(pitchDiam.Value - rootDiamUnit.ConvertTo(unit, shaftRootDiam.Value) / 2, unit);
+					return new DoubleDefaultUnitParameter((pitchDiam.Value - rootDiamUnit.ConvertTo(unit, shaftRootDiam.Value)) / 2, unit);
 				}
 				public DoubleDefaultUnitParameter HubAddendumCalc(DoubleUnitParameter pitchDiam, DoubleUnitParameter hubTipDiam)
 				{
 					var unit = pitchDiam.Unit;
 					var tipDiamUnit = hubTipDiam.Unit;
-					return new DoubleDefaultUnitParameter(pitchDiam.Value - tipDiamUnit.ConvertTo(unit, hubTipDiam.Value) / 2, unit);
+					return new DoubleDefaultUnitParameter((pitchDiam.Value - tipDiamUnit.ConvertTo(unit, hubTipDiam.Value)) / 2, unit);
 				}
 				public DoubleDefaultUnitParameter HubDedendumCalc(DoubleUnitParameter pitchDiam, DoubleUnitParameter hubRootDiam)
 				{
 					var unit = pitchDiam.Unit;
 					var rootDiamUnit = hubRootDiam.Unit;
-					return new DoubleDefaultUnitParameter(pitchDiam.Value - rootDiamUnit.ConvertTo(unit, hubRootDiam.Value) / 2, unit);
+					return new DoubleDefaultUnitParameter((rootDiamUnit.ConvertTo(unit, hubRootDiam.Value) - pitchDiam.Value) / 2, unit);
 				}
 				public DoubleDefaultUnitParameter ShaftToohtHeightCalc(DoubleUnitParameter toothRootDiam, DoubleUnitParameter toothTipDiam)
 				{
 					var unit = toothTipDiam.Unit;
 					var rootDiamUnit = toothRootDiam.Unit;
-					return new DoubleDefaultUnitParameter(toothTipDiam.Value - rootDiamUnit.ConvertTo(unit, toothRootDiam.Value) / 2, unit);
+					return new DoubleDefaultUnitParameter((toothTipDiam.Value - rootDiamUnit.ConvertTo(unit, toothRootDiam.Value)) / 2, unit);
 				}
 				public DoubleDefaultUnitParameter HubToohtHeightCalc(DoubleUnitParameter toothRootDiam, DoubleUnitParameter toothTipDiam)
 				{
 					var unit = toothRootDiam.Unit;
 					var tipDiamUnit = toothTipDiam.Unit;
-					return new DoubleDefaultUnitParameter(toothRootDiam.Value - tipDiamUnit.ConvertTo(unit, toothTipDiam.Value) / 2, unit);
+					return new DoubleDefaultUnitParameter((toothRootDiam.Value - tipDiamUnit.ConvertTo(unit, toothTipDiam.Value)) / 2, unit);
 				}
 
 
