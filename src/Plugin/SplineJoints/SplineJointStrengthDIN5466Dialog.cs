@@ -373,7 +373,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 				Area_Az2.Unit = StandardUnits.Area.SquareMillimeter;
 				// The units here must match the units the calculation writes, or the displayed
 				// numbers are rescaled wrongly.
-				MomentOfInertia_It2.Unit = StandardUnits.MomentOfInertia.KilogramSquareMeter;
+				MomentOfInertia_It2.Unit = StandardUnits.MomentOfInertiaForCrossSection.MillimeterToTheFourthPower;
 				BendingLoadMoment_Ib2.Unit = StandardUnits.Torque.NewtonMeter;
 			}
 		}
