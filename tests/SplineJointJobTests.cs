@@ -157,6 +157,22 @@ namespace TFlex.Gears.Tests
             Assert.All(standards.Items, item => Assert.Equal(!item.Text.EndsWith("GOST 21425"), item.IsEnabled));
         }
 
+        [Fact]
+        public void AnInvoluteSplineChosenOnThePanelIsRecalculatedWithItsStandardSize()
+        {
+            var command = StartCreate();
+
+            // The recalculation builds the involute profile, whose cutter takes its working angle in radians.
+            Assert.Empty(ExampleHost.Session.Apply(command, new System.Collections.Generic.Dictionary<string, string>
+            {
+                ["Spline joint main params spline type"] = "Spline joint main params spline type involute",
+            }));
+
+            // The first GOST 6033 size, 30 x 0.5, with the shaft tip on its 30 mm nominal diameter.
+            Assert.Contains(ExampleHost.Session.Controls(command).OfType<NumericInputControl>(),
+                c => c.Label == "Spline joint geom params involute shaft tip diameter" && c.Value == 30);
+        }
+
         /// <summary>The teeth array of the spline fragment that the spline operation of a part cuts with.</summary>
         private static CircularArrayOperation TeethArray(Fragment3D part, string operationGuid)
         {

@@ -245,7 +245,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 				WorkDiameterCutter = toolInput.GearCutterWorkDiameter.In_mm(),
 				DaCutter = toolInput.DaCutter.In_mm(),
 				CutterCenterDistance = toolInput.CutterCenterDistance.In_mm(),
-				AngleThicknessWork = toolInput.AngleThicknessWork.In_mm(),
+				AngleThicknessWork = toolInput.AngleThicknessWork.In_Rad(),
 				Module = Module,
 				BaseDiam = BaseCircleDiameter.In_mm(),
 				TeethNumber = TeethNumber,
