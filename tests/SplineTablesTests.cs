@@ -44,6 +44,22 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void Gost6033ShaftAddendumUnderOuterDiameterCenteringReachesTheTipOnTheNominalDiameter()
+        {
+            var input = new SplineJointInput();
+            input.GeometricProperties.SplineType = SplineType.Involute;
+            input.GeometricProperties.Geometry = new InvoluteGeometricProperties { Standard = InvoluteSplineStandard.GOST6033 };
+            var item = Assert.Single(SplineNameTable.GenerateStandardSizeList(input, true).DialogSizeItems, it => it.Name == "50✕2");
+
+            var geometry = new InvoluteGeometricProperties { Standard = InvoluteSplineStandard.GOST6033, Centering = CenteringType.OuterDiameter, NominalSizeItemId = item.Id };
+            geometry.SetUseValueFalse();
+            // The shaft tip is D = 50 over the pitch diameter 46 shifted by x*m = 0.9: (50 - 46) / 2 - 0.9 = 1.1 = 0.55*m.
+            Assert.Equal(50, geometry.ShaftTipDiameter.In_mm(), 6);
+            Assert.Equal(1.1, geometry.ShaftAddendum.In_mm(), 6);
+            Assert.Equal(1.1 + geometry.ShaftDedendum.In_mm(), geometry.ShaftToothHeight.In_mm(), 6);
+        }
+
+        [Fact]
         public void Iso4156DeviationFForA40mmPitchDiameterIsMinus25Micrometres()
         {
             // ISO 4156-1 takes the fundamental deviations d, e, f, h from ISO 286 by pitch diameter.

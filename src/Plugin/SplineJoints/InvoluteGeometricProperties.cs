@@ -1747,11 +1747,11 @@ namespace TFlex.Gears.Plugin.SplineJoints
 			{
 				var ha = 0.0;
 
-				// The coefficient is 0.45·m for tooth-side centering and 0.55·m for inner-diameter
-				// centering. Any other centering returns 0. Example: m = 2 gives 0.9 or 1.1.
+				// The coefficient is 0.45·m for tooth-side centering and 0.55·m for outer- or
+				// inner-diameter centering, whose shaft tip lies on D. Example: m = 2 gives 0.9 or 1.1.
 				if (centeringType == CenteringType.ToothSides)
 					ha = 0.45 * involuteToothModul_m;
-				else if (centeringType == CenteringType.InternalDiameter)
+				else if (centeringType == CenteringType.InternalDiameter || centeringType == CenteringType.OuterDiameter)
 					ha = 0.55 * involuteToothModul_m;
 				return ha;
 			}
