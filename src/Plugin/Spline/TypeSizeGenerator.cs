@@ -59,6 +59,9 @@ namespace TFlex.Gears.Plugin.Spline
         internal TypeSizeData Run(SplineJointBindingInfo binding)
         {
             var typeSizeData = PrepareTypeSizeData(binding);
+            // The flag is set on the instance that this run fills and returns, where the shaft
+            // diameter check reads it.
+            typeSizeData.CheckShaftData = !string.IsNullOrEmpty(_input.SplineCreationInfo.NativeShaft.TopolIdentifiers.Cylinder);
 
             // The selection is restored before the diameter search, so the search can overwrite
             // the index and id that were restored here.

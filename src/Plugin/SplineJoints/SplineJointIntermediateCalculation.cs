@@ -104,10 +104,6 @@ namespace TFlex.Gears.Plugin.SplineJoints
             // hint state.
             CheckParameters(context);
 
-            // This flag is set on the instance that is replaced two lines below, so its effect
-            // depends on the generator reading it from that instance.
-            TypeSizeData.CheckShaftData = !string.IsNullOrEmpty(spline.Input.SplineCreationInfo.NativeShaft.TopolIdentifiers.Cylinder);
-
             TypeSizeData = _typeSizeGenerator.Run(bindingInfo);
 
             // Warnings are recorded on the context even when the messages are not shown.
