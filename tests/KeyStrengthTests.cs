@@ -108,6 +108,30 @@ namespace TFlex.Gears.Tests
         }
 
         /// <summary>
+        /// A Woodruff key on a shaft and a hub loads the shaft at the middle of the key (its offset
+        /// of 10 plus half its 22 mm diameter), over the part of the key in the shaft keyway, and
+        /// the hub over the part above it.
+        /// </summary>
+        [Fact]
+        public void AWoodruffKeyLoadsTheShaftWithItsOwnContactWhenTheHubHasAKeywayToo()
+        {
+            var shaftEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Shaft", 0, 0.0125, 0, 0.1);
+            var hubEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Hub", 0.0125, 0.04, 0.04, 0.1);
+            var command = Session.Start("KeyJoint");
+            ExampleHost.Session.Controls(command).OfType<KeyTypeSelect>().Single().UserSelect("Key joint model key type woodruff");
+            KeyJointPickedPartsTests.Pick(command, 0, shaftEnd);
+            KeyJointPickedPartsTests.Pick(command, 1, hubEnd);
+            ExampleHost.Session.PressOk(command);
+
+            var input = ((KeyJoint)Session.Document.GetObjects().OfType<ExternalOperation>().Last().ConstObject).Input;
+            Assert.Equal(KeywaysToCreate.Both, input.Woodruff.Model.KeywaysToCreate);
+            double offset = input.Woodruff.Assembly.KeyOffsetAgainstBase;
+            Assert.Equal(offset + input.Woodruff.Assembly.CustomDiameter / 2, input.CalculateForceApplicationOffsetForShaft(), 9);
+            Assert.True(input.Woodruff.Key.KeyPressureAreaForShaft > 0);
+            Assert.True(input.Woodruff.Key.KeyXGravityCoordinateForHub > offset);
+        }
+
+        /// <summary>
         /// A friction taper key checked for a given torque reports the safety of that torque: 480
         /// N·m on 16 · 50 · 0.15 · 40 needs 100 MPa, so a 200 MPa key holds twice over.
         /// </summary>

@@ -612,28 +612,28 @@ namespace TFlex.Gears.Plugin.Key
                 // two segments differ only in their vertical offset.
                 GeometryCalculatorOfKeySegment.Figures.Add(new GeometryCalculator.Segment(semiCircleRadius, firstShaftKeywayYOffset, GeometryCalculator.SemiCircle.Orientation.Bottom, 0, secondKeyYOffset, false));
 
-                key.KeyXGravityCoordinateForShaft = GeometryCalculatorOfKeySegment.GetXCenterOfGravity();
-                key.KeyYGravityCoordinateForShaft = GeometryCalculatorOfKeySegment.GetYCenterOfGravity();
-                key.KeyPressureAreaForShaft = GeometryCalculatorOfKeySegment.GetArea();
+                key.KeyXGravityCoordinateForHub = GeometryCalculatorOfKeySegment.GetXCenterOfGravity();
+                key.KeyYGravityCoordinateForHub = GeometryCalculatorOfKeySegment.GetYCenterOfGravity();
+                key.KeyPressureAreaForHub = GeometryCalculatorOfKeySegment.GetArea();
 
                 if (keyTypeModelData.AssemblyModelData.KeyDirectionBinding == KeyDirectionBinding.ToSurface)
                 {
                     if (keyTypeModelData.AssemblyModelData.TypeOfConnectedShaftSurface == TypeOfConnectedSurface.Cone || keyTypeModelData.AssemblyModelData.TypeOfConnectedHubSurface == TypeOfConnectedSurface.Cone)
                     {
-                        double coneThickness = Math.Abs(keyTypeModelData.AssemblyModelData.KeyDiameter_kD / 2 - key.KeyYGravityCoordinateForShaft) * Math.Sin(ToRadians(keyTypeModelData.AssemblyModelData.ShaftSlopeAngle_shSA));
+                        double coneThickness = Math.Abs(keyTypeModelData.AssemblyModelData.KeyDiameter_kD / 2 - key.KeyYGravityCoordinateForHub) * Math.Sin(ToRadians(keyTypeModelData.AssemblyModelData.ShaftSlopeAngle_shSA));
                         if (keyTypeModelData.InfoModelData.ConeSide == TFlex.Gears.Plugin.Shaft.ConeSide.Left)
                         {
-                            key.KeyXGravityCoordinateForShaft += coneThickness;
+                            key.KeyXGravityCoordinateForHub += coneThickness;
                         }
                         else
                         {
-                            key.KeyXGravityCoordinateForShaft -= coneThickness;
+                            key.KeyXGravityCoordinateForHub -= coneThickness;
                         }
                     }
                 }
                 // This projection sits outside the cone check, so it applies to every Woodruff
                 // binding. With a slope of 0 it has no effect.
-                key.KeyXGravityCoordinateForShaft *= Math.Cos(ToRadians(keyTypeModelData.AssemblyModelData.ShaftSlopeAngle_shSA));
+                key.KeyXGravityCoordinateForHub *= Math.Cos(ToRadians(keyTypeModelData.AssemblyModelData.ShaftSlopeAngle_shSA));
 
             }
 
