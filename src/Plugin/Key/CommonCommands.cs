@@ -177,9 +177,9 @@ namespace TFlex.Gears.Plugin.Key
                             }
                             else
                             {
-                                if (Utilities.FirstDoubleLesserOrEqualThanSecond(dataMatrixFromStandard[0, 0],
+                                if (Utilities.FirstDoubleLesserOrEqualThanSecond(dataMatrixFromStandard[0, 2],
                                     shaftDiameter, epsilon) &&
-                                    Utilities.FirstDoubleGreaterOrEqualThanSecond(dataMatrixFromStandard[0, 1],
+                                    Utilities.FirstDoubleGreaterOrEqualThanSecond(dataMatrixFromStandard[0, 3],
                                     shaftDiameter, epsilon))
                                 {
                                     availableGauges.Add(new AvailableGauge(0, dataMatrixFromStandard[0, 4],
@@ -226,9 +226,9 @@ namespace TFlex.Gears.Plugin.Key
                             }
                             else
                             {
-                                if (Utilities.FirstDoubleLesserOrEqualThanSecond(dataMatrixFromStandard[0, 0],
+                                if (Utilities.FirstDoubleLesserOrEqualThanSecond(dataMatrixFromStandard[0, 2],
                                     shaftDiameter, epsilon) &&
-                                    Utilities.FirstDoubleGreaterOrEqualThanSecond(dataMatrixFromStandard[0, 1],
+                                    Utilities.FirstDoubleGreaterOrEqualThanSecond(dataMatrixFromStandard[0, 3],
                                     shaftDiameter, epsilon))
                                 {
                                     availableGauges.Add(new AvailableGauge(0, dataMatrixFromStandard[0, 4],
