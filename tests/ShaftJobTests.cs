@@ -69,6 +69,23 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void ATurningOfAToolOutToARoundingGivesTheStepARounding()
+        {
+            var command = Session.Start("Shaft");
+            void PickLeftEdge(EdgeElements type)
+            {
+                var select = ExampleHost.Session.Controls(command).OfType<EdgeTypeSelect>().First();
+                select.UserSelect(select.Items.First(item => select.GetEnumByItem(item) == type));
+            }
+            PickLeftEdge(EdgeElements.ToolOut);
+            PickLeftEdge(EdgeElements.Rounding);
+            Session.PressOk(command);
+
+            var step = OnlyStep(Session.Document.GetObjects().OfType<ExternalOperation>().Single()).GetOwnerStep();
+            Assert.IsType<RoundingInput>(step.LeftEdge);
+        }
+
+        [Fact]
         public void ACenterHoleGivesItsDiameterWhereverItsStepStarts()
         {
             var step = OnlyStep(RunShaft(new Dictionary<string, string> { [Diameter] = "60" })).GetOwnerStep();

@@ -203,7 +203,7 @@ namespace TFlex.Gears.Plugin.Shaft
                     }
                 case EdgeElements.Rounding:
                     {
-                        return this;
+                        return new RoundingInput(this);
                     }
                 case EdgeElements.Chamfer:
                     {
