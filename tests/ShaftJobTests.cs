@@ -116,6 +116,24 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void ASavedCenterHoleOfFormRLoadsWithItsRow()
+        {
+            var step = OnlyStep(RunShaft(new Dictionary<string, string> { [Diameter] = "60" })).GetOwnerStep();
+            var hole = new CenterHoleStepInput(step) { SelectedStandard = CenterHoleStandardTypes.GOST14034FormB };
+            hole.StandardData.SelectedIndex = 3;
+
+            var serializer = new XmlSerializer(typeof(ShaftStepInputBase));
+            var text = new StringWriter();
+            serializer.Serialize(text, hole);
+            // The same step as saved with form R chosen.
+            var saved = text.ToString().Replace("GOST14034FormB", "GOST14034FormR");
+            var loaded = (CenterHoleStepInput)serializer.Deserialize(new StringReader(saved));
+
+            Assert.IsType<CenterHoleStepInput.GOST14034FormR>(loaded.StandardData);
+            Assert.Equal(3, loaded.StandardData.SelectedIndex);
+        }
+
+        [Fact]
         public void ASavedDiskStepReadsItsGroovesFromItsStepAgain()
         {
             var step = OnlyStep(RunShaft(new Dictionary<string, string> { [Diameter] = "60" })).GetOwnerStep();

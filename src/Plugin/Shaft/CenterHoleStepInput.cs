@@ -1603,7 +1603,7 @@ namespace TFlex.Gears.Plugin.Shaft
 
 			private CenterHoleGOST14034FormRRow SelectedRow => Table[SelectedIndex];
 
-			public override CenterHoleStandardTypes Type => CenterHoleStandardTypes.Din322_1FormR;
+			public override CenterHoleStandardTypes Type => CenterHoleStandardTypes.GOST14034FormR;
 
 			public RealParameter Diameter_D => _owner.Diameter_D;
 			public RealParameter Diameter_d => _owner.Diameter_d;
@@ -1615,11 +1615,11 @@ namespace TFlex.Gears.Plugin.Shaft
 
 			public GOST14034FormR()
 			{
-				ResetUseValue();
-				GetStandardData();
 			}
 			public GOST14034FormR(CenterHoleStepInput owner) : base(owner)
 			{
+				ResetUseValue();
+				GetStandardData();
 			}
 			internal override double GetDiameterForToolOut(double coordWithinStep, bool isCoordinateFromLeft = true)
 			{
