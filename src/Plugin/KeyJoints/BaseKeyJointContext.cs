@@ -879,7 +879,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 			}
 
 
-			return false;
+			return true;
 		}
 
 		protected bool PrepareHubPath()
@@ -895,7 +895,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 				KeyJoint.Input.CommonParameters.HubKeywayPath = absolutePath;
 				KeyJoint.Input.CommonParameters.HubKeywayRelativePath = relativePath;
 			}
-			return false;
+			return true;
 		}
 
 		protected bool UpdateShaftPath()
