@@ -94,6 +94,34 @@ namespace TFlex.Gears.Tests
             Assert.IsType<CylinderSurface>(((ModelFace)handler.Context.ShaftTopolRefs.Cylinder.Topol).Surface);
         }
 
+        [Fact]
+        public void AHubPickedAsAPluginShaftIsPlacedAtTheShaftsBoreStep()
+        {
+            // A sleeve shaft: after the free part of its bore comes a 40 mm bore step, at 60 mm.
+            var shaftCommand = Session.Start("Shaft");
+            Assert.Empty(ExampleHost.Session.Apply(shaftCommand, new Dictionary<string, string> { ["Shaft main column type"] = "Shaft geometry inner steps" }));
+            var steps = ExampleHost.Session.Controls(shaftCommand).OfType<SimpleListControl>().Single(l => l.Buttons.Count > 2);
+            steps.UserPressButton(steps.Buttons[ListControlStandardButton.AddAfter]);
+            Assert.Empty(ExampleHost.Session.Apply(shaftCommand, new Dictionary<string, string> { ["Shaft geometry cylinder length"] = "40" }));
+            ExampleHost.Session.PressOk(shaftCommand);
+            var operation = Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
+            var boreStep = ((ShaftOperation)operation.ConstObject).Input.Geometry.InternalShaftSteps.List.Single(step => step.Id != 0);
+
+            // The user clicks the hub's end selector, then the shaft itself.
+            var command = Session.Start("KeyJoint");
+            ExampleHost.Session.Controls(command).OfType<ObjectSelectControl>()
+                .Where(c => c.Label == "Spline joint face selection end").ElementAt(1).BeginUserInsert();
+            Assert.True(command.OfferObject(new SelectEventArgs(SelectEventArgs.SelectMode.UserSelect, operation.GroupType, operation)));
+            command.PressKey(KeyCode.Enter, operation);
+
+            var handler = (KeyJointDialogHandler)typeof(BaseKeyJointCommand).GetField("_dialogHandler", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(command);
+            var hub = handler.Input.CommonParameters.ConnectedHubPluginEntity;
+            Assert.Equal(boreStep.Id, hub.SelectedId);
+            Assert.Equal(boreStep.Index, hub.IndexInList);
+            // The key starts where that bore step starts.
+            Assert.Equal(60, handler.Input.CommonParameters.AdditionalAxialKeyOffset, 9);
+        }
+
         private static Document Part(Fragment3D fragment) => Application.OpenDocument(fragment.FullFilePath, false);
 
         /// <summary>The specification name that the key editor wrote into the key's part.</summary>

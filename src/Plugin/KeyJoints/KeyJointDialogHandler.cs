@@ -1814,14 +1814,14 @@ namespace TFlex.Gears.Plugin.KeyJoints
         }
 
         /// <summary>
-        /// Returns the first outer step with no connected proxy object, or -1 when all of them are
-        /// taken.
+        /// Returns the first bore step with no connected proxy object, or -1 when all of them are
+        /// taken. The free bore step (id 0) takes no joint.
         /// </summary>
-        public int FindFirstAvailableOuterStep(ShaftOperation shaft)
+        public int FindFirstAvailableInnerStep(ShaftOperation shaft)
         {
-            for (int i = 0; i < shaft.Input.Geometry.OuterShaftSteps.List.Count; i++)
+            for (int i = 0; i < shaft.Input.Geometry.InternalShaftSteps.List.Count; i++)
             {
-                if (shaft.Input.Geometry.OuterShaftSteps.List.ElementAt(i).Modification.ConnectedProxyObjectId == 0)
+                if (shaft.Input.Geometry.InternalShaftSteps.List.ElementAt(i).Id != 0 && shaft.Input.Geometry.InternalShaftSteps.List.ElementAt(i).Modification.ConnectedProxyObjectId == 0)
                     return i;
             }
 
@@ -1895,7 +1895,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                         }
                         else if (masterOperation.ConstObject is ShaftOperation shaft)
                         {
-                            selectedIndex = FindFirstAvailableOuterStep(shaft);
+                            selectedIndex = FindFirstAvailableInnerStep(shaft);
                         }
 
                         if (masterOperation.TypeID == ShaftOperationProxyId)
