@@ -97,22 +97,11 @@ namespace TFlex.Gears.Tests
         [Fact]
         public void AHubPickedAsAPluginShaftIsPlacedAtTheShaftsBoreStep()
         {
-            // A sleeve shaft: after the free part of its bore comes a 40 mm bore step, at 60 mm.
-            var shaftCommand = Session.Start("Shaft");
-            Assert.Empty(ExampleHost.Session.Apply(shaftCommand, new Dictionary<string, string> { ["Shaft main column type"] = "Shaft geometry inner steps" }));
-            var steps = ExampleHost.Session.Controls(shaftCommand).OfType<SimpleListControl>().Single(l => l.Buttons.Count > 2);
-            steps.UserPressButton(steps.Buttons[ListControlStandardButton.AddAfter]);
-            Assert.Empty(ExampleHost.Session.Apply(shaftCommand, new Dictionary<string, string> { ["Shaft geometry cylinder length"] = "40" }));
-            ExampleHost.Session.PressOk(shaftCommand);
-            var operation = Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
+            var operation = SleeveShaft();
             var boreStep = ((ShaftOperation)operation.ConstObject).Input.Geometry.InternalShaftSteps.List.Single(step => step.Id != 0);
 
-            // The user clicks the hub's end selector, then the shaft itself.
             var command = Session.Start("KeyJoint");
-            ExampleHost.Session.Controls(command).OfType<ObjectSelectControl>()
-                .Where(c => c.Label == "Spline joint face selection end").ElementAt(1).BeginUserInsert();
-            Assert.True(command.OfferObject(new SelectEventArgs(SelectEventArgs.SelectMode.UserSelect, operation.GroupType, operation)));
-            command.PressKey(KeyCode.Enter, operation);
+            PickOperation(command, 1, operation);
 
             var handler = (KeyJointDialogHandler)typeof(BaseKeyJointCommand).GetField("_dialogHandler", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(command);
             var hub = handler.Input.CommonParameters.ConnectedHubPluginEntity;
@@ -120,6 +109,35 @@ namespace TFlex.Gears.Tests
             Assert.Equal(boreStep.Index, hub.IndexInList);
             // The key starts where that bore step starts.
             Assert.Equal(60, handler.Input.CommonParameters.AdditionalAxialKeyOffset, 9);
+        }
+
+        [Fact]
+        public void AKeyBoundToAHubOnAPluginShaftIsMadeAtTheShaftsBoreStep()
+        {
+            var operation = SleeveShaft();
+
+            var command = Session.Start("KeyJoint");
+            ExampleHost.Session.Controls(command).OfType<ParallelKeyStandardSelect>().Single().UserSelect("Key joint parallel model standard GOST 23360");
+            ExampleHost.Session.Controls(command).OfType<KeywaysToCreateSelect>().Single().UserSelect("Key joint parallel model keyways to create hub");
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string> { ["Key joint parallel model key binding"] = "Key joint parallel model key binding to hub" }));
+            PickOperation(command, 1, operation);
+            ExampleHost.Session.PressOk(command);
+
+            Assert.False(command.IsRunning);
+            var joint = Session.Document.GetObjects().OfType<ExternalOperation>().Select(o => o.ConstObject).OfType<KeyJoint>().Single();
+            Assert.Equal(60, joint.Input.CommonParameters.AdditionalAxialKeyOffset, 9);
+        }
+
+        /// <summary>A sleeve shaft: after the free part of its bore comes a 40 mm bore step, at 60 mm.</summary>
+        private ExternalOperation SleeveShaft()
+        {
+            var command = Session.Start("Shaft");
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string> { ["Shaft main column type"] = "Shaft geometry inner steps" }));
+            var steps = ExampleHost.Session.Controls(command).OfType<SimpleListControl>().Single(l => l.Buttons.Count > 2);
+            steps.UserPressButton(steps.Buttons[ListControlStandardButton.AddAfter]);
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string> { ["Shaft geometry cylinder length"] = "40" }));
+            ExampleHost.Session.PressOk(command);
+            return Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
         }
 
         private static Document Part(Fragment3D fragment) => Application.OpenDocument(fragment.FullFilePath, false);
@@ -138,6 +156,15 @@ namespace TFlex.Gears.Tests
             Assert.True(command.OfferObject(new SelectEventArgs(SelectEventArgs.SelectMode.UserSelect, reference.GroupType, reference)));
             select.UserPick(reference);
             command.PressKey(KeyCode.Enter, reference);
+        }
+
+        /// <summary>The user clicks the end selector of the shaft (0) or hub (1) side, then a shaft or wheel itself.</summary>
+        private static void PickOperation(PluginCommand command, int side, ExternalOperation operation)
+        {
+            ExampleHost.Session.Controls(command).OfType<ObjectSelectControl>()
+                .Where(c => c.Label == "Spline joint face selection end").ElementAt(side).BeginUserInsert();
+            Assert.True(command.OfferObject(new SelectEventArgs(SelectEventArgs.SelectMode.UserSelect, operation.GroupType, operation)));
+            command.PressKey(KeyCode.Enter, operation);
         }
     }
 }

@@ -374,6 +374,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 					ShaftStepInput bodyRingInput = shaftOperation.Input.Geometry.InternalShaftSteps.GetById(ids);
 					// If the selected internal step is not found, the hub length becomes 0.
 					KeyJoint.Input.SetHubLength(bodyRingInput?.Body.Length.In_mm() ?? 0.0);
+					hubIndex = bodyRingInput?.Index ?? 0;
 				}
 
 				if (entity == KeyLeadingEntity.PluginHub && changeHandler?.IsChanging == true)
