@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using TFlex.Gears.Cylindrical.Calculation;
 using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin;
@@ -38,6 +39,25 @@ namespace TFlex.Gears.Tests
             public ExternalInternalDiameters Tips => data.ExternalInternalDiameters;
             public GearingParameters Gearing => data.GearingParameters;
             public GearingCoefficients Coefficients => data.GearingCoefficients;
+        }
+
+        // The steps of GeometryCalculation.Calculate that GearData does not carry, read from the
+        // calculation's own fields
+        private sealed class Steps
+        {
+            private readonly object calculation;
+
+            public Steps(GearPair pair)
+            {
+                calculation = Activator.CreateInstance(typeof(GeometryCalculation), BindingFlags.NonPublic | BindingFlags.Instance, null,
+                    new object[] { GeometryCalculation.CreateCalculationInput(pair, new CalculationOptions(), new OffsetOptimisation()) }, null);
+            }
+
+            private T Field<T>(string name) =>
+                (T)typeof(GeometryCalculation).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(calculation);
+
+            public EvolInputData Evolvent => Field<EvolInputData>("evolInputData");
+            public DomainDefinition Domain => Field<DomainDefinition>("domainDefinition");
         }
 
         private static void SpurPair(DialogData data, int z1, int z2, double module)
@@ -259,6 +279,26 @@ namespace TFlex.Gears.Tests
                 Assert.Equal(diameter / 2, arc.MiddlePoint.Distance(new TFlex.Drawing.Point(0, 0)), 6);
                 Assert.Equal(arc.StartPoint.Distance(arc.MiddlePoint), arc.EndPoint.Distance(arc.MiddlePoint), 6);
                 Assert.True(arc.StartPoint.Distance(arc.MiddlePoint) < arc.StartPoint.Distance(arc.EndPoint));
+            }
+        }
+
+        [Fact]
+        public void EvolventPoints_FlankSlopeMakesThePressureAngleWithTheRadius()
+        {
+            // EvolventPointsParameters.CalculateDynamicPointsParameters along the pinion flank of a
+            // 20/40 spur pair: the normal of an evolvent touches the base circle, so its tangent
+            // makes the pressure angle with the radius, cos αy = rb / ry.
+            var pair = DefaultPair();
+            SpurPair(pair.Parameters, 20, 40, 2);
+            var steps = new Steps(pair);
+
+            foreach (double parameter in new[] { 0.1, 0.5, 0.9 })
+            {
+                var point = new EvolventPointsParameters().CalculateDynamicPointsParameters(steps.Evolvent, GeneralUtils.Type.External,
+                    AnalysisType.Pinion, TypeRotation.Left, steps.Domain, 0, parameter);
+                double x = point.CoordinateX, y = point.CoordinateY, slope = point.FirstDerivative;
+                double r = Math.Sqrt(x * x + y * y);
+                Assert.Equal(20 * Math.Cos(Rad(20)) / r, (x + y * slope) / (r * Math.Sqrt(1 + slope * slope)), 6);
             }
         }
 

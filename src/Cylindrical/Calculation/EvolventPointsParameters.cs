@@ -22,7 +22,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
         /// <summary>
         /// Дельта для нахождения угла наклона касательной и кривизны.
         /// </summary>
-        private const double deltaFind = 0.000000000001;
+        private const double deltaFind = 0.00001;
 
         /// <summary>
         /// Number of intervals along the profile; the radius array has one more entry, 1001.
