@@ -283,11 +283,13 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
-        public void EvolventPoints_FlankSlopeMakesThePressureAngleWithTheRadius()
+        public void EvolventPoints_FlankSlopeAndCurvatureAreThoseOfTheEvolvent()
         {
             // EvolventPointsParameters.CalculateDynamicPointsParameters along the pinion flank of a
             // 20/40 spur pair: the normal of an evolvent touches the base circle, so its tangent
-            // makes the pressure angle with the radius, cos αy = rb / ry.
+            // makes the pressure angle with the radius, cos αy = rb / ry, and its curvature
+            // y'' / (1 + y'²)^1.5 is one over the evolvent radius √(ry² − rb²), to the
+            // finite differences' precision.
             var pair = DefaultPair();
             SpurPair(pair.Parameters, 20, 40, 2);
             var steps = new Steps(pair);
@@ -299,6 +301,8 @@ namespace TFlex.Gears.Tests
                 double x = point.CoordinateX, y = point.CoordinateY, slope = point.FirstDerivative;
                 double r = Math.Sqrt(x * x + y * y);
                 Assert.Equal(20 * Math.Cos(Rad(20)) / r, (x + y * slope) / (r * Math.Sqrt(1 + slope * slope)), 6);
+                Assert.Equal(-1, point.SecondDerivative / Math.Pow(1 + slope * slope, 1.5)
+                    * ContactStress.CalculateEvolventRadius(r, 40 * Math.Cos(Rad(20))), 2);
             }
         }
 

@@ -117,10 +117,10 @@ namespace TFlex.Gears.Cylindrical.Calculation
             double uNominal = pointNominal[0, 1];
             double uMinus = pointMinusDelta[0, 1];
 
-            // The names are swapped against their use, but both are x-steps; the first-derivative
-            // formula adds them, so the swap does not change it.
-            double deltaMinus = (pointPlusDelta[0, 0] - pointNominal[0, 0]);
-            double deltaPlus = (pointNominal[0, 0] - pointMinusDelta[0, 0]);
+            // The x-steps to the plus and to the minus point; they differ, as x is not linear in
+            // the radius.
+            double deltaPlus = (pointPlusDelta[0, 0] - pointNominal[0, 0]);
+            double deltaMinus = (pointNominal[0, 0] - pointMinusDelta[0, 0]);
 
             evolventPointsParameters.CoordinateX = pointNominal[0, 0];
             evolventPointsParameters.CoordinateY = pointNominal[0, 1];
@@ -158,9 +158,10 @@ namespace TFlex.Gears.Cylindrical.Calculation
         public static double CalculateSecondDerivative(double uPlus, double uNominal, double uMinus,
                                                        double deltaPlus, double deltaMinus)
         {
-            // Second difference; exact only for equal steps. Example: u = 1, 0, 1 with h = 1 gives
-            // 2.
-            return (uPlus - (2 * uNominal) + uMinus) / (deltaPlus * deltaMinus);
+            // Second difference for unequal steps (the parabola through the three points); with
+            // equal steps h it is (u+ - 2u + u-)/h². Example: u = 1, 0, 1 with h = 1 gives 2.
+            return 2 * ((deltaMinus * uPlus) - ((deltaPlus + deltaMinus) * uNominal) + (deltaPlus * uMinus))
+                / (deltaPlus * deltaMinus * (deltaPlus + deltaMinus));
         }
 
         /// <summary>
