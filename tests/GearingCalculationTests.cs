@@ -58,6 +58,7 @@ namespace TFlex.Gears.Tests
 
             public EvolInputData Evolvent => Field<EvolInputData>("evolInputData");
             public DomainDefinition Domain => Field<DomainDefinition>("domainDefinition");
+            public OutParameters Profile => Field<OutParameters>("outParameters");
         }
 
         private static void SpurPair(DialogData data, int z1, int z2, double module)
@@ -279,6 +280,45 @@ namespace TFlex.Gears.Tests
                 Assert.Equal(diameter / 2, arc.MiddlePoint.Distance(new TFlex.Drawing.Point(0, 0)), 6);
                 Assert.Equal(arc.StartPoint.Distance(arc.MiddlePoint), arc.EndPoint.Distance(arc.MiddlePoint), 6);
                 Assert.True(arc.StartPoint.Distance(arc.MiddlePoint) < arc.StartPoint.Distance(arc.EndPoint));
+            }
+        }
+
+        private static double Leg(double[,] points, int i) =>
+            Math.Sqrt(Math.Pow(points[i, 0] - points[i - 1, 0], 2) + Math.Pow(points[i, 1] - points[i - 1, 1], 2));
+
+        [Fact]
+        public void Gearing_FilletAtTheStartAngleJoinsItsOwnFlank()
+        {
+            // GeometryCalculation.CalculateOutParameters: the left side at the start angle (arrays
+            // 0) is the left side of the drawn tooth space (arrays 1) turned back by one pitch, so
+            // its fillet ends where its own flank starts, with a last step as long as the drawn one.
+            var spur = DefaultPair();
+            SpurPair(spur.Parameters, 20, 40, 2);
+            var rack = DefaultPair();
+            SpurPair(rack.Parameters, 25, 40, 2);
+            rack.Parameters.Type = GeneralUtils.Type.Rack;
+            rack.Parameters.Model = Plugin.Model.CenterDistance;
+            rack.Parameters.GearManufacturingTypeGear = GearManufacturingType.AtStandard;   // two fillet points, joined at flank point 1
+            var inner = DefaultPair();
+            SpurPair(inner.Parameters, 20, 40, 2);
+            inner.Parameters.Type = GeneralUtils.Type.Internal;
+            inner.Parameters.GearManufacturingTypeGear = GearManufacturingType.GearCutter;
+            inner.Parameters.TypeTipRadiusFactor = TypeTipRadiusFactor.NonZero;
+            inner.Parameters.TipRadiusFactorGear = -0.5;
+
+            foreach (var pair in new[] { spur, rack, inner })
+            {
+                var p = new Steps(pair).Profile;
+                if (pair == rack)
+                    Assert.Equal(2, p.GearThrohoid0.GetLength(0));
+                foreach (var (fillet0, flank0, fillet1, joint) in new[] { (p.PinionThrohoid0, p.PinionEvolventa0, p.PinionThrohoid1, 0),
+                    (p.GearThrohoid0, p.GearEvolventa0, p.GearThrohoid1, pair == rack ? 1 : 0) })
+                {
+                    int last = fillet0.GetLength(0) - 1;
+                    Assert.Equal(flank0[joint, 0], fillet0[last, 0], 9);
+                    Assert.Equal(flank0[joint, 1], fillet0[last, 1], 9);
+                    Assert.Equal(Leg(fillet1, last), Leg(fillet0, last), 9);
+                }
             }
         }
 

@@ -251,7 +251,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                         outParameters.PinionRightEvolventaCurvature[pointCountEvolPi - 1] = temp2Pi.Curvature;
 
                         // определяем координаты самой удаленной точки переходной линии шестерни, которая для КП равна координатам самой удаленной точки эвольвенты
-                        outParameters.PinionThrohoid0[pointCountThrPi - 1, w] = outParameters.PinionEvolventa1[0, w];
+                        outParameters.PinionThrohoid0[pointCountThrPi - 1, w] = outParameters.PinionEvolventa0[0, w];
                         outParameters.PinionThrohoid1[pointCountThrPi - 1, w] = outParameters.PinionEvolventa1[0, w];
                         outParameters.PinionThrohoid2[pointCountThrPi - 1, w] = outParameters.PinionEvolventa2[0, w];
 
@@ -267,14 +267,14 @@ namespace TFlex.Gears.Cylindrical.Calculation
                         outParameters.GearRightEvolventaCurvature[pointCountEvolGe - 1] = temp2Ge.Curvature;
 
                         // определяем координаты самой удаленной точки переходной линии колеса, которая для КП равна координатам самой удаленной точки эвольвенты
-                        outParameters.GearThrohoid0[pointCountThrGe - 1, w] = outParameters.GearEvolventa1[0, w];
+                        outParameters.GearThrohoid0[pointCountThrGe - 1, w] = outParameters.GearEvolventa0[0, w];
                         outParameters.GearThrohoid1[pointCountThrGe - 1, w] = outParameters.GearEvolventa1[0, w];
                         outParameters.GearThrohoid2[pointCountThrGe - 1, w] = outParameters.GearEvolventa2[0, w];
                         if (gearingType == Type.Rack && manufacturingTypeGear == GearManufacturingType.AtStandard)
                         {
                             // With only two fillet points kept, the rack case joins to the second
                             // flank point instead of the first.
-                            outParameters.GearThrohoid0[pointCountThrGe - 1, w] = outParameters.GearEvolventa1[1, w];
+                            outParameters.GearThrohoid0[pointCountThrGe - 1, w] = outParameters.GearEvolventa0[1, w];
                             outParameters.GearThrohoid1[pointCountThrGe - 1, w] = outParameters.GearEvolventa1[1, w];
                             outParameters.GearThrohoid2[pointCountThrGe - 1, w] = outParameters.GearEvolventa2[1, w];
                         }
@@ -293,7 +293,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                         outParameters.PinionRightEvolventaCurvature[pointCountEvolPi - 1] = temp2Pi.Curvature;
 
                         // определяем координаты самой удаленной точки переходной линии шестерни, которая для КП равна координатам самой удаленной точки эвольвенты
-                        outParameters.PinionThrohoid0[pointCountThrPi - 1, w] = outParameters.PinionEvolventa1[0, w];
+                        outParameters.PinionThrohoid0[pointCountThrPi - 1, w] = outParameters.PinionEvolventa0[0, w];
                         outParameters.PinionThrohoid1[pointCountThrPi - 1, w] = outParameters.PinionEvolventa1[0, w];
                         outParameters.PinionThrohoid2[pointCountThrPi - 1, w] = outParameters.PinionEvolventa2[0, w];
 
@@ -309,7 +309,7 @@ namespace TFlex.Gears.Cylindrical.Calculation
                         outParameters.GearRightEvolventaCurvature[pointCountEvolGe - 1] = temp2Ge.Curvature;
 
                         // определяем координаты самой удаленной точки переходной линии колеса, которая для КП равна координатам самой удаленной точки эвольвенты
-                        outParameters.GearThrohoid0[pointCountThrGe - 1, w] = outParameters.GearEvolventa1[0, w];
+                        outParameters.GearThrohoid0[pointCountThrGe - 1, w] = outParameters.GearEvolventa0[0, w];
                         outParameters.GearThrohoid1[pointCountThrGe - 1, w] = outParameters.GearEvolventa1[0, w];
                         outParameters.GearThrohoid2[pointCountThrGe - 1, w] = outParameters.GearEvolventa2[0, w];
                     }
