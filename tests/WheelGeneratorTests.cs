@@ -58,5 +58,32 @@ namespace TFlex.Gears.Tests
             Assert.False(command.IsRunning);
             Assert.Equal(130, ((WheelOperation)operation.ConstObject).Input.Hub.Lengths[0].Value);
         }
+
+        [Fact]
+        public void AHubLeftAfterTheFirstIsDeletedKeepsTheLcsPickedAsItsStartBinding()
+        {
+            var shaftEnd = new PointsLCS(Session.Document) { Name = "Shaft end", PointToOrigin = new ModelPoint3D(0.1, 0.2, 0) };
+            // The user adds a second hub and deletes the first, so the hub left has id 1 in row 0.
+            var command = Session.Start("Wheel");
+            var hubList = ExampleHost.Session.Controls(command).OfType<SimpleListControl>()
+                .Single(c => c.Parent?.Label == Resources.IDS_Wheel_Model_Hub);
+            hubList.UserPressButton(hubList.Buttons[ListControlStandardButton.Insert]);
+            hubList.UserSelectRow(0);
+            hubList.UserPressButton(hubList.Buttons[ListControlStandardButton.Delete]);
+            // Then picks the LCS as that hub's start binding.
+            var binding = ExampleHost.Session.Controls(command).OfType<ObjectSelectControl>()
+                .First(c => c.Label == Resources.IDS_Shaft_Geometry_BindingObject && c.IsVisible);
+            binding.BeginUserInsert();
+            Assert.True(command.OfferObject(new SelectEventArgs(SelectEventArgs.SelectMode.Active, TFlex.Model.ObjectType.LCS, shaftEnd)));
+            binding.UserPick(shaftEnd);
+            command.PressKey(KeyCode.Enter, shaftEnd);
+
+            // The hub's binding shows the picked LCS once the panel reloads, and the wheel builds on it.
+            Assert.Same(shaftEnd, binding.Objects.Single().ModelObject);
+            ExampleHost.Session.PressOk(command);
+            Assert.False(command.IsRunning);
+            var hub = ((WheelOperation)Session.Document.GetObjects().OfType<ExternalOperation>().Single().ConstObject).HubFragmentLCSArray.GetValue(0, 0).Geometry;
+            Assert.Equal((0.1, 0.2), (System.Math.Round(hub.Origin.X, 6), System.Math.Round(hub.Origin.Y, 6)));
+        }
     }
 }

@@ -1062,7 +1062,7 @@ namespace TFlex.Gears.Plugin.Wheel
                         {
                             Wheel.Input.Model.IsLeadingReferenceChanged = true;
                         }
-                        Wheel.HubStartBindingArray.SetReference(rimObject, WheelCommand.IdOfActiveEntity, entityIndex);
+                        Wheel.HubStartBindingArray.SetReference(rimObject, WheelCommand.IndexOfActiveEntity, entityIndex);
 
                         var hubStartBinding = new WheelBinding
                         {
@@ -1499,7 +1499,7 @@ namespace TFlex.Gears.Plugin.Wheel
                 {
                     Wheel.Input.Model.IsLeadingReferenceChanged = true;
                 }
-                Wheel.HubStartBindingArray.SetReference(hubStart, WheelCommand.IdOfActiveEntity, stepIndex);
+                Wheel.HubStartBindingArray.SetReference(hubStart, WheelCommand.IndexOfActiveEntity, stepIndex);
  
                 var wheelBinding = new WheelBinding
                 {
