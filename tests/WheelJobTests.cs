@@ -125,6 +125,32 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void ACompoundSecondRimOffTheHubIsTheRimMarkedAsUnlinked()
+        {
+            // Two rims on a 200 mm hub, the second 110 mm along it.
+            var command = Session.Start("Wheel");
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string> { ["Wheel hub length"] = "200" }));
+            InsertElement(command, Resources.IDS_Wheel_Model_Rim).UserSelectRow(1);
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string> { ["Wheel rim offset x"] = "110" }));
+            ExampleHost.Session.PressOk(command);
+            var wheel = (WheelOperation)Session.Document.GetObjects().OfType<ExternalOperation>().Single().ConstObject;
+
+            // The second rim is made compound (its inner part is inner rim 0) and the hub is cut to
+            // 100 mm, so that inner rim touches no hub, disk or spoke row.
+            wheel.Input.Rim.TypeOfGearOnRims.Set(1, 0, TFlex.Gears.Plugin.Connector.Wheel.TypeOfGearOnRim.Worm);
+            wheel.Input.Rim.IsCompoundRim.Set(1, 0, true);
+            wheel.Input.Rim.MiddleDiameters.Parameters[1].Value = 230;
+            wheel.Input.Rim.WormFootDiameters.Parameters[1].Value = 260;
+            wheel.Input.Hub.Lengths.Parameters[0].Value = 100;
+            var calculation = new TFlex.Gears.Plugin.Connector.Wheel.WheelModelDataCalculation(wheel.Input);
+            Assert.False(calculation.Run(true, false));
+
+            // The preview marks the second rim, not the first, which still sits on the hub.
+            Assert.Contains(Resources.IDS_Wheel_Input_LinkingError, calculation.ModelData.ErrorMessagesContainer.Messages.Select(m => m.Message));
+            Assert.Equal(new[] { true, false }, calculation.ModelData.Preview2DRims.Select(rim => rim.IsPlacedCorrectly));
+        }
+
+        [Fact]
         public void TheInnerRimKeepsTheFirstSpokeSlopeLevelUpToTheNextSpokeRow()
         {
             // Two ellipsoidal spoke rows under a compound worm-wheel rim, the first nearer its end

@@ -525,7 +525,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                    && typeModelData.InnerRimModelDatas[i].ConnectedDisks.Count == 0
                    && typeModelData.InnerRimModelDatas[i].ConnectedSpokes.Count == 0)
                 {
-                    typeModelData.Preview2DRims[i].IsPlacedCorrectly = false;
+                    typeModelData.Preview2DRims[typeModelData.InnerRimModelDatas[i].ConnectedRims[0]].IsPlacedCorrectly = false;
                     isPlacedCorrectly = false;
                 }
             }
