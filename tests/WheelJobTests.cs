@@ -151,6 +151,35 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void APlanarSpokeRowMeetsTheInnerRimOfACompoundSecondRimWhereItStands()
+        {
+            // Two rims on a 200 mm hub, the second 110 mm along it, and a spoke row.
+            var command = Session.Start("Wheel");
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string> { ["Wheel hub length"] = "200" }));
+            InsertElement(command, Resources.IDS_Wheel_Model_Rim).UserSelectRow(1);
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string> { ["Wheel rim offset x"] = "110" }));
+            InsertElement(command, Resources.IDS_Wheel_Model_Spokes);
+            ExampleHost.Session.PressOk(command);
+            var wheel = (WheelOperation)Session.Document.GetObjects().OfType<ExternalOperation>().Single().ConstObject;
+
+            // The second rim is made compound (its inner part is inner rim 0) and the spoke row,
+            // planar, is moved under it, 40 mm into the rim; no construction edges.
+            wheel.Input.Rim.TypeOfGearOnRims.Set(1, 0, TFlex.Gears.Plugin.Connector.Wheel.TypeOfGearOnRim.Worm);
+            wheel.Input.Rim.IsCompoundRim.Set(1, 0, true);
+            wheel.Input.Rim.MiddleDiameters.Parameters[1].Value = 230;
+            wheel.Input.Rim.WormFootDiameters.Parameters[1].Value = 260;
+            wheel.Input.Spokes.SpokeTypes[0] = TFlex.Gears.Plugin.Connector.Wheel.TypeOfSpokes.Planar;
+            wheel.Input.Spokes.OffsetsX.Parameters[0].Value = 150;
+            wheel.Input.Model.FacetConstructionEdgeUniversalType = TFlex.Gears.Plugin.Connector.Wheel.FacetEdgeType.None;
+            var calculation = new TFlex.Gears.Plugin.Connector.Wheel.WheelModelDataCalculation(wheel.Input);
+            Assert.True(calculation.Run(true, false));
+
+            // The row's sides meet the inner rim 40 and 80 mm along it, inside its 80 mm length.
+            var innerSurface = calculation.WheelAssembly_wA.InnerRims[0].Parameters.RotationEntitySections[0].Section;
+            Assert.Equal((40.0, 80.0), (System.Math.Round(innerSurface[1].X, 6), System.Math.Round(innerSurface[2].X, 6)));
+        }
+
+        [Fact]
         public void TheInnerRimKeepsTheFirstSpokeSlopeLevelUpToTheNextSpokeRow()
         {
             // Two ellipsoidal spoke rows under a compound worm-wheel rim, the first nearer its end

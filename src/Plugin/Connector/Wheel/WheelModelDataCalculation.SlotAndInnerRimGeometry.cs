@@ -127,12 +127,12 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
                     // The rim origin is subtracted to turn the assembly intersection into
                     // rim-local X.
-                    WheelAssembly_wA.InnerRims[k].Parameters.RotationEntitySections.ElementAt(0).Section.Insert(count, new PipePathPoint(connectionPoint.X - typeModelData.RimModelDatas[k].RimOriginXValue, 0, connectionPoint.Y));
+                    WheelAssembly_wA.InnerRims[k].Parameters.RotationEntitySections.ElementAt(0).Section.Insert(count, new PipePathPoint(connectionPoint.X - typeModelData.RimModelDatas[typeModelData.InnerRimModelDatas[k].ConnectedRims[0]].RimOriginXValue, 0, connectionPoint.Y));
                     count += 1;
 
                     Point2D.LinesIntersection(typeModelData.InnerRimModelDatas[k].ConnectionInnerConstructionLine, typeModelData.DiskModelDatas[typeModelData.InnerRimModelDatas[typeModelData.DiskModelDatas[d].NumOfConnectedRim].ConnectedDisks.ElementAt(d)].ConnectionRightConstructionLine, out connectionPoint);
 
-                    WheelAssembly_wA.InnerRims[k].Parameters.RotationEntitySections.ElementAt(0).Section.Insert(count, new PipePathPoint(connectionPoint.X - typeModelData.RimModelDatas[k].RimOriginXValue, 0, connectionPoint.Y));
+                    WheelAssembly_wA.InnerRims[k].Parameters.RotationEntitySections.ElementAt(0).Section.Insert(count, new PipePathPoint(connectionPoint.X - typeModelData.RimModelDatas[typeModelData.InnerRimModelDatas[k].ConnectedRims[0]].RimOriginXValue, 0, connectionPoint.Y));
                     count += 1;
                 }
             }
@@ -156,12 +156,12 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                 {
                     Point2D.LinesIntersection(typeModelData.InnerRimModelDatas[k].ConnectionInnerConstructionLine, typeModelData.SpokeModelDatas[typeModelData.InnerRimModelDatas[k].ConnectedSpokes.ElementAt(d)].ConnectionLeftConstructionLine, out connectionPoint);
 
-                    WheelAssembly_wA.InnerRims[k].Parameters.RotationEntitySections.ElementAt(0).Section.Insert(count, new PipePathPoint(connectionPoint.X - typeModelData.RimModelDatas[k].RimOriginXValue, 0, connectionPoint.Y));
+                    WheelAssembly_wA.InnerRims[k].Parameters.RotationEntitySections.ElementAt(0).Section.Insert(count, new PipePathPoint(connectionPoint.X - typeModelData.RimModelDatas[typeModelData.InnerRimModelDatas[k].ConnectedRims[0]].RimOriginXValue, 0, connectionPoint.Y));
                     count += 1;
 
                     Point2D.LinesIntersection(typeModelData.InnerRimModelDatas[k].ConnectionInnerConstructionLine, typeModelData.SpokeModelDatas[typeModelData.InnerRimModelDatas[k].ConnectedSpokes.ElementAt(d)].ConnectionRightConstructionLine, out connectionPoint);
 
-                    WheelAssembly_wA.InnerRims[k].Parameters.RotationEntitySections.ElementAt(0).Section.Insert(count, new PipePathPoint(connectionPoint.X - typeModelData.RimModelDatas[k].RimOriginXValue, 0, connectionPoint.Y));
+                    WheelAssembly_wA.InnerRims[k].Parameters.RotationEntitySections.ElementAt(0).Section.Insert(count, new PipePathPoint(connectionPoint.X - typeModelData.RimModelDatas[typeModelData.InnerRimModelDatas[k].ConnectedRims[0]].RimOriginXValue, 0, connectionPoint.Y));
                     count += 1;
                 }
             }
@@ -289,7 +289,7 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                             WheelAssembly_wA.Spokes[n].OuterDiameter = connectionPoint.Y * 2 * WheelConstants.SpokeOuterDiameterSizeFactor;
                             typeModelData.SpokeModelDatas[n].OuterDiameter = WheelAssembly_wA.Spokes[n].OuterDiameter;
                             //Calculate new additional parameters
-                            WheelAssembly_wA.Spokes[n].AdditionalRiffOuterOffset = (WheelAssembly_wA.InnerRims[numberOfRim].InnerRimInnerDiameter_rID - typeModelData.SpokeModelDatas[n].OuterDiameter) / 2;
+                            WheelAssembly_wA.Spokes[n].AdditionalRiffOuterOffset = (WheelAssembly_wA.InnerRims[numberOfInnerRim].InnerRimInnerDiameter_rID - typeModelData.SpokeModelDatas[n].OuterDiameter) / 2;
                         }
                     }
 
