@@ -43,12 +43,12 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     // toward the open side.
                     if (typeModelData.SlotModelDatas[numberOfDisk].Position == SlotPosition.Through)
                     {
-                        slotConstructionLine = new ConstructionLine(new Point2D(diskRouteSection[1].X, diskRouteSection[1].Z), new Point2D(diskRouteSection[2].X, diskRouteSection[3].Z));
+                        slotConstructionLine = new ConstructionLine(new Point2D(diskRouteSection[1].X, diskRouteSection[1].Z), new Point2D(diskRouteSection[2].X, diskRouteSection[2].Z));
                         slotInnerConstructionLine = new ConstructionLine(new Point2D(diskRouteSection[3].X, diskRouteSection[3].Z), new Point2D(diskRouteSection[0].X, diskRouteSection[0].Z));
                     }
                     else if (typeModelData.SlotModelDatas[numberOfDisk].Position == SlotPosition.LeftSide)
                     {
-                        slotConstructionLine = new ConstructionLine(new Point2D(diskRouteSection[1].X, diskRouteSection[1].Z), new Point2D(diskRouteSection[2].X, diskRouteSection[3].Z));
+                        slotConstructionLine = new ConstructionLine(new Point2D(diskRouteSection[1].X, diskRouteSection[1].Z), new Point2D(diskRouteSection[2].X, diskRouteSection[2].Z));
                         EntityOffsetDirection left = EntityOffsetDirection.Left;
                         // The offset direction leans up or down depending on whether the disk
                         // slope is below or above 90 degrees, so the offset line stays parallel to
