@@ -123,14 +123,14 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
                 for (int d = 0; d < typeModelData.InnerRimModelDatas[k].ConnectedDisks.Count; d++)
                 {
-                    Point2D.LinesIntersection(typeModelData.InnerRimModelDatas[k].ConnectionInnerConstructionLine, typeModelData.DiskModelDatas[typeModelData.InnerRimModelDatas[typeModelData.DiskModelDatas[d].NumOfConnectedRim].ConnectedDisks.ElementAt(d)].ConnectionLeftConstructionLine, out connectionPoint);
+                    Point2D.LinesIntersection(typeModelData.InnerRimModelDatas[k].ConnectionInnerConstructionLine, typeModelData.DiskModelDatas[typeModelData.InnerRimModelDatas[k].ConnectedDisks.ElementAt(d)].ConnectionLeftConstructionLine, out connectionPoint);
 
                     // The rim origin is subtracted to turn the assembly intersection into
                     // rim-local X.
                     WheelAssembly_wA.InnerRims[k].Parameters.RotationEntitySections.ElementAt(0).Section.Insert(count, new PipePathPoint(connectionPoint.X - typeModelData.RimModelDatas[typeModelData.InnerRimModelDatas[k].ConnectedRims[0]].RimOriginXValue, 0, connectionPoint.Y));
                     count += 1;
 
-                    Point2D.LinesIntersection(typeModelData.InnerRimModelDatas[k].ConnectionInnerConstructionLine, typeModelData.DiskModelDatas[typeModelData.InnerRimModelDatas[typeModelData.DiskModelDatas[d].NumOfConnectedRim].ConnectedDisks.ElementAt(d)].ConnectionRightConstructionLine, out connectionPoint);
+                    Point2D.LinesIntersection(typeModelData.InnerRimModelDatas[k].ConnectionInnerConstructionLine, typeModelData.DiskModelDatas[typeModelData.InnerRimModelDatas[k].ConnectedDisks.ElementAt(d)].ConnectionRightConstructionLine, out connectionPoint);
 
                     WheelAssembly_wA.InnerRims[k].Parameters.RotationEntitySections.ElementAt(0).Section.Insert(count, new PipePathPoint(connectionPoint.X - typeModelData.RimModelDatas[typeModelData.InnerRimModelDatas[k].ConnectedRims[0]].RimOriginXValue, 0, connectionPoint.Y));
                     count += 1;
