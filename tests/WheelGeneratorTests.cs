@@ -84,6 +84,7 @@ namespace TFlex.Gears.Tests
             Assert.False(command.IsRunning);
             var hub = ((WheelOperation)Session.Document.GetObjects().OfType<ExternalOperation>().Single().ConstObject).HubFragmentLCSArray.GetValue(0, 0).Geometry;
             Assert.Equal((0.1, 0.2), (System.Math.Round(hub.Origin.X, 6), System.Math.Round(hub.Origin.Y, 6)));
+            Assert.Same(shaftEnd, ((WheelOperation)Session.Document.GetObjects().OfType<ExternalOperation>().Single().ConstObject).HubStartBindingArray.GetValue(0, 0));
         }
     }
 }

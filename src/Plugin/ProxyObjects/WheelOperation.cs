@@ -395,9 +395,8 @@ namespace TFlex.Gears.Plugin.ProxyObjects
                 var hubFragmentLCSIndexes = new List<int>();
                 for (int currentIndex = 0; currentIndex < Input.Hub.Count; currentIndex++)
                 {
-                    // Hub fragment LCSs are keyed by position (0..Hub.Count-1), while the other
-                    // hub binding lists are keyed by Hub.IDs. After a hub is removed or reordered,
-                    // the two schemes pick different old entries.
+                    // Hub fragment LCSs, like the hub binding lists below, are keyed by position
+                    // (0..Hub.Count-1), as the panel stores them.
                     hubFragmentLCSIndexes.Add(currentIndex.PackIndexes(hubConnectedObjectStep));
                 }
 
@@ -412,19 +411,19 @@ namespace TFlex.Gears.Plugin.ProxyObjects
                 var inputIndexesForHubStartBinding = new List<int>();
                 for (int currentIndex = 0; currentIndex < Input.Hub.Count; currentIndex++)
                 {
-                    inputIndexesForHubStartBinding.Add(Input.Hub.IDs[currentIndex].PackIndexes(hubConnectedObjectStep));
+                    inputIndexesForHubStartBinding.Add(currentIndex.PackIndexes(hubConnectedObjectStep));
                 }
 
                 var inputIndexesForHubEndBinding = new List<int>();
                 for (int currentIndex = 0; currentIndex < Input.Hub.Count; currentIndex++)
                 {
-                    inputIndexesForHubEndBinding.Add(Input.Hub.IDs[currentIndex].PackIndexes(hubConnectedObjectStep));
+                    inputIndexesForHubEndBinding.Add(currentIndex.PackIndexes(hubConnectedObjectStep));
                 }
 
                 var inputIndexesForHubConfig = new List<int>();
                 for (int currentIndex = 0; currentIndex < Input.Hub.Count; currentIndex++)
                 {
-                    inputIndexesForHubConfig.Add(Input.Hub.IDs[currentIndex].PackIndexes(hubConnectedObjectStep));
+                    inputIndexesForHubConfig.Add(currentIndex.PackIndexes(hubConnectedObjectStep));
                 }
 
                 HubFragmentArray.Assign(oldWheelOper.HubFragmentArray);
