@@ -1,10 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using TFlex.Command;
 using TFlex.Dialogs;
 using TFlex.Gears.Plugin.Properties;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Gears.Plugin.Shaft;
+using TFlex.Gears.Plugin.Wheel;
 using TFlex.Model.Model3D;
 using TFlex.Model.Model3D.Geometry;
 using Xunit;
@@ -53,6 +55,29 @@ namespace TFlex.Gears.Tests
             // the shaft starts 110 mm along it.
             Assert.Equal(-40, shaft.Input.BindingInformation.ShaftFragmentShift.Value, 6);
             Assert.Equal(0.11, shaft.BaseLCS.Value.Geometry.Origin.X, 6);
+        }
+
+        [Fact]
+        public void AShaftSelectedForTheSecondHubsStartBindingIsStoredOnThatHub()
+        {
+            ExampleHost.Session.PressOk(Session.Start("Shaft"));
+            var shaft = Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
+            // The user adds a second hub, selects it and starts its start binding; the shaft is
+            // then selected for it.
+            var command = Session.Start("Wheel");
+            var hubList = ExampleHost.Session.Controls(command).OfType<SimpleListControl>()
+                .Single(c => c.Parent?.Label == Resources.IDS_Wheel_Model_Hub);
+            hubList.UserPressButton(hubList.Buttons[ListControlStandardButton.Insert]);
+            hubList.UserSelectRow(1);
+            ExampleHost.Session.Controls(command).OfType<ObjectSelectControl>()
+                .First(c => c.Label == Resources.IDS_Shaft_Geometry_BindingObject && c.IsVisible).BeginUserInsert();
+            var handler = (WheelDialogHandler)typeof(WheelCommand).GetField("_dialogHandler", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(command);
+
+            handler.OnShaftSelected(shaft);
+
+            var hubs = handler.Input.Hub;
+            Assert.Equal((ulong)shaft.ObjectId, hubs.ConnectedToStartPositioningMasters.Get(1, 0).Id);
+            Assert.Equal(0ul, hubs.ConnectedToStartPositioningMasters.Get(0, 0).Id);
         }
 
         private static void Choose(PluginCommand command, string label, string item)

@@ -1484,7 +1484,7 @@ namespace TFlex.Gears.Plugin.Wheel
         internal void OnShaftSelected(TFlex.Model.Model3D.ExternalOperation masterOperation)
         {
             var stepIndex = 0;
-            var index = 0;
+            var index = WheelCommand.IndexOfActiveEntity;
             var currentPointsLCS = default(PointsLCS);
             var bindingObject = default(Object3D);
             var shaft = masterOperation?.ConstObject as ShaftOperation;
