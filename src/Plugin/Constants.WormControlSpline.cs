@@ -235,7 +235,7 @@ namespace TFlex.Gears.Plugin
            internal static ParameterNameInfo Torque                         = new ParameterNameInfo(RU.IDS_SplineJoint_Strength_Loads_Torque_T, "", StandardUnits.Torque.NewtonMeter);
            internal static ParameterNameInfo TorqueMax                      = new ParameterNameInfo(RU.IDS_SplineJoint_Strength_Loads_Torque_Tmax, "", StandardUnits.Torque.NewtonMeter);
            internal static ParameterNameInfo TorqueEq                       = new ParameterNameInfo(RU.IDS_SplineJoint_Strength_Niemann_Loads_EqTorque, "", StandardUnits.Torque.NewtonMeter);
-           internal static ParameterNameInfo AverRevolutionSpeed            = new ParameterNameInfo(RU.IDS_SplineJoint_Strength_Loads_AverRevolutionSpeed, "", StandardUnits.Length.Millimeter);
+           internal static ParameterNameInfo AverRevolutionSpeed            = new ParameterNameInfo(RU.IDS_SplineJoint_Strength_Loads_AverRevolutionSpeed, "", StandardUnits.AngularVelocity.RevolutionsPerMinute);
            internal static ParameterNameInfo BaseRevolutionNumber           = new ParameterNameInfo(RU.IDS_SplineJoint_Strength_Loads_BaseRevolutionNumber, "", StandardUnits.Length.Millimeter);
            internal static ParameterNameInfo TotalWorkingTime               = new ParameterNameInfo(RU.IDS_SplineJoint_Strength_Loads_TotalWorkingTime, "", StandardUnits.Length.Millimeter);
            /// <summary>
