@@ -100,6 +100,15 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void APolygonalStepsParametersHaveTheirDefaultUnits()
+        {
+            var step = OnlyStep(RunShaft(new Dictionary<string, string> { [Diameter] = "60" })).GetOwnerStep();
+            var polygon = new MultAngularStepInput(step);
+
+            Assert.Same(polygon.RotationAngle.Unit, ShaftGeometryParameters.RotationAngle.GetDefaultUnit());
+        }
+
+        [Fact]
         public void ASavedCenterHoleKeepsItsFormAndRow()
         {
             var step = OnlyStep(RunShaft(new Dictionary<string, string> { [Diameter] = "60" })).GetOwnerStep();

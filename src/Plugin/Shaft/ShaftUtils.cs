@@ -51,9 +51,9 @@ namespace TFlex.Gears.Plugin.Shaft {
         ///     Для указанного значения из параметров валов возвращает размерность.
         /// </summary>
         public static Unit GetDefaultUnit(this ShaftGeometryParameters param) {
-            // Every shaft parameter except the cone angle is reported in millimetres, including
-            // RotationAngle and SideNumber. Any value not listed gets null, so callers must allow
-            // for a parameter with no unit.
+            // Every shaft parameter listed except the cone and rotation angles is reported in
+            // millimetres, including SideNumber. Any value not listed gets null, so callers must
+            // allow for a parameter with no unit.
             switch (param) {
                 case ShaftGeometryParameters.StepLength:
                 case ShaftGeometryParameters.StartBindingOffset:
@@ -62,12 +62,12 @@ namespace TFlex.Gears.Plugin.Shaft {
                 case ShaftGeometryParameters.DiamterConeLeft:
                 case ShaftGeometryParameters.OuterDiameter:
                 case ShaftGeometryParameters.InternalDiameter:
-                case ShaftGeometryParameters.RotationAngle:
                 case ShaftGeometryParameters.SideNumber:
                 case ShaftGeometryParameters.EntityLength:
                 case ShaftGeometryParameters.GeometryBeginOffset:
                     return StandardUnits.Length.Millimeter;
                 case ShaftGeometryParameters.ConeAngle:
+                case ShaftGeometryParameters.RotationAngle:
                     return StandardUnits.Angle.Degree;
             }
 
