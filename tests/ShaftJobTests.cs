@@ -100,7 +100,7 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
-        public void APolygonalStepsParametersHaveTheirDefaultUnits()
+        public void APolygonalStepsRotationAngleHasItsDefaultUnit()
         {
             var step = OnlyStep(RunShaft(new Dictionary<string, string> { [Diameter] = "60" })).GetOwnerStep();
             var polygon = new MultAngularStepInput(step);
