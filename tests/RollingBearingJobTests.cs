@@ -139,6 +139,26 @@ namespace TFlex.Gears.Tests
             Assert.Equal(new[] { Resources.IDS_RollingBearing_FragmentPrefix_Dummy + "2.grb" }, dummies);
         }
 
+        /// <summary>
+        /// The geometry calculation chosen with tolerances is kept by the bearing, so editing it
+        /// again shows that choice rather than the nominal one.
+        /// </summary>
+        [Fact]
+        public void EditingTheBearingAgainShowsItsGeometryCalculationWithTolerances()
+        {
+            var command = Session.Start("RollingBearing");
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string>
+            {
+                [Resources.IDS_RollingBearing_GeometryCalculationWithTolerances] = Resources.IDS_RollingBearing_GeometryCalculationWithTolerances_ByUpperLimit,
+            }));
+            ExampleHost.Session.PressOk(command);
+
+            command = Session.Start("RollingBearing", Session.Document.GetObjects().OfType<ExternalOperation>().Single());
+            var select = ExampleHost.Session.Controls(command).OfType<SelectControl>()
+                .Single(c => c.Label == Resources.IDS_RollingBearing_GeometryCalculationWithTolerances);
+            Assert.Equal(Resources.IDS_RollingBearing_GeometryCalculationWithTolerances_ByUpperLimit, select.SelectedItem.Text);
+        }
+
         private static void PressCalculate(TFlex.Command.PluginCommand command) =>
             ExampleHost.Session.Controls(command).OfType<ButtonControl>()
                 .Single(b => b.Text == Resources.IDS_RollingBearing_CalculationDialog_Calculate).PerformClick();

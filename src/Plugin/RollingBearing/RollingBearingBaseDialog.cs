@@ -582,10 +582,12 @@ namespace TFlex.Gears.Plugin.RollingBearing
             if (isSaved)
             {
                 input.Model.ModelOptions.RollingBearingTypeOfCreation = RollingBearingTypeOfCreationSelect.SelectedEnum;
+                input.Model.ModelOptions.GeometryCalculationWithTolerances = RollingBearingGeometryCalculationSelect.SelectedEnum;
             }
             else
             {
                 RollingBearingTypeOfCreationSelect.Load(input.Model.ModelOptions.RollingBearingTypeOfCreation);
+                RollingBearingGeometryCalculationSelect.Load(input.Model.ModelOptions.GeometryCalculationWithTolerances);
             }
         }
     }
