@@ -40,6 +40,22 @@ namespace TFlex.Gears.Tests
         }
 
         /// <summary>
+        /// A GOST 17696 pair whose globoid pressure angle is set to 22° is calculated with 22°,
+        /// not with the cylindrical worm's 20°.
+        /// </summary>
+        [Fact]
+        public void GostBasicProfileTakesTheSetGloboidPressureAngle()
+        {
+            var pair = MakeGloboidPair().Pair;
+            pair.Input.GloboidStandardizedInput.PressureAngle.Value = 22;
+            pair.Input.GloboidStandardizedInput.PressureAngle.UseValue = true;
+
+            var data = new CalculatedWormGearData(pair, Session.Document).Recalculate(WormCalculationOptions.Intermediate, false);
+
+            Assert.Equal(22 * Math.PI / 180, data.WormGearData.WormStandardGeometricalParameters.GloboidBasicProfileGost.ReferenceAxialPressureAngleWorm_alfax, 1e-9);
+        }
+
+        /// <summary>
         /// The parameter table gives the calc standard and pressure angle rows once to the worm and
         /// once to the wheel.
         /// </summary>

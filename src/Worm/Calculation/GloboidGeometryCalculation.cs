@@ -381,10 +381,9 @@ namespace TFlex.Gears.Worm.Calculation {
             // Данные из стандартных значений
             // =============================================
             if (Data.GloboidStandardizedInput.PressureAngle.UseValue) {
-                // This GOST branch reads the angle from StandardizedInput, while the UseValue flag
-                // is read from GloboidStandardizedInput. The AGMA method reads both from
-                // GloboidStandardizedInput.
-                basicProfile.ReferenceAxialPressureAngleWorm_alfax = Utils.DegreeToRadians(Data.StandardizedInput.PressureAngle);
+                // The angle is read from GloboidStandardizedInput, as its UseValue flag is; the
+                // AGMA method does the same.
+                basicProfile.ReferenceAxialPressureAngleWorm_alfax = Utils.DegreeToRadians((double)(DoubleUnitParameter)Data.GloboidStandardizedInput.PressureAngle);
             } else {
                 basicProfile.ReferenceAxialPressureAngleWorm_alfax = Utils.DegreeToRadians(25.0);
             }
