@@ -59,6 +59,30 @@ namespace TFlex.Gears.Tests
             Assert.Equal(1.1 + geometry.ShaftDedendum.In_mm(), geometry.ShaftToothHeight.In_mm(), 6);
         }
 
+        [Theory]
+        // Table 34 of GOST 6033, pitch diameter 46 (25 to 50), module 2 (1.75 to 4.5): ES, EIe, EI in µm.
+        [InlineData(ToleranceHubGost6033.H7, 72, 0, 18)]
+        public void Gost6033HubSpaceWidthDeviationsComeFromTheHubTable(ToleranceHubGost6033 tolerance, double es, double eie, double ei)
+        {
+            var input = new SplineJointInput();
+            input.GeometricProperties.SplineType = SplineType.Involute;
+            input.GeometricProperties.Geometry = new InvoluteGeometricProperties { Standard = InvoluteSplineStandard.GOST6033 };
+            var item = Assert.Single(SplineNameTable.GenerateStandardSizeList(input, true).DialogSizeItems, it => it.Name == "50✕2");
+
+            var geometry = new InvoluteGeometricProperties { Standard = InvoluteSplineStandard.GOST6033, NominalSizeItemId = item.Id };
+            geometry.ToleranceGOST6033.HubToleranceSelect = tolerance;
+            var width = geometry.ToleranceGOST6033.HubToothWidth;
+            foreach (var thick in new[] { ToothThick.Effective, ToothThick.Actual })
+            {
+                geometry.ToleranceGOST6033.ToothThickSelect = thick;
+                geometry.SetUseValueFalse();
+                geometry.UpdateDimensions();
+                Assert.Equal(46, geometry.PitchDiameter.In_mm(), 6);
+                Assert.Equal(es / 1000, width.UpperDev.In_mm(), 6);
+                Assert.Equal((thick == ToothThick.Effective ? eie : ei) / 1000, width.LowerDev.In_mm(), 6);
+            }
+        }
+
         [Fact]
         public void Iso4156DeviationFForA40mmPitchDiameterIsMinus25Micrometres()
         {

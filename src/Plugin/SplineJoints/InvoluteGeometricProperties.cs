@@ -1041,6 +1041,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 				ToleranceHubGost6033 hubGost => _data.HubToleranceSelect;
 				ToleranceGOST6033Data _data => _involute.ToleranceGOST6033; 
 				#endregion Properties
+				readonly double[,] gost6033Table34 = StandardTables.Instance.GOST6033Table34;
 				readonly double[,] gost6033Table35 = StandardTables.Instance.GOST6033Table35;
 
 				public Gost6033Formulas(InvoluteGeometricProperties involute)
@@ -1071,7 +1072,7 @@ namespace TFlex.Gears.Plugin.SplineJoints
 					var geomData = _data.HubToothWidth;
 					if (!geomData.IsUserUpperLowerValues)
 					{
-						var thick = ReadTable34Gost6033_mic(involuteModule, pitchDiam, hubGost, gost6033Table35);
+						var thick = ReadTable34Gost6033_mic(involuteModule, pitchDiam, hubGost, gost6033Table34);
 						// The argument is a HubThicknessTolerance, so overload resolution picks
 						// the hub overload, which writes HubToothWidth despite the method name.
 						SetValuesToShaftTolerance(thick);
