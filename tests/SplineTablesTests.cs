@@ -62,6 +62,8 @@ namespace TFlex.Gears.Tests
         [Theory]
         // Table 34 of GOST 6033, pitch diameter 46 (25 to 50), module 2 (1.75 to 4.5): ES, EIe, EI in µm.
         [InlineData(ToleranceHubGost6033.H7, 72, 0, 18)]
+        [InlineData(ToleranceHubGost6033.H9, 179, 0, 36)]
+        [InlineData(ToleranceHubGost6033.H11, 448, 0, 73)]
         public void Gost6033HubSpaceWidthDeviationsComeFromTheHubTable(ToleranceHubGost6033 tolerance, double es, double eie, double ei)
         {
             var input = new SplineJointInput();

@@ -1083,15 +1083,15 @@ namespace TFlex.Gears.Plugin.SplineJoints
 				{
 					int StrokaId = 0;
 					int ColumnId = 0;
-					// The hub tolerances start at rows 0, 3 and 6, and the module band adds 0, 3
-					// or 6. The three rows read are ES, EIe and EI, and the table passed in is
-					// used as given.
+					// Every hub tolerance owns a block of 9 rows, starting at rows 0, 9 and 18, and
+					// the module band adds 0, 3 or 6 within it. The three rows read are ES, EIe and
+					// EI, and the table passed in is used as given.
 					if (tolerance == ToleranceHubGost6033.H7)
 						StrokaId = 0;
 					if (tolerance == ToleranceHubGost6033.H9)
-						StrokaId = 3;
+						StrokaId = 9;
 					if (tolerance == ToleranceHubGost6033.H11)
-						StrokaId = 6;
+						StrokaId = 18;
 					if (module > 0 && module <= 1.75)
 						StrokaId = StrokaId + 0;
 					else if (module > 1.75 && module <= 4.5)
