@@ -128,6 +128,25 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void TheRopeSqueezeFactorComesFromTheSpringIndex()
+        {
+            var data = RunWithEndurance("100000");
+
+            // The 1.4 x 10 mm spring: i = 8.6 / 1.4 = 6.143, so Δ = 1.005 - 0.005 · 0.143 = 1.00429, not s3 = 50.5.
+            Assert.Equal(1.0042857, data.RopeSqueezeFactor_Delta.Value, 6);
+
+            // A three-rope spring of d1 = 2 mm, D = 9 mm (i = 4.5, Δ = 1.021) and n = 60 / 2 = 30 turns:
+            // l3 = (n + 1) · d1 · Δ = 63.302 mm and t = s3' + d1 · Δ = 3.042 mm.
+            var selection = new SpringGOST13765TableSelection(data) { Type = SpringTypes.ThreeRope };
+            selection.SelectedByUser = new SpringGOST13765TableSelection.SelectedSpringRowGOST13765(new CompressionSpringGOST133766to13376Row
+            {
+                MaxDeformationForce = 101, RodDiameter = 1, OuterDiameter = 10, SingleTurnRigidity = 60, MaxDeflectionOfSingleTurn = 1, RopeDiameter = 2,
+            });
+            Assert.Equal(63.302, selection.MaximalDeformationLength_l3.Value, 6);
+            Assert.Equal(3.042, selection.SpringLoosePitch_t.Value, 6);
+        }
+
+        [Fact]
         public void AnEnduranceBeyondClassTwoTakesAClassOneSpring()
         {
             var data = RunWithEndurance("10000000");

@@ -109,10 +109,20 @@ namespace TFlex.Gears.Plugin.Spring
               _gost13765Formulas.MaximalDeformation_s3(
                   MaxDeformationForce_F3,
                   SpringRigidity_c);
-        internal DoubleDefaultUnitParameter RopeSqueezeFactor_Delta =>
-              _gost13765Formulas.MaximalDeformation_s3(
-                  MaxDeformationForce_F3,
-                  SpringRigidity_c);
+        /// <summary>
+        /// The rope squeeze factor Δ is read from the GOST 13765 table by the spring index: 1.029
+        /// at i = 4 down to 1 at i = 7 and above, interpolated between the listed indexes.
+        /// </summary>
+        internal DoubleDefaultUnitParameter RopeSqueezeFactor_Delta
+        {
+            get
+            {
+                double[] index = { 4, 4.5, 5, 5.5, 6, 7 }, delta = { 1.029, 1.021, 1.015, 1.010, 1.005, 1 };
+                double i = Math.Min(Math.Max(SpringIndex, index[0]), index[5]);
+                int k = Math.Min(Math.Max(Array.FindLastIndex(index, it => it <= i), 0), index.Length - 2);
+                return new DoubleDefaultUnitParameter(delta[k] + (delta[k + 1] - delta[k]) * (i - index[k]) / (index[k + 1] - index[k]), _millimeter);
+            }
+        }
         /// <summary>
         /// l0 depends on l3, which itself switches on Type. Type must be set before this property
         /// is read.
