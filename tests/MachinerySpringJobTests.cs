@@ -147,6 +147,19 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void TheStressFieldsCarryTheStressCaptions()
+        {
+            var command = Session.Start("MachinerySpring");
+            var labels = ExampleHost.Session.Controls(command).OfType<NumericInputControl>().Select(c => c.Label).ToList();
+
+            // Only the pretension force field is captioned as that force; τ1, τ2 and τ3 have captions of their own.
+            Assert.Single(labels, label => label == "Compression spring geometry pretension deformation force");
+            Assert.Contains(SpringGOST13765TableSelection.ElementNames.IDS_SpringCalculation_Gost13765Term_SpringStressByPreDeformation_tau1, labels);
+            Assert.Contains(SpringGOST13765TableSelection.ElementNames.IDS_SpringCalculation_Gost13765Term_SpringStressByWorkingDeformation_tau2, labels);
+            Assert.Contains(SpringGOST13765TableSelection.ElementNames.IDS_SpringCalculation_Gost13765Term_MaxTangentSpringStress_tau3, labels);
+        }
+
+        [Fact]
         public void AnEnduranceBeyondClassTwoTakesAClassOneSpring()
         {
             var data = RunWithEndurance("10000000");

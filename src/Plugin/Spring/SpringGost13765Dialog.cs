@@ -777,9 +777,9 @@ namespace TFlex.Gears.Plugin.Spring
             {
                 #region Create
 
-                PredeformationStress_tau1Numeric = dialogEvents.AddNumeric(Properties.Resources.IDS_CompressionSpring_Geometry_PretensionDeformationForce, false);
-                WorkingDeformationStress_tau1Numeric = dialogEvents.AddNumeric(Properties.Resources.IDS_CompressionSpring_Geometry_PretensionDeformationForce, false);
-                Stress_tau3Numeric = dialogEvents.AddNumeric(Properties.Resources.IDS_CompressionSpring_Geometry_PretensionDeformationForce, false);
+                PredeformationStress_tau1Numeric = dialogEvents.AddNumeric(SpringGOST13765TableSelection.ElementNames.IDS_SpringCalculation_Gost13765Term_SpringStressByPreDeformation_tau1, false);
+                WorkingDeformationStress_tau1Numeric = dialogEvents.AddNumeric(SpringGOST13765TableSelection.ElementNames.IDS_SpringCalculation_Gost13765Term_SpringStressByWorkingDeformation_tau2, false);
+                Stress_tau3Numeric = dialogEvents.AddNumeric(SpringGOST13765TableSelection.ElementNames.IDS_SpringCalculation_Gost13765Term_MaxTangentSpringStress_tau3, false);
 
                 parent.AddControlsToParrent(
                     PredeformationStress_tau1Numeric,
