@@ -128,6 +128,15 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void TheSpringIndexIsTakenOnTheMeanDiameter()
+        {
+            var data = RunWithEndurance("100000");
+
+            // The 1.4 x 10 mm spring: i = D / d = (10 - 1.4) / 1.4 = 6.143, not D1 / d = 7.143.
+            Assert.Equal(8.6 / 1.4, data.SpringIndex_i.Value, 6);
+        }
+
+        [Fact]
         public void TheRopeSqueezeFactorComesFromTheSpringIndex()
         {
             var data = RunWithEndurance("100000");

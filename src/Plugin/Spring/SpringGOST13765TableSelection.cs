@@ -93,7 +93,7 @@ namespace TFlex.Gears.Plugin.Spring
                   RodDiameter_d);
         internal DoubleParameter SpringIndex_i =>
               _gost13765Formulas.SpringIndex_i(
-                  OuterDiameter_D1,
+                  MeanDiameter_D,
                   RodDiameter_d,
                   RopeDiameter_d1,
                   Type == SpringTypes.ThreeRope);
@@ -237,7 +237,7 @@ namespace TFlex.Gears.Plugin.Spring
 
         /// <summary>
         /// This index is computed from the mean diameter, and for three-rope springs from the rope
-        /// diameter. SpringIndex_i above takes the outer diameter instead.
+        /// diameter, as SpringIndex_i above is.
         /// </summary>
         internal DoubleParameter SpringIndex
         {
