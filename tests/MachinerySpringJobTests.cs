@@ -169,6 +169,17 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void ThePanelShowsTheSpringMass()
+        {
+            var command = Session.Start("MachinerySpring");
+            var mass = ExampleHost.Session.Controls(command).OfType<NumericInputControl>()
+                .Single(c => c.Label == "Compression spring factors spring mass");
+
+            // The 1.4 x 10 mm spring: m = 19.25e-6 · D · d² · n1 = 19.25e-6 · 8.6 · 1.96 · 31.63 = 0.010263 kg, not 0.
+            Assert.Equal(0.010263, mass.Value, 6);
+        }
+
+        [Fact]
         public void AnEnduranceBeyondClassTwoTakesAClassOneSpring()
         {
             var data = RunWithEndurance("10000000");

@@ -884,6 +884,7 @@ namespace TFlex.Gears.Plugin.Spring
                 SpringIndex_iNumeric.UpdateData(geom.SpringIndex_i, saved);
                 RopeSqueezeFactor_deltaNumeric.UpdateData(geom.RopeSqueezeFactor_Delta, saved);
                 CurvenessFactor_kNumeric.UpdateData(geom.CurvenessFactor_k, saved);
+                SpringMass_mNumeric.UpdateData(geom.SpringMass_m, saved);
                 SpringVolume_VNumeric.UpdateData(geom.SpringVolume_V, saved);
                 MaxStoredEnergy_UNumeric.UpdateData(geom.MaxStoredEnergy_U, saved);
 
