@@ -137,6 +137,16 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void TheSolidLengthTakesOffTheGroundTurns()
+        {
+            var data = RunWithEndurance("100000");
+
+            // The 1.4 x 10 mm spring: n1 = 31.63 turns, 0.5 + 0.5 of them ground:
+            // l3 = (n1 + 1 - n3) · d = 31.63 · 1.4 = 44.282 mm, not (n1 + 1 - 2) · d = 42.882 mm.
+            Assert.Equal(44.282, data.MaximalDeformationLength_l3.Value, 6);
+        }
+
+        [Fact]
         public void TheRopeSqueezeFactorComesFromTheSpringIndex()
         {
             var data = RunWithEndurance("100000");

@@ -133,7 +133,7 @@ namespace TFlex.Gears.Plugin.Spring
                   MaxDeformation_s3);
         /// <summary>
         /// Three-rope springs take their solid length from the working turns, the squeeze factor
-        /// and the rope diameter. All other types use the total turns, the closed-turn count and
+        /// and the rope diameter. All other types use the total turns, the ground-turn count and
         /// the wire diameter.
         /// </summary>
         internal DoubleDefaultUnitParameter MaximalDeformationLength_l3
@@ -150,7 +150,7 @@ namespace TFlex.Gears.Plugin.Spring
                     default:
                         return _gost13765Formulas.MaximalDeformationLength_l3(
                           TotalTurns_n1,
-                          ClosedTurnStart + ClosedTurnEnd,
+                          PolishedStart + PolishedEnd,
                           RodDiameter_d);
                 }
             }
