@@ -128,6 +128,19 @@ namespace TFlex.Gears.Tests
             Assert.Equal(60, joint.Input.CommonParameters.AdditionalAxialKeyOffset, 9);
         }
 
+        [Fact]
+        public void APluginShaftPickedForTheShaftSideTakesTheKeyOnItsFirstStep()
+        {
+            ExampleHost.Session.PressOk(Session.Start("Shaft"));
+            var operation = Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
+
+            var command = Session.Start("KeyJoint");
+            PickOperation(command, 0, operation);
+
+            var firstStep = ((ShaftOperation)operation.ConstObject).Input.Geometry.OuterShaftSteps.List.First();
+            Assert.Equal(firstStep.Id, Handler(command).Input.CommonParameters.KeyCreationInfo.ShaftParent.SelectedId);
+        }
+
         /// <summary>A sleeve shaft: after the free part of its bore comes a 40 mm bore step, at 60 mm.</summary>
         private ExternalOperation SleeveShaft()
         {
@@ -139,6 +152,9 @@ namespace TFlex.Gears.Tests
             ExampleHost.Session.PressOk(command);
             return Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
         }
+
+        private static KeyJointDialogHandler Handler(PluginCommand command)
+            => (KeyJointDialogHandler)typeof(BaseKeyJointCommand).GetField("_dialogHandler", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(command);
 
         private static Document Part(Fragment3D fragment) => Application.OpenDocument(fragment.FullFilePath, false);
 

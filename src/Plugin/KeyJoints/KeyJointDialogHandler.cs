@@ -1964,6 +1964,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                         if (masterOperation.ConstObject is ShaftOperation shaftOperation)
                         {
                             shaftOperation.UpdateReferences(Context.Document);
+                            KeyJoint.Input.CommonParameters.KeyCreationInfo.ShaftParent.LocationTag = MachineryLocationTagValues.OuterShaftStep;
 
                             if (GearingAndJointHelper.LoadParentInfoByClickOnShaftOrWheel(KeyJoint.Input, masterOperation, 0, false))
                             {
