@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using TFlex.Command;
@@ -139,6 +140,45 @@ namespace TFlex.Gears.Tests
 
             var firstStep = ((ShaftOperation)operation.ConstObject).Input.Geometry.OuterShaftSteps.List.First();
             Assert.Equal(firstStep.Id, Handler(command).Input.CommonParameters.KeyCreationInfo.ShaftParent.SelectedId);
+        }
+
+        /// <summary>
+        /// A keyway file that can no longer be edited (here it lost its hub bore path) is replaced
+        /// by a fresh copy of the prototype, and the joint keeps the path of that copy.
+        /// </summary>
+        [Theory]
+        [InlineData(0)]
+        public void AKeywayFileThatCannotBeEditedIsReplacedByTheFreshCopyTheJointThenKeeps(int side)
+        {
+            ExternalOperation part;
+            if (side == 0)
+            {
+                ExampleHost.Session.PressOk(Session.Start("Shaft"));
+                part = Assert.Single(Session.Document.GetObjects().OfType<ExternalOperation>());
+            }
+            else
+                part = SleeveShaft();
+            var command = Session.Start("KeyJoint");
+            ExampleHost.Session.Controls(command).OfType<ParallelKeyStandardSelect>().Single().UserSelect("Key joint parallel model standard GOST 23360");
+            ExampleHost.Session.Controls(command).OfType<KeywaysToCreateSelect>().Single().UserSelect(side == 0 ? "Key joint parallel model keyways to create shaft" : "Key joint parallel model keyways to create hub");
+            PickOperation(command, side, part);
+            ExampleHost.Session.PressOk(command);
+            Assert.False(command.IsRunning);
+            var operation = Session.Document.GetObjects().OfType<ExternalOperation>().Single(o => o.ConstObject is KeyJoint);
+            string KeywayPath()
+            {
+                var parameters = ((KeyJoint)operation.ConstObject).Input.CommonParameters;
+                return side == 0 ? parameters.ShaftKeywayPath : parameters.HubKeywayPath;
+            }
+
+            var damaged = KeywayPath();
+            File.WriteAllLines(damaged, File.ReadAllLines(damaged).Where(line => !line.Contains("HubBorePlanePathway")));
+            var edit = Session.Start("KeyJoint", operation);
+            ExampleHost.Session.PressOk(edit);
+
+            Assert.False(edit.IsRunning);
+            Assert.NotEqual(damaged, KeywayPath());
+            Assert.Contains("HubBorePlanePathway", File.ReadAllText(KeywayPath()));
         }
 
         /// <summary>A sleeve shaft: after the free part of its bore comes a 40 mm bore step, at 60 mm.</summary>
