@@ -148,6 +148,7 @@ namespace TFlex.Gears.Tests
         /// </summary>
         [Theory]
         [InlineData(0)]
+        [InlineData(1)]
         public void AKeywayFileThatCannotBeEditedIsReplacedByTheFreshCopyTheJointThenKeeps(int side)
         {
             ExternalOperation part;

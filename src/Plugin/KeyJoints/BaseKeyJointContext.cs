@@ -625,7 +625,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
 			if (!context.Edit())
 			{
-				if (!new KeywayFragmentCreateContext(isSimplified, kop, Document.FilePath).Edit())
+				context = new KeywayFragmentCreateContext(isSimplified, kop, Document.FilePath);
+				if (!context.Edit())
 					return false;
 			}
 
