@@ -539,7 +539,8 @@ namespace TFlex.Gears.Plugin.KeyJoints
 
 				if (!context.Edit())
 				{
-					if (!new KeyFragmentCreateContext(kop, Document.FilePath).Edit())
+					context = new KeyFragmentCreateContext(kop, Document.FilePath);
+					if (!context.Edit())
 						return false;
 				}
 
