@@ -760,7 +760,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
                         KeyJoint.Input.CommonParameters.ConnectedHubPluginEntity.SelectedId = GetShaftStepIdByIndex(shaftOperation, index, StepLocation.Internal);
                         KeyJoint.Input.CommonParameters.SelectedWheelPartId = GetShaftStepIdByIndex(shaftOperation, index, StepLocation.Internal);
 
-                        KeyJoint.Input.CommonParameters.ShaftLength.Set(shaftOperation.Input.Geometry.InternalShaftSteps.List.ElementAt(index).Body.Length);
+                        KeyJoint.Input.CommonParameters.HubLength.Set(shaftOperation.Input.Geometry.InternalShaftSteps.List.ElementAt(index).Body.Length);
                     }
                 }
             }
