@@ -370,8 +370,7 @@ namespace TFlex.Gears.Plugin.KeyJoints
 		}
 
 		/// <summary>
-		/// Taper and tangential keys check IsPluginHubSelected for the hub, not IsNativeHubSelected
-		/// as the other types do.
+		/// True when a native shaft or a native hub is picked for the current key type.
 		/// </summary>
 		protected Boolean IsNativeEntityChosen(
 			KeyJointDialogHandler handler
@@ -392,12 +391,12 @@ namespace TFlex.Gears.Plugin.KeyJoints
 				case KeyType.Taper:
 					return
 						handler.Input.Taper.ShaftKeyway.IsNativeShaftSelected ||
-						handler.Input.Taper.HubKeyway.IsPluginHubSelected;
+						handler.Input.Taper.HubKeyway.IsNativeHubSelected;
 
 				case KeyType.Tangential:
 					return
 						handler.Input.Tangential.ShaftKeyway.IsNativeShaftSelected ||
-						handler.Input.Tangential.HubKeyway.IsPluginHubSelected;
+						handler.Input.Tangential.HubKeyway.IsNativeHubSelected;
 
 				case KeyType.Cylindrical:
 					return
