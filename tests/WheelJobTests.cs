@@ -239,6 +239,19 @@ namespace TFlex.Gears.Tests
             }
         }
 
+        [Fact]
+        public void ARimInsertedBeforeAnotherGetsAStepRowOfItsOwn()
+        {
+            var rims = new TFlex.Gears.Plugin.Wheel.RimInput();
+            rims.Insert(0);
+            rims.InnerStepLengths.Parameters[0][0].Value = 30;
+            rims.Insert(0);
+
+            // The new rim has one default 25 mm step; the first rim, now second, keeps its 30 mm step.
+            Assert.Equal(new[] { 1, 1 }, rims.InnerStepLengths.Parameters.Select(row => row.Count));
+            Assert.Equal((25.0, 30.0), (rims.InnerStepLengths.Parameters[0][0].Value, rims.InnerStepLengths.Parameters[1][0].Value));
+        }
+
         /// <summary>Opens the tab of a part list and presses its Insert button, as a user does.</summary>
         private static SimpleListControl InsertElement(PluginCommand command, string listLabel)
         {

@@ -467,7 +467,10 @@ namespace TFlex.Gears.Plugin.Wheel
         {
             foreach (var parameter in _parameters)
             {
-                // A new entity starts with a single step at position 0.
+                // A new entity gets its own row, so the rows after it move down one place, and
+                // starts with a single step at position 0.
+                if (entityIndex < parameter.Parameters.Count)
+                    parameter.Parameters.Insert(entityIndex, new List<RealParameter>());
                 parameter.InsertParameter(entityIndex, 0);
             }
         }
