@@ -252,6 +252,20 @@ namespace TFlex.Gears.Tests
             Assert.Equal((25.0, 30.0), (rims.InnerStepLengths.Parameters[0][0].Value, rims.InnerStepLengths.Parameters[1][0].Value));
         }
 
+        [Fact]
+        public void ACopiedRimStepKeepsItsGearsToolGapAndCrownOffset()
+        {
+            var source = new TFlex.Gears.Plugin.Wheel.RimStepInput();
+            source.ConnectedGearParameters.ToolGap.Value = 12;
+            source.ConnectedGearParameters.CrownOffsets.Value = 4;
+            var copy = new TFlex.Gears.Plugin.Wheel.RimStepInput();
+            copy.Assign(source);
+
+            // The copy holds 12 and 4, not the defaults 8 and 10, in parameters of its own.
+            Assert.Equal((12.0, 4.0), (copy.ConnectedGearParameters.ToolGap.Value, copy.ConnectedGearParameters.CrownOffsets.Value));
+            Assert.NotSame(source.ConnectedGearParameters.ToolGap, copy.ConnectedGearParameters.ToolGap);
+        }
+
         /// <summary>Opens the tab of a part list and presses its Insert button, as a user does.</summary>
         private static SimpleListControl InsertElement(PluginCommand command, string listLabel)
         {

@@ -274,7 +274,8 @@ namespace TFlex.Gears.Plugin.Wheel
 		{
 			// Copies member by member from other, which must not be null or the first access
 			// throws NullReferenceException. All members copied here are enums, bools or numbers,
-			// so this instance shares no state with other afterwards.
+			// or real parameters whose values are copied into this instance's own ones, so this
+			// instance shares no state with other afterwards.
 			TypeOfGearOnRims = other.TypeOfGearOnRims;
 			CylindricalGearModule = other.CylindricalGearModule;
 			GearPositioningTypes = other.GearPositioningTypes;
@@ -298,6 +299,7 @@ namespace TFlex.Gears.Plugin.Wheel
 			InnerToothFootDiameter = other.InnerToothFootDiameter;
 			ToothFaceLength = other.ToothFaceLength;
 			ToolOuterDiameter = other.ToolOuterDiameter;
+			ToolGap.Assign(other.ToolGap);
 			InternalGearSides = other.InternalGearSides;
 			CylindricalGearEntities = other.CylindricalGearEntities;
 			HasGroove = other.HasGroove;
@@ -314,6 +316,7 @@ namespace TFlex.Gears.Plugin.Wheel
 			InnerOutsideConeDiameters = other.InnerOutsideConeDiameters;
 			OuterInsideConeDiameters = other.OuterInsideConeDiameters;
 			OuterOutsideConeDiameters = other.OuterOutsideConeDiameters;
+			CrownOffsets.Assign(other.CrownOffsets);
 			CrownWidths = other.CrownWidths;
 			WormGearEntity = other.WormGearEntity;
 			IsWormGearGloboid = other.IsWormGearGloboid;
