@@ -253,7 +253,7 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
-        public void ACopiedRimStepKeepsItsGearsToolGapAndCrownOffset()
+        public void ACopiedGearConnectionKeepsItsToolGapAndSizes()
         {
             var source = new TFlex.Gears.Plugin.Wheel.RimStepInput();
             source.ConnectedGearParameters.ToolGap.Value = 12;
@@ -264,6 +264,14 @@ namespace TFlex.Gears.Tests
             // The copy holds 12 and 4, not the defaults 8 and 10, in parameters of its own.
             Assert.Equal((12.0, 4.0), (copy.ConnectedGearParameters.ToolGap.Value, copy.ConnectedGearParameters.CrownOffsets.Value));
             Assert.NotSame(source.ConnectedGearParameters.ToolGap, copy.ConnectedGearParameters.ToolGap);
+
+            // A cylindrical gear connection's copy takes the 12 mm tool gap and 300 mm foot diameter too.
+            var cylindrical = new TFlex.Gears.Plugin.Wheel.ConnectedCylindricalGearParameters();
+            cylindrical.ToolGap.Value = 12;
+            cylindrical.ToothFootDiameter.Value = 300;
+            var cylindricalCopy = new TFlex.Gears.Plugin.Wheel.ConnectedCylindricalGearParameters();
+            cylindricalCopy.Assign(cylindrical);
+            Assert.Equal((12.0, 300.0), (cylindricalCopy.ToolGap.Value, cylindricalCopy.ToothFootDiameter.Value));
         }
 
         /// <summary>Opens the tab of a part list and presses its Insert button, as a user does.</summary>

@@ -591,12 +591,22 @@ namespace TFlex.Gears.Plugin.Wheel
 		/// <param name="other"> Входные данные для присваивания параметров цилиндрических зубчатых колёс.</param>
 		public new void Assign(ConnectedCylindricalGearParameters other)
 		{
-			// The shared gear fields from ConnectedGearParameters are copied first, then the enum
-			// and flag fields specific to cylindrical gears.
+			// The shared gear fields from ConnectedGearParameters are copied first, then the enum,
+			// flag, diameter, groove, tooth length and tool fields specific to cylindrical gears.
 			base.Assign(other);
 			InternalGearSides = other.InternalGearSides;
 			CylindricalGearEntities = other.CylindricalGearEntities;
 			HasGroove = other.HasGroove;
+			ToothFootDiameter = other.ToothFootDiameter;
+			ToothPitchDiameter = other.ToothPitchDiameter;
+			GrooveDepth = other.GrooveDepth;
+			GrooveDiameter = other.GrooveDiameter;
+			InnerToothTipDiameter = other.InnerToothTipDiameter;
+			InnerToothPitchDiameter = other.InnerToothPitchDiameter;
+			InnerToothFootDiameter = other.InnerToothFootDiameter;
+			ToothFaceLength = other.ToothFaceLength;
+			ToolOuterDiameter = other.ToolOuterDiameter;
+			ToolGap = other.ToolGap;
 		}
 	}
 
