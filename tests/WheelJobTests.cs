@@ -274,6 +274,21 @@ namespace TFlex.Gears.Tests
             Assert.Equal((12.0, 300.0), (cylindricalCopy.ToolGap.Value, cylindricalCopy.ToothFootDiameter.Value));
         }
 
+        [Fact]
+        public void APermanentBindingWithNoOffsetIsPlacedOnTheLeadingAxis()
+        {
+            var permanent = new TFlex.Gears.Plugin.Wheel.PermanentOriginBinding();
+            permanent.LeadingPoint.X = 5;
+            permanent.LeadingPoint.Y = 7;
+            var leading = new TFlex.Gears.Plugin.Wheel.WheelBinding();
+            leading.LeadingPoint.X = 10;
+            leading.LeadingAxisDirection.X = 1;
+            permanent.SetPermanentBindingPosition(leading);
+
+            // Zero offset along the leader's X axis from (10, 0, 0) is that point itself, not (5, 7, 0).
+            Assert.Equal((10.0, 0.0, 0.0), (permanent.LeadingPoint.X, permanent.LeadingPoint.Y, permanent.LeadingPoint.Z));
+        }
+
         /// <summary>Opens the tab of a part list and presses its Insert button, as a user does.</summary>
         private static SimpleListControl InsertElement(PluginCommand command, string listLabel)
         {

@@ -313,8 +313,8 @@ namespace TFlex.Gears.Plugin.Wheel
                                                                leadingBinding.LeadingAxisDirection.Y,
                                                                leadingBinding.LeadingAxisDirection.Z);
 
-            // With a zero offset the point is left where it is and only the axis is taken from the
-            // leading binding.
+            // With a zero offset the point is put on the leading binding's point, and the axis is
+            // taken from the leading binding in both cases.
             if (!Utilities.DoublesAreEqual(OffsetToLeadingBinding, 0))
             {
                 // For example, a leading point (10,0,0), axis (2,0,0) and offset 3 give (13,0,0),
@@ -325,6 +325,12 @@ namespace TFlex.Gears.Plugin.Wheel
                 LeadingPoint.X = pointPosition.X;
                 LeadingPoint.Y = pointPosition.Y;
                 LeadingPoint.Z = pointPosition.Z;
+            }
+            else
+            {
+                LeadingPoint.X = leadingBindingPoint.X;
+                LeadingPoint.Y = leadingBindingPoint.Y;
+                LeadingPoint.Z = leadingBindingPoint.Z;
             }
 
             LeadingAxisDirection.X = thisBindingDirection.X;
