@@ -208,6 +208,42 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
+        public void ACompoundFirstRimStandingBehindTheSecondGetsItsSpokeSlopes()
+        {
+            // Two rims on a 250 mm hub and two ellipsoidal spoke rows.
+            var command = Session.Start("Wheel");
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string> { ["Wheel hub length"] = "250" }));
+            InsertElement(command, Resources.IDS_Wheel_Model_Rim).UserSelectRow(1);
+            Assert.Empty(ExampleHost.Session.Apply(command, new Dictionary<string, string> { ["Wheel rim offset x"] = "110" }));
+            InsertElement(command, Resources.IDS_Wheel_Model_Spokes);
+            InsertElement(command, Resources.IDS_Wheel_Model_Spokes);
+            ExampleHost.Session.PressOk(command);
+            var wheel = (WheelOperation)Session.Document.GetObjects().OfType<ExternalOperation>().Single().ConstObject;
+
+            // The first rim is made a compound worm-wheel rim and moved to 150 mm, behind the
+            // second rim, now at 0, over the spoke rows at 165 and 200 mm; 10 degree pattern taper
+            // and no construction edges.
+            wheel.Input.Rim.TypeOfGearOnRims.Set(0, 0, TFlex.Gears.Plugin.Connector.Wheel.TypeOfGearOnRim.Worm);
+            wheel.Input.Rim.IsCompoundRim.Set(0, 0, true);
+            wheel.Input.Rim.MiddleDiameters.Parameters[0].Value = 230;
+            wheel.Input.Rim.WormFootDiameters.Parameters[0].Value = 260;
+            wheel.Input.Rim.OffsetsX.Parameters[0].Value = 150;
+            wheel.Input.Rim.OffsetsX.Parameters[1].Value = 0;
+            wheel.Input.Model.PatternTaper.Value = 10;
+            wheel.Input.Model.FacetConstructionEdgeUniversalType = TFlex.Gears.Plugin.Connector.Wheel.FacetEdgeType.None;
+            wheel.Input.Spokes.OffsetsX.Parameters[0].Value = 165;
+            wheel.Input.Spokes.OffsetsX.Parameters[1].Value = 200;
+            wheel.Input.Spokes.InnerLength.Parameters[0].Value = 10;
+            wheel.Input.Spokes.InnerLength.Parameters[1].Value = 10;
+            var calculation = new TFlex.Gears.Plugin.Connector.Wheel.WheelModelDataCalculation(wheel.Input);
+            Assert.True(calculation.Run(true, false));
+
+            // Its inner rim slopes down to the first spoke row as a compound second rim's does.
+            var innerSurface = calculation.WheelAssembly_wA.InnerRims[0].Parameters.RotationEntitySections[0].Section;
+            Assert.Equal((12.6, 97.78, 97.78), (System.Math.Round(innerSurface[1].X, 2), System.Math.Round(innerSurface[1].Z, 2), System.Math.Round(innerSurface[2].Z, 2)));
+        }
+
+        [Fact]
         public void ARimThatTakesItsGearShowsTheGearAtBothBoundEnds()
         {
             // A worm pair, and a wheel whose rim takes the pair's worm wheel (the gear moves to the

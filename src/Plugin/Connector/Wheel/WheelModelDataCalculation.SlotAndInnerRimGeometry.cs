@@ -231,11 +231,11 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
 
             for (int i = 0; i < WheelAssembly_wA.numberOfRims; i++)
             {
-                if (typeModelData.RimModelDatas[i].TypeOfRim == TypeOfRim.Compound)
+                if (typeModelData.RimModelDatas[typeModelData.SortedRimsIndexes[i]].TypeOfRim == TypeOfRim.Compound)
                 {
                     Point2D connectionPoint = new Point2D();
                     int numberOfRim = typeModelData.SortedRimsIndexes[i];
-                    List<int> spokeRows = typeModelData.RimModelDatas[i].ConnectedSpokes;
+                    List<int> spokeRows = typeModelData.RimModelDatas[numberOfRim].ConnectedSpokes;
                     int inBatweenSpokeRows = GetNumberOfSuitableConnectedToInnerRimSpokeRows(typeModelData, numberOfRim);
                     int lastSpokeRow = inBatweenSpokeRows;
                     //Number of section of router that include point of connection
