@@ -207,8 +207,12 @@ namespace TFlex.Gears.Tests
             Assert.Equal(innerSurface[1].Z, innerSurface[2].Z, 6);
         }
 
-        [Fact]
-        public void ACompoundFirstRimStandingBehindTheSecondGetsItsSpokeSlopes()
+        [Theory]
+        // The first rim, compound, is moved to 150 mm, behind the second, now at 0.
+        [InlineData(new[] { 0 }, 150, 0)]
+        // Both rims are compound, and only the second, at 150 mm, stands over the spoke rows.
+        [InlineData(new[] { 0, 1 }, 0, 150)]
+        public void ACompoundRimOverTheSpokeRowsGetsItsSpokeSlopes(int[] compoundRims, double firstOffset, double secondOffset)
         {
             // Two rims on a 250 mm hub and two ellipsoidal spoke rows.
             var command = Session.Start("Wheel");
@@ -220,15 +224,17 @@ namespace TFlex.Gears.Tests
             ExampleHost.Session.PressOk(command);
             var wheel = (WheelOperation)Session.Document.GetObjects().OfType<ExternalOperation>().Single().ConstObject;
 
-            // The first rim is made a compound worm-wheel rim and moved to 150 mm, behind the
-            // second rim, now at 0, over the spoke rows at 165 and 200 mm; 10 degree pattern taper
-            // and no construction edges.
-            wheel.Input.Rim.TypeOfGearOnRims.Set(0, 0, TFlex.Gears.Plugin.Connector.Wheel.TypeOfGearOnRim.Worm);
-            wheel.Input.Rim.IsCompoundRim.Set(0, 0, true);
-            wheel.Input.Rim.MiddleDiameters.Parameters[0].Value = 230;
-            wheel.Input.Rim.WormFootDiameters.Parameters[0].Value = 260;
-            wheel.Input.Rim.OffsetsX.Parameters[0].Value = 150;
-            wheel.Input.Rim.OffsetsX.Parameters[1].Value = 0;
+            // The compound rims carry worm wheels; the spoke rows stand at 165 and 200 mm; 10
+            // degree pattern taper and no construction edges.
+            foreach (var rim in compoundRims)
+            {
+                wheel.Input.Rim.TypeOfGearOnRims.Set(rim, 0, TFlex.Gears.Plugin.Connector.Wheel.TypeOfGearOnRim.Worm);
+                wheel.Input.Rim.IsCompoundRim.Set(rim, 0, true);
+                wheel.Input.Rim.MiddleDiameters.Parameters[rim].Value = 230;
+                wheel.Input.Rim.WormFootDiameters.Parameters[rim].Value = 260;
+            }
+            wheel.Input.Rim.OffsetsX.Parameters[0].Value = firstOffset;
+            wheel.Input.Rim.OffsetsX.Parameters[1].Value = secondOffset;
             wheel.Input.Model.PatternTaper.Value = 10;
             wheel.Input.Model.FacetConstructionEdgeUniversalType = TFlex.Gears.Plugin.Connector.Wheel.FacetEdgeType.None;
             wheel.Input.Spokes.OffsetsX.Parameters[0].Value = 165;
@@ -238,8 +244,8 @@ namespace TFlex.Gears.Tests
             var calculation = new TFlex.Gears.Plugin.Connector.Wheel.WheelModelDataCalculation(wheel.Input);
             Assert.True(calculation.Run(true, false));
 
-            // Its inner rim slopes down to the first spoke row as a compound second rim's does.
-            var innerSurface = calculation.WheelAssembly_wA.InnerRims[0].Parameters.RotationEntitySections[0].Section;
+            // The inner rim over the spoke rows slopes down from 100 to 97.78 mm at the first row.
+            var innerSurface = calculation.WheelAssembly_wA.InnerRims.Last().Parameters.RotationEntitySections[0].Section;
             Assert.Equal((12.6, 97.78, 97.78), (System.Math.Round(innerSurface[1].X, 2), System.Math.Round(innerSurface[1].Z, 2), System.Math.Round(innerSurface[2].Z, 2)));
         }
 

@@ -247,9 +247,9 @@ namespace TFlex.Gears.Plugin.Connector.Wheel
                     double newInnerRadiusLast = 0;
                     double newInnerDiameterUnited = 0;
                     int numberOfInnerRim = typeModelData.RimModelDatas[numberOfRim].ConnectedInnerRims.FirstOrDefault();
-                    // With no suitable spoke rows this leaves the whole rim loop, so rims after
-                    // this one are not processed either.
-                    if (inBatweenSpokeRows == 0) break;
+                    // With no suitable spoke rows this rim is skipped, and the rims after it are
+                    // still processed.
+                    if (inBatweenSpokeRows == 0) continue;
 
                     //Update points of contact at the first spoke row slope part of InnerRim
                     Point2D.LinesIntersection(new ConstructionLine(new Point2D(WheelAssembly_wA.InnerRims[numberOfInnerRim].Parameters.RotationEntitySections.ElementAt(0).Section.ElementAt(0).X + WheelAssembly_wA.Rims[numberOfRim].RimOriginXOffsetValue_rOXOV, WheelAssembly_wA.InnerRims[numberOfInnerRim].Parameters.RotationEntitySections.ElementAt(0).Section.ElementAt(0).Z), -typeModelData.PatternTaper),
