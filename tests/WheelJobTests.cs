@@ -282,7 +282,7 @@ namespace TFlex.Gears.Tests
         }
 
         [Fact]
-        public void ARimInsertedBeforeAnotherGetsAStepRowOfItsOwn()
+        public void EveryRimGetsAStepRowOfItsOwn()
         {
             var rims = new TFlex.Gears.Plugin.Wheel.RimInput();
             rims.Insert(0);
@@ -292,6 +292,13 @@ namespace TFlex.Gears.Tests
             // The new rim has one default 25 mm step; the first rim, now second, keeps its 30 mm step.
             Assert.Equal(new[] { 1, 1 }, rims.InnerStepLengths.Parameters.Select(row => row.Count));
             Assert.Equal((25.0, 30.0), (rims.InnerStepLengths.Parameters[0][0].Value, rims.InnerStepLengths.Parameters[1][0].Value));
+
+            // A step table with one rim's row of two steps, checked against two rims, gets the second row.
+            var table = new TFlex.Gears.Plugin.RealParameter2DArray(25d);
+            table.InsertParameter(0, 0);
+            table.InsertParameter(0, 1);
+            rims.CheckAndResize2DArray(table, new[] { 2, 1 });
+            Assert.Equal(new[] { 2, 1 }, table.Parameters.Select(row => row.Count));
         }
 
         [Fact]

@@ -674,7 +674,7 @@ namespace TFlex.Gears.Plugin.Wheel
         /// </summary>
         public void CheckAndResize2DArray(RealParameter2DArray array, int[] newCounts)
         {
-            if (array.ParameterCount[0] != newCounts.GetLength(0))
+            if (array.ParameterCount.Length != newCounts.GetLength(0))
             {
                 array.Resize(newCounts);
             }
