@@ -132,6 +132,32 @@ namespace TFlex.Gears.Tests
         }
 
         /// <summary>
+        /// A Woodruff key of a diameter larger than its shaft (3x6.5x16 on 12 mm, as the standard
+        /// gives) still loads the hub at a point within the key.
+        /// </summary>
+        [Fact]
+        public void AWoodruffKeyLargerThanItsShaftLoadsTheHubWithinTheKey()
+        {
+            var input = WoodruffJoint(0.006);
+
+            double offset = input.Woodruff.Assembly.KeyOffsetAgainstBase;
+            Assert.True(input.Woodruff.Assembly.CustomDiameter > input.Woodruff.Assembly.ShaftDiameter);
+            Assert.InRange(input.CalculateForceApplicationOffsetForHub(), offset, offset + input.Woodruff.Assembly.CustomDiameter);
+        }
+
+        private KeyJointInput WoodruffJoint(double shaftRadius)
+        {
+            var shaftEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Shaft", 0, shaftRadius, 0, 0.1);
+            var hubEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Hub", shaftRadius, 0.04, 0.04, 0.1);
+            var command = Session.Start("KeyJoint");
+            ExampleHost.Session.Controls(command).OfType<KeyTypeSelect>().Single().UserSelect("Key joint model key type woodruff");
+            KeyJointPickedPartsTests.Pick(command, 0, shaftEnd);
+            KeyJointPickedPartsTests.Pick(command, 1, hubEnd);
+            ExampleHost.Session.PressOk(command);
+            return ((KeyJoint)Session.Document.GetObjects().OfType<ExternalOperation>().Last().ConstObject).Input;
+        }
+
+        /// <summary>
         /// A friction taper key checked for a given torque reports the safety of that torque: 480
         /// N·m on 16 · 50 · 0.15 · 40 needs 100 MPa, so a 200 MPa key holds twice over.
         /// </summary>

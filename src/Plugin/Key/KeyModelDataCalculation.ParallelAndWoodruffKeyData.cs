@@ -556,8 +556,8 @@ namespace TFlex.Gears.Plugin.Key
                 ShaftKeyway shaftKeyway = keyAssembly.ShaftKeyways[0];
                 double edgeRemovalValue = keyTypeModelData.KeyModelData.EdgeRemovalValue_eRV;
                 double semiCircleRadius = keyTypeModelData.AssemblyModelData.KeyDiameter_kD / 2 - edgeRemovalValue;
-                // The segment is measured with the key length as the chord, because a Woodruff
-                // key's long side runs along the shaft.
+                // The chord is the key's thickness across the shaft, which a Woodruff key holds in
+                // KeyLength_kL; its diameter, along the shaft, is in KeyAssemblyWidth_kAW.
                 double semiCircleYOffset = keyTypeModelData.ShaftKeywayModelData.ShaftKeywayHeight_sht1 - key.KeyFacetValue - 0.5 * (keyTypeModelData.AssemblyModelData.ShaftDiameter_shD - Math.Sqrt(Math.Pow(keyTypeModelData.AssemblyModelData.ShaftDiameter_shD, 2) - Math.Pow(key.KeyLength_kL, 2)));
                 double rectHorizontalOffset = edgeRemovalValue;
                 // The semicircle is reduced by the edge removal on its radius and moved by the
@@ -605,7 +605,7 @@ namespace TFlex.Gears.Plugin.Key
                 double semiCircleRadius = keyTypeModelData.AssemblyModelData.KeyDiameter_kD / 2 - edgeRemovalValue;
                 double firstKeyYOffset = key.KeyHeight_kH - edgeRemovalValue;
                 double secondKeyYOffset = edgeRemovalValue;
-                double firstShaftKeywayYOffset = key.KeyHeight_kH - (keyTypeModelData.ShaftKeywayModelData.ShaftKeywayHeight_sht1 - key.KeyFacetValue - 0.5 * (keyTypeModelData.AssemblyModelData.ShaftDiameter_shD - Math.Sqrt(Math.Pow(keyTypeModelData.AssemblyModelData.ShaftDiameter_shD, 2) - Math.Pow(key.KeyAssemblyWidth_kAW, 2))));
+                double firstShaftKeywayYOffset = key.KeyHeight_kH - (keyTypeModelData.ShaftKeywayModelData.ShaftKeywayHeight_sht1 - key.KeyFacetValue - 0.5 * (keyTypeModelData.AssemblyModelData.ShaftDiameter_shD - Math.Sqrt(Math.Pow(keyTypeModelData.AssemblyModelData.ShaftDiameter_shD, 2) - Math.Pow(key.KeyLength_kL, 2))));
 
                 GeometryCalculatorOfKeySegment.Figures.Add(new GeometryCalculator.Segment(semiCircleRadius, firstKeyYOffset, GeometryCalculator.SemiCircle.Orientation.Bottom, 0, secondKeyYOffset, true));
                 // The hub face is the key segment minus the part sunk into the shaft keyway. The
