@@ -5,6 +5,7 @@ using TFlex.Gears.GeneralUtils;
 using TFlex.Gears.Plugin;
 using TFlex.Gears.Plugin.Key;
 using TFlex.Gears.Plugin.KeyJoints;
+using TFlex.Gears.Plugin.Machinery;
 using TFlex.Gears.Plugin.ProxyObjects;
 using TFlex.Model.Model3D;
 using Xunit;
@@ -143,6 +144,22 @@ namespace TFlex.Gears.Tests
             double offset = input.Woodruff.Assembly.KeyOffsetAgainstBase;
             Assert.True(input.Woodruff.Assembly.CustomDiameter > input.Woodruff.Assembly.ShaftDiameter);
             Assert.InRange(input.CalculateForceApplicationOffsetForHub(), offset, offset + input.Woodruff.Assembly.CustomDiameter);
+        }
+
+        /// <summary>
+        /// Two parallel keys whose keyways are bound to the right edge of the shaft step are both
+        /// turned end for end, not only the first of them.
+        /// </summary>
+        [Fact]
+        public void TwoParallelKeysBoundToTheRightEdgeAreBothTurnedEndForEnd()
+        {
+            var input = new KeyJointInput();
+            input.ParallelKey.Assembly.NumberOfKeyAssemblies = NumberOfKeyAssembles.Two;
+            input.CommonParameters.KeyCreationInfo.ShaftParent.BindingOption = BindingOptions.ToRightEdge;
+
+            var keys = new KeyModelDataCalculation(input).KeyOutParameters;
+
+            Assert.Equal(new[] { 180.0, 180.0 }, keys.Select(key => key.KeyZAxisRotation));
         }
 
         private KeyJointInput WoodruffJoint(double shaftRadius)

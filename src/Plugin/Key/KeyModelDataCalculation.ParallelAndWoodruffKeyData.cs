@@ -45,10 +45,13 @@ namespace TFlex.Gears.Plugin.Key
                 else if (keyTypeModelData.ShaftKeywayModelData.ShaftKeywayBindingOptions == BindingOptions.ToRightEdge)
                 {
                     keyAssembly.Keys[index].KeyXAxisTransition_kXAT = keyTypeModelData.InfoModelData.ShaftStepLength - keyTypeModelData.AssemblyModelData.KeyLength_kL / 2 - keyTypeModelData.AssemblyModelData.KeyOffsetAgainstBase_kOB;
-                    // This flips the shared flag in keyTypeModelData rather than setting it, so
-                    // calling this again with ToRightEdge flips it back. Lines 53, 111 and 141 of
-                    // this same call already read the flipped value.
-                    keyTypeModelData.AssemblyModelData.IsParallelKeyAssemblyReversed = !keyTypeModelData.AssemblyModelData.IsParallelKeyAssemblyReversed;
+                    // This flips the shared flag in keyTypeModelData, once for the whole assembly
+                    // at its first key, so every key of it reads the same flipped value for its
+                    // quarter-width shift and its Z rotation below.
+                    if (index == 0)
+                    {
+                        keyTypeModelData.AssemblyModelData.IsParallelKeyAssemblyReversed = !keyTypeModelData.AssemblyModelData.IsParallelKeyAssemblyReversed;
+                    }
                 }
                 else
                 {
