@@ -133,6 +133,19 @@ namespace TFlex.Gears.Tests
         }
 
         /// <summary>
+        /// A 6x9x22 Woodruff key with chamfered edges on a 25 mm shaft loads the hub at the middle
+        /// of the key, as it does the shaft.
+        /// </summary>
+        [Fact]
+        public void AWoodruffKeyLoadsTheHubAtTheMiddleOfTheKey()
+        {
+            var input = WoodruffJoint(0.0125);
+
+            Assert.True(input.Woodruff.Key.EdgeRemovalValue.Value > 0);
+            Assert.Equal(input.Woodruff.Assembly.KeyOffsetAgainstBase + input.Woodruff.Assembly.CustomDiameter / 2, input.CalculateForceApplicationOffsetForHub(), 9);
+        }
+
+        /// <summary>
         /// A Woodruff key of a diameter larger than its shaft (3x6.5x16 on 12 mm, as the standard
         /// gives) still loads the hub at a point within the key.
         /// </summary>

@@ -619,6 +619,10 @@ namespace TFlex.Gears.Plugin.Key
                 key.KeyYGravityCoordinateForHub = GeometryCalculatorOfKeySegment.GetYCenterOfGravity();
                 key.KeyPressureAreaForHub = GeometryCalculatorOfKeySegment.GetArea();
 
+                // As for the shaft, the edge-removal offset is added back to give x from the key
+                // start.
+                key.KeyXGravityCoordinateForHub += edgeRemovalValue;
+
                 if (keyTypeModelData.AssemblyModelData.KeyDirectionBinding == KeyDirectionBinding.ToSurface)
                 {
                     if (keyTypeModelData.AssemblyModelData.TypeOfConnectedShaftSurface == TypeOfConnectedSurface.Cone || keyTypeModelData.AssemblyModelData.TypeOfConnectedHubSurface == TypeOfConnectedSurface.Cone)
