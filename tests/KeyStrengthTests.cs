@@ -146,6 +146,21 @@ namespace TFlex.Gears.Tests
         }
 
         /// <summary>
+        /// The shaft and hub contacts of a Woodruff key share its side between them without
+        /// overlapping: together they make the segment of the key's diameter and height, less the
+        /// chamfer.
+        /// </summary>
+        [Fact]
+        public void AWoodruffKeysShaftAndHubContactsMakeUpItsSide()
+        {
+            var input = WoodruffJoint(0.0125);
+
+            double chamfer = input.Woodruff.Key.EdgeRemovalValue.Value;
+            var side = new GeometryCalculator.Segment(input.Woodruff.Assembly.CustomDiameter / 2 - chamfer, input.Woodruff.Assembly.CustomHeight - chamfer, GeometryCalculator.SemiCircle.Orientation.Bottom);
+            Assert.Equal(side.Area, input.Woodruff.Key.KeyPressureAreaForShaft + input.Woodruff.Key.KeyPressureAreaForHub, 9);
+        }
+
+        /// <summary>
         /// A Woodruff key of a diameter larger than its shaft (3x6.5x16 on 12 mm, as the standard
         /// gives) still loads the hub at a point within the key.
         /// </summary>

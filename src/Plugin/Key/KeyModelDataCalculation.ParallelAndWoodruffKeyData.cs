@@ -608,11 +608,11 @@ namespace TFlex.Gears.Plugin.Key
                 double semiCircleRadius = keyTypeModelData.AssemblyModelData.KeyDiameter_kD / 2 - edgeRemovalValue;
                 double firstKeyYOffset = key.KeyHeight_kH - edgeRemovalValue;
                 double secondKeyYOffset = edgeRemovalValue;
-                double firstShaftKeywayYOffset = key.KeyHeight_kH - (keyTypeModelData.ShaftKeywayModelData.ShaftKeywayHeight_sht1 - key.KeyFacetValue - 0.5 * (keyTypeModelData.AssemblyModelData.ShaftDiameter_shD - Math.Sqrt(Math.Pow(keyTypeModelData.AssemblyModelData.ShaftDiameter_shD, 2) - Math.Pow(key.KeyLength_kL, 2))));
+                double firstShaftKeywayYOffset = keyTypeModelData.ShaftKeywayModelData.ShaftKeywayHeight_sht1 - key.KeyFacetValue - 0.5 * (keyTypeModelData.AssemblyModelData.ShaftDiameter_shD - Math.Sqrt(Math.Pow(keyTypeModelData.AssemblyModelData.ShaftDiameter_shD, 2) - Math.Pow(key.KeyLength_kL, 2)));
 
                 GeometryCalculatorOfKeySegment.Figures.Add(new GeometryCalculator.Segment(semiCircleRadius, firstKeyYOffset, GeometryCalculator.SemiCircle.Orientation.Bottom, 0, secondKeyYOffset, true));
-                // The hub face is the key segment minus the part sunk into the shaft keyway. The
-                // two segments differ only in their vertical offset.
+                // The hub face is the key segment minus the part sunk into the shaft keyway, which
+                // is the segment of the shaft face, as high as the shaft helper measures it.
                 GeometryCalculatorOfKeySegment.Figures.Add(new GeometryCalculator.Segment(semiCircleRadius, firstShaftKeywayYOffset, GeometryCalculator.SemiCircle.Orientation.Bottom, 0, secondKeyYOffset, false));
 
                 key.KeyXGravityCoordinateForHub = GeometryCalculatorOfKeySegment.GetXCenterOfGravity();
