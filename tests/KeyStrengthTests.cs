@@ -190,12 +190,36 @@ namespace TFlex.Gears.Tests
             Assert.Equal(new[] { 180.0, 180.0 }, keys.Select(key => key.KeyZAxisRotation));
         }
 
-        private KeyJointInput WoodruffJoint(double shaftRadius)
+        /// <summary>
+        /// A parallel key on a cone, bound to its surface, loads the shaft at the same point whether
+        /// or not the hub gets a keyway too.
+        /// </summary>
+        [Fact]
+        public void AParallelKeyOnAConeLoadsTheShaftAtOnePointWithOrWithoutAHubKeyway()
+        {
+            var input = PickedJoint("parallel", 0.025);
+            input.CommonParameters.HubBoreType = TFlex.Gears.Plugin.Connector.Wheel.HubBoreType.Cone;
+            input.ParallelKey.Model.TypeOfConnectedShaftSurface = TypeOfConnectedSurface.Cone;
+            input.ParallelKey.Assembly.KeyDirectionBinding = KeyDirectionBinding.ToSurface;
+            double ShaftLoadPoint(KeywaysToCreate keyways)
+            {
+                input.ParallelKey.Model.KeywaysToCreate = keyways;
+                return new KeyModelDataCalculation(input).KeyAssembly_kA.Keys[0].KeyXGravityCoordinateForShaft;
+            }
+
+            // The first run takes the cone's mean diameter into the input.
+            ShaftLoadPoint(KeywaysToCreate.Both);
+            Assert.Equal(ShaftLoadPoint(KeywaysToCreate.ShaftKeyway), ShaftLoadPoint(KeywaysToCreate.Both), 9);
+        }
+
+        private KeyJointInput WoodruffJoint(double shaftRadius) => PickedJoint("woodruff", shaftRadius);
+
+        private KeyJointInput PickedJoint(string keyType, double shaftRadius)
         {
             var shaftEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Shaft", 0, shaftRadius, 0, 0.1);
             var hubEnd = SplineJointJobTests.AddBodyOfRevolution(Session.Document, "Hub", shaftRadius, 0.04, 0.04, 0.1);
             var command = Session.Start("KeyJoint");
-            ExampleHost.Session.Controls(command).OfType<KeyTypeSelect>().Single().UserSelect("Key joint model key type woodruff");
+            ExampleHost.Session.Controls(command).OfType<KeyTypeSelect>().Single().UserSelect("Key joint model key type " + keyType);
             KeyJointPickedPartsTests.Pick(command, 0, shaftEnd);
             KeyJointPickedPartsTests.Pick(command, 1, hubEnd);
             ExampleHost.Session.PressOk(command);

@@ -412,17 +412,17 @@ namespace TFlex.Gears.Plugin.Key
                 {
                     if (keyTypeModelData.AssemblyModelData.TypeOfConnectedShaftSurface == TypeOfConnectedSurface.Cone || keyTypeModelData.AssemblyModelData.TypeOfConnectedHubSurface == TypeOfConnectedSurface.Cone)
                     {
-                        double coneThickness = Math.Abs(key.KeyYGravityCoordinateForShaft - keyTypeModelData.AssemblyModelData.KeyHeight_kH / 2) * Math.Sin(ToRadians(keyTypeModelData.AssemblyModelData.ShaftSlopeAngle_shSA));
+                        double coneThickness = Math.Abs(key.KeyYGravityCoordinateForHub - keyTypeModelData.AssemblyModelData.KeyHeight_kH / 2) * Math.Sin(ToRadians(keyTypeModelData.AssemblyModelData.ShaftSlopeAngle_shSA));
                         {
                             if (keyTypeModelData.InfoModelData.ConeSide == TFlex.Gears.Plugin.Shaft.ConeSide.Left)
                             {
-                                key.KeyXGravityCoordinateForShaft -= coneThickness;
+                                key.KeyXGravityCoordinateForHub -= coneThickness;
                             }
                             else
                             {
-                                key.KeyXGravityCoordinateForShaft += coneThickness;
+                                key.KeyXGravityCoordinateForHub += coneThickness;
                             }
-                            key.KeyXGravityCoordinateForShaft *= Math.Cos(ToRadians(keyTypeModelData.AssemblyModelData.ShaftSlopeAngle_shSA));
+                            key.KeyXGravityCoordinateForHub *= Math.Cos(ToRadians(keyTypeModelData.AssemblyModelData.ShaftSlopeAngle_shSA));
                         }
                     }
                 }
