@@ -8,7 +8,7 @@ namespace TFlex.Gears.Tests
     /// The GOST 1758-81 accuracy norms the bevel gearing job computes for the command's default
     /// pair (z 25/38, m 3, common grade 7, mating C).
     /// </summary>
-    public class BevelAccuracyTablesTests
+    public class BevelAccuracyTablesTests : PluginTest
     {
         [Fact]
         public void BevelGost1758_DefaultPairTakesBacklashAndContactFromTheStandard()

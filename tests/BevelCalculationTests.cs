@@ -9,7 +9,7 @@ namespace TFlex.Gears.Tests
     /// The calculation the bevel gearing job runs on OK, fed with the command's default pair and
     /// checked against textbook values.
     /// </summary>
-    public class BevelCalculationTests
+    public class BevelCalculationTests : PluginTest
     {
         // CreateBevelGearingCommand.CreateNewGearPair without the subcommand mode
         private static BevelGearPair DefaultPair()

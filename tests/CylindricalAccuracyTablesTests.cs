@@ -8,7 +8,7 @@ namespace TFlex.Gears.Tests
     /// The GOST 1643-81 accuracy analysis of a cylindrical pair finds its norms in the tables
     /// shipped with the plug-in.
     /// </summary>
-    public class CylindricalAccuracyTablesTests
+    public class CylindricalAccuracyTablesTests : PluginTest
     {
         // 20/40 teeth, m = 2 spur pair (d1 = 40, d2 = 80, a = 60) analysed to GOST 1643-81
         private static (GearPair Pair, GearData Data) Gost1643Pair(int grade, PairingsTypeGost1643 pairing)

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace TFlex.Gears.Tests
 {
-    public class CylindricalRulesTests
+    public class CylindricalRulesTests : PluginTest
     {
         [Fact]
         public void CentreDistanceOfUncorrectedSpurPairIsHalfTheTeethSumTimesModule()

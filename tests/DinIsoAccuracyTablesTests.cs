@@ -8,7 +8,7 @@ namespace TFlex.Gears.Tests
     /// The accuracy analyses of a cylindrical pair read their tolerances from the DIN and ISO
     /// tables: a 20/40 spur pair of module 2 (d1 = 40, d2 = 80, a = 60).
     /// </summary>
-    public class DinIsoAccuracyTablesTests
+    public class DinIsoAccuracyTablesTests : PluginTest
     {
         private static GearData Calculate(System.Action<DialogData> setUp, CalculationOption option)
         {

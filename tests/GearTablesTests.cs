@@ -10,7 +10,7 @@ namespace TFlex.Gears.Tests
     /// conversion table, ISO 6336-5 Table 1 and the K1 factors of ISO 6336-1; and the ISO 10300-3
     /// root chord of the bevel gearing job. Also the groove table of the V-belt pulley.
     /// </summary>
-    public class GearTablesTests
+    public class GearTablesTests : PluginTest
     {
         private static StandardValuesLoader Tables => StandardValuesLoader.Instance;
 

@@ -12,7 +12,7 @@ namespace TFlex.Gears.Tests
     /// The calculations the cylindrical gearing jobs run on OK, fed with the plug-in's own default
     /// input and checked against textbook values.
     /// </summary>
-    public class GearingCalculationTests
+    public class GearingCalculationTests : PluginTest
     {
         // The pair a command starts from: a new GearPair with the settings' standards applied
         // (GearPairDocumentDefault.Load without the document round trip).

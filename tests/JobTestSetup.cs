@@ -22,4 +22,14 @@ namespace TFlex.Gears.Tests
 
         public void Dispose() => Session.Dispose();
     }
+
+    /// <summary>
+    /// A test of the plug-in's code without a job still runs after the host has loaded the
+    /// plug-in, as it has before any command: the settings' first-run upgrade reads the plug-in's
+    /// edition.
+    /// </summary>
+    public abstract class PluginTest
+    {
+        static PluginTest() => new Session(Path.Combine(Path.GetTempPath(), "gears-tests-" + Guid.NewGuid().ToString("N"))).Dispose();
+    }
 }

@@ -10,7 +10,7 @@ namespace TFlex.Gears.Tests
     /// The key joint's choice of key size rests on the standard tables: these go through the joint's
     /// own inputs, as the dialog does, for a given shaft diameter.
     /// </summary>
-    public class KeyTablesTests
+    public class KeyTablesTests : PluginTest
     {
         [Fact]
         public void ParallelKeyJointPicks8x7WithItsKeywaysAndLengthsForA25mmShaft()

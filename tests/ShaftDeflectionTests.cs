@@ -3,7 +3,7 @@ using Xunit;
 
 namespace TFlex.Gears.Tests
 {
-    public class ShaftDeflectionTests
+    public class ShaftDeflectionTests : PluginTest
     {
         [Fact]
         public void DeflectionVanishesAtBothSupports()

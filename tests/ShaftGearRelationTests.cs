@@ -8,7 +8,7 @@ namespace TFlex.Gears.Tests
     /// How a gear mounted on a shaft step is placed along the axis, by the relation between the
     /// shaft and the gear.
     /// </summary>
-    public class ShaftGearRelationTests
+    public class ShaftGearRelationTests : PluginTest
     {
         [Fact]
         public void AShaftBoundToItsGearPlacesTheGearLcsFromTheStepStart()

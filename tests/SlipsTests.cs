@@ -12,7 +12,7 @@ namespace TFlex.Gears.Tests
     /// Plain slips on the key and spline jobs' paths, each run on an input that reaches
     /// the slip.
     /// </summary>
-    public class SlipsTests
+    public class SlipsTests : PluginTest
     {
         [Theory]
         [InlineData(StandardForTangentialKey.GOST24069, 42.0, 157.1)]

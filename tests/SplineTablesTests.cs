@@ -9,7 +9,7 @@ namespace TFlex.Gears.Tests
     /// <summary>
     /// The involute spline sizes and deviations come from the standard tables shipped as resources.
     /// </summary>
-    public class SplineTablesTests
+    public class SplineTablesTests : PluginTest
     {
         [Fact]
         public void Din5480SizeForModule2Gives40x2x18WithItsDiameters()
